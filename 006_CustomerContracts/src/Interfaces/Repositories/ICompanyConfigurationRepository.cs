@@ -1,0 +1,20 @@
+using CommonDTO;
+using System.Threading.Tasks;
+using CustomerContracts.Contracts.DTOs;
+
+namespace CustomerContracts.Interfaces.Repositories
+{
+    /// <summary>
+    /// Configuration is keyed by company id; create and update take the id separately from the DTO.
+    /// </summary>
+    public interface ICompanyConfigurationRepository
+    {
+        Task<ResponseDTO<CompanyConfigurationDTO>> GetCompanyConfiguration(int companyId);
+        Task<ResponseDTO<CompanyConfigurationDTO>> CreateCompanyConfiguration(int companyId, CompanyConfigurationDTO companyConfiguration);
+        Task<ResponseDTO<CompanyConfigurationDTO>> UpdateCompanyConfiguration(int companyId, CompanyConfigurationDTO companyConfiguration);
+        /// <summary>
+        /// Delete returns only a status, with no payload.
+        /// </summary>
+        Task<ResponseDTO> DeleteCompanyConfiguration(int companyId);
+    }
+}

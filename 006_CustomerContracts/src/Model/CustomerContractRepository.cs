@@ -1,0 +1,240 @@
+using CommonDTO;
+using CustomerContracts.Contracts.DTOs;
+using CustomerContracts.Contracts.Enums;
+using CustomerContracts.Interfaces.Repositories;
+using Microsoft.AspNetCore.WebUtilities;
+using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text;
+using System.Threading.Tasks;
+namespace CustomerContracts.Model
+{
+    /// <summary>
+    /// Repository over the contract web service. Every request URI is built by appending a relative
+    /// path to the inherited url, so that base value is expected to end with a slash.
+    /// </summary>
+    public class CustomerContractRepository : CustomerContractApi, ICustomerContractRepository
+    {
+        public CustomerContractRepository(HttpClient client, IConfiguration configuration) : base(client, configuration)
+        {
+        }
+        public async Task<CustomerContractListDTO> GetContracts(int companyId)
+        {
+            // The company id becomes a path segment, so company 12 yields "{url}Contracts/12".
+            HttpResponseMessage response = await this.Client.GetAsync(string.Format("{0}Contracts/{1}", (object) this.url, (object) companyId));
+            ResponseDTO<CustomerContractListDTO> result = await this.GetResponse<CustomerContractListDTO>(response);
+            if (result.Success)
+            {
+                CustomerContractListDTO contracts = result.Data;
+                return contracts;
+            }
+            // When the service sent errors, only the first message is raised. Otherwise a generic
+            // text with the HTTP status code is used, so callers always get some message.
+            string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get Contracts.\r\n\r\nStatusCode: {0}", (object) response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
+            throw new Exception(error);
+        }
+        public async Task<List<Product>> GetProducts(int wloperatorId)
+        {
+            HttpResponseMessage response = await this.Client.GetAsync(string.Format("{0}Products/list/{1}", (object) this.url, (object) wloperatorId));
+            ResponseDTO<List<Product>> result = await this.GetResponse<List<Product>>(response);
+            if (result.Success)
+            {
+                List<Product> products = result.Data;
+                return products;
+            }
+            // Failures here surface as a plain Exception rather than as a ResponseDTO.
+            string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get Products.\r\n\r\nStatusCode: {0}", (object) response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
+            throw new Exception(error);
+        }
+        public async Task<ProductDTO> GetProductDetails(int productId, int companyId)
+        {
+            HttpResponseMessage response = await this.Client.GetAsync(string.Format("{0}Products/{1}/{2}", (object)this.url, (object)productId, (object)companyId));
+            ResponseDTO<ProductDTO> result = await this.GetResponse<ProductDTO>(response);
+            if (result.Success)
+            {
+                ProductDTO product= result.Data;
+                return product;
+            }
+            // The message text is the same as in GetProducts, so callers cannot tell from it which
+            // of the two calls failed.
+            string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get Products.\r\n\r\nStatusCode: {0}", (object) response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
+            throw new Exception(error);
+        }
+        public async Task<ContractDataDTO> GetContractData(int wloperatorId)
+        {
+            HttpResponseMessage response = await this.Client.GetAsync(string.Format("{0}Contracts/ContractData/{1}", (object) this.url, (object) wloperatorId));
+            ResponseDTO<ContractDataDTO> result = await this.GetResponse<ContractDataDTO>(response);
+            if (result.Success)
+            {
+                ContractDataDTO data = result.Data;
+                return data;
+            }
+            string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get ContractData.\r\n\r\nStatusCode: {0}", (object) response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
+            throw new Exception(error);
+        }
+        /// <summary>
+        /// Unlike the Get methods, update methods return the ResponseDTO without throwing, so
+        /// callers must check Success themselves.
+        /// </summary>
+        public async Task<CommonDTO.ResponseDTO<CustomerContracts.Model.Product>> UpdateProduct(ProductDTO product, int companyId)
+        {
+            string myContent = JsonConvert.SerializeObject((object) product);
+            byte[] buffer = Encoding.UTF8.GetBytes(myContent);
+            ByteArrayContent byteContent = new ByteArrayContent(buffer);
+            byteContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+            HttpResponseMessage response = await this.Client.PutAsync(string.Format("{0}Products/{1}", (object) this.url, (object) companyId), (HttpContent) byteContent);
+            return await this.GetResponse<Product>(response);
+        }
+        public async Task<ResponseDTO> ChangeCompanyOnContract(int companyId, int id, int newCompanyId)
+        {
+            // The new company id travels in the query string, not in a request body.
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, string.Format("{0}Contracts/{1}/{2}?newCompanyId={3}", (object)this.url, (object)companyId, (object)id, (object)newCompanyId));
+            HttpResponseMessage response = await this.Client.SendAsync(request);
+            // The body is read as JSON without checking the status code, so a non-JSON error body
+            // will throw from the deserializer.
+            return await response.Content.ReadFromJsonAsync<ResponseDTO>();
+        }
+        public async Task<CommonDTO.ResponseDTO<List<Product>>> UpdateProducts(List<ProductDTO> products)
+        {
+            string myContent = JsonConvert.SerializeObject((object) products);
+            byte[] buffer = Encoding.UTF8.GetBytes(myContent);
+            ByteArrayContent byteContent = new ByteArrayContent(buffer);
+            byteContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+            HttpResponseMessage response = await this.Client.PutAsync(this.url + "Products/Bulk", (HttpContent) byteContent);
+            return await this.GetResponse<List<Product>>(response);
+        }
+        /// <summary>
+        /// With no id this hits the same "Contracts/{company}" route as GetContracts(int), but the
+        /// result is read as a list of Contract.
+        /// </summary>
+        public async Task<List<Contract>> GetContracts(int company, int? id)
+        {
+            string uri = string.Format("{0}Contracts/{1}", (object) this.url, (object) company);
+            if (id.HasValue)
+                uri = string.Format("{0}Contracts/{1}/{2}", (object) this.url, (object) company, (object) id.Value);
+            HttpResponseMessage response = await this.Client.GetAsync(uri);
+            ResponseDTO<List<Contract>> result = await this.GetResponse<List<Contract>>(response);
+            if (result.Success)
+                return result.Data;
+            string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get Contracts.\r\n\r\nStatusCode: {0}", (object) response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
+            throw new Exception(error);
+        }
+        public async Task<Contract> GetContract(int company, int orderId)
+        {
+            string uri = string.Format("{0}Contracts/Order/{1}/{2}", (object) this.url, (object) company, (object) orderId);
+            ResponseDTO<Contract> result = await this.GetResponse<Contract>(await this.Client.GetAsync(uri));
+            // A failed lookup yields null rather than an exception, so callers must handle null.
+            return result.Success ? result.Data : (Contract) null;
+        }
+        public async Task<ResponseDTO<Contract>> CreateContract(CustomerContracts.Contracts.DTOs.CustomerContractDTO contract)
+        {
+            string myContent = JsonConvert.SerializeObject((object) contract);
+            byte[] buffer = Encoding.UTF8.GetBytes(myContent);
+            ByteArrayContent byteContent = new ByteArrayContent(buffer);
+            byteContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+            HttpResponseMessage response = await this.Client.PostAsync(this.url + "Contracts", (HttpContent) byteContent);
+            return await this.GetResponse<Contract>(response);
+        }
+        public async Task<ResponseDTO<Contract>> UpdateContract(CustomerContracts.Contracts.DTOs.CustomerContractDTO contract)
+        {
+            string myContent = JsonConvert.SerializeObject((object) contract);
+            byte[] buffer = Encoding.UTF8.GetBytes(myContent);
+            ByteArrayContent byteContent = new ByteArrayContent(buffer);
+            byteContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+            HttpResponseMessage response = await this.Client.PutAsync(this.url + "Contracts", (HttpContent) byteContent);
+            return await this.GetResponse<Contract>(response);
+        }
+        public async Task<ResponseDTO<MemoryStream>> ExportPrices(int wlOperatorId, FileType fileType)
+        {
+            // The file type is sent as its integer value, not its name.
+            string requestUri = string.Format("{0}PriceLists/{1}/Export?fileType={2}", (object) this.url, (object) wlOperatorId, (object) (int) fileType);
+            HttpResponseMessage response = await this.Client.GetAsync(requestUri);
+            if (!response.IsSuccessStatusCode)
+                return await response.Content.ReadFromJsonAsync<ResponseDTO<MemoryStream>>();
+            // The stream is disposed when the using block ends, so the MemoryStream inside the
+            // returned ResponseDTO is already closed. Only ToArray and GetBuffer still work on it.
+            using (MemoryStream stream = new MemoryStream())
+            {
+                await response.Content.CopyToAsync((Stream) stream);
+                return new ResponseDTO<MemoryStream>(stream);
+            }
+        }
+        public async Task<ResponseDTO> ImportPrices(int wlOperatorId, string file)
+        {
+            string requestUri = string.Format("{0}PriceLists/{1}/Import", (object) this.url, (object) wlOperatorId);
+            // The file stays open until the upload completes. If PostAsync throws, Close is
+            // skipped.
+            FileStream stream = File.OpenRead(file);
+            MultipartFormDataContent content = new MultipartFormDataContent();
+            // The form field name "file" is what the service reads the upload from.
+            content.Add((HttpContent) new StreamContent((Stream) stream), "file", Path.GetFileName(file));
+            HttpResponseMessage result = await this.Client.PostAsync(requestUri, (HttpContent) content);
+            stream.Close();
+            return await this.GetResponse(result);
+        }
+        public async Task<ResponseDTO<CustomerContracts.Contracts.DTOs.SupportDataDTO>> GetSupportData(int companyId)
+        {
+            HttpResponseMessage response = await this.Client.GetAsync(string.Format("{0}SupportData/{1}", (object)this.url, (object)companyId));
+            return await this.GetResponse<CustomerContracts.Contracts.DTOs.SupportDataDTO>(response);
+        }
+        public async Task<ResponseDTO> ConfirmContract(int companyId, int orderId)
+        {
+            string uri = string.Format("{0}Contracts/{1}/{2}/Confirm", (object)this.url, (object)companyId, (object)orderId);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, uri);
+            HttpResponseMessage response = await this.Client.SendAsync(request);
+            return await this.GetResponse(response);
+        }
+        public async Task<ResponseDTO<List<CustomerContracts.Contracts.DTOs.ProductPriceDTO>>> GetProductPrices(int companyId)
+        {
+            var response = await this.Client.GetAsync(string.Format("{0}PriceLists/{1}", (object)this.url, (object)companyId));
+            return await response.Content.ReadFromJsonAsync<ResponseDTO<List<CustomerContracts.Contracts.DTOs.ProductPriceDTO>>>();
+        }
+        public async Task<ResponseDTO<List<CustomerContracts.Contracts.DTOs.CustomerContractDTO>>> GetAllContracts(int wlOperatorId, int? companyId, ContractStatus? contractStatus)
+        {
+            // Null arguments format as empty strings, so the service receives
+            // "companyId=&contractStatus=". An enum value is sent by its name, not its number.
+            string requestUrl = string.Format("{0}Contracts/{1}/All?companyId={2}&contractStatus={3}", (object)this.url, (object)wlOperatorId, (object)companyId, (object)contractStatus);
+            HttpResponseMessage response = await this.Client.GetAsync(requestUrl);
+            return await response.Content.ReadFromJsonAsync<ResponseDTO<List<CustomerContracts.Contracts.DTOs.CustomerContractDTO>>>();
+        }
+        public async Task<ResponseDTO> SetExtensionDate(int companyId, int contractId, DateTime? extensionDate)
+        {
+            string uri = string.Format("{0}Contracts/{1}/{2}/SetExtension", (object)this.url, (object)companyId, (object)contractId);
+            // With no date, the request carries no query parameter at all. The date is sent as
+            // yyyy-MM-dd, for example 2024-03-05.
+            if (extensionDate.HasValue)
+                uri = uri + "?extensionDate=" + extensionDate.Value.ToString("yyyy-MM-dd");
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, uri);
+            HttpResponseMessage response = await this.Client.SendAsync(request);
+            return await response.Content.ReadFromJsonAsync<ResponseDTO>();
+        }
+        public async Task<ResponseDTO> SetExpiredDate(int companyId, int contractId, DateTime? expiredDate)
+        {
+            string uri = string.Format("{0}Contracts/{1}/{2}/SetExpired", (object)this.url, (object)companyId, (object)contractId);
+            if (expiredDate.HasValue)
+                uri = uri + "?expiredDate=" + expiredDate.Value.ToString("yyyy-MM-dd");
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, uri);
+            HttpResponseMessage response = await this.Client.SendAsync(request);
+            return await response.Content.ReadFromJsonAsync<ResponseDTO>();
+        }
+        public async Task<ResponseDTO> DeleteCommunicationArea(int communicationAreaId)
+        {
+            string uri = this.url + "CommunicationAreas";
+            Dictionary<string, string> parms = new Dictionary<string, string>();
+            parms.Add("communicationAreaId", communicationAreaId.ToString());
+            // QueryHelpers URL-encodes the parameter and appends it with "?" or "&" as needed.
+            uri = QueryHelpers.AddQueryString(uri, parms);
+            HttpRequestMessage requst = new HttpRequestMessage(HttpMethod.Delete, uri);
+            HttpResponseMessage response = await this.Client.SendAsync(requst);
+            ResponseDTO res = await response.Content.ReadFromJsonAsync<ResponseDTO>();
+            return res;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Controls;
+using System;
+using Telerik.Windows.Controls;
+
+namespace SIPExtensionSystem.Filters
+{
+    /// <summary>
+    /// Narrows the combo box to pairs whose Value starts with the typed text, ignoring case, and
+    /// sorts them by Value.
+    /// </summary>
+    public class KeyValuePairStringStringFilter : ComboBoxFilteringBehavior
+    {
+        private String Text = "";
+
+        private List<KeyValuePair<string, string>> keyValuePairs = null;
+
+        public KeyValuePairStringStringFilter()
+        {
+        }
+        public override List<int> FindMatchingIndexes(String text)
+        {
+            // The full list is copied from ItemsSource only on the first call, because ItemsSource
+            // is replaced below. Later calls filter this copy and never read the bound source
+            // again.
+            if (keyValuePairs == null)
+            {
+                keyValuePairs = new List<KeyValuePair<string, string>>();
+                foreach (var x in this.ComboBox.ItemsSource)
+                {
+                    // Every item must be a KeyValuePair<string, string>, or the cast throws.
+                    keyValuePairs.Add((KeyValuePair<string, string>)x);
+                }
+            }
+            // Kept because FindFullMatchIndex is given no text.
+            Text = text;
+
+            // This is set before calling base so the base indexes refer to the filtered list. For
+            // example, "ab" over "Abc", "xab" and "abd" leaves "Abc" and "abd". A null Value
+            // throws here.
+            this.ComboBox.ItemsSource =
+                keyValuePairs
+                .Where(c => ( c.Value as string).StartsWith(text, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(c => c.Value as string);
+            List<int> x_list = base.FindMatchingIndexes(text);
+            return x_list;
+        }
+
+        public override Int32 FindFullMatchIndex(ReadOnlyCollection<Int32> matchIndexes)
+        {
+            string text = String.IsNullOrWhiteSpace(Text) ? "" : Text.ToLower();
+           var item =
+                (this.ComboBox.Items.OfType<KeyValuePair<string, string>>())
+                .Where(c => c.Value.ToLower() == text).FirstOrDefault();
+
+            // With no exact match, item is the default pair, and IndexOf then gives -1, so -1 is
+            // returned.
+            int fullMatchIndex = this.ComboBox.Items.IndexOf(item);
+            if (matchIndexes.Contains(fullMatchIndex))
+            {
+                return fullMatchIndex;
+            }
+            return -1;
+        }
+    }
+}

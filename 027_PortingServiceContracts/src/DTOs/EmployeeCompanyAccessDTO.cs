@@ -1,0 +1,15 @@
+namespace PortingService.Contracts.DTOs
+{
+    public class EmployeeCompanyAccessDTO
+    {
+        public int Id { get; set; }
+        public int EmployeeCompanyAccessId { get; set; }
+        public int Company { get; set; }
+        public int? EmployeeCompanyId { get; set; }
+        public int? EmployeeId { get; set; }
+        /// <summary>
+        /// Nullable, so readers must treat null as distinct from false.
+        /// </summary>
+        public bool? HasNoAccess { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GoogleIntegration.Contracts.Enums
+{
+    /// <summary>
+    /// Normal is the default state for a newly created token record.
+    /// </summary>
+    public enum SyncState
+    {
+        Normal,
+        Synchronizing,
+        RequiresCleanSynch
+    }
+}

@@ -1,0 +1,16 @@
+namespace ContractRating.Contracts.DTOs {
+	/// <summary>
+	/// Links a communication area to a country code the call may end in.
+	/// </summary>
+	public class CommunicationAreaToZoneDTO {
+
+
+		public int Id { get; set; }
+
+
+		public int CommunicationAreaId { get; set; }
+
+
+		public int CountryCodeId { get; set; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace CustomerContracts.Contracts.Enums
+{
+    /// <summary>
+    /// Nothing is the zero value, so an unset field defaults to it.
+    /// </summary>
+    public enum ContractType
+    {
+        Nothing,
+        Contract,
+        Correction
+    }
+}

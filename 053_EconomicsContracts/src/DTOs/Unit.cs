@@ -1,0 +1,11 @@
+namespace Economics.Contracts.DTOs
+{
+    /// <summary>
+    /// Unit number and name.
+    /// </summary>
+    public class Unit
+    {
+        public int UnitNumber { get; set; }
+        public string Name { get; set; }
+    }
+}

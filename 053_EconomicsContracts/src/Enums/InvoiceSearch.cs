@@ -1,0 +1,14 @@
+namespace Economics.Contracts.Enums
+{
+    /// <summary>
+    /// Stored numbers; keep them fixed.
+    /// </summary>
+    public enum InvoiceSearch
+    {
+        ALL = 0,
+        DRAFTS = 1,
+        BOOKED = 2,
+        MarkAsDeleted =3,
+        NotPaided =4
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ErpService.Contracts.DTO
+{
+    public class VersionDTO
+    {
+        public String Version { get; set; }
+    }
+}

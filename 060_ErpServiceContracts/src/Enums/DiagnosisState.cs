@@ -1,0 +1,9 @@
+namespace ErpService.Contracts.Enums
+{
+    public enum DiagnosisState
+    {
+        Healthy,
+        Degraded,
+        Unhealthy
+    }
+}

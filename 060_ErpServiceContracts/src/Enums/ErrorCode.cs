@@ -1,0 +1,13 @@
+namespace ErpService.Contracts.Enums
+{
+    public enum ErrorCode
+    {
+        BAD_REQEUST = 400,
+        UNAUTHORIZED = 401,
+        NOTFOUND = 404,
+        ADDITIONAL_ACCESS_NUMBER_NOT_ALPHANUMERIC = 600,
+        ADDITIONAL_ACCESS_NUMBER_WRONG_LENGTH = 601,
+        ADDITIONAL_ACCESS_NUMBER_NOTSET = 602,
+        ADDITIONAL_ACCESS_NUMBER_NOT_UNIQUE=603
+    }
+}

@@ -1,0 +1,8 @@
+namespace ErpService.Contracts.Enums
+{
+    public enum LayoutType
+    {
+        LAYOUT,
+        SETUP
+    }
+}

@@ -1,0 +1,11 @@
+namespace ErpService.Contracts.Enums
+{
+    public enum StatisticsAPIModes
+    {
+        None,
+        CDR,
+        Queue,
+        Event,
+        Survey
+    }
+}

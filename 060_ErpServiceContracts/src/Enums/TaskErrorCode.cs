@@ -1,0 +1,7 @@
+namespace ErpService.Contracts.Enums
+{
+    public enum TaskErrorCode
+    {
+        TaskNotFound = 1
+    }
+}

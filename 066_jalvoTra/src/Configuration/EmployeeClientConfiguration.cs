@@ -1,0 +1,18 @@
+using ApiClients.EmployeeAPI;
+using Autofac;
+using DependencyInjection;
+
+namespace jalvoTra.Configuration
+{
+    /// <summary>
+    /// Binds the IdentityAPI employee client. Fully qualified names keep it apart from the
+    /// EmployeeAPI client of the same name.
+    /// </summary>
+    public class EmployeeClientConfiguration : IIocConfiguration
+    {
+        public void RegisterIoC(Autofac.ContainerBuilder builder)
+        {
+            builder.RegisterType<ApiClients.IdentityAPI.EmployeeClient>().As<ApiClients.IdentityAPI.IEmployeeClient>().InstancePerDependency();
+        }
+    }
+}

@@ -1,0 +1,226 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+using DevExpress.XtraPdfViewer;
+using CustomerContracts;
+using VisitPlaningContract;
+using Autofac;
+using IdentityWPF.ViewModels;
+
+namespace jalvoTra
+{
+    /// <summary>
+    /// Hosts the client secret function list in a form, saves and restores its grid layout, and
+    /// feeds a details pane with the selection and the lists it chooses from.
+    /// </summary>
+    public class IdentityClientSecretFunctionListView : WpfForm<IdentityClientSecretFunctionListViewModel>, ISupportLayoutSerialize, Caliburn.Micro.IHandle<Events.SelectionChangedEvent>
+    {
+        protected WpfWinforms.WinformsCaliburnBootstrapper<IdentityClientSecretFunctionDetailsViewModel> detailsBootStrapper;
+        private bool bootStrapperIsReady = false;
+        private string layout = null;
+
+        public IdentityClientSecretFunctionListView(Autofac.IContainer container) : base(container)
+        {
+        }
+
+        protected override void OnBootStrapperViewLoaded()
+        {
+            base.OnBootStrapperViewLoaded();
+            this.EventSender.Subscribe(this);
+            if (this.ViewModel != null)
+            {
+                this.ViewModel.EmployeeId = jalvoTra.Helper.loginResult.UserLogin.ID;
+                this.ViewModel.CompanyId = jalvoTra.Helper.CurrentCompany;
+                this.ViewModel.ShowLoadedEvent += ShowLoadTime;
+            }
+
+            OnThemeChanged();
+            bootStrapperIsReady = true;
+
+            // A layout stored before the view loaded is applied only now, then cleared so it is
+            // not applied twice.
+            if (!string.IsNullOrWhiteSpace(layout))
+            {
+                SetLayoutData(layout);
+                layout = null;
+            }
+            OnThemeChanged();
+
+            // A search text present before the view loaded is assigned back and run, so the list
+            // opens filtered.
+            var searchText = RadProgram.Search;
+            if (!string.IsNullOrWhiteSpace(searchText))
+            {
+                RadProgram.Search = searchText;
+                OnRefreshBySearchBox(searchText);
+            }
+
+            // Skip building the details pane when GetCustomToolWindowContent has already built it.
+            if (detailsBootStrapper == null)
+            {
+                detailsBootStrapper = new WpfWinforms.WinformsCaliburnBootstrapper<IdentityClientSecretFunctionDetailsViewModel>(this.RadProgram.DetailsElementHost, (ILifetimeScope)IOC.diContainer);
+                detailsBootStrapper.DisplayView();
+                detailsBootStrapper.ViewLoaded += DetailsBootStrapperViewLoaded;
+                detailsBootStrapper.KeyDownEvent += mdiChild_KeyDown_Input;
+
+            }
+        }
+
+
+        public string GetLayoutData()
+        {
+            // Returns an empty string, never null, when there is no view model or no layout
+            // stream.
+            string layoutData = "";
+
+
+            if (ViewModel != null)
+            {
+                Stream layoutStream = ViewModel.GetLayout();
+
+                if (layoutStream != null)
+                {
+                    System.IO.StreamReader reader = new System.IO.StreamReader(layoutStream);
+                    layoutData = reader.ReadToEnd();
+                }
+            }
+
+
+            return layoutData;
+        }
+
+        public void SetLayoutData(string layoutData)
+        {
+            // Until the view has loaded the layout is only stored; OnBootStrapperViewLoaded
+            // applies it. Empty or whitespace text is never applied.
+            if (!bootStrapperIsReady)
+            {
+                layout = layoutData;
+            }
+            else
+            {
+                if (ViewModel != null)
+                {
+                    if (!string.IsNullOrWhiteSpace(layoutData))
+                    {
+                        byte[] byteArray = Encoding.UTF8.GetBytes(layoutData);
+                        MemoryStream stream = new MemoryStream(byteArray);
+                        ViewModel.SetLayout(stream);
+                    }
+                }
+            }
+        }
+
+        public override Control GetCustomToolWindowContent()
+        {
+            RadProgram.DetailsElementHost.Visible = true;
+            RadProgram.DetailsElementHost.AutoSize = false;
+
+            // Each call with tool window content replaces the details bootstrapper and wires its
+            // events again.
+            if (this.RadProgram.ToolWindowContent != null)
+            {
+                detailsBootStrapper = new WpfWinforms.WinformsCaliburnBootstrapper<IdentityClientSecretFunctionDetailsViewModel>(RadProgram.DetailsElementHost, (ILifetimeScope)IOC.diContainer);
+                detailsBootStrapper.DisplayView();
+                detailsBootStrapper.ViewLoaded += DetailsBootStrapperViewLoaded;
+                detailsBootStrapper.KeyDownEvent += mdiChild_KeyDown_Input;
+
+            }
+
+            return this.RadProgram.DetailsElementHost;
+        }
+
+
+
+        /// <summary>
+        /// The list view model, functions and client secrets are handed over before the selected
+        /// value, so the details pane already holds its choice lists when the selection arrives.
+        /// </summary>
+        void DetailsBootStrapperViewLoaded(object sender, EventArgs e)
+        {
+            if (detailsBootStrapper?.ViewModel != null)
+            {
+                this.detailsBootStrapper.ViewModel.TelerikTheme = ViewModel.TelerikTheme;
+                this.detailsBootStrapper.ViewModel.ListViewModel = ViewModel;
+                this.detailsBootStrapper.ViewModel.TranslateNow();
+                this.detailsBootStrapper.ViewModel.Functions = ViewModel.Functions;
+                this.detailsBootStrapper.ViewModel.ClientSecrets = ViewModel.ClientSecrets;
+                this.detailsBootStrapper.ViewModel.SelectedValue = ViewModel.SelectedClientSecretFunction;
+            }
+        }
+
+        public override void DetailsViewDisplayed()
+        {
+
+            ValueChanged();
+        }
+        public void ValueChanged()
+        {
+            // Nothing is pushed while the details window is closed; DetailsViewDisplayed calls
+            // this again once it opens.
+            if (!RadMain.Instance.DetailsWindowOpen)
+            {
+                return;
+            }
+
+            // Unlike the load handler, this does not check that the details bootstrapper and its
+            // view model exist.
+            this.detailsBootStrapper.ViewModel.SelectedValue = ViewModel.SelectedClientSecretFunction;
+        }
+
+        void Caliburn.Micro.IHandle<Events.SelectionChangedEvent>.Handle(Events.SelectionChangedEvent message)
+        {
+            // Only selection events raised by this list's own view model type are handled.
+            if (message.ViewModelType != this.ViewModel.GetType())
+            {
+
+                return;
+            }
+            ValueChanged();
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(800, 450);
+            this.Text = "IdentityClientSecretFunctionListView";
+        }
+
+
+
+        #endregion
+        #endregion
+
+    }
+}

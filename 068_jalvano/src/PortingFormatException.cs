@@ -1,0 +1,12 @@
+namespace jalvano
+{
+    using System;
+
+    internal class PortingFormatException : FormatException
+    {
+        public PortingFormatException(string message)
+            : base(message)
+        {
+        }
+    }
+}

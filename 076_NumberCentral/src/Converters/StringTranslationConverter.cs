@@ -1,0 +1,11 @@
+using Translations;
+
+namespace NumberCentral.Converters
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class StringTranslationConverter
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace PhoneConfig
+{
+    /// <summary>
+    /// Holds one configuration text.
+    /// </summary>
+    public class FallbackConfigItem
+    {
+        public string Config;
+    }
+}

@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using WpfControls.Layout;
+using System.ComponentModel.DataAnnotations;
+using WpfControls.Attributes;
+
+using Telerik.Windows.Controls;
+
+namespace ReleaseNotesWPF.Presentations
+{
+    /// <summary>
+    /// Grid row for a release note that tracks its own edit state; any data property change marks
+    /// an unchanged row as Modified.
+    /// </summary>
+    public class ReleaseNote : INotifyPropertyChanged
+    {
+        #region public PropertyChanged handler
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        #endregion
+
+        #region private fields
+
+        /// <summary>
+        /// Starts Unchanged, so setting properties right after construction, such as during
+        /// mapping, already flips the row to Modified unless ObjectState is reset afterwards.
+        /// </summary>
+        private ObjectState objectState = ObjectState.Unchanged;
+
+        private int id;
+        private int softwareId;
+        private string softwareName;
+        private string version;
+        private bool isDraft;
+        private string description;
+
+        private DateTime? released;
+
+        private DateTime? created;
+        private string createdUser;
+        private DateTime? lastEdit;
+        private string lastEditUser;
+
+        #endregion
+
+        #region public ObjectState ObjectState property
+
+        [Display(AutoGenerateField = false)]
+        public ObjectState ObjectState
+        {
+            get
+            {
+                return this.objectState;
+            }
+            set
+            {
+                if (this.objectState == value) return;
+                this.objectState = value;
+                NotifyPropertyChanged("ObjectState");
+            }
+        }
+        #endregion
+
+        #region public ObjectStateImage property
+
+        /// <summary>
+        /// Pack URI of the status icon; Unchanged and any other state give null, so no icon is
+        /// shown.
+        /// </summary>
+        [Display(Order = 1)]
+        public string ObjectStateImage
+        {
+            get
+            {
+                var path = "pack://application:,,,/WpfControls;component/Images/";
+
+                switch (ObjectState)
+                {
+                    case ObjectState.Modified:
+                        return path + "Modified.png";
+                    case ObjectState.New:
+                        return path + "Added.png";
+                    case ObjectState.Deleted:
+                        return path + "Deleted.png";
+                    default:
+                        return null;
+                }
+            }
+        }
+        #endregion
+
+        #region public Id property
+
+        [DisplayName("Id")]
+        [ReadOnly(true)]
+        [Display(Order = 2)]
+        public int Id
+        {
+            get { return this.id; }
+            set
+            {
+                if (this.id == value) return;
+                this.id = value;
+                NotifyPropertyChanged("Id");
+            }
+        }
+        #endregion
+
+        #region public SoftwareId property
+
+        /// <summary>
+        /// Hidden from the generated grid but still sent with the record on save.
+        /// </summary>
+        [Display(AutoGenerateField = false)]
+        public int SoftwareId
+        {
+            get { return softwareId; }
+            set
+            {
+                if (softwareId == value) return;
+                softwareId = value;
+                NotifyPropertyChanged("SoftwareId");
+            }
+        }
+        #endregion
+
+        #region public SoftwareName property
+
+        [DisplayName("Software")]
+        [ReadOnly(true)]
+        [Display(Order = 3)]
+        public string SoftwareName
+        {
+            get { return this.softwareName; }
+            set
+            {
+                if (this.softwareName == value) return;
+                this.softwareName = value;
+                NotifyPropertyChanged("SoftwareName");
+            }
+        }
+        #endregion
+
+        #region public Version property
+
+        [DisplayName("Version")]
+        [ReadOnly(false)]
+        [Display(Order = 4)]
+        public string Version
+        {
+            get { return this.version; }
+            set
+            {
+                if (this.version == value) return;
+                this.version = value;
+                NotifyPropertyChanged("Version");
+            }
+        }
+        #endregion
+
+        #region public IsDraft property
+
+        [DisplayName("Is Draft")]
+        [ReadOnly(false)]
+        [Display(Order = 5)]
+        public bool IsDraft
+        {
+            get { return this.isDraft; }
+            set
+            {
+                if (this.isDraft == value) return;
+                this.isDraft = value;
+                NotifyPropertyChanged("IsDraft");
+            }
+        }
+        #endregion
+
+        #region public Description property
+
+        /// <summary>
+        /// Hidden from the generated columns, yet edits still mark the row Modified.
+        /// </summary>
+        [Display(AutoGenerateField = false)]
+        public string Description
+        {
+            get { return this.description; }
+            set
+            {
+                if (this.description == value) return;
+                this.description = value;
+                NotifyPropertyChanged("Description");
+            }
+        }
+        #endregion
+
+        #region public Released property
+
+        /// <summary>
+        /// Read-only in the grid; the value comes from the gateway record.
+        /// </summary>
+        [DisplayName("Released")]
+        [ReadOnly(true)]
+        [Display(Order = 6)]
+        public DateTime? Released
+        {
+            get { return this.released; }
+            set
+            {
+                if (this.released == value) return;
+                this.released = value;
+                NotifyPropertyChanged("Released");
+            }
+        }
+        #endregion
+
+        #region public Created property
+
+        [DisplayName("Created")]
+        [ReadOnly(true)]
+        [DisplayViewLength(UnitType = GridViewLengthUnitType.Auto)]
+        public DateTime? Created
+        {
+            get { return this.created; }
+            set
+            {
+                if (this.created == value) return;
+                this.created = value;
+                NotifyPropertyChanged("Created");
+            }
+        }
+        #endregion
+
+        #region public CreatedUser property
+
+        [DisplayName("CreatedUser")]
+        [ReadOnly(true)]
+        [DisplayViewLength(UnitType = GridViewLengthUnitType.Auto)]
+        public string CreatedUser
+        {
+            get { return this.createdUser; }
+            set
+            {
+                if (this.createdUser == value) return;
+                this.createdUser = value;
+                NotifyPropertyChanged("CreatedUser");
+            }
+        }
+        #endregion
+
+        #region public LastEdit property
+
+        [DisplayName("LastEdit")]
+        [ReadOnly(true)]
+        [DisplayViewLength(UnitType = GridViewLengthUnitType.Auto)]
+        public DateTime? LastEdit
+        {
+            get { return this.lastEdit; }
+            set
+            {
+                if (this.lastEdit == value) return;
+                this.lastEdit = value;
+                NotifyPropertyChanged("LastEdit");
+            }
+        }
+        #endregion
+
+        #region public LastEditUser property
+
+        [DisplayName("LastEditUser")]
+        [ReadOnly(true)]
+        [DisplayViewLength(UnitType = GridViewLengthUnitType.Auto)]
+        public string LastEditUser
+        {
+            get { return this.lastEditUser; }
+            set
+            {
+                if (this.lastEditUser == value) return;
+                this.lastEditUser = value;
+                NotifyPropertyChanged("LastEditUser");
+            }
+        }
+        #endregion
+
+        #region public NotifyPropertyChanged method
+        /// <summary>
+        /// Notifies the property changed.
+        /// </summary>
+        /// <param name="propertyName">Name of the property.</param>
+        public void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
+        {
+            PropertyChangedEventHandler handler = this.PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+
+            // These names are excluded so changing the state itself cannot re-trigger marking; a
+            // New or Deleted row is never downgraded to Modified.
+            List<string> properties = new List<string> { "ObjectState", "IsExpanded" ,"ObjectStateImage"};
+            if (!properties.Contains(propertyName) && this.ObjectState == ObjectState.Unchanged)
+                this.ObjectState = ObjectState.Modified;
+        }
+        #endregion
+    }
+}

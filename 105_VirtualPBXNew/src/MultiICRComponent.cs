@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+
+namespace VirtualPBXNew
+{
+    /// <summary>
+    /// Wraps one DataRow as a node in a singly linked chain through NextComponent.
+    /// </summary>
+    public class MultiICRComponent
+    {
+        public DataRow Row;
+        private MultiICRComponent _NextComponent;
+        public bool isChild = false;
+
+        public MultiICRComponent(DataRow r)
+        {
+            Row = r;
+        }
+
+        public int Extension
+        {
+            get
+            {
+                // Read from the row on every access. A DBNull value makes Convert.ToInt32 throw
+                // InvalidCastException.
+                return Convert.ToInt32(Row["Extension"]);
+            }
+            set
+            {
+            }
+        }
+
+        public MultiICRComponent NextComponent
+        {
+            get
+            {
+                return _NextComponent;
+            }
+            set
+            {
+                _NextComponent = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace WpfControls.Layout
+{
+    public enum ObjectState
+    {
+        /// <summary>
+        /// Unchanged is zero and therefore the default state.
+        /// </summary>
+        Unchanged = 0,
+        Modified = 1,
+        Added = 2,
+        Deleted = 3,
+        Error = 4
+    }
+}
