@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml.Packaging;
-using BackendService.Contracts.BasicTypes.Documents;
 using System.Web;
 
 namespace DocumentHelper.OpenXMLDocx

@@ -26,7 +26,7 @@ namespace FileGenerators.Providers
         {
             // ToArray copies the whole buffer whatever the stream's Position is, so earlier reads
             // do not shorten the input.
-            return new BasicCSVDocument<T>(memoryStream.ToArray(), seperator).ReadDocument(hasHeader);
+            return new BasicCSVDocument<T>(memoryStream.ToArray(), seperator).ReadDocument(hasHeader, false);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace FileGenerators.Providers
         {
             // ToArray copies the entire buffer regardless of Position, so the stream need not be
             // rewound first.
-            return new OpenXMLExcelDocument(memoryStream.ToArray()).ReadSpreadsheet<T>(hasHeader);
+            return new OpenXMLExcelDocument(memoryStream.ToArray()).ReadSpreadsheet<T>(hasHeader, false);
         }
     }
 }

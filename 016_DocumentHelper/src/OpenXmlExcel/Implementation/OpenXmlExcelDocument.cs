@@ -1,7 +1,9 @@
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using DocumentHelper.OpenXmlExcel.Contracts;
+using OpenExcel;
+using OpenExcel.Contracts;
+using OpenExcel.Implementations;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

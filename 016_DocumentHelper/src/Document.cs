@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace DocumentHelper
+{
+    /// <summary>
+    /// A document to print from a template: the values of its bookmarks and bookmark tables, and
+    /// where and under which name the result goes.
+    /// </summary>
+    public class Document
+    {
+        public List<Bookmark> Bookmarks { get; set; } = new List<Bookmark>();
+
+        public List<BookmarkTable> BookmarkTables { get; set; } = new List<BookmarkTable>();
+
+        public string FileName { get; set; }
+
+        public string OutputFolderPath { get; set; }
+
+        public string LogoFilePath { get; set; }
+
+        public bool TempFileDelete { get; set; }
+    }
+}

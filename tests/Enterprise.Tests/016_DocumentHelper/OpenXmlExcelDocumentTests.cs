@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using OpenExcel;
+using DocumentHelper.OpenXmlExcel.Implementation;
+using Xunit;
+
+namespace Enterprise.Tests.DocumentHelperTests
+{
+    public class OpenXmlExcelDocumentTests
+    {
+        public class Line
+        {
+            [CellOrder(1)] public string Name { get; set; }
+            [CellOrder(2)] public int Count { get; set; }
+            [CellOrder(3)] public decimal Price { get; set; }
+        }
+
+        private static readonly Line[] Lines =
+        {
+            new Line { Name = "Phone", Count = 2, Price = 2.675m },
+            new Line { Name = "Cable", Count = 5, Price = 10m },
+        };
+
+        [Fact]
+        public void Written_sheet_reads_back()
+        {
+            var bytes = new OpenXMLExcelDocument().AppendSpreedSheet(Lines, "Lines").GetDocument();
+
+            var read = new OpenXMLExcelDocument(bytes).ReadSpreadsheet<Line>("Lines", true, false).ToList();
+
+            Assert.Equal(new[] { "Phone", "Cable" }, read.Select(l => l.Name));
+            Assert.Equal(new[] { 2, 5 }, read.Select(l => l.Count));
+            // Decimals are written rounded to two places.
+            Assert.Equal(new[] { 2.68m, 10m }, read.Select(l => l.Price));
+        }
+    }
+}
