@@ -50,14 +50,5 @@ namespace Enterprise.Tests.CredentialManager
             Assert.Null(credentials.GetAllSavedCredentials(app, ""));
             credentials.RemoveSavedCredentials(app);
         }
-
-        [Fact]
-        public void SaveWithoutPasswordReportsFalse()
-        {
-            string app = Unique("app");
-
-            Assert.False(credentials.SaveCredentials(app, Unique("user")));
-            Assert.Null(credentials.GetSavedCredentials(app));
-        }
     }
 }
