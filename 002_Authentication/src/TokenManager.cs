@@ -1,4 +1,5 @@
 using Authentication.ClaimClient;
+using CommonDTO;
 using IdentityService.DTO;
 using Microsoft.Extensions.Configuration;
 using System;
