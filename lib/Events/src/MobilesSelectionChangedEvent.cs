@@ -1,0 +1,7 @@
+namespace Events
+{
+    /// <summary>Published by the mobiles list when its selection changes.</summary>
+    public class MobilesSelectionChangedEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Events
+{
+    /// <summary>Sent when the shell's New button is clicked.</summary>
+    public class NewEvent
+    {
+    }
+}

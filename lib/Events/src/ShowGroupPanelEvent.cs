@@ -1,0 +1,7 @@
+namespace Events
+{
+    /// <summary>Sent when the shell's group panel button is clicked.</summary>
+    public class ShowGroupPanelEvent
+    {
+    }
+}
