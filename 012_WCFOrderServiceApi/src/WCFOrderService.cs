@@ -4,6 +4,8 @@ using System;
 using System.Data;
 using WebOrderModel;
 using WebOrderDB;
+using WCFOrderServiceApi.WCF;
+using WCFServiceClasses = WebOrderModel.WCFServiceClasses;
 
 #endregion
 

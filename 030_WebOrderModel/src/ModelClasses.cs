@@ -3,8 +3,9 @@ using System;
 namespace WebOrderModel
 {
     /// <summary>
-    /// These values are stored as ints, so existing numbers must not change. Value 10 is not
-    /// defined.
+    /// These values are stored as ints, so existing numbers must not change. The programs' ribbon
+    /// code also names some values differently (AdvanceDateTimeElement, ...); those names are the
+    /// same values.
     /// </summary>
     public enum EnumRibonTypes : int
     {
@@ -17,19 +18,28 @@ namespace WebOrderModel
         AdvanceSearchButton = 7,
         AdvanceDateTime = 8,
         AdvanceDateTimeRange = 9,
+        AdvanceDateTimeElement = AdvanceDateTime,
+        AdvanceDateTimeElementWithDateTimeRange = AdvanceDateTimeRange,
+        DropDownButton_Radion = 10,
         DateTimeNew = 11
     }
 
     /// <summary>
-    /// The numbers are stored values; value 4 is not defined.
+    /// The numbers are stored values. The programs' ribbon code names them Filters, Group, Sort,
+    /// Command and SQLCommands.
     /// </summary>
     public enum EnumColumntypes : int
     {
         Filter = 1,
         Grouping = 2,
         Sorting = 3,
+        Command = 4,
         Class = 5,
-        SQLCommand = 6
+        SQLCommand = 6,
+        Filters = Filter,
+        Group = Grouping,
+        Sort = Sorting,
+        SQLCommands = SQLCommand
     }
 
     /// <summary>

@@ -7,17 +7,6 @@ using ProtoBuf;
 namespace WebOrderModel
 {
     /// <summary>
-    /// Values are stored as int in ControlType and ERPColumnType, so the numbers must not change.
-    /// </summary>
-    public enum EnumRibonTypes
-    {
-        Button = 0, CheckboxButton = 1, FormSetting = 2, HtmlTemplate = 3
-    }
-    public enum EnumColumntypes
-    {
-        Grouping = 0, Filter = 1, Commands = 2
-    }
-    /// <summary>
     /// Ribbon command or filter control; Parameter and the cached bitmap are not serialized.
     /// </summary>
     [ProtoContract]
