@@ -1,0 +1,6 @@
+namespace AsteriskService.Services.DTO.Events
+{
+    public class CfwdOffEvent : AsteriskEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace AsteriskService.Services.DTO.Events.Conference
+{
+    public class ConferenceStartEvent : AsteriskEvent
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace AsteriskService.Services.DTO
+{
+    /// <summary>
+    /// Registration state of a phone as the phone service reports it.
+    /// </summary>
+    public enum PeerState
+    {
+        Registered,
+        Unreachable
+    }
+}

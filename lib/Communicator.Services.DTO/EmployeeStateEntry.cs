@@ -1,0 +1,6 @@
+namespace Communicator.Services.DTO
+{
+    public class EmployeeStateEntry
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Communicator.Services.DTO
+{
+    public enum EmployeeStateType
+    {
+        Available
+    }
+}
