@@ -8,8 +8,8 @@ using WpfControls.Interfaces;
 using Events;
 using Telerik.Windows.Controls;
 using Events.Delegates;
-using Events.Delegates.ProgramDelegates;
-using Events.Delegates.RefreshProgramDelegates;
+using static Events.Delegates.ProgramDelegates;
+using static Events.Delegates.RefreshProgramDelegates;
 using Events.Enums;
 using WpfControls.Layout;
 

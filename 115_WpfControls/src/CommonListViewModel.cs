@@ -8,7 +8,7 @@ using WpfControls.Interfaces;
 using Events;
 using Telerik.Windows.Controls;
 using Events.Delegates;
-using Events.Delegates.ProgramDelegates;
+using static Events.Delegates.ProgramDelegates;
 using System.Collections.Generic;
 using Events.Enums;
 

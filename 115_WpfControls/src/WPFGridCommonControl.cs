@@ -27,6 +27,7 @@ using WpfControls.Converters;
 using WpfControls.Interfaces;
 using WpfControls.Layout;
 using WPFControls = Telerik.Windows.Controls;
+using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
 using WpfControls.Controls;
 using Microsoft.Win32;
 using Translations.WPF;

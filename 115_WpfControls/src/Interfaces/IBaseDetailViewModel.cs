@@ -7,10 +7,10 @@ namespace WpfControls.Interfaces
     /// </summary>
     public interface IBaseDetailViewModel
     {
-        event Events.Delegates.RefreshProgramDelegates.RefreshProgramByViewModelHandler RefreshProgramByViewModelEvent;
-        event Events.Delegates.ProgramDelegates.CloseProgramHandler CloseProgramEvent;
-        event Events.Delegates.ProgramDelegates.ChangeProgramTextHandler ChangeProgramTextEvent;
-        event Events.Delegates.ProgramDelegates.ShowLoadedHandler ShowLoadedEvent;
+        event global::Events.Delegates.RefreshProgramDelegates.RefreshProgramByViewModelHandler RefreshProgramByViewModelEvent;
+        event global::Events.Delegates.ProgramDelegates.CloseProgramHandler CloseProgramEvent;
+        event global::Events.Delegates.ProgramDelegates.ChangeProgramTextHandler ChangeProgramTextEvent;
+        event global::Events.Delegates.ProgramDelegates.ShowLoadedHandler ShowLoadedEvent;
 
         Layout.ISupportLayout LayoutView { get; set; }
         Layout.ISupportExport ExportView { get; set; }

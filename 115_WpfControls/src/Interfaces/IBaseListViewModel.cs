@@ -10,7 +10,7 @@ namespace WpfControls.Interfaces
     public interface IBaseListViewModel
     {
         event PropertyChangedEventHandler PropertyChanged;
-        event Events.Delegates.ProgramDelegates.SearchChangedHandler SearchChanged;
+        event global::Events.Delegates.ProgramDelegates.SearchChangedHandler SearchChanged;
 
         Layout.ISupportLayout LayoutView { get; set; }
         Layout.ISupportExport ExportView { get; set; }

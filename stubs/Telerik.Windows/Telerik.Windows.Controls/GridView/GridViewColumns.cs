@@ -183,9 +183,9 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty DataFormatStringProperty =
             DependencyProperty.Register("DataFormatString", typeof(string), typeof(GridViewBoundColumnBase), new PropertyMetadata(null));
 
-        private BindingBase dataMemberBinding;
+        private Binding dataMemberBinding;
 
-        public BindingBase DataMemberBinding
+        public Binding DataMemberBinding
         {
             get
             {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.Serialization;
-using BackendService.TORNELIX.Contracts.DTO.OperatorInformation;
+using BackendService.OCH.Contracts.DTO.OperatorInformation;
 
 namespace TORNELIX.Contracts.DTO.OperatorInformation
 {

@@ -1,0 +1,35 @@
+// Callers name these namespaces in using lines (or using aliases) but use no type from them. A
+// namespace exists in an assembly only through a type in it, so each holds one internal marker.
+namespace WpfControls.Authorization { internal static class NamespaceMarker { } }
+namespace WpfControls.Base { internal static class NamespaceMarker { } }
+namespace WpfControls.ButtonBar { internal static class NamespaceMarker { } }
+namespace WpfControls.Buttons { internal static class NamespaceMarker { } }
+namespace WpfControls.Charts.Models { internal static class NamespaceMarker { } }
+namespace WpfControls.Combobox { internal static class NamespaceMarker { } }
+namespace WpfControls.Communication { internal static class NamespaceMarker { } }
+namespace WpfControls.Controls.Helper { internal static class NamespaceMarker { } }
+namespace WpfControls.Controls.Numbers { internal static class NamespaceMarker { } }
+namespace WpfControls.DataGridHelper { internal static class NamespaceMarker { } }
+namespace WpfControls.Editors.PBXLists.PBXHandler { internal static class NamespaceMarker { } }
+namespace WpfControls.Events { internal static class NamespaceMarker { } }
+namespace WpfControls.Extensions { internal static class NamespaceMarker { } }
+namespace WpfControls.Grids { internal static class NamespaceMarker { } }
+namespace WpfControls.Help { internal static class NamespaceMarker { } }
+namespace WpfControls.Helper { internal static class NamespaceMarker { } }
+namespace WpfControls.Helpers { internal static class NamespaceMarker { } }
+namespace WpfControls.ItemsChoiceView { internal static class NamespaceMarker { } }
+namespace WpfControls.Layout.Base.Implementations { internal static class NamespaceMarker { } }
+namespace WpfControls.Layout.Events { internal static class NamespaceMarker { } }
+namespace WpfControls.Layout.ViewModels { internal static class NamespaceMarker { } }
+namespace WpfControls.Locators { internal static class NamespaceMarker { } }
+namespace WpfControls.Model { internal static class NamespaceMarker { } }
+namespace WpfControls.Models { internal static class NamespaceMarker { } }
+namespace WpfControls.PBXlists { internal static class NamespaceMarker { } }
+namespace WpfControls.Presentations { internal static class NamespaceMarker { } }
+namespace WpfControls.Shared.FilterEditor { internal static class NamespaceMarker { } }
+namespace WpfControls.ToolbarButton { internal static class NamespaceMarker { } }
+namespace WpfControls.UserDialogs { internal static class NamespaceMarker { } }
+namespace WpfControls.Utilitys { internal static class NamespaceMarker { } }
+namespace WpfControls.ViewModels.Detail { internal static class NamespaceMarker { } }
+namespace WpfControls.Views { internal static class NamespaceMarker { } }
+namespace WpfControls.WpfCustomControls { internal static class NamespaceMarker { } }
