@@ -9,6 +9,11 @@ namespace Economics.Contracts.Enums
         DRAFTS = 1,
         BOOKED = 2,
         MarkAsDeleted =3,
-        NotPaided =4
+        NotPaided =4,
+        idCustomer = 5,
+        OnlyBooked = 6,
+        Booked = 7,
+        BookedInvoice = 8,
+        InvoiceArchive = 9
     }
 }

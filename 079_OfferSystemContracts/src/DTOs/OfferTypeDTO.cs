@@ -1,0 +1,18 @@
+using System;
+
+namespace OfferSystem.Contracts.DTOs
+{
+    /// <summary>
+    /// A kind of offer, by name.
+    /// </summary>
+    public class OfferTypeDTO
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public DateTime Created { get; set; }
+        public string CreatedUser { get; set; }
+        public DateTime LastEdit { get; set; }
+        public string LastEditUser { get; set; }
+    }
+}
