@@ -10,7 +10,17 @@ namespace WPFDialogs.Images
         History = 1,
         Phone = 2,
         Employee = 3,
-        StatusCriticalError = 4
+        StatusCriticalError = 4,
+        Info = 5,
+        Information = 6,
+        Question = 7,
+        Warning = 8,
+        Message = 9,
+        Grid = 10,
+        BI = 11,
+        Ipo = 12,
+        Webhelp = 13,
+        User_history = 14
     }
 
     /// <summary>
