@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using IdentityService.DTO;
+using Function = IdentityService.DTO.Function;
 using RoleSystem.Models;
 using Microsoft.Extensions.Configuration;
 using RoleSystem.ViewModels;

@@ -11,7 +11,7 @@ namespace ApiClients.CompanyFinancialsAPI
     /// Company transfer calls against the company service, serialized with Newtonsoft.Json rather
     /// than System.Text.Json, so Newtonsoft attributes on the DTO apply.
     /// </summary>
-    public class CompanyTransferClient : ICompanyTransferClient
+    public partial class CompanyTransferClient : ICompanyTransferClient
     {
         private readonly HttpClient client;
         private readonly string baseUrl;

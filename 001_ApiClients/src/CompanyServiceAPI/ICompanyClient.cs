@@ -8,7 +8,7 @@ namespace ApiClients.CompanyServiceAPI
     /// </summary>
     public interface ICompanyClient
     {
-        Task<ResponseDTO<List<CompanySimpleDTO>?>> GetCompanies(int wlOperatorId, bool showOnlyActive);
+        Task<ResponseDTO<List<CompanySimpleDTO>?>> GetCompanies(int wlOperatorId, bool activeOnly);
         Task<ResponseDTO<CompanyDetailDTO?>> GetCompanyDetails(int companyId);
         Task<List<CompanyLocationSimpleDTO>> GetLocationsSimple(int company);
         Task<List<CompanyLocationNumberDTO>> GetLocationNumbersByCompany(int company);

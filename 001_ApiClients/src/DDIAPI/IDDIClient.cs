@@ -1,4 +1,4 @@
-using DDIClient;
+using static ApiClients.DDIAPI.DDIClient;
 using CommonDTO;
 
 

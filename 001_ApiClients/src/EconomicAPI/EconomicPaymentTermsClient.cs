@@ -10,7 +10,7 @@ namespace ApiClients.EconomicAPI
     /// <summary>
     /// Returns every payment term configured for the given wl.
     /// </summary>
-    public class EconomicPaymentTermsClient : IEconomicPaymentTermsClient
+    public partial class EconomicPaymentTermsClient : IEconomicPaymentTermsClient
     {
         private readonly HttpClient httpClient;
         private readonly string apiUrl;

@@ -1,4 +1,3 @@
-using CommonDTO.Core;
 using CommonDTO.Extensions;
 
 namespace ApiClients.InvoiceFileAPI

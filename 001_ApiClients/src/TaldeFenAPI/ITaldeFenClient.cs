@@ -18,9 +18,9 @@ namespace ApiClients.TaldeFenAPI
         /// A null endPeriod leaves the range open after startPeriod; the same holds for the other
         /// period queries below.
         /// </summary>
-        Task<ResponseDTO<List<EnreachCDRRawDTO>>> GetRawCdrs(System.DateTime startPeriod, System.DateTime? endPeriod);
-        Task<ResponseDTO<List<EnreachSalesRecordRawDTO>>> GetRawSalesRecords(System.DateTime startPeriod, System.DateTime? endPeriod);
-        Task<ResponseDTO<List<EnreachSalesRecordRatedDTO>>> GetRatedSalesRecords(System.DateTime startPeriod, System.DateTime? endPeriod);
+        Task<ResponseDTO<List<ZenranixCDRRawDTO>>> GetRawCdrs(System.DateTime startPeriod, System.DateTime? endPeriod);
+        Task<ResponseDTO<List<ZenranixSalesRecordRawDTO>>> GetRawSalesRecords(System.DateTime startPeriod, System.DateTime? endPeriod);
+        Task<ResponseDTO<List<ZenranixSalesRecordRatedDTO>>> GetRatedSalesRecords(System.DateTime startPeriod, System.DateTime? endPeriod);
 
         /// <summary>
         /// Uploads the file at filepath as call data for the given period and returns the import

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using IdentityService.DTO;
-using RoleSystem.Enums;
 using RoleSystem.ViewModels;
 using System.Collections.Generic;
 using System.Linq;

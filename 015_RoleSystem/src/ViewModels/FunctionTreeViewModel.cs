@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using RoleSystem.Dialogs;
 using RoleSystem.Models;
 using System.Linq;
 

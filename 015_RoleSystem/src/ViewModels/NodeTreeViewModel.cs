@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using Caliburn.Micro;
-using RoleSystem.Helpers;
 using RoleSystem.Models;
 using Events;
 using System.Collections.ObjectModel;

@@ -293,7 +293,7 @@ namespace RoleSystem.ViewModels
       }
       // RoleDragDropEven raised by the assigned list means a role was dropped onto it, which is an
       // assignment.
-      if (e.PropertyName == nameof(AssignedRoles.RoleDragDropEven))
+      if (e.PropertyName == "RoleDragDropEven")
       {
         AssignByDragDrop();
         if (nodes_manage && NodeTree.SelectedItem != null)
@@ -325,7 +325,7 @@ namespace RoleSystem.ViewModels
         }
       }
       // A drop onto the available list is a removal.
-      if (e.PropertyName == nameof(AvailableRoles.RoleDragDropEven))
+      if (e.PropertyName == "RoleDragDropEven")
       {
         RemoveByDragDrop();
       }
@@ -849,7 +849,7 @@ namespace RoleSystem.ViewModels
       foreach (var filter in filters)
       {
 
-        if (filter.Key == nameof(EmployeeFE.EmployeeId))
+        if (filter.Key == "EmployeeId")
         {
           filter.Value.ForEach(x =>
                                {

@@ -15,6 +15,7 @@ using WPFDialogs.Interfaces;
 using SIPExtensionStates.Interfaces.Dialogs;
 using WPFDialogs.DialogResults;
 using System.Windows.Forms;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WpfControls.Layout;
 
 namespace SIPExtensionStates.ViewModels

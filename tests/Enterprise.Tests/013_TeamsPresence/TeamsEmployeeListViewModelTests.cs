@@ -16,7 +16,7 @@ namespace Enterprise.Tests.Teams
             var repository = new EmployeeRepository(new HttpClient(service), TeamsSetup.Configuration());
             var dialogs = new RecordingDialogHandler();
             var screen = new TeamsEmployeeListViewModel(TeamsSetup.Configuration(), new EventAggregator(),
-                new EmployeeService(repository, TeamsSetup.Mapper()), dialogs) { CompanyId = 7 };
+                new TeamsPresence.Services.EmployeeService(repository, TeamsSetup.Mapper()), dialogs) { CompanyId = 7 };
             return (screen, dialogs);
         }
 

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using CommonDTO;
 using FilterTool.Models;
 using SalesPricesSystem.Contracts.DTOs;
-using SalesPricesSystem.Contracts.EndPoints;
 
 namespace ApiClients.SalePricesAPI.Interfaces
 {

@@ -10,6 +10,7 @@ using WPFDialogs.DialogResults;
 using Telerik.Windows.Controls;
 using WpfControls;
 using WpfControls.Layout;
+using WpfControls.Commands;
 using Events;
 using System;
 
