@@ -6,7 +6,7 @@ using CommonDTO;
 using CommonDTO.Extensions;
 using Xunit;
 
-namespace Enterprise.Tests.CommonDTO
+namespace Enterprise.Tests.Responses
 {
     public class ResponseExtensionTests
     {

@@ -14,7 +14,7 @@ using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
-using WPFDialogs.Results;
+using IEmployeeClient = ApiClients.EmployeeAPI.IEmployeeClient;
 
 namespace PersonalAccessTokens.ViewModels.Dialogs
 {
