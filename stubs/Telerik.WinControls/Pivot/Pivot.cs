@@ -102,18 +102,20 @@ namespace Telerik.Pivot.Core
         public string PropertyName { get; set; }
         public AggregateFunction AggregateFunction { get; set; } = AggregateFunctions.Sum;
         protected override string GetDisplayName() => (AggregateFunction?.DisplayName ?? "Sum") + " of " + PropertyName;
-        internal string Format(object v)
+        internal string Format(object v, CultureInfo culture)
         {
             if (v == null) return "";
             if (!string.IsNullOrEmpty(StringFormat))
-                try { return StringFormat.Contains("{0") ? string.Format(CultureInfo.CurrentCulture, StringFormat, v) : ((IFormattable)v).ToString(StringFormat, CultureInfo.CurrentCulture); } catch (Exception) { }
-            return Convert.ToString(v, CultureInfo.CurrentCulture);
+                try { return StringFormat.Contains("{0") ? string.Format(culture, StringFormat, v) : ((IFormattable)v).ToString(StringFormat, culture); } catch (Exception) { }
+            return Convert.ToString(v, culture);
         }
     }
 
     public class LocalDataSourceProvider
     {
         public object ItemsSource { get; set; }
+        /// <summary>The culture the aggregated values are written in; the current culture when null.</summary>
+        public CultureInfo Culture { get; set; }
         public Collection<PropertyGroupDescriptionBase> RowGroupDescriptions { get; } = new Collection<PropertyGroupDescriptionBase>();
         public Collection<PropertyGroupDescriptionBase> ColumnGroupDescriptions { get; } = new Collection<PropertyGroupDescriptionBase>();
         public Collection<PropertyAggregateDescription> AggregateDescriptions { get; } = new Collection<PropertyAggregateDescription>();
@@ -541,7 +543,7 @@ namespace Telerik.WinControls.UI
                 for (int k = 0; k < colSpecs.Count; k++)
                 {
                     values.TryGetValue((r, colSpecs[k].col, colSpecs[k].agg), out var v);
-                    cells[headerCols + k] = v == null ? EmptyValueString : aggs[colSpecs[k].agg].Format(v);
+                    cells[headerCols + k] = v == null ? EmptyValueString : aggs[colSpecs[k].agg].Format(v, DataProvider?.Culture ?? CultureInfo.CurrentCulture);
                 }
                 int ri = Table.Rows.Add(cells);
                 if (r.Type == Telerik.Pivot.Core.GroupType.GrandTotal) Table.Rows[ri].DefaultCellStyle.Font = new Font(Table.Font, FontStyle.Bold);

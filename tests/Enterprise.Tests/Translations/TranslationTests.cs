@@ -142,5 +142,26 @@ namespace Enterprise.Tests.TranslationTexts
                 Assert.IsType<LanguageService>(container.Resolve<ILanguageService>());
             }
         }
+
+        [Fact]
+        public async Task AFormIsTranslatedFromItsKeysAgainAfterALanguageChange()
+        {
+            var fake = new FakeServiceHandler(new Dictionary<string, (HttpStatusCode, string)>
+            {
+                [Gateway + "/Translations/v1/Translations/da"] = (HttpStatusCode.OK, Texts("da", "Customer", "Kunde")),
+                [Gateway + "/Translations/v1/Translations/sv"] = (HttpStatusCode.OK, Texts("sv", "Customer", "Kund")),
+            });
+            var form = new System.Windows.Forms.Form { Text = "Customer" };
+            var label = new System.Windows.Forms.Label { Text = "Customer" };
+            form.Controls.Add(label);
+
+            await Handler(fake).LoadTranslations("da");
+            TranslationsWinForm.FormTranslations.TranslateForm(form);
+            Assert.Equal(("Kunde", "Kunde"), (form.Text, label.Text));
+
+            await Handler(fake).LoadTranslations("sv");
+            TranslationsWinForm.FormTranslations.TranslateForm(form);
+            Assert.Equal(("Kund", "Kund"), (form.Text, label.Text));
+        }
     }
 }
