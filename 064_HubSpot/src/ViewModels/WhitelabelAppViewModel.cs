@@ -242,10 +242,10 @@ namespace HubSpot.ViewModels
         /// </summary>
         private async Task<Dictionary<string, List<ErrorDTO>>> SaveUrls()
         {
-            AddOrUpdateUrl(UrlType.Redirect, RedirectUrl);
-            AddOrUpdateUrl(UrlType.Install, InstallUrl);
-            AddOrUpdateUrl(UrlType.Success, SuccessUrl);
-            AddOrUpdateUrl(UrlType.Error, ErrorUrl);
+            AddOrUpdateUrl(UrlType.Redirect_URL, RedirectUrl);
+            AddOrUpdateUrl(UrlType.Install_URL, InstallUrl);
+            AddOrUpdateUrl(UrlType.Success_URL, SuccessUrl);
+            AddOrUpdateUrl(UrlType.Error_URL, ErrorUrl);
 
             var errors = new Dictionary<string, List<ErrorDTO>>();
 
@@ -302,10 +302,10 @@ namespace HubSpot.ViewModels
         /// </summary>
         private void SetUrls()
         {
-            RedirectUrl = Urls.Where(x => x.Type == UrlType.Redirect).FirstOrDefault()?.Url ?? "";
-            InstallUrl = Urls.Where(x => x.Type == UrlType.Install).FirstOrDefault()?.Url ?? "";
-            SuccessUrl = Urls.Where(x => x.Type == UrlType.Success).FirstOrDefault()?.Url ?? "";
-            ErrorUrl = Urls.Where(x => x.Type == UrlType.Error).FirstOrDefault()?.Url ?? "";
+            RedirectUrl = Urls.Where(x => x.Type == UrlType.Redirect_URL).FirstOrDefault()?.Url ?? "";
+            InstallUrl = Urls.Where(x => x.Type == UrlType.Install_URL).FirstOrDefault()?.Url ?? "";
+            SuccessUrl = Urls.Where(x => x.Type == UrlType.Success_URL).FirstOrDefault()?.Url ?? "";
+            ErrorUrl = Urls.Where(x => x.Type == UrlType.Error_URL).FirstOrDefault()?.Url ?? "";
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
+using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using HubSpot.ViewModels;
 using HubSpot.Presentations;
