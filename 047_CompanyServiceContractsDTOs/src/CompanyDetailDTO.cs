@@ -10,5 +10,9 @@ namespace CompanyService.Contracts.DTOs
         public string Name { get; set; }
         public string ContactPerson { get; set; }
         public string Email { get; set; }
+        /// <summary>
+        /// The company's customer number in the accounting system.
+        /// </summary>
+        public int AccountNumber { get; set; }
     }
 }

@@ -89,7 +89,7 @@ namespace EconomicWPF.ViewModels
             {
                 //load products
                 this.ShowBusyIndicator = true;
-                var response = await productService.GetProducts(WloperatorId, ProductSearch.All);
+                var response = await productService.GetProducts(WloperatorId, ProductSearch.ALL);
                 if (!response.Success)
                 {
                     // Cleared here as well so the error dialog is not shown under a busy

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace ExtensionStatus.Interfaces.Services
+{
+    public interface IIdentityService
+    {
+        Task RefreshTokens();
+    }
+}

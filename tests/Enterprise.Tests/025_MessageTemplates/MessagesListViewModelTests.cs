@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Communicator.Services.DTO;
+using CommunicatorAPIService;
+using Events;
+using MessageTemplates.Model;
+using MessageTemplates.ViewModels;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Enterprise.Tests.MessageTemplates
+{
+    public class MessagesListViewModelTests
+    {
+        /// <summary>The communicator data API in memory: the signed-in employee and the templates per company.</summary>
+        private class CommunicatorServer : HttpMessageHandler
+        {
+            public readonly List<string> Calls = new List<string>();
+            public readonly List<MessageTemplate> Templates = new List<MessageTemplate>();
+            public string Authorization;
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                var path = request.RequestUri.PathAndQuery;
+                lock (Calls) Calls.Add(path);
+                Authorization = request.Headers.Authorization?.ToString();
+                object answer = null;
+                if (path == "/api/CommunicatorDataService/v1/Employees/Current")
+                    answer = new Employee { ID = 5, Name = "Eva" };
+                else if (path == "/api/CommunicatorDataService/v1/MessageTemplates?company=7&employee=5")
+                    answer = Templates.Where(t => t.CompanyID == 7).ToList();
+                var response = answer == null
+                    ? new HttpResponseMessage(HttpStatusCode.NotFound)
+                    : new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonConvert.SerializeObject(answer), Encoding.UTF8, "application/json") };
+                return Task.FromResult(response);
+            }
+
+            public int Count(string pathStart)
+            {
+                lock (Calls) return Calls.Count(c => c.StartsWith(pathStart));
+            }
+        }
+
+        private class PageOpener : IHandle<OpenPageEvent>
+        {
+            public OpenPageEvent Opened;
+
+            public void Handle(OpenPageEvent message) => Opened = message;
+        }
+
+        private static async Task Until(Func<bool> done)
+        {
+            for (var i = 0; i < 200 && !done(); i++) await Task.Delay(10);
+            Assert.True(done());
+        }
+
+        private static (MessagesListViewModel, CommunicatorServer, EventAggregator) Screen()
+        {
+            CommunicatorRepository.ServiceUrl = "http://127.0.0.1:5000/";
+            var server = new CommunicatorServer();
+            server.Templates.Add(new MessageTemplate { ID = 1, CompanyID = 7, Name = "Busy", IsGlobal = true });
+            server.Templates.Add(new MessageTemplate { ID = 2, CompanyID = 7, Name = "Away", IsPrivate = true, EmployeeID = 5 });
+            var events = new EventAggregator();
+            var screen = new MessagesListViewModel(events) { repository = new CommunicatorRepository("eva", "secret", server) };
+            return (screen, server, events);
+        }
+
+        [Fact]
+        public async Task A_company_change_lists_the_templates_the_signed_in_employee_may_see()
+        {
+            var (screen, server, _) = Screen();
+
+            screen.Handle(new CompanyChangedEvent(7));
+
+            await Until(() => screen.MessageTemplates.Count == 2 && !screen.ShowBusyIndicator);
+            Assert.Equal(new[] { "Busy", "Away" }, screen.MessageTemplates.Select(t => t.Name));
+            Assert.Equal(7, screen.CompanyId);
+            Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("eva:secret")), server.Authorization);
+        }
+
+        [Fact]
+        public async Task The_same_company_again_does_not_reload_but_a_refresh_does()
+        {
+            var (screen, server, _) = Screen();
+            screen.Handle(new CompanyChangedEvent(7));
+            await Until(() => screen.MessageTemplates.Count == 2);
+
+            screen.Handle(new CompanyChangedEvent(7));
+            await Until(() => server.Count("/api/CommunicatorDataService/v1/Employees/Current") == 2);
+            await Task.Delay(100);
+            Assert.Equal(1, server.Count("/api/CommunicatorDataService/v1/MessageTemplates"));
+
+            server.Templates.Add(new MessageTemplate { ID = 3, CompanyID = 7, Name = "Lunch" });
+            screen.Handle(new RefreshEvent(false, 7));
+            await Until(() => screen.MessageTemplates.Count == 3);
+        }
+
+        [Fact]
+        public async Task A_new_template_opens_the_details_as_a_private_template_of_the_company_and_employee()
+        {
+            var (screen, _, events) = Screen();
+            var opener = new PageOpener();
+            events.Subscribe(opener);
+            screen.Handle(new CompanyChangedEvent(7));
+            await Until(() => screen.MessageTemplates.Count == 2);
+
+            screen.Handle(new NewEvent());
+
+            await Until(() => opener.Opened != null);
+            Assert.Equal(typeof(MessageDetailsViewModel), opener.Opened.ViewModelType);
+            var opened = Assert.IsType<Tuple<MessageTemplateModel, ICommunicatorRepository>>(opener.Opened.Selected);
+            Assert.Equal(0, opened.Item1.ID);
+            Assert.True(opened.Item1.IsPrivate);
+            Assert.Equal(7, opened.Item1.DTO.CompanyID);
+            Assert.Equal(5, opened.Item1.DTO.EmployeeID);
+            Assert.Same(screen.repository, opened.Item2);
+        }
+    }
+}
