@@ -10,7 +10,6 @@ using WpfControls.Layout;
 using CompanyLocationNumber.ViewModels;
 using Telerik.Windows.Controls.RadialMenu;
 using System.Text.Json;
-using ApiClients.APIs.DTOs;
 using System;
 using Events.Contracts;
 

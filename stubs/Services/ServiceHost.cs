@@ -1,0 +1,211 @@
+// Stand-in for the company's REST services: one local HTTP server on 127.0.0.1 answering every service's routes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading.Tasks;
+
+namespace Services
+{
+    /// <summary>
+    /// Serves all service families on one port. The identity's sign-in, refresh and claims calls are
+    /// answered by <see cref="IdentityStandIn"/>; every other route by the generic <see cref="RestStore"/>,
+    /// wrapped as a ResponseDTO: {"success","data","errors","groupedErrors"} (+ paging for paged reads).
+    /// </summary>
+    public sealed class ServiceHost
+    {
+        private readonly IdentityStandIn identity;
+        private HttpListener listener;
+
+        private readonly RestStore store = new RestStore();
+        public int Port { get; private set; }
+        public string BaseAddress => $"http://127.0.0.1:{Port}";
+
+        /// <summary>Where each answered request is written as one line; null writes nothing.</summary>
+        public TextWriter Log { get; set; }
+
+        public ServiceHost()
+        {
+            identity = new IdentityStandIn(store);
+        }
+
+        /// <summary>Listens on http://127.0.0.1:{port}/ (and localhost); port 0 takes a free one.</summary>
+        public void Start(int port)
+        {
+            if (port == 0)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            Port = port;
+            listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Prefixes.Add($"http://localhost:{port}/");
+            listener.Start();
+            Task.Run(Serve);
+        }
+
+        public void Stop()
+        {
+            listener?.Close();
+            listener = null;
+        }
+
+        /// <summary>Seed data: { "/family/path": [ {...}, ... ] }, each item stored as a POST to that path would.</summary>
+        public void LoadSeed(string json)
+        {
+            foreach (var pair in JsonNode.Parse(json).AsObject())
+            {
+                IEnumerable<JsonNode> items = pair.Value is JsonArray array ? array : new[] { pair.Value };
+                foreach (JsonObject item in items.OfType<JsonObject>())
+                {
+                    store.Add(pair.Key, item);
+                }
+            }
+        }
+
+        private async Task Serve()
+        {
+            HttpListener current = listener;
+            while (current != null && current.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = await current.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                _ = Task.Run(() => Answer(context));
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            int status;
+            JsonNode body;
+            try
+            {
+                string text;
+                using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
+                {
+                    text = reader.ReadToEnd();
+                }
+                (status, body) = Route(request.HttpMethod, request.Url, request.Headers["Authorization"], text);
+            }
+            catch (JsonException e)
+            {
+                (status, body) = (400, Envelope(new StoreReply { Status = 400, Error = "The body is not JSON: " + e.Message }, null));
+            }
+            catch (Exception e)
+            {
+                (status, body) = (500, Envelope(new StoreReply { Status = 500, Error = e.Message }, null));
+            }
+
+            Log?.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery} -> {status}");
+            byte[] bytes = body == null ? new byte[0] : Encoding.UTF8.GetBytes(body.ToJsonString());
+            try
+            {
+                context.Response.StatusCode = status;
+                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception)
+            {
+                // The caller went away.
+            }
+        }
+
+        private (int, JsonNode) Route(string method, Uri url, string authorization, string text)
+        {
+            string path = Uri.UnescapeDataString(url.AbsolutePath).TrimEnd('/').ToLowerInvariant();
+            bool post = method == "POST";
+            string prefix;
+
+            if (post && (At(path, "/api/auth", out prefix) || At(path, "/api/auth/basic", out prefix)))
+            {
+                return identity.SignIn(prefix, Json.Parse(text) as JsonObject);
+            }
+            if (post && (At(path, "/api/auth/refresh", out _) || At(path, "/api/auth/refresh/basic", out _)))
+            {
+                return identity.Refresh(Json.Parse(text) as JsonObject);
+            }
+            if (method == "GET" && At(path, "/api/claims/userclaims", out prefix))
+            {
+                return identity.UserClaims(prefix, authorization);
+            }
+            if (post && At(path, "/api/identity/sendpasswordresettokenfromlogin", out prefix))
+            {
+                return identity.SendPasswordReset(prefix, Json.Parse(text) as JsonObject);
+            }
+            if (post && At(path, "/api/websocketauth/v1/authenticate", out _))
+            {
+                return identity.WebsocketToken(authorization);
+            }
+
+            IDictionary<string, string> query = Query(url.Query);
+            StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
+            return (reply.Status, Envelope(reply, query));
+        }
+
+        private static bool At(string path, string route, out string prefix)
+        {
+            bool at = path.EndsWith(route, StringComparison.Ordinal);
+            prefix = at ? path.Substring(0, path.Length - route.Length) : null;
+            return at;
+        }
+
+        private static IDictionary<string, string> Query(string query)
+        {
+            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string part in query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int equals = part.IndexOf('=');
+                string name = Uri.UnescapeDataString((equals < 0 ? part : part.Substring(0, equals)).Replace('+', ' '));
+                string value = equals < 0 ? "" : Uri.UnescapeDataString(part.Substring(equals + 1).Replace('+', ' '));
+                values[name] = value;
+            }
+            return values;
+        }
+
+        /// <summary>The ResponseDTO shape; failures carry one error (and the communicator's "fault").</summary>
+        private static JsonObject Envelope(StoreReply reply, IDictionary<string, string> query)
+        {
+            bool success = reply.Status < 400;
+            var envelope = new JsonObject
+            {
+                ["success"] = success,
+                ["data"] = reply.Data,
+                ["errors"] = success ? new JsonArray() : new JsonArray(new JsonObject { ["errorCode"] = reply.Status, ["message"] = reply.Error }),
+                ["groupedErrors"] = new JsonObject(),
+            };
+            if (!success)
+            {
+                envelope["message"] = reply.Error;
+                envelope["fault"] = new JsonObject { ["error"] = reply.Error, ["errorDetail"] = reply.Error, ["errorStatusCode"] = reply.Status };
+            }
+            if (reply.IsList && query != null && query.TryGetValue("pageNumber", out string pageText))
+            {
+                int.TryParse(pageText, out int pageNumber);
+                int pageSize = query.TryGetValue("pageSize", out string sizeText) && int.TryParse(sizeText, out int size) ? size : 0;
+                envelope["pageNumber"] = pageNumber;
+                envelope["pageSize"] = pageSize;
+                envelope["totalRecords"] = reply.TotalRecords;
+                envelope["totalPages"] = pageSize > 0 ? (reply.TotalRecords + pageSize - 1) / pageSize : (reply.TotalRecords > 0 ? 1 : 0);
+            }
+            return envelope;
+        }
+    }
+}
