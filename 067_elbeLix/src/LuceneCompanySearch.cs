@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Data;
 using System.Windows.Forms;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
@@ -48,13 +48,13 @@ namespace elbeLix
 
 
             // Define the analyzer which supports partial word searching
-            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
 
             // Open the lucene index
             FSDirectory directory = FSDirectory.Open(IndexDirectoryPath);
             // Opens the index writer; ReCreateIndex deletes the folder first, so a rebuild always
             // starts from an empty index.
-            IndexWriter indexWriter = new IndexWriter(directory, analyzer, IndexWriter.MaxFieldLength.LIMITED);
+            IndexWriter indexWriter = new IndexWriter(directory, new IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, analyzer));
             foreach (var company in Companies)
             {
                 Document doc = new Document();
@@ -71,7 +71,7 @@ namespace elbeLix
             }
 
             // Optimize and close the writer to finish building the index
-            indexWriter.Optimize();
+            indexWriter.ForceMerge(1);
             // Commit before Dispose so a search opened afterwards sees every added document.
             indexWriter.Commit();
             indexWriter.Dispose();
@@ -162,12 +162,12 @@ namespace elbeLix
                 limit = Limit;
                      
             // Define the analyzer which supports partial word searching
-            Analyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            Analyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
 
             // Form a query parser where the first parameter defined the default search field since 
             // we aren't specifying the field name in our search text, and the second parameter
             // defines which analyzer to interpret the search text with
-            var queryParser = new QueryParser(Lucene.Net.Util.Version.LUCENE_30, "Text", analyzer);
+            var queryParser = new QueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, "Text", analyzer);
          
             // Needed because the anywhere and required-word clauses start with a wildcard.
             queryParser.AllowLeadingWildcard = true;
@@ -186,11 +186,9 @@ namespace elbeLix
 
             FSDirectory directory = FSDirectory.Open(IndexDirectoryPath);
             TopDocs topDocs;
-            using (var searcher = new IndexSearcher(directory))
+            using (var reader = DirectoryReader.Open(directory))
             {
-
-                // Scores are still computed and ranked although wildcard queries are used.
-                searcher.SetDefaultFieldSortScoring(true, true);
+                var searcher = new IndexSearcher(reader);
                 topDocs = searcher.Search(query, limit);  /// ArgumentOutOfRangeException: numHits is 0 or less. // ArgumentOutOfRangeException: Collector is null 
                 foreach (var scoreDoc in topDocs.ScoreDocs)
                 {

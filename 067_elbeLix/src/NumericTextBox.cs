@@ -157,7 +157,7 @@ namespace elbeLix
         /// <summary>
         /// The default (and empty) value of the text box.
         /// </summary>
-        private string defaultText;
+        private string defaultText = string.Empty;
 
         /// <summary>Gets or sets the editor's text.</summary>
         /// <value>The text associated with this editor.</value>

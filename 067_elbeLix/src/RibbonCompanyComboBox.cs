@@ -16,7 +16,7 @@ namespace elbeLix
     /// Ribbon drop-down element that shows a RibbonCompanyPopupControl hosting a search control,
     /// focused by a short timer.
     /// </summary>
-    [PermissionSet(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
+    [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
     public class RibbonCompanyComboBox : RadDropDownListElement, IPopupControlHost
     {
         /// <summary>

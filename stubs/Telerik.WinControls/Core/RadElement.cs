@@ -212,6 +212,15 @@ namespace Telerik.WinControls
                 try { return root.RectangleToClient(view.RectangleToScreen(view.ClientRectangle)); } catch { return view.Bounds; }
             }
         }
+        /// <summary>Turns a point in this element's coordinates into screen coordinates.</summary>
+        public Point PointToScreen(Point point)
+        {
+            if (view != null && !view.IsDisposed && view.IsHandleCreated) return view.PointToScreen(point);
+            var root = ElementTree?.HostControl ?? ElementTree?.Control;
+            if (root == null || root.IsDisposed || !root.IsHandleCreated) return point;
+            var b = ControlBoundingRectangle;
+            return root.PointToScreen(new Point(b.X + point.X, b.Y + point.Y));
+        }
         public SizeF DesiredSize => view != null ? (SizeF)view.PreferredSize : (SizeF)size;
 
         public virtual ComponentThemableElementTree ElementTree => Parent?.ElementTree;

@@ -242,8 +242,11 @@ namespace Telerik.WinControls.UI
     public class PivotGroupNode : IGroup
     {
         private readonly List<IGroup> groups = new List<IGroup>();
-        internal PivotGroupNode(object name, PivotGroupNode parent, Telerik.Pivot.Core.GroupType type) { Name = name; ParentNode = parent; Type = type; }
-        public object Name { get; }
+        private readonly object groupName;
+        internal PivotGroupNode(object name, PivotGroupNode parent, Telerik.Pivot.Core.GroupType type) { groupName = name; ParentNode = parent; Type = type; }
+        /// <summary>The group's name as text; Group.Name keeps the value itself (a date stays a DateTime).</summary>
+        public string Name => Convert.ToString(groupName);
+        object IGroup.Name => groupName;
         public PivotGroupNode ParentNode { get; }
         public PivotGroupNode Parent => ParentNode;
         IGroup IGroup.Parent => ParentNode;
@@ -255,7 +258,7 @@ namespace Telerik.WinControls.UI
         public Telerik.Pivot.Core.GroupType Type { get; }
         public PivotAxis Axis { get; internal set; }
         public int Level { get; internal set; }
-        public string GetText() => Convert.ToString(Name);
+        public string GetText() => Convert.ToString(groupName);
         public override string ToString() => GetText();
     }
 
@@ -407,7 +410,8 @@ namespace Telerik.WinControls.UI
             Controls.Add(Table);
             PivotGridElement = new PivotGridElement(this);
             Table.CellFormatting += OnTableCellFormatting;
-            Table.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right && PivotGridElement.ContextMenu?.Items.Count > 0) PivotGridElement.ContextMenu.Show(Table, e.Location); };
+            // The menu is offered on every right click: its DropDownOpening handlers may add the items it shows (an empty menu is not shown).
+            Table.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right && PivotGridElement.ContextMenu != null) PivotGridElement.ContextMenu.Show(Table, e.Location); };
             Table.DoubleClick += (s, e) => OnDoubleClick(e);
             Table.MouseDown += (s, e) => OnMouseDown(e);
         }
@@ -454,7 +458,7 @@ namespace Telerik.WinControls.UI
             var rowKeys = GroupKeys(items, rowDescs, rowNodes, PivotAxis.Rows);
             var colKeys = GroupKeys(items, colDescs, columnNodes, PivotAxis.Columns);
             var rowGrand = new PivotGroupNode(LocalizationProvider<PivotGridLocalizationProvider>.CurrentProvider.GetLocalizedString(PivotStringId.GrandTotal), null, Telerik.Pivot.Core.GroupType.GrandTotal) { Axis = PivotAxis.Rows };
-            var colGrand = new PivotGroupNode(rowGrand.Name, null, Telerik.Pivot.Core.GroupType.GrandTotal) { Axis = PivotAxis.Columns };
+            var colGrand = new PivotGroupNode(((IGroup)rowGrand).Name, null, Telerik.Pivot.Core.GroupType.GrandTotal) { Axis = PivotAxis.Columns };
             if (RowGroupDescriptions.Count > 0 && RowGrandTotalsPosition != TotalsPos.None) { if (RowGrandTotalsPosition == TotalsPos.First) rowNodes.Insert(0, rowGrand); else rowNodes.Add(rowGrand); }
             if (ColumnGroupDescriptions.Count > 0 && ColumnGrandTotalsPosition != TotalsPos.None) { if (ColumnGrandTotalsPosition == TotalsPos.First) columnNodes.Insert(0, colGrand); else columnNodes.Add(colGrand); }
             if (RowGroupDescriptions.Count == 0) rowNodes.Add(rowGrand);

@@ -108,6 +108,8 @@ namespace Telerik.WinControls.UI
         private readonly RadListView owner;
         internal ListViewDataItemCollection(RadListView owner) { this.owner = owner; }
         public ListViewDataItem Add(string text) { var i = new ListViewDataItem(text); Add(i); return i; }
+        /// <summary>Adds an item (without this, Add(item) would bind to Add(params object[]) and call itself).</summary>
+        public new void Add(ListViewDataItem item) => base.Add(item);
         public ListViewDataItem Add(params object[] values)
         {
             var i = new ListViewDataItem();
