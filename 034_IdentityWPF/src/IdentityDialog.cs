@@ -1,7 +1,6 @@
 using ApiClients.CompanyAPI;
 using Caliburn.Micro;
 using IdentityService.DTO;
-using IdentityWPF.Dialogs;
 using IdentityWPF.Presentations;
 using IdentityWPF.Services.Interfaces;
 using IdentityWPF.ViewModels;

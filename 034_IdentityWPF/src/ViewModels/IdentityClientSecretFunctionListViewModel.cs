@@ -10,7 +10,6 @@ using System;
 using System.Windows.Forms;
 using IdentityService.DTO;
 using IdentityWPF.Services.Interfaces;
-using WPFDialogs.Factory;
 using WpfControls.Layout;
 using System.Windows;
 using Events;

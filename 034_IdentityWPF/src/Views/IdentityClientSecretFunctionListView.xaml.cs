@@ -10,7 +10,6 @@ using System.Linq;
 using Telerik.Windows.Data;
 using System.ComponentModel;
 using System.Collections.Generic;
-using IdentityService.Utility;
 using System.Windows.Data;
 
 namespace IdentityWPF.Views

@@ -15,9 +15,9 @@ using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
 using static FilterTool.Models.Filter;
-using BraraLiaSystem.Contracts.DTOs;
+using CloudFactorySystem.Contracts.DTOs;
 using System;
-using ApiClients.BraraLiaAPI.Interfaces;
+using ApiClients.CloudFactoryAPI.Interfaces;
 
 namespace GarbeVia.ViewModels
 {
@@ -25,24 +25,24 @@ namespace GarbeVia.ViewModels
     /// Grid of mappings between own products and distributor products; rows are edited locally and
     /// tracked by ObjectState until SaveData sends them.
     /// </summary>
-    public class ProductBraraLiaMappingListViewModel : CommonListViewModel
+    public class ProductCloudFactoryMappingListViewModel : CommonListViewModel
     {
 
         #region Declarations 
-        private readonly IProductBraraLiaMappingService service; //for crud data into api 
+        private readonly IProductCloudFactoryMappingService service; //for crud data into api 
         private readonly IDialogHandler dialogHandler; //for general warning or error messages
         private readonly IBraraLiaDialog dialog; //for loading dialog views
         private readonly ISupportDataClient supportDataClient;
 
-        private ProductBraraLiaMapping selectedProductBraraLiaMapping;// holds the selected line off the grid
+        private ProductCloudFactoryMapping selectedProductCloudFactoryMapping;// holds the selected line off the grid
         private SupportDataDTO supportData;
 
         private bool isLoaded = false;
         private bool searchAfterLoad = false;
 
-        private ObservableCollection<ProductBraraLiaMapping> productBraraLiaMappings = new ObservableCollection<ProductBraraLiaMapping>(); //holds all the line in the grid
+        private ObservableCollection<ProductCloudFactoryMapping> productCloudFactoryMappings = new ObservableCollection<ProductCloudFactoryMapping>(); //holds all the line in the grid
         //line selection
-        private List<ProductBraraLiaMapping> selectedProductBraraLiaMappings = new List<ProductBraraLiaMapping>(); //holds all the selected line off the grid
+        private List<ProductCloudFactoryMapping> selectedProductCloudFactoryMappings = new List<ProductCloudFactoryMapping>(); //holds all the selected line off the grid
         
         private List<Models.Item> products = new List<Models.Item>();
         private List<Models.Item> cfProducts = new List<Models.Item>();
@@ -50,7 +50,7 @@ namespace GarbeVia.ViewModels
         #endregion
 
         #region Constructors    
-        public ProductBraraLiaMappingListViewModel(IConfiguration configuration, IEventAggregator eventAggregator, IProductBraraLiaMappingService service, IDialogHandler dialogHandler, IBraraLiaDialog dialog, ISupportDataClient supportDataClient)
+        public ProductCloudFactoryMappingListViewModel(IConfiguration configuration, IEventAggregator eventAggregator, IProductCloudFactoryMappingService service, IDialogHandler dialogHandler, IBraraLiaDialog dialog, ISupportDataClient supportDataClient)
                         :base(configuration, eventAggregator)
         {
             this.service = service;
@@ -61,49 +61,49 @@ namespace GarbeVia.ViewModels
         #endregion
 
         #region Properties 
-        public ObservableCollection<ProductBraraLiaMapping> ProductBraraLiaMappings
+        public ObservableCollection<ProductCloudFactoryMapping> ProductCloudFactoryMappings
         {
             set
             {
-                if (productBraraLiaMappings == value) return;
-                productBraraLiaMappings = value;
+                if (productCloudFactoryMappings == value) return;
+                productCloudFactoryMappings = value;
                 SetRowCountText();
-                NotifyOfPropertyChange(() => ProductBraraLiaMappings);
+                NotifyOfPropertyChange(() => ProductCloudFactoryMappings);
             }
             get
             {
-                return productBraraLiaMappings;
+                return productCloudFactoryMappings;
             }
 
         }
-        public List<ProductBraraLiaMapping> SelectedProductBraraLiaMappings
+        public List<ProductCloudFactoryMapping> SelectedProductCloudFactoryMappings
         {
             set
             {
-                if (selectedProductBraraLiaMappings == value) return;
-                selectedProductBraraLiaMappings = value;
+                if (selectedProductCloudFactoryMappings == value) return;
+                selectedProductCloudFactoryMappings = value;
                 SetRowCountText();
-                NotifyOfPropertyChange(() => SelectedProductBraraLiaMappings);
+                NotifyOfPropertyChange(() => SelectedProductCloudFactoryMappings);
             }
             get
             {
-                return selectedProductBraraLiaMappings;
+                return selectedProductCloudFactoryMappings;
             }
 
         }
-        public ProductBraraLiaMapping SelectedProductBraraLiaMapping
+        public ProductCloudFactoryMapping SelectedProductCloudFactoryMapping
         {
             set
             {
 
-                if (selectedProductBraraLiaMapping == value) return;
-                selectedProductBraraLiaMapping = value;
+                if (selectedProductCloudFactoryMapping == value) return;
+                selectedProductCloudFactoryMapping = value;
                 EventAggregator.PublishOnCurrentThread(new SelectionChangedEvent(value, GetType()));
-                NotifyOfPropertyChange(() => SelectedProductBraraLiaMapping);
+                NotifyOfPropertyChange(() => SelectedProductCloudFactoryMapping);
             }
             get
             {
-                return selectedProductBraraLiaMapping;
+                return selectedProductCloudFactoryMapping;
             }
 
         }
@@ -158,7 +158,7 @@ namespace GarbeVia.ViewModels
                 ShowBusyIndicator = true;
 
                 var filter = GetFilter();
-                var response = await service.GetProductBraraLiaMappings(WloperatorId, filter);
+                var response = await service.GetProductCloudFactoryMappings(WloperatorId, filter);
 
                 if (!response.Success)
                 {
@@ -183,7 +183,7 @@ namespace GarbeVia.ViewModels
                     MapProductMapping(x);
                     x.ObjectState = ObjectState.Unchanged;
                 });
-                ProductBraraLiaMappings = new ObservableCollection<ProductBraraLiaMapping>(response.Data);
+                ProductCloudFactoryMappings = new ObservableCollection<ProductCloudFactoryMapping>(response.Data);
 
                 isLoaded = true;
 
@@ -259,7 +259,7 @@ namespace GarbeVia.ViewModels
             // The list is cleared in place rather than replaced, so the CFProducts setter does not
             // run and no change notification is raised for it.
             CFProducts.Clear();
-            foreach (var cfProduct in SupportData.BraraLiaProducts)
+            foreach (var cfProduct in SupportData.CloudFactoryProducts)
             {
                 var billingTerm = SupportData.BillingTerms.Where(x => x.Months == cfProduct.BillingTerm).FirstOrDefault();
                 var recursionTerm = SupportData.RecursionTerms.Where(x => x.Months == cfProduct.RecursionTerm).FirstOrDefault();
@@ -269,7 +269,7 @@ namespace GarbeVia.ViewModels
                 CFProducts.Add(new Models.Item(cfProduct.Id, $"{cfProduct.Name} - (Billing: {billingTerm?.Text ?? cfProduct.BillingTerm.ToString()} / Recursion: {recursionTerm?.Text ?? cfProduct.RecursionTerm.ToString()})"));
             }
         }
-        private void MapProductMapping(ProductBraraLiaMapping product)
+        private void MapProductMapping(ProductCloudFactoryMapping product)
         {
             product.Product = Products.Where(x => x.Id == product.ProductId).FirstOrDefault()?.Name;
             product.ReferenceName = CFProducts.Where(x => x.ReferenceId == product.ReferenceId).FirstOrDefault()?.Name;
@@ -290,7 +290,7 @@ namespace GarbeVia.ViewModels
             try
             {
                 // Saving an unchanged grid counts as success and skips the busy indicator.
-                List<ProductBraraLiaMapping> changedRows = ProductBraraLiaMappings.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
+                List<ProductCloudFactoryMapping> changedRows = ProductCloudFactoryMappings.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
                 if (changedRows.Count == 0)
                 {
                     // not error, just nothing to save - return true
@@ -306,19 +306,19 @@ namespace GarbeVia.ViewModels
                 // the same key.
                 foreach (var row in changedRows)
                 {
-                    ResponseDTO<ProductBraraLiaMapping> response;
+                    ResponseDTO<ProductCloudFactoryMapping> response;
                     if (row.ObjectState == ObjectState.Added)
                     {
-                        response = await service.CreateProductBraraLiaMapping(WloperatorId, row);
+                        response = await service.CreateProductCloudFactoryMapping(WloperatorId, row);
                     }
                     else if (row.ObjectState == ObjectState.Deleted)
                     {
-                        ResponseDTO deleted = await service.DeleteProductBraraLiaMapping(WloperatorId, row.Id);
-                        response = deleted.Success ? new ResponseDTO<ProductBraraLiaMapping>() { Success = true } : new ResponseDTO<ProductBraraLiaMapping>(deleted.Errors);
+                        ResponseDTO deleted = await service.DeleteProductCloudFactoryMapping(WloperatorId, row.Id);
+                        response = deleted.Success ? new ResponseDTO<ProductCloudFactoryMapping>() { Success = true } : new ResponseDTO<ProductCloudFactoryMapping>(deleted.Errors);
                     }
                     else
                     {
-                        response = await service.UpdateProductBraraLiaMapping(WloperatorId, row);
+                        response = await service.UpdateProductCloudFactoryMapping(WloperatorId, row);
                     }
 
                     if (!response.Success)
@@ -331,12 +331,12 @@ namespace GarbeVia.ViewModels
 
                     // A saved row is swapped for the returned copy, with names mapped again and
                     // state reset; a deleted row returns no data and so simply leaves the grid.
-                    this.ProductBraraLiaMappings.Remove(row);
+                    this.ProductCloudFactoryMappings.Remove(row);
                     if (response.Data != null)
                     {
                         MapProductMapping(response.Data);
                         response.Data.ObjectState = ObjectState.Unchanged;
-                        ProductBraraLiaMappings.Add(response.Data);
+                        ProductCloudFactoryMappings.Add(response.Data);
                     }
                 }
 
@@ -356,33 +356,33 @@ namespace GarbeVia.ViewModels
         public override void HandleNewEvent()
         {
             // Id 0 with state Added makes SaveData create the row instead of updating it.
-            ProductBraraLiaMapping newRow = new ProductBraraLiaMapping
+            ProductCloudFactoryMapping newRow = new ProductCloudFactoryMapping
             {
                 Id = 0,
                 WLOperatorId = WloperatorId,
                 ObjectState = ObjectState.Added,
             };
 
-            var dialogResult = dialog.ShowProductBraraLiaMappingDetail(newRow, Products, CFProducts, TelerikTheme, Translations.Translation.GetTranslation("New Product Mapping")); 
+            var dialogResult = dialog.ShowProductCloudFactoryMappingDetail(newRow, Products, CFProducts, TelerikTheme, Translations.Translation.GetTranslation("New Product Mapping")); 
 
             // A cancelled or closed dialog adds nothing to the grid.
             if (dialogResult == null || dialogResult.Response != System.Windows.Forms.DialogResult.OK)
                 return;
 
             this.MapProductMapping(dialogResult.Data);
-            ProductBraraLiaMappings.Add(dialogResult.Data);
+            ProductCloudFactoryMappings.Add(dialogResult.Data);
         }
-        public void OpenProductBraraLiaMapping(ProductBraraLiaMapping value)
+        public void OpenProductCloudFactoryMapping(ProductCloudFactoryMapping value)
         {
             // The dialog edits the row in place, so a copy is taken first to restore the values
             // and the ObjectState when the dialog is cancelled.
-            var cloneObject = new ProductBraraLiaMapping();
+            var cloneObject = new ProductCloudFactoryMapping();
 
             var objectState = value.ObjectState;
             ObjectManipulator.CopyProperties(value, cloneObject);
 
             string header = $"{Translations.Translation.GetTranslation("Edit Product Mapping")}: {value.Id}";
-            var dialogResult = dialog.ShowProductBraraLiaMappingDetail(value, Products, CFProducts, TelerikTheme, header);
+            var dialogResult = dialog.ShowProductCloudFactoryMappingDetail(value, Products, CFProducts, TelerikTheme, header);
 
             if (dialogResult == null || dialogResult.Response != System.Windows.Forms.DialogResult.OK)
             {
@@ -414,14 +414,14 @@ namespace GarbeVia.ViewModels
         {
             // These handlers only refresh the display name of the selected row from its changed
             // id; with no selection there is nothing to update.
-            if (SelectedProductBraraLiaMapping == null) { return; }
-            SelectedProductBraraLiaMapping.Product = Products.Where(x => x.Id == SelectedProductBraraLiaMapping.ProductId).FirstOrDefault()?.Name;
+            if (SelectedProductCloudFactoryMapping == null) { return; }
+            SelectedProductCloudFactoryMapping.Product = Products.Where(x => x.Id == SelectedProductCloudFactoryMapping.ProductId).FirstOrDefault()?.Name;
         }
 
         internal void CFProductChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (SelectedProductBraraLiaMapping == null) { return; }
-            SelectedProductBraraLiaMapping.ReferenceName = CFProducts.Where(x => x.ReferenceId == SelectedProductBraraLiaMapping.ReferenceId).FirstOrDefault()?.Name;
+            if (SelectedProductCloudFactoryMapping == null) { return; }
+            SelectedProductCloudFactoryMapping.ReferenceName = CFProducts.Where(x => x.ReferenceId == SelectedProductCloudFactoryMapping.ReferenceId).FirstOrDefault()?.Name;
         }
 
         #endregion

@@ -214,7 +214,7 @@ namespace ResellerPBXStatus.ViewModels
     {
       // New entries start with id 0 and the current operator and company, and are only kept if the
       // dialog returns OK.
-      ResellerMobile m = new ResellerMobile() { Id = 0, WLOperatorId = WloperatorId, CompanyId = CompanyId, ResellerType = ResellerType.SalesRep, ObjectState = ObjectState.Added };
+      ResellerMobile m = new ResellerMobile() { Id = 0, WLOperatorId = WloperatorId, CompanyId = CompanyId, ResellerType = ResellerType.LORVANO, ObjectState = ObjectState.Added };
 
       WPFDialogs.DialogResults.DialogResult<ResellerMobile> response = resellerDialog.ShowResellerMobileDetail(m, Employees, TelerikTheme, Translation.GetTranslation("New Reseller Mobiles"));
 

@@ -11,6 +11,7 @@ namespace ResellerPBXStatus.Views
     using System.Windows.Controls;
     using System.Windows.Data;
 
+    using Telerik.Windows.Controls;
     using Telerik.Windows.Controls.GridView;
 
     using WpfControls;

@@ -21,6 +21,7 @@ using WPFDialogs.Presentation;
 using WpfControls;
 using WpfControls.Layout;
 using Error = WPFDialogs.Presentation.Error;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace WhitelabelsWPF.ViewModels
 {
