@@ -5,7 +5,6 @@ using Caliburn.Micro;
 using ErpService.Contracts.DTO;
 using Events;
 using Microsoft.Extensions.Configuration;
-using Service.Contracts.Employees;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

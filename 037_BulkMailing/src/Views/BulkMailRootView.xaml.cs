@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace BulkMailing.Views
+{
+    /// <summary>
+    /// Only loads the XAML; the named controls bind to the view model by naming convention.
+    /// </summary>
+    public partial class BulkMailRootView : UserControl
+    {
+        public BulkMailRootView()
+        {
+            InitializeComponent();
+        }
+    }
+}
