@@ -4,7 +4,6 @@ using System.Text.Json;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using ReleaseNotesWPF.Interfaces;
-using ReleaseNotesWPF.Messages;
 using ReleaseNotesWPF.Presentations;
 using ReleaseNotesWPF.ViewModels.Dialogs;
 using WPFDialogs.DialogResults;

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using CommonDTO.Interfaces;
 using Events;
 using Microsoft.CSharp.RuntimeBinder;
 using ReleaseNotesWPF.Presentations;
@@ -9,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Forms;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WpfControls.Layout;
 using WpfControls;
 
