@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using TaskService.Contracts.DTOs;
 using EmployeeService.Contracts.DTOs;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using TaskSystem.Interfaces;
 using TaskSystem.Interfaces.Services;
 using TaskSystem.ViewModels.Dialogs;

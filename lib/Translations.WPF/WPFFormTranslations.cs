@@ -31,7 +31,7 @@ namespace Translations.WPF
         /// Translates the element and everything below it in the logical tree (panels, borders,
         /// content, headers, items); the column headers of grids found on the way as well.
         /// </summary>
-        public static void Translate(DependencyObject element)
+        public static void Translate(this DependencyObject element)
         {
             if (element == null)
             {

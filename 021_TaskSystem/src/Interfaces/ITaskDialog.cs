@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using WPFDialogs.DialogResults;
 using TaskService.Contracts.DTOs;
 using EmployeeService.Contracts.DTOs;

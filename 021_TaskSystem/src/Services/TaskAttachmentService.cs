@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using System;
 using TaskSystem.Interfaces.Repositories;
 using TaskSystem.Interfaces.Services;
-using TaskSystem.Interfaces.Storage;
-using TaskSystem.Utilities;
 using TaskService.Contracts.DTOs;
 
 namespace TaskSystem.Services

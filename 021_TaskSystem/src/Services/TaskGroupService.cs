@@ -4,8 +4,6 @@ using TaskSystem.Interfaces.Services;
 using System.Collections.Generic;
 using CommonDTO;
 using System;
-using TaskSystem.Interfaces.Storage;
-using TaskSystem.Utilities;
 using WPFDialogs;
 using TaskService.Contracts.Enums;
 using TaskService.Contracts.DTOs;

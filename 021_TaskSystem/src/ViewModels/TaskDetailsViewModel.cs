@@ -31,6 +31,9 @@ using DependencyInjection;
 using TaskSystem.Models;
 using TaskSystem.Presentation;
 using TaskService.Contracts.Enums;
+using TaskSetupDTO = TaskService.Contracts.DTOs.TaskSetupDTO;
+using ErrorCode = TaskService.Contracts.Enums.ErrorCode;
+using TaskPriority = TaskService.Contracts.Enums.TaskPriorities;
 
 namespace TaskSystem.ViewModels
 {

@@ -8,6 +8,7 @@ using Events.Enums;
 using elbeLix;
 using Microsoft.Extensions.Configuration;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using Caliburn.Micro;
 using System;
 using System.Collections.Generic;
@@ -392,7 +393,7 @@ namespace TaskSystem.ViewModels
                 // present.
                 if (!employeeIds.Any() && !statusIds.Any() && !priorityIds.Any() && !groupIds.Any() && !SearchCompanyId.HasValue)
                 {
-                    dialogHandler.ShowErrors("Filter", new Error(nameof(ErrorCode.NO_FILTER), "You need to have a filter before loading tasks"));
+                    dialogHandler.ShowErrors("Filter", new Error("NO_FILTER", "You need to have a filter before loading tasks"));
                     return;
                 }
 
@@ -568,7 +569,7 @@ namespace TaskSystem.ViewModels
                 {
                     // An empty item list is passed, so no comments are sent with a plain list
                     // save.
-                    ResponseDTO<TaskUpdateResponse> response = await taskLineService.UpdateTask(WloperatorId, task, new List<TaskItem>());
+                    ResponseDTO<TaskUpdateResponse> response = await taskLineService.UpdateTask(WloperatorId, task, new List<TaskItem>(), false);
 
                     if (!response.Success)
                     {
@@ -717,23 +718,23 @@ namespace TaskSystem.ViewModels
 
             foreach (KeyValuePair<string, List<string>> filter in Filters)
             {
-                if (filter.Key == nameof(TaskLine.EmployeeID))
+                if (filter.Key == nameof(TaskLineSimple.EmployeeID))
                 {
                     // int.Parse throws FormatException if a filter value is not numeric.
                     filter.Value.ForEach(x => employeeIds.Add(int.Parse(x)));
                 }
 
-                if (filter.Key == nameof(TaskLine.StatusID))
+                if (filter.Key == nameof(TaskLineSimple.StatusID))
                 {
                     filter.Value.ForEach(x => statusIds.Add(int.Parse(x)));
                 }
 
-                if (filter.Key == nameof(TaskLine.TaskGroupID))
+                if (filter.Key == nameof(TaskLineSimple.TaskGroupID))
                 {
                     filter.Value.ForEach(x => groupIds.Add(int.Parse(x)));
                 }
 
-                if (filter.Key == nameof(TaskLine.PriorityID))
+                if (filter.Key == nameof(TaskLineSimple.PriorityID))
                 {
                     filter.Value.ForEach(x => priorityIds.Add(int.Parse(x)));
                 }
@@ -849,15 +850,15 @@ namespace TaskSystem.ViewModels
 
             // The display name is kept in step with the new id. int.Parse assumes the value is
             // numeric, and an unknown id gives a null name.
-            if (message.ColumnName == nameof(TaskLine.PriorityID))
+            if (message.ColumnName == nameof(TaskLineSimple.PriorityID))
             {
                 SelectedTask.Priority = priorities.Where(x => x.Id == int.Parse(message.Value)).FirstOrDefault()?.Name;
             }
-            else if (message.ColumnName == nameof(TaskLine.StatusID))
+            else if (message.ColumnName == nameof(TaskLineSimple.StatusID))
             {
                 SelectedTask.Status = statuses.Where(x => x.Id == int.Parse(message.Value)).FirstOrDefault()?.Name;
             }
-            else if (message.ColumnName == nameof(TaskLine.TaskGroupID))
+            else if (message.ColumnName == nameof(TaskLineSimple.TaskGroupID))
             {
                 SelectedTask.TaskGroup = groups.Where(x => x.Id == int.Parse(message.Value)).FirstOrDefault()?.Name;
             }

@@ -13,7 +13,9 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using Telerik.Windows;
 using Telerik.Windows.Controls;
+using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
 using Telerik.Windows.Controls.Data;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.TreeView;
@@ -24,7 +26,6 @@ using WpfControls;
 using WpfControls.Layout;
 using Microsoft.Extensions.Localization;
 using Translations.WPF;
-using static LocalCaching.TableDataUpdater;
 using System.ComponentModel;
 
 namespace TaskSystem.Views

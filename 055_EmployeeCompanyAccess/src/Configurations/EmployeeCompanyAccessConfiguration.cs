@@ -2,7 +2,6 @@ using Autofac;
 using DependencyInjection;
 using EmployeeCompanyAccess.Clients;
 using EmployeeCompanyAccess.Dialogs;
-using EmployeeCompanyAccess.Infrastructure;
 using EmployeeCompanyAccess.Interfaces.Clients;
 using EmployeeCompanyAccess.Interfaces.Dialogs;
 using EmployeeCompanyAccess.Interfaces.Services;
@@ -23,8 +22,8 @@ public class EmployeeCompanyAccessConfiguration: IIocConfiguration
     {
         builder.RegisterType<EmployeeCompanyAccessListViewModel>().AsSelf().InstancePerLifetimeScope();        
         builder.RegisterType<EmployeeCompanyAccessDetailViewModel>().AsSelf().InstancePerDependency();        
-        builder.RegisterType<CompanyService>().As<ICompanyService>().SingleInstance();
-        builder.RegisterType<EmployeeService>().As<IEmployeeService>().SingleInstance();
+        builder.RegisterType<Services.CompanyService>().As<ICompanyService>().SingleInstance();
+        builder.RegisterType<Services.EmployeeService>().As<IEmployeeService>().SingleInstance();
         builder.RegisterType<CompanyClient>().As<ICompanyClient>().SingleInstance();
         builder.RegisterType<EmployeeCompanyAccessDialog>().As<IEmployeeCompanyAccessDialog>().InstancePerLifetimeScope();
 

@@ -2,6 +2,7 @@ using ApiClients.CompanyServiceAPI;
 using AutoMapper;
 using CompanyService.Contracts.DTOs;
 using EmployeeCompanyAccess.Interfaces.Clients;
+using ICompanyClient = EmployeeCompanyAccess.Interfaces.Clients.ICompanyClient;
 using EmployeeCompanyAccess.Interfaces.Services;
 using EmployeeCompanyAccess.Presentation;
 using EmployeeService.Contracts;

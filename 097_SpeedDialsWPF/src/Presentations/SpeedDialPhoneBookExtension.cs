@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using SIPExtensionSystem.Contracts.DTOs;
 using WpfControls.Attributes;
+using WpfControls;
 using WpfControls.Layout;
 
 namespace SpeedDialsWPF.Presentations
@@ -182,6 +183,14 @@ namespace SpeedDialsWPF.Presentations
                 phoneBooks = value;
                 NotifyPropertyChanged("PhoneBooks");
             }
+        }
+
+        /// <summary>
+        /// Copies this row's values onto the destination row.
+        /// </summary>
+        public void CopyProperties(SpeedDialPhoneBookExtension destination)
+        {
+            ObjectManipulator.CopyProperties(this, destination);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using ContactService.Contracts.DTOs;
 using SpeedDialsWPF.Interfaces.Repositories;
 using SpeedDialsWPF.Interfaces.Services;
 using SpeedDialsWPF.Presentations;
-using SpeedDialsWPF.Properties;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

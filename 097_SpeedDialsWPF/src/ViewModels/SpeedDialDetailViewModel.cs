@@ -2,7 +2,7 @@ using Caliburn.Micro;
 using System.Collections.Generic;
 using System.Dynamic;
 using WPFDialogs.DialogResults;
-using SpeedDialsWPF.Models;
+using WpfControls.Commands;
 using SpeedDialsWPF.Presentations;
 
 namespace SpeedDialsWPF.ViewModels

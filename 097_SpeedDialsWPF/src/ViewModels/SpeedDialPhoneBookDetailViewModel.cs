@@ -1,7 +1,8 @@
 using Caliburn.Micro;
-using SpeedDialsWPF.Models;
+using WpfControls.Commands;
 using SpeedDialsWPF.Presentations;
 using System.Windows.Forms;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WPFDialogs.DialogResults;
 using WpfControls;
 using WpfControls.Layout;

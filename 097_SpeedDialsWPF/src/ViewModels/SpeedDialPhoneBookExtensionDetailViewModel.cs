@@ -1,7 +1,8 @@
 using Caliburn.Micro;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SpeedDialsWPF.Models;
+using DialogResult = System.Windows.Forms.DialogResult;
+using WpfControls.Commands;
 using SpeedDialsWPF.Presentations;
 using System.Windows;
 using Telerik.Windows.Controls;

@@ -19,7 +19,6 @@ using System.Windows.Forms;
 using Telerik.WinControls;
 using Translations;
 using WPFDialogs.Interfaces;
-using WPFDialogs.Responses;
 using WpfControls;
 using WpfControls.Layout;
 

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using UserSettingsService.Contracts.DTOs;
 using UserSettingsWPF.Interfaces.Repositories;
 using UserSettingsWPF.Interfaces.Services;
-using UserSetting = UserSettingsWPF.Presentations.UserSetting;
 using UserSettingGroupLink = UserSettingsWPF.Presentations.UserSettingGroupLink;
 
 namespace UserSettingsWPF.Services

@@ -17,7 +17,6 @@ using WPFDialogs;
 
 using UserSettingsWPF.Presentations;
 using WpfControls.Layout.ViewModels;
-using Service;
 
 namespace UserSettingsWPF.ViewModels
 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Windows;
 using Telerik.Windows.Controls;
-using UserSettingsWPF.Commands;
-using UserSettingsWPF.Models;
 using UserSettingsWPF.Presentations;
-using UserSettingsWPF.ServiceCalls;
 using WpfControls.Layout;
 
 namespace UserSettingsWPF.ViewModels

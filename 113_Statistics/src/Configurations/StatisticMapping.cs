@@ -34,7 +34,9 @@ namespace Statistics.Configurations
                 .ForMember(x => x.AgentName, opt => opt.MapFrom(x => x.Name))
                 .ReverseMap();
 
-            CreateMap<QueueAgentByDayReportDTO, QueueAgentByDayReport>().ReverseMap();
+            CreateMap<QueueAgentByDayReportDTO, QueueAgentByDayReport>()
+                .ForMember(x => x.AgentName, opt => opt.MapFrom(x => x.Name))
+                .ReverseMap();
             CreateMap<QueueHourBasedPrWeekdayReportDTO, QueueHourBasedPrWeekdayReport>().ReverseMap();
             CreateMap<QueueIncomingCallsReportDTO, QueueIncomingCallsReport>().ReverseMap();
             CreateMap<QueueIncomingNumbersReportDTO, QueueIncomingNumbersReport>().ReverseMap();

@@ -1,4 +1,3 @@
-using Statistics.Helpers;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;

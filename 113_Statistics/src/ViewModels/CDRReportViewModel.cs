@@ -2,8 +2,6 @@ using AutoMapper;
 using Caliburn.Micro;
 using Events;
 using Microsoft.Extensions.Configuration;
-using QueueService.Contracts.Interfaces;
-using Statistics.DTOs;
 using Statistics.Enums;
 using Statistics.Interfaces.Services;
 using Statistics.Presentations;

@@ -1,6 +1,7 @@
 using AutoMapper;
 using CommonDTO;
 using Events;
+using Events.Enums;
 using Microsoft.Extensions.Configuration;
 using Statistics.Contracts.Enums;
 using Statistics.Interfaces.Services;
@@ -38,7 +39,7 @@ namespace Statistics.ViewModels
         /// <summary>
         /// Starts on Fixnet so the first load before any tab change fetches fixnet data.
         /// </summary>
-        private TeleStatisticType statisticTab = TeleStatisticType.Fixnet;
+        private TeleStatisticType statisticTab = TeleStatisticType.FIXNET;
 
         private ObservableCollection<TeleStatistic> fixnetStatistics = new();
         private ObservableCollection<TeleStatistic> mobileStatistics = new();
@@ -233,9 +234,9 @@ namespace Statistics.ViewModels
                     // Skips the call when the tab already holds rows, so switching back and forth
                     // between tabs does not fetch again. A result with no rows counts as not
                     // loaded and is fetched again on every visit.
-                    if ((statisticTab == TeleStatisticType.Fixnet && FixnetStatistics.Any()) ||
-                        (statisticTab == TeleStatisticType.Mobile && MobileStatistics.Any()) ||
-                        (statisticTab == TeleStatisticType.BroadBand && BroadBandStatistics.Any()))
+                    if ((statisticTab == TeleStatisticType.FIXNET && FixnetStatistics.Any()) ||
+                        (statisticTab == TeleStatisticType.MOBILE && MobileStatistics.Any()) ||
+                        (statisticTab == TeleStatisticType.BROADBAND && BroadBandStatistics.Any()))
                     {
                         return;
                     }
@@ -258,17 +259,17 @@ namespace Statistics.ViewModels
                         return;
                     }
 
-                    if (statisticTab == TeleStatisticType.Fixnet)
+                    if (statisticTab == TeleStatisticType.FIXNET)
                     {
                         // Assigning a new collection rather than adding to the old one raises a
                         // single property change, so the grid rebinds once.
                         FixnetStatistics = new ObservableCollection<TeleStatistic>(response.Data);
                     }
-                    else if (statisticTab == TeleStatisticType.Mobile)
+                    else if (statisticTab == TeleStatisticType.MOBILE)
                     {
                         MobileStatistics = new ObservableCollection<TeleStatistic>(response.Data);
                     }
-                    else if (statisticTab == TeleStatisticType.BroadBand)
+                    else if (statisticTab == TeleStatisticType.BROADBAND)
                     {
                         // Broadband rows come back as TeleStatistic and are mapped to
                         // DravilorTeleStatistic for the broadband grid.

@@ -17,6 +17,7 @@ using TaskService.Contracts.DTOs;
 using EmployeeService.Contracts.DTOs;
 using TaskService.Contracts.Enums;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using CommonDTO;
 
 namespace TaskSystem.ViewModels.Dialogs
@@ -209,7 +210,7 @@ namespace TaskSystem.ViewModels.Dialogs
                 nameBegin = value;
                 if (nameBegin)
                 {
-                    nameUpdateType = UpdateType.Begin;
+                    nameUpdateType = UpdateType.BEGINNING;
                     NameReplace = false;
                     NameEnd = false;
                 }
@@ -226,7 +227,7 @@ namespace TaskSystem.ViewModels.Dialogs
                 nameReplace = value;
                 if (nameReplace)
                 {
-                    nameUpdateType = UpdateType.Replace;
+                    nameUpdateType = UpdateType.REPLACE;
                     NameEnd = false;
                     NameBegin = false;
                 }
@@ -243,7 +244,7 @@ namespace TaskSystem.ViewModels.Dialogs
                 nameEnd = value;
                 if (nameEnd)
                 {
-                    nameUpdateType = UpdateType.End;
+                    nameUpdateType = UpdateType.END;
                     NameReplace = false;
                     NameBegin = false;
                 }
@@ -332,7 +333,7 @@ namespace TaskSystem.ViewModels.Dialogs
             // service.
             if (!TaskIds.Any())
             {
-                dialogHandler.ShowErrors("", new Error(ErrorCode.ProgramError.ToString(), "No task set"));
+                dialogHandler.ShowErrors("", new Error("ProgramError", "No task set"));
                 return false;
             }
 

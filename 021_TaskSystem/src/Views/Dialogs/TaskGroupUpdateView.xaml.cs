@@ -56,7 +56,7 @@ namespace TaskSystem.Views.Dialogs
 
         public void TranslateNow()
         {
-            mainGrid.Translate();
+            WPFFormTranslations.Translate(mainGrid);
         }
     }
 }

@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 using EmployeeCompanyAccess.Interfaces.Services;
-using EmployeeCompanyAccess.Models;
+using WpfControls.Commands;
 using EmployeeCompanyAccess.Presentation;
 using elbeLix;
 using System;

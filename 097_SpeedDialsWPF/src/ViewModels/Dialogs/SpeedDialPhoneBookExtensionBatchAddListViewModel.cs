@@ -1,6 +1,6 @@
 using SIPExtensionSystem.Contracts.DTOs;
 using SpeedDialsWPF.Interfaces.Services;
-using SpeedDialsWPF.Models;
+using WpfControls.Commands;
 using SpeedDialsWPF.Presentations;
 using Caliburn.Micro;
 using CommonDTO;

@@ -1,0 +1,19 @@
+using System;
+
+namespace ContactService.Contracts.DTOs
+{
+    /// <summary>
+    /// One logged change of one column of a speed-dial phone book.
+    /// </summary>
+    public class SpeedDialPhoneBookHistoryDTO
+    {
+        public int Id { get; set; }
+        public int SpeedDialPhoneBookId { get; set; }
+        public string ColumnName { get; set; }
+        public string Event { get; set; }
+        public string OldValue { get; set; }
+        public string NewValue { get; set; }
+        public DateTime LastEdit { get; set; }
+        public string LastEditUser { get; set; }
+    }
+}

@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using EmployeeCompanyAccess.Presentation;
+using EmployeeService.Contracts.DTOs;
+using WpfControls.Layout;
+using Xunit;
+using FormsResult = System.Windows.Forms.DialogResult;
+
+namespace Enterprise.Tests.EmployeeCompanyAccess
+{
+    public class EmployeeCompanyAccessTests
+    {
+        private readonly EmployeeCompanyServer server = new EmployeeCompanyServer().Link(1, 3, 7, 10).Link(2, 3, 8, 99).Link(3, 4, 7, 10);
+        private readonly DetailDialog dialog = new DetailDialog();
+
+        public EmployeeCompanyAccessTests()
+        {
+            server.Employees.Add(new EmployeeSimpleDTO { Id = 10, Name = "Anna", Company = 3 });
+        }
+
+        private async Task<global::EmployeeCompanyAccess.ViewModels.EmployeeCompanyAccessListViewModel> Loaded()
+        {
+            var screen = EmployeeCompanyAccessSetup.List(server, dialog);
+            await screen.LoadData();
+            return screen;
+        }
+
+        [Fact]
+        public async Task Loading_lists_the_companys_links_with_employee_names_unchanged()
+        {
+            var screen = await Loaded();
+
+            // Employee 99 is unknown and shows as its number.
+            Assert.Equal(new[] { (1, "Anna", "7"), (2, "99", "8") }, screen.EmployeeCompanies.Select(x => (x.Id, x.EmployeeName, x.EmployeeCompanyName)));
+            Assert.All(screen.EmployeeCompanies, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
+            Assert.Equal("2", screen.RowCountText);
+        }
+
+        [Fact]
+        public async Task Saving_sends_updates_creates_and_deletes_and_takes_the_servers_rows()
+        {
+            var screen = await Loaded();
+            screen.EmployeeCompanies[0].EmployeeCompanyId = 9;
+            screen.EmployeeCompanies[1].ObjectState = ObjectState.Delete;
+            dialog.Edit = x => { x.EmployeeCompanyId = 5; x.EmployeeId = 10; };
+            screen.HandleNewEvent();
+
+            Assert.True(await screen.SaveData());
+
+            Assert.Equal(new[] { "PUT /Companies/v1/EmployeeCompanies", "DELETE /Companies/v1/EmployeeCompanies/3/2", "POST /Companies/v1/EmployeeCompanies" }, server.Calls);
+            Assert.Equal(new[] { (1, 9, "Anna"), (100, 5, "Anna") }, screen.EmployeeCompanies.Select(x => (x.Id, x.EmployeeCompanyId, x.EmployeeName)));
+            Assert.All(screen.EmployeeCompanies, x => Assert.Equal(("server", ObjectState.Unchanged), (x.LastEditUser, x.ObjectState)));
+            Assert.False(await screen.SaveData());
+        }
+
+        [Fact]
+        public async Task A_cancelled_new_link_is_not_added()
+        {
+            var screen = await Loaded();
+            dialog.Answer = FormsResult.Cancel;
+
+            screen.HandleNewEvent();
+
+            Assert.Equal(2, screen.EmployeeCompanies.Count);
+        }
+
+        [Fact]
+        public async Task Cancelling_the_edit_dialog_restores_the_row_and_its_state()
+        {
+            var screen = await Loaded();
+            var row = screen.EmployeeCompanies[0];
+            dialog.Answer = FormsResult.Cancel;
+            dialog.Edit = x => x.EmployeeCompanyId = 42;
+
+            screen.RowDoubleClick(row);
+
+            Assert.Equal((7, ObjectState.Unchanged), (row.EmployeeCompanyId, row.ObjectState));
+        }
+
+        [Fact]
+        public void An_edit_marks_an_unchanged_link_modified_but_a_new_one_stays_new()
+        {
+            var loaded = new EmployeeCompany { Id = 1 };
+            loaded.ObjectState = ObjectState.Unchanged;
+            var added = new EmployeeCompany { ObjectState = ObjectState.New };
+
+            loaded.EmployeeId = 4;
+            added.EmployeeId = 4;
+
+            Assert.Equal((ObjectState.Modified, ObjectState.Added), (loaded.ObjectState, added.ObjectState));
+        }
+    }
+}
