@@ -28,7 +28,7 @@ namespace SIPExtensionSystem.Configurations
             // they keep is shared by every scope.
             builder.RegisterType<SIPExtensionSystemService>().As<ISIPExtensionSystemService>().SingleInstance();
             builder.RegisterType<SIPExtensionStateService>().As<ISIPExtensionStateService>().SingleInstance();
-            builder.RegisterType<EmployeeService>().As<IEmployeeService>().SingleInstance();
+            builder.RegisterType<Services.EmployeeService>().As<IEmployeeService>().SingleInstance();
             builder.RegisterType<MobileService>().As<IMobileService>().SingleInstance();
 
             builder.RegisterType<SIPExtensionSystemClient>().As<ISIPExtensionSystemClient>().SingleInstance();

@@ -26,6 +26,7 @@ namespace SIPExtensionSystem.ViewModels
     using WPFDialogs.Interfaces;
     using WpfControls;
     using WpfControls.Layout;
+    using DialogResult = System.Windows.Forms.DialogResult;
 
     public class SIPExtensionListViewModel : CommonListViewModel
     {

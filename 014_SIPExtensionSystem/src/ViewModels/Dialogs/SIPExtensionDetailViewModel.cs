@@ -1,7 +1,6 @@
 using Authentication;
 using Caliburn.Micro;
 using elbeLix;
-using SIPExtensionSystem.Helpers;
 using SIPExtensionSystem.Models;
 using SIPExtensionSystem.Presentation;
 using System;
@@ -14,8 +13,8 @@ using System.Windows.Input;
 using Telerik.Windows.Controls;
 using Translations;
 using WpfControls;
+using WpfControls.Commands;
 using WpfControls.Layout;
-using static SIPExtensionSystem.Models.DataTypes;
 using Application = System.Windows.Application;
 using DialogResult = System.Windows.Forms.DialogResult;
 using DialogResults = WPFDialogs.DialogResults;

@@ -16,6 +16,8 @@ using WPFDialogs;
 using WPFDialogs.DialogResults;
 using CommonDTO;
 using static Translations.Translation;
+using Screen = Caliburn.Micro.Screen;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace SIPExtensionSystem.ViewModels.Dialogs
 {
@@ -75,7 +77,7 @@ namespace SIPExtensionSystem.ViewModels.Dialogs
             }
         }
 
-        private string themeColor = WpfHelperMethods.GetLabelColor();
+        private string themeColor = WpfHelperMethods.GetLabelColor("");
         public string ThemeColor
         {
             get => themeColor;
