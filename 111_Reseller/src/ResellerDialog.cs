@@ -3,7 +3,6 @@ using Caliburn.Micro;
 using CashReseller.Contracts.DTOs;
 using Events.Reseller;
 using Microsoft.Extensions.Configuration;
-using Reseller.Contracts;
 using Reseller.Models;
 using Reseller.Presentations;
 using Reseller.Services;

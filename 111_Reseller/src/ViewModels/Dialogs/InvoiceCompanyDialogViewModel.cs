@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
-using WPFDialogs.Enums;
 using Reseller.Models;
 
 namespace Reseller.ViewModels.Dialogs

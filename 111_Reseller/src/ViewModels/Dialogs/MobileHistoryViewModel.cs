@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Common.Events;
 using CommonDTO;
 using Microsoft.Extensions.Configuration;
 using Reseller.Services;
