@@ -1,7 +1,6 @@
 using Authentication;
 using SwitchBox.Interfaces;
 using SwitchBox.Presentation;
-using SwitchBox.Utility.Custom_components.WPF;
 using SwitchBox.ViewModels;
 using WpfControls.UserDialogs;
 using Caliburn.Micro;

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using WpfControls.Editors.PBXLists.PBXHandler;
 using WpfControls.Layout;
 using WPFDialogs.Interfaces;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace SwitchBox.PbxHandler
 {

@@ -14,7 +14,6 @@ using WpfControls.Layout;
 using SwitchBox.Presentation;
 using SwitchBox.Interfaces;
 using SwitchBox.Utility;
-using SwitchBox.Utility.Custom_components.WPF;
 using WpfControls.Editors.PBXLists;
 using System.Windows;
 using WpfControls.UserDialogs;

@@ -27,7 +27,7 @@ namespace Leads.Services
         /// </summary>
         public async Task<ResponseDTO<List<Campaign>>> GetCampaigns(int wlOperatorId)
         {
-            var response = await client.GetCampaigns(wlOperatorId);
+            var response = await client.GetCampaigns(wlOperatorId, null);
             if (!response.Success)
             {
                 return new ResponseDTO<List<Campaign>>(response.Errors);

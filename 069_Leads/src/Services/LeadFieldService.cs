@@ -11,7 +11,7 @@ namespace Leads.Services
 {
     /// <summary>
     /// Wraps the lead field client and maps its results into presentation objects; every call is
-    /// scoped to the AgentBrand external type except the history lookup.
+    /// scoped to the FOCUS_TM external type except the history lookup.
     /// </summary>
     public class LeadFieldService : ILeadFieldService
     {
@@ -29,7 +29,7 @@ namespace Leads.Services
             // Filters the field query on LeadId equal to the lead, so only fields of that one lead
             // come back; the id is sent as a string.
             LeadFilter filter = new LeadFilter { Filters = new List<LeadFilterValue>() { new LeadFilterValue { Field = "LeadId", Operator = "eq", Value = leadId.ToString() } } };
-            var response = await client.GetLeadFields(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.AgentBrand, filter);
+            var response = await client.GetLeadFields(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.FOCUS_TM, filter);
 
             // Did the request succeed
             if (!response.Success)
@@ -69,7 +69,7 @@ namespace Leads.Services
         {
             LeadSystem.Contracts.DTOs.LeadDTO dto = mapper.Map<LeadSystem.Contracts.DTOs.LeadDTO>(lead);
 
-            var response = await client.UpdateLeadFields(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.AgentBrand, leadId, dto);
+            var response = await client.UpdateLeadFields(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.FOCUS_TM, leadId, dto);
 
             // Did the request succeed
             if (!response.Success)

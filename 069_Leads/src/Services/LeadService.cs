@@ -27,8 +27,8 @@ namespace Leads.Services
 
         public async Task<ResponseDTO<List<Lead>>> GetLeads(int wlOperatorId)
         {
-            // A null filter asks for all leads of the operator for the AgentBrand type.
-            var response = await client.GetLeads(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.AgentBrand, null);
+            // A null filter asks for all leads of the operator for the FOCUS_TM type.
+            var response = await client.GetLeads(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.FOCUS_TM, null);
 
             // Did the request succeed
             if (!response.Success)
@@ -45,7 +45,7 @@ namespace Leads.Services
             // Filters on Id rather than LeadId, since this queries leads themselves, not their
             // fields.
             LeadFilter filter = new LeadFilter { Filters = new List<LeadFilterValue>() { new LeadFilterValue { Field = "Id", Operator = "eq", Value = leadId.ToString() } } };
-            var response = await client.GetLeads(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.AgentBrand, filter);
+            var response = await client.GetLeads(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.FOCUS_TM, filter);
 
             // Did the request succeed
             if (!response.Success)
@@ -85,7 +85,7 @@ namespace Leads.Services
         {
             List<LeadSystem.Contracts.DTOs.LeadDTO> dtos = mapper.Map<List<LeadSystem.Contracts.DTOs.LeadDTO>>(leads);
 
-            var response = await client.UpdateLeads(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.AgentBrand, dtos);
+            var response = await client.UpdateLeads(wlOperatorId, LeadSystem.Contracts.Enums.ExternalType.FOCUS_TM, dtos);
 
             // Did the request succeed
             if (!response.Success)

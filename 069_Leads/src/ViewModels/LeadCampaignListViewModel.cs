@@ -17,7 +17,6 @@ using System.Collections.ObjectModel;
 using EmployeeService.Contracts.DTOs;
 using Events;
 using System;
-using Leads.Dialogs;
 
 namespace Leads.ViewModels
 {

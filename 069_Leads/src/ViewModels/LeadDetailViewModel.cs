@@ -21,7 +21,7 @@ namespace Leads.ViewModels
 {
     /// <summary>
     /// View model for one lead: the lead is shown as the single item of LeadDetails, and its fields
-    /// are split into MasterFields (MasterInput) and ResultFields (ResultOutput).
+    /// are split into MasterFields (MASTER_DATA) and ResultFields (RESULT_DATA).
     /// </summary>
     public class LeadDetailViewModel : CommonListViewModel
     {
@@ -188,10 +188,10 @@ namespace Leads.ViewModels
                 // fields the user edits.
                 fieldResponse.Data.ForEach(x => x.ObjectState = ObjectState.NoChange);
 
-                // Fields whose FieldType is neither MasterInput nor ResultOutput land in neither
+                // Fields whose FieldType is neither MASTER_DATA nor RESULT_DATA land in neither
                 // list and are never shown or saved.
-                MasterFields = new ObservableCollection<LeadField>(fieldResponse.Data.Where(x => x.FieldType == FieldType.MasterInput).ToList());
-                ResultFields = new ObservableCollection<LeadField>(fieldResponse.Data.Where(x => x.FieldType == FieldType.ResultOutput).ToList());
+                MasterFields = new ObservableCollection<LeadField>(fieldResponse.Data.Where(x => x.FieldType == FieldType.MASTER_DATA).ToList());
+                ResultFields = new ObservableCollection<LeadField>(fieldResponse.Data.Where(x => x.FieldType == FieldType.RESULT_DATA).ToList());
 
                 await MapData();
             }
@@ -283,8 +283,8 @@ namespace Leads.ViewModels
 
             // Only changed fields are attached to the lead, so the service receives a partial
             // field list rather than the full set.
-            Lead.MasterFields = savedFields.Where(x => x.FieldType == FieldType.MasterInput).ToList();
-            Lead.ResultFields = savedFields.Where(x => x.FieldType == FieldType.ResultOutput).ToList();
+            Lead.MasterFields = savedFields.Where(x => x.FieldType == FieldType.MASTER_DATA).ToList();
+            Lead.ResultFields = savedFields.Where(x => x.FieldType == FieldType.RESULT_DATA).ToList();
             ResponseDTO<List<LeadField>> response = await fieldService.UpdateLeads(WloperatorId, LeadId, Lead);
             if (!response.Success)
             {

@@ -1,4 +1,3 @@
-using ApiClients.CompanyClients.Interfaces;
 using AutoMapper;
 using CommonDTO;
 using EmployeeService.Contracts.DTOs;

@@ -28,10 +28,12 @@ using System.Windows;
 using System.Windows.Forms;
 using Translations;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Interfaces;
 using WpfControls.Layout;
+using AppointmentStatus = LeadSystem.Contracts.Enums.AppointmentStatus;
 
 namespace Leads.ViewModels
 {
@@ -234,7 +236,7 @@ namespace Leads.ViewModels
                     });
                 }
 
-                var response = await appointmentClient.GetAppointments(WloperatorId, ExternalType.Telemarketing, filter);
+                var response = await appointmentClient.GetAppointments(WloperatorId, ExternalType.FOCUS_TM, filter);
                 // On failure the previous appointments stay on screen, and the finally block still
                 // clears the busy indicator.
                 if (!response.Success)
@@ -381,7 +383,7 @@ namespace Leads.ViewModels
             {
                 ShowBusyIndicator = true;
 
-                var response = await appointmentClient.RescheduleAppointment(WloperatorId, ExternalType.Telemarketing, request);
+                var response = await appointmentClient.RescheduleAppointment(WloperatorId, ExternalType.FOCUS_TM, request);
                 if (!response.Success)
                 {
                     dialogHandler.ShowErrors(title, response.Errors);

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using Caliburn.Micro;
 using Events;
-using CompanyService.Contracts.DTO;
 using WpfControls;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;

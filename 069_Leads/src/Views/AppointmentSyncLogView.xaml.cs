@@ -4,7 +4,6 @@ using Leads.ViewModels;
 using WpfControls.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Leads.Resources;
 using System.Collections.Generic;
 using WpfControls.Layout;
 using LeadSystem.Contracts.DTOs;

@@ -12,7 +12,6 @@ namespace Leads.Views
     using Telerik.Windows.Controls.FieldList;
     using Telerik.Windows.Controls.GridView;
     using Telerik.Windows.Data;
-    using static Leads.Utilities.Constants;
 
     public partial class LeadCampaignListView : WpfControls.WPFGridCommonControl
     {

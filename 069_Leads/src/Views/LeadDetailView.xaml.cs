@@ -4,7 +4,6 @@ namespace Leads.Views
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Controls;
-    using ApiClients.ValueObjects;
     using Caliburn.Micro;
     using Leads.ViewModels;
     using Presentation = Leads.Presentation;
@@ -15,7 +14,6 @@ namespace Leads.Views
     using Telerik.Windows.Data;
     using Translations;
     using WpfControls.Layout;
-    using static Leads.Utilities.Constants;
 
     public partial class LeadDetailView : WpfControls.WPFGridCommonControl
     {

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Persistence;
+using Translations;
 using Translations.WPF;
 using WpfControls.Layout;
 using Leads.Presentation;

@@ -49,7 +49,7 @@ namespace NumberCentral.HelperMethods
                         Created = number.Created,
                         CreatedUser = number.CreatedUser,
                     },
-                    TransStatus = Translations.Translation.GetTranslation(number.NumberStatus),
+                    TransStatus = Translations.Translation.GetTranslation(number.NumberStatus.ToString()),
                 });
             }
 
@@ -118,7 +118,7 @@ namespace NumberCentral.HelperMethods
                             Created = Numbers[i].Created,
                             CreatedUser = Numbers[i].CreatedUser,
                         },
-                        TransStatus = Translations.Translation.GetTranslation(Numbers[i].NumberStatus),
+                        TransStatus = Translations.Translation.GetTranslation(Numbers[i].NumberStatus.ToString()),
                     });
 
                 // Every entry whose MSISDN equals the first number's is skipped. This includes the
@@ -160,7 +160,7 @@ namespace NumberCentral.HelperMethods
                                 Created = Numbers[i].Created,
                                 CreatedUser = Numbers[i].CreatedUser,
                             },
-                            TransStatus = Translations.Translation.GetTranslation(Numbers[i].NumberStatus),
+                            TransStatus = Translations.Translation.GetTranslation(Numbers[i].NumberStatus.ToString()),
                         });
                     }
                     // n1 advances to the accepted number, so the next step compares against it.
@@ -208,7 +208,7 @@ namespace NumberCentral.HelperMethods
                         Created = n1.Created,
                         CreatedUser = n1.CreatedUser,
                     },
-                    TransStatus = Translations.Translation.GetTranslation(n1.NumberStatus),
+                    TransStatus = Translations.Translation.GetTranslation(n1.NumberStatus.ToString()),
                 };
 
                 ranges.Add(newRange);
@@ -258,7 +258,7 @@ namespace NumberCentral.HelperMethods
                             Created = Numbers[i].Created,
                             CreatedUser = Numbers[i].CreatedUser,
                         },
-                        TransStatus = Translations.Translation.GetTranslation(Numbers[i].NumberStatus),
+                        TransStatus = Translations.Translation.GetTranslation(Numbers[i].NumberStatus.ToString()),
                     });
             }
             // Reached with nothing added only when every entry shares the first MSISDN and there
@@ -286,7 +286,7 @@ namespace NumberCentral.HelperMethods
                         Created = n1.Created,
                         CreatedUser = n1.CreatedUser,
                     },
-                    TransStatus = Translations.Translation.GetTranslation(n1.NumberStatus),
+                    TransStatus = Translations.Translation.GetTranslation(n1.NumberStatus.ToString()),
                 });
             }
             return ranges;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
 using System.Windows.Input;
 using Telerik.Windows;
 using Telerik.Windows.Controls;

@@ -94,7 +94,7 @@ namespace NumberCentral.Views
                     GetWLOperators,
                     "Name",
                     "ID",
-                    selector: x => x.WLOperatorId)
+                    x => x.WLOperatorId)
                 {
                     DataMemberBinding = new Binding(nameof(WLConfig.WLOperatorName)),
                     Header = descriptor.DisplayName,
@@ -115,7 +115,7 @@ namespace NumberCentral.Views
                     GetCompanies,
                     "Name",
                     "ID",
-                    selector: m => m.SmartwatchNumbersCompany,
+                    m => m.SmartwatchNumbersCompany,
                     allowNull: true)
                 {
                     DataMemberBinding = new Binding(nameof(WLConfig.SmartwatchNumbersCompanyName)),

@@ -214,7 +214,7 @@ namespace PhoneActionAutomations.ViewModels
                 Employees = await employeeClient.GetEmployeesSimple(CompanyId, false);
                 Mobiles = await mobileClient.GetMobilesSimple(CompanyId);
                 SipExtensions = await sipClient.GetSIPExtensions(CompanyId, false);
-                // An id of 0 means a new automation, built with InOut and PhoneNumber as defaults.
+                // An id of 0 means a new automation, built with Any and CALL_START as defaults.
                 // The name fields are filled to match the enum values, as StartTypeChanged and
                 // CallDirectionChanged do after later edits.
                 if (PhoneAutomationId == 0)
@@ -223,10 +223,10 @@ namespace PhoneActionAutomations.ViewModels
                     {
                         CompanyId = CompanyId,
                         ObjectState = ObjectState.Created,
-                        CallDirection = CallDirection.InOut,
-                        CallDirectionName = CallDirection.InOut.ToString(),
-                        StartType = StartType.PhoneNumber,
-                        StartTypeName = StartType.PhoneNumber.ToString(),
+                        CallDirection = CallDirection.Any,
+                        CallDirectionName = CallDirection.Any.ToString(),
+                        StartType = StartType.CALL_START,
+                        StartTypeName = StartType.CALL_START.ToString(),
                         Extensions = new List<PhoneAutomationExtension>(),
                         Actions = new List<PhoneAutomationAction>()
                     };

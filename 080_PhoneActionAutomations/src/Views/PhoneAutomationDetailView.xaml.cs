@@ -1,4 +1,3 @@
-using PhoneActionAutomations.Helpers;
 using PhoneActionAutomations.Models;
 using PhoneActionAutomations.Presentations;
 using PhoneActionAutomations.ViewModels;

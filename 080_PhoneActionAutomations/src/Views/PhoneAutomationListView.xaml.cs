@@ -1,6 +1,5 @@
 using PhoneActionAutomations.Models;
 using PhoneActionAutomations.Presentations;
-using PhoneActionAutomations.Resources;
 using PhoneActionAutomations.ViewModels;
 using PhoneActionsHandler.Contracts.Enums;
 using System;

@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using WPFDialogs.Messages;
-using WPFDialogs.Models;
 using WpfControls;
 using WpfControls.Controls;
 using WpfControls.Layout;

@@ -1,4 +1,3 @@
-using CommonDTO.Configuration.Globals;
 using VelroRa.Presentations;
 using VelroRa.ViewModels;
 using VelroRaSystem.Contracts.DTOs;
@@ -72,10 +71,9 @@ namespace VelroRa.Views
 			{
 				var columncancellationCategory = new DynamicComboBoxColumn<UserLicense, string>(
 				GetCancellationCategories,
-				propertyToFill: "Label",
-				primaryKeyPropertyName: "Id",
-				selectedValueExpression: cc => cc.CancellationCategoryId,
-				showInColumnChooser: false
+				"Label",
+				"Id",
+				cc => cc.CancellationCategoryId
 			);
 
 				columncancellationCategory.DataMemberBinding = new Binding("CancellationCategoryName");

@@ -1,4 +1,3 @@
-using CommonDTO.Configuration.Globals;
 using VelroRa.ViewModels;
 using VelroRaSystem.Contracts.DTOs;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using CommonDTO.Configuration.Globals;
 using VelroRa.Presentations;
 using VelroRa.ViewModels;
 using System.Collections.Generic;

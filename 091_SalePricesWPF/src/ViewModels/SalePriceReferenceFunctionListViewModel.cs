@@ -1,4 +1,3 @@
-using ApiClients.Apis;
 using ApiClients.IdentityAPI;
 using Caliburn.Micro;
 using CommonDTO;
@@ -19,6 +18,7 @@ using WpfControls;
 using WpfControls.Interfaces;
 using WpfControls.Layout;
 using WPFDialogs;
+using DialogResults = WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 
 namespace SalePricesWPF.ViewModels

@@ -100,10 +100,10 @@ namespace SalePricesWPF.Views
                 // Items are fetched through a delegate rather than passed as a list, so the
                 // drop-down reads the view model's current list.
                 var gc = new WpfControls.Controls.DynamicComboBoxColumn<SalePricesWPF.Presentations.SalePrice, int?>(
-                    getItemsSource: GetCompanies,
-                    displayMemberPath: "Name",
-                    selectedValueMemberPath: "Id",
-                    selectedValuePath: m => m.CompanyId,
+                    GetCompanies,
+                    "Name",
+                    "Id",
+                    m => m.CompanyId,
                     true);
                 gc.DataMemberBinding = new Binding("CompanyName");
                 gc.Header = pd.DisplayName;
@@ -119,10 +119,10 @@ namespace SalePricesWPF.Views
             else if (e.Column.UniqueName == "CompanyGroupName")
             {
                 var gc = new WpfControls.Controls.DynamicComboBoxColumn<SalePricesWPF.Presentations.SalePrice, int?>(
-                    getItemsSource: GetCompanyGroups,
-                    displayMemberPath: "Name",
-                    selectedValueMemberPath: "Id",
-                    selectedValuePath: m => m.CompanyGroupId,
+                    GetCompanyGroups,
+                    "Name",
+                    "Id",
+                    m => m.CompanyGroupId,
                     true);
                 gc.DataMemberBinding = new Binding("CompanyGroupName");
                 gc.Header = pd.DisplayName;
@@ -138,10 +138,10 @@ namespace SalePricesWPF.Views
                 // The reference columns use a non-nullable int Id, unlike the nullable company and
                 // group Ids above.
                 var gc = new WpfControls.Controls.DynamicComboBoxColumn<SalePricesWPF.Presentations.SalePrice, int>(
-                    getItemsSource: GetTableReferences,
-                    displayMemberPath: "Name",
-                    selectedValueMemberPath: "Id",
-                    selectedValuePath: m => m.SalespriceReferenceTableId,
+                    GetTableReferences,
+                    "Name",
+                    "Id",
+                    m => m.SalespriceReferenceTableId,
                     false);
                 gc.DataMemberBinding = new Binding("SalespriceReferenceTableName");
                 gc.Header = pd.DisplayName;
@@ -157,10 +157,10 @@ namespace SalePricesWPF.Views
                 // This column reads its items from the same reference table list as the column
                 // above.
                 var gc = new WpfControls.Controls.DynamicComboBoxColumn<SalePricesWPF.Presentations.SalePrice, int>(
-                    getItemsSource: GetTableReferences,
-                    displayMemberPath: "Name",
-                    selectedValueMemberPath: "Id",
-                    selectedValuePath: m => m.SalespriceReferenceTableReferenceId,
+                    GetTableReferences,
+                    "Name",
+                    "Id",
+                    m => m.SalespriceReferenceTableReferenceId,
                     false);
                 gc.DataMemberBinding = new Binding("SalespriceReferenceTableReferenceName");
                 gc.Header = pd.DisplayName;

@@ -93,10 +93,10 @@ namespace SalePricesWPF.Views
             {
                 // Shows each table's TableName and stores its Id in ReferenceId.
                 var gc = new WpfControls.Controls.DynamicComboBoxColumn<SalePricesWPF.Presentations.SalePriceReferenceFunction, int>(
-                    getItemsSource: GetReferences,
-                    displayMemberPath: "TableName",
-                    selectedValueMemberPath: "Id",
-                    selectedValuePath: m => m.ReferenceId,
+                    GetReferences,
+                    "TableName",
+                    "Id",
+                    m => m.ReferenceId,
                     false);
                 gc.DataMemberBinding = new Binding("ReferenceName");
                 gc.Header = pd.DisplayName;
@@ -114,10 +114,10 @@ namespace SalePricesWPF.Views
                 // Function items key on "ID" in capitals, not "Id" as in the other drop-downs; the
                 // path must match the function type's member.
                 var gc = new WpfControls.Controls.DynamicComboBoxColumn<SalePricesWPF.Presentations.SalePriceReferenceFunction, int>(
-                    getItemsSource: GetFunctions,
-                    displayMemberPath: "Name",
-                    selectedValueMemberPath: "ID",
-                    selectedValuePath: m => m.IdentityFunction,
+                    GetFunctions,
+                    "Name",
+                    "ID",
+                    m => m.IdentityFunction,
                     false);
                 gc.DataMemberBinding = new Binding("IdentityFunctionName");
                 gc.Header = pd.DisplayName;

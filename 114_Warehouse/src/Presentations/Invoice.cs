@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using Telerik.Windows.Controls;
 using WpfControls.Attributes;
-using static Warehouse.Core.Mappers.DTOMapper;
 using static Warehouse.Presentations.PresentationHelper;
 
 namespace Warehouse.Presentations

@@ -1,6 +1,5 @@
 using System;
 using Warehouse.Core.Mappers;
-using static Warehouse.Core.Mappers.DTOMapper;
 
 namespace Warehouse.Presentations
 {

@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 using WpfControls.Attributes;
-using static Warehouse.Core.Mappers.DTOMapper;
 using static Warehouse.Presentations.PresentationHelper;
 
 namespace Warehouse.Presentations

@@ -1,5 +1,4 @@
 using Warehouse.Contracts.DTO;
-using static Warehouse.Core.Mappers.DTOMapper;
 
 namespace Warehouse.Presentations
 {

@@ -47,13 +47,13 @@ namespace Warehouse.ViewModels
         {
             transactionTranslations = new Dictionary<TransactionType, string>()
             {
-                { TransactionType.Product, Translations.Translation.GetTranslation("Warehouse.Bought") },
-                { TransactionType.SalesReturn, Translations.Translation.GetTranslation("Warehouse.Return") },
-                { TransactionType.SalesBill, Translations.Translation.GetTranslation("Warehouse.Sale") },
-                { TransactionType.SalesCredit, Translations.Translation.GetTranslation("Warehouse.Credit") },
-                { TransactionType.AdjustmentOfValueSum, Translations.Translation.GetTranslation("Warehouse.AdjustValue") },
-                { TransactionType.AdjustmentOfQuantity, Translations.Translation.GetTranslation("Warehouse.AdjustQuantity") },
-                { TransactionType.Movement, Translations.Translation.GetTranslation("Warehouse.WareMovement") }
+                { TransactionType.Bought, Translations.Translation.GetTranslation("Warehouse.Bought") },
+                { TransactionType.Return, Translations.Translation.GetTranslation("Warehouse.Return") },
+                { TransactionType.Sale, Translations.Translation.GetTranslation("Warehouse.Sale") },
+                { TransactionType.Credit, Translations.Translation.GetTranslation("Warehouse.Credit") },
+                { TransactionType.AdjustValue, Translations.Translation.GetTranslation("Warehouse.AdjustValue") },
+                { TransactionType.AdjustQuantity, Translations.Translation.GetTranslation("Warehouse.AdjustQuantity") },
+                { TransactionType.WareMovement, Translations.Translation.GetTranslation("Warehouse.WareMovement") }
             };
         }
 
@@ -62,10 +62,10 @@ namespace Warehouse.ViewModels
             sourceTypeTranslations = new Dictionary<SourceType, string>()
             {
                 { SourceType.PurchaseOrder, Translations.Translation.GetTranslation("Warehouse.Purchase") },
-                { SourceType.DeliveryNote, Translations.Translation.GetTranslation("Warehouse.Order") },
+                { SourceType.Order, Translations.Translation.GetTranslation("Warehouse.Order") },
                 { SourceType.Movement, Translations.Translation.GetTranslation("Warehouse.Adjustment") },
                 { SourceType.Tally, Translations.Translation.GetTranslation("Warehouse.Tally") },
-                { SourceType.WareMovement, Translations.Translation.GetTranslation("Warehouse.Moved") }
+                { SourceType.Adjustment, Translations.Translation.GetTranslation("Warehouse.Moved") }
             };
         }
 
@@ -73,8 +73,8 @@ namespace Warehouse.ViewModels
         {
             moveStatusTranslations = new Dictionary<MoveStatus, string>()
             {
-                { MoveStatus.InStock, Translations.Translation.GetTranslation("InStock") },
-                { MoveStatus.OutOfStock, Translations.Translation.GetTranslation("OutOfStock") }
+                { MoveStatus.IN, Translations.Translation.GetTranslation("InStock") },
+                { MoveStatus.OUT, Translations.Translation.GetTranslation("OutOfStock") }
             };
         }
 

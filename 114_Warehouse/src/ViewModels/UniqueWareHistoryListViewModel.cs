@@ -71,13 +71,13 @@ namespace Warehouse.ViewModels
         {
             transactionTranslations = new Dictionary<TransactionType, string>()
             {
-                { TransactionType.Product, Translations.Translation.GetTranslation("Bought") },
-                { TransactionType.SalesReturn, Translations.Translation.GetTranslation("Return") },
-                { TransactionType.SalesBill, Translations.Translation.GetTranslation("Sale") },
-                { TransactionType.SalesCredit, Translations.Translation.GetTranslation("Credit") },
-                { TransactionType.AdjustmentOfValueSum, Translations.Translation.GetTranslation("AdjustValue") },
-                { TransactionType.AdjustmentOfQuantity, Translations.Translation.GetTranslation("AdjustQuantity") },
-                { TransactionType.Movement, Translations.Translation.GetTranslation("WareMovement") }
+                { TransactionType.Bought, Translations.Translation.GetTranslation("Bought") },
+                { TransactionType.Return, Translations.Translation.GetTranslation("Return") },
+                { TransactionType.Sale, Translations.Translation.GetTranslation("Sale") },
+                { TransactionType.Credit, Translations.Translation.GetTranslation("Credit") },
+                { TransactionType.AdjustValue, Translations.Translation.GetTranslation("AdjustValue") },
+                { TransactionType.AdjustQuantity, Translations.Translation.GetTranslation("AdjustQuantity") },
+                { TransactionType.WareMovement, Translations.Translation.GetTranslation("WareMovement") }
             };
         }
 
@@ -100,12 +100,12 @@ namespace Warehouse.ViewModels
         {
             statusTranslations = new Dictionary<Status, string>()
             {
-                { Status.NotApplicable, Translations.Translation.GetTranslation("NOTAPPLICABLE") },
-                { Status.Defective, Translations.Translation.GetTranslation("DEFECTIVE") },
-                { Status.Sold, Translations.Translation.GetTranslation("SOLD") },
-                { Status.Instock, Translations.Translation.GetTranslation("INSTOCK") },
-                { Status.Missing, Translations.Translation.GetTranslation("MISSING") },
-                { Status.Return, Translations.Translation.GetTranslation("RETURN") }
+                { Status.NOTAPPLICABLE, Translations.Translation.GetTranslation("NOTAPPLICABLE") },
+                { Status.DEFECTIVE, Translations.Translation.GetTranslation("DEFECTIVE") },
+                { Status.SOLD, Translations.Translation.GetTranslation("SOLD") },
+                { Status.INSTOCK, Translations.Translation.GetTranslation("INSTOCK") },
+                { Status.MISSING, Translations.Translation.GetTranslation("MISSING") },
+                { Status.RETURN, Translations.Translation.GetTranslation("RETURN") }
             };
         }
 

@@ -1,4 +1,3 @@
-using ApiClients.OpenApi.V1;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using ApiClients.OpenApi.V1;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;

@@ -15,6 +15,7 @@ using WpfControls.Commands;
 using ApiClients.LeadAPI.Interfaces;
 using CommonDTO;
 using WpfControls.Layout;
+using AppointmentStatus = LeadSystem.Contracts.Enums.AppointmentStatus;
 
 namespace Leads.ViewModels.Dialogs;
 
@@ -169,7 +170,7 @@ public class AppointmentDialogViewModel : Screen
         get
         {
             if (AppointmentDetail != null)
-                return tokenManager.AuthTokenFunctions.Any(x => x == 10836) && AppointmentDetail.Status != AppointmentStatus.RESCHEDULE;
+                return tokenManager.AuthTokenFunctions.Any(x => x == 10836) && AppointmentDetail.Status != AppointmentStatus.REBOOKED;
             
             return tokenManager.AuthTokenFunctions.Any(x => x == 10836);
         }
@@ -183,7 +184,7 @@ public class AppointmentDialogViewModel : Screen
         get
         {
             if (AppointmentDetail != null)
-                return tokenManager.AuthTokenFunctions.Any(x => x == 10837) && AppointmentDetail.Status != AppointmentStatus.CANCELLED;
+                return tokenManager.AuthTokenFunctions.Any(x => x == 10837) && AppointmentDetail.Status != AppointmentStatus.CANCELED;
 
             return tokenManager.AuthTokenFunctions.Any(x => x == 10837);
         }
@@ -319,14 +320,14 @@ public class AppointmentDialogViewModel : Screen
             Lead = leadResponse.Data;
         }
 
-        if (AppointmentDetail.Status == AppointmentStatus.CANCELLED)
+        if (AppointmentDetail.Status == AppointmentStatus.CANCELED)
         {
             ResponseDTO<LeadSystem.Contracts.DTOs.AppointmentCancellationDTO> response = await appointmentClient.GetAppointmentCancellation(AppointmentDetail.WLOperatorId, AppointmentDetail.Id);
             // A failed call clears the cancellation, so the view shows nothing instead of stale
             // data.
             Cancellation = response.Success ? response.Data : null;
         }
-        else if (AppointmentDetail.Status == AppointmentStatus.RESCHEDULE)
+        else if (AppointmentDetail.Status == AppointmentStatus.REBOOKED)
         {
             ResponseDTO<LeadSystem.Contracts.DTOs.AppointmentRescheduleDTO> response = await appointmentClient.GetAppointmentReschedule(AppointmentDetail.WLOperatorId, AppointmentDetail.Id);
             Reschedule = response.Success ? response.Data : null;

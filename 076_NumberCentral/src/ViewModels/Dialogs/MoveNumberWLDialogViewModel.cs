@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.Windows;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
-using WPFDialogs.UserControls;
 using DialogResult = NumberCentral.Dialogs.DialogResults.DialogResult<NumberCentral.Dialogs.DialogResults.MoveWLResult>;
 
 namespace NumberCentral.ViewModels.Dialogs

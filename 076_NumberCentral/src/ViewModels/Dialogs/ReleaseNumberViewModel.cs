@@ -9,8 +9,6 @@ using ApiClients.NumberCentralAPI;
 using NumberCentral.Contracts.DTO;
 using WPFDialogs.Interfaces;
 using CommonDTO;
-using WPFDialogs.DialogContainers;
-using WPFDialogs.Enum;
 using NumberCentral.Dialogs.DialogResults;
 
 namespace NumberCentral.ViewModels.Dialogs

@@ -7,7 +7,6 @@ using Telerik.Windows.Controls;
 using WpfControls;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
-using WPFDialogs.Models;
 using System.Collections.ObjectModel;
 using System.Dynamic;
 using System.Threading.Tasks;

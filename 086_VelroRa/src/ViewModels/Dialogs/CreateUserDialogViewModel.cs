@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using Telerik.Windows.Controls;
 
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using Translations;
@@ -244,7 +245,7 @@ namespace VelroRa.ViewModels.Dialogs
         {
             // The cancel result carries no CreateUser, so callers check the result code before
             // reading the model.
-            response = new DialogResult<CreateUser>(DialogResult.Cancel);
+            response = new DialogResult<CreateUser>(DialogResult.Cancel, null);
             TryClose();
         }
 

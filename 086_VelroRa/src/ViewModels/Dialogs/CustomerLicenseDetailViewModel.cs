@@ -1,7 +1,6 @@
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
-using VelroRa.ViewModels.Shell;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using WpfControls;
@@ -13,6 +12,7 @@ using System.Windows;
 using WpfControls.ViewModels.Detail;
 using WpfControls.WpfCustomControls;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using System.Windows.Input;
 using System.Windows.Forms;
 using VelroRa.Presentations;

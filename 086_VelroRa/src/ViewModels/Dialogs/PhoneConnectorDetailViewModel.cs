@@ -1,8 +1,8 @@
 using System;
 using System.Dynamic;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using Caliburn.Micro;
-using VelroRa.Events;
 using WpfControls.Commands;
 using WpfControls.Layout;
 using WpfControls.Model;

@@ -177,7 +177,7 @@ namespace VelroRa.ViewModels.Dialogs
         /// </summary>
         public void Cancel()
         {
-            response = new DialogResult<string>(System.Windows.Forms.DialogResult.Cancel);
+            response = new DialogResult<string>(System.Windows.Forms.DialogResult.Cancel, null);
             TryClose();
         }
         public void DisposeView()

@@ -26,7 +26,7 @@ namespace SalePricesWPF.ViewModels.Dialogs
         private bool showBusyIndicator;
         private Theme telerikTheme;
         private SalePriceDataExchangeHistory selectedSalePriceDataExchangeHistory = null;
-        private string themeColor = string.Empty.GetLabelColor();
+        private string themeColor = WpfHelperMethods.GetLabelColor(string.Empty);
         private int gridColumnOneWidth = 130;
         private SalePriceListViewModel listViewModel = null;
         private bool showButtons = false;
@@ -65,7 +65,7 @@ namespace SalePricesWPF.ViewModels.Dialogs
                 // A null theme leaves ThemeColor unchanged instead of resetting it.
                 if (value != null)
                 {
-                    ThemeColor = telerikTheme.ToString().GetLabelColor();
+                    ThemeColor = WpfHelperMethods.GetLabelColor(telerikTheme.ToString());
                 }
                 NotifyOfPropertyChange(() => TelerikTheme);
             }
@@ -187,7 +187,7 @@ namespace SalePricesWPF.ViewModels.Dialogs
             TelerikTheme = telerikTheme;
             // This runs after the theme is set, so the label colour always falls back to the
             // empty-string colour, even when the theme setter has just chosen a theme colour.
-            ThemeColor = string.Empty.GetLabelColor();
+            ThemeColor = WpfHelperMethods.GetLabelColor(string.Empty);
 
             dynamic settings = new System.Dynamic.ExpandoObject();
             settings.WindowStyle = System.Windows.WindowStyle.ThreeDBorderWindow;

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using SalePricesWPF.Events;
 using SalePricesWPF.Models;
 using Telerik.Windows.Controls;
 using SalesPricesSystem.Contracts.DTOs;
@@ -8,6 +7,7 @@ using WpfControls.Commands;
 using WpfControls.Layout;
 using SalePricesWPF.Presentations;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using ViewModels.Common.Controls;
 using Warehouse.Presentations.Dialogs;
 using Warehouse.ViewModels.Dialogs;
 using PropertyDescriptor = System.ComponentModel.PropertyDescriptor;
