@@ -7,7 +7,7 @@ namespace WpfControls {
 	/// Reflection helpers that set, compare and copy public instance properties by name, taking
 	/// values as strings.
 	/// </summary>
-	public class ObjectManipulator {
+	public static class ObjectManipulator {
 
 		public static bool SetPropertyValue(object target, string propertyName, string value) {
 			if (value == null || target == null || propertyName == null) {
@@ -119,7 +119,7 @@ namespace WpfControls {
 		/// Copies every readable source property to a destination property of the same name whose
 		/// public, instance setter accepts the source type.
 		/// </summary>
-		public static void CopyProperties(object source, object destination) {
+		public static void CopyProperties(this object source, object destination) {
 			if (source == null || destination == null)
 				throw new Exception("Source or/and Destination Objects are null");
 			Type destinationType = destination.GetType();

@@ -222,14 +222,6 @@ namespace IdentityWPF.Presentations
             }
         }
 
-        /// <summary>
-        /// Copies every settable property, ObjectState included, onto destination; used to take a
-        /// snapshot before an edit dialog and to put it back when the dialog is cancelled.
-        /// </summary>
-        public void CopyProperties(ClientSecretFunction destination)
-        {
-            ObjectManipulator.CopyProperties(this, destination);
-        }
 
         /// <summary>
         /// Raises the event first, then promotes the edit state.

@@ -339,13 +339,6 @@ namespace ResellerPBXStatus.Presentations
             }
         }
 
-        /// <summary>
-        /// Copies this row's values, its state included, onto the destination row.
-        /// </summary>
-        public void CopyProperties(ResellerMobile destination)
-        {
-            ObjectManipulator.CopyProperties(this, destination);
-        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 

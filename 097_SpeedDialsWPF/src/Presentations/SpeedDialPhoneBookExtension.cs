@@ -185,13 +185,6 @@ namespace SpeedDialsWPF.Presentations
             }
         }
 
-        /// <summary>
-        /// Copies this row's values onto the destination row.
-        /// </summary>
-        public void CopyProperties(SpeedDialPhoneBookExtension destination)
-        {
-            ObjectManipulator.CopyProperties(this, destination);
-        }
 
         /// <summary>
         /// Names are literals. The SIP properties are spelled "SIPExtensionId", "SIPExtensionName"
