@@ -71,6 +71,9 @@ namespace Services
             }
         }
 
+        /// <summary>What the stand-in keeps under a path's family, as copies.</summary>
+        public List<JsonObject> Stored(string path) => store.Where(path, _ => true);
+
         private async Task Serve()
         {
             HttpListener current = listener;
