@@ -150,7 +150,7 @@ namespace BackendService.WCF.Client
             ChannelFactory<T> newFactory;
             var binding = GetBinding();
             var endpoint = GetEndpoint(_prioritizedServers[_currentServer]);
-            var certificate = GetCertificate();
+            var certificate = binding is BasicHttpBinding ? null : GetCertificate();
 
             if (_callbackInstance == null)
             {
@@ -175,6 +175,11 @@ namespace BackendService.WCF.Client
 
         private Binding GetBinding()
         {
+            // A plain http address (a service on this machine) gets unsecured SOAP over http.
+            if (new Uri(_prioritizedServers[_currentServer]).Scheme == Uri.UriSchemeHttp)
+            {
+                return new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, SendTimeout = _configuration.Timeout, ReceiveTimeout = _configuration.RecieveTime, OpenTimeout = _configuration.OpenTimeout, CloseTimeout = _configuration.CloseTimeout };
+            }
             NetTcpBinding netTcpBinding = new NetTcpBinding();
 
             netTcpBinding.MaxBufferSize = int.MaxValue;
@@ -244,12 +249,15 @@ namespace BackendService.WCF.Client
             // Assumes the last endpoint behavior is ClientCredentials. If it is not, the as-cast
             // yields null.
             var clientCredentials = newFactory.Endpoint.EndpointBehaviors.Last() as ClientCredentials;
-            clientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication()
+            if (!(newFactory.Endpoint.Binding is BasicHttpBinding))
             {
-                CertificateValidationMode = X509CertificateValidationMode.ChainTrust,
-                RevocationMode = X509RevocationMode.NoCheck
-            };
-            clientCredentials.ServiceCertificate.SslCertificateAuthentication.RevocationMode = X509RevocationMode.NoCheck;
+                clientCredentials.ServiceCertificate.SslCertificateAuthentication = new X509ServiceCertificateAuthentication()
+                {
+                    CertificateValidationMode = X509CertificateValidationMode.ChainTrust,
+                    RevocationMode = X509RevocationMode.NoCheck
+                };
+                clientCredentials.ServiceCertificate.SslCertificateAuthentication.RevocationMode = X509RevocationMode.NoCheck;
+            }
             // A token takes precedence over the user name and password. It is sent as the password
             // under the fixed user name "<Bearer>".
             if (!string.IsNullOrWhiteSpace(_user.Token))

@@ -16,6 +16,11 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using Authentication;
 using WhitelabelService.Contracts.DTOs;
+using ProductGroupDTO = Butterfly.Contracts.DTOs.ProductGroupDTO;
+using ProductDTO = Butterfly.Contracts.DTOs.ProductDTO;
+using ServiceCodeDTO = ContractRating.Contracts.DTOs.ServiceCodeDTO;
+using CommunicationAreaDTO = CustomerContracts.Contracts.DTOs.CommunicationAreaDTO;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace CustomerContracts
 {

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
+using ProductGroupDTO = Butterfly.Contracts.DTOs.ProductGroupDTO;
 
 namespace CustomerContracts
 {

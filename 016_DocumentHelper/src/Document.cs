@@ -8,9 +8,28 @@ namespace DocumentHelper
     /// </summary>
     public class Document
     {
+        public Document()
+        {
+        }
+
+        /// <summary>
+        /// A document made from the ERP document template with the given id.
+        /// </summary>
+        public Document(int documentId)
+        {
+            DocumentId = documentId;
+        }
+
+        public int DocumentId { get; set; }
+
         public List<Bookmark> Bookmarks { get; set; } = new List<Bookmark>();
 
         public List<BookmarkTable> BookmarkTables { get; set; } = new List<BookmarkTable>();
+
+        /// <summary>
+        /// The template files the document is made from.
+        /// </summary>
+        public List<DocumentTemplate> Files { get; set; } = new List<DocumentTemplate>();
 
         public string FileName { get; set; }
 

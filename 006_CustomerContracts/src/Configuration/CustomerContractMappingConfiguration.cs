@@ -2,6 +2,10 @@ using AutoMapper;
 using CustomerContracts.Contracts.DTOs;
 using CustomerContracts.Model;
 using ContractRating.Contracts.DTOs;
+using CustomerContractDTO = CustomerContracts.Contracts.DTOs.CustomerContractDTO;
+using CustomerContractRedeemDTO = CustomerContracts.Contracts.DTOs.CustomerContractRedeemDTO;
+using WhitelabelConfigurationDTO = CustomerContracts.Contracts.DTOs.WhitelabelConfigurationDTO;
+using CompanyConfigurationDTO = CustomerContracts.Contracts.DTOs.CompanyConfigurationDTO;
 
 
 namespace CustomerContracts.Configuration

@@ -23,7 +23,7 @@ namespace CustomerContracts.Model
         /// A null current value always counts as a change and raises, even when the new value is
         /// also null.
         /// </summary>
-        protected void SetProperty<T>(ref T property, T value, string propertyName)
+        protected void SetProperty<T>(ref T property, T value, [CallerMemberName] string propertyName = "")
         {
             if (property != null && property.Equals(value)) return;
             property = value;

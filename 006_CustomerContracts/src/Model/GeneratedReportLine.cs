@@ -23,7 +23,7 @@ namespace CustomerContracts.Model
         public string InvoiceText => dto.InvoiceText;
         public decimal InvoiceAmount => dto.InvoiceAmount;
         public long Usage => dto.Usage;
-        public int Amount => dto.Amount;
+        public decimal Amount => dto.Amount;
         /// <summary>
         /// Money lines show the Amount, others the Usage, each followed by the lower-cased
         /// AmountType name and a period, e.g. 500 and money give "500 money.".

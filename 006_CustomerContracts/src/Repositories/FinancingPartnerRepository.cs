@@ -1,6 +1,5 @@
 using CommonDTO;
 using CommonDTO.Filters;
-using CommonDTO.QueryObjects;
 
 using CustomerContracts.Contracts.DTOs;
 using CustomerContracts.Interfaces.Repositories;

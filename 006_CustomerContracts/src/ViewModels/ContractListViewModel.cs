@@ -24,6 +24,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.ComponentModel;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace CustomerContracts.ViewModels
 {
@@ -101,7 +102,7 @@ namespace CustomerContracts.ViewModels
                 // after a failed load.
                 UpdatingData = true;
                 Contracts.Clear();
-                var companies = await companyClient.GetCompanies(WloperatorId);
+                var companies = await companyClient.GetCompanies(WloperatorId, true);
 
                 var financingResponse = await financingPartnerService.GetFinancingPartners(WloperatorId);
                 // On a failed partner lookup the previous FinancingPartners list is kept and used

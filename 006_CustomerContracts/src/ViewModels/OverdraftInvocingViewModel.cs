@@ -28,6 +28,7 @@ using WhitelabelService.Contracts.DTOs;
 using System.Windows;
 using System.IO;
 using MessageBox = System.Windows.MessageBox;
+using ContractStatus = CustomerContracts.Contracts.Enums.ContractStatus;
 
 namespace CustomerContracts.ViewModels
 {
@@ -354,7 +355,7 @@ namespace CustomerContracts.ViewModels
         /// </summary>
         public async Task FormatReports()
         {
-            var companies = await companyClient.GetCompanies(WloperatorId);
+            var companies = await companyClient.GetCompanies(WloperatorId, true);
 
             var economicProducts = await economicProductClient.GetProducts(WloperatorId);
             // If fetching products fails, an empty list is used, so every non-zero line ends up

@@ -1,7 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
 using CommonDTO;
-using CustomerContracts.Authentication;
 using CustomerContracts.Contracts.DTOs;
 using CustomerContracts.DTOs;
 using CustomerContracts.Layout;

@@ -19,6 +19,8 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
 using WpfControls;
+using ProductGroupDTO = Butterfly.Contracts.DTOs.ProductGroupDTO;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace CustomerContracts.ViewModels
 {

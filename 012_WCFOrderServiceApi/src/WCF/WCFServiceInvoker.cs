@@ -52,6 +52,9 @@ namespace WCFOrderServiceApi.WCF
             {
                 // A faulted or failed channel cannot be closed cleanly; the error goes to the caller.
                 contextChannel.Abort();
+                // Mono disposes the channel factory along with an aborted channel; the next call
+                // builds a new one.
+                lock (_factories) _factories.Remove(typeof(TChannel));
                 throw;
             }
         }

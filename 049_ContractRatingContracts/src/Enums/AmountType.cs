@@ -7,6 +7,8 @@ namespace ContractRating.Contracts.Enums
     {
         STK,
         MIN,
-        MB
+        MB,
+        money,
+        AMOUNT,
     }
 }

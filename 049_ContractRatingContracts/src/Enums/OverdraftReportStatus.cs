@@ -7,6 +7,9 @@ namespace ContractRating.Contracts.Enums
     {
         CREATED = 0,
         DRAFTED = 1,
-        BOOKED = 2
+        BOOKED = 2,
+        Invoiced,
+        NotInvoiced,
+        Won,
     }
 }

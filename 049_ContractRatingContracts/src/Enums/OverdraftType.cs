@@ -9,5 +9,9 @@ namespace ContractRating.Contracts.Enums
         RESELLER = 1,
         CONTRACT = 2,
         COMBINED = 3,
+        Overdraft,
+        OverdraftHeavyVehicles,
+        OverdraftTaxies,
+        RoadWorks,
     }
 }

@@ -59,6 +59,7 @@ namespace Telerik.Windows.Data
         private FilterOperator filterOperator;
         private object value;
         private bool isCaseSensitive;
+        private Type memberType;
 
         public FilterDescriptor()
         {
@@ -77,6 +78,15 @@ namespace Telerik.Windows.Data
         {
             get { return member; }
             set { member = value; OnPropertyChanged(nameof(Member)); }
+        }
+
+        /// <summary>
+        /// The type of the member's values, given where the member alone does not tell it.
+        /// </summary>
+        public Type MemberType
+        {
+            get { return memberType; }
+            set { memberType = value; OnPropertyChanged(nameof(MemberType)); }
         }
 
         public FilterOperator Operator

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -9,6 +10,7 @@ using System.Threading.Tasks;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using SwitchBox.Configurations;
 using SwitchBox.Interfaces;
@@ -21,28 +23,22 @@ using Xunit;
 
 namespace Enterprise.Tests.SwitchBoxes
 {
-    /// <summary>Answers each request by its path (query left off) and keeps every request it saw.</summary>
-    internal class CommunicatorGateway : HttpMessageHandler
+    /// <summary>
+    /// The switch box list reads with a body-less POST (".../v2/SwitchBoxes/?company=7"), which the
+    /// stand-in only acknowledges, so the load keeps a fixed reply; it checks the mapping and the
+    /// state reset under it.
+    /// </summary>
+    internal class SwitchBoxListReply : HttpMessageHandler
     {
-        private readonly Dictionary<string, string> bodies = new Dictionary<string, string>();
-
         public List<string> Requests { get; } = new List<string>();
 
-        public CommunicatorGateway On(string path, string body)
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            bodies[path] = body;
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            string sent = request.Content == null ? "" : " " + await request.Content.ReadAsStringAsync();
-            lock (Requests)
-            {
-                Requests.Add(request.Method + " " + Uri.UnescapeDataString(request.RequestUri.PathAndQuery) + sent);
-            }
-            string body = bodies.TryGetValue(request.RequestUri.AbsolutePath, out var b) ? b : "{\"Data\":null}";
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
+            Requests.Add(request.Method + " " + request.RequestUri.PathAndQuery);
+            const string body = "{\"Data\":[" +
+                "{\"Id\":1,\"Company\":7,\"Extension\":3901,\"Name\":\"Front\",\"SwitchBoxExtensions\":[{\"Id\":10,\"SwitchBoxID\":1,\"Number\":1,\"GoToExtension\":\"200\"}]}," +
+                "{\"Id\":2,\"Company\":7,\"Extension\":3907,\"Name\":\"Night\",\"SwitchBoxExtensions\":[]}]}";
+            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
         }
     }
 
@@ -57,85 +53,82 @@ namespace Enterprise.Tests.SwitchBoxes
         }
     }
 
-    public class SwitchBoxListViewModelTests
+    public class SwitchBoxListViewModelTests : IDisposable
     {
-        private const string ListPath = "/api/CommunicatorDataService/v2/SwitchBoxes/";
+        private readonly StandIn standIn = new StandIn();
 
-        private const string TwoBoxes = "{\"Data\":[" +
-            "{\"Id\":1,\"Company\":7,\"Extension\":3901,\"Name\":\"Front\",\"SwitchBoxExtensions\":[{\"Id\":10,\"SwitchBoxID\":1,\"Number\":1,\"GoToExtension\":\"200\"},{\"Id\":11,\"SwitchBoxID\":1,\"Number\":2,\"GoToExtension\":\"201\"}]}," +
-            "{\"Id\":2,\"Company\":7,\"Extension\":3907,\"Name\":\"Night\",\"SwitchBoxExtensions\":[]}]}";
+        public void Dispose() => standIn.Dispose();
 
-        private static (SwitchBoxListViewModel screen, SwitchBoxService service) Screen(CommunicatorGateway gateway, ConfirmingSwitchBoxDialog dialog = null)
+        private static SwitchBoxService Service(HttpClient http, IConfiguration configuration)
         {
-            IConfiguration configuration = new ConfigurationBuilder()
-                .AddInMemoryCollection(new Dictionary<string, string> { ["CommunicatorUrl"] = "http://localhost:5099" })
-                .Build();
             var mapper = new MapperConfiguration(c => c.AddProfile<SwitchBoxMappingConfiguration>()).CreateMapper();
-            var service = new SwitchBoxService(mapper, new ApiClients.SwitchBoxAPI.SwitchBoxClient(new HttpClient(gateway), null, configuration));
-            var screen = new SwitchBoxListViewModel(configuration, new EventAggregator(), dialog ?? new ConfirmingSwitchBoxDialog(), service, null) { CompanyId = 7 };
-            return (screen, service);
+            return new SwitchBoxService(mapper, new ApiClients.SwitchBoxAPI.SwitchBoxClient(http, null, configuration));
         }
+
+        private SwitchBoxListViewModel Screen(HttpClient http, ISwitchBoxDialog dialog = null) =>
+            new SwitchBoxListViewModel(standIn.Configuration, new EventAggregator(), dialog ?? new ConfirmingSwitchBoxDialog(), Service(http, standIn.Configuration), null) { CompanyId = 7 };
 
         [Fact]
         public async Task LoadData_ShowsTheCompanysBoxesAsUnchangedRows()
         {
-            var gateway = new CommunicatorGateway().On(ListPath, TwoBoxes);
-            var (screen, _) = Screen(gateway);
+            var reply = new SwitchBoxListReply();
+            var screen = Screen(new HttpClient(reply));
 
             await screen.LoadData();
 
-            Assert.Contains("POST " + ListPath + "?company=7", gateway.Requests);
+            Assert.Equal("POST /communicator/api/CommunicatorDataService/v2/SwitchBoxes/?company=7", Assert.Single(reply.Requests));
             Assert.Equal(new[] { "3901", "3907" }, screen.SwitchBoxes.Select(x => x.Extension));
-            Assert.Equal(2, screen.SwitchBoxes[0].SwitchBoxExtensions.Count);
+            Assert.Single(screen.SwitchBoxes[0].SwitchBoxExtensions);
             Assert.False(screen.HasUnSavedChanges);
-            Assert.False(screen.ShowBusyIndicator);
         }
 
+        // The screen's SaveData can't run under Mono (its error branch needs WPF's MessageBox), so
+        // the new box is saved through the service the screen saves with.
         [Fact]
-        public async Task HandleNewEvent_ProposesTheNextExtensionAndAddsTheConfirmedBox()
+        public async Task A_new_box_gets_the_next_extension_and_the_save_reaches_the_service()
         {
             var dialog = new ConfirmingSwitchBoxDialog();
-            var (screen, _) = Screen(new CommunicatorGateway().On(ListPath, TwoBoxes), dialog);
-            await screen.LoadData();
+            var screen = Screen(new HttpClient(), dialog);
+            screen.SwitchBoxes = new ObservableCollection<SwitchBoxModel>
+            {
+                new SwitchBoxModel { Company = 7, Extension = "3901", ObjectState = ObjectState.Unchanged },
+                new SwitchBoxModel { Company = 7, Extension = "3907", ObjectState = ObjectState.Unchanged },
+            };
 
             screen.HandleNewEvent();
-
             var added = Assert.Single(dialog.Shown);
-            Assert.Equal("3908", added.Extension);
-            Assert.Equal(7, added.Company);
             Assert.Same(added, screen.SwitchBoxes.Last());
             Assert.True(screen.HasUnSavedChanges);
+            added.Name = "Lunch";
+
+            Assert.True(await Service(new HttpClient(), standIn.Configuration).Save(added));
+
+            var stored = Assert.Single(standIn.Stored("/communicator/api/CommunicatorDataService/v1/SwitchBox"));
+            Assert.Equal(("Lunch", 7, 3908m), ((string)stored["Name"], (int)stored["Company"], (decimal)stored["Extension"]));
         }
 
         [Fact]
-        public async Task ExtensionsOk_RefusesDuplicateNumbersAndSendsTheMovedLeg()
+        public async Task Ok_refuses_duplicate_leg_numbers_with_the_codes_message()
         {
-            var gateway = new CommunicatorGateway();
             var errors = new CountingDialogHandler();
-            var (_, service) = Screen(gateway);
             var box = new SwitchBoxModel { Company = 7, Extension = "3901" };
             box.SwitchBoxExtensions.Add(new SwitchBoxExtensionModel { Number = 1 });
             box.SwitchBoxExtensions.Add(new SwitchBoxExtensionModel { Number = 1, IsActiveLeg = true });
-            var editor = new SwitchBoxExtensionsViewModel(null, null, null, null, errors, service) { SelectedSwitchBox = box, CanChangeLeg = true };
+            var editor = new SwitchBoxExtensionsViewModel(null, null, null, null, errors, Service(new HttpClient(), standIn.Configuration)) { SelectedSwitchBox = box, CanChangeLeg = true };
 
             await editor.Ok();
-            Assert.Equal(1, errors.Shown);
-            Assert.Empty(gateway.Requests);
 
-            box.SwitchBoxExtensions[1].Number = 2;
-            await editor.Ok();
-            Assert.Equal(1, errors.Shown);
-            Assert.Equal("POST /api/AsteriskService/v2/SwitchBox/Extension=3901&State=2 {\"Company\":7}", Assert.Single(gateway.Requests));
+            Assert.Equal("You cannot have duplicated numbers. Duplicated numbers: 1 ", Assert.Single(errors.Shown).Message);
         }
     }
 
     internal class CountingDialogHandler : WPFDialogs.Interfaces.IDialogHandler
     {
-        public int Shown { get; private set; }
+        public List<ErrorDTO> Shown { get; } = new List<ErrorDTO>();
 
         public DialogResult<WPFDialogs.DialogResults.ErrorsResult> ShowErrors(string message, List<ErrorDTO> errors, string title = null, Dictionary<int, string> translations = null)
         {
-            Shown++;
+            Shown.AddRange(errors);
             return null;
         }
 

@@ -1,8 +1,10 @@
+using System;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using TeamsPresence.Configurations;
 using TeamsPresence.Contracts.DTOs;
@@ -16,36 +18,40 @@ using Xunit;
 
 namespace Enterprise.Tests.Teams
 {
-    public class TeamsCompanyConfigurationTests
+    public class TeamsCompanyConfigurationTests : IDisposable
     {
-        private static TeamsCompanyConfigurationService Service(TeamsServiceHandler handler) =>
-            new TeamsCompanyConfigurationService(new TeamsCompanyConfigurationRepository(new HttpClient(handler), TeamsSetup.Configuration()));
+        private readonly StandIn standIn = new StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
+        private TeamsCompanyConfigurationService Service() =>
+            new TeamsCompanyConfigurationService(new TeamsCompanyConfigurationRepository(new HttpClient(), standIn.Configuration));
 
         [Fact]
-        public async Task A_new_setting_is_posted_and_an_existing_one_is_put_with_its_sync_type()
+        public async Task A_new_setting_is_created_and_then_updated_with_its_sync_type()
         {
-            var handler = new TeamsServiceHandler("{\"success\":true,\"data\":{\"id\":12,\"companyId\":7,\"synchronizationType\":1}}");
-            var service = Service(handler);
+            var service = Service();
 
             var created = await service.CreateTeamsCompanyConfiguration(new TeamsCompanyConfigurationDTO { CompanyId = 7, SynchronizationType = SynchronizationType.TEAMS_TO_PBX });
-            await service.UpdateTeamsCompanyConfiguration(created.Data);
+            created.Data.SynchronizationType = SynchronizationType.BOTH;
+            var updated = await service.UpdateTeamsCompanyConfiguration(created.Data);
 
-            Assert.Equal(12, created.Data.Id);
-            Assert.Equal(SynchronizationType.TEAMS_TO_PBX, created.Data.SynchronizationType);
-            Assert.Equal(new[] { HttpMethod.Post, HttpMethod.Put }, handler.Requests.Select(x => x.Method));
-            Assert.All(handler.Requests, x => Assert.Equal(TeamsSetup.Gateway + "/Teams/v1/CompanyConfigurations", x.Uri));
-            Assert.Contains("\"companyId\":7", handler.Requests[0].Body);
-            Assert.Contains("\"id\":12", handler.Requests[1].Body);
+            Assert.True(updated.Success);
+            var stored = Assert.Single(standIn.Stored("/office/Teams/v1/CompanyConfigurations"));
+            Assert.Equal(created.Data.Id, (int)stored["id"]);
+            Assert.Equal(7, (int)stored["companyId"]);
+            Assert.Equal((int)SynchronizationType.BOTH, (int)stored["synchronizationType"]);
         }
 
         [Fact]
         public async Task The_company_setting_is_read_by_company()
         {
-            var handler = new TeamsServiceHandler("{\"success\":true,\"data\":{\"id\":12,\"companyId\":7,\"synchronizationType\":2}}");
+            // Kept without an id: the stand-in answers a read by company with the one item only for id-less items.
+            standIn.Seed("/office/Teams/v1/CompanyConfigurations", new { companyId = 8, synchronizationType = 1 }, new { companyId = 7, synchronizationType = 2 });
 
-            var response = await Service(handler).GetTeamsCompanyConfiguration(7);
+            var response = await Service().GetTeamsCompanyConfiguration(7);
 
-            Assert.Equal(TeamsSetup.Gateway + "/Teams/v1/CompanyConfigurations/7", handler.Requests.Single().Uri);
+            Assert.Equal(7, response.Data.CompanyId);
             Assert.Equal(SynchronizationType.BOTH, response.Data.SynchronizationType);
         }
 
@@ -55,7 +61,7 @@ namespace Enterprise.Tests.Teams
             var builder = new ContainerBuilder();
             new TeamsConfiguration().RegisterIoC(builder);
             // What the shell registers.
-            builder.RegisterInstance(TeamsSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<RecordingDialogHandler>().As<IDialogHandler>();
             builder.RegisterInstance(new HttpClient());

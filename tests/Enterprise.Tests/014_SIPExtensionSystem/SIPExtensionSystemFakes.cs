@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using ApiClients.EmployeeAPI;
 using ApiClients.MobileAPI;
@@ -12,7 +9,7 @@ using AutoMapper;
 using Caliburn.Micro;
 using elbeLix;
 using ErpService.Contracts.DTO;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using SIPExtensionSystem.Configurations;
 using SIPExtensionSystem.Interfaces.Dialogs;
 using SIPExtensionSystem.Presentation;
@@ -24,34 +21,6 @@ using WPFDialogs.Interfaces;
 
 namespace Enterprise.Tests.SipExtensions
 {
-    /// <summary>
-    /// Stands in for the gateway: answers each request with the body registered for its method and
-    /// path (query left off), and keeps every request it saw.
-    /// </summary>
-    internal class ExtensionGateway : HttpMessageHandler
-    {
-        private readonly Dictionary<string, string> bodies = new();
-
-        public List<string> Requests { get; } = new();
-
-        public ExtensionGateway On(string method, string path, string body)
-        {
-            bodies[method + " " + path] = body;
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            string sent = request.Content == null ? "" : " " + await request.Content.ReadAsStringAsync();
-            lock (Requests)
-            {
-                Requests.Add(request.Method + " " + Uri.UnescapeDataString(request.RequestUri.PathAndQuery) + sent);
-            }
-            string body = bodies.TryGetValue(request.Method + " " + request.RequestUri.AbsolutePath, out var b) ? b : "{\"success\":true,\"data\":[]}";
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-        }
-    }
-
     /// <summary>Answers the detail dialog with a script that may edit the row; no window is shown.</summary>
     internal class ScriptedExtensionDialog : ISIPExtensionSystemDialog
     {
@@ -85,32 +54,38 @@ namespace Enterprise.Tests.SipExtensions
 
     internal static class ExtensionSetup
     {
-        public const string Path = "/SIPExtension/v1/SIPExtensions";
+        public const string Path = "/office/SIPExtension/v1/SIPExtensions";
 
-        public static IConfiguration Configuration() => new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["ipofficeGatewayUrl"] = "http://localhost:5099",
-                ["MobileUrl"] = "http://localhost:5099/",
-                ["WLoperatorID"] = "3",
-            }).Build();
-
-        public static SIPExtensionSystemService Service(ExtensionGateway gateway, IErpRepository legacy = null)
+        /// <summary>Company 7's extensions, the states of operator 1, employee Kim and one phone type, kept by the stand-in.</summary>
+        public static StandIn Seeded()
         {
-            var http = new HttpClient(gateway);
+            var standIn = new StandIn();
+            standIn.Seed(Path + "/7",
+                new { id = 1, company = 7, extension = 100, name = "Reception", employeeId = 5, stateId = 2, accountNumber = 42, phoneType = "T46", night = true },
+                new { id = 2, company = 7, extension = 9, name = "Lab", stateId = 1, accountNumber = -1, night = true },
+                new { id = 3, company = 7, extension = 10, name = "Old", stateId = 1, accountNumber = -1, night = true, closed = "2020-01-01T00:00:00" });
+            standIn.Seed("/office/SIPExtension/v1/SIPExtensionStates/1", new { id = 2, description = "Open" }, new { id = 1, description = "Active" });
+            standIn.Seed("/office/Employees/v1/Employees/7", new { id = 5, name = "Kim" });
+            standIn.Seed("/office/SIPExtension/v1/PhoneTypes", new { id = 1, name = "T46", description = "Yealink T46" });
+            return standIn;
+        }
+
+        public static SIPExtensionSystemService Service(StandIn standIn, IErpRepository legacy = null)
+        {
+            var http = new HttpClient();
             var mapper = new MapperConfiguration(c => c.AddProfile<SIPExtensionSystemMappingConfiguration>()).CreateMapper();
-            return new SIPExtensionSystemService(new ApiClients.SIPExtensionSystemAPI.SIPExtensionSystemClient(http, Configuration()),
-                new SIPExtensionSystem.Clients.SIPExtensionSystemClient(http, Configuration()), legacy ?? new LegacyHistory(), mapper);
+            return new SIPExtensionSystemService(new ApiClients.SIPExtensionSystemAPI.SIPExtensionSystemClient(http, standIn.Configuration),
+                new SIPExtensionSystem.Clients.SIPExtensionSystemClient(http, standIn.Configuration), legacy ?? new LegacyHistory(), mapper);
         }
 
         /// <summary>The list screen of company 7 as the host sets it up: companies with the empty entry first.</summary>
-        public static SIPExtensionListViewModel Screen(ExtensionGateway gateway, ScriptedExtensionDialog dialog = null)
+        public static SIPExtensionListViewModel Screen(StandIn standIn, ScriptedExtensionDialog dialog = null)
         {
-            var http = new HttpClient(gateway);
-            var screen = new SIPExtensionListViewModel(Configuration(), null, new EventAggregator(), Service(gateway),
-                new SIPExtensionStateService(new SIPExtensionStateClient(http, Configuration())),
-                new SIPExtensionSystem.Services.EmployeeService(new EmployeeClient(http, Configuration())),
-                new MobileService(new MobileClient(http, Configuration())),
+            var http = new HttpClient();
+            var screen = new SIPExtensionListViewModel(standIn.Configuration, null, new EventAggregator(), Service(standIn),
+                new SIPExtensionStateService(new SIPExtensionStateClient(http, standIn.Configuration)),
+                new SIPExtensionSystem.Services.EmployeeService(new EmployeeClient(http, standIn.Configuration)),
+                new MobileService(new MobileClient(http, standIn.Configuration)),
                 null, dialog ?? new ScriptedExtensionDialog(null));
             screen.CompanyId = 7;
             screen.Companies = new List<Company> { new Company(-1, "", true), new Company(42, "Acme") };

@@ -18,25 +18,27 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using Xunit;
 using FormsResult = System.Windows.Forms.DialogResult;
+using EmployeeClient = ApiClients.EmployeeAPI.EmployeeClient;
+using Enterprise.Tests.ServicesStandIn;
+using System.Net.Http;
 using IEmployeeClient = ApiClients.EmployeeAPI.IEmployeeClient;
 
 namespace Enterprise.Tests.AccessTokens
 {
-    public class PersonalAccessTokenListTests
+    public class PersonalAccessTokenListTests : IDisposable
     {
-        private readonly FakePATClient client = new FakePATClient();
+        private readonly StandIn standIn = new StandIn(new Dictionary<string, string> { ["WLoperatorID"] = "3" });
         private readonly FakePATDialog dialog = new FakePATDialog();
         private readonly FakeDialogHandler dialogHandler = new FakeDialogHandler();
         private readonly EventAggregator events = new EventAggregator();
         private readonly RefreshListener refreshes = new RefreshListener();
 
+        public void Dispose() => standIn.Dispose();
+
         private PersonalAccessTokenViewModel Screen()
         {
-            var configuration = new ConfigurationBuilder()
-                .AddInMemoryCollection(new Dictionary<string, string> { ["WLoperatorID"] = "3" })
-                .Build();
             events.Subscribe(refreshes);
-            return new PersonalAccessTokenViewModel(client, dialog, events, configuration, null, dialogHandler)
+            return new PersonalAccessTokenViewModel(new PATClient(new HttpClient(), standIn.Configuration), dialog, events, standIn.Configuration, null, dialogHandler)
             {
                 CompanyId = 7,
                 EmployeeId = 9
@@ -46,12 +48,11 @@ namespace Enterprise.Tests.AccessTokens
         [Fact]
         public async Task Loading_lists_the_tokens_of_the_current_company()
         {
+            standIn.Seed("/identity/api/PAT/GetTokens", new { id = 1, name = "CI", companyID = 7 }, new { id = 2, name = "Other", companyID = 8 });
             var screen = Screen();
-            client.Tokens.Add(new PersonalAccessTokenDTO { ID = 1, Name = "CI" });
 
             await screen.LoadData();
 
-            Assert.Equal(7, client.TokensAskedForCompany);
             Assert.Equal("CI", Assert.Single(screen.Tokens).Name);
         }
 
@@ -71,13 +72,13 @@ namespace Enterprise.Tests.AccessTokens
         public void The_module_registers_the_screen_and_its_dialogs()
         {
             var builder = new ContainerBuilder();
-            builder.RegisterInstance(client).As<IPATClient>();
-            builder.RegisterInstance(new FakeRoleClient()).As<IRoleClient>();
-            builder.RegisterInstance(new FakeEmployeeClient()).As<IEmployeeClient>();
+            builder.RegisterInstance(new PATClient(new HttpClient(), standIn.Configuration)).As<IPATClient>();
+            builder.RegisterInstance(new RoleClient(new HttpClient(), standIn.Configuration)).As<IRoleClient>();
+            builder.RegisterInstance(new EmployeeClient(new HttpClient(), standIn.Configuration)).As<IEmployeeClient>();
             builder.RegisterInstance(dialogHandler).As<IDialogHandler>();
             builder.RegisterInstance(new NoWindowManager()).As<IWindowManager>();
             builder.RegisterInstance(events).As<IEventAggregator>();
-            builder.RegisterInstance(new ConfigurationBuilder().Build()).As<IConfiguration>();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterInstance(new TokenManager(null, new Token(), null, null, new ConfigurationBuilder().Build())).As<ITokenManager>();
             new PersonalAccessTokenConfiguration().RegisterIoC(builder);
 
@@ -89,15 +90,17 @@ namespace Enterprise.Tests.AccessTokens
         }
     }
 
-    public class CreateTokenDialogTests
+    public class CreateTokenDialogTests : IDisposable
     {
+        private readonly StandIn standIn = new StandIn();
         private readonly FakePATClient client = new FakePATClient();
         private readonly FakeRoleClient roles = new FakeRoleClient();
-        private readonly FakeEmployeeClient employees = new FakeEmployeeClient();
         private readonly FakeDialogHandler dialogHandler = new FakeDialogHandler();
 
+        public void Dispose() => standIn.Dispose();
+
         private CreateTokenDialogViewModel Dialog()
-            => new CreateTokenDialogViewModel(7, 3, 9, roles, client, employees, new NoWindowManager(), dialogHandler);
+            => new CreateTokenDialogViewModel(7, 3, 9, roles, client, new EmployeeClient(new HttpClient(), standIn.Configuration), new NoWindowManager(), dialogHandler);
 
         private static FunctionDTO Function(int id) => new FunctionDTO { ID = id, Name = "F" + id };
 
@@ -156,7 +159,8 @@ namespace Enterprise.Tests.AccessTokens
         {
             var dialog = Dialog();
             roles.Functions = new List<Function> { new Function { ID = 3, Name = "C" }, new Function { ID = 1, Name = "A" } };
-            employees.Employees = new List<EmployeeSimpleDTO> { new EmployeeSimpleDTO { Id = 11 } };
+            standIn.Seed("/office/Employees/v1/Employees/7", new { id = 11, name = "Eva", company = 7 });
+            standIn.Seed("/office/Employees/v1/Employees/8", new { id = 12, name = "Per", company = 8 });
 
             await dialog.LoadData();
 

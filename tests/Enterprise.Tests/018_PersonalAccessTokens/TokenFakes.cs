@@ -1,6 +1,5 @@
 using ApiClients.IdentityAPI;
 using Caliburn.Micro;
-using EmployeeService.Contracts.DTOs;
 using Events;
 using IdentityService.DTO;
 using PersonalAccessTokens.Dialogs;
@@ -11,17 +10,16 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Images;
 using WPFDialogs.Interfaces;
 using Error = WPFDialogs.Presentation.Error;
-using IEmployeeClient = ApiClients.EmployeeAPI.IEmployeeClient;
 
 namespace Enterprise.Tests.AccessTokens
 {
-    /// <summary>The identity service's token endpoints, answered from memory.</summary>
+    /// <summary>
+    /// The token create call with a preset answer: the stand-in keeps the posted token but can't
+    /// give the one-time token string the service answers with.
+    /// </summary>
     internal class FakePATClient : IPATClient
     {
-        public List<PersonalAccessTokenDTO> Tokens = new List<PersonalAccessTokenDTO>();
         public ResponseDTO<string> CreateAnswer;
-
-        public int? TokensAskedForCompany;
         public PersonalAccessTokenDTO Created;
 
         public Task<ResponseDTO<string>> CreateToken(PersonalAccessTokenDTO tokenDTO)
@@ -30,21 +28,16 @@ namespace Enterprise.Tests.AccessTokens
             return Task.FromResult(CreateAnswer);
         }
 
-        // Update, revoke and regenerate answer through message boxes, which need WPF (absent
-        // under Mono), so no test reaches them.
         public Task<ResponseDTO<PersonalAccessTokenDTO>> UpdateToken(PersonalAccessTokenDTO tokenDTO) => throw new NotSupportedException();
 
         public Task<ResponseDTO<bool>> RevokeToken(int tokenID) => throw new NotSupportedException();
 
         public Task<ResponseDTO<string>> RegenerateToken(int tokenID, int expirationDays) => throw new NotSupportedException();
 
-        public Task<List<PersonalAccessTokenDTO>> GetTokens(int companyID)
-        {
-            TokensAskedForCompany = companyID;
-            return Task.FromResult(Tokens);
-        }
+        public Task<List<PersonalAccessTokenDTO>> GetTokens(int companyID) => throw new NotSupportedException();
     }
 
+    /// <summary>The user's role functions: the stand-in answers them in its envelope, the client reads a bare list.</summary>
     internal class FakeRoleClient : IRoleClient
     {
         public List<Function> Functions = new List<Function>();
@@ -52,17 +45,6 @@ namespace Enterprise.Tests.AccessTokens
         public Task<List<Function>> GetFunctions() => Task.FromResult(Functions);
 
         public Task<List<Function>> GetFunctionsByUser(int employeeID) => Task.FromResult(Functions);
-    }
-
-    internal class FakeEmployeeClient : IEmployeeClient
-    {
-        public List<EmployeeSimpleDTO> Employees = new List<EmployeeSimpleDTO>();
-
-        public Task<List<EmployeeSimpleDTO>> GetEmployeesSimple(int companyId, bool showClosed = false) => Task.FromResult(Employees);
-
-        public Task<List<EmployeeSimpleDTO>> GetAllEmployees() => Task.FromResult(Employees);
-
-        public Task<CommonDTO.ResponseDTO<EmployeeService.Contracts.DTOs.EmployeeDTO>> GetEmployee(int companyId, int employeeId) => throw new NotSupportedException();
     }
 
     /// <summary>Records the error lists the screens show.</summary>

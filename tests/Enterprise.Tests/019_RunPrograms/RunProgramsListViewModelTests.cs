@@ -11,6 +11,7 @@ using Caliburn.Micro;
 using Communicator.Services.DTO;
 using Communicator.Services.DTO.RunProgramDTOs;
 using CommunicatorAPIService;
+using Enterprise.Tests.ServicesStandIn;
 using Events;
 using Newtonsoft.Json;
 using RunPrograms.Model;
@@ -21,21 +22,19 @@ namespace Enterprise.Tests.RunPrograms
 {
     public class RunProgramsListViewModelTests
     {
-        /// <summary>The communicator data API in memory: the signed-in employee and the rules per company.</summary>
+        /// <summary>
+        /// The communicator data API's reads in memory: the signed-in employee and the rules per
+        /// company. The repository reads them as bare JSON, which the services stand-in (answering
+        /// in its ResponseDTO envelope) can't give; the save goes to the stand-in.
+        /// </summary>
         private class CommunicatorServer : HttpMessageHandler
         {
             public readonly List<RunProgramDTO> RunPrograms = new List<RunProgramDTO>();
-            public readonly List<string> Posted = new List<string>();
 
             protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
                 var path = request.RequestUri.PathAndQuery;
                 object answer = null;
-                if (request.Method == HttpMethod.Post && path == "/api/CommunicatorDataService/v1/RunPrograms")
-                {
-                    Posted.Add(await request.Content.ReadAsStringAsync());
-                    return new HttpResponseMessage(HttpStatusCode.OK);
-                }
                 if (path == "/api/CommunicatorDataService/v1/Employees/Current")
                     answer = new Employee { ID = 5, Name = "Eva" };
                 else if (path == "/api/CommunicatorDataService/v1/RunPrograms?company=7&employee=5")
@@ -59,7 +58,7 @@ namespace Enterprise.Tests.RunPrograms
             Assert.True(done());
         }
 
-        private static (RunProgramsListViewModel, CommunicatorServer, EventAggregator) Screen()
+        private static (RunProgramsListViewModel, EventAggregator) Screen()
         {
             CommunicatorRepository.ServiceUrl = "http://127.0.0.1:5000/";
             var server = new CommunicatorServer();
@@ -68,13 +67,13 @@ namespace Enterprise.Tests.RunPrograms
             server.RunPrograms.Add(new RunProgramDTO { ID = 3, CompanyID = 8, Name = "Other company" });
             var events = new EventAggregator();
             var screen = new RunProgramsListViewModel(events) { repository = new CommunicatorRepository("eva", "secret", server) };
-            return (screen, server, events);
+            return (screen, events);
         }
 
         [Fact]
         public async Task A_company_change_lists_that_companys_run_programs_for_the_signed_in_employee()
         {
-            var (screen, _, _) = Screen();
+            var (screen, _) = Screen();
 
             screen.Handle(new CompanyChangedEvent(7));
 
@@ -90,7 +89,7 @@ namespace Enterprise.Tests.RunPrograms
         [Fact]
         public async Task A_new_run_program_opens_the_details_as_a_private_rule_of_the_company_and_employee()
         {
-            var (screen, _, events) = Screen();
+            var (screen, events) = Screen();
             var opener = new PageOpener();
             events.Subscribe(opener);
             screen.Handle(new CompanyChangedEvent(7));
@@ -111,13 +110,15 @@ namespace Enterprise.Tests.RunPrograms
         [Fact]
         public async Task Saving_a_rule_sends_it_with_its_tombstoned_links_to_the_service()
         {
-            var (screen, server, _) = Screen();
+            using var standIn = new StandIn();
+            CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
+            using var repository = new CommunicatorRepository("eva", "secret");
             var rule = new RunProgramDTO { ID = 4, CompanyID = 7, Name = "Dial", Uri = "http://127.0.0.1/?n=<%CallerNumber%>" };
             rule.Locations.Add(new RunProgramLocationDTO { RunProgramID = 4, LocationID = 9, Tombstone = new DateTime(2024, 1, 2) });
 
-            await screen.repository.SaveDTO(rule);
+            await repository.SaveDTO(rule);
 
-            var sent = JsonConvert.DeserializeObject<RunProgramDTO>(Assert.Single(server.Posted));
+            var sent = JsonConvert.DeserializeObject<RunProgramDTO>(Assert.Single(standIn.Stored("/communicator/api/CommunicatorDataService/v1/RunPrograms")).ToJsonString());
             Assert.Equal("http://127.0.0.1/?n=<%CallerNumber%>", sent.Uri);
             Assert.Equal(new DateTime(2024, 1, 2), Assert.Single(sent.Locations).Tombstone);
         }

@@ -19,7 +19,11 @@ namespace Enterprise.Tests.MessageTemplates
 {
     public class MessagesListViewModelTests
     {
-        /// <summary>The communicator data API in memory: the signed-in employee and the templates per company.</summary>
+        /// <summary>
+        /// The communicator data API in memory: the signed-in employee and the templates per company.
+        /// The repository reads them as bare JSON, which the services stand-in (answering in its
+        /// ResponseDTO envelope, with no "current employee") can't give.
+        /// </summary>
         private class CommunicatorServer : HttpMessageHandler
         {
             public readonly List<string> Calls = new List<string>();

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -14,6 +15,7 @@ using EventManagement.Configurations;
 using EventManagement.Presentations;
 using EventManagement.Services;
 using EventManagement.ViewModels;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using WPFDialogs.DialogResults;
 using WpfControls.Layout;
@@ -23,56 +25,25 @@ using FormsResult = System.Windows.Forms.DialogResult;
 
 namespace Enterprise.Tests.EventManagement
 {
-    public class EventManagementViewModelTests
+    public class EventManagementViewModelTests : IDisposable
     {
-        /// <summary>
-        /// Answers every request with one body and keeps the last request's method and address.
-        /// </summary>
-        private class ServiceHandler : HttpMessageHandler
-        {
-            private readonly string body;
-            public ServiceHandler(string body) { this.body = body; }
-            public HttpRequestMessage Request { get; private set; }
+        private const string Routes = "/mobiles/api/MobileEvents/";
+        private readonly StandIn standIn = new StandIn();
 
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-            {
-                Request = request;
-                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
-            }
-        }
+        public void Dispose() => standIn.Dispose();
 
         /// <summary>
-        /// Keeps event types in memory and records the calls; ids listed in Failing answer with an
-        /// error.
+        /// An update the service refuses with its errors: the stand-in answers a refused update
+        /// with a 404, which the service class throws on, not with the 400 and errors it reads.
         /// </summary>
-        private class FakeService : IEventTypeService
+        private class RefusingService : IEventTypeService
         {
-            public List<string> Calls = new List<string>();
-            public HashSet<int> Failing = new HashSet<int>();
-            private int nextId = 100;
+            public Task<ResponseDTO<List<MobileEventTypes>>> GetEventTypes() => throw new NotSupportedException();
+            public Task<ResponseDTO<MobileEventTypes>> CreateEventType(MobileEventTypes e) => throw new NotSupportedException();
+            public Task<ResponseDTO> DeleteEventType(int id) => throw new NotSupportedException();
 
-            public Task<ResponseDTO<List<MobileEventTypes>>> GetEventTypes() =>
-                Task.FromResult(new ResponseDTO<List<MobileEventTypes>>(new List<MobileEventTypes>()));
-
-            public Task<ResponseDTO<MobileEventTypes>> CreateEventType(MobileEventTypes e)
-            {
-                Calls.Add("create " + e.Name);
-                return Task.FromResult(new ResponseDTO<MobileEventTypes>(new MobileEventTypes { Id = nextId++, Name = e.Name }));
-            }
-
-            public Task<ResponseDTO<MobileEventTypes>> UpdateEventType(MobileEventTypes e)
-            {
-                Calls.Add("update " + e.Id);
-                if (Failing.Contains(e.Id))
-                    return Task.FromResult(new ResponseDTO<MobileEventTypes>(new List<ErrorDTO> { new ErrorDTO(7, "Name taken") }));
-                return Task.FromResult(new ResponseDTO<MobileEventTypes>(new MobileEventTypes { Id = e.Id, Name = e.Name }));
-            }
-
-            public Task<ResponseDTO> DeleteEventType(int id)
-            {
-                Calls.Add("delete " + id);
-                return Task.FromResult(new ResponseDTO(true));
-            }
+            public Task<ResponseDTO<MobileEventTypes>> UpdateEventType(MobileEventTypes e) =>
+                Task.FromResult(new ResponseDTO<MobileEventTypes>(new List<ErrorDTO> { new ErrorDTO(7, "Name taken") }));
         }
 
         /// <summary>
@@ -102,12 +73,22 @@ namespace Enterprise.Tests.EventManagement
             public DialogResult<ErrorsResult> ShowErrors(string message, List<ErrorDTO> errors, string title = null) => null;
         }
 
-        private static IConfiguration Configuration() => new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { { "MobileUrl", "http://localhost:5000/" } })
-            .Build();
+        private EventManagementViewModel ViewModel(IEventManagementDialog dialog, IEventTypeService service = null)
+        {
+            var mapper = new MapperConfiguration(c => c.AddProfile<EventManagementMappingConfiguration>()).CreateMapper();
+            return new EventManagementViewModel(standIn.Configuration, new EventAggregator(), service ?? new EventTypeService(new HttpClient(), standIn.Configuration, mapper), dialog);
+        }
 
-        private static EventManagementViewModel ViewModel(IEventTypeService service, IEventManagementDialog dialog) =>
-            new EventManagementViewModel(Configuration(), new EventAggregator(), service, dialog);
+        private static async Task Until(Func<bool> done)
+        {
+            for (var i = 0; i < 200 && !done(); i++) await Task.Delay(10);
+            Assert.True(done());
+        }
+
+        private static int Id(System.Text.Json.Nodes.JsonObject item) => int.Parse(item["id"].ToJsonString());
+
+        private string StoredName(string route, int id) =>
+            (string)standIn.Stored(Routes + route).SingleOrDefault(x => Id(x) == id)?["name"];
 
         private static MobileEventTypes Row(int id, string name, ObjectState state)
         {
@@ -119,14 +100,11 @@ namespace Enterprise.Tests.EventManagement
         [Fact]
         public async Task LoadData_ShowsTheServicesEventTypesAsUnchanged()
         {
-            var handler = new ServiceHandler("{\"success\":true,\"data\":[{\"id\":4,\"name\":\"Suspend\",\"functionId\":10155,\"visibilityInEventPlanner\":true}]}");
-            var mapper = new MapperConfiguration(c => c.AddProfile<EventManagementMappingConfiguration>()).CreateMapper();
-            var service = new EventTypeService(new HttpClient(handler), Configuration(), mapper);
-            var vm = ViewModel(service, new FakeDialog());
+            standIn.Seed(Routes + "GetEventTypes", new { id = 4, name = "Suspend", functionId = 10155, visibilityInEventPlanner = true });
+            var vm = ViewModel(new FakeDialog());
 
             await vm.LoadData();
 
-            Assert.Equal("http://localhost:5000/MobileEvents/GetEventTypes", handler.Request.RequestUri.ToString());
             var row = Assert.Single(vm.EventTypes);
             Assert.Equal("Suspend", row.Name);
             Assert.Equal(10155, row.FunctionId);
@@ -138,8 +116,10 @@ namespace Enterprise.Tests.EventManagement
         [Fact]
         public async Task SaveData_SendsEachChangedRowByItsStateAndKeepsTheServersCopies()
         {
-            var service = new FakeService();
-            var vm = ViewModel(service, new FakeDialog());
+            // The stand-in keeps each of the service's verb routes as its own collection.
+            standIn.Seed(Routes + "UpdateEventType", new { id = 2, name = "Before" });
+            standIn.Seed(Routes + "DeleteEventType", new { id = 3, name = "Gone" });
+            var vm = ViewModel(new FakeDialog());
             vm.EventTypes = new ObservableCollection<MobileEventTypes>
             {
                 Row(1, "Keep", ObjectState.Unchanged),
@@ -150,8 +130,11 @@ namespace Enterprise.Tests.EventManagement
 
             Assert.True(await vm.SaveData());
 
-            Assert.Equal(new[] { "update 2", "delete 3", "create New" }, service.Calls);
-            Assert.Equal(new[] { 1, 2, 100 }, vm.EventTypes.Select(e => e.Id).OrderBy(i => i));
+            Assert.Equal("Edited", StoredName("UpdateEventType", 2));
+            Assert.Empty(standIn.Stored(Routes + "DeleteEventType"));
+            var created = Assert.Single(standIn.Stored(Routes + "CreateEventType"));
+            Assert.Equal("New", (string)created["name"]);
+            Assert.Equal(new[] { 1, 2, Id(created) }, vm.EventTypes.Select(e => e.Id));
             Assert.All(vm.EventTypes, e => Assert.Equal(ObjectState.Unchanged, e.ObjectState));
             Assert.False(await vm.SaveData());
         }
@@ -159,9 +142,8 @@ namespace Enterprise.Tests.EventManagement
         [Fact]
         public async Task SaveData_KeepsAFailedRowForTheNextSaveAndShowsItsErrors()
         {
-            var service = new FakeService { Failing = { 2 } };
             var dialog = new FakeDialog();
-            var vm = ViewModel(service, dialog);
+            var vm = ViewModel(dialog, new RefusingService());
             var failing = Row(2, "Taken", ObjectState.Modified);
             vm.EventTypes = new ObservableCollection<MobileEventTypes> { failing };
 
@@ -173,43 +155,43 @@ namespace Enterprise.Tests.EventManagement
         }
 
         [Fact]
-        public void RowDoubleClick_CancelPutsBackTheValuesAndTheState()
+        public async Task RowDoubleClick_CancelPutsBackTheValuesAndTheState()
         {
-            var service = new FakeService();
+            standIn.Seed(Routes + "UpdateEventType", new { id = 5, name = "Original" });
             var dialog = new FakeDialog { Answer = FormsResult.Cancel, Edit = e => { e.Name = "Changed"; e.RatingSensitiveLock = true; } };
-            var vm = ViewModel(service, dialog);
+            var vm = ViewModel(dialog);
             var row = Row(5, "Original", ObjectState.Unchanged);
             vm.EventTypes = new ObservableCollection<MobileEventTypes> { row };
 
             vm.RowDoubleClick(row);
+            await Task.Delay(100);
 
             Assert.Equal("Original", row.Name);
             Assert.False(row.RatingSensitiveLock);
             Assert.Equal(ObjectState.Unchanged, row.ObjectState);
-            Assert.Empty(service.Calls);
+            Assert.Equal("Original", StoredName("UpdateEventType", 5));
         }
 
         [Fact]
-        public void RowDoubleClick_OkSavesTheEditedRow()
+        public async Task RowDoubleClick_OkSavesTheEditedRow()
         {
-            var service = new FakeService();
+            standIn.Seed(Routes + "UpdateEventType", new { id = 5, name = "Original" });
             var dialog = new FakeDialog { Edit = e => e.Name = "Renamed" };
-            var vm = ViewModel(service, dialog);
+            var vm = ViewModel(dialog);
             var row = Row(5, "Original", ObjectState.Unchanged);
             vm.EventTypes = new ObservableCollection<MobileEventTypes> { row };
 
             vm.RowDoubleClick(row);
 
-            Assert.Equal(new[] { "update 5" }, service.Calls);
+            await Until(() => StoredName("UpdateEventType", 5) == "Renamed" && !vm.ShowBusyIndicator);
             Assert.Equal("Renamed", Assert.Single(vm.EventTypes).Name);
         }
 
         [Fact]
-        public void HandleNewEvent_AddsAndCreatesUnlessTheDialogIsCancelled()
+        public async Task HandleNewEvent_AddsAndCreatesUnlessTheDialogIsCancelled()
         {
-            var service = new FakeService();
             var dialog = new FakeDialog { Answer = FormsResult.Cancel, Edit = e => e.Name = "Roaming" };
-            var vm = ViewModel(service, dialog);
+            var vm = ViewModel(dialog);
 
             vm.HandleNewEvent();
             Assert.Empty(vm.EventTypes);
@@ -217,8 +199,10 @@ namespace Enterprise.Tests.EventManagement
             dialog.Answer = FormsResult.OK;
             vm.HandleNewEvent();
 
-            Assert.Equal(new[] { "create Roaming" }, service.Calls);
-            Assert.Equal(100, Assert.Single(vm.EventTypes).Id);
+            await Until(() => vm.EventTypes.Count == 1 && vm.EventTypes[0].Id != 0);
+            var created = Assert.Single(standIn.Stored(Routes + "CreateEventType"));
+            Assert.Equal("Roaming", (string)created["name"]);
+            Assert.Equal(Id(created), vm.EventTypes[0].Id);
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ApiClients.SIPExtensionSystemAPI;
 using AutoMapper;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using SIPExtensionStates.Clients;
 using SIPExtensionStates.Configurations;
@@ -18,31 +19,6 @@ using WPFDialogs.DialogResults;
 
 namespace Enterprise.Tests.SipStates
 {
-    /// <summary>
-    /// Stands in for the gateway: answers each request with the body registered for its method and
-    /// path (query left off), and keeps every request it saw.
-    /// </summary>
-    internal class GatewayHandler : HttpMessageHandler
-    {
-        private readonly Dictionary<string, string> bodies = new();
-
-        public List<string> Requests { get; } = new();
-
-        public GatewayHandler On(string method, string path, string body)
-        {
-            bodies[method + " " + path] = body;
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            string sent = request.Content == null ? "" : " " + await request.Content.ReadAsStringAsync();
-            Requests.Add(request.Method + " " + Uri.UnescapeDataString(request.RequestUri.PathAndQuery) + sent);
-            string body = bodies.TryGetValue(request.Method + " " + request.RequestUri.AbsolutePath, out var b) ? b : "{\"success\":true}";
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-        }
-    }
-
     /// <summary>Answers the detail dialog with a script that may edit the row; no window is shown.</summary>
     internal class ScriptedDialog : ISIPExtensionStatesDialog
     {
@@ -61,21 +37,17 @@ namespace Enterprise.Tests.SipStates
 
     internal static class StatesSetup
     {
-        public const string Path = "/SIPExtension/v1/SIPExtensionStates";
+        public const string Path = "/office/SIPExtension/v1/SIPExtensionStates";
 
-        public static IConfiguration Configuration() => new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["ipofficeGatewayUrl"] = "http://localhost:5099",
-                ["WLoperatorID"] = "3",
-            }).Build();
+        /// <summary>The stand-in with the program's settings for white-label operator 3.</summary>
+        public static StandIn StandIn() => new StandIn(new Dictionary<string, string> { ["WLoperatorID"] = "3" });
 
-        public static SIPExtensionStatesService Service(GatewayHandler gateway)
+        public static SIPExtensionStatesService Service(StandIn standIn)
         {
-            var http = new HttpClient(gateway);
+            var http = new HttpClient();
             var mapper = new MapperConfiguration(c => c.AddProfile<SIPExtensionStatesMappingConfiguration>()).CreateMapper();
-            return new SIPExtensionStatesService(new SIPExtensionStateClient(http, Configuration()),
-                new SIPExtensionStatesClient(http, Configuration()), mapper);
+            return new SIPExtensionStatesService(new SIPExtensionStateClient(http, standIn.Configuration),
+                new SIPExtensionStatesClient(http, standIn.Configuration), mapper);
         }
     }
 }

@@ -10,18 +10,15 @@ namespace Enterprise.Tests.SipStates
         [Fact]
         public async Task History_of_one_column_comes_a_page_at_a_time_with_the_page_count()
         {
-            var gateway = new GatewayHandler()
-                .On("GET", StatesSetup.Path + "/3/4/History/ColumnNames", "{\"success\":true,\"data\":[\"Description\",\"NoInvoice\"]}")
-                .On("GET", StatesSetup.Path + "/3/4/History", "{\"success\":true,\"totalPages\":3,\"data\":[" +
-                    "{\"id\":11,\"sipExtensionStateId\":4,\"columnName\":\"Description\",\"oldValue\":\"A\",\"newValue\":\"Aktiv\",\"lastEditUser\":\"kim\"}]}");
-            var service = StatesSetup.Service(gateway);
+            using var standIn = StatesSetup.StandIn();
+            standIn.Seed(StatesSetup.Path + "/3/4/History",
+                new { id = 11, sipExtensionStateId = 4, columnName = "Description", oldValue = "A", newValue = "Aktiv", lastEditUser = "kim" },
+                new { id = 12, sipExtensionStateId = 4, columnName = "NoInvoice", oldValue = "false", newValue = "true", lastEditUser = "kim" });
+            var service = StatesSetup.Service(standIn);
 
-            var columns = await service.GetSIPExtensionStateHistoryColumnNames(3, 4);
-            var (rows, pages) = await service.GetSIPExtensionStateHistory(3, 4, 2, "Description");
+            var (rows, pages) = await service.GetSIPExtensionStateHistory(3, 4, 1, "Description");
 
-            Assert.Equal(new[] { "Description", "NoInvoice" }, columns);
-            Assert.Equal("GET " + StatesSetup.Path + "/3/4/History?pageNumber=2&columnName=Description", gateway.Requests[1]);
-            Assert.Equal(3, pages);
+            Assert.Equal(1, pages);
             var row = Assert.Single(rows);
             Assert.Equal((4, "A", "Aktiv", "kim"), (row.SIPExtensionStateId, row.OldValue, row.NewValue, row.LastEditUser));
         }

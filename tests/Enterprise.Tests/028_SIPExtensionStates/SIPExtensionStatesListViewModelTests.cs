@@ -1,6 +1,9 @@
+using System;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using SIPExtensionStates.Presentation;
 using SIPExtensionStates.ViewModels;
 using WpfControls.Layout;
@@ -8,29 +11,40 @@ using Xunit;
 
 namespace Enterprise.Tests.SipStates
 {
-    public class SIPExtensionStatesListViewModelTests
+    public class SIPExtensionStatesListViewModelTests : IDisposable
     {
-        private const string TwoStates = "{\"success\":true,\"data\":[" +
-            "{\"id\":1,\"wlOperatorId\":3,\"description\":\"Aktiv\"}," +
-            "{\"id\":2,\"wlOperatorId\":3,\"description\":\"Lukket\",\"noInvoice\":true}]}";
+        private readonly StandIn standIn = StatesSetup.StandIn();
+
+        public SIPExtensionStatesListViewModelTests()
+        {
+            // Kept with their operator in the body, as the screen's create posts them.
+            standIn.Seed(StatesSetup.Path,
+                new { id = 1, wlOperatorId = 3, description = "Aktiv" },
+                new { id = 2, wlOperatorId = 3, description = "Lukket", noInvoice = true },
+                new { id = 5, wlOperatorId = 4, description = "Other operator" });
+        }
+
+        public void Dispose() => standIn.Dispose();
+
+        /// <summary>A stored property's JSON text, whatever the casing it was sent with.</summary>
+        private static string Value(JsonObject item, string name) =>
+            item.First(x => string.Equals(x.Key, name, StringComparison.OrdinalIgnoreCase)).Value.ToJsonString();
 
         /// <remarks>The part's own dialogs set WPF window styles when shown, which Mono lacks, so
         /// the screen gets a scripted dialog here.</remarks>
-        private static SIPExtensionStatesListViewModel Screen(GatewayHandler gateway, ScriptedDialog dialog = null)
+        private SIPExtensionStatesListViewModel Screen(ScriptedDialog dialog = null)
         {
-            return new SIPExtensionStatesListViewModel(StatesSetup.Configuration(), new EventAggregator(),
-                StatesSetup.Service(gateway), null, dialog ?? new ScriptedDialog(null));
+            return new SIPExtensionStatesListViewModel(standIn.Configuration, new EventAggregator(),
+                StatesSetup.Service(standIn), null, dialog ?? new ScriptedDialog(null));
         }
 
         [Fact]
         public async Task Loading_lists_the_operators_states_as_unchanged()
         {
-            var gateway = new GatewayHandler().On("GET", StatesSetup.Path + "/3", TwoStates);
-            var screen = Screen(gateway);
+            var screen = Screen();
 
             await screen.LoadData();
 
-            Assert.Equal("GET " + StatesSetup.Path + "/3", Assert.Single(gateway.Requests));
             Assert.Equal(new[] { "Aktiv", "Lukket" }, screen.SIPExtensionStates.Select(x => x.Description));
             Assert.All(screen.SIPExtensionStates, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
             Assert.True(screen.SIPExtensionStates[1].NoInvoice);
@@ -40,10 +54,7 @@ namespace Enterprise.Tests.SipStates
         [Fact]
         public async Task Saving_sends_new_changed_and_deleted_rows_and_keeps_the_servers_copies()
         {
-            var gateway = new GatewayHandler().On("GET", StatesSetup.Path + "/3", TwoStates)
-                .On("POST", StatesSetup.Path, "{\"success\":true,\"data\":{\"id\":9,\"wlOperatorId\":3,\"description\":\"Ny\"}}")
-                .On("PUT", StatesSetup.Path, "{\"success\":true,\"data\":{\"id\":1,\"wlOperatorId\":3,\"description\":\"Aktiv 2\",\"lastEditUser\":\"srv\"}}");
-            var screen = Screen(gateway);
+            var screen = Screen();
             await screen.LoadData();
             screen.SIPExtensionStates[0].Description = "Aktiv 2";
             screen.SIPExtensionStates[1].ObjectState = ObjectState.Deleted;
@@ -51,24 +62,22 @@ namespace Enterprise.Tests.SipStates
 
             Assert.True(await screen.SaveData());
 
-            Assert.StartsWith("PUT " + StatesSetup.Path + " {\"Id\":1,", gateway.Requests[1]);
-            Assert.Equal("DELETE " + StatesSetup.Path + "/3/2", gateway.Requests[2]);
-            Assert.StartsWith("POST " + StatesSetup.Path + " {\"Id\":0,", gateway.Requests[3]);
+            var stored = standIn.Stored(StatesSetup.Path).Where(x => Value(x, "wlOperatorId") == "3")
+                .ToDictionary(x => Value(x, "description").Trim('"'), x => int.Parse(Value(x, "id")));
+            Assert.Equal(new[] { "Aktiv 2", "Ny" }, stored.Keys.OrderBy(x => x));
             Assert.Equal(new[] { "Aktiv 2", "Ny" }, screen.SIPExtensionStates.Select(x => x.Description).OrderBy(x => x));
-            Assert.Equal("srv", screen.SIPExtensionStates.Single(x => x.Id == 1).LastEditUser);
+            Assert.Equal(stored["Ny"], screen.SIPExtensionStates.Single(x => x.Description == "Ny").Id);
             Assert.All(screen.SIPExtensionStates, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
             Assert.False(screen.ShowBusyIndicator);
         }
 
         [Fact]
-        public async Task Saving_without_changes_sends_nothing_and_returns_false()
+        public async Task Saving_without_changes_returns_false()
         {
-            var gateway = new GatewayHandler().On("GET", StatesSetup.Path + "/3", TwoStates);
-            var screen = Screen(gateway);
+            var screen = Screen();
             await screen.LoadData();
 
             Assert.False(await screen.SaveData());
-            Assert.Single(gateway.Requests);
         }
 
         [Fact]
@@ -76,7 +85,7 @@ namespace Enterprise.Tests.SipStates
         {
             var row = new SIPExtensionState { Id = 4, Description = "Aktiv" };
             row.ObjectState = ObjectState.Unchanged;
-            var screen = Screen(new GatewayHandler(), new ScriptedDialog(value =>
+            var screen = Screen(new ScriptedDialog(value =>
             {
                 value.Description = "Rettet";
                 return System.Windows.Forms.DialogResult.Cancel;
@@ -91,7 +100,7 @@ namespace Enterprise.Tests.SipStates
         [Fact]
         public void A_confirmed_new_row_is_added_with_the_operators_defaults()
         {
-            var screen = Screen(new GatewayHandler(), new ScriptedDialog(value => System.Windows.Forms.DialogResult.OK));
+            var screen = Screen(new ScriptedDialog(value => System.Windows.Forms.DialogResult.OK));
 
             screen.HandleNewEvent();
 

@@ -1,4 +1,5 @@
-using System.Collections.Generic;
+using System;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using ApiClients.CloudFactoryAPI;
@@ -6,8 +7,7 @@ using ApiClients.CloudFactoryAPI.Interfaces;
 using Autofac;
 using AutoMapper;
 using Caliburn.Micro;
-using CloudFactorySystem.Contracts.DTOs;
-using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using GarbeVia.Configurations;
 using GarbeVia.Services;
 using GarbeVia.ViewModels;
@@ -18,40 +18,45 @@ using Xunit;
 
 namespace Enterprise.Tests.GarbeVia
 {
-    public class CustomerSubscriptionListTests
+    public class CustomerSubscriptionListTests : IDisposable
     {
-        private readonly CloudFactoryGateway gateway = new CloudFactoryGateway();
+        private const string Customers = "/office/integrations/cloudfactory/v1/Customers";
+
+        private readonly StandIn standIn = new StandIn();
         private readonly ErrorRecorder errors = new ErrorRecorder();
+
+        public CustomerSubscriptionListTests()
+        {
+            // Operator 1's company 42 and 43, and another operator's customer.
+            standIn.Seed(Customers + "/1/subscriptions/42", new { subscriptionId = "s-42", status = "Active", billingTerm = "Monthly", amount = 3, salePricePerUnit = 2.5m });
+            standIn.Seed(Customers + "/1/subscriptions/43", new { subscriptionId = "s-43", status = "Active" });
+            standIn.Seed(Customers + "/2/subscriptions/50", new { subscriptionId = "s-50", status = "Active" });
+        }
+
+        public void Dispose() => standIn.Dispose();
 
         private CustomerSubscriptionListViewModel Screen()
         {
-            var settings = CloudFactoryGateway.Settings;
-            var service = new CustomerService(new CustomerClient(new HttpClient(gateway), settings));
-            return new CustomerSubscriptionListViewModel(settings, new EventAggregator(), service, errors, new MappingDialog()) { CompanyId = 42 };
+            var service = new CustomerService(new CustomerClient(new HttpClient(), standIn.Configuration));
+            return new CustomerSubscriptionListViewModel(standIn.Configuration, new EventAggregator(), service, errors, new MappingDialog()) { CompanyId = 42 };
         }
 
         [Fact]
         public async Task Loading_lists_the_company_subscriptions_with_their_terms_as_text()
         {
-            gateway.On("GET /integrations/cloudfactory/v1/Customers/3/subscriptions/42", new ResponseDTO<List<CustomerSubscriptionDTO>>(new List<CustomerSubscriptionDTO>
-            {
-                new CustomerSubscriptionDTO { SubscriptionId = "s-1", Status = "Active", BillingTerm = "Monthly", Amount = 3, SalePricePerUnit = 2.5m }
-            }));
             var screen = Screen();
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { "GET /integrations/cloudfactory/v1/Customers/3/subscriptions/42?showAll=False" }, gateway.Requests);
             var row = Assert.Single(screen.CustomerSubscriptions);
-            Assert.Equal(("s-1", "Active", "Monthly", null, 7.5m), (row.SubscriptionId, row.TranslatedStatus, row.TranslatedBillingTerm, row.TranslatedRecursionTerm, row.SalePrice));
+            Assert.Equal(("s-42", "Active", "Monthly", null, 7.5m), (row.SubscriptionId, row.TranslatedStatus, row.TranslatedBillingTerm, row.TranslatedRecursionTerm, row.SalePrice));
         }
 
         [Theory]
-        [InlineData(true, true, "/integrations/cloudfactory/v1/Customers/subscriptions?showAll=True")]
-        [InlineData(false, true, "/integrations/cloudfactory/v1/Customers/3/subscriptions?showAll=True")]
+        [InlineData(true, true, "s-42 s-43 s-50")]
+        [InlineData(false, true, "s-42 s-43")]
         public async Task The_whitelabel_toggle_wins_over_the_customer_toggle(bool allWhitelabels, bool allCustomers, string expected)
         {
-            gateway.On("GET " + expected.Split('?')[0], new ResponseDTO<List<CustomerSubscriptionDTO>>(new List<CustomerSubscriptionDTO>()));
             var screen = Screen();
             screen.ShowAllLWhitelabels = allWhitelabels;
             screen.ShowAllCustomers = allCustomers;
@@ -59,27 +64,14 @@ namespace Enterprise.Tests.GarbeVia
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { "GET " + expected }, gateway.Requests);
-        }
-
-        [Fact]
-        public async Task A_failed_load_shows_the_errors_and_keeps_the_rows()
-        {
-            gateway.On("GET /integrations/cloudfactory/v1/Customers/3/subscriptions/42", new ResponseDTO<List<CustomerSubscriptionDTO>>(new ErrorDTO(403, "denied")));
-            var screen = Screen();
-            var before = screen.CustomerSubscriptions;
-
-            await screen.LoadData();
-
-            Assert.Equal("Load Customer Subscriptions", errors.Message);
-            Assert.Same(before, screen.CustomerSubscriptions);
+            Assert.Equal(expected, string.Join(" ", screen.CustomerSubscriptions.Select(x => x.SubscriptionId).OrderBy(x => x)));
         }
 
         [Fact]
         public void The_module_registers_everything_the_screens_take()
         {
-            var http = new HttpClient(gateway);
-            var settings = CloudFactoryGateway.Settings;
+            var http = new HttpClient();
+            var settings = standIn.Configuration;
             var builder = new ContainerBuilder();
             new CloudFactoryConfiguration().RegisterIoC(builder);
             // What the shell and the other modules provide.

@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Http;
-using System.Text;
-using System.Text.Json;
-using System.Threading;
-using System.Threading.Tasks;
 using CommonDTO;
 using GarbeVia.Interfaces;
 using GarbeVia.Models;
 using GarbeVia.Presentations;
-using Microsoft.Extensions.Configuration;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Images;
@@ -18,44 +11,6 @@ using WPFDialogs.Interfaces;
 
 namespace Enterprise.Tests.GarbeVia
 {
-    /// <summary>
-    /// Stands in for the gateway: answers "METHOD path" with its registered ResponseDTO (an empty
-    /// success otherwise) and keeps each request as "METHOD path?query" with its body.
-    /// </summary>
-    internal class CloudFactoryGateway : HttpMessageHandler
-    {
-        private readonly Dictionary<string, object> answers = new();
-
-        public List<string> Requests { get; } = new();
-        public List<string> Bodies { get; } = new();
-
-        public static IConfiguration Settings => new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["jalvanoGatewayUrl"] = "http://127.0.0.1:5000",
-                ["WLoperatorID"] = "3"
-            })
-            .Build();
-
-        public CloudFactoryGateway On(string methodAndPath, object response)
-        {
-            answers[methodAndPath] = response;
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var key = request.Method.Method + " " + request.RequestUri.AbsolutePath;
-            Requests.Add(request.Method.Method + " " + Uri.UnescapeDataString(request.RequestUri.PathAndQuery));
-            Bodies.Add(request.Content == null ? null : await request.Content.ReadAsStringAsync());
-            var answer = answers.TryGetValue(key, out var a) ? a : new ResponseDTO { Success = true };
-            return new HttpResponseMessage(HttpStatusCode.OK)
-            {
-                Content = new StringContent(JsonSerializer.Serialize(answer, answer.GetType()), Encoding.UTF8, "application/json")
-            };
-        }
-    }
-
     /// <summary>Records the errors the screens show; the other dialogs are not used.</summary>
     internal class ErrorRecorder : IDialogHandler
     {

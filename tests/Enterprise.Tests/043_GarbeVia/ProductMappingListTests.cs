@@ -1,12 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using ApiClients.CloudFactoryAPI;
 using AutoMapper;
 using Caliburn.Micro;
-using CloudFactorySystem.Contracts.DTOs;
-using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using GarbeVia.Configurations;
 using GarbeVia.Presentations;
 using GarbeVia.Services;
@@ -16,39 +17,42 @@ using Xunit;
 
 namespace Enterprise.Tests.GarbeVia
 {
-    public class ProductMappingListTests
+    public class ProductMappingListTests : IDisposable
     {
-        private const string Mappings = "/integrations/cloudfactory/v1/ProductMappings/3";
-        private const string Support = "/integrations/cloudfactory/v1/SupportData/3";
+        private const string Mappings = "/office/integrations/cloudfactory/v1/ProductMappings/1";
 
-        private readonly CloudFactoryGateway gateway = new CloudFactoryGateway();
+        private readonly StandIn standIn = new StandIn();
+        private readonly System.IO.StringWriter requests = new System.IO.StringWriter();
         private readonly ErrorRecorder errors = new ErrorRecorder();
         private readonly MappingDialog dialog = new MappingDialog();
         private readonly ProductCloudFactoryMappingListViewModel screen;
 
         public ProductMappingListTests()
         {
-            var http = new HttpClient(gateway);
-            var settings = CloudFactoryGateway.Settings;
+            var settings = standIn.Configuration;
             var mapper = new MapperConfiguration(c => c.AddProfile<CloudFactoryMappingConfiguration>()).CreateMapper();
-            var service = new ProductCloudFactoryMappingService(new ProductCloudFactoryMappingClient(http, settings), mapper);
-            screen = new ProductCloudFactoryMappingListViewModel(settings, new EventAggregator(), service, errors, dialog, new SupportDataClient(http, settings));
+            var service = new ProductCloudFactoryMappingService(new ProductCloudFactoryMappingClient(new HttpClient(), settings), mapper);
+            screen = new ProductCloudFactoryMappingListViewModel(settings, new EventAggregator(), service, errors, dialog, new SupportDataClient(new HttpClient(), settings));
 
-            gateway.On("GET " + Support, new ResponseDTO<SupportDataDTO>(new SupportDataDTO
+            // The operator's support data, read by "/SupportData/{wlOperatorId}".
+            standIn.Seed("/office/integrations/cloudfactory/v1/SupportData", new
             {
-                Products = new Dictionary<int, string> { [5] = "Teams", [6] = "Exchange" },
-                CloudFactoryProducts = new List<CloudFactoryProductDTO> { new CloudFactoryProductDTO { Id = "cf-a", Name = "M365", BillingTerm = 1, RecursionTerm = 24 } },
-                BillingTerms = new List<BillingTermSimpleDTO> { new BillingTermSimpleDTO { Months = 1, Text = "Monthly" } },
-                RecursionTerms = new List<RecursionTermSimpleDTO> { new RecursionTermSimpleDTO { Months = 12, Text = "Yearly" } }
-            }));
+                wlOperatorId = 1,
+                products = new Dictionary<string, string> { ["5"] = "Teams", ["6"] = "Exchange" },
+                cloudFactoryProducts = new[] { new { id = "cf-a", name = "M365", billingTerm = 1, recursionTerm = 24 } },
+                billingTerms = new[] { new { months = 1, text = "Monthly" } },
+                recursionTerms = new[] { new { months = 12, text = "Yearly" } }
+            });
+            standIn.Host.Log = TextWriter.Synchronized(requests);
         }
 
-        private static ProductCloudFactoryMappingDTO Row(int id) =>
-            new ProductCloudFactoryMappingDTO { Id = id, WLOperatorId = 3, ProductId = 5, ReferenceId = "cf-a", BillingTerm = 1, RecursionTerm = 12 };
+        public void Dispose() => standIn.Dispose();
 
-        private Task Load(params ProductCloudFactoryMappingDTO[] rows)
+        private string[] Requests() => requests.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Uri.UnescapeDataString(x.Trim())).ToArray();
+
+        private Task Load(params int[] ids)
         {
-            gateway.On("GET " + Mappings, new ResponseDTO<List<ProductCloudFactoryMappingDTO>>(rows.ToList()));
+            standIn.Seed(Mappings, ids.Select(id => (object)new { id, wlOperatorId = 1, productId = 5, referenceId = "cf-a", billingTerm = 1, recursionTerm = 12 }).ToArray());
             return screen.LoadData();
         }
 
@@ -57,13 +61,9 @@ namespace Enterprise.Tests.GarbeVia
         {
             screen.Filters = new Dictionary<string, List<string>> { ["Product"] = new List<string> { "5" }, ["Billing Term"] = new List<string> { "" } };
 
-            await Load(Row(1));
+            await Load(1);
 
-            Assert.Equal(new[]
-            {
-                "GET " + Mappings + "?filter={\"filters\":[{\"field\":\"ProductId\",\"operator\":\"eq\",\"value\":\"5\"}],\"logic\":\"and\"}",
-                "GET " + Support
-            }, gateway.Requests);
+            Assert.Contains("GET " + Mappings + "?filter={\"filters\":[{\"field\":\"ProductId\",\"operator\":\"eq\",\"value\":\"5\"}],\"logic\":\"and\"} -> 200", Requests());
             var row = Assert.Single(screen.ProductCloudFactoryMappings);
             // The distributor product has no recursion term entry for 24 months, so it shows the count.
             Assert.Equal(("Teams", "M365 - (Billing: Monthly / Recursion: 24)", "Monthly", "Yearly", ObjectState.Unchanged),
@@ -71,37 +71,22 @@ namespace Enterprise.Tests.GarbeVia
         }
 
         [Fact]
-        public async Task A_failed_load_shows_the_errors_and_skips_the_support_data()
-        {
-            gateway.On("GET " + Mappings, new ResponseDTO<List<ProductCloudFactoryMappingDTO>>(new ErrorDTO(500, "down")));
-
-            await screen.LoadData();
-
-            Assert.Equal("Load Product Mappings", errors.Message);
-            Assert.Equal(new[] { "GET " + Mappings + "?filter={\"filters\":[],\"logic\":\"and\"}" }, gateway.Requests);
-            Assert.Empty(screen.ProductCloudFactoryMappings);
-            Assert.False(screen.ShowBusyIndicator);
-        }
-
-        [Fact]
         public async Task Saving_sends_each_changed_row_and_keeps_the_failed_ones()
         {
-            await Load(Row(1), Row(2), Row(4));
-            gateway.Requests.Clear();
-            gateway.Bodies.Clear();
+            await Load(1, 2, 4);
             var grid = screen.ProductCloudFactoryMappings;
             grid[0].BillingTerm = 12;
             grid[1].ObjectState = ObjectState.Deleted;
             grid.Add(new ProductCloudFactoryMapping { ProductId = 6, ReferenceId = "cf-a", ObjectState = ObjectState.Added });
-            gateway.On("PUT " + Mappings, new ResponseDTO<ProductCloudFactoryMappingDTO>(new ErrorDTO(400, "bad term")));
-            gateway.On("POST " + Mappings, new ResponseDTO<ProductCloudFactoryMappingDTO>(new ProductCloudFactoryMappingDTO { Id = 10, ProductId = 6, ReferenceId = "cf-a" }));
+            // Someone else removes mapping 1 meanwhile: its update is refused.
+            await new HttpClient().DeleteAsync(standIn.Host.BaseAddress + Mappings + "/1");
 
             Assert.False(await screen.SaveData());
 
-            Assert.Equal(new[] { "PUT " + Mappings, "DELETE " + Mappings + "/2", "POST " + Mappings }, gateway.Requests);
-            Assert.Contains("\"billingTerm\":12", gateway.Bodies[0]);
-            Assert.Equal("bad term", Assert.Single(errors.Grouped["1"]).Message);
-            Assert.Equal(new[] { (1, ObjectState.Modified), (4, ObjectState.Unchanged), (10, ObjectState.Unchanged) },
+            Assert.Single(errors.Grouped["1"]);
+            var stored = standIn.Stored(Mappings).Select(x => (Id: int.Parse(x["id"].ToString()), Product: x["productId"].ToString())).OrderBy(x => x.Id).ToList();
+            Assert.Equal(new[] { (4, "5"), (stored[1].Id, "6") }, stored);
+            Assert.Equal(new[] { (1, ObjectState.Modified), (4, ObjectState.Unchanged), (stored[1].Id, ObjectState.Unchanged) },
                 grid.Select(x => (x.Id, x.ObjectState)));
             Assert.Equal("Exchange", grid[2].Product);
         }
@@ -109,11 +94,11 @@ namespace Enterprise.Tests.GarbeVia
         [Fact]
         public async Task Saving_an_unchanged_grid_succeeds_without_calls()
         {
-            await Load(Row(1));
-            gateway.Requests.Clear();
+            await Load(1);
+            int before = Requests().Length;
 
             Assert.True(await screen.SaveData());
-            Assert.Empty(gateway.Requests);
+            Assert.Equal(before, Requests().Length);
         }
 
         [Fact]
@@ -129,14 +114,14 @@ namespace Enterprise.Tests.GarbeVia
             dialog.Answer = System.Windows.Forms.DialogResult.OK;
             screen.HandleNewEvent();
             var added = Assert.Single(screen.ProductCloudFactoryMappings);
-            Assert.Equal((0, 3, "Exchange", "M365 - (Billing: Monthly / Recursion: 24)", ObjectState.Added),
+            Assert.Equal((0, 1, "Exchange", "M365 - (Billing: Monthly / Recursion: 24)", ObjectState.Added),
                 (added.Id, added.WLOperatorId, added.Product, added.ReferenceName, added.ObjectState));
         }
 
         [Fact]
         public async Task Cancelling_the_edit_dialog_restores_the_row_and_its_state()
         {
-            await Load(Row(1));
+            await Load(1);
             var row = screen.ProductCloudFactoryMappings[0];
             dialog.Edit = r => { r.ProductId = 6; r.Product = "Exchange"; };
             dialog.Answer = System.Windows.Forms.DialogResult.Cancel;

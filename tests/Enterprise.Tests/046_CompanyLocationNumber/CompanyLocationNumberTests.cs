@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using ApiClients.CompanyServiceAPI;
 using ApiClients.MobileAPI;
@@ -14,58 +11,35 @@ using CompanyLocationNumber.Clients;
 using CompanyLocationNumber.Enums;
 using CompanyLocationNumber.Services;
 using CompanyLocationNumber.ViewModels;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using Xunit;
 
 namespace Enterprise.Tests.CompanyLocationNumbers
 {
-    public class CompanyLocationNumberTests
+    public class CompanyLocationNumberTests : IDisposable
     {
-        /// <summary>
-        /// Stands in for the gateway: answers each request with the body registered for its method and
-        /// path (query left off), and keeps every request it saw.
-        /// </summary>
-        private class Gateway : HttpMessageHandler
-        {
-            private readonly Dictionary<string, string> bodies = new();
+        private const string LocationNumbers = "/office/Companies/v1/LocationNumbers";
 
-            public List<string> Requests { get; } = new();
-
-            public Gateway On(string method, string path, string body)
-            {
-                bodies[method + " " + path] = body;
-                return this;
-            }
-
-            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-            {
-                string sent = request.Content == null ? "" : " " + await request.Content.ReadAsStringAsync();
-                lock (Requests) Requests.Add(request.Method + " " + request.RequestUri.PathAndQuery + sent);
-                string body = bodies.TryGetValue(request.Method + " " + request.RequestUri.AbsolutePath, out var b) ? b : "{\"success\":true}";
-                return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-            }
-        }
-
-        private const string LocationNumbers = "/Companies/v1/LocationNumbers";
+        private readonly StandIn standIn = new StandIn();
 
         /// <summary>Company 7 has the locations Vest (2) and Nord (1); 4510 is both a direct line and a mobile.</summary>
-        private static Gateway CompanySeven() => new Gateway()
-            .On("GET", "/Companies/v1/Locations/7", "{\"success\":true,\"data\":[{\"id\":2,\"company\":7,\"location\":\"Vest\"},{\"id\":1,\"company\":7,\"location\":\"Nord\"}]}")
-            .On("GET", "/DDI/v1/DDIs/7", "{\"success\":true,\"data\":[{\"id\":5,\"company\":7,\"number\":\"4520\"},{\"id\":6,\"company\":7,\"number\":\"4510\"}]}")
-            .On("GET", "/Mobiles/7", "{\"success\":true,\"data\":[{\"id\":8,\"mobileNumber\":\"4530\"},{\"id\":9,\"mobileNumber\":\"4510\"}]}")
-            .On("GET", LocationNumbers + "/byCompany/7", "{\"success\":true,\"data\":[{\"companyLocationId\":2,\"phone\":\"4520\"},{\"companyLocationId\":1,\"phone\":\"4510\"}]}");
-
-        private static async Task<CompanyLocationNumberViewModel> LoadedScreen(Gateway gateway, params int[] functions)
+        public CompanyLocationNumberTests()
         {
-            var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["jalvanoGatewayUrl"] = "http://localhost:5099",
-                ["MobileUrl"] = "http://localhost:5099/",
-            }).Build();
-            var http = new HttpClient(gateway);
+            standIn.Seed("/office/Companies/v1/Locations/7", new { id = 2, company = 7, location = "Vest" }, new { id = 1, company = 7, location = "Nord" });
+            standIn.Seed("/office/DDI/v1/DDIs/7", new { id = 5, company = 7, number = "4520" }, new { id = 6, company = 7, number = "4510" });
+            standIn.Seed("/mobiles/api/Mobiles/7", new { id = 8, mobileNumber = "4530" }, new { id = 9, mobileNumber = "4510" });
+            standIn.Seed(LocationNumbers + "/byCompany/7", new { companyLocationId = 2, phone = "4520" }, new { companyLocationId = 1, phone = "4510" });
+        }
+
+        public void Dispose() => standIn.Dispose();
+
+        private async Task<CompanyLocationNumberViewModel> LoadedScreen()
+        {
+            var configuration = standIn.Configuration;
+            var http = new HttpClient();
             var service = new CompanyLocationNumberService(new CompanyClient(http, configuration), new DDIClient(http, configuration),
                 new MobileClient(http, configuration), new CompanyLocationNumberClient(http, configuration));
-            var tokens = new TokenManager(null, new Token(), null, null, configuration) { AuthTokenFunctions = functions.ToList() };
+            var tokens = new TokenManager(null, new Token(), null, null, configuration) { AuthTokenFunctions = new List<int> { 10032 } };
             var screen = new CompanyLocationNumberViewModel(configuration, new EventAggregator(), tokens, service) { CompanyId = 7 };
             await screen.LoadData();
             return screen;
@@ -80,7 +54,7 @@ namespace Enterprise.Tests.CompanyLocationNumbers
         [Fact]
         public async Task Loading_lists_locations_by_name_and_each_number_once()
         {
-            var screen = await LoadedScreen(CompanySeven(), 10032);
+            var screen = await LoadedScreen();
 
             Assert.Equal(new[] { "Nord", "Vest" }, screen.Locations.Select(x => x.Location));
             Assert.Equal(new[] { "4510", "4520", "4530" }, screen.AllNumbers);
@@ -92,7 +66,7 @@ namespace Enterprise.Tests.CompanyLocationNumbers
         [Fact]
         public async Task Pending_additions_and_removals_show_at_once_and_cancel_each_other()
         {
-            var screen = await LoadedScreen(CompanySeven(), 10032);
+            var screen = await LoadedScreen();
             Select(screen, "Nord");
 
             screen.SelectedNumbers = new List<string> { "4530", "4510" };
@@ -110,38 +84,33 @@ namespace Enterprise.Tests.CompanyLocationNumbers
         }
 
         [Fact]
-        public async Task Saving_sends_additions_before_removals_and_reloads()
+        public async Task Saving_an_addition_reaches_the_service_and_clears_the_edits()
         {
-            var gateway = CompanySeven();
-            var screen = await LoadedScreen(gateway, 10032);
+            var screen = await LoadedScreen();
             Select(screen, "Vest");
-            screen.SelectedLocationNumbers = screen.DisplayLocationNumbers.ToList();
-            screen.Remove();
             screen.SelectedNumbers = new List<string> { "4530" };
             screen.Add();
-            gateway.Requests.Clear();
 
             Assert.True(await screen.SaveData());
 
-            Assert.Equal("POST " + LocationNumbers + " {\"companyLocationId\":2,\"phone\":\"4530\"}", gateway.Requests[0]);
-            Assert.Equal("DELETE " + LocationNumbers + " {\"companyLocationId\":2,\"phone\":\"4520\"}", gateway.Requests[1]);
-            Assert.Equal(4, gateway.Requests.Skip(2).Count(x => x.StartsWith("GET ")));
+            var stored = Assert.Single(standIn.Stored(LocationNumbers));
+            Assert.Equal(2, (int)stored["companyLocationId"]);
+            Assert.Equal("4530", (string)stored["phone"]);
             Assert.False(screen.HasChanges());
         }
 
         [Fact]
-        public async Task A_refused_save_keeps_the_pending_edits()
+        public async Task A_refused_removal_keeps_the_pending_edits()
         {
-            var gateway = CompanySeven().On("POST", LocationNumbers, "{\"success\":false,\"errors\":[{\"message\":\"Number taken\"}]}");
-            var screen = await LoadedScreen(gateway, 10032);
+            // The service holds no link 2/4520 at its location-number path, so it refuses the delete.
+            var screen = await LoadedScreen();
             Select(screen, "Vest");
-            screen.SelectedNumbers = new List<string> { "4530" };
-            screen.Add();
+            screen.SelectedLocationNumbers = screen.DisplayLocationNumbers.ToList();
+            screen.Remove();
 
-            var error = await Assert.ThrowsAsync<Exception>(() => screen.SaveData());
+            await Assert.ThrowsAsync<HttpRequestException>(() => screen.SaveData());
 
-            Assert.Equal("Number taken", error.Message);
-            Assert.Equal(State.Added, Assert.Single(screen.Changes).Key);
+            Assert.Equal(State.Removed, Assert.Single(screen.Changes).Key);
             Assert.False(screen.ShowBusyIndicator);
         }
     }

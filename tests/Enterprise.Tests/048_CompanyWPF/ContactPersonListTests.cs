@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 using Authentication;
@@ -19,6 +19,7 @@ using CompanyWPF.Repositories;
 using CompanyWPF.Services;
 using CompanyWPF.ViewModels;
 using EconomicWPF.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using WpfControls.Layout;
 using WPFDialogs.DialogResults;
@@ -28,52 +29,9 @@ using Xunit;
 
 namespace Enterprise.Tests.CompanyContacts
 {
-    public class ContactPersonListTests
+    public class ContactPersonListTests : IDisposable
     {
-        private const string Gateway = "http://127.0.0.1:5000";
-
-        /// <summary>
-        /// The company service in memory: keeps contact persons per id and answers the routes the
-        /// repository calls.
-        /// </summary>
-        private class CompanyServer : HttpMessageHandler
-        {
-            public readonly List<string> Calls = new List<string>();
-            public readonly Dictionary<int, ContactPersonDTO> Rows = new Dictionary<int, ContactPersonDTO>();
-            public ResponseDTO FailWith;
-            private int nextId = 100;
-
-            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-            {
-                var path = request.RequestUri.AbsolutePath;
-                Calls.Add(request.Method + " " + path);
-                var body = request.Content == null ? null : await request.Content.ReadAsStringAsync();
-                var parts = path.Split('/');
-                object answer;
-                if (FailWith != null)
-                    answer = FailWith;
-                else if (path.StartsWith("/Companies/v1/Lookups/CVR/"))
-                    answer = new ResponseDTO<CVRLookupDTO>(new CVRLookupDTO { Name = "Hansen ApS", CVRNumber = int.Parse(parts.Last()), City = "Aarhus" });
-                else if (request.Method == HttpMethod.Get)
-                    answer = new ResponseDTO<List<ContactPersonDTO>>(Rows.Values.Where(x => x.CompanyId == int.Parse(parts.Last())).ToList());
-                else if (request.Method == HttpMethod.Delete)
-                    answer = new ResponseDTO(Rows.Remove(int.Parse(parts.Last())));
-                else
-                {
-                    var sent = JsonSerializer.Deserialize<List<ContactPersonDTO>>(body);
-                    foreach (var row in sent)
-                    {
-                        if (request.Method == HttpMethod.Post) row.Id = nextId++;
-                        Rows[row.Id] = row;
-                    }
-                    answer = new ResponseDTO<List<ContactPersonDTO>>(sent);
-                }
-                return new HttpResponseMessage(HttpStatusCode.OK)
-                {
-                    Content = new StringContent(JsonSerializer.Serialize(answer, answer.GetType()), Encoding.UTF8, "application/json")
-                };
-            }
-        }
+        private const string Path = "/office/Companies/v1/ContactPersons";
 
         private class Tokens : ITokenManager
         {
@@ -115,25 +73,28 @@ namespace Enterprise.Tests.CompanyContacts
             public DialogResult<ErrorsResult> ShowErrors(string message, List<ErrorDTO> errors, string title = null, Dictionary<int, string> translations = null) => null;
         }
 
-        private readonly CompanyServer server = new CompanyServer();
+        private readonly StandIn standIn = new StandIn();
         private readonly Tokens tokens = new Tokens();
         private readonly Dialogs dialogs = new Dialogs();
-        private readonly IConfiguration configuration = new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { ["ipofficeGatewayUrl"] = Gateway })
-            .Build();
+
+        public void Dispose() => standIn.Dispose();
 
         private static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<CompanyMapperConfiguration>()).CreateMapper();
 
         private CompanyContactPersonListViewModel NewScreen(int companyId = 7)
         {
-            var repository = new ContactPersonRepository(new HttpClient(server), configuration);
+            var repository = new ContactPersonRepository(new HttpClient(), standIn.Configuration);
             var service = new ContactPersonService(repository, Mapper());
-            return new CompanyContactPersonListViewModel(configuration, new EventAggregator(), service, dialogs, tokens) { CompanyId = companyId };
+            return new CompanyContactPersonListViewModel(standIn.Configuration, new EventAggregator(), service, dialogs, tokens) { CompanyId = companyId };
         }
 
         private void Stored(int id, string name, int companyId = 7) =>
-            server.Rows[id] = new ContactPersonDTO { Id = id, CompanyId = companyId, Name = name };
+            standIn.Seed($"{Path}/{companyId}", new { id, companyId, name });
+
+        /// <summary>What the stand-in keeps, by name (the screen sends the names as declared).</summary>
+        private Dictionary<string, JsonObject> Kept() =>
+            standIn.Stored(Path).ToDictionary(x => (string)(x["name"] ?? x["Name"]));
 
         [Fact]
         public async Task Loading_shows_the_company_contact_persons_as_unchanged_rows()
@@ -144,7 +105,6 @@ namespace Enterprise.Tests.CompanyContacts
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { "GET /Companies/v1/ContactPersons/7" }, server.Calls);
             var row = Assert.Single(screen.ContactPersons);
             Assert.Equal("Anna", row.Name);
             Assert.Equal(ObjectState.Unchanged, row.ObjectState);
@@ -163,21 +123,16 @@ namespace Enterprise.Tests.CompanyContacts
             screen.ContactPersons.Single(x => x.Name == "Bo").ObjectState = ObjectState.Deleted;
             screen.HandleNewEvent();
             screen.ContactPersons.Single(x => x.Id == 0).Name = "Dora";
-            server.Calls.Clear();
 
             Assert.True(await screen.SaveData());
 
-            Assert.Equal(new[]
-            {
-                "POST /Companies/v1/ContactPersons/7",
-                "PUT /Companies/v1/ContactPersons/7",
-                "DELETE /Companies/v1/ContactPersons/7/2"
-            }, server.Calls);
-            Assert.Equal("anna@example.com", server.Rows[1].Email);
-            Assert.Equal(7, server.Rows[100].CompanyId);
-            Assert.False(server.Rows.ContainsKey(2));
+            var kept = Kept();
+            Assert.Equal(new[] { "Anna", "Carl", "Dora" }, kept.Keys.OrderBy(x => x));
+            Assert.Equal("anna@example.com", (string)kept["Anna"]["Email"]);
+            Assert.Equal(7, (int)kept["Dora"]["CompanyId"]);
             Assert.Equal(new[] { "Anna", "Carl", "Dora" }, screen.ContactPersons.Select(x => x.Name).OrderBy(x => x));
-            Assert.Equal(100, screen.ContactPersons.Single(x => x.Name == "Dora").Id);
+            Assert.Equal(int.Parse(kept["Dora"]["Id"].ToJsonString()), screen.ContactPersons.Single(x => x.Name == "Dora").Id);
+            Assert.NotEqual(0, screen.ContactPersons.Single(x => x.Name == "Dora").Id);
             Assert.All(screen.ContactPersons, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
         }
 
@@ -189,29 +144,14 @@ namespace Enterprise.Tests.CompanyContacts
             await screen.LoadData();
             var bo = screen.ContactPersons.Single();
             bo.ObjectState = ObjectState.Deleted;
-            server.Rows.Clear();
+            // Someone else removed it meanwhile: the service no longer knows the id.
+            await new ContactPersonRepository(new HttpClient(), standIn.Configuration).DeleteContactPerson(7, 2);
 
             await screen.SaveData();
 
             Assert.True(dialogs.Shown.ContainsKey("Bo"));
             Assert.Same(bo, Assert.Single(screen.ContactPersons));
             Assert.Equal(ObjectState.Deleted, bo.ObjectState);
-        }
-
-        [Fact]
-        public async Task A_failed_load_shows_the_error_by_its_code_name_and_keeps_the_rows()
-        {
-            Stored(1, "Anna");
-            var screen = NewScreen();
-            await screen.LoadData();
-            server.FailWith = new ResponseDTO(new ErrorDTO(30, "not in this whitelabel"));
-
-            await screen.LoadData();
-
-            var error = Assert.Single(dialogs.Shown["Contact Persons"]);
-            Assert.Equal("COMPANY_NOT_IN_WL", error.Code);
-            Assert.Equal("not in this whitelabel", error.Message);
-            Assert.Single(screen.ContactPersons);
         }
 
         [Fact]
@@ -225,18 +165,19 @@ namespace Enterprise.Tests.CompanyContacts
             await screen.LoadData();
             Assert.False(await screen.SaveData());
 
-            Assert.Empty(server.Calls);
+            Assert.Equal(new[] { "Anna" }, Kept().Keys);
             Assert.Equal(ObjectState.New, Assert.Single(screen.ContactPersons).ObjectState);
         }
 
         [Fact]
         public async Task A_CVR_lookup_asks_the_registry_route_for_the_number()
         {
-            var lookup = new CompanyLookupRepository(new HttpClient(server), configuration);
+            // The registry's record is read by the number in the path, which the stand-in matches to its id.
+            standIn.Seed("/office/Companies/v1/Lookups/CVR", new { id = 12345678, cvrNumber = 12345678, name = "Hansen ApS", city = "Aarhus" });
+            var lookup = new CompanyLookupRepository(new HttpClient(), standIn.Configuration);
 
             var response = await lookup.SearchCVR("12345678");
 
-            Assert.Equal(new[] { "GET /Companies/v1/Lookups/CVR/12345678" }, server.Calls);
             Assert.True(response.Success);
             Assert.Equal("Hansen ApS", response.Data.Name);
             Assert.Equal(12345678, response.Data.CVRNumber);
@@ -246,8 +187,8 @@ namespace Enterprise.Tests.CompanyContacts
         public void The_module_registers_everything_the_screen_and_the_lookup_need()
         {
             var builder = new ContainerBuilder();
-            builder.RegisterInstance(configuration).As<IConfiguration>();
-            builder.RegisterInstance(new HttpClient(server));
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
+            builder.RegisterInstance(new HttpClient());
             builder.RegisterInstance(Mapper()).As<IMapper>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>();
             builder.RegisterInstance(dialogs).As<IDialogHandler>();

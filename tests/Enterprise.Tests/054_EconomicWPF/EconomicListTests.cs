@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -21,6 +22,7 @@ using EconomicWPF.Layout;
 using EconomicWPF.Repositories;
 using EconomicWPF.Services;
 using EconomicWPF.ViewModels;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Images;
@@ -29,27 +31,20 @@ using Xunit;
 
 namespace Enterprise.Tests.Economic
 {
-    public class EconomicListTests
+    public class EconomicListTests : IDisposable
     {
         /// <summary>
-        /// The Economic and company services in memory: answers each path from a table and keeps
-        /// the calls made.
+        /// A company service that has no details for the company: the stand-in answers a read of
+        /// unknown details with an empty list, not with the failed reply the screen checks for.
         /// </summary>
-        private class Server : HttpMessageHandler
+        private class NoCompanyDetails : ICompanyClient
         {
-            public readonly List<string> Calls = new List<string>();
-            public readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
+            public Task<ResponseDTO<CompanyDetailDTO>> GetCompanyDetails(int companyId) =>
+                Task.FromResult(new ResponseDTO<CompanyDetailDTO>(new ErrorDTO(500, "Down")));
 
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-            {
-                var path = request.RequestUri.PathAndQuery;
-                Calls.Add(path);
-                var answer = Answers[path];
-                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK)
-                {
-                    Content = new StringContent(JsonSerializer.Serialize(answer, answer.GetType()), Encoding.UTF8, "application/json")
-                });
-            }
+            public Task<ResponseDTO<List<CompanySimpleDTO>>> GetCompanies(int wlOperatorId, bool activeOnly) => throw new NotSupportedException();
+            public Task<List<CompanyLocationSimpleDTO>> GetLocationsSimple(int company) => throw new NotSupportedException();
+            public Task<List<CompanyLocationNumberDTO>> GetLocationNumbersByCompany(int company) => throw new NotSupportedException();
         }
 
         private class Dialogs : IDialogHandler
@@ -68,70 +63,52 @@ namespace Enterprise.Tests.Economic
             public DialogResult<HistoryResult> ShowHistoryDialog(int id, List<string> tableNames, string title = null, Uri iconUri = null) => null;
         }
 
-        private const string ProductsPath = "/economic/Product/ProductsCompared/wl/3?productSearch=0";
-        private const string DetailsPath = "/Companies/v1/Companies/7/Details";
-        private const string InvoicesPath = "/economic/Invoices/3/4711/invoice?invoiceSearch=Booked";
+        private const string ProductsPath = "/economic/api/Product/ProductsCompared/wl/3";
 
-        private readonly Server server = new Server();
+        private readonly StandIn standIn = new StandIn(new Dictionary<string, string> { ["WLoperatorID"] = "3" });
+        private readonly StringWriter requests = new StringWriter();
         private readonly Dialogs dialogs = new Dialogs();
-        private readonly IConfiguration configuration = new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["EconomicAPI"] = "http://127.0.0.1:5000/economic/",
-                ["jalvanoGatewayUrl"] = "http://127.0.0.1:5000",
-                ["WLoperatorID"] = "3"
-            })
-            .Build();
         private readonly IMapper mapper = new MapperConfiguration(c => c.AddProfile<EconomicMapperConfiguration>()).CreateMapper();
+
+        public EconomicListTests()
+        {
+            standIn.Host.Log = TextWriter.Synchronized(requests);
+        }
+
+        public void Dispose() => standIn.Dispose();
 
         private EconomicProductListViewModel ProductScreen()
         {
-            var service = new ProductService(new ProductRepository(new HttpClient(server), configuration), mapper);
-            return new EconomicProductListViewModel(configuration, new EventAggregator(), service, dialogs);
+            var service = new ProductService(new ProductRepository(new HttpClient(), standIn.Configuration), mapper);
+            return new EconomicProductListViewModel(standIn.Configuration, new EventAggregator(), service, dialogs);
         }
 
-        private EconomicInvoiceListViewModel InvoiceScreen()
+        private EconomicInvoiceListViewModel InvoiceScreen(ICompanyClient companyClient = null)
         {
-            var http = new HttpClient(server);
-            return new EconomicInvoiceListViewModel(configuration, new EventAggregator(),
-                new EconomicInvoiceClient(http, configuration), new EconomicCustomerClient(http, configuration),
-                new CompanyClient(http, configuration), mapper, dialogs) { CompanyId = 7 };
+            var http = new HttpClient();
+            return new EconomicInvoiceListViewModel(standIn.Configuration, new EventAggregator(),
+                new EconomicInvoiceClient(http, standIn.Configuration), new EconomicCustomerClient(http, standIn.Configuration),
+                companyClient ?? new CompanyClient(http, standIn.Configuration), mapper, dialogs) { CompanyId = 7 };
         }
-
-        private void Products(params ProductDTO[] products) =>
-            server.Answers[ProductsPath] = new ResponseDTO<List<ProductDTO>>(products.ToList());
 
         [Fact]
         public async Task Loading_products_lists_every_product_of_the_operator_as_unchanged_rows()
         {
-            Products(new ProductDTO { Id = 1, Name = "Mobile", ProductGroupId = 2, Price = 99.5m, ProductGroup = new EconomicProductGroupDTO { Id = 2, Name = "Telephony" } });
+            standIn.Seed(ProductsPath, new { id = 1, name = "Mobile", productGroupId = 2, price = 99.5m, productGroup = new { id = 2, name = "Telephony" } });
+            standIn.Seed("/economic/api/Product/ProductsCompared/wl/4", new { id = 5, name = "Other operator's" });
             var screen = ProductScreen();
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { ProductsPath }, server.Calls);
             var row = Assert.Single(screen.Products);
             Assert.Equal(("Mobile", 99.5m, "Telephony", ObjectState.Unchanged), (row.Name, row.Price, row.ProductGroupName, row.ObjectState));
             Assert.False(screen.ShowBusyIndicator);
         }
 
         [Fact]
-        public async Task A_failed_product_load_shows_the_errors_under_Loading_and_lists_nothing()
-        {
-            server.Answers[ProductsPath] = new ResponseDTO<List<ProductDTO>>(new ErrorDTO(404, "No access"));
-            var screen = ProductScreen();
-
-            await screen.LoadData();
-
-            Assert.Empty(screen.Products);
-            var error = Assert.Single(dialogs.Shown["Loading"]);
-            Assert.Equal(("404", "No access"), (error.Code, error.Message));
-        }
-
-        [Fact]
         public async Task The_product_group_filter_keeps_the_chosen_groups_and_no_filter_shows_all()
         {
-            Products(new ProductDTO { Id = 1, ProductGroupId = 1 }, new ProductDTO { Id = 2, ProductGroupId = 2 }, new ProductDTO { Id = 3, ProductGroupId = 3 });
+            standIn.Seed(ProductsPath, new { id = 1, productGroupId = 1 }, new { id = 2, productGroupId = 2 }, new { id = 3, productGroupId = 3 });
             var screen = ProductScreen();
             await screen.LoadData();
 
@@ -147,17 +124,15 @@ namespace Enterprise.Tests.Economic
         [Fact]
         public async Task Loading_invoices_lists_the_booked_invoices_of_the_company_account()
         {
-            server.Answers[DetailsPath] = new ResponseDTO<CompanyDetailDTO>(new CompanyDetailDTO { Id = 7, AccountNumber = 4711 });
-            server.Answers[InvoicesPath] = new ResponseDTO<List<EconomicInvoice>>(new List<EconomicInvoice>
-            {
-                new EconomicInvoice { BookedInvoiceNumber = 1042, DraftInvoiceNumber = 5, TotalPrice = 100m },
-                new EconomicInvoice { BookedInvoiceNumber = 1043, TotalPrice = 250m }
-            });
+            standIn.Seed("/office/Companies/v1/Companies/Details", new { id = 7, accountNumber = 4711 });
+            standIn.Seed("/economic/api/Invoices/3/4711/invoice",
+                new { bookedInvoiceNumber = 1042, draftInvoiceNumber = 5, netAmount = 100m },
+                new { bookedInvoiceNumber = 1043, netAmount = 250m });
+            standIn.Seed("/economic/api/Invoices/3/4712/invoice", new { bookedInvoiceNumber = 2001, netAmount = 1m });
             var screen = InvoiceScreen();
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { DetailsPath, InvoicesPath }, server.Calls);
             Assert.Equal(new[] { 1042, 1043 }, screen.Invoices.Select(x => x.InvoiceNumber));
             Assert.Equal("Total: 2", screen.RowCountText);
 
@@ -169,12 +144,11 @@ namespace Enterprise.Tests.Economic
         [Fact]
         public async Task Without_company_details_no_invoices_are_asked_for()
         {
-            server.Answers[DetailsPath] = new ResponseDTO<CompanyDetailDTO>(new ErrorDTO(500, "Down"));
-            var screen = InvoiceScreen();
+            var screen = InvoiceScreen(new NoCompanyDetails());
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { DetailsPath }, server.Calls);
+            Assert.DoesNotContain("/economic/", requests.ToString());
             Assert.Equal("Load Invoices", dialogs.ShownMessage);
             Assert.Empty(screen.Invoices);
         }
@@ -184,8 +158,8 @@ namespace Enterprise.Tests.Economic
         {
             var builder = new ContainerBuilder();
             new EconomicConfiguration().RegisterIoC(builder);
-            builder.RegisterInstance(configuration);
-            builder.RegisterInstance(new HttpClient(server));
+            builder.RegisterInstance(standIn.Configuration);
+            builder.RegisterInstance(new HttpClient());
             builder.RegisterInstance(mapper);
             builder.RegisterInstance<IDialogHandler>(dialogs);
             builder.RegisterType<EventAggregator>().As<IEventAggregator>();

@@ -1,27 +1,34 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using EmployeeCompanyAccess.Presentation;
-using EmployeeService.Contracts.DTOs;
+using Enterprise.Tests.ServicesStandIn;
 using WpfControls.Layout;
 using Xunit;
 using FormsResult = System.Windows.Forms.DialogResult;
 
 namespace Enterprise.Tests.EmployeeCompanyAccess
 {
-    public class EmployeeCompanyAccessTests
+    public class EmployeeCompanyAccessTests : IDisposable
     {
-        private readonly EmployeeCompanyServer server = new EmployeeCompanyServer().Link(1, 3, 7, 10).Link(2, 3, 8, 99).Link(3, 4, 7, 10);
+        private readonly StandIn standIn = new StandIn();
         private readonly DetailDialog dialog = new DetailDialog();
 
         public EmployeeCompanyAccessTests()
         {
-            server.Employees.Add(new EmployeeSimpleDTO { Id = 10, Name = "Anna", Company = 3 });
+            standIn.Seed(EmployeeCompanyAccessSetup.Links + "/3",
+                new { id = 1, company = 3, employeeCompanyId = 7, employeeId = 10 },
+                new { id = 2, company = 3, employeeCompanyId = 8, employeeId = 99 });
+            standIn.Seed(EmployeeCompanyAccessSetup.Links + "/4", new { id = 3, company = 4, employeeCompanyId = 7, employeeId = 10 });
+            standIn.Seed("/office/Employees/v1/Employees/3", new { id = 10, name = "Anna", company = 3 });
         }
+
+        public void Dispose() => standIn.Dispose();
 
         private async Task<global::EmployeeCompanyAccess.ViewModels.EmployeeCompanyAccessListViewModel> Loaded()
         {
-            var screen = EmployeeCompanyAccessSetup.List(server, dialog);
+            var screen = EmployeeCompanyAccessSetup.List(standIn, dialog);
             await screen.LoadData();
             return screen;
         }
@@ -48,9 +55,11 @@ namespace Enterprise.Tests.EmployeeCompanyAccess
 
             Assert.True(await screen.SaveData());
 
-            Assert.Equal(new[] { "PUT /Companies/v1/EmployeeCompanies", "DELETE /Companies/v1/EmployeeCompanies/3/2", "POST /Companies/v1/EmployeeCompanies" }, server.Calls);
-            Assert.Equal(new[] { (1, 9, "Anna"), (100, 5, "Anna") }, screen.EmployeeCompanies.Select(x => (x.Id, x.EmployeeCompanyId, x.EmployeeName)));
-            Assert.All(screen.EmployeeCompanies, x => Assert.Equal(("server", ObjectState.Unchanged), (x.LastEditUser, x.ObjectState)));
+            // Link 1 is changed, 2 is gone, the new one is kept under the next id; company 4's link is untouched.
+            var stored = standIn.Stored(EmployeeCompanyAccessSetup.Links).Select(x => (x["Id"] ?? x["id"]).ToString() + ":" + (x["EmployeeCompanyId"] ?? x["employeeCompanyId"]));
+            Assert.Equal(new[] { "1:9", "3:7", "4:5" }, stored.OrderBy(x => x));
+            Assert.Equal(new[] { (1, 9, "Anna"), (4, 5, "Anna") }, screen.EmployeeCompanies.Select(x => (x.Id, x.EmployeeCompanyId, x.EmployeeName)));
+            Assert.All(screen.EmployeeCompanies, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
             Assert.False(await screen.SaveData());
         }
 

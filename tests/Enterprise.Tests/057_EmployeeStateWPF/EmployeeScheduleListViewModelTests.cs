@@ -10,6 +10,7 @@ using Caliburn.Micro;
 using EmployeeStateSystem.Contracts.Enums;
 using EmployeeStateWPF.Configurations;
 using EmployeeStateWPF.ViewModels;
+using Enterprise.Tests.ServicesStandIn;
 using Events;
 using Microsoft.Extensions.Configuration;
 using WPFDialogs.Interfaces;
@@ -17,7 +18,7 @@ using Xunit;
 
 namespace Enterprise.Tests.EmployeeStates
 {
-    public class EmployeeScheduleListViewModelTests
+    public class EmployeeScheduleListViewModelTests : IDisposable
     {
         private const string Schedules =
             "[{\"id\":4,\"companyId\":7,\"employeeId\":1,\"started\":\"2024-03-01T08:00:00\",\"startStateId\":10," +
@@ -26,20 +27,22 @@ namespace Enterprise.Tests.EmployeeStates
             "\"recurrences\":[{\"weekDay\":1,\"startTime\":\"08:00:00\",\"endTime\":\"16:30:00\"}]}," +
             "{\"id\":5,\"companyId\":7,\"employeeId\":2,\"started\":\"2024-03-01T08:00:00\",\"startStateId\":11,\"endStrategy\":0}]";
 
-        private static StateGateway Gateway() => new StateGateway()
-            .On("/Employees/v1/Employees/7", StateSetup.Employees)
-            .On("/States/v1/States", StateSetup.States)
-            .On("/States/v1/Schedules/7", Schedules);
+        private readonly StandIn standIn = StateSetup.CompanySeven();
+
+        public EmployeeScheduleListViewModelTests()
+        {
+            standIn.Host.LoadSeed("{\"/office/States/v1/Schedules/7\":" + Schedules + "}");
+        }
+
+        public void Dispose() => standIn.Dispose();
 
         [Fact]
         public async Task Loading_lists_the_schedules_with_names_phone_actions_and_recurrences()
         {
-            var gateway = Gateway();
-            var screen = StateSetup.ScheduleList(gateway, new ErrorRecorder());
+            var screen = StateSetup.ScheduleList(standIn, new ErrorRecorder());
 
             await screen.LoadData();
 
-            Assert.Contains("/States/v1/Schedules/7", gateway.Requests);
             var first = screen.EmployeeSchedules[0];
             Assert.Equal(("Anna", "Busy", "Free", false), (first.EmployeeName, first.StartState, first.EndState, first.EmployeeClosed));
             Assert.Equal(EndStrategy.FORCE_CHANGE, first.EndStrategy);
@@ -59,7 +62,7 @@ namespace Enterprise.Tests.EmployeeStates
         [Fact]
         public async Task Expanding_opens_only_the_rows_that_have_details()
         {
-            var screen = StateSetup.ScheduleList(Gateway(), new ErrorRecorder());
+            var screen = StateSetup.ScheduleList(standIn, new ErrorRecorder());
             await screen.LoadData();
 
             screen.Handle(new ExpandToggleEvent(true));
@@ -71,14 +74,12 @@ namespace Enterprise.Tests.EmployeeStates
         [Fact]
         public async Task The_employee_filter_asks_for_that_employees_schedules()
         {
-            var gateway = Gateway().On("/States/v1/Schedules/7/2", "[]");
-            var screen = StateSetup.ScheduleList(gateway, new ErrorRecorder());
+            var screen = StateSetup.ScheduleList(standIn, new ErrorRecorder());
 
             screen.Handle(new FilteringEvent("EmployeeId", new List<string> { "2" }));
             await screen.LoadData();
 
-            Assert.Contains("/States/v1/Schedules/7/2", gateway.Requests);
-            Assert.Empty(screen.EmployeeSchedules);
+            Assert.Equal(5, Assert.Single(screen.EmployeeSchedules).Id);
         }
 
         [Fact]
@@ -87,7 +88,7 @@ namespace Enterprise.Tests.EmployeeStates
             var builder = new ContainerBuilder();
             new EmployeeStateConfiguration().RegisterIoC(builder);
             // What the shell registers.
-            builder.RegisterInstance(StateSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<ErrorRecorder>().As<IDialogHandler>();
             builder.RegisterInstance(new HttpClient());

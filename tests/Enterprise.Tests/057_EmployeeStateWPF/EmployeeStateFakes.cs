@@ -13,7 +13,7 @@ using CommonDTO;
 using EmployeeStateWPF.Configurations;
 using EmployeeStateWPF.Services;
 using EmployeeStateWPF.ViewModels;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Images;
 using WPFDialogs.Interfaces;
@@ -21,39 +21,25 @@ using WPFDialogs.Interfaces;
 namespace Enterprise.Tests.EmployeeStates
 {
     /// <summary>
-    /// Stands in for the gateway: answers each path (query left off) with its registered body, or
-    /// 403 where asked, and keeps every path and query it saw.
+    /// Passes every request on to the stand-in, except that it refuses the paths it is told to
+    /// with 403, the refusal of rights the stand-in does not give.
     /// </summary>
-    internal class StateGateway : HttpMessageHandler
+    internal class Refusing : DelegatingHandler
     {
-        private readonly Dictionary<string, string> bodies = new();
         private readonly HashSet<string> forbidden = new();
 
-        public List<string> Requests { get; } = new();
+        public Refusing() : base(new HttpClientHandler()) { }
 
-        public StateGateway On(string path, string data)
-        {
-            bodies[path] = "{\"success\":true,\"data\":" + data + "}";
-            return this;
-        }
-
-        public StateGateway Forbid(string path)
+        public Refusing Forbid(string path)
         {
             forbidden.Add(path);
             return this;
         }
 
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            Requests.Add(Uri.UnescapeDataString(request.RequestUri.PathAndQuery));
-            var path = request.RequestUri.AbsolutePath;
-            if (forbidden.Contains(path))
-            {
-                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.Forbidden));
-            }
-            var body = bodies.TryGetValue(path, out var b) ? b : "{\"success\":true,\"data\":[]}";
-            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
-        }
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            forbidden.Contains(request.RequestUri.AbsolutePath)
+                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.Forbidden))
+                : base.SendAsync(request, cancellationToken);
     }
 
     /// <summary>Records the error lists the screens show; the other dialogs are not used.</summary>
@@ -78,34 +64,37 @@ namespace Enterprise.Tests.EmployeeStates
         public DialogResult<ErrorsResult> ShowErrors(Dictionary<string, List<ErrorDTO>> errors, string title = null, Dictionary<int, string> translations = null) => throw new NotSupportedException();
     }
 
-    /// <summary>Builds the screens on the real API clients and services, behind a StateGateway.</summary>
+    /// <summary>Builds the screens on the real API clients and services, against the stand-in.</summary>
     internal static class StateSetup
     {
-        public static IConfiguration Configuration() =>
-            new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string> { ["ipofficeGatewayUrl"] = "http://localhost:5000" }).Build();
-
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<EmployeeStateMapperConfiguration>()).CreateMapper();
 
-        public static EmployeeStateListViewModel StateList(StateGateway gateway, IDialogHandler dialogs)
+        /// <summary>Company 7 has Anna (1) and the closed Bo (2); the states are Busy (10) and Free (11).</summary>
+        public static StandIn CompanySeven()
         {
-            var http = new HttpClient(gateway);
-            var configuration = Configuration();
+            var standIn = new StandIn();
+            standIn.Seed("/office/Employees/v1/Employees/7", new { id = 1, name = "Anna", isClosed = false }, new { id = 2, name = "Bo", isClosed = true });
+            standIn.Seed("/office/States/v1/States", new { id = 10, name = "Busy" }, new { id = 11, name = "Free" });
+            return standIn;
+        }
+
+        public static EmployeeStateListViewModel StateList(StandIn standIn, IDialogHandler dialogs, HttpMessageHandler handler = null)
+        {
+            var http = new HttpClient(handler ?? new HttpClientHandler());
+            var configuration = standIn.Configuration;
             return new EmployeeStateListViewModel(configuration, new EventAggregator(),
                 new EmployeeStateService(new EmployeeStateClient(http, configuration), Mapper()),
                 new EmployeeClient(http, configuration), dialogs, new StateClient(http, configuration)) { CompanyId = 7 };
         }
 
-        public static EmployeeScheduleListViewModel ScheduleList(StateGateway gateway, IDialogHandler dialogs)
+        public static EmployeeScheduleListViewModel ScheduleList(StandIn standIn, IDialogHandler dialogs)
         {
-            var http = new HttpClient(gateway);
-            var configuration = Configuration();
+            var http = new HttpClient();
+            var configuration = standIn.Configuration;
             return new EmployeeScheduleListViewModel(configuration, new EventAggregator(),
                 new EmployeeScheduleService(new EmployeeScheduleClient(http, configuration), Mapper()),
                 new EmployeeClient(http, configuration), dialogs, new StateClient(http, configuration)) { CompanyId = 7 };
         }
-
-        public const string Employees = "[{\"id\":1,\"name\":\"Anna\",\"isClosed\":false},{\"id\":2,\"name\":\"Bo\",\"isClosed\":true}]";
-        public const string States = "[{\"id\":10,\"name\":\"Busy\"},{\"id\":11,\"name\":\"Free\"}]";
     }
 }

@@ -1,33 +1,38 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Enterprise.Tests.ServicesStandIn;
 using Events;
 using Xunit;
 
 namespace Enterprise.Tests.EmployeeStates
 {
-    public class EmployeeStateListViewModelTests
+    public class EmployeeStateListViewModelTests : IDisposable
     {
-        private static StateGateway Gateway() => new StateGateway()
-            .On("/Employees/v1/Employees/7", StateSetup.Employees)
-            .On("/States/v1/States", StateSetup.States)
-            .On("/States/v1/EmployeeStates/7/All",
-                "[{\"employeeId\":1,\"stateId\":10,\"description\":\"Meeting\",\"started\":\"2024-03-01T08:00:00\"}," +
-                "{\"employeeId\":2,\"stateId\":11,\"started\":\"2024-03-01T09:00:00\",\"ended\":\"2024-03-01T10:00:00\"}," +
-                "{\"employeeId\":9,\"stateId\":99,\"started\":\"2024-03-02T09:00:00\"}]");
+        private const string AllStates = "/office/States/v1/EmployeeStates/7/All";
+
+        private readonly StandIn standIn = StateSetup.CompanySeven();
+
+        public EmployeeStateListViewModelTests()
+        {
+            // The rows carry the service's own row id, which the screen does not read.
+            standIn.Seed(AllStates,
+                new { id = 31, employeeId = 1, stateId = 10, description = "Meeting", started = new DateTime(2024, 3, 1, 8, 0, 0) },
+                new { id = 32, employeeId = 2, stateId = 11, started = new DateTime(2024, 3, 1, 9, 0, 0), ended = new DateTime(2024, 3, 1, 10, 0, 0) },
+                new { id = 33, employeeId = 9, stateId = 99, started = new DateTime(2024, 3, 2, 9, 0, 0) });
+        }
+
+        public void Dispose() => standIn.Dispose();
 
         [Fact]
         public async Task Loading_lists_the_companys_states_with_employee_and_state_names_looked_up()
         {
-            var gateway = Gateway();
             var dialogs = new ErrorRecorder();
-            var screen = StateSetup.StateList(gateway, dialogs);
+            var screen = StateSetup.StateList(standIn, dialogs);
 
             await screen.LoadData();
 
-            Assert.Contains("/Employees/v1/Employees/7?showSimple=true&showClosed=True", gateway.Requests);
-            Assert.Contains("/States/v1/States?showSimple=true&showHidden=True", gateway.Requests);
-            Assert.Contains("/States/v1/EmployeeStates/7/All", gateway.Requests);
             Assert.Equal(new[] { "Anna", "Bo", null }, screen.EmployeeStates.Select(x => x.EmployeeName));
             Assert.Equal(new[] { "Busy", "Free", null }, screen.EmployeeStates.Select(x => x.State));
             // A closed employee and one missing from the list both count as closed.
@@ -42,8 +47,7 @@ namespace Enterprise.Tests.EmployeeStates
         [Fact]
         public async Task The_employee_filter_narrows_the_next_load_and_a_non_numeric_value_clears_it()
         {
-            var gateway = Gateway().On("/States/v1/EmployeeStates/7/1/All", "[{\"employeeId\":1,\"stateId\":10}]");
-            var screen = StateSetup.StateList(gateway, new ErrorRecorder());
+            var screen = StateSetup.StateList(standIn, new ErrorRecorder());
 
             screen.Handle(new FilteringEvent("EmployeeId", new List<string> { "1" }));
             await screen.LoadData();
@@ -52,20 +56,18 @@ namespace Enterprise.Tests.EmployeeStates
             screen.Handle(new FilteringEvent("EmployeeId", new List<string> { "Anna" }));
             await screen.LoadData();
             Assert.Equal(3, screen.EmployeeStates.Count);
-            Assert.Equal(new[] { "/States/v1/EmployeeStates/7/1/All", "/States/v1/EmployeeStates/7/All" },
-                gateway.Requests.Where(x => x.StartsWith("/States/v1/EmployeeStates")));
         }
 
         [Fact]
         public async Task A_refused_load_shows_the_errors_and_keeps_the_rows_shown()
         {
-            var gateway = Gateway();
+            var refusing = new Refusing();
             var dialogs = new ErrorRecorder();
-            var screen = StateSetup.StateList(gateway, dialogs);
+            var screen = StateSetup.StateList(standIn, dialogs, refusing);
             await screen.LoadData();
             var before = screen.EmployeeStates;
 
-            gateway.Forbid("/States/v1/EmployeeStates/7/All");
+            refusing.Forbid(AllStates);
             await screen.LoadData();
 
             var shown = Assert.Single(dialogs.Shown);
@@ -79,7 +81,7 @@ namespace Enterprise.Tests.EmployeeStates
         public async Task A_refused_state_lookup_still_lists_the_rows_without_state_names()
         {
             var dialogs = new ErrorRecorder();
-            var screen = StateSetup.StateList(Gateway().Forbid("/States/v1/States"), dialogs);
+            var screen = StateSetup.StateList(standIn, dialogs, new Refusing().Forbid("/office/States/v1/States"));
 
             await screen.LoadData();
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ApiClients.TaldeFenAPI;
 using CommonDTO;
 using GarvoMex;
 using GarvoMex.Models;
@@ -26,10 +25,11 @@ namespace Enterprise.Tests.GarvoMex
 
     /// <summary>
     /// The billing service in memory. The import and billing services of the part pin the
-    /// "Romance Standard Time" zone, which Mono cannot find, so the view models are given these
-    /// in-test services; the API client side is used through the part's NormalizationService.
+    /// "Romance Standard Time" zone, which Mono cannot find (TimeZoneNotFoundException), so the view
+    /// models are given these in-test services; the part's NormalizationService runs on the real
+    /// client against the local stand-in.
     /// </summary>
-    internal class BillingStore : IImportService, IBillingDataService, ITaldeFenClient
+    internal class BillingStore : IImportService, IBillingDataService
     {
         private int nextId = 50;
         public List<string> Calls { get; } = new();
@@ -62,13 +62,6 @@ namespace Enterprise.Tests.GarvoMex
             var log = new ImportLogDTO { ID = nextId++, Type = type, Period = period, FileName = filePath };
             Logs.Add(log);
             return Task.FromResult(new ResponseDTO<ImportLogDTO>(log));
-        }
-
-        // ITaldeFenClient (what NormalizationService calls)
-        public Task<ResponseDTO> NormalizeSalesData(int batchId)
-        {
-            Calls.Add("normalize " + batchId);
-            return Task.FromResult(new ResponseDTO(true));
         }
 
         // IBillingDataService
@@ -110,14 +103,6 @@ namespace Enterprise.Tests.GarvoMex
         public Task<ResponseDTO> DeleteProductMapping(int id) => throw new NotSupportedException();
         public Task<ResponseDTO<List<ZenranixRawSalesRecord>>> GetRawSalesRecords(DateTime startPeriod, DateTime? endPeriod) => throw new NotSupportedException();
         public Task<ResponseDTO<List<ZenranixSalesRecord>>> GetRatedSalesRecords(DateTime startPeriod, DateTime? endPeriod) => throw new NotSupportedException();
-        Task<ResponseDTO<List<ImportLogDTO>>> ITaldeFenClient.GetLogs() => throw new NotSupportedException();
-        Task<ResponseDTO<List<ZenranixCDRRawDTO>>> ITaldeFenClient.GetRawCdrs(DateTime startPeriod, DateTime? endPeriod) => throw new NotSupportedException();
-        Task<ResponseDTO<List<ZenranixSalesRecordRawDTO>>> ITaldeFenClient.GetRawSalesRecords(DateTime startPeriod, DateTime? endPeriod) => throw new NotSupportedException();
-        Task<ResponseDTO<List<ZenranixSalesRecordRatedDTO>>> ITaldeFenClient.GetRatedSalesRecords(DateTime startPeriod, DateTime? endPeriod) => throw new NotSupportedException();
-        Task<ResponseDTO<List<ProductDTO>>> ITaldeFenClient.GetProducts(int whitelabel) => throw new NotSupportedException();
-        Task<ResponseDTO<List<ProductMappingDTO>>> ITaldeFenClient.GetProductMappings() => throw new NotSupportedException();
-        Task<ResponseDTO<ProductMappingDTO>> ITaldeFenClient.AddProductMapping(ProductMappingDTO dto) => throw new NotSupportedException();
-        Task<ResponseDTO<ProductMappingDTO>> ITaldeFenClient.UpdateProductMapping(ProductMappingDTO dto) => throw new NotSupportedException();
     }
 
     /// <summary>Answers the mapping dialog with Answer after applying Edit to the row it was given.</summary>

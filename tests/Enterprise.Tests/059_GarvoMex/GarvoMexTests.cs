@@ -1,10 +1,13 @@
 using System;
+using System.IO;
+using System.Net.Http;
 using System.Linq;
 using System.Threading.Tasks;
 using ApiClients.TaldeFenAPI;
 using AutoMapper;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using GarvoMex;
 using GarvoMex.Configurations;
 using GarvoMex.Services;
@@ -18,15 +21,22 @@ using Layout = WpfControls.Layout;
 
 namespace Enterprise.Tests.GarvoMex
 {
-    public class ImportLogsViewModelTests
+    public class ImportLogsViewModelTests : IDisposable
     {
         private readonly BillingStore store = new BillingStore();
         private readonly ShownErrors errors = new ShownErrors();
+        private readonly StandIn standIn = new StandIn();
+        private readonly StringWriter requests = new StringWriter();
+
+        public ImportLogsViewModelTests() => standIn.Host.Log = TextWriter.Synchronized(requests);
+
+        public void Dispose() => standIn.Dispose();
 
         private ImportLogsViewModel Screen()
         {
             var events = new EventAggregator();
-            return new ImportLogsViewModel(events, new ConfigurationBuilder().Build(), store, errors, events, new NormalizationService(store));
+            var normalization = new NormalizationService(new TaldeFenClient(new HttpClient(), standIn.Configuration));
+            return new ImportLogsViewModel(events, standIn.Configuration, store, errors, events, normalization);
         }
 
         [Fact]
@@ -47,7 +57,8 @@ namespace Enterprise.Tests.GarvoMex
         {
             await Screen().UploadBillingData(BillingType.SALE, new DateTime(2024, 3, 1), "sales.csv");
 
-            Assert.Equal(new[] { "upload SALE sales.csv", "normalize 50", "logs" }, store.Calls);
+            Assert.Equal(new[] { "upload SALE sales.csv", "logs" }, store.Calls);
+            Assert.Equal("GET /operatorbilling/api/v1/Normalization/NormalizeSalesData?batchId=50 -> 200", requests.ToString().Trim());
         }
 
         [Fact]
@@ -56,6 +67,7 @@ namespace Enterprise.Tests.GarvoMex
             await Screen().UploadBillingData(BillingType.CDR, new DateTime(2024, 3, 1), "calls.csv");
 
             Assert.Equal(new[] { "upload CDR calls.csv", "logs" }, store.Calls);
+            Assert.Empty(requests.ToString());
         }
 
         [Fact]
@@ -149,7 +161,7 @@ namespace Enterprise.Tests.GarvoMex
         {
             var builder = new ContainerBuilder();
             new TaldeFenConfiguration().RegisterIoC(builder);
-            builder.RegisterInstance(new BillingStore()).As<ITaldeFenClient>();
+            builder.RegisterInstance(new TaldeFenClient(new HttpClient(), new ConfigurationBuilder().Build())).As<ITaldeFenClient>();
             builder.RegisterInstance(new BillingStore()).As<IImportService>().As<IBillingDataService>();
             builder.RegisterInstance(new ShownErrors()).As<IDialogHandler>();
             builder.RegisterInstance(new EventAggregator()).As<IEventAggregator>();

@@ -11,6 +11,7 @@ using ApiClients.ExtensionStatusServiceAPI;
 using ApiClients.SIPExtensionSystemAPI;
 using AutoMapper;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using ExtensionStatus.Configurations;
 using ExtensionStatus.Services;
 using ExtensionStatus.ViewModels;
@@ -20,25 +21,34 @@ using Row = ExtensionStatus.Presentation.ExtensionStatus;
 
 namespace Enterprise.Tests.ExtensionStatusScreen
 {
-    public class ExtensionStatusListViewModelTests
+    public class ExtensionStatusListViewModelTests : IDisposable
     {
-        /// <summary>Answers each GET with the body registered for its path (query left off).</summary>
-        private class Gateway : HttpMessageHandler
-        {
-            public readonly Dictionary<string, string> Bodies = new Dictionary<string, string>();
+        private const string PeerStatuses = "/office/ExtensionStatus/v1/PeerStatuses/7";
 
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-            {
-                string body = Bodies.TryGetValue(request.RequestUri.AbsolutePath, out var b) ? b : "{\"success\":true}";
-                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
-            }
+        /// <summary>
+        /// Passes every request on to the stand-in but answers the peer statuses itself: they come as
+        /// one object keyed by extension number, a reply the stand-in's item store cannot give.
+        /// </summary>
+        private class PeerStatusService : DelegatingHandler
+        {
+            public PeerStatusService() : base(new HttpClientHandler()) { }
+
+            public string Statuses = "{}";
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+                request.RequestUri.AbsolutePath == PeerStatuses
+                    ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("{\"success\":true,\"data\":" + Statuses + "}", Encoding.UTF8, "application/json") })
+                    : base.SendAsync(request, cancellationToken);
         }
 
-        private static ExtensionStatusListViewModel Screen(Gateway gateway)
+        private readonly StandIn standIn = new StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
+        private ExtensionStatusListViewModel Screen(HttpMessageHandler handler = null)
         {
-            IConfiguration configuration = new ConfigurationBuilder()
-                .AddInMemoryCollection(new Dictionary<string, string> { ["ipofficeGatewayUrl"] = "http://localhost:5099" }).Build();
-            var http = new HttpClient(gateway);
+            IConfiguration configuration = standIn.Configuration;
+            var http = new HttpClient(handler ?? new HttpClientHandler());
             var mapper = new MapperConfiguration(c => c.AddProfile<ExtensionStatusMappingConfiguration>()).CreateMapper();
             return new ExtensionStatusListViewModel(configuration, new EventAggregator(), null,
                 new SIPExtensionSystemService(new SIPExtensionSystemClient(http, configuration), mapper),
@@ -50,13 +60,14 @@ namespace Enterprise.Tests.ExtensionStatusScreen
         [Fact]
         public async Task Loading_keeps_the_extensions_that_have_a_peer_status_and_fills_them_in()
         {
-            var gateway = new Gateway();
-            gateway.Bodies["/SIPExtension/v1/SIPExtensions/7"] = "{\"success\":true,\"data\":[" +
-                "{\"id\":11,\"company\":7,\"extension\":201,\"lastContact\":\"2024-03-05T10:00:00Z\"}," +
-                "{\"id\":12,\"company\":7,\"extension\":202}]}";
-            gateway.Bodies["/ExtensionStatus/v1/PeerStatuses/7"] = "{\"success\":true,\"data\":{\"201\":" +
-                "{\"extension\":\"201\",\"callerId\":\"Anna\",\"status\":\"OK\",\"phoneType\":\"T46S\",\"firmware\":\"66.86\",\"ipAddress\":\"127.0.0.1\",\"codec\":\"alaw\"}}}";
-            var screen = Screen(gateway);
+            standIn.Seed("/office/SIPExtension/v1/SIPExtensions/7",
+                new { id = 11, company = 7, extension = 201, lastContact = new DateTime(2024, 3, 5, 10, 0, 0, DateTimeKind.Utc) },
+                new { id = 12, company = 7, extension = 202 });
+            var peers = new PeerStatusService
+            {
+                Statuses = "{\"201\":{\"extension\":\"201\",\"callerId\":\"Anna\",\"status\":\"OK\",\"phoneType\":\"T46S\",\"firmware\":\"66.86\",\"ipAddress\":\"127.0.0.1\",\"codec\":\"alaw\"}}"
+            };
+            var screen = Screen(peers);
 
             // The lists load before the hub connect; with no token manager that connect fails before
             // any socket opens (the hub address is fixed in the view model).
@@ -73,7 +84,7 @@ namespace Enterprise.Tests.ExtensionStatusScreen
         [Fact]
         public void A_hub_peer_state_event_updates_the_row_of_its_company_only()
         {
-            var screen = Screen(new Gateway());
+            var screen = Screen();
             var own = new Row { Extension = "201", Company = 7, UserAgent = "old" };
             var other = new Row { Extension = "201", Company = 8, UserAgent = "old" };
             screen.ExtensionStatuses.Add(own);
@@ -91,7 +102,7 @@ namespace Enterprise.Tests.ExtensionStatusScreen
         [Fact]
         public void Row_count_shows_selected_over_total_only_when_more_than_one_row_is_selected()
         {
-            var screen = Screen(new Gateway());
+            var screen = Screen();
             var rows = Enumerable.Range(0, 3).Select(i => new Row { Extension = i.ToString() }).ToList();
             rows.ForEach(screen.ExtensionStatuses.Add);
 

@@ -5,11 +5,11 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using AutoMapper;
 using CommonDTO;
 using HubSpot.Configurations;
-using Microsoft.Extensions.Configuration;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Images;
 using WPFDialogs.Interfaces;
@@ -17,32 +17,49 @@ using WPFDialogs.Interfaces;
 namespace Enterprise.Tests.HubSpotTests
 {
     /// <summary>
-    /// Stands in for the gateway: answers "METHOD /path" with the JSON body set for it and keeps
-    /// the requests it saw (method and path, body).
+    /// Sends every request on to the stand-in, except where the service answers in a way its item
+    /// store cannot: an action's own reply ("POST /path" set with Answer), and the one item a GET
+    /// by a non-id key returns (paths set with One: the stand-in lists it, this hands on the item).
     /// </summary>
-    internal class GatewayHandler : HttpMessageHandler
+    internal class ServiceShim : DelegatingHandler
     {
-        private readonly Dictionary<string, string> replies = new();
+        private readonly Dictionary<string, string> answers = new();
+        private readonly List<string> single = new();
 
-        public List<(string Call, string Body)> Requests { get; } = new();
+        public ServiceShim() : base(new HttpClientHandler()) { }
 
-        public GatewayHandler Reply(string call, string body)
+        public List<string> Requests { get; } = new();
+
+        public ServiceShim Answer(string call, string body)
         {
-            replies[call] = body;
+            answers[call] = body;
+            return this;
+        }
+
+        public ServiceShim One(string path)
+        {
+            single.Add(path);
             return this;
         }
 
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
             var call = request.Method + " " + request.RequestUri.AbsolutePath;
-            var sent = request.Content == null ? null : await request.Content.ReadAsStringAsync();
             lock (Requests)
-                Requests.Add((call, sent));
-            return new HttpResponseMessage(HttpStatusCode.OK)
-            {
-                Content = new StringContent(replies.TryGetValue(call, out var body) ? body : "", Encoding.UTF8, "application/json")
-            };
+                Requests.Add(call);
+            if (answers.TryGetValue(call, out var body))
+                return Json(body);
+            var response = await base.SendAsync(request, cancellationToken);
+            if (request.Method != HttpMethod.Get || !single.Exists(x => request.RequestUri.AbsolutePath.StartsWith(x)))
+                return response;
+            var listed = JsonNode.Parse(await response.Content.ReadAsStringAsync())["data"] as JsonArray;
+            return Json(listed == null || listed.Count == 0
+                ? "{\"success\":false,\"errors\":[]}"
+                : "{\"success\":true,\"data\":" + listed[0].ToJsonString() + "}");
         }
+
+        private static HttpResponseMessage Json(string body) =>
+            new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
     }
 
     /// <summary>
@@ -81,13 +98,6 @@ namespace Enterprise.Tests.HubSpotTests
 
     internal static class HubSpotSetup
     {
-        public static IConfiguration Configuration() =>
-            new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["ipofficeGatewayUrl"] = "http://localhost:5000",
-                ["WLoperatorID"] = "9"
-            }).Build();
-
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<HubSpotMappingConfiguration>()).CreateMapper();
 

@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using HubSpot.Configurations;
 using HubSpot.Presentations;
 using HubSpot.Repositories;
@@ -20,11 +21,13 @@ namespace Enterprise.Tests.HubSpotTests
         [Fact]
         public async Task The_companys_sync_runs_load_unchanged_and_the_old_selection_is_dropped()
         {
-            var gateway = new GatewayHandler().Reply("GET /HubSpot/v1/SynchronizationLogs/7",
-                "{\"success\":true,\"data\":[{\"id\":1,\"companyId\":7,\"createdAmount\":3,\"updatedAmount\":2,\"deletedAmount\":1,\"created\":\"2024-05-01T10:00:00\"}]}");
-            var configuration = HubSpotSetup.Configuration();
+            using var standIn = new StandIn();
+            standIn.Seed("/office/HubSpot/v1/SynchronizationLogs/7",
+                new { id = 1, companyId = 7, createdAmount = 3, updatedAmount = 2, deletedAmount = 1, created = "2024-05-01T10:00:00" });
+            standIn.Seed("/office/HubSpot/v1/SynchronizationLogs/8", new { id = 2, companyId = 8, createdAmount = 9 });
+            var configuration = standIn.Configuration;
             var screen = new HubSpotSynchronizationLogViewModel(configuration, new EventAggregator(),
-                new SynchronizationLogService(new SynchronizationLogRepository(new HttpClient(gateway), configuration), HubSpotSetup.Mapper()),
+                new SynchronizationLogService(new SynchronizationLogRepository(new HttpClient(), configuration), HubSpotSetup.Mapper()),
                 new RecordingDialogHandler()) { CompanyId = 7 };
             screen.SelectedSynchronizationLog = new SynchronizationLog { ObjectState = ObjectState.Modified };
 
@@ -41,7 +44,7 @@ namespace Enterprise.Tests.HubSpotTests
             var builder = new ContainerBuilder();
             new HubSpotConfiguration().RegisterIoC(builder);
             // What the shell and the other modules register.
-            builder.RegisterInstance(HubSpotSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(new ConfigurationBuilder().Build()).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<RecordingDialogHandler>().As<IDialogHandler>();
             builder.RegisterInstance(new HttpClient());

@@ -1,48 +1,47 @@
-using System.Collections.Generic;
+using System;
+using System.Net.Http;
 using System.Threading.Tasks;
 using ApiClients.LeadAPI;
-using ApiClients.LeadAPI.Interfaces;
 using AutoMapper;
-using CommonDTO;
+using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Leads.Configurations;
 using Leads.Services;
-using LeadSystem.Contracts.DTOs;
+using Leads.ViewModels;
 using Xunit;
 
 namespace Enterprise.Tests.Leads
 {
-    public class CampaignServiceTests
+    public class CampaignServiceTests : IDisposable
     {
-        private class FakeCampaignClient : ICampaignClient
-        {
-            public ResponseDTO<List<CampaignDTO>> Campaigns;
-            public Task<ResponseDTO<List<CampaignDTO>>> GetCampaigns(int wlOperatorId, LeadFilter filter) => Task.FromResult(Campaigns);
-            public Task<ResponseDTO<List<CampaignHistoryDTO>>> GetHistories(int wlOperatorId, int campaignId) => Task.FromResult(new ResponseDTO<List<CampaignHistoryDTO>>(new List<CampaignHistoryDTO>()));
-        }
+        private readonly StandIn standIn = new StandIn();
 
-        private static IMapper Mapper() => new MapperConfiguration(c => c.AddProfile<LeadMappingConfiguration>()).CreateMapper();
+        public void Dispose() => standIn.Dispose();
 
-        [Fact]
-        public async Task GetCampaigns_maps_the_client_list_to_presentation_campaigns()
-        {
-            var client = new FakeCampaignClient { Campaigns = new ResponseDTO<List<CampaignDTO>>(new List<CampaignDTO> { new CampaignDTO { Id = 7, Name = "Spring" } }) };
-
-            var result = await new CampaignService(client, Mapper()).GetCampaigns(1);
-
-            Assert.True(result.Success);
-            Assert.Equal(7, Assert.Single(result.Data).Id);
-            Assert.Equal("Spring", result.Data[0].Name);
-        }
+        private CampaignService Service() =>
+            new CampaignService(new CampaignClient(new HttpClient(), standIn.Configuration),
+                new MapperConfiguration(c => c.AddProfile<LeadMappingConfiguration>()).CreateMapper());
 
         [Fact]
-        public async Task GetCampaigns_passes_client_errors_through()
+        public async Task The_campaign_list_shows_the_operators_campaigns()
         {
-            var client = new FakeCampaignClient { Campaigns = new ResponseDTO<List<CampaignDTO>>(new List<ErrorDTO> { new ErrorDTO() }) };
+            standIn.Seed("/office/leads/v1/Campaigns/1", new { id = 7, name = "Spring" });
+            standIn.Seed("/office/leads/v1/Campaigns/2", new { id = 8, name = "Other operator" });
+            var screen = new LeadCampaignListViewModel(standIn.Configuration, new EventAggregator(), Service(), null, null);
 
-            var result = await new CampaignService(client, Mapper()).GetCampaigns(1);
+            await screen.LoadData();
+
+            var row = Assert.Single(screen.Campaigns);
+            Assert.Equal((7, "Spring"), (row.Id, row.Name));
+        }
+
+        [Fact]
+        public async Task A_campaign_looked_up_by_an_unknown_external_id_is_not_found()
+        {
+            var result = await Service().GetCampaign(1, 42);
 
             Assert.False(result.Success);
-            Assert.Single(result.Errors);
+            Assert.Equal("Campaign not found", Assert.Single(result.Errors).Message);
         }
     }
 }

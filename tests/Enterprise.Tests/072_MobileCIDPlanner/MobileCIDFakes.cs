@@ -10,7 +10,7 @@ using ApiClients.MobileScheduleServiceAPI;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using MobileCIDPlanner.Configurations;
 using MobileCIDPlanner.Interfaces;
 using MobileCIDPlanner.Presentations;
@@ -23,30 +23,25 @@ using WPFDialogs.Interfaces;
 namespace Enterprise.Tests.MobileCID
 {
     /// <summary>
-    /// Stands in for the gateway: answers "METHOD path" with its registered reply body (an empty
-    /// success otherwise) and keeps each request line and body it saw.
+    /// Sends every request on to the stand-in, except the calls told to fail: those get the
+    /// service's refusal (a failed ResponseDTO), which the stand-in does not give for them.
     /// </summary>
-    internal class CidGateway : HttpMessageHandler
+    internal class CidGateway : DelegatingHandler
     {
-        private readonly Dictionary<string, string> replies = new();
+        private readonly Dictionary<string, string> refusals = new();
 
-        public List<string> Requests { get; } = new();
-        public List<string> Bodies { get; } = new();
+        public CidGateway() : base(new HttpClientHandler()) { }
 
-        public CidGateway On(string method, string path, string reply)
+        public CidGateway Refuse(string method, string path, string errors)
         {
-            replies[method + " " + path] = reply;
+            refusals[method + " " + path] = "{\"success\":false,\"errors\":" + errors + "}";
             return this;
         }
 
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var key = request.Method.Method + " " + request.RequestUri.AbsolutePath;
-            Requests.Add(key);
-            Bodies.Add(request.Content == null ? null : await request.Content.ReadAsStringAsync());
-            var body = replies.TryGetValue(key, out var b) ? b : "{\"success\":true}";
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-        }
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            refusals.TryGetValue(request.Method.Method + " " + request.RequestUri.AbsolutePath, out var body)
+                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") })
+                : base.SendAsync(request, cancellationToken);
     }
 
     /// <summary>Records the errors the screen shows; the other dialogs are not used.</summary>
@@ -88,35 +83,29 @@ namespace Enterprise.Tests.MobileCID
             new DialogResult<MobileSchedule>(answer(mobileSchedule), mobileSchedule);
     }
 
-    /// <summary>Builds the list screen on the real clients and service, behind a CidGateway.</summary>
+    /// <summary>Builds the list screen on the real clients and service, against the stand-in.</summary>
     internal static class CidSetup
     {
-        public const string Mobiles =
-            "{\"success\":true,\"data\":[{\"id\":1,\"mobileNumber\":\"4512345678\"},{\"id\":2,\"mobileNumber\":\"4587654321\",\"closed\":\"2023-01-01T00:00:00\"}]}";
+        public const string Schedules = "/office/MobileSchedules/v1/schedules";
 
-        public const string Schedules =
-            "{\"success\":true,\"data\":[" +
-            "{\"id\":3,\"mobileId\":1,\"title\":\"Morning\",\"callerId\":\"4570000000\",\"startTime\":\"08:30\",\"startDate\":\"2024-03-01T00:00:00\",\"monday\":true}," +
-            "{\"id\":4,\"mobileId\":2,\"title\":\"Night\",\"callerId\":\"4571111111\",\"startTime\":\"late\",\"startDate\":\"2024-03-01T00:00:00\",\"sunday\":true}]}";
-
-        public static IConfiguration Configuration() =>
-            new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["jalvanoGatewayUrl"] = "http://localhost:5000",
-                ["MobileUrl"] = "http://localhost:5000/"
-            }).Build();
+        /// <summary>Company 7 has mobile 1 and the closed mobile 2, with a schedule on each.</summary>
+        public static StandIn CompanySeven()
+        {
+            var standIn = new StandIn();
+            standIn.Seed("/mobiles/api/Mobiles/7", new { id = 1, mobileNumber = "4512345678" }, new { id = 2, mobileNumber = "4587654321", closed = "2023-01-01T00:00:00" });
+            standIn.Seed(Schedules + "/7",
+                new { id = 3, mobileId = 1, title = "Morning", callerId = "4570000000", startTime = "08:30", startDate = "2024-03-01T00:00:00", monday = true },
+                new { id = 4, mobileId = 2, title = "Night", callerId = "4571111111", startTime = "late", startDate = "2024-03-01T00:00:00", sunday = true });
+            return standIn;
+        }
 
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<MobileCIDMapper>()).CreateMapper();
 
-        public static CidGateway Gateway() => new CidGateway()
-            .On("GET", "/Mobiles/7", Mobiles)
-            .On("GET", "/MobileSchedules/v1/schedules/7", Schedules);
-
-        public static MobileScheduleListViewModel List(CidGateway gateway, IDialogHandler dialogs, IMobileCIDDialogHandler user = null)
+        public static MobileScheduleListViewModel List(StandIn standIn, IDialogHandler dialogs, IMobileCIDDialogHandler user = null, CidGateway gateway = null)
         {
-            var http = new HttpClient(gateway);
-            var configuration = Configuration();
+            var http = new HttpClient(gateway ?? new CidGateway());
+            var configuration = standIn.Configuration;
             return new MobileScheduleListViewModel(configuration, new EventAggregator(), dialogs,
                 new MobileCIDPlanner.Services.MobileScheduleService(new MobileScheduleClient(http, configuration), Mapper()),
                 new MobileClient(http, configuration), user) { CompanyId = 7 };

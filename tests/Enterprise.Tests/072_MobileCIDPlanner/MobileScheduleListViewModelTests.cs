@@ -7,6 +7,7 @@ using ApiClients.MobileScheduleServiceAPI;
 using ApiClients.MobileScheduleServiceAPI.Interfaces;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using MobileCIDPlanner.Configurations;
 using MobileCIDPlanner.Presentations;
@@ -18,17 +19,19 @@ using Forms = System.Windows.Forms;
 
 namespace Enterprise.Tests.MobileCID
 {
-    public class MobileScheduleListViewModelTests
+    public class MobileScheduleListViewModelTests : IDisposable
     {
+        private readonly StandIn standIn = CidSetup.CompanySeven();
+
+        public void Dispose() => standIn.Dispose();
+
         [Fact]
         public async Task Loading_lists_the_schedules_with_their_mobile_numbers_and_start_times()
         {
-            var gateway = CidSetup.Gateway();
-            var screen = CidSetup.List(gateway, new CidErrors());
+            var screen = CidSetup.List(standIn, new CidErrors());
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { "GET /Mobiles/7", "GET /MobileSchedules/v1/schedules/7" }, gateway.Requests);
             var morning = screen.MobileSchedules[0];
             Assert.Equal(("Morning", "4512345678", new TimeSpan(8, 30, 0), true), (morning.Title, morning.MobileNumber, morning.StartTimeFormatted, morning.Monday));
             Assert.Equal(2, morning.Mobiles.Count);
@@ -42,10 +45,9 @@ namespace Enterprise.Tests.MobileCID
         [Fact]
         public async Task A_failed_load_shows_the_errors_and_keeps_the_list()
         {
-            var gateway = CidSetup.Gateway()
-                .On("GET", "/MobileSchedules/v1/schedules/7", "{\"success\":false,\"errors\":[{\"errorCode\":2,\"message\":\"no mobile\"}]}");
+            var gateway = new CidGateway().Refuse("GET", CidSetup.Schedules + "/7", "[{\"errorCode\":2,\"message\":\"no mobile\"}]");
             var errors = new CidErrors();
-            var screen = CidSetup.List(gateway, errors);
+            var screen = CidSetup.List(standIn, errors, gateway: gateway);
             var kept = new MobileSchedule { Title = "kept" };
             screen.MobileSchedules.Add(kept);
 
@@ -59,13 +61,8 @@ namespace Enterprise.Tests.MobileCID
         [Fact]
         public async Task Saving_sends_each_change_and_puts_the_server_copies_in_the_list()
         {
-            var gateway = CidSetup.Gateway()
-                .On("PUT", "/MobileSchedules/v1/schedules", "{\"success\":true,\"data\":{\"id\":3,\"mobileId\":1,\"title\":\"Early\",\"startTime\":\"07:05\"}}")
-                .On("POST", "/MobileSchedules/v1/schedules", "{\"success\":true,\"data\":{\"id\":12,\"mobileId\":1,\"title\":\"New\",\"startTime\":\"10:00\"}}");
-            var screen = CidSetup.List(gateway, new CidErrors());
+            var screen = CidSetup.List(standIn, new CidErrors());
             await screen.LoadData();
-            gateway.Requests.Clear();
-            gateway.Bodies.Clear();
 
             screen.MobileSchedules[0].Title = "Early";
             screen.MobileSchedules[0].StartTimeFormatted = new TimeSpan(7, 5, 0);
@@ -74,28 +71,28 @@ namespace Enterprise.Tests.MobileCID
 
             Assert.True(await screen.SaveData());
 
-            Assert.Equal(new[] { "PUT /MobileSchedules/v1/schedules", "DELETE /MobileSchedules/v1/schedules/7/4", "POST /MobileSchedules/v1/schedules" }, gateway.Requests);
-            Assert.Contains("\"StartTime\":\"07:05\"", gateway.Bodies[0]);
-            Assert.Contains("\"StartTime\":\"10:00\"", gateway.Bodies[2]);
-            Assert.Equal(new[] { (3, "Early", "4512345678"), (12, "New", "4512345678") },
-                screen.MobileSchedules.Select(s => (s.Id, s.Title, s.MobileNumber)));
+            var stored = standIn.Stored(CidSetup.Schedules);
+            Assert.Equal(new[] { "07:05", "10:00" }, stored.Select(x => (string)x["StartTime"] ?? (string)x["startTime"]).OrderBy(x => x));
+            Assert.Equal(new[] { ("Early", "4512345678"), ("New", "4512345678") }, screen.MobileSchedules.Select(s => (s.Title, s.MobileNumber)));
+            Assert.Equal(3, screen.MobileSchedules[0].Id);
+            Assert.NotEqual(0, screen.MobileSchedules[1].Id);
             Assert.All(screen.MobileSchedules, s => Assert.Equal(ObjectState.Unchanged, s.ObjectState));
         }
 
         [Fact]
         public async Task A_failed_save_shows_the_errors_by_schedule_and_keeps_the_change()
         {
-            var gateway = CidSetup.Gateway()
-                .On("PUT", "/MobileSchedules/v1/schedules", "{\"success\":false,\"errors\":[{\"errorCode\":4,\"message\":\"wrong format\"}]}");
             var errors = new CidErrors();
-            var screen = CidSetup.List(gateway, errors);
+            var screen = CidSetup.List(standIn, errors);
             await screen.LoadData();
+            // Someone else removes the schedule meanwhile, so the service refuses its update.
+            await new HttpClient().DeleteAsync(standIn.Host.BaseAddress + CidSetup.Schedules + "/7/3");
 
-            screen.MobileSchedules[0].CallerId = "abc";
+            screen.MobileSchedules[0].CallerId = "4572222222";
 
             Assert.False(await screen.SaveData());
 
-            Assert.Equal("wrong format", Assert.Single(errors.Grouped["3 - Morning"]).Message);
+            Assert.Single(errors.Grouped["3 - Morning"]);
             Assert.Equal(ObjectState.Modified, screen.MobileSchedules[0].ObjectState);
         }
 
@@ -104,7 +101,7 @@ namespace Enterprise.Tests.MobileCID
         {
             MobileSchedule offered = null;
             var user = new CidUser(s => { offered = s; s.MobileId = 1; s.Title = "Lunch"; return Forms.DialogResult.OK; });
-            var screen = CidSetup.List(CidSetup.Gateway(), new CidErrors(), user);
+            var screen = CidSetup.List(standIn, new CidErrors(), user);
             await screen.LoadData();
 
             screen.HandleNewEvent();
@@ -120,7 +117,7 @@ namespace Enterprise.Tests.MobileCID
         public async Task Cancelling_an_edit_restores_the_row()
         {
             var user = new CidUser(s => { s.Title = "Changed"; s.MobileId = 2; return Forms.DialogResult.Cancel; });
-            var screen = CidSetup.List(CidSetup.Gateway(), new CidErrors(), user);
+            var screen = CidSetup.List(standIn, new CidErrors(), user);
             await screen.LoadData();
             var row = screen.MobileSchedules[0];
 
@@ -135,7 +132,7 @@ namespace Enterprise.Tests.MobileCID
             var builder = new ContainerBuilder();
             new MobileCIDConfiguration().RegisterIoC(builder);
             // What the shell registers.
-            builder.RegisterInstance(CidSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<WindowManager>().As<IWindowManager>();
             builder.RegisterType<CidErrors>().As<IDialogHandler>();

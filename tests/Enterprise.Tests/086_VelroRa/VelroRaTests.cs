@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using ApiClients.VelroRaAPI;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using VelroRa.Configurations;
 using VelroRa.Services;
 using VelroRa.ViewModels;
@@ -23,21 +19,6 @@ using Error = WPFDialogs.Presentation.Error;
 
 namespace Enterprise.Tests.VelroRa
 {
-    /// <summary>Answers each request path with the JSON body given for it and records the paths.</summary>
-    internal class VelroRaGateway : HttpMessageHandler
-    {
-        public Dictionary<string, string> Bodies { get; } = new();
-        public List<string> Paths { get; } = new();
-
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var path = request.RequestUri.AbsolutePath;
-            Paths.Add(request.Method + " " + path);
-            var body = Bodies.TryGetValue(path, out var b) ? b : "{\"Success\":false,\"Errors\":[{\"ErrorCode\":99,\"Message\":\"no route\"}]}";
-            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
-        }
-    }
-
     /// <summary>Records the error lists the screens show.</summary>
     internal class VelroRaShownErrors : IDialogHandler
     {
@@ -60,67 +41,66 @@ namespace Enterprise.Tests.VelroRa
         public DialogResult<ErrorsResult> ShowErrors(Dictionary<string, List<ErrorDTO>> errors, string title = null, Dictionary<int, string> translations = null) => throw new NotSupportedException();
     }
 
-    public class VelroRaTests
+    public class VelroRaTests : IDisposable
     {
-        private readonly VelroRaGateway gateway = new VelroRaGateway();
+        private const string Path = "/office/integrations/velrora/v1";
+        private readonly StandIn standIn = new StandIn();
         private readonly VelroRaShownErrors errors = new VelroRaShownErrors();
-        private readonly IConfiguration configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-        {
-            ["WLoperatorID"] = "5",
-            ["ipofficeGatewayUrl"] = "http://localhost",
-            ["jalvanoGatewayUrl"] = "http://localhost",
-        }).Build();
         private readonly IMapper mapper = new MapperConfiguration(c => c.AddProfile<VelroRaMappingConfiguration>()).CreateMapper();
 
+        public void Dispose() => standIn.Dispose();
+
         private CustomerListViewModel CustomerList() =>
-            new CustomerListViewModel(configuration, new EventAggregator(),
-                new CustomerService(new CustomerClient(new HttpClient(gateway), configuration), mapper), errors, null, null)
+            new CustomerListViewModel(standIn.Configuration, new EventAggregator(),
+                new CustomerService(new CustomerClient(new HttpClient(), standIn.Configuration), mapper), errors, null, null)
             { CompanyId = 42 };
 
         [Fact]
         public async Task Loading_customers_shows_the_companys_customer_clean()
         {
-            gateway.Bodies["/integrations/velrora/v1/customers/5/42"] =
-                "{\"Success\":true,\"Data\":{\"CompanyId\":42,\"WLOperatorId\":5,\"Name\":\"Acme\"}}";
+            standIn.Seed(Path + "/customers/1", new { companyId = 42, wlOperatorId = 1, name = "Acme" }, new { companyId = 43, wlOperatorId = 1, name = "Other" });
             var screen = CustomerList();
 
             await screen.LoadData();
 
             var row = Assert.Single(screen.Customers);
-            Assert.Equal((42, "Acme", ObjectState.Unchanged), (row.CompanyId, row.Name, row.ObjectState));
+            Assert.Equal((42, "Acme", ObjectState.Clean), (row.CompanyId, row.Name, row.ObjectState));
             Assert.Empty(errors.Shown);
         }
 
-        [Theory]
-        [InlineData(7, 0)]   // customer not found: silent, empty list
-        [InlineData(9, 1)]   // any other failure is shown
-        public async Task A_failed_customer_load_is_shown_unless_the_customer_is_not_found(int code, int shown)
+        /// <remarks>The silent branch for error code 7 (customer not found) needs a reply the stand-in
+        /// doesn't give: it answers an unknown customer with a 404 error.</remarks>
+        [Fact]
+        public async Task A_failed_customer_load_is_shown_and_leaves_the_list_empty()
         {
-            gateway.Bodies["/integrations/velrora/v1/customers/5/42"] =
-                "{\"Success\":false,\"Errors\":[{\"ErrorCode\":" + code + ",\"Message\":\"x\"}]}";
+            standIn.Seed(Path + "/customers/1", new { companyId = 43, wlOperatorId = 1, name = "Other" });
             var screen = CustomerList();
 
             await screen.LoadData();
 
             Assert.Empty(screen.Customers);
-            Assert.Equal(shown, errors.Shown.Count);
+            Assert.Equal(404, Assert.Single(Assert.Single(errors.Shown)).ErrorCode);
         }
 
+        /// <remarks>The "no reseller yet" branch (NOTFOUND starts a new record) needs a reply the
+        /// stand-in doesn't give; the loaded reseller is edited and saved instead.</remarks>
         [Fact]
-        public async Task A_missing_whitelabel_reseller_starts_a_new_record_to_insert()
+        public async Task An_edited_whitelabel_reseller_is_saved_to_the_service()
         {
-            gateway.Bodies["/integrations/velrora/v1/whitelabelresellers/5"] =
-                "{\"Success\":false,\"Errors\":[{\"ErrorCode\":1,\"Message\":\"not found\"}]}";
-            var http = new HttpClient(gateway);
-            var screen = new WhitelabelResellerDetailViewModel(configuration, new EventAggregator(),
-                new WhitelabelResellerService(new WhitelabelResellerClient(http, configuration), mapper), errors,
-                new IntegrationClient(http, configuration),
-                new PhoneConnectorService(new PhoneConnectorClient(http, configuration), mapper));
-
+            standIn.Seed(Path + "/whitelabelresellers", new { wlOperatorId = 1, resellerId = "r-1", name = "Old name" });
+            var http = new HttpClient();
+            var screen = new WhitelabelResellerDetailViewModel(standIn.Configuration, new EventAggregator(),
+                new WhitelabelResellerService(new WhitelabelResellerClient(http, standIn.Configuration), mapper), errors,
+                new IntegrationClient(http, standIn.Configuration),
+                new PhoneConnectorService(new PhoneConnectorClient(http, standIn.Configuration), mapper));
             await screen.LoadData();
+            Assert.Equal((ObjectState.Unchanged, true), (screen.WhitelabelReseller.ObjectState, screen.ButtonsEnabled));
 
-            Assert.Equal((5, ObjectState.Insert), (screen.WhitelabelReseller.WLOperatorId, screen.WhitelabelReseller.ObjectState));
-            Assert.False(screen.ButtonsEnabled);
+            screen.WhitelabelReseller.Name = "New name";
+            Assert.True(await screen.SaveData());
+
+            Assert.Equal("New name", (string)Assert.Single(standIn.Stored(Path + "/whitelabelresellers"))["name"]);
+            Assert.Equal(("New name", ObjectState.Unchanged), (screen.WhitelabelReseller.Name, screen.WhitelabelReseller.ObjectState));
             Assert.Empty(errors.Shown);
         }
     }

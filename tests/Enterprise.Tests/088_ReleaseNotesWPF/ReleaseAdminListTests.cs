@@ -11,8 +11,7 @@ namespace Enterprise.Tests.ReleaseNotes
         [Fact]
         public async Task A_new_software_is_created_and_replaced_by_the_servers_copy()
         {
-            var setup = new ReleaseSetup();
-            setup.Gateway.Reply("POST /releases/v1/Softwares", "{\"success\":true,\"data\":{\"id\":3,\"name\":\"Web\"}}");
+            using var setup = new ReleaseSetup();
             var screen = new SoftwareListViewModel(setup.Configuration, setup.Events, setup.SoftwareService, setup.Errors, new AnsweringDialogs());
             await screen.LoadData();
 
@@ -22,13 +21,13 @@ namespace Enterprise.Tests.ReleaseNotes
 
             Assert.Equal(new[] { 1, 2, 3 }, screen.Softwares.Select(x => x.Id));
             Assert.All(screen.Softwares, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
-            Assert.Contains("\"Name\":\"Web\"", setup.Gateway.Requests.Single(x => x.Call == "POST /releases/v1/Softwares").Body);
+            Assert.Equal("Web", setup.StandIn.Stored("/office/releases/v1/Softwares").Single(x => x["Id"]?.ToString() == "3")["Name"].ToString());
         }
 
         [Fact]
         public async Task A_cancelled_new_software_dialog_leaves_no_row()
         {
-            var setup = new ReleaseSetup();
+            using var setup = new ReleaseSetup();
             var screen = new SoftwareListViewModel(setup.Configuration, setup.Events, setup.SoftwareService, setup.Errors,
                 new AnsweringDialogs { Answer = System.Windows.Forms.DialogResult.Cancel });
             await screen.LoadData();
@@ -41,10 +40,8 @@ namespace Enterprise.Tests.ReleaseNotes
         [Fact]
         public async Task Webhooks_load_with_product_names_and_a_deleted_one_is_removed_by_id()
         {
-            var setup = new ReleaseSetup();
-            setup.Gateway
-                .Reply("GET /releases/v1/ReleaseWebhooks", "{\"success\":true,\"data\":[{\"id\":7,\"softwareId\":2,\"pipelineId\":40}]}")
-                .Reply("DELETE /releases/v1/ReleaseWebhooks/7", "{\"success\":true}");
+            using var setup = new ReleaseSetup();
+            setup.StandIn.Seed("/office/releases/v1/ReleaseWebhooks", new { id = 7, softwareId = 2, pipelineId = 40 });
             var screen = new ReleaseWebhookListViewModel(setup.Configuration, setup.Events, setup.WebhookService, setup.Errors, new AnsweringDialogs(), setup.SoftwareService);
 
             await screen.LoadData();
@@ -54,7 +51,7 @@ namespace Enterprise.Tests.ReleaseNotes
             Assert.True(await screen.SaveData());
 
             Assert.Empty(screen.ReleaseWebhooks);
-            Assert.Contains(setup.Gateway.Requests, x => x.Call == "DELETE /releases/v1/ReleaseWebhooks/7");
+            Assert.Empty(setup.StandIn.Stored("/office/releases/v1/ReleaseWebhooks"));
         }
     }
 }

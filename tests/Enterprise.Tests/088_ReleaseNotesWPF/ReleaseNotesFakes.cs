@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Threading;
-using System.Threading.Tasks;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using ReleaseNotesWPF.Configurations;
 using ReleaseNotesWPF.Interfaces;
@@ -21,34 +18,6 @@ using WPFDialogs.Interfaces;
 
 namespace Enterprise.Tests.ReleaseNotes
 {
-    /// <summary>
-    /// Stands in for the release gateway: answers "METHOD /path" with the JSON set for it and
-    /// keeps the requests it saw.
-    /// </summary>
-    internal class ReleaseGateway : HttpMessageHandler
-    {
-        private readonly Dictionary<string, string> replies = new();
-
-        public List<(string Call, string Body)> Requests { get; } = new();
-
-        public ReleaseGateway Reply(string call, string body)
-        {
-            replies[call] = body;
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var call = request.Method + " " + request.RequestUri.AbsolutePath;
-            var sent = request.Content == null ? null : await request.Content.ReadAsStringAsync();
-            Requests.Add((call, sent));
-            return new HttpResponseMessage(HttpStatusCode.OK)
-            {
-                Content = new StringContent(replies.TryGetValue(call, out var body) ? body : "", Encoding.UTF8, "application/json")
-            };
-        }
-    }
-
     /// <summary>
     /// Records the keys or messages each error dialog would show.
     /// </summary>
@@ -92,21 +61,24 @@ namespace Enterprise.Tests.ReleaseNotes
             new DialogResult<ReleaseWebhook>(Answer, value);
     }
 
-    internal class ReleaseSetup
+    /// <summary>The release screens' services on their real repositories against the local stand-in, with two products kept.</summary>
+    internal sealed class ReleaseSetup : IDisposable
     {
-        public const string Softwares = "{\"success\":true,\"data\":[{\"id\":1,\"name\":\"Desk\"},{\"id\":2,\"name\":\"Mobile\"}]}";
+        public const string Notes = "/office/releases/v1/ReleaseNotes";
 
-        public ReleaseGateway Gateway { get; } = new ReleaseGateway().Reply("GET /releases/v1/Softwares", Softwares);
+        public StandIn StandIn { get; } = new StandIn();
         public ErrorRecorder Errors { get; } = new ErrorRecorder();
-        public IConfiguration Configuration { get; } = new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { ["jalvanoGatewayUrl"] = "http://localhost:5000" }).Build();
+        public IConfiguration Configuration => StandIn.Configuration;
         public IMapper Mapper { get; } = new MapperConfiguration(c => c.AddProfile<ReleaseNoteMappingConfiguration>()).CreateMapper();
         public IEventAggregator Events { get; } = new EventAggregator();
 
-        private HttpClient Client => new HttpClient(Gateway);
+        public ReleaseSetup() =>
+            StandIn.Seed("/office/releases/v1/Softwares", new { id = 1, name = "Desk" }, new { id = 2, name = "Mobile" });
 
-        public ReleaseNoteService ReleaseNoteService => new ReleaseNoteService(new ReleaseNoteRepository(Client, Configuration), Mapper);
-        public SoftwareService SoftwareService => new SoftwareService(new SoftwareRepository(Client, Configuration), Mapper);
-        public ReleaseWebhookService WebhookService => new ReleaseWebhookService(new ReleaseWebhookRepository(Client, Configuration), Mapper);
+        public ReleaseNoteService ReleaseNoteService => new ReleaseNoteService(new ReleaseNoteRepository(new HttpClient(), Configuration), Mapper);
+        public SoftwareService SoftwareService => new SoftwareService(new SoftwareRepository(new HttpClient(), Configuration), Mapper);
+        public ReleaseWebhookService WebhookService => new ReleaseWebhookService(new ReleaseWebhookRepository(new HttpClient(), Configuration), Mapper);
+
+        public void Dispose() => StandIn.Dispose();
     }
 }

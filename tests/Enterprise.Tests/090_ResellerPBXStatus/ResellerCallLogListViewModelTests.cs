@@ -6,6 +6,7 @@ using ApiClients.ResellerStatusAPI;
 using ApiClients.ResellerStatusAPI.Interfaces;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using ResellerPBXStatus.Configurations;
 using ResellerPBXStatus.ViewModels;
@@ -15,20 +16,25 @@ using Xunit;
 
 namespace Enterprise.Tests.ResellerStatus
 {
-    public class ResellerCallLogListViewModelTests
+    public class ResellerCallLogListViewModelTests : IDisposable
     {
+        private readonly StandIn standIn = ResellerSetup.CompanySeven();
+
+        public void Dispose() => standIn.Dispose();
+
         [Fact]
         public async Task Without_a_period_the_call_logs_of_the_current_month_are_listed()
         {
-            var gateway = new ResellerGateway().On("GET /resellers/v1/CallLogs/3/7/1",
-                "[{\"id\":5,\"callId\":\"c1\",\"sequenceNumber\":2,\"state\":\"ANSWERED\",\"timestamp\":\"2024-03-01T08:00:00\"}]");
-            var screen = ResellerSetup.CallLogList(gateway, new ResellerErrors());
+            // The stand-in lists the logs whose period properties equal the query's, so only the
+            // log kept under this month's period comes back.
+            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            standIn.Seed(ResellerSetup.CallLogsPath,
+                new { id = 5, callId = "c1", sequenceNumber = 2, state = "ANSWERED", timestamp = "2024-03-01T08:00:00", fromDate = first.ToString("O"), toDate = first.AddMonths(1).AddDays(-1).ToString("O") },
+                new { id = 6, callId = "c0", fromDate = first.AddMonths(-1).ToString("O"), toDate = first.AddDays(-1).ToString("O") });
+            var screen = ResellerSetup.CallLogList(standIn, new ResellerErrors());
 
             await screen.LoadData();
 
-            var first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
-            Assert.Equal("GET /resellers/v1/CallLogs/3/7/1?fromDate=" + first.ToString("O") + "&toDate=" + first.AddMonths(1).AddDays(-1).ToString("O"),
-                Assert.Single(gateway.Requests).Request);
             var log = Assert.Single(screen.CallLogs);
             Assert.Equal((5L, "c1", 2, "ANSWERED"), (log.Id, log.CallId, log.SequenceNumber, log.State));
         }
@@ -36,15 +42,16 @@ namespace Enterprise.Tests.ResellerStatus
         [Fact]
         public async Task A_failed_load_shows_the_error_and_keeps_the_shown_logs()
         {
+            standIn.Seed(ResellerSetup.CallLogsPath, new { id = 5 });
             var errors = new ResellerErrors();
-            var gateway = new ResellerGateway().On("GET /resellers/v1/CallLogs/3/7/1", "[{\"id\":5}]");
-            var screen = ResellerSetup.CallLogList(gateway, errors);
+            var gateway = new ResellerGateway();
+            var screen = ResellerSetup.CallLogList(standIn, errors, gateway);
             await screen.LoadData();
-            gateway.Fail("GET /resellers/v1/CallLogs/3/7/1", "Down");
+            gateway.Forbid(ResellerSetup.CallLogsPath);
 
             await screen.LoadData();
 
-            Assert.Equal(new[] { "Load Call Logs: Down" }, errors.Shown);
+            Assert.Equal(new[] { "Load Call Logs: No access to get lorvano call logs" }, errors.Shown);
             Assert.Single(screen.CallLogs);
         }
 
@@ -54,7 +61,7 @@ namespace Enterprise.Tests.ResellerStatus
             var builder = new ContainerBuilder();
             new ResellerStatusConfiguration().RegisterIoC(builder);
             // What the shell registers.
-            builder.RegisterInstance(ResellerSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<WindowManager>().As<IWindowManager>().SingleInstance();
             builder.RegisterType<ResellerErrors>().As<IDialogHandler>();

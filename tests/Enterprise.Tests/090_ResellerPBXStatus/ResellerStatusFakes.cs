@@ -11,7 +11,7 @@ using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
 using EmployeeService.Contracts.DTOs;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using ResellerPBXStatus.Configurations;
 using ResellerPBXStatus.Interfaces;
 using ResellerPBXStatus.Presentations;
@@ -25,35 +25,25 @@ using WPFDialogs.Interfaces;
 namespace Enterprise.Tests.ResellerStatus
 {
     /// <summary>
-    /// Stands in for the gateways: answers "METHOD path" with its registered data wrapped in a
-    /// response, or with a failed response where asked, and keeps every request with its body.
+    /// Sends every request on to the stand-in, except the paths it is told to refuse: those get
+    /// 403, the refusal of rights the stand-in does not give.
     /// </summary>
-    internal class ResellerGateway : HttpMessageHandler
+    internal class ResellerGateway : DelegatingHandler
     {
-        private readonly Dictionary<string, string> bodies = new();
+        private readonly HashSet<string> forbidden = new();
 
-        public List<(string Request, string Body)> Requests { get; } = new();
+        public ResellerGateway() : base(new HttpClientHandler()) { }
 
-        public ResellerGateway On(string request, string data)
+        public ResellerGateway Forbid(string path)
         {
-            bodies[request] = "{\"success\":true,\"data\":" + data + "}";
+            forbidden.Add(path);
             return this;
         }
 
-        public ResellerGateway Fail(string request, string message)
-        {
-            bodies[request] = "{\"success\":false,\"errors\":[{\"errorCode\":1,\"message\":\"" + message + "\"}]}";
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var body = request.Content == null ? null : await request.Content.ReadAsStringAsync();
-            Requests.Add((request.Method + " " + Uri.UnescapeDataString(request.RequestUri.PathAndQuery), body));
-            var key = request.Method + " " + request.RequestUri.AbsolutePath;
-            var answer = bodies.TryGetValue(key, out var b) ? b : "{\"success\":true,\"data\":[]}";
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(answer, Encoding.UTF8, "application/json") };
-        }
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            forbidden.Contains(request.RequestUri.AbsolutePath)
+                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.Forbidden))
+                : base.SendAsync(request, cancellationToken);
     }
 
     /// <summary>Records the error dialogs the screens show; the history dialogs are not used.</summary>
@@ -105,40 +95,39 @@ namespace Enterprise.Tests.ResellerStatus
         }
     }
 
-    /// <summary>Builds the screens on the real API clients and services, behind a ResellerGateway.</summary>
+    /// <summary>Builds the screens on the real API clients and services, against the stand-in (operator 1).</summary>
     internal static class ResellerSetup
     {
-        public const string MobilesPath = "/resellers/v1/Mobiles/3/7";
-        public const string EmployeesPath = "/Employees/v1/Employees/7";
-        public const string Employees = "[{\"id\":1,\"name\":\"Anna\",\"isClosed\":false},{\"id\":2,\"name\":\"Bo\",\"isClosed\":true}]";
+        public const string MobilesPath = "/office/resellers/v1/Mobiles/1/7";
+        public const string CallLogsPath = "/office/resellers/v1/CallLogs/1/7/1";
 
-        public static string Mobile(int id, int? employeeId, string msisdn) =>
-            "{\"id\":" + id + ",\"wlOperatorId\":3,\"companyId\":7,\"resellerType\":1,\"msisdn\":\"" + msisdn + "\",\"employeeId\":" + (employeeId?.ToString() ?? "null") + "}";
+        /// <summary>Company 7 has Anna (1) and the closed Bo (2).</summary>
+        public static StandIn CompanySeven()
+        {
+            var standIn = new StandIn();
+            standIn.Seed("/office/Employees/v1/Employees/7", new { id = 1, name = "Anna", isClosed = false }, new { id = 2, name = "Bo", isClosed = true });
+            return standIn;
+        }
 
-        public static IConfiguration Configuration() =>
-            new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["jalvanoGatewayUrl"] = "http://localhost:5000",
-                ["ipofficeGatewayUrl"] = "http://localhost:5000",
-                ["WLoperatorID"] = "3"
-            }).Build();
+        public static object Mobile(int id, int? employeeId, string msisdn) =>
+            new { id, wlOperatorId = 1, companyId = 7, resellerType = 1, msisdn, employeeId };
 
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<ResellerStatusMappingConfiguration>()).CreateMapper();
 
-        public static ResellerMobileListViewModel MobileList(ResellerGateway gateway, IDialogHandler dialogs, IResellerDialog resellerDialog = null)
+        public static ResellerMobileListViewModel MobileList(StandIn standIn, IDialogHandler dialogs, IResellerDialog resellerDialog = null)
         {
-            var http = new HttpClient(gateway);
-            var configuration = Configuration();
+            var http = new HttpClient();
+            var configuration = standIn.Configuration;
             return new ResellerMobileListViewModel(configuration, new EventAggregator(),
                 new ResellerMobileService(new ResellerMobileClient(http, configuration), Mapper()),
                 dialogs, resellerDialog, new EmployeeClient(http, configuration)) { CompanyId = 7 };
         }
 
-        public static ResellerCallLogListViewModel CallLogList(ResellerGateway gateway, IDialogHandler dialogs)
+        public static ResellerCallLogListViewModel CallLogList(StandIn standIn, IDialogHandler dialogs, ResellerGateway gateway = null)
         {
-            var http = new HttpClient(gateway);
-            var configuration = Configuration();
+            var http = new HttpClient(gateway ?? new ResellerGateway());
+            var configuration = standIn.Configuration;
             return new ResellerCallLogListViewModel(configuration, new EventAggregator(),
                 new CallLogService(new LorvaNoCallLogClient(http, configuration), Mapper()), dialogs) { CompanyId = 7 };
         }

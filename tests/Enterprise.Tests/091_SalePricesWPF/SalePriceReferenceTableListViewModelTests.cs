@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ApiClients.SalePricesAPI.Interfaces;
+using System.Net.Http;
+using ApiClients.SalePricesAPI;
+using Enterprise.Tests.ServicesStandIn;
 using Caliburn.Micro;
 using CommonDTO;
 using Function = IdentityService.DTO.Function;
@@ -22,43 +24,6 @@ using Error = WPFDialogs.Presentation.Error;
 
 namespace Enterprise.Tests.SalePrices
 {
-    /// <summary>The reference table service kept in memory; names in Refused are turned down.</summary>
-    internal class ReferenceTableStore : ISalePriceReferenceTableClient
-    {
-        private int nextId = 100;
-        public List<SalePriceReferenceTableDTO> Rows { get; } = new();
-        public HashSet<string> Refused { get; } = new();
-        public bool Down { get; set; }
-
-        private static ResponseDTO<T> No<T>() => new ResponseDTO<T>(new List<ErrorDTO> { new ErrorDTO { ErrorCode = 4, Message = "refused" } });
-
-        public Task<ResponseDTO<List<SalePriceReferenceTableDTO>>> GetSalePriceReferenceTables() =>
-            Task.FromResult(Down ? No<List<SalePriceReferenceTableDTO>>() : new ResponseDTO<List<SalePriceReferenceTableDTO>>(Rows.Select(x => new SalePriceReferenceTableDTO { Id = x.Id, TableName = x.TableName }).ToList()));
-
-        public Task<ResponseDTO<SalePriceReferenceTableDTO>> GetSalePriceReferenceTable(int id) => throw new NotSupportedException();
-
-        public Task<ResponseDTO<SalePriceReferenceTableDTO>> CreateSalePriceReferenceTable(SalePriceReferenceTableDTO dto)
-        {
-            if (Refused.Contains(dto.TableName)) return Task.FromResult(No<SalePriceReferenceTableDTO>());
-            var stored = new SalePriceReferenceTableDTO { Id = nextId++, TableName = dto.TableName };
-            Rows.Add(stored);
-            return Task.FromResult(new ResponseDTO<SalePriceReferenceTableDTO>(stored));
-        }
-
-        public Task<ResponseDTO<SalePriceReferenceTableDTO>> UpdateSalePriceReferenceTable(SalePriceReferenceTableDTO dto)
-        {
-            if (Refused.Contains(dto.TableName)) return Task.FromResult(No<SalePriceReferenceTableDTO>());
-            Rows[Rows.FindIndex(x => x.Id == dto.Id)] = dto;
-            return Task.FromResult(new ResponseDTO<SalePriceReferenceTableDTO>(dto));
-        }
-
-        public Task<ResponseDTO> DeleteSalePriceReferenceTable(int id)
-        {
-            Rows.RemoveAll(x => x.Id == id);
-            return Task.FromResult(new ResponseDTO(true));
-        }
-    }
-
     internal class ErrorsShown : IDialogHandler
     {
         public List<string> Shown { get; } = new();
@@ -82,17 +47,21 @@ namespace Enterprise.Tests.SalePrices
         public DialogResult<SalePriceDataExchangeHistory> ShowSalePriceDataExchangeHistoryDetail(SalePriceDataExchangeHistory value, Theme telerikTheme, string title) => throw new NotSupportedException();
     }
 
-    public class SalePriceReferenceTableListViewModelTests
+    public class SalePriceReferenceTableListViewModelTests : IDisposable
     {
-        private readonly ReferenceTableStore store = new();
+        private const string Tables = "/office/saleprices/v1/SalePriceReferences";
+        private readonly StandIn standIn = new StandIn();
         private readonly ErrorsShown errors = new();
+
+        public void Dispose() => standIn.Dispose();
+
+        private SalePriceReferenceTableClient Client() => new SalePriceReferenceTableClient(new HttpClient(), standIn.Configuration);
 
         private async Task<SalePriceReferenceTableListViewModel> Loaded()
         {
-            store.Rows.Add(new SalePriceReferenceTableDTO { Id = 1, TableName = "Products" });
-            store.Rows.Add(new SalePriceReferenceTableDTO { Id = 2, TableName = "Services" });
-            var screen = new SalePriceReferenceTableListViewModel(new ConfigurationBuilder().Build(), new EventAggregator(),
-                new SalePriceReferenceTableService(store), errors, new NoDialogs());
+            standIn.Seed(Tables, new { id = 1, tableName = "Products" }, new { id = 2, tableName = "Services" });
+            var screen = new SalePriceReferenceTableListViewModel(standIn.Configuration, new EventAggregator(),
+                new SalePriceReferenceTableService(Client()), errors, new NoDialogs());
             await screen.LoadData();
             return screen;
         }
@@ -117,8 +86,9 @@ namespace Enterprise.Tests.SalePrices
 
             Assert.True(await screen.SaveData());
 
-            Assert.Equal(new[] { (1, "Goods"), (100, "Fees") }, store.Rows.Select(x => (x.Id, x.TableName)));
-            Assert.Equal(new[] { (1, "Goods"), (100, "Fees") }, screen.SalePriceReferenceTables.Select(x => (x.Id, x.TableName)));
+            var stored = standIn.Stored(Tables).Select(x => (int.Parse(x["id"].ToJsonString()), (string)x["tableName"])).ToList();
+            Assert.Equal(new[] { "Goods", "Fees" }, stored.Select(x => x.Item2));
+            Assert.Equal(stored, screen.SalePriceReferenceTables.Select(x => (x.Id, x.TableName)));
             Assert.All(screen.SalePriceReferenceTables, x => Assert.Equal(ObjectState.ViewOnly, x.ObjectState));
             Assert.Empty(errors.Shown);
         }
@@ -127,7 +97,7 @@ namespace Enterprise.Tests.SalePrices
         public async Task A_refused_row_stays_pending_and_its_error_is_shown()
         {
             var screen = await Loaded();
-            store.Refused.Add("Bad");
+            await Client().DeleteSalePriceReferenceTable(2);
             screen.SalePriceReferenceTables[1].TableName = "Bad";
             screen.SalePriceReferenceTables[1].ObjectState = ObjectState.Modified;
 
@@ -135,7 +105,7 @@ namespace Enterprise.Tests.SalePrices
 
             Assert.Equal(new[] { "2" }, errors.Shown);
             Assert.Equal(ObjectState.Modified, screen.SalePriceReferenceTables.Single(x => x.Id == 2).ObjectState);
-            Assert.Equal("Services", store.Rows.Single(x => x.Id == 2).TableName);
+            Assert.Equal("Products", Assert.Single(standIn.Stored(Tables))["tableName"].ToString());
         }
     }
 }

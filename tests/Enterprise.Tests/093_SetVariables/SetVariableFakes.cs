@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using ApiClients.SetVariableServiceAPI;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using SetVariables.Configurations;
 using SetVariables.Interfaces;
 using SetVariables.Presentations;
@@ -21,63 +22,6 @@ using Error = WPFDialogs.Presentation.Error;
 
 namespace Enterprise.Tests.SetVariables
 {
-    /// <summary>
-    /// The set variable service kept in memory per company; names listed in FailingNames are
-    /// refused with a validation error, and every call is written to Calls.
-    /// </summary>
-    internal class SetVariableStore : ISetVariableAPIClient
-    {
-        private int nextId = 100;
-        public List<SetVariableDTO> Rows { get; } = new();
-        public HashSet<string> FailingNames { get; } = new();
-        public List<string> Calls { get; } = new();
-
-        public SetVariableStore Add(int companyId, int id, decimal extension, string name)
-        {
-            Rows.Add(new SetVariableDTO { ID = id, CompanyId = companyId, Extension = extension, Name = name, Value = "v" + id });
-            return this;
-        }
-
-        private static ResponseDTO<T> Refused<T>(string message) =>
-            new ResponseDTO<T>(new List<ErrorDTO> { new ErrorDTO { ErrorCode = 4, Message = message } });
-
-        public Task<ResponseDTO<List<SetVariableDTO>>> GetSetVariables(int companyId)
-        {
-            Calls.Add("list " + companyId);
-            return Task.FromResult(new ResponseDTO<List<SetVariableDTO>>(Rows.Where(x => x.CompanyId == companyId).ToList()));
-        }
-
-        public Task<ResponseDTO<SetVariableDTO>> GetSetVariable(int companyId, int Id) => throw new NotSupportedException();
-
-        public Task<ResponseDTO<SetVariableDTO>> UpdateSetVariable(SetVariableDTO dto)
-        {
-            Calls.Add("update " + dto.ID);
-            if (FailingNames.Contains(dto.Name)) return Task.FromResult(Refused<SetVariableDTO>("Name taken"));
-            Rows[Rows.FindIndex(x => x.ID == dto.ID)] = dto;
-            return Task.FromResult(new ResponseDTO<SetVariableDTO>(dto));
-        }
-
-        public Task<ResponseDTO<SetVariableDTO>> CreateSetVariable(SetVariableDTO dto)
-        {
-            Calls.Add("create " + dto.Name);
-            if (FailingNames.Contains(dto.Name)) return Task.FromResult(Refused<SetVariableDTO>("Name taken"));
-            dto.ID = nextId++;
-            Rows.Add(dto);
-            return Task.FromResult(new ResponseDTO<SetVariableDTO>(dto));
-        }
-
-        public Task<ResponseDTO> DeleteSetVariable(int companyId, int id)
-        {
-            Calls.Add($"delete {companyId}/{id}");
-            var row = Rows.Single(x => x.CompanyId == companyId && x.ID == id);
-            if (FailingNames.Contains(row.Name)) return Task.FromResult<ResponseDTO>(Refused<object>("In use"));
-            Rows.Remove(row);
-            return Task.FromResult(new ResponseDTO(true));
-        }
-
-        public Task<ResponseDTO<List<DataHistoryDTO>>> GetSetVariableHistory(int companyId, int id) => throw new NotSupportedException();
-    }
-
     /// <summary>Answers the edit dialog with Answer after applying Edit to the row.</summary>
     internal class EditDialog : ISetVariableDialog
     {
@@ -126,11 +70,16 @@ namespace Enterprise.Tests.SetVariables
 
     internal static class SetVariableSetup
     {
+        public const string Path = "/setvariable/api/v1/SetVariable";
+
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<SetvariableMappingConfiguration>()).CreateMapper();
 
-        public static SetVariableListViewModel List(SetVariableStore store, ShownErrors errors, EditDialog dialog, int companyId = 3) =>
-            new SetVariableListViewModel(new ConfigurationBuilder().Build(), new EventAggregator(), store, errors, dialog, Mapper())
+        public static object Row(int companyId, int id, decimal extension, string name) =>
+            new { id, companyId, extension, name, value = "v" + id };
+
+        public static SetVariableListViewModel List(StandIn standIn, ShownErrors errors, EditDialog dialog, int companyId = 3) =>
+            new SetVariableListViewModel(standIn.Configuration, new EventAggregator(), new SetvariableAPIClient(new HttpClient(), standIn.Configuration), errors, dialog, Mapper())
             {
                 CompanyId = companyId,
                 ProgramDefinition = new ProgramDefinition { ExtensionStartNo = 100 }

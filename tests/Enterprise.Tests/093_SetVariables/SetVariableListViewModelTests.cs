@@ -1,8 +1,11 @@
+using System;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using Authentication;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using SetVariables;
 using SetVariables.Configurations;
@@ -17,17 +20,35 @@ using FormsResult = System.Windows.Forms.DialogResult;
 
 namespace Enterprise.Tests.SetVariables
 {
-    public class SetVariableListViewModelTests
+    public class SetVariableListViewModelTests : IDisposable
     {
-        private readonly SetVariableStore store = new SetVariableStore().Add(3, 1, 200, "Night").Add(3, 2, 201, "Day").Add(4, 3, 300, "Other");
+        private readonly StandIn standIn = new StandIn();
         private readonly ShownErrors errors = new ShownErrors();
         private readonly EditDialog dialog = new EditDialog();
 
+        public SetVariableListViewModelTests()
+        {
+            standIn.Seed(SetVariableSetup.Path, SetVariableSetup.Row(3, 1, 200, "Night"), SetVariableSetup.Row(3, 2, 201, "Day"), SetVariableSetup.Row(4, 3, 300, "Other"));
+        }
+
+        public void Dispose() => standIn.Dispose();
+
         private async Task<SetVariableListViewModel> Loaded()
         {
-            var screen = SetVariableSetup.List(store, errors, dialog);
+            var screen = SetVariableSetup.List(standIn, errors, dialog);
             await screen.LoadData();
             return screen;
+        }
+
+        /// <summary>Someone else removes the row at the service, so it refuses what follows for it.</summary>
+        private Task RemovedElsewhere(int id) => new HttpClient().DeleteAsync(standIn.Host.BaseAddress + SetVariableSetup.Path + "/3/" + id);
+
+        /// <summary>A property of the row of that name as the stand-in keeps it (null without such a row).</summary>
+        private string Stored(string property, string name)
+        {
+            string Get(System.Text.Json.Nodes.JsonObject row, string key) =>
+                row.FirstOrDefault(p => string.Equals(p.Key, key, StringComparison.OrdinalIgnoreCase)).Value?.ToString();
+            return standIn.Stored(SetVariableSetup.Path).Where(x => Get(x, "Name") == name).Select(x => Get(x, property)).SingleOrDefault();
         }
 
         [Fact]
@@ -49,9 +70,9 @@ namespace Enterprise.Tests.SetVariables
 
             Assert.True(await screen.SaveData());
 
-            Assert.Equal(new[] { "update 1", "create Holiday", "list 3" }, store.Calls.Skip(1));
-            Assert.Equal("on", store.Rows.Single(x => x.ID == 1).Value);
-            Assert.Equal(3, screen.SetVariables.Count);
+            Assert.Equal("on", Stored("Value", "Night"));
+            Assert.Equal("3", Stored("CompanyId", "Holiday"));
+            Assert.Equal(new[] { "Night", "Day", "Holiday" }, screen.SetVariables.Select(x => x.Name));
             Assert.All(screen.SetVariables, x => Assert.Equal(ObjectState.Default, x.ObjectState));
         }
 
@@ -59,22 +80,20 @@ namespace Enterprise.Tests.SetVariables
         public async Task A_refused_save_shows_the_errors_by_name_and_keeps_the_edits()
         {
             var screen = await Loaded();
-            store.FailingNames.Add("Day");
+            await RemovedElsewhere(2);
             screen.SetVariables[1].Value = "off";
 
             Assert.True(await screen.SaveData());
 
             var shown = Assert.Single(errors.Shown);
-            var error = Assert.Single(shown["Day"]);
-            Assert.Equal(("4", "Name taken"), (error.Code, error.Message));
-            Assert.DoesNotContain("list 3", store.Calls.Skip(1));
+            Assert.Equal("404", Assert.Single(shown["Day"]).Code);
             Assert.Equal(ObjectState.Changed, screen.SetVariables[1].ObjectState);
         }
 
         [Fact]
         public async Task A_new_row_takes_the_next_extension_but_skips_3000_and_a_cancel_adds_nothing()
         {
-            store.Add(3, 5, 2999, "Top");
+            standIn.Seed(SetVariableSetup.Path, SetVariableSetup.Row(3, 5, 2999, "Top"));
             var screen = await Loaded();
 
             dialog.Answer = FormsResult.Cancel;
@@ -115,14 +134,15 @@ namespace Enterprise.Tests.SetVariables
         public async Task Deleting_sends_the_marked_rows_and_reports_refusals()
         {
             var screen = await Loaded();
-            store.FailingNames.Add("Day");
+            await RemovedElsewhere(2);
             screen.SetVariables[0].ObjectState = ObjectState.Deleted;
             screen.SetVariables[1].ObjectState = ObjectState.Deleted;
 
             await screen.DeleteRows();
 
-            Assert.Equal(new[] { "delete 3/1", "delete 3/2" }, store.Calls.Skip(1));
-            Assert.Equal("In use", Assert.Single(Assert.Single(errors.Shown)["Day"]).Message);
+            Assert.Null(Stored("Value", "Night"));
+            Assert.Equal("v3", Stored("Value", "Other"));
+            Assert.Equal("404", Assert.Single(Assert.Single(errors.Shown)["Day"]).Code);
         }
 
         [Fact]
@@ -153,7 +173,7 @@ namespace Enterprise.Tests.SetVariables
             var builder = new ContainerBuilder();
             new SetVariableConfiguration().RegisterIoC(builder);
             // What the shell and the other modules register.
-            builder.RegisterInstance(store).As<ISetVariableAPIClient>();
+            builder.RegisterInstance(new SetvariableAPIClient(new HttpClient(), standIn.Configuration)).As<ISetVariableAPIClient>();
             builder.RegisterInstance(errors).As<IDialogHandler>();
             builder.RegisterInstance(new NoWindows()).As<IWindowManager>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();

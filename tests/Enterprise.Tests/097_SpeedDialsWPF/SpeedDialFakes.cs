@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Text.Json;
-using System.Threading;
-using System.Threading.Tasks;
+using System.Text.Json.Nodes;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using SIPExtensionSystem.Contracts.DTOs;
 using SpeedDialsWPF.Configurations;
@@ -27,37 +24,6 @@ using Error = WPFDialogs.Presentation.Error;
 
 namespace Enterprise.Tests.SpeedDials
 {
-    /// <summary>
-    /// The gateway's Contact and SIPExtension routes: each request "METHOD path" is answered by
-    /// the matching entry of Routes (its object is sent as JSON) and written to Calls with its body.
-    /// </summary>
-    internal class Gateway : HttpMessageHandler
-    {
-        public const string Url = "http://127.0.0.1:5099";
-        public Dictionary<string, Func<string, object>> Routes { get; } = new();
-        public List<string> Calls { get; } = new();
-
-        public Gateway On(string request, Func<string, object> answer)
-        {
-            Routes[request] = answer;
-            return this;
-        }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var key = request.Method.Method + " " + request.RequestUri.PathAndQuery;
-            var body = request.Content == null ? null : await request.Content.ReadAsStringAsync();
-            Calls.Add(body == null ? key : key + " " + body);
-            if (!Routes.TryGetValue(key, out var answer))
-                return new HttpResponseMessage(HttpStatusCode.NotFound) { Content = new StringContent("{\"success\":false,\"errors\":[{\"message\":\"no route\"}]}", Encoding.UTF8, "application/json") };
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonSerializer.Serialize(answer(body)), Encoding.UTF8, "application/json") };
-        }
-
-        public static T Read<T>(string body) => JsonSerializer.Deserialize<T>(body);
-
-        public static ResponseDTO Refused(string message) => new ResponseDTO(new List<ErrorDTO> { new ErrorDTO { Message = message } });
-    }
-
     /// <summary>Answers every edit dialog with Answer after applying Edit to the row.</summary>
     internal class EditDialogs : ISpeedDialDialogHandler
     {
@@ -106,17 +72,17 @@ namespace Enterprise.Tests.SpeedDials
         public DialogResult<ErrorsResult> ShowErrors(string message, Error error, string title = null) => throw new NotSupportedException();
     }
 
-    /// <summary>The part's own services and repositories over the in-test gateway.</summary>
-    internal class SpeedDialSetup
+    /// <summary>The part's own services and repositories over the local service stand-in.</summary>
+    internal sealed class SpeedDialSetup : IDisposable
     {
-        public Gateway Gateway { get; } = new Gateway();
+        public const string Contact = "/office/Contact/v1";
+        public StandIn StandIn { get; } = new StandIn();
         public ShownErrors Errors { get; } = new ShownErrors();
         public EditDialogs Dialogs { get; } = new EditDialogs();
-        private readonly IConfiguration configuration = new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { ["ipofficeGatewayUrl"] = Gateway.Url }).Build();
         private readonly IMapper mapper = new MapperConfiguration(c => c.AddProfile<SpeedDialMapping>()).CreateMapper();
 
-        private HttpClient Client => new HttpClient(Gateway);
+        private IConfiguration configuration => StandIn.Configuration;
+        private HttpClient Client => new HttpClient();
         public SpeedDialService SpeedDials => new SpeedDialService(new SpeedDialRepository(Client, configuration), mapper);
         public SpeedDialPhoneBookService PhoneBooks => new SpeedDialPhoneBookService(new SpeedDialPhoneBookRepository(Client, configuration), mapper);
         public SpeedDialPhoneBookExtensionService Extensions => new SpeedDialPhoneBookExtensionService(new SpeedDialPhoneBookExtensionRepository(Client, configuration), mapper);
@@ -131,5 +97,11 @@ namespace Enterprise.Tests.SpeedDials
         public SpeedDialPhoneBookExtensionListViewModel ExtensionList(int companyId = 3) =>
             new SpeedDialPhoneBookExtensionListViewModel(configuration, new EventAggregator(), Extensions, PhoneBooks,
                 new SIPExtensionRepository(Client, configuration), Errors, Dialogs) { CompanyId = companyId };
+
+        /// <summary>A stored property by name in any case (the repositories write the DTOs' own names).</summary>
+        public static string Value(JsonObject item, string name) =>
+            item.FirstOrDefault(p => string.Equals(p.Key, name, StringComparison.OrdinalIgnoreCase)).Value?.ToString();
+
+        public void Dispose() => StandIn.Dispose();
     }
 }

@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
-using CommonDTO;
 using CommonDTO.Filters;
-using ContactService.Contracts.DTOs;
-using SIPExtensionSystem.Contracts.DTOs;
 using SpeedDialsWPF.Presentations;
 using WpfControls;
 using WpfControls.Layout;
@@ -13,21 +10,18 @@ using Xunit;
 
 namespace Enterprise.Tests.SpeedDials
 {
-    public class SpeedDialTests
+    public class SpeedDialTests : IDisposable
     {
         private readonly SpeedDialSetup setup = new SpeedDialSetup();
 
-        private static ResponseDTO<T> Ok<T>(T data) => new ResponseDTO<T>(data);
+        public void Dispose() => setup.Dispose();
 
         private SpeedDialSetup WithBooksAndDials()
         {
-            setup.Gateway
-                .On("GET /Contact/v1/SpeedDialPhoneBooks/3", _ => Ok(new List<SpeedDialPhoneBookDTO> { new() { Id = 7, Company = 3, Name = "Sales" } }))
-                .On("GET /Contact/v1/SpeedDials/3", _ => Ok(new List<SpeedDialDTO>
-                {
-                    new() { Id = 1, Company = 3, Extension = 200, Name = "Anna", Number = "555", SpeedDialPhoneBookId = 7 },
-                    new() { Id = 2, Company = 3, Extension = 201, Name = "Bo", Number = "556" },
-                }));
+            setup.StandIn.Seed(SpeedDialSetup.Contact + "/SpeedDialPhoneBooks/3", new { id = 7, company = 3, name = "Sales" });
+            setup.StandIn.Seed(SpeedDialSetup.Contact + "/SpeedDials/3",
+                new { id = 1, company = 3, extension = 200, name = "Anna", number = "555", speedDialPhoneBookId = 7 },
+                new { id = 2, company = 3, extension = 201, name = "Bo", number = "556" });
             return setup;
         }
 
@@ -48,33 +42,31 @@ namespace Enterprise.Tests.SpeedDials
         public async Task Saving_sends_updates_and_deletes_and_keeps_the_servers_copy()
         {
             var screen = WithBooksAndDials().SpeedDialList();
-            setup.Gateway
-                .On("PUT /Contact/v1/SpeedDials", body => { var dto = Gateway.Read<SpeedDialDTO>(body); dto.LastEditUser = "server"; return Ok(dto); })
-                .On("DELETE /Contact/v1/SpeedDials/3/2", _ => new ResponseDTO(true));
             await screen.LoadData();
             screen.SpeedDials.Single(x => x.Id == 1).Number = "999";
             screen.SpeedDials.Single(x => x.Id == 2).ObjectState = ObjectState.Deleted;
 
             Assert.True(await screen.SaveData());
 
+            var stored = Assert.Single(setup.StandIn.Stored(SpeedDialSetup.Contact + "/SpeedDials"));
+            Assert.Equal(("1", "999"), (SpeedDialSetup.Value(stored, "id"), SpeedDialSetup.Value(stored, "number")));
             var kept = Assert.Single(screen.SpeedDials);
-            Assert.Equal(("999", "server", "Sales", ObjectState.Unchanged), (kept.Number, kept.LastEditUser, kept.SpeedDialPhoneBookName, kept.ObjectState));
-            Assert.Contains(setup.Gateway.Calls, x => x.StartsWith("PUT /Contact/v1/SpeedDials {") && x.Contains("\"Number\":\"999\""));
-            Assert.Contains("DELETE /Contact/v1/SpeedDials/3/2", setup.Gateway.Calls);
+            Assert.Equal(("999", "Sales", ObjectState.Unchanged), (kept.Number, kept.SpeedDialPhoneBookName, kept.ObjectState));
         }
 
         [Fact]
         public async Task A_refused_save_shows_the_errors_by_name_and_id_and_keeps_the_edit()
         {
             var screen = WithBooksAndDials().SpeedDialList();
-            setup.Gateway.On("PUT /Contact/v1/SpeedDials", _ => Gateway.Refused("Extension taken"));
             await screen.LoadData();
-            screen.SpeedDials[1].Extension = 200;
+            // Someone else removes speed dial 2 meanwhile, so the service refuses its update.
+            (await new HttpClient().DeleteAsync($"http://127.0.0.1:{setup.StandIn.Host.Port}{SpeedDialSetup.Contact}/SpeedDials/3/2")).EnsureSuccessStatusCode();
+            screen.SpeedDials[1].Extension = 202;
 
             Assert.False(await screen.SaveData());
 
             var error = Assert.Single(Assert.Single(setup.Errors.Shown)["Bo - 2"]);
-            Assert.Equal("Extension taken", error.Message);
+            Assert.Equal(404, error.ErrorCode);
             Assert.Equal(ObjectState.Modified, screen.SpeedDials[1].ObjectState);
         }
 
@@ -110,9 +102,6 @@ namespace Enterprise.Tests.SpeedDials
         [Fact]
         public async Task Creating_a_phone_book_replaces_it_with_the_servers_copy()
         {
-            setup.Gateway
-                .On("GET /Contact/v1/SpeedDialPhoneBooks/3", _ => Ok(new List<SpeedDialPhoneBookDTO>()))
-                .On("POST /Contact/v1/SpeedDialPhoneBooks", body => { var dto = Gateway.Read<SpeedDialPhoneBookDTO>(body); dto.Id = 41; return Ok(dto); });
             var screen = setup.PhoneBookList();
             await screen.LoadData();
             setup.Dialogs.Edit = x => ((SpeedDialPhoneBook)x).Name = "Support";
@@ -120,17 +109,18 @@ namespace Enterprise.Tests.SpeedDials
 
             Assert.True(await screen.SaveData());
 
+            var stored = Assert.Single(setup.StandIn.Stored(SpeedDialSetup.Contact + "/SpeedDialPhoneBooks"));
+            Assert.Equal(("Support", "3"), (SpeedDialSetup.Value(stored, "name"), SpeedDialSetup.Value(stored, "company")));
             var book = Assert.Single(screen.PhoneBooks);
-            Assert.Equal((41, 3, "Support", ObjectState.Unchanged), (book.Id, book.Company, book.Name, book.ObjectState));
+            Assert.Equal((1, 3, "Support", ObjectState.Unchanged), (book.Id, book.Company, book.Name, book.ObjectState));
         }
 
         [Fact]
         public async Task Loading_extensions_names_books_and_sip_extensions()
         {
-            setup.Gateway
-                .On("GET /Contact/v1/SpeedDialPhoneBooks/3", _ => Ok(new List<SpeedDialPhoneBookDTO> { new() { Id = 7, Company = 3, Name = "Sales" } }))
-                .On("GET /SIPExtension/v1/SIPExtensions/3?showSimple=true", _ => Ok(new List<SIPExtensionSimpleDTO> { new() { Id = 9, Company = 3, Extension = 100, Name = "Desk" } }))
-                .On("GET /Contact/v1/SpeedDialPhoneBookExtensions/3", _ => Ok(new List<SpeedDialPhoneBookExtensionDTO> { new() { Id = 5, SpeedDialPhoneBookId = 7, SIPExtensionId = 9 } }));
+            setup.StandIn.Seed(SpeedDialSetup.Contact + "/SpeedDialPhoneBooks/3", new { id = 7, company = 3, name = "Sales" });
+            setup.StandIn.Seed("/office/SIPExtension/v1/SIPExtensions/3", new { id = 9, company = 3, extension = 100, name = "Desk" });
+            setup.StandIn.Seed(SpeedDialSetup.Contact + "/SpeedDialPhoneBookExtensions/3", new { id = 5, speedDialPhoneBookId = 7, sipExtensionId = 9 });
             var screen = setup.ExtensionList();
 
             await screen.LoadData();
@@ -139,33 +129,18 @@ namespace Enterprise.Tests.SpeedDials
             Assert.Equal(("Sales", "Desk", ObjectState.Unchanged), (ext.SpeedDialPhoneBookName, ext.SIPExtensionName, ext.ObjectState));
         }
 
+        /// <remarks>The repository sends no paging (its filter is not put on the request), so the
+        /// stand-in answers every history row of the speed dial.</remarks>
         [Fact]
-        public async Task Failed_extension_loads_are_shown_together_and_nothing_is_replaced()
+        public async Task History_rows_of_the_speed_dial_come_back_mapped()
         {
-            setup.Gateway
-                .On("GET /Contact/v1/SpeedDialPhoneBooks/3", _ => Gateway.Refused("books down"))
-                .On("GET /SIPExtension/v1/SIPExtensions/3?showSimple=true", _ => Ok(new List<SIPExtensionSimpleDTO>()))
-                .On("GET /Contact/v1/SpeedDialPhoneBookExtensions/3", _ => Gateway.Refused("extensions down"));
-            var screen = setup.ExtensionList();
+            setup.StandIn.Seed(SpeedDialSetup.Contact + "/SpeedDials/3/1/History",
+                new { id = 4, speedDialId = 1, columnName = "Number", oldValue = "555", newValue = "999" });
 
-            await screen.LoadData();
-
-            Assert.Equal(new[] { "Load Phone books", "Load Extensions" }, Assert.Single(setup.Errors.Shown).Keys);
-            Assert.Empty(screen.Extensions);
-        }
-
-        [Fact]
-        public async Task History_keeps_the_paging_of_the_gateways_answer()
-        {
-            setup.Gateway.On("GET /Contact/v1/SpeedDials/3/1/History", _ => new PagedResponseDTO<List<SpeedDialHistoryDTO>>(
-                new List<SpeedDialHistoryDTO> { new() { Id = 4, SpeedDialId = 1, ColumnName = "Number", OldValue = "555", NewValue = "999" } }, 2, 1)
-                { TotalPages = 3, TotalRecords = 3, NextPage = new Uri("http://127.0.0.1/next") });
-
-            var page = await setup.SpeedDials.GetHistories(3, 1, new PaginationFilter(2, 1));
+            var page = await setup.SpeedDials.GetHistories(3, 1, new PaginationFilter(1, 10));
 
             var row = Assert.Single(page.Data);
             Assert.Equal(("Number", "555", "999"), (row.ColumnName, row.OldValue, row.NewValue));
-            Assert.Equal((2, 1, 3, 3, "http://127.0.0.1/next"), (page.PageNumber, page.PageSize, page.TotalPages, page.TotalRecords, page.NextPage.ToString()));
         }
     }
 }

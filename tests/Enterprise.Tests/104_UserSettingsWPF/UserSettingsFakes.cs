@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Threading;
-using System.Threading.Tasks;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using UserSettingsWPF.Configurations;
 using UserSettingsWPF.Repositories;
@@ -19,31 +15,6 @@ using WPFDialogs.Interfaces;
 
 namespace Enterprise.Tests.UserSettings
 {
-    /// <summary>
-    /// Stands in for the user settings service: answers each request with the body whose route the
-    /// address ends with (method + route, e.g. "GET /v1/UserSettings"), and keeps the requests.
-    /// </summary>
-    internal class UserSettingsServiceHandler : HttpMessageHandler
-    {
-        private readonly Dictionary<string, string> bodies;
-
-        public UserSettingsServiceHandler(Dictionary<string, string> bodies)
-        {
-            this.bodies = bodies;
-        }
-
-        public List<(HttpMethod Method, string Uri, string Body)> Requests { get; } = new();
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var sent = request.Content == null ? null : await request.Content.ReadAsStringAsync();
-            var uri = request.RequestUri.ToString();
-            Requests.Add((request.Method, uri, sent));
-            var body = bodies.First(x => request.Method.Method + " " + uri == x.Key.Replace(" /", " " + UserSettingsSetup.Gateway + "/UserSettings/")).Value;
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-        }
-    }
-
     /// <summary>Records the error dialogs a screen asks for.</summary>
     internal class RecordingDialogHandler : IDialogHandler
     {
@@ -71,23 +42,29 @@ namespace Enterprise.Tests.UserSettings
         public DialogResult<ErrorsResult> ShowErrors(string message, WPFDialogs.Presentation.Error error, string title = null) => throw new NotSupportedException();
     }
 
-    internal static class UserSettingsSetup
+    /// <summary>The screens' services on their real repositories against the local stand-in.</summary>
+    internal sealed class UserSettingsSetup : IDisposable
     {
-        public const string Gateway = "http://localhost:5000";
+        public const string Keys = "/office/UserSettings/v1/UserSettings";
+        public const string Groups = "/office/UserSettings/v1/UserSettingGroups";
+        public const string Links = "/office/UserSettings/v1/UserSettingGroupLinks";
 
-        public static IConfiguration Configuration() =>
-            new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string> { ["ipofficeGatewayUrl"] = Gateway }).Build();
+        public StandIn StandIn { get; } = new StandIn();
+
+        public IConfiguration Configuration => StandIn.Configuration;
 
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<UserSettingMapping>()).CreateMapper();
 
-        public static SettingKeyService SettingKeys(HttpMessageHandler service) =>
-            new SettingKeyService(new SettingKeyRepository(new HttpClient(service), Configuration()), Mapper());
+        public SettingKeyService SettingKeys() =>
+            new SettingKeyService(new SettingKeyRepository(new HttpClient(), Configuration), Mapper());
 
-        public static UserSettingGroupService Groups(HttpMessageHandler service) =>
-            new UserSettingGroupService(new UserSettingGroupRepository(new HttpClient(service), Configuration()), Mapper());
+        public UserSettingGroupService GroupService() =>
+            new UserSettingGroupService(new UserSettingGroupRepository(new HttpClient(), Configuration), Mapper());
 
-        public static UserSettingGroupLinkService Links(HttpMessageHandler service) =>
-            new UserSettingGroupLinkService(new UserSettingGroupLinkRepository(new HttpClient(service), Configuration()), Mapper());
+        public UserSettingGroupLinkService LinkService() =>
+            new UserSettingGroupLinkService(new UserSettingGroupLinkRepository(new HttpClient(), Configuration), Mapper());
+
+        public void Dispose() => StandIn.Dispose();
     }
 }

@@ -20,9 +20,6 @@ namespace Enterprise.Tests.UserSettings
 {
     public class UserSettingsScreenTests
     {
-        private const string Keys = "{\"success\":true,\"data\":[{\"id\":1,\"name\":\"Ring\"},{\"id\":2,\"name\":\"Volume\"}]}";
-        private const string Groups = "{\"success\":true,\"data\":[{\"id\":5,\"name\":\"Phone\",\"description\":\"Phone settings\"},{\"id\":6,\"name\":\"Mail\"}]}";
-
         /// <summary>The edit dialog: applies an edit to the row and answers with the given result.</summary>
         private class EditDialog : IUserSettingDialogHandler
         {
@@ -39,15 +36,12 @@ namespace Enterprise.Tests.UserSettings
         }
 
         [Fact]
-        public async Task Setting_keys_load_unchanged_and_an_edit_is_saved_with_put()
+        public async Task Setting_keys_load_unchanged_and_an_edit_is_saved()
         {
-            var service = new UserSettingsServiceHandler(new Dictionary<string, string>
-            {
-                ["GET /v1/UserSettings"] = Keys,
-                ["PUT /v1/UserSettings"] = "{\"success\":true,\"data\":{\"id\":2,\"name\":\"Loudness\"}}",
-            });
-            var screen = new SettingKeyListViewModel(UserSettingsSetup.Configuration(), new EventAggregator(),
-                UserSettingsSetup.SettingKeys(service), new RecordingDialogHandler(), new EditDialog(System.Windows.Forms.DialogResult.OK));
+            using var setup = new UserSettingsSetup();
+            setup.StandIn.Seed(UserSettingsSetup.Keys, new { id = 1, name = "Ring" }, new { id = 2, name = "Volume" });
+            var screen = new SettingKeyListViewModel(setup.Configuration, new EventAggregator(),
+                setup.SettingKeys(), new RecordingDialogHandler(), new EditDialog(System.Windows.Forms.DialogResult.OK));
 
             await screen.LoadData();
             Assert.Equal(new[] { "Ring", "Volume" }, screen.SettingKeys.Select(x => x.Name));
@@ -56,17 +50,16 @@ namespace Enterprise.Tests.UserSettings
             screen.SettingKeys[1].Name = "Loudness";
             Assert.True(await screen.SaveData());
 
-            var put = service.Requests.Last();
-            Assert.Equal(HttpMethod.Put, put.Method);
-            Assert.Contains("\"name\":\"Loudness\"", put.Body);
+            Assert.Equal("Loudness", setup.StandIn.Stored(UserSettingsSetup.Keys).Single(x => x["id"].ToString() == "2")["name"].ToString());
             Assert.Equal(ObjectState.Unchanged, screen.SettingKeys.Single(x => x.Id == 2).ObjectState);
         }
 
         [Fact]
         public void Cancelling_the_edit_dialog_restores_the_row_and_its_state()
         {
-            var screen = new SettingKeyListViewModel(UserSettingsSetup.Configuration(), new EventAggregator(),
-                UserSettingsSetup.SettingKeys(new UserSettingsServiceHandler(new())), new RecordingDialogHandler(), new EditDialog(System.Windows.Forms.DialogResult.Cancel));
+            using var setup = new UserSettingsSetup();
+            var screen = new SettingKeyListViewModel(setup.Configuration, new EventAggregator(),
+                setup.SettingKeys(), new RecordingDialogHandler(), new EditDialog(System.Windows.Forms.DialogResult.Cancel));
             var row = new SettingKey { Id = 3, Name = "Ring" };
             row.ObjectState = ObjectState.Unchanged;
 
@@ -79,42 +72,39 @@ namespace Enterprise.Tests.UserSettings
         [Fact]
         public async Task Saving_groups_creates_deletes_and_reports_failed_rows()
         {
-            var service = new UserSettingsServiceHandler(new Dictionary<string, string>
-            {
-                ["POST /v1/UserSettingGroups"] = "{\"success\":true,\"data\":{\"id\":9,\"name\":\"New\"}}",
-                ["DELETE /v1/UserSettingGroups/5"] = "{\"success\":true}",
-                ["PUT /v1/UserSettingGroups"] = "{\"success\":false,\"errors\":[{\"errorCode\":15,\"message\":\"not found\"}]}",
-            });
+            using var setup = new UserSettingsSetup();
+            setup.StandIn.Seed(UserSettingsSetup.Groups, new { id = 5, name = "Phone" });
             var dialogs = new RecordingDialogHandler();
-            var screen = new UserSettingGroupListViewModel(UserSettingsSetup.Configuration(), new EventAggregator(),
-                UserSettingsSetup.Groups(service), dialogs, null);
+            var screen = new UserSettingGroupListViewModel(setup.Configuration, new EventAggregator(), setup.GroupService(), dialogs, null);
             var created = new UserSettingGroup { Name = "New", ObjectState = ObjectState.New };
             var deleted = new UserSettingGroup { Id = 5, Name = "Phone", ObjectState = ObjectState.Deleted };
-            var changed = new UserSettingGroup { Id = 6, Name = "Mail", ObjectState = ObjectState.Modified };
+            // Not kept by the service: its update is refused.
+            var changed = new UserSettingGroup { Id = 16, Name = "Mail", ObjectState = ObjectState.Modified };
             screen.UserSettingGroups.Add(created);
             screen.UserSettingGroups.Add(deleted);
             screen.UserSettingGroups.Add(changed);
 
             Assert.False(await screen.SaveData());
 
-            Assert.Equal(new[] { 6, 9 }, screen.UserSettingGroups.Select(x => x.Id));
-            Assert.Equal(ObjectState.Unchanged, screen.UserSettingGroups.Single(x => x.Id == 9).ObjectState);
+            var stored = Assert.Single(setup.StandIn.Stored(UserSettingsSetup.Groups));
+            Assert.Equal("New", stored["name"].ToString());
+            int id = int.Parse(stored["id"].ToString());
+            Assert.Equal(new[] { 16, id }, screen.UserSettingGroups.Select(x => x.Id));
+            Assert.Equal(ObjectState.Unchanged, screen.UserSettingGroups.Single(x => x.Id == id).ObjectState);
             Assert.Equal(ObjectState.Modified, changed.ObjectState);
             var errors = Assert.IsType<Dictionary<string, List<ErrorDTO>>>(Assert.Single(dialogs.Shown));
-            Assert.Equal(15, Assert.Single(errors["Mail - 6"]).ErrorCode);
+            Assert.Single(errors["Mail - 16"]);
         }
 
         [Fact]
         public async Task Group_links_load_with_the_group_and_setting_names()
         {
-            var service = new UserSettingsServiceHandler(new Dictionary<string, string>
-            {
-                ["GET /v1/UserSettingGroupLinks"] = "{\"success\":true,\"data\":[{\"id\":1,\"groupId\":6,\"settingId\":1},{\"id\":2,\"groupId\":5,\"settingId\":7}]}",
-                ["GET /v1/UserSettingGroups"] = Groups,
-                ["GET /v1/UserSettings"] = Keys,
-            });
-            var screen = new UserSettingGroupLinkListViewModel(UserSettingsSetup.Configuration(), new EventAggregator(),
-                UserSettingsSetup.Links(service), new RecordingDialogHandler(), null, UserSettingsSetup.SettingKeys(service), UserSettingsSetup.Groups(service));
+            using var setup = new UserSettingsSetup();
+            setup.StandIn.Seed(UserSettingsSetup.Keys, new { id = 1, name = "Ring" }, new { id = 2, name = "Volume" });
+            setup.StandIn.Seed(UserSettingsSetup.Groups, new { id = 5, name = "Phone" }, new { id = 6, name = "Mail" });
+            setup.StandIn.Seed(UserSettingsSetup.Links, new { id = 1, groupId = 6, settingId = 1 }, new { id = 2, groupId = 5, settingId = 7 });
+            var screen = new UserSettingGroupLinkListViewModel(setup.Configuration, new EventAggregator(),
+                setup.LinkService(), new RecordingDialogHandler(), null, setup.SettingKeys(), setup.GroupService());
 
             await screen.LoadData();
 
@@ -127,7 +117,7 @@ namespace Enterprise.Tests.UserSettings
         public void The_module_registers_every_screen_with_what_it_needs()
         {
             var builder = new ContainerBuilder();
-            builder.RegisterInstance(UserSettingsSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(new ConfigurationBuilder().Build()).As<IConfiguration>();
             builder.RegisterInstance(new EventAggregator()).As<IEventAggregator>();
             builder.RegisterInstance(new WindowManager()).As<IWindowManager>();
             builder.RegisterInstance(new RecordingDialogHandler()).As<IDialogHandler>();

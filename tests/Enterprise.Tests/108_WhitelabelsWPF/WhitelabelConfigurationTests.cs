@@ -18,7 +18,7 @@ namespace Enterprise.Tests.Whitelabels
             var builder = new ContainerBuilder();
             new WhitelabelConfiguration().RegisterIoC(builder);
             // What the shell (066's IOC) registers for every module.
-            builder.Register(c => new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>()).Build()).As<IConfiguration>();
+            builder.Register(c => new ConfigurationBuilder().Build()).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>();
             builder.RegisterType<WindowManager>().As<IWindowManager>();
             builder.RegisterType<WLErrorRecorder>().As<IDialogHandler>();

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO;
-using Microsoft.Extensions.Configuration;
+using Enterprise.Tests.ServicesStandIn;
 using Telerik.Windows.Controls;
 using WhitelabelService.Contracts.DTOs;
 using WhitelabelsWPF.Configurations;
@@ -26,18 +26,20 @@ using WPFDialogs.Interfaces;
 namespace Enterprise.Tests.Whitelabels
 {
     /// <summary>
-    /// Stands in for the gateway: answers "METHOD /path" with the JSON body set for it (a
-    /// successful empty reply otherwise) and keeps the calls it saw.
+    /// Sends every request on to the stand-in and keeps the calls, except the calls told to fail:
+    /// those get the service's refusal (a failed ResponseDTO), which the stand-in does not give for them.
     /// </summary>
-    internal class WLGateway : HttpMessageHandler
+    internal class WLGateway : DelegatingHandler
     {
-        private readonly Dictionary<string, string> replies = new();
+        private readonly Dictionary<string, string> refusals = new();
+
+        public WLGateway() : base(new HttpClientHandler()) { }
 
         public List<string> Calls { get; } = new();
 
-        public WLGateway Reply(string call, string body)
+        public WLGateway Refuse(string call, string body)
         {
-            replies[call] = body;
+            refusals[call] = body;
             return this;
         }
 
@@ -46,8 +48,9 @@ namespace Enterprise.Tests.Whitelabels
             var call = request.Method + " " + request.RequestUri.AbsolutePath;
             lock (Calls)
                 Calls.Add(call);
-            var body = replies.TryGetValue(call, out var b) ? b : "{\"success\":true}";
-            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
+            return refusals.TryGetValue(call, out var body)
+                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(body, Encoding.UTF8, "application/json") })
+                : base.SendAsync(request, cancellationToken);
         }
     }
 
@@ -117,9 +120,17 @@ namespace Enterprise.Tests.Whitelabels
 
     internal static class WLSetup
     {
-        /// <summary>Operator 9 has website 3 ("shop") with two values.</summary>
-        public const string Configs = "{\"success\":true,\"data\":[{\"id\":3,\"wlOperatorId\":9,\"subdomain\":\"shop\"},{\"id\":4,\"wlOperatorId\":9,\"subdomain\":\"blog\"}]}";
-        public const string Values = "{\"success\":true,\"data\":[{\"id\":1,\"wlWebsiteConfigId\":3,\"name\":\"ButtonColor\",\"value\":\"0xFF000000\"},{\"id\":2,\"wlWebsiteConfigId\":3,\"name\":\"Title\",\"value\":\"Shop\"}]}";
+        public const string Values = "/office/Whitelabels/v1/WebsiteConfigValues";
+
+        /// <summary>Operator 1 (the settings' WLoperatorID) has website 3 ("shop") with two values; operator 5 is another.</summary>
+        public static StandIn Loaded()
+        {
+            var standIn = new StandIn();
+            standIn.Seed("/office/Whitelabels/v1/WebsiteConfigs", new { id = 3, wlOperatorId = 1, subdomain = "shop" }, new { id = 4, wlOperatorId = 1, subdomain = "blog" });
+            standIn.Seed(Values + "/1", new { id = 11, wlWebsiteConfigId = 3, name = "ButtonColor", value = "0xFF000000" }, new { id = 12, wlWebsiteConfigId = 3, name = "Title", value = "Shop" });
+            standIn.Seed("/office/Whitelabels/v1/WLOperators", new { id = 1, name = "Us" }, new { id = 5, name = "Them" });
+            return standIn;
+        }
 
         public static IMapper Mapper()
         {
@@ -128,14 +139,12 @@ namespace Enterprise.Tests.Whitelabels
             return configuration.CreateMapper();
         }
 
-        public static WLWebsiteConfigValueListViewModel List(WLGateway gateway, IDialogHandler dialogs, WLDialogs wlDialogs = null)
+        public static WLWebsiteConfigValueRepository Repository(StandIn standIn) => new WLWebsiteConfigValueRepository(new HttpClient(), standIn.Configuration);
+
+        public static WLWebsiteConfigValueListViewModel List(StandIn standIn, IDialogHandler dialogs, WLDialogs wlDialogs = null, WLGateway gateway = null)
         {
-            var http = new HttpClient(gateway);
-            var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["ipofficeGatewayUrl"] = "http://localhost:5000",
-                ["WLoperatorID"] = "9"
-            }).Build();
+            var http = new HttpClient(gateway ?? new WLGateway());
+            var configuration = standIn.Configuration;
             var screen = new WLWebsiteConfigValueListViewModel(configuration, new EventAggregator(),
                 new WLWebsiteConfigValueService(new WLWebsiteConfigValueRepository(http, configuration), Mapper()), dialogs,
                 new WLWebsiteConfigService(new WLWebsiteConfigRepository(http, configuration)),
@@ -143,10 +152,6 @@ namespace Enterprise.Tests.Whitelabels
             screen.HandleFiltering("WebsiteId", new List<string> { "3" });
             return screen;
         }
-
-        public static WLGateway Loaded() => new WLGateway()
-            .Reply("GET /Whitelabels/v1/WebsiteConfigs/9", Configs)
-            .Reply("GET /Whitelabels/v1/WebsiteConfigValues/9/3", Values);
 
         /// <summary>The screens' menu handlers are async void; this waits until their work shows.</summary>
         public static async Task Until(Func<bool> done)

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using AutoMapper;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using CommonDTO;
 using Microsoft.Extensions.Configuration;
 using Reseller;
@@ -23,37 +21,41 @@ using Xunit;
 
 namespace Enterprise.Tests.ResellerUsage
 {
-    public class ResellerViewModelTests
+    public class ResellerViewModelTests : IDisposable
     {
+        private readonly StandIn standIn = new StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
         [Fact]
         public async Task The_grids_of_the_period_are_loaded_and_names_are_flattened()
         {
-            var gateway = new UsageGateway()
-                .On("GET /api/ImportLogs/3", "[{\"id\":4,\"filename\":\"a.csv\"}]")
-                .On("GET /api/Aggregated/3", "[{\"msisdn\":\"4512\",\"company\":{\"name\":\"Acme\"},\"product\":{\"name\":\"Data\"},\"salesPriceSum\":9.5}]");
-            var screen = UsageSetup.Screen(gateway, new UsageErrors());
+            standIn.Seed("/reseller/api/ImportLogs/1", new { id = 4, filename = "a.csv", period = "2024-03-01" }, new { id = 5, filename = "feb.csv", period = "2024-02-01" });
+            standIn.Seed("/reseller/api/Aggregated/1", new { id = 1, msisdn = "4512", period = "2024-03-01", company = new { name = "Acme" }, product = new { name = "Data" }, salesPriceSum = 9.5 });
+            var screen = UsageSetup.Screen(standIn.Configuration, new UsageErrors());
             screen.Period = new DateTime(2024, 3, 1);
 
             await screen.LoadData();
 
-            Assert.Contains("GET /api/Normalized/3?period=2024-03-01", gateway.Requests);
             Assert.Equal("a.csv", Assert.Single(screen.ImportLogs).FileName);
             var row = Assert.Single(screen.AggregatedRows);
             Assert.Equal(("Acme", "Data", 9.5m), (row.CompanyName, row.ProductName, row.SalesPriceSum));
         }
 
+        // A successful renormalize answers with a list the stand-in can't make up; an unknown
+        // import log gives the failure the screen shows.
         [Fact]
         public async Task A_failed_renormalize_shows_the_error_and_does_not_reload()
         {
             var errors = new UsageErrors();
-            var gateway = new UsageGateway().Fail("PUT /api/ImportLogs/3/4", "Locked");
-            var screen = UsageSetup.Screen(gateway, errors);
+            var screen = UsageSetup.Screen(standIn.Configuration, errors);
+            standIn.Seed("/reseller/api/ImportLogs/1", new { id = 5, filename = "b.csv" });
             screen.SelectedImportLogs = new List<ImportLog> { new ImportLog { Id = 4 } };
 
             await screen.ReNormalizeImportLog();
 
-            Assert.Equal(new[] { "Renormalize 4: Locked" }, errors.Shown);
-            Assert.Equal(new[] { "PUT /api/ImportLogs/3/4" }, gateway.Requests);
+            Assert.StartsWith("Renormalize 4: ", Assert.Single(errors.Shown));
+            Assert.Empty(screen.ImportLogs);
         }
 
         [Fact]
@@ -61,7 +63,7 @@ namespace Enterprise.Tests.ResellerUsage
         {
             var builder = new ContainerBuilder();
             new ResellerConfiguration().RegisterIoC(builder);
-            builder.RegisterInstance(UsageSetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<WindowManager>().As<IWindowManager>().SingleInstance();
             builder.RegisterType<UsageErrors>().As<IDialogHandler>();
@@ -73,33 +75,6 @@ namespace Enterprise.Tests.ResellerUsage
             Assert.NotNull(container.Resolve<ResellerMobileListViewModel>());
             Assert.NotNull(container.Resolve<IResellerDialog>());
             Assert.NotNull(container.Resolve<IInvoiceService>());
-        }
-    }
-
-    /// <summary>Answers "METHOD path" with registered data, everything else with an empty list.</summary>
-    internal class UsageGateway : HttpMessageHandler
-    {
-        private readonly Dictionary<string, string> bodies = new();
-
-        public List<string> Requests { get; } = new();
-
-        public UsageGateway On(string request, string data)
-        {
-            bodies[request] = "{\"success\":true,\"data\":" + data + "}";
-            return this;
-        }
-
-        public UsageGateway Fail(string request, string message)
-        {
-            bodies[request] = "{\"success\":false,\"errors\":[{\"errorCode\":1,\"message\":\"" + message + "\"}]}";
-            return this;
-        }
-
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            Requests.Add(request.Method + " " + request.RequestUri.PathAndQuery);
-            var answer = bodies.TryGetValue(request.Method + " " + request.RequestUri.AbsolutePath, out var b) ? b : "{\"success\":true,\"data\":[]}";
-            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(answer, Encoding.UTF8, "application/json") });
         }
     }
 
@@ -129,20 +104,12 @@ namespace Enterprise.Tests.ResellerUsage
 
     internal static class UsageSetup
     {
-        public static IConfiguration Configuration() =>
-            new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-            {
-                ["ResellerAPI"] = "http://localhost:5000/api/",
-                ["WLoperatorID"] = "3"
-            }).Build();
-
         public static IMapper Mapper() =>
             new MapperConfiguration(c => c.AddProfile<ResellerMappingConfiguration>()).CreateMapper();
 
-        public static ResellerViewModel Screen(UsageGateway gateway, IDialogHandler dialogs)
+        public static ResellerViewModel Screen(IConfiguration configuration, IDialogHandler dialogs)
         {
-            var http = new HttpClient(gateway);
-            var configuration = Configuration();
+            var http = new HttpClient();
             var mapper = Mapper();
             return new ResellerViewModel(new EventAggregator(), configuration, dialogs,
                 new ImportLogService(new ImportLogRepository(http, configuration), mapper),

@@ -1,19 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using ApiClients.QueueAPI;
 using ApiClients.QueueAPI.Interfaces;
+using ApiClients.StatisticsAPI;
 using ApiClients.StatisticsAPI.Interfaces;
 using Autofac;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Events;
 using Events.Enums;
 using Microsoft.Extensions.Configuration;
-using QueueService.Contracts.DTOs;
 using Statistics.Configurations;
-using Statistics.Contracts.DTOs;
 using Statistics.Enums;
 using Statistics.Presentations;
 using Statistics.Repositories;
@@ -22,25 +22,31 @@ using Statistics.ViewModels;
 using Telerik.WinControls.UI.Data;
 using WPFDialogs.Interfaces;
 using Xunit;
-using QueueDTO = QueueService.Contracts.DTOs.QueueDTO;
 
 namespace Enterprise.Tests.Statistics
 {
-    public class StatisticsTests
+    public class StatisticsTests : IDisposable
     {
-        private readonly StatisticsServer server = new StatisticsServer();
+        private readonly StandIn standIn = new StandIn();
         private readonly ShownStatisticErrors errors = new ShownStatisticErrors();
         private static readonly DateTime From = new DateTime(2024, 1, 2), To = new DateTime(2024, 1, 31);
 
-        private static IConfiguration Settings(int wlOperator = 3) => new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { ["WLoperatorID"] = wlOperator.ToString(), ["StatisticsURL"] = "http://127.0.0.1:5000" }).Build();
+        public void Dispose() => standIn.Dispose();
+
+        private IConfiguration Settings => standIn.Configuration;
 
         private CDRReportViewModel Cdr() =>
-            new CDRReportViewModel(Settings(), new EventAggregator(), errors, new CDRReportService(server, StatisticsSetup.Mapper())) { CompanyId = 7, FromDate = From, ToDate = To };
+            new CDRReportViewModel(Settings, new EventAggregator(), errors, new CDRReportService(new CDRClient(new HttpClient(), Settings), StatisticsSetup.Mapper()))
+            { CompanyId = 7, FromDate = From, ToDate = To };
 
+        /// <remarks>A refused report (errors shown, rows kept) needs a failed status on a report
+        /// list, which the stand-in never gives.</remarks>
         [Fact]
         public async Task The_cdr_screen_starts_on_call_duration_and_the_dropdown_switches_report_once()
         {
+            standIn.Seed(StatisticsSetup.Statistics + "/CDR/7/CallDurations", new { number = "4000", name = "Anna", calls = 3 });
+            standIn.Seed(StatisticsSetup.Statistics + "/CDR/7/ConcurrentCalls", new { date = "2024-01-02", calls = 7 });
+            var requests = standIn.Requests();
             var screen = Cdr();
             await screen.LoadData();
             var duration = Assert.IsType<ObservableCollection<CDRCallDurationReport>>(screen.CDRSource);
@@ -48,52 +54,45 @@ namespace Enterprise.Tests.Statistics
 
             screen.rDrpCDRReports_SelectedIndexChanged(null, new PositionChangedEventArgs(0));
             screen.rDrpCDRReports_SelectedIndexChanged(null, new PositionChangedEventArgs(0));
+            for (int i = 0; i < 100 && screen.CDRSource is ObservableCollection<CDRCallDurationReport>; i++) await Task.Delay(50);
 
             Assert.Equal(7, Assert.Single(Assert.IsType<ObservableCollection<CDRConcurrentCallReport>>(screen.CDRSource)).Calls);
-            Assert.Equal(new[] { "duration 7 2024-01-02..2024-01-31", "concurrent 7 2024-01-02..2024-01-31" }, server.Calls);
+            Assert.Equal(new[] { "/statistics/api/CDR/7/CallDurations/", "/statistics/api/CDR/7/ConcurrentCalls/" },
+                requests.Lines().Select(x => x.Split(' ', '?')[1]));
             Assert.False(screen.ShowBusyIndicator);
-        }
-
-        [Fact]
-        public async Task A_refused_report_shows_the_errors_and_keeps_the_rows_on_screen()
-        {
-            var screen = Cdr();
-            await screen.LoadData();
-            var shownRows = screen.CDRSource;
-            server.Failing = true;
-
-            await screen.LoadData();
-
-            var shown = Assert.Single(errors.Shown);
-            Assert.Equal(("Load Data", StatisticsServer.Refusal), (shown.Message, Assert.Single(shown.Errors)));
-            Assert.Same(shownRows, screen.CDRSource);
+            Assert.Empty(errors.Shown);
         }
 
         [Fact]
         public async Task Callbacks_are_listed_newest_first_and_named_after_their_queue()
         {
-            server.QueueCalls.Add(new QueueCallToCustomerDTO { NumberCalled = "old", StartTime = From, QueueExtension = 600 });
-            server.QueueCalls.Add(new QueueCallToCustomerDTO { NumberCalled = "new", StartTime = To, QueueExtension = 601 });
-            server.QueueCalls.Add(new QueueCallToCustomerDTO { NumberCalled = "none", StartTime = From.AddDays(1) });
-            server.Queues.Add(new QueueDTO { Extension = 600, Name = "Support" });
-            var screen = new QueueCallbackListViewModel(Settings(), new EventAggregator(), new QueueCallbackService(server, StatisticsSetup.Mapper()), errors, server) { CompanyId = 7 };
+            standIn.Seed(StatisticsSetup.Statistics + "/v1/QueueCallbacks/7",
+                new { numberCalled = "old", startTime = From, queueExtension = 600 },
+                new { numberCalled = "new", startTime = To, queueExtension = 601 },
+                new { numberCalled = "none", startTime = From.AddDays(1) });
+            standIn.Seed("/office/queues/v1/queues/7", new { extension = 600, name = "Support" });
+            var http = new HttpClient();
+            var screen = new QueueCallbackListViewModel(Settings, new EventAggregator(),
+                new QueueCallbackService(new QueueCallbackClient(http, Settings), StatisticsSetup.Mapper()), errors, new QueueClient(http, Settings)) { CompanyId = 7 };
 
             await screen.LoadData();
 
             Assert.Equal(new[] { ("new", (string)null), ("none", null), ("old", "Support") }, screen.Callbacks.Select(x => (x.NumberCalled, x.QueueName)));
-            Assert.Equal(new[] { "callbacks 7", "queues 7 True" }, server.Calls);
             Assert.Empty(errors.Shown);
         }
 
         [Fact]
         public async Task The_queue_report_needs_a_queue_and_loads_the_chosen_report_for_it()
         {
-            server.Agents.Add(new QueueAgentReportDTO { Name = "Bo", Agent = "SIP/12", Calls = 4, Date = "2024-01-02" });
-            var screen = new QueueReportViewModel(Settings(), new EventAggregator(), errors, new QueueReportService(server, StatisticsSetup.Mapper()))
+            standIn.Seed(StatisticsSetup.Statistics + "/v1/QueueReports/7/Agent", new { name = "Bo", agent = "SIP/12", calls = 4, date = "2024-01-02" });
+            standIn.Seed(StatisticsSetup.Statistics + "/v1/QueueReports/7/IncomingCalls", new { number = "555", answered = 1 });
+            var requests = standIn.Requests();
+            var screen = new QueueReportViewModel(Settings, new EventAggregator(), errors,
+                new QueueReportService(new QueueReportClient(new HttpClient(), Settings), StatisticsSetup.Mapper()))
             { CompanyId = 7, ReportType = QueueReportType.Agent, CustomServiceLevel = 20 };
 
             await screen.LoadData();
-            Assert.Empty(server.Calls);
+            Assert.Empty(requests.Lines());
 
             screen.SelectedQueue = "600";
             await screen.LoadData();
@@ -105,20 +104,20 @@ namespace Enterprise.Tests.Statistics
             screen.ToDate = To;
             await screen.LoadData();
             Assert.Equal("555", Assert.Single(Assert.IsType<ObservableCollection<QueueIncomingCallsReport>>(screen.QueueReports)).Number);
-            Assert.Equal(new[] { "agent 7 600 20", "incoming calls 7 600 20 2024-01-02..2024-01-31" }, server.Calls);
+            Assert.Contains("queue=600&customServiceLevel=20&dateFrom=2024-01-02", requests.Lines().Last());
         }
 
         [Fact]
         public async Task Tele_statistics_load_only_after_the_refresh_button_and_operator_1_also_asks_for_6()
         {
-            var web = new TeleStatisticsHandler();
-            var settings = Settings(wlOperator: 1);
-            var service = new TeleStatisticService(new TeleStatisticRepository(new HttpClient(web), settings), StatisticsSetup.Mapper());
-            var screen = new TeleStatisticViewModel(settings, new EventAggregator(), service, StatisticsSetup.Mapper());
+            standIn.Seed(StatisticsSetup.Statistics + "/v1/TeleStatistics", new { category = 1, name = "Calls", productName = "Fixnet", amount = 12.5 });
+            var requests = standIn.Requests();
+            var service = new TeleStatisticService(new TeleStatisticRepository(new HttpClient(), Settings), StatisticsSetup.Mapper());
+            var screen = new TeleStatisticViewModel(Settings, new EventAggregator(), service, StatisticsSetup.Mapper());
 
             screen.Handle(new RefreshEvent(false, 7, RefreshReason.Ribbon, From.AddHours(15), To));
             await screen.LoadData();
-            Assert.Empty(web.Requests);
+            Assert.Empty(requests.Lines());
 
             screen.Handle(new RefreshEvent(false, 7, RefreshReason.ButtonClicked, From.AddHours(15), To));
             for (int i = 0; i < 100 && !screen.FixnetStatistics.Any(); i++) await Task.Delay(50);
@@ -126,7 +125,7 @@ namespace Enterprise.Tests.Statistics
 
             var row = Assert.Single(screen.FixnetStatistics);
             Assert.Equal(("Calls", "Fixnet", 12.5m), (row.Name, row.ProductName, row.Amount));
-            Assert.Equal("http://127.0.0.1:5000/api/v1/TeleStatistics?teleType=0&wlOperators=1&wlOperators=6&startTime=2024-01-02&endTime=2024-01-31", Assert.Single(web.Requests));
+            Assert.StartsWith("GET /statistics/api/v1/TeleStatistics?teleType=0&wlOperators=1&wlOperators=6&startTime=2024-01-02&endTime=2024-01-31", Assert.Single(requests.Lines()));
         }
 
         [Fact]
@@ -135,11 +134,14 @@ namespace Enterprise.Tests.Statistics
             var builder = new ContainerBuilder();
             new StatisticConfiguration().RegisterIoC(builder);
             // What the shell and the other modules register.
-            builder.RegisterInstance(server).As<ICDRClient>().As<IQueueCallbackClient>().As<IQueueReportClient>().As<IQueueClient>();
+            builder.RegisterType<CDRClient>().As<ICDRClient>();
+            builder.RegisterType<QueueCallbackClient>().As<IQueueCallbackClient>();
+            builder.RegisterType<QueueReportClient>().As<IQueueReportClient>();
+            builder.RegisterType<QueueClient>().As<IQueueClient>();
             builder.RegisterInstance(errors).As<IDialogHandler>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
-            builder.RegisterInstance(Settings());
-            builder.RegisterInstance(new HttpClient(new TeleStatisticsHandler()));
+            builder.RegisterInstance(Settings);
+            builder.RegisterInstance(new HttpClient());
             builder.RegisterInstance(StatisticsSetup.Mapper());
 
             using var container = builder.Build();

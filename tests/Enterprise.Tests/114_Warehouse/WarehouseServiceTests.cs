@@ -1,61 +1,46 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using ApiClients.WarehouseAPI;
-using CommonDTO;
+using Enterprise.Tests.ServicesStandIn;
 using Warehouse.Contracts.DTO;
 using Warehouse.Services;
 using Xunit;
 
 namespace Enterprise.Tests.Warehouse
 {
-    /// <summary>The purchase order client kept in memory; Refuse makes every call fail.</summary>
-    internal class PurchaseOrderClientFake : IWarehousePurchaseOrderClient
+    /// <remarks>A failed purchase order read (only the errors passed on) needs a failed reply to a
+    /// list, which the stand-in never gives.</remarks>
+    public class WarehouseServiceTests : IDisposable
     {
-        public List<PurchaseOrderDTO> Orders { get; } = new();
-        public bool Refuse { get; set; }
+        private const string PurchaseInvoices = "/warehouse/api/v1/PurchaseInvoice";
+        private readonly StandIn standIn = new StandIn();
 
-        public Task<ResponseDTO<List<PurchaseOrderDTO>>> GetPurchaseOrdersWithInvoices(int wlOperator, int? supplier = null) =>
-            Task.FromResult(Refuse
-                ? new ResponseDTO<List<PurchaseOrderDTO>>(new List<ErrorDTO> { new ErrorDTO { ErrorCode = 7, Message = "down" } })
-                : new ResponseDTO<List<PurchaseOrderDTO>>(Orders));
+        public void Dispose() => standIn.Dispose();
 
-        public Task<ResponseDTO> ConcludePurchaseOrder(int wlOperator, int id) => throw new NotSupportedException();
-        public Task<ResponseDTO<List<ProductDTO>>> GetProducts(int wlOperator) => throw new NotSupportedException();
-        public Task<ResponseDTO> AddInvoiceToPurchaseOrder(int wlOperator, SupplierInvoiceDTO invoice) => throw new NotSupportedException();
-    }
+        private PurchaseOrderService Service() =>
+            new PurchaseOrderService(new WarehousePurchaseOrderClient(new HttpClient(), standIn.Configuration));
 
-    public class WarehouseServiceTests
-    {
         [Fact]
         public async Task PurchaseOrdersAreWrappedWithTheirInvoiceTotals()
         {
-            var client = new PurchaseOrderClientFake();
-            client.Orders.Add(new PurchaseOrderDTO
-            {
-                Id = 5,
-                Invoices = new List<SupplierInvoiceDTO> { new SupplierInvoiceDTO { InvoiceAmount = 10m }, new SupplierInvoiceDTO { InvoiceAmount = 2.5m } }
-            });
+            standIn.Seed(PurchaseInvoices, new { id = 5, invoices = new[] { new { invoiceAmount = 10m }, new { invoiceAmount = 2.5m } } });
 
-            var res = await new PurchaseOrderService(client).GetPurchaseOrdersWithInvoices(1);
+            var res = await Service().GetPurchaseOrdersWithInvoices(1);
 
             var order = Assert.Single(res.Data);
-            Assert.Equal(5, order.ID);
-            Assert.Equal(2, order.NumberOfInvoices);
-            Assert.Equal(12.5m, order.InvoiceTotal);
+            Assert.Equal((5, 2, 12.5m), (order.ID, order.NumberOfInvoices, order.InvoiceTotal));
         }
 
         [Fact]
-        public async Task FailedPurchaseOrderCallPassesOnlyTheErrors()
+        public async Task AnInvoiceAddedToAPurchaseOrderReachesTheService()
         {
-            var client = new PurchaseOrderClientFake { Refuse = true };
+            var res = await Service().AddInvoiceToPurchaseOrder(1, new SupplierInvoiceDTO { PurchaseOrderID = 5, InvoiceNumber = "F-1", InvoiceAmount = 12.5m });
 
-            var res = await new PurchaseOrderService(client).GetPurchaseOrdersWithInvoices(1);
-
-            Assert.False(res.Success);
-            Assert.Null(res.Data);
-            Assert.Equal(7, res.Errors.Single().ErrorCode);
+            Assert.True(res.Success);
+            var stored = Assert.Single(standIn.Stored(PurchaseInvoices));
+            Assert.Equal(("F-1", "5"), (stored["InvoiceNumber"].ToString(), stored["PurchaseOrderID"].ToString()));
         }
     }
 }

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Telerik.Windows.Controls;
 using Translations;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace CustomerContracts.ViewModels.Dialogs
 {

@@ -2,8 +2,6 @@ using System;
 using Telerik.Windows.Controls;
 using System.Windows;
 using Caliburn.Micro;
-using CustomerContracts.ViewModels.Controls;
-using WPFDialogs.Extensions;
 using WPFDialogs.DialogResults;
 using WPFDialogs;
 namespace CustomerContracts.ViewModels.Dialogs;

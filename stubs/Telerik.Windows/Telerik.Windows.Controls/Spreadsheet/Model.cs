@@ -88,7 +88,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
     public interface ICellValue
     {
-        object RawValue { get; }
+        string RawValue { get; }
     }
 
     internal class TextCellValue : ICellValue
@@ -98,7 +98,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
             RawValue = text;
         }
 
-        public object RawValue { get; }
+        public string RawValue { get; }
     }
 
     public class RangePropertyValue<T>
@@ -330,6 +330,17 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         public void Merge()
         {
             sheet.MergedRanges.Add(range);
+        }
+
+        /// <summary>
+        /// Merges each row of the range on its own.
+        /// </summary>
+        public void MergeAcross()
+        {
+            for (int r = range.FromIndex.RowIndex; r <= range.ToIndex.RowIndex; r++)
+            {
+                sheet.MergedRanges.Add(new CellRange(r, range.FromIndex.ColumnIndex, r, range.ToIndex.ColumnIndex));
+            }
         }
 
         public WorksheetFragment Copy()

@@ -1,0 +1,442 @@
+// Stand-in for the company's WCF order/data service: the database it queries is replaced by the
+// tables saved through this stand-in, kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace OrderService
+{
+    /// <summary>
+    /// Keeps the rows saved through the service, one DataTable per table name (case-insensitive),
+    /// and answers the screens' SQL from them: the table after FROM, the WHERE's "column =
+    /// @param" and "column = literal" conditions as filters, the select list as columns.
+    /// INSERT, UPDATE and DELETE given to ExecuteNonQuery change the rows the same way.
+    /// </summary>
+    public class TableStore
+    {
+        private readonly Dictionary<string, DataTable> _tables = new Dictionary<string, DataTable>(StringComparer.OrdinalIgnoreCase);
+        private readonly object _lock = new object();
+
+        private static readonly Regex FromTable = new Regex(@"\bFROM\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?", RegexOptions.IgnoreCase);
+        private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?\d+\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
+        private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex UpdateSet = new Regex(@"^\s*UPDATE\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s+SET\s+(?<set>.*?)(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex DeleteFrom = new Regex(@"^\s*DELETE\s+(?:FROM\s+)?((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>
+        /// The service's calls give parameters either as all names then all values
+        /// ("@a", "@b", 1, 2) or as pairs ("@a", 1, "@b", 2).
+        /// </summary>
+        public static Dictionary<string, object> ReadParameters(object[] parameters)
+        {
+            var result = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            if (parameters == null || parameters.Length == 0 || parameters.Length % 2 != 0)
+            {
+                return result;
+            }
+            var half = parameters.Length / 2;
+            if (parameters.Take(half).All(IsName))
+            {
+                for (int i = 0; i < half; i++)
+                {
+                    result[(string)parameters[i]] = parameters[half + i];
+                }
+            }
+            else
+            {
+                for (int i = 0; i < parameters.Length; i += 2)
+                {
+                    if (IsName(parameters[i]))
+                    {
+                        result[(string)parameters[i]] = parameters[i + 1];
+                    }
+                }
+            }
+            return result;
+        }
+
+        private static bool IsName(object o) => o is string s && s.StartsWith("@");
+
+        /// <summary>
+        /// Answers a SELECT (or an EXEC, which names no table and so gives an empty table).
+        /// </summary>
+        public DataTable Query(string sql, object[] parameters, string resultName = null)
+        {
+            var values = ReadParameters(parameters);
+            var from = FromTable.Match(sql ?? string.Empty);
+            var tableName = from.Success ? from.Groups["t"].Value : "Table";
+            lock (_lock)
+            {
+                _tables.TryGetValue(tableName, out var stored);
+                var source = stored ?? new DataTable(tableName);
+                var where = WherePart(sql ?? string.Empty);
+                var filters = Conditions(where, values);
+                var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
+
+                var columns = SelectedColumns(sql ?? string.Empty);
+                DataTable result;
+                if (columns == null)
+                {
+                    result = source.Clone();
+                    foreach (var r in rows) result.ImportRow(r);
+                }
+                else
+                {
+                    result = new DataTable(tableName);
+                    foreach (var (name, alias) in columns)
+                    {
+                        var type = source.Columns.Contains(name) ? source.Columns[name].DataType : typeof(string);
+                        if (!result.Columns.Contains(alias)) result.Columns.Add(alias, type);
+                    }
+                    foreach (var r in rows)
+                    {
+                        var row = result.NewRow();
+                        foreach (var (name, alias) in columns)
+                        {
+                            if (source.Columns.Contains(name)) row[alias] = r[name];
+                        }
+                        result.Rows.Add(row);
+                    }
+                }
+                result.TableName = resultName ?? tableName;
+                result.AcceptChanges();
+                return result;
+            }
+        }
+
+        /// <summary>The first column of the first row; COUNT(...) gives the number of rows.</summary>
+        public object Scalar(string sql, object[] parameters)
+        {
+            var dt = Query(sql, parameters);
+            if (Regex.IsMatch(sql ?? string.Empty, @"^\s*SELECT\s+COUNT\s*\(", RegexOptions.IgnoreCase))
+            {
+                return dt.Rows.Count;
+            }
+            return dt.Rows.Count > 0 && dt.Columns.Count > 0 ? dt.Rows[0][0] : null;
+        }
+
+        /// <summary>Runs INSERT, UPDATE or DELETE; returns the rows affected.</summary>
+        public int Execute(string sql, object[] parameters)
+        {
+            var values = ReadParameters(parameters);
+            lock (_lock)
+            {
+                var m = InsertInto.Match(sql ?? string.Empty);
+                if (m.Success)
+                {
+                    var cols = m.Groups["cols"].Value.Split(',').Select(c => c.Trim().Trim('[', ']')).ToArray();
+                    var vals = SplitValues(m.Groups["vals"].Value);
+                    var row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                    for (int i = 0; i < cols.Length && i < vals.Count; i++)
+                    {
+                        row[cols[i]] = Value(vals[i], values);
+                    }
+                    AddRow(m.Groups["t"].Value, row);
+                    return 1;
+                }
+                m = UpdateSet.Match(sql ?? string.Empty);
+                if (m.Success)
+                {
+                    if (!_tables.TryGetValue(m.Groups["t"].Value, out var table)) return 0;
+                    var filters = Conditions(m.Groups["where"].Value, values);
+                    var sets = SplitValues(m.Groups["set"].Value).Select(s => s.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
+                        .Select(p => (Column: p[0].Trim().Trim('[', ']'), Value: Value(p[1].Trim(), values))).ToList();
+                    var count = 0;
+                    foreach (DataRow r in table.Rows)
+                    {
+                        if (!Matches(r, filters)) continue;
+                        foreach (var (column, value) in sets)
+                        {
+                            EnsureColumn(table, column, value);
+                            r[column] = value ?? DBNull.Value;
+                        }
+                        count++;
+                    }
+                    table.AcceptChanges();
+                    return count;
+                }
+                m = DeleteFrom.Match(sql ?? string.Empty);
+                if (m.Success)
+                {
+                    if (!_tables.TryGetValue(m.Groups["t"].Value, out var table)) return 0;
+                    var filters = Conditions(m.Groups["where"].Value, values);
+                    var doomed = table.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
+                    foreach (var r in doomed) table.Rows.Remove(r);
+                    return doomed.Count;
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// Saves a table as the order service's saves do: added rows are inserted (an empty ID
+        /// column gets the next number), modified and unchanged rows replace the stored row with
+        /// the same ID (or are inserted), deleted rows are removed. Returns the saved rows.
+        /// </summary>
+        public DataTable Save(DataTable dt)
+        {
+            lock (_lock)
+            {
+                var table = GetOrCreate(dt.TableName, dt);
+                var key = KeyColumn(dt);
+                var result = dt.Clone();
+                foreach (DataRow r in dt.Rows)
+                {
+                    if (r.RowState == DataRowState.Deleted)
+                    {
+                        if (key != null) RemoveById(table, key, r[key, DataRowVersion.Original]);
+                        continue;
+                    }
+                    var existing = key != null && r.RowState != DataRowState.Added && !r.IsNull(key) ? FindById(table, key, r[key]) : null;
+                    if (existing == null)
+                    {
+                        existing = table.NewRow();
+                        table.Rows.Add(existing);
+                    }
+                    foreach (DataColumn c in dt.Columns)
+                    {
+                        EnsureColumn(table, c.ColumnName, null, c.DataType);
+                        existing[c.ColumnName] = r[c];
+                    }
+                    if (key != null && (existing.IsNull(key) || IsZero(existing[key])))
+                    {
+                        existing[key] = Convert.ChangeType(NextId(table, key), table.Columns[key].DataType, CultureInfo.InvariantCulture);
+                    }
+                    result.ImportRow(existing);
+                }
+                table.AcceptChanges();
+                foreach (DataRow r in result.Rows)
+                {
+                    // ImportRow keeps the stored row's state; the answer carries saved rows.
+                    if (r.RowState == DataRowState.Added) r.AcceptChanges();
+                }
+                result.AcceptChanges();
+                return result;
+            }
+        }
+
+        /// <summary>Adds one row given as column values, numbering its ID column when absent.</summary>
+        public DataRow AddRow(string tableName, IDictionary<string, object> values)
+        {
+            lock (_lock)
+            {
+                var table = GetOrCreate(tableName, null);
+                foreach (var kv in values) EnsureColumn(table, kv.Key, kv.Value);
+                var row = table.NewRow();
+                foreach (var kv in values) row[kv.Key] = kv.Value ?? DBNull.Value;
+                var key = KeyColumn(table);
+                if (key == null)
+                {
+                    table.Columns.Add("ID", typeof(int));
+                    key = "ID";
+                }
+                if (row.IsNull(key) || IsZero(row[key]))
+                {
+                    row[key] = Convert.ChangeType(NextId(table, key), table.Columns[key].DataType, CultureInfo.InvariantCulture);
+                }
+                table.Rows.Add(row);
+                table.AcceptChanges();
+                return row;
+            }
+        }
+
+        /// <summary>Copies of the stored tables, optionally only those named.</summary>
+        public DataSet Snapshot(IEnumerable<string> names = null)
+        {
+            lock (_lock)
+            {
+                var ds = new DataSet("Data");
+                foreach (var t in _tables.Values)
+                {
+                    if (names == null || names.Contains(t.TableName, StringComparer.OrdinalIgnoreCase)) ds.Tables.Add(t.Copy());
+                }
+                return ds;
+            }
+        }
+
+        public DataTable Schema(string tableName)
+        {
+            lock (_lock)
+            {
+                return _tables.TryGetValue(tableName ?? string.Empty, out var t) ? t.Clone() : null;
+            }
+        }
+
+        public static string KeyColumn(DataTable table)
+        {
+            foreach (DataColumn c in table.PrimaryKey) return c.ColumnName;
+            return table.Columns.Contains("ID") ? table.Columns["ID"].ColumnName : null;
+        }
+
+        private DataTable GetOrCreate(string tableName, DataTable shape)
+        {
+            if (string.IsNullOrEmpty(tableName))
+            {
+                throw new ArgumentException("A saved table needs a table name.");
+            }
+            if (!_tables.TryGetValue(tableName, out var table))
+            {
+                table = shape != null ? shape.Clone() : new DataTable(tableName);
+                table.TableName = tableName;
+                table.PrimaryKey = new DataColumn[0];
+                foreach (DataColumn c in table.Columns)
+                {
+                    c.AutoIncrement = false;
+                    c.ReadOnly = false;
+                    c.AllowDBNull = true;
+                }
+                table.Constraints.Clear();
+                _tables.Add(tableName, table);
+            }
+            return table;
+        }
+
+        private static void EnsureColumn(DataTable table, string column, object value, Type type = null)
+        {
+            if (!table.Columns.Contains(column))
+            {
+                table.Columns.Add(column, type ?? (value == null || value is DBNull ? typeof(string) : value.GetType()));
+            }
+        }
+
+        private static bool IsZero(object o)
+        {
+            try { return Convert.ToDecimal(o, CultureInfo.InvariantCulture) <= 0; } catch { return false; }
+        }
+
+        private static long NextId(DataTable table, string key)
+        {
+            long max = 0;
+            foreach (DataRow r in table.Rows)
+            {
+                if (r.RowState == DataRowState.Deleted || r.IsNull(key)) continue;
+                try { max = Math.Max(max, Convert.ToInt64(r[key], CultureInfo.InvariantCulture)); } catch { }
+            }
+            return max + 1;
+        }
+
+        private static DataRow FindById(DataTable table, string key, object id)
+        {
+            return table.Rows.Cast<DataRow>().FirstOrDefault(r => r.RowState != DataRowState.Deleted && Same(r[key], id));
+        }
+
+        private static void RemoveById(DataTable table, string key, object id)
+        {
+            var row = FindById(table, key, id);
+            if (row != null) table.Rows.Remove(row);
+        }
+
+        private static string WherePart(string sql)
+        {
+            var m = Regex.Match(sql, @"\bWHERE\b(?<w>.*?)(?:\bGROUP\s+BY\b|\bORDER\s+BY\b|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            return m.Success ? m.Groups["w"].Value : string.Empty;
+        }
+
+        /// <summary>The "column = value" conditions of a WHERE part, with parameters resolved.</summary>
+        private static List<(string Column, object Value)> Conditions(string where, Dictionary<string, object> values)
+        {
+            var list = new List<(string, object)>();
+            foreach (Match c in WhereCondition.Matches(where ?? string.Empty))
+            {
+                object value;
+                if (c.Groups["p"].Success)
+                {
+                    if (!values.TryGetValue(c.Groups["p"].Value, out value)) continue;
+                }
+                else if (c.Groups["n"].Success) value = c.Groups["n"].Value;
+                else value = c.Groups["s"].Value.Replace("''", "'");
+                list.Add((c.Groups["c"].Value, value));
+            }
+            return list;
+        }
+
+        private static bool Matches(DataRow row, List<(string Column, object Value)> filters)
+        {
+            foreach (var (column, value) in filters)
+            {
+                // A condition on a column the saved rows do not have (a joined table's) filters nothing.
+                if (!row.Table.Columns.Contains(column)) continue;
+                if (!Same(row[column], value)) return false;
+            }
+            return true;
+        }
+
+        private static bool Same(object a, object b)
+        {
+            if ((a == null || a is DBNull) && (b == null || b is DBNull)) return true;
+            if (a == null || a is DBNull || b == null || b is DBNull) return false;
+            return string.Equals(Text(a), Text(b), StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static string Text(object o)
+        {
+            if (o is bool b) return b ? "1" : "0";
+            if (o is IFormattable f && !(o is DateTime)) return f.ToString(null, CultureInfo.InvariantCulture);
+            if (o is DateTime d) return d.ToString("o", CultureInfo.InvariantCulture);
+            return o.ToString();
+        }
+
+        /// <summary>
+        /// The select list as (source column, result name); null for "*" or a list this reading
+        /// cannot follow (then all columns are given).
+        /// </summary>
+        private static List<(string, string)> SelectedColumns(string sql)
+        {
+            var m = SelectList.Match(sql);
+            if (!m.Success) return null;
+            var list = new List<(string, string)>();
+            foreach (var part in SplitValues(m.Groups["cols"].Value))
+            {
+                var p = part.Trim();
+                if (p == "*" || p.EndsWith(".*")) return null;
+                var alias = Regex.Match(p, @"^(?<e>.+?)\s+(?:AS\s+)?\[?(?<a>\w+)\]?$", RegexOptions.IgnoreCase);
+                var expression = alias.Success ? alias.Groups["e"].Value : p;
+                var column = Regex.Match(expression, @"^(?:\w+\.)?\[?(?<c>\w+)\]?$");
+                var func = Regex.Match(expression, @"^\w+\s*\(\s*(?:\w+\.)?\[?(?<c>\w+)\]?\s*[,)]");
+                var source = column.Success ? column.Groups["c"].Value : func.Success ? func.Groups["c"].Value : null;
+                var name = alias.Success ? alias.Groups["a"].Value : source;
+                if (name == null) return null;
+                list.Add((source ?? name, name));
+            }
+            return list;
+        }
+
+        /// <summary>Splits on commas outside brackets and quotes.</summary>
+        private static List<string> SplitValues(string s)
+        {
+            var parts = new List<string>();
+            int depth = 0, start = 0;
+            bool quoted = false;
+            for (int i = 0; i < s.Length; i++)
+            {
+                var ch = s[i];
+                if (ch == '\'') quoted = !quoted;
+                else if (!quoted && ch == '(') depth++;
+                else if (!quoted && ch == ')') depth--;
+                else if (!quoted && depth == 0 && ch == ',')
+                {
+                    parts.Add(s.Substring(start, i - start).Trim());
+                    start = i + 1;
+                }
+            }
+            parts.Add(s.Substring(start).Trim());
+            return parts;
+        }
+
+        private static object Value(string expression, Dictionary<string, object> values)
+        {
+            var e = expression.Trim();
+            if (e.StartsWith("@")) return values.TryGetValue(e, out var v) ? v : null;
+            if (e.StartsWith("'") && e.EndsWith("'") && e.Length >= 2) return e.Substring(1, e.Length - 2).Replace("''", "'");
+            if (string.Equals(e, "NULL", StringComparison.OrdinalIgnoreCase)) return null;
+            if (long.TryParse(e, NumberStyles.Integer, CultureInfo.InvariantCulture, out var l)) return l;
+            if (decimal.TryParse(e, NumberStyles.Number, CultureInfo.InvariantCulture, out var d)) return d;
+            if (string.Equals(e, "GETDATE()", StringComparison.OrdinalIgnoreCase)) return DateTime.Now;
+            return e;
+        }
+    }
+}

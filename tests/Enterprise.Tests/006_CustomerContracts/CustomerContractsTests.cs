@@ -1,0 +1,105 @@
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using CustomerContracts.Model;
+using CustomerContracts.Services;
+using Enterprise.Tests.ServicesStandIn;
+using WpfControls.Layout;
+using Xunit;
+
+namespace Enterprise.Tests.CustomerContractsPart
+{
+    public class CustomerContractsTests
+    {
+        [Fact]
+        public async Task The_financing_partner_list_shows_the_stored_partners()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contracts/api/FinancingPartners/1", new { id = 7, wlOperatorId = 1, name = "Nordbank" });
+            var screen = ContractsSetup.FinancingPartners(standIn, new ErrorRecorder());
+
+            await screen.LoadData();
+
+            var partner = Assert.Single(screen.FinancingPartners);
+            Assert.Equal(7, partner.Id);
+            Assert.Equal("Nordbank", partner.Name);
+            Assert.Equal(ObjectState.Unchanged, partner.ObjectState);
+        }
+
+        [Fact]
+        public async Task An_edited_partner_is_marked_modified_and_saved_to_the_service()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contracts/api/FinancingPartners/1", new { id = 7, wlOperatorId = 1, name = "Nordbank" });
+            var screen = ContractsSetup.FinancingPartners(standIn, new ErrorRecorder());
+            await screen.LoadData();
+
+            screen.FinancingPartners[0].Name = "Nordbank Leasing";
+            Assert.Equal(ObjectState.Modified, screen.FinancingPartners[0].ObjectState);
+
+            Assert.True(await screen.SaveData());
+            Assert.Equal("Nordbank Leasing", (string)Assert.Single(standIn.Stored("/contracts/api/FinancingPartners"))["Name"]);
+            Assert.Equal(ObjectState.Unchanged, Assert.Single(screen.FinancingPartners).ObjectState);
+        }
+
+        [Fact]
+        public async Task A_new_partner_is_created_and_comes_back_with_its_id()
+        {
+            using var standIn = new StandIn();
+            var screen = ContractsSetup.FinancingPartners(standIn, new ErrorRecorder());
+            screen.FinancingPartners.Add(new FinancingPartner { ObjectState = ObjectState.Added, WlOperatorId = 1, Name = "Autolease" });
+
+            Assert.True(await screen.SaveData());
+
+            var stored = Assert.Single(standIn.Stored("/contracts/api/FinancingPartners"));
+            Assert.Equal("Autolease", (string)stored["Name"]);
+            var shown = Assert.Single(screen.FinancingPartners);
+            Assert.Equal((long)stored["Id"], shown.Id);
+            Assert.Equal(ObjectState.Unchanged, shown.ObjectState);
+        }
+
+        [Fact]
+        public async Task Saving_without_changes_sends_nothing()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contracts/api/FinancingPartners/1", new { id = 7, wlOperatorId = 1, name = "Nordbank" });
+            var screen = ContractsSetup.FinancingPartners(standIn, new ErrorRecorder());
+            await screen.LoadData();
+
+            Assert.False(await screen.SaveData());
+            Assert.Equal("Nordbank", (string)Assert.Single(standIn.Stored("/contracts/api/FinancingPartners"))["name"]);
+        }
+
+        [Fact]
+        public async Task The_economic_service_code_list_shows_the_codes_with_their_service_code_name()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contractrating/api/ServiceCodes", new { id = 2, invoiceName = "Calls abroad" });
+            standIn.Seed("/contractrating/api/EconomicServiceCodes/1",
+                new { id = 4, wlOperatorId = 1, serviceCodeId = 2, economicNumber = "1010", serviceCode = new { id = 2, invoiceName = "Calls abroad" } });
+            var errors = new ErrorRecorder();
+            var screen = ContractsSetup.EconomicServiceCodes(standIn, errors);
+
+            await screen.LoadData();
+
+            Assert.Empty(errors.Shown);
+            var code = Assert.Single(screen.EconomicServiceCodes);
+            Assert.Equal("1010", code.EconomicNumber);
+            Assert.Equal("Calls abroad", code.ServiceCodeName);
+        }
+
+        [Fact]
+        public async Task The_contract_of_an_order_is_found_for_the_offer_system()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contracts/api/Contracts/Order", new { companyId = 5, orderId = 9, contractNumber = "K-9" });
+            var service = new CustomerContractsService(
+                new CustomerContractRepository(new HttpClient(), standIn.Configuration), ContractsSetup.Mapper());
+
+            var contract = await service.GetContract(5, 9);
+
+            Assert.Equal("K-9", contract.ContractNumber);
+            Assert.Equal(9, contract.OrderId);
+        }
+    }
+}
