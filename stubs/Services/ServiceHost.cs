@@ -160,8 +160,22 @@ namespace Services
 
             IDictionary<string, string> query = Query(url.Query);
             StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
+            if (reply.Status < 400 && BarePaths.Any(bare => path.StartsWith(bare, StringComparison.Ordinal))
+                && !WrappedPaths.Any(wrapped => path.StartsWith(wrapped, StringComparison.Ordinal)))
+            {
+                return (reply.Status, reply.Data);
+            }
             return (reply.Status, Envelope(reply, query));
         }
+
+        /// <summary>
+        /// Where the settings file puts the services that answer with the plain JSON of the data, not
+        /// a ResponseDTO: the identity service, the ERP service and the communicator data service.
+        /// </summary>
+        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/" };
+
+        /// <summary>The identity service's tokens and events answer in their response shape after all.</summary>
+        public List<string> WrappedPaths { get; } = new List<string> { "/identity/api/pat/", "/identity/api/events/" };
 
         private static bool At(string path, string route, out string prefix)
         {

@@ -1,5 +1,4 @@
 using OfferSystem.Contracts.Enums;
-using OfferSystem.Ordering;
 using System;
 using System.ComponentModel.DataAnnotations;
 using WpfControls.Attributes;
@@ -8,7 +7,6 @@ using Telerik.Windows.Controls;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using CommonDTO;
-using EmployeeService.Contracts.MarketDTOs;
 namespace OfferSystem.Presentations;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using OfferSystem.Ordering;
 using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -8,7 +7,6 @@ using Telerik.Windows.Controls;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using CommonDTO;
-using EmployeeService.Contracts.MarketDTOs;
 using System.Linq;
 namespace OfferSystem.Presentations;
 

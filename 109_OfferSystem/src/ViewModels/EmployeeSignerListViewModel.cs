@@ -21,7 +21,6 @@ using WpfControls.Controls;
 using WpfControls.Layout;
 using WpfControls;
 using WPFDialogs;
-using WPFDialogs.CloseResults;
 using WPFDialogs.DialogResults;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;

@@ -12,9 +12,10 @@ using EmployeeService.Contracts.DTOs;
 using Microsoft.Extensions.Configuration;
 using OfferSystem.Contracts.DTOs;
 using OfferSystem.Contracts.Enums;
-using OfferSystem.Delegates;
 using OfferSystem.Interfaces;
 using OfferSystem.Interfaces.Services;
+using OfferSystem.Delegates;
+using ITemplateService = OfferSystem.Interfaces.Services.ITemplateService;
 using OfferSystem.Models;
 using OfferSystem.Presentations;
 using Telerik.Windows.Controls;
@@ -320,9 +321,9 @@ namespace OfferSystem.ViewModels
         /// </summary>
         private readonly List<EnvelopeStatus> activeStatuses = new List<EnvelopeStatus>()
         {
-            EnvelopeStatus.Sent,
-            EnvelopeStatus.Delivered,
-            EnvelopeStatus.Completed
+            EnvelopeStatus.SENT,
+            EnvelopeStatus.DELIVERED,
+            EnvelopeStatus.COMPLETED
         };
 
         public bool IsReadOnly
@@ -496,9 +497,9 @@ namespace OfferSystem.ViewModels
                 if (contractConfigResponse.Success)
                 {
                     WhitelabelContractConfig = contractConfigResponse.Data;
-                    // Contracts are enabled only for Provider1, and only while the tombstone date
+                    // Contracts are enabled only for DocuSign, and only while the tombstone date
                     // is missing or still in the future (compared in UTC).
-                    EnableCreateContract = WhitelabelContractConfig.Provider == ContractProvider.Provider1
+                    EnableCreateContract = WhitelabelContractConfig.Provider == ContractProvider.DOCUSIGN
                         && (!WhitelabelContractConfig.TombStone.HasValue || (WhitelabelContractConfig.TombStone.HasValue && WhitelabelContractConfig.TombStone.Value > DateTime.UtcNow));
                 }
 
@@ -1169,7 +1170,7 @@ namespace OfferSystem.ViewModels
 
             // A single Signed envelope wins. Active is forced false once any contract is signed,
             // so the ribbon never offers void or resend next to a signed copy.
-            HasSignedContract = this.Contracts.Any(x => x.Status == EnvelopeStatus.Signed);
+            HasSignedContract = this.Contracts.Any(x => x.Status == EnvelopeStatus.SIGNED);
             HasActiveContract = this.Contracts.Any(x => activeStatuses.Contains(x.Status)) && !HasSignedContract;
 
             if (HasSignedContract)
@@ -1247,8 +1248,8 @@ namespace OfferSystem.ViewModels
                 {
                     Name = employeeSigner.SignerEmployeeName,
                     Email = employeeSigner.SignerEmployeeEmailAddress,
-                    SignText = defaultTextSigners.Where(x => x.SignerType == SignerType.RecipientSigner && !x.TombStone.HasValue).FirstOrDefault()?.Text,
-                    SignerType = SignerType.RecipientSigner
+                    SignText = defaultTextSigners.Where(x => x.SignerType == SignerType.CUSTOMER && !x.TombStone.HasValue).FirstOrDefault()?.Text,
+                    SignerType = SignerType.CUSTOMER
                 });
             }
             else
@@ -1265,7 +1266,7 @@ namespace OfferSystem.ViewModels
                     {
                         Name = x.Name,
                         Email = x.EmailAddress,
-                        SignerType = SignerType.RecipientSigner
+                        SignerType = SignerType.CUSTOMER
                     }).ToList();
 
                 // Each recipient takes the next unused recipient sign text. Texts run out in list
@@ -1273,7 +1274,7 @@ namespace OfferSystem.ViewModels
                 foreach (ContractSigner signer in whitelabelSigners)
                 {
                     SignerText defaultSignerText = defaultTextSigners.Where(
-                        x => x.SignerType == SignerType.RecipientSigner && !x.TombStone.HasValue).FirstOrDefault();
+                        x => x.SignerType == SignerType.CUSTOMER && !x.TombStone.HasValue).FirstOrDefault();
                     if (defaultSignerText != null)
                     {
                         defaultTextSigners.Remove(defaultSignerText);
@@ -1288,13 +1289,13 @@ namespace OfferSystem.ViewModels
                 Name = CompanyInformation.ContactPerson,
                 Email = CompanyInformation.Email,
                 SignText = defaultTextSigners.Where(
-                    x => x.SignerType == SignerType.CompanySigner && !x.TombStone.HasValue).FirstOrDefault()?.Text,
-                SignerType = SignerType.CompanySigner
+                    x => x.SignerType == SignerType.WHITELABEL && !x.TombStone.HasValue).FirstOrDefault()?.Text,
+                SignerType = SignerType.WHITELABEL
             };
 
             List<ContractSigner> signers = new List<ContractSigner>();
             // FirstSignerType decides whether the white-label side or the customer signs first.
-            if (WhitelabelContractConfig.FirstSignerType == SignerType.RecipientSigner)
+            if (WhitelabelContractConfig.FirstSignerType == SignerType.CUSTOMER)
             {
                 signers.AddRange(whitelabelSigners);
                 signers.Add(customerSigner);
@@ -1357,7 +1358,7 @@ namespace OfferSystem.ViewModels
             if (!HasSignedContract) return;
 
             OfferContract signedContract =
-                this.Contracts.Where(x => x.Status == EnvelopeStatus.Signed).FirstOrDefault();
+                this.Contracts.Where(x => x.Status == EnvelopeStatus.SIGNED).FirstOrDefault();
             if (signedContract?.Document == null) return;
             
             SaveFileDialog dialog = new SaveFileDialog()
@@ -1475,7 +1476,7 @@ namespace OfferSystem.ViewModels
                 }
 
                 // The status is set locally rather than reloaded, so the ribbon updates at once.
-                contract.Status = EnvelopeStatus.Void;
+                contract.Status = EnvelopeStatus.VOIDED;
                 CheckContractIsSigned();
 
                 System.Windows.Forms.MessageBox.Show(

@@ -3,7 +3,6 @@ using CommonDTO;
 using Events;
 using Microsoft.Extensions.Configuration;
 using OfferSystem.Contracts.Enums;
-using OfferSystem.Contracts.OfferType;
 using OfferSystem.Interfaces;
 using OfferSystem.Interfaces.Services;
 using OfferSystem.Presentations;

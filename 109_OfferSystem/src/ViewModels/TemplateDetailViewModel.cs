@@ -1,4 +1,3 @@
-using ApiClients.MainAPI;
 using ApiClients.OrderAPI;
 using CommonDTO;
 using Caliburn.Micro;
@@ -20,7 +19,6 @@ using Translations;
 using OfferSystem.Interfaces.Services;
 using OfferSystem.Presentations;
 using OfferSystem.Contracts.DTOs;
-using static OfferSystem.Presentations.DataResources;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;

@@ -5,7 +5,6 @@ using Microsoft.Extensions.Configuration;
 using OfferSystem.Interfaces;
 using OfferSystem.Interfaces.Services;
 using OfferSystem.Presentations;
-using OfferSystem.Presentations.Dialogs;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using OfferSystem.Contracts.Enums;
-using OfferSystem.Presentations.Dialogs;
 using OfferSystem.Interfaces;
 using WpfControls.Layout;
 

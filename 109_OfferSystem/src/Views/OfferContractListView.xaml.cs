@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Butterfly.Localization;
 using OfferSystem.Presentations;
 using OfferSystem.Services;
 using OfferSystem.ViewModels;

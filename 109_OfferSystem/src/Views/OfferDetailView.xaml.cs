@@ -12,7 +12,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.DragDrop;
 using Telerik.Windows.DragDrop.Behaviors;
-using Butterfly.Localization;
 using WpfControls.Attributes;
 using WpfControls.Layout;
 using OfferSystem.Presentations;

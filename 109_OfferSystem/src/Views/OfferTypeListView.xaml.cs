@@ -1,6 +1,5 @@
 using AutoMapper;
 using OfferSystem.Presentations;
-using OfferSystem.Requests;
 using OfferSystem.ViewModels;
 using System.Collections.Generic;
 using System.Linq;

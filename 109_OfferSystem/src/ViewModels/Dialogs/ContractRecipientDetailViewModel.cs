@@ -6,12 +6,10 @@ using WpfControls.Commands;
 using WpfControls.Converters;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
-using OfferSystem.Presentations.Grid;
 using WpfControls.Helper;
 using Telerik.Windows.Data;
 using System;
 using WpfControls.Layout;
-using CustomerContracts.Contracts.Presentations;
 
 namespace OfferSystem.ViewModels.Dialogs
 {

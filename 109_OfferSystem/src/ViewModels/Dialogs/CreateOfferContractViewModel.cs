@@ -5,7 +5,6 @@ using Authentication;
 using Caliburn.Micro;
 using OfferSystem.Models;
 using OfferSystem.Presentations;
-using OfferSystem.ResourcesDialogues;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
 using WpfControls;

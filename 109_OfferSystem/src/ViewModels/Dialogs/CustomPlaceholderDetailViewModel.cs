@@ -8,8 +8,8 @@ using Telerik.Windows.Controls;
 using WpfControls.Commands;
 using WpfControls.Layout;
 using WpfControls;
-using WPFDialogs.Dialogs;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace OfferSystem.ViewModels.Dialogs
 {

@@ -1,7 +1,5 @@
 using Caliburn.Micro;
-using OfferSystem.Contracts.Responses.DTOs;
 using OfferSystem.Presentations;
-using OfferSystem.Resources;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -15,6 +13,7 @@ using WpfControls.Utilitys;
 using System.Windows.Forms;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace OfferSystem.ViewModels.Dialogs
 {

@@ -140,8 +140,8 @@ namespace OfferSystem.ViewModels.Dialogs
             ThemeColor = WpfHelperMethods.GetLabelColor("");
             // Both flags derive from the one Status value, so at most one of them is true. Any
             // other status leaves both false.
-            ContractIsSigned = contract.Status == EnvelopeStatus.Completed;
-            ContractIsVoided = contract.Status == EnvelopeStatus.Voided;
+            ContractIsSigned = contract.Status == EnvelopeStatus.COMPLETED;
+            ContractIsVoided = contract.Status == EnvelopeStatus.VOIDED;
 
             dynamic settings = new System.Dynamic.ExpandoObject();
             settings.WindowStyle = WindowStyle.ThreeDBorderWindow;

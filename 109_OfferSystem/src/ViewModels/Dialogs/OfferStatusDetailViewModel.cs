@@ -5,6 +5,7 @@ using Caliburn.Micro;
 using OfferSystem.Presentations;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WpfControls;
 using WpfControls.Commands;
 using WpfControls.Layout;

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using Caliburn.Micro;
 using OfferSystem.Presentations;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WpfControls;
 using WpfControls.Commands;
 using WpfControls.Layout;

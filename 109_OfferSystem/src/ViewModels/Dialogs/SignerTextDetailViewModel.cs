@@ -7,6 +7,7 @@ using Caliburn.Micro;
 using OfferSystem.Presentations;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
+using DialogResult = System.Windows.Forms.DialogResult;
 using WpfControls;
 using System.Windows.Forms;
 using System.Windows.Controls;

@@ -7,8 +7,6 @@ using System.Windows;
 using Telerik.Windows.Controls;
 using WPFDialogs.DialogResults;
 using WpfControls.Layout;
-using OfferSystem.SDK.Interfaces;
-using CommonDTO.Presentations;
 using WpfControls;
 
 namespace OfferSystem.ViewModels.Dialogs

@@ -11,6 +11,7 @@ using Telerik.Windows.Controls.GridView;
 using WpfControls.Attributes;
 using WpfControls.Controls;
 using Helper = WpfControls.Controls.Helper;
+using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
 
 namespace OfferSystem.Views.Dialogs
 {
