@@ -1,7 +1,6 @@
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
 using AutoMapper;
-using AutoMapper.EquivalencyExpression;
 using Authentication;
 using BulkMailing;
 using Caliburn.Micro;
@@ -67,6 +66,7 @@ namespace jalvoTra
                 new EmployeeStateWPF.Configurations.EmployeeStateConfiguration(),
                 new ErpAPIClientConfiguration(),
                 new ErpServiceConfiguration(),
+                new ExtensionStatus.Configurations.ExtensionStatusConfiguration(),
                 new HubSpot.Configurations.HubSpotConfiguration(),
                 new IdentityEventClientConfiguration(),
                 new IdentityWPF.Configurations.IdentityWPFConfiguration(),
@@ -234,7 +234,8 @@ namespace jalvoTra
                 typeof(VelroRa.Configurations.VelroRaMappingConfiguration),
                 typeof(GarbeVia.Configurations.CloudFactoryMappingConfiguration),
                 typeof(IdentityWPF.Configurations.AjourReportConfiguration),
-                typeof(GarvoMex.Configurations.TaldeFenMappingConfiguration)
+                typeof(GarvoMex.Configurations.TaldeFenMappingConfiguration),
+                typeof(ExtensionStatus.Configurations.ExtensionStatusMappingConfiguration)
             };
 
             var services = new ServiceCollection();
@@ -245,11 +246,11 @@ namespace jalvoTra
             // registration becomes the default for IRegistryHandler.
             services.AddScoped<IRegistryHandler, RegistryHandler>();
 
-            // AddCollectionMappers enables equivalency-based collection mapping. Destination
-            // collection items that match a source item are updated in place rather than
-            // recreated.
+            // Destination collections are recreated by the mapping (AutoMapper.Collection's
+            // AddCollectionMappers, which updated matching items in place, has no release for
+            // AutoMapper 10 here; no profile declares an equality comparison).
             services.AddAutoMapper(
-                (cfg) => { cfg.AddCollectionMappers(); },
+                (cfg) => { },
                 configurationOrder);
 
             // Populate copies into the Autofac builder only the registrations that exist in

@@ -95,15 +95,6 @@ namespace jalvoTra
 
         private Telerik.WinControls.UI.RadDesktopAlert rda = null;
 
-        internal enum CallInfoType
-        {
-            Undefined,
-            IncomingCall,
-            OutboundCall,
-            ToRang,
-            FromRang,
-            Info
-        };
         private CallInfoType cit;
         System.Windows.Forms.Timer servertLastTimeGeneratedTimer = null;
 

@@ -109,7 +109,7 @@ namespace Caliburn.Micro
     }
 
     /// <summary>Finds the view for a view model by the naming rule.</summary>
-    internal static class ViewLocator
+    public static partial class ViewLocator
     {
         public static UIElement LocateForModel(object model)
         {
@@ -132,7 +132,7 @@ namespace Caliburn.Micro
     }
 
     /// <summary>Makes the view show the view model and tells a Screen about its view.</summary>
-    internal static class ViewModelBinder
+    public static partial class ViewModelBinder
     {
         public static void Bind(object viewModel, UIElement view)
         {

@@ -41,7 +41,7 @@ namespace Employees.Configurations
             // Single instances live for the container's lifetime and are shared across all scopes,
             // so they must not depend on anything registered per lifetime scope.
             builder.RegisterType<EmployeeClient>().As<IEmployeeClient>().SingleInstance();
-            builder.RegisterType<EmployeeService>().As<IEmployeeService>().SingleInstance();
+            builder.RegisterType<Services.EmployeeService>().As<IEmployeeService>().SingleInstance();
 
             builder.RegisterType<ErpClient>().As<IerpClient>().SingleInstance();
             builder.RegisterType<ErpClientService>().As<IErpService>().SingleInstance();
@@ -49,7 +49,7 @@ namespace Employees.Configurations
             builder.RegisterType<EmployeeTaskFollowersClient>().As<IEmployeeTaskFollowersClient>().SingleInstance();
             builder.RegisterType<EmployeeTaskFollowersService>().As<IEmployeeTaskFollowersService>().SingleInstance();
 
-            builder.RegisterType<IdentityService>().As<IIdentityService>().SingleInstance();
+            builder.RegisterType<Services.IdentityService>().As<IIdentityService>().SingleInstance();
 
             builder.RegisterType<TaskGroupFollowersClient>().As<ITaskGroupFollowersClient>().SingleInstance();
             builder.RegisterType<TaskGroupFollowersService>().As<ITaskGroupFollowersService>().SingleInstance();
@@ -75,7 +75,7 @@ namespace Employees.Configurations
             builder.RegisterType<CompanyServiceService>().As<ICompanyService>().SingleInstance();
 
             builder.RegisterType<TaskClient>().As<ITaskClient>().SingleInstance();
-            builder.RegisterType<TaskService>().As<ITaskService>().SingleInstance();
+            builder.RegisterType<Services.TaskService>().As<ITaskService>().SingleInstance();
 
         }
     }

@@ -3,8 +3,6 @@ using Autofac;
 using AutoMapper;
 using Caliburn.Micro;
 using CommonDTO.Extensions;
-using DocumentHelper.DevExpress;
-using DocumentHelper.Factory;
 using Employees.Dialogs.DialogResults;
 using Employees.Presentations.Dialog;
 using Employees.Repositories.Interfaces;

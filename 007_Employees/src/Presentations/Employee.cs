@@ -9,11 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using Employees.Services.Contracts;
 using CompanyService.Contracts.DTOs;
-using RoleSystem.Contracts.DTO;
-using RoleSystem.Contracts.Services;
-using RoleSystem.DTO;
 using Telerik.Windows.Controls;
 
 

@@ -1,5 +1,5 @@
-using CompanyService.Contracts.Interfaces;
 using Employees;
+using Employees.Extensions;
 using IdentityService.DTO;
 using ApiClients;
 using Employees.Presentations.Dialog;

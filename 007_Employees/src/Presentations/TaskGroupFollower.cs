@@ -1,4 +1,3 @@
-using CompanyService.Contracts.Interfaces;
 using Employees;
 using IdentityService.DTO;
 using ApiClients;

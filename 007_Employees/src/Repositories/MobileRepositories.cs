@@ -1,3 +1,4 @@
+using CommonDTO;
 using Mobiles.Contracts.DTOs;
 using System.Net;
 using System.Net.Http.Headers;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using AutoMapper;
 using Employees.Presentations;
 using Employees.Presentations.Dialog;
-using Employees.Repositories.Clients;
 using Employees.Repositories.Interfaces;
 using Employees.Services.Interfaces;
 using ErpService.Contracts.DTO;

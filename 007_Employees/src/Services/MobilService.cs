@@ -9,7 +9,7 @@ using Mobiles.Contracts.DTOs;
 namespace Employees.Services
 {
     /// <summary>
-    /// Works with the Mobiles contract's own ResponseDTO rather than the one in CommonDTO.
+    /// Wraps the single-mobile update around the repository's batch call.
     /// </summary>
     public class MobilService : IMobileService
     {
@@ -20,27 +20,27 @@ namespace Employees.Services
             _mobileRepositories = mobileRepositories;
         }
 
-        public async Task<Mobiles.Contracts.DTOs.ResponseDTO<List<MobileDTO>>> GetMobilesWithOutEmployees(int companyId)
+        public async Task<ResponseDTO<List<MobileDTO>>> GetMobilesWithOutEmployees(int companyId)
         {
             var response = await _mobileRepositories.GetMobilesWithOutEmployees(companyId);
             if (!response.Success)
             {
-                return new Mobiles.Contracts.DTOs.ResponseDTO<List<MobileDTO>>(response.Errors);
+                return new ResponseDTO<List<MobileDTO>>(response.Errors);
             }
-            return new Mobiles.Contracts.DTOs.ResponseDTO<List<MobileDTO>>(response.Data);
+            return new ResponseDTO<List<MobileDTO>>(response.Data);
         }
 
-        public async Task<Mobiles.Contracts.DTOs.ResponseDTO<MobileDTO>> UpdateMobile(MobileDTO mobile)
+        public async Task<ResponseDTO<MobileDTO>> UpdateMobile(MobileDTO mobile)
         {
             // The repository only takes a list, so the single mobile is wrapped in a list of one.
             var response = await _mobileRepositories.UpdateMobiles(new List<MobileDTO>() { mobile });
             if (!response.Success)
             {
-                return new Mobiles.Contracts.DTOs.ResponseDTO<MobileDTO>(response.Errors);
+                return new ResponseDTO<MobileDTO>(response.Errors);
             }
 
             // Only the first returned item is used. If Data is present but empty, First() throws.
-            var convertedResponse = new Mobiles.Contracts.DTOs.ResponseDTO<MobileDTO>()
+            var convertedResponse = new ResponseDTO<MobileDTO>()
             {
                 Data = response.Data != null ? response.Data.First() : null,
                 Errors = response.Errors,

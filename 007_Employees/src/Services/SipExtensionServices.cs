@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using CommonDTO;
-using Employees.Repositories.Clients;
 using Employees.Repositories.Interfaces;
 using Employees.Services.Interfaces;
 using SIPExtensionSystem.Contracts.DTOs;

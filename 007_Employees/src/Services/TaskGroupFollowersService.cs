@@ -5,7 +5,6 @@ using CommonDTO;
 using CommonDTO.Extensions;
 using EmployeeService.Contracts.DTOs;
 using Employees.Presentations;
-using Employees.Repositories.Clients;
 using Employees.Repositories.Interfaces;
 using Employees.Services.Interfaces;
 

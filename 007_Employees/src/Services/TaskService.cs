@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using AutoMapper;
 using CommonDTO;
 using Employees.Presentations;
-using Employees.Repositories.Clients;
 using Employees.Repositories.Interfaces;
 using Employees.Services.Interfaces;
 using RoleSystem;

@@ -1,10 +1,12 @@
-using ApiClients.EmploymentApi;
 using ApiClients.RoleNodeAPI;
 using Authentication;
 using RoleSystem.ViewModels;
 using Caliburn.Micro;
 using ColumnFormattings;
 using CommonDTO;
+using ResponseDTO = CommonDTO.ResponseDTO;
+using ErrorDTO = CommonDTO.ErrorDTO;
+using TaskSetupDTO = TaskService.Contracts.DTOs.TaskSetupDTO;
 using Employees.Dialogs;
 using Employees.Dialogs.DialogResults;
 using Employees.Presentations;
@@ -417,7 +419,7 @@ namespace Employees.ViewModels
             if (Employee.Picture != null) LoadImage(Employee.Picture);
             if (AccessCompanyLocation)
             {
-                ResponseDTO<CompanyService.Contracts.DTOs.CompanyDTO> companyResponse = await companyService.GetCompany(Employee.Company);
+                CommonDTO.ResponseDTO<CompanyService.Contracts.DTOs.CompanyDTO> companyResponse = await companyService.GetCompany(Employee.Company);
                 if (companyResponse.Success) Employee.CompanyName = companyResponse.Data.Name;
 
             }
@@ -535,7 +537,7 @@ namespace Employees.ViewModels
                     // is made on the string form.
                     SelectedTaskGroup = TaskGroups.Where(x => x.Id == TaskSetups.TaskGroupID.ToString()).FirstOrDefault();
                 }
-                ResponseDTO<List<Employee>> employeeResponse = await employeeServices.GetEmployees(CompanyId);
+                CommonDTO.ResponseDTO<List<Employee>> employeeResponse = await employeeServices.GetEmployees(CompanyId, false);
                 if (employeeResponse.Success)
                 {
                     EmployeeList = employeeResponse.Data.OrderBy(e => e.Name).ToList();
@@ -549,7 +551,7 @@ namespace Employees.ViewModels
                 if (Employee.Id == 0) return;
 
 
-                ResponseDTO<List<EmployeeTaskFollowers>> etfResponse = await employeeTaskFollowersService.GetEmployeeTaskFollowers(Employee.Id);
+                CommonDTO.ResponseDTO<List<EmployeeTaskFollowers>> etfResponse = await employeeTaskFollowersService.GetEmployeeTaskFollowers(Employee.Id);
                 if (etfResponse.Success)
                 {
                     foreach (var etf in etfResponse.Data)
@@ -564,7 +566,7 @@ namespace Employees.ViewModels
                     }
                     EmployeeTaskFollowers = new ObservableCollection<EmployeeTaskFollowers>(etfResponse.Data);
                 }
-                ResponseDTO<List<TaskGroupFollower>> tgfReponse = await taskGroupFollowersServicescs.GetTaskGroupFollowers(Employee.Id);
+                CommonDTO.ResponseDTO<List<TaskGroupFollower>> tgfReponse = await taskGroupFollowersServicescs.GetTaskGroupFollowers(Employee.Id);
                 if (tgfReponse.Success)
                 {
                     foreach (var tgf in tgfReponse.Data)
@@ -577,7 +579,7 @@ namespace Employees.ViewModels
                     }
                     TaskGroupFollowers = new ObservableCollection<TaskGroupFollower>(tgfReponse.Data);
                 }
-                ResponseDTO<List<CompanyFollowers>> cfResponse = await companyFollowersService.GetCompanyFollowers(Employee.Id);
+                CommonDTO.ResponseDTO<List<CompanyFollowers>> cfResponse = await companyFollowersService.GetCompanyFollowers(Employee.Id);
                 // The company follower result is used whenever it holds data; its Success flag is
                 // not checked.
                 if (cfResponse.Data.Count() > 0)
@@ -591,7 +593,7 @@ namespace Employees.ViewModels
                     }
                     CompanyFollowers = new ObservableCollection<CompanyFollowers>(cfResponse.Data);
                 }
-                ResponseDTO<List<EmployeeTaskFollowers>> etfrResponse = await employeeTaskFollowersService.GetEmployeeTaskFollowedBy(Employee.Id);
+                CommonDTO.ResponseDTO<List<EmployeeTaskFollowers>> etfrResponse = await employeeTaskFollowersService.GetEmployeeTaskFollowedBy(Employee.Id);
                 if (etfrResponse.Success)
                 {
                     foreach (var cf in etfrResponse.Data)
@@ -615,7 +617,7 @@ namespace Employees.ViewModels
         /// </summary>
         public async void OnLocations_Load(object sender, RoutedEventArgs e)
         {
-            ResponseDTO<List<CompanyLocation>> locations = await companyService.GetCompanyLocations(CompanyId);
+            CommonDTO.ResponseDTO<List<CompanyLocation>> locations = await companyService.GetCompanyLocations(CompanyId);
             if (!locations.Success) return;
             foreach (CompanyLocation location in locations.Data)
             {
@@ -629,7 +631,7 @@ namespace Employees.ViewModels
             // The employee's own locations are loaded only for an employee that already has an id.
             // An empty result leaves the existing collection in place.
             if (Employee.Id == 0) return;
-            ResponseDTO<List<EmployeeCompanyLocation>> el = await employeeLocationsService.GetEmployeeLocations(_employee.Id, WloperatorId);
+            CommonDTO.ResponseDTO<List<EmployeeCompanyLocation>> el = await employeeLocationsService.GetEmployeeLocations(_employee.Id, WloperatorId);
             if (el.Success)
             {
                 if (el.Data.Count() > 0)
@@ -665,7 +667,7 @@ namespace Employees.ViewModels
             if(SeletedEmployeeTaskFollower != null)
             {
                 var etf = new EmployeeTaskFollowers() { EmployeeID = _employee.Id, FollowedEmployeeId = SeletedEmployeeTaskFollower.Id };
-                ResponseDTO<EmployeeTaskFollowers> res = await employeeTaskFollowersService.CreateEmployeeTaskFollowers(etf);
+                CommonDTO.ResponseDTO<EmployeeTaskFollowers> res = await employeeTaskFollowersService.CreateEmployeeTaskFollowers(etf);
                 if (res.Success)
                 {
                     etf.Id = res.Data.Id;
@@ -680,7 +682,7 @@ namespace Employees.ViewModels
             {
                 // Task group ids are strings, so a non-numeric id makes int.Parse throw.
                 var tg = new TaskGroupFollower() { EmployeeID = _employee.Id, FollowedTaskGroupId = int.Parse(SelectedTaskGroupFollowers.Id) };
-                ResponseDTO<TaskGroupFollower> res = await taskGroupFollowersServicescs.CreateTaskGroupFollowers(tg);
+                CommonDTO.ResponseDTO<TaskGroupFollower> res = await taskGroupFollowersServicescs.CreateTaskGroupFollowers(tg);
                 if (res.Success)
                 {
                     tg.Id = res.Data.Id;
@@ -694,7 +696,7 @@ namespace Employees.ViewModels
             if (SeletedCompanyFollowers != null)
             {
                 var cf = new CompanyFollowers() { EmployeeID = _employee.Id, FollowedCompanyId = SeletedCompanyFollowers.ID };
-                ResponseDTO<CompanyFollowers> res = await companyFollowersService.CreateCompanyTaskFollower(cf);
+                CommonDTO.ResponseDTO<CompanyFollowers> res = await companyFollowersService.CreateCompanyTaskFollower(cf);
                 if (res.Success)
                 {
                     cf.Id = res.Data.Id;
@@ -959,7 +961,7 @@ namespace Employees.ViewModels
 
                 Dictionary<string, List<Error>> errors = new Dictionary<string, List<Error>>();
 
-                ResponseDTO<Employee> response;
+                CommonDTO.ResponseDTO<Employee> response;
                 if (Employee.ObjectState == ObjectState.New)
                 {
                     response = await employeeServices.CreateEmployee(Employee.Company, Employee);
@@ -980,14 +982,14 @@ namespace Employees.ViewModels
                     ResponseDTO deleted = await employeeServices.DeleteEmployee(Employee.Company, Employee.Id);
                     // Delete and close return no employee data, so an empty Employee is wrapped in
                     // the response. This lets the success branch set ObjectState on response.Data.
-                    response = deleted.Success ? new ResponseDTO<Employee>() { Success = true, Data = new Employee() } : new ResponseDTO<Employee>(deleted.Errors);
+                    response = deleted.Success ? new CommonDTO.ResponseDTO<Employee>() { Success = true, Data = new Employee() } : new CommonDTO.ResponseDTO<Employee>(deleted.Errors);
                 }
                 else
                 {
                     if (Employee.Closed.HasValue)
                     {
                         ResponseDTO closed = await employeeServices.CloseEmployee(Employee.Id, Employee.Company, Employee.Closed.Value);
-                        response = closed.Success ? new ResponseDTO<Employee>() { Success = true, Data = new Employee() } : new ResponseDTO<Employee>(closed.Errors);
+                        response = closed.Success ? new CommonDTO.ResponseDTO<Employee>() { Success = true, Data = new Employee() } : new CommonDTO.ResponseDTO<Employee>(closed.Errors);
                     }
                     else
                     {
@@ -1035,7 +1037,7 @@ namespace Employees.ViewModels
         public async Task LocationSave()
         {
             List<EmployeeCompanyLocation> afterUpdate = new();
-            ResponseDTO<EmployeeCompanyLocation> response = new ResponseDTO<EmployeeCompanyLocation>();
+            CommonDTO.ResponseDTO<EmployeeCompanyLocation> response = new CommonDTO.ResponseDTO<EmployeeCompanyLocation>();
 
             Dictionary<string, List<Error>> errors = new Dictionary<string, List<Error>>();
 
@@ -1059,7 +1061,7 @@ namespace Employees.ViewModels
                     if (location.ObjectState == ObjectState.Deleted)
                     {
                         ResponseDTO deleted = await employeeLocationsService.DeleteEmployeeLocation(location.ID, WloperatorId);
-                        response = deleted.Success ? new ResponseDTO<EmployeeCompanyLocation>() { Success = true } : new ResponseDTO<EmployeeCompanyLocation>(deleted.Errors);
+                        response = deleted.Success ? new CommonDTO.ResponseDTO<EmployeeCompanyLocation>() { Success = true } : new CommonDTO.ResponseDTO<EmployeeCompanyLocation>(deleted.Errors);
                     }
                     else if (location.CompanyLocationId != 0)
                     {

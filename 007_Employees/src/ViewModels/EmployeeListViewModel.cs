@@ -1,6 +1,8 @@
 using ApiClients.IdentityEventClient;
 using AutoMapper;
 using CommonDTO;
+using ResponseDTO = CommonDTO.ResponseDTO;
+using ErrorDTO = CommonDTO.ErrorDTO;
 using Employees.Services.Interfaces;
 using Events;
 using Caliburn.Micro;
@@ -281,7 +283,7 @@ namespace Employees.ViewModels
                 var errors = new Dictionary<string, List<Error>>();
                 foreach (var employee in modified)
                 {
-                    ResponseDTO<Employee> response;
+                    CommonDTO.ResponseDTO<Employee> response;
                     if (employee.ObjectState == ObjectState.Added)
                     {
                         response = await employeeServices.CreateEmployee(CompanyId, employee);
@@ -292,8 +294,8 @@ namespace Employees.ViewModels
                         // takes its place.
                         var deleted = await employeeServices.DeleteEmployee(CompanyId, employee.Id);
                         response = deleted.Success
-                            ? new ResponseDTO<Employee>((Employee)null)
-                            : new ResponseDTO<Employee>(deleted.Errors);
+                            ? new CommonDTO.ResponseDTO<Employee>((Employee)null)
+                            : new CommonDTO.ResponseDTO<Employee>(deleted.Errors);
                     }
                     else
                     {

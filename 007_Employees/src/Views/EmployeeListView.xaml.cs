@@ -1,4 +1,3 @@
-using AuthenticationService.Contracts;
 using Autofac;
 using CommonDTO.Extensions;
 using Employees.Presentations;

@@ -12,7 +12,7 @@ namespace jalvoTra.Configuration
     {
         public void RegisterIoC(Autofac.ContainerBuilder builder)
         {
-            builder.RegisterType<ApiClients.IdentityAPI.EmployeeClient>().As<ApiClients.IdentityAPI.IEmployeeClient>().InstancePerDependency();
+            builder.RegisterType<global::ApiClients.IdentityAPI.EmployeeClient>().As<global::ApiClients.IdentityAPI.IEmployeeClient>().InstancePerDependency();
         }
     }
 }

@@ -4,6 +4,7 @@ using Autofac;
 using DependencyInjection;
 using Mobiles.Model;
 using Mobiles.Presentation;
+using Mobiles.ViewModels.Dialogs;
 
 namespace Mobiles.Configuration
 {
@@ -29,6 +30,26 @@ namespace Mobiles.Configuration
             builder.RegisterType<NetworkLogRepository>().As<INetworkLogRepository>().SingleInstance();
             builder.RegisterType<NetworkLogService>().As<INetworkLogService>().SingleInstance();
             builder.RegisterType<EventTypeRepository>().As<IEventTypeRepository>().SingleInstance();
+            // The dialog view models Dialog takes from the container, a new one for each dialog.
+            builder.RegisterType<AcceptExportViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<ErrorsContinueDialogViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<ErrorsDialogViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<GroupUpdateViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<HistoryViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<InputDialogViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<InternalPortMobileViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<ListMobilesViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<MobileEventViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<MobilesUpdatedViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<MoveMobileViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<MsisdnSearchViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<NetworkUpdateLogViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<NumberSearchDialogViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<ProgressListViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<RejectExportViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<SelectCardsViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<SelectDateViewModel>().AsSelf().InstancePerDependency();
+            builder.RegisterType<UpdateMobileFileViewModel>().AsSelf().InstancePerDependency();
         }
     }
 }

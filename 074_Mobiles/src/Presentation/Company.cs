@@ -1,4 +1,3 @@
-using Mobiles.Common;
 using Mobiles.Contracts.DTOs;
 using Mobiles.Contracts.Enums;
 using System;

@@ -3,6 +3,7 @@ using Authentication;
 using Caliburn.Micro;
 using Microsoft.Extensions.Configuration;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using Mobiles.Contracts.Enums;
 using Mobiles.Dialogs;
 using Mobiles.Dialogs.DialogResults;

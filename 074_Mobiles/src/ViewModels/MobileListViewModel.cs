@@ -947,7 +947,7 @@ namespace Mobiles.ViewModels
         {
             // Starts as a failure response under key "0". It is returned only if the service call
             // throws before assigning a value. Otherwise the service result replaces it.
-            var deleteResult = new ResponseDTO(new Dictionary<string, List<ErrorDTO>> { { 0.ToString(), new List<ErrorDTO> { new ErrorDTO("DeleteMobiles", "Something went wrong at the endpoint") } } });
+            var deleteResult = new ResponseDTO(new Dictionary<string, List<ErrorDTO>> { { 0.ToString(), new List<ErrorDTO> { new ErrorDTO(0, "Something went wrong at the endpoint", "DeleteMobiles") } } });
             var newDeletes = _dialog.ShowMobilesInput(deletedMobiles, Translation.GetTranslation("Delete Mobiles"), Translation.GetTranslation("Are you sure you want to delete these mobiles? This action is permanent!"));
             // The user may deselect mobiles in the dialog. Only the mobiles still selected, and
             // only after a Yes answer, are sent for deletion.

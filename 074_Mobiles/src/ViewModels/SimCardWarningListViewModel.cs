@@ -126,7 +126,7 @@ namespace Mobiles.ViewModels
                 Dictionary<string, List<WPFDialogs.Presentation.Error>> errors = new();
                 foreach (var warning in modified)
                 {
-                    var response = new Contracts.DTOs.ResponseDTO<Contracts.DTOs.SimCardWarningDTO>();
+                    var response = new ResponseDTO<Contracts.DTOs.SimCardWarningDTO>();
                     if (warning.ObjectState == MobilesObjectState.Added)
                         response = await simCardWarningRepository.CreateSimCardWarning(warning);
                     else if (warning.ObjectState == MobilesObjectState.Modified)

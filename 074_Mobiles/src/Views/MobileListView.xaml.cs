@@ -28,6 +28,7 @@ using Translations;
 using WpfControls;
 using WpfControls.Layout;
 using MobilesPresentation = Mobiles.Presentation;
+using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
 
 namespace Mobiles.Views
 {

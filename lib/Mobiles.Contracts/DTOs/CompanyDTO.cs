@@ -12,5 +12,14 @@ namespace Mobiles.Contracts.DTOs
         /// The name followed by the id, e.g. "Abc (1)".
         /// </summary>
         public string NameWithId => $"{Name} ({Id})";
+        public virtual string Street { get; set; }
+        public virtual string HouseNumber { get; set; }
+        public virtual string PostalCode { get; set; }
+        public virtual string DistrictName { get; set; }
+        public virtual string StreetCode { get; set; }
+        public virtual string MunicipalityCode { get; set; }
+        public virtual string Email { get; set; }
+        public virtual bool IsActive { get; set; }
+        public virtual int WLOperatorId { get; set; }
     }
 }

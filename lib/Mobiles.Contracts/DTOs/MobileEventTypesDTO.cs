@@ -7,7 +7,7 @@ namespace Mobiles.Contracts.DTOs
     /// </summary>
     public class MobileEventTypesDTO
     {
-        public int Id { get; set; }
+        public int? Id { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
         public int FunctionId { get; set; }

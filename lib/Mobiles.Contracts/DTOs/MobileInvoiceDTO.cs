@@ -1,3 +1,5 @@
+using System;
+
 namespace Mobiles.Contracts.DTOs
 {
     /// <summary>
@@ -5,6 +7,15 @@ namespace Mobiles.Contracts.DTOs
     /// </summary>
     public class MobileInvoiceDTO
     {
+        public virtual int InvoiceCompanyId { get; set; }
+        public virtual DateTime? InvoiceDate { get; set; }
         public virtual string InvoiceText { get; set; }
+        public virtual DateTime? InvoiceClosedDate { get; set; }
+        public virtual decimal? DiscountRate { get; set; }
+        public virtual DateTime? CostClosedDate { get; set; }
+        public virtual decimal? AddonDiscountRate { get; set; }
+        public virtual int? OrderId { get; set; }
+        public virtual OrderDTO Order { get; set; }
+        public virtual decimal RoamingLimit { get; set; }
     }
 }

@@ -9,8 +9,6 @@ using WpfControls.Layout;
 using Autofac;
 using ApiClients;
 using System.Net.Http;
-using CompanyService.Contracts.Interfaces;
-using CompanyService.Contracts.Commands;
 using IdentityService.DTO.Enums;
 using WPFDialogs;
 using System.Linq.Expressions;

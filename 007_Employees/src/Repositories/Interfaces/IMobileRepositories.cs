@@ -1,3 +1,4 @@
+using CommonDTO;
 using Mobiles.Contracts.DTOs;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -15,6 +15,7 @@ using WPFDialogs.Interfaces;
 using WpfControls.Layout;
 using ApiClients.RoleNodeAPI;
 using System.Windows.Forms;
+using DialogResult = System.Windows.Forms.DialogResult;
 using IdentityService.DTO;
 
 namespace Employees.ViewModels.Dialogs
@@ -124,9 +125,9 @@ namespace Employees.ViewModels.Dialogs
                     List<UserResetDetails> userResetDetails = new List<UserResetDetails>() { new UserResetDetails() {
                         EmployeeID = employee.ID,
                         ByEmail = true,
-                        EmailDocumentTemplate = DocumentTemplate.IDS_ACCOUNT_INFORMATION,
+                        EmailDocumentTemplate = DocumentTemplate.NewUserTokenEmailTemplateID,
                         BySMS = false,
-                        SmSDocumentTemplate = DocumentTemplate.IDS_MOBILE_VERIFIED
+                        SmSDocumentTemplate = DocumentTemplate.NewUserTokenSMSTemplateID
                     } };
 
                     // SelectedDate is passed through with the reset request; it starts at the

@@ -43,6 +43,8 @@ using WPFDialogs.Presentation;
 using WpfControls;
 using WpfControls.Layout;
 using ErrorViewModel = Employees.Presentations.ErrorViewModel;
+using CompanyDTO = CompanyService.Contracts.DTOs.CompanyDTO;
+using ResponseDTO = CommonDTO.ResponseDTO;
 
 
 namespace Employees.ViewModels.Dialogs
@@ -897,13 +899,13 @@ namespace Employees.ViewModels.Dialogs
         /// </summary>
         public async void EmployeeSettings_Loaded(object sender, RoutedEventArgs e)
         {
-            ResponseDTO<List<SIPExtensionDTO>> sipResponse = await _sipExtensionServices.GetSipExtensionsWithOutEmployees(companyId);
+            CommonDTO.ResponseDTO<List<SIPExtensionDTO>> sipResponse = await _sipExtensionServices.GetSipExtensionsWithOutEmployees(companyId);
             if (sipResponse.Success)
             {
                 SIPExtensions = sipResponse.Data;
             }
 
-            Mobiles.Contracts.DTOs.ResponseDTO<List<MobileDTO>> mobileResponse = await _mobileService.GetMobilesWithOutEmployees(companyId);
+            CommonDTO.ResponseDTO<List<MobileDTO>> mobileResponse = await _mobileService.GetMobilesWithOutEmployees(companyId);
             if (mobileResponse.Success)
             {
                 // Only mobiles that are not closed and that have an invoice are offered, with the
@@ -911,13 +913,13 @@ namespace Employees.ViewModels.Dialogs
                 this.Mobiles = mobileResponse.Data.Where(m => m.Closed is null && m.Invoice is not null).OrderByDescending(m => m.Extension).ToList();
             }
 
-            ResponseDTO<List<MobileNumberOtherDTO>> mobilsOthersResponse = await _contactService.GetMobilesOthersWithoutEmployee(companyId);
+            CommonDTO.ResponseDTO<List<MobileNumberOtherDTO>> mobilsOthersResponse = await _contactService.GetMobilesOthersWithoutEmployee(companyId);
             if (mobilsOthersResponse.Success)
             {
                 this.MobilesOthers = mobilsOthersResponse.Data;
             }
 
-            ResponseDTO<List<CompanyLocation>> locationsResponse = await _companyService.GetCompanyLocations(companyId);
+            CommonDTO.ResponseDTO<List<CompanyLocation>> locationsResponse = await _companyService.GetCompanyLocations(companyId);
             if (locationsResponse.Success)
             {
                 EmployeeCompanyLocations = locationsResponse.Data;
@@ -1231,7 +1233,7 @@ namespace Employees.ViewModels.Dialogs
         public async void ExportEmployeesToFile(bool toPDF)
         {
             System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
-            ResponseDTO<CompanyDTO> company = await _companyService.GetCompany(companyId);
+            CommonDTO.ResponseDTO<CompanyDTO> company = await _companyService.GetCompany(companyId);
             if (toPDF == false)
             {
                 string csvFilter = "Csv File (*.csv)|*.csv |";
@@ -1437,7 +1439,7 @@ namespace Employees.ViewModels.Dialogs
                         employee.AllowMinsideAccess = GetAllowMinsideAccessDefaults();
                     }
 
-                    ResponseDTO<Employee> employeeResponse = await SaveEmployee(employee);
+                    CommonDTO.ResponseDTO<Employee> employeeResponse = await SaveEmployee(employee);
 
                     if (employeeResponse.Success)
                     {
@@ -1497,12 +1499,12 @@ namespace Employees.ViewModels.Dialogs
             }
         }
 
-        private async Task<ResponseDTO<Employee>> SaveEmployee(Employee employee)
+        private async Task<CommonDTO.ResponseDTO<Employee>> SaveEmployee(Employee employee)
         {
             // Creates the employee, then its locations, role node, identity roles and functions.
             // Failures after creation are appended to the same response, so the caller still sees
             // Success as true but may find errors in the list.
-            ResponseDTO<Employee> employeeResponse = await _employeeService.CreateEmployee(companyId, employee);
+            CommonDTO.ResponseDTO<Employee> employeeResponse = await _employeeService.CreateEmployee(companyId, employee);
             if (employeeResponse.Success)
             {
                 // The new id is copied onto the local employee because the location, role and
@@ -1511,7 +1513,7 @@ namespace Employees.ViewModels.Dialogs
                 employee.Id = employeeResponse.Data.Id;
                 foreach (CompanyLocation companyLocation in employee.CompanyLocations)
                 {
-                    ResponseDTO<EmployeeCompanyLocation> locationRespone = await _employeeLocationsService.CreateEmployeeLocation(new EmployeeCompanyLocation
+                    CommonDTO.ResponseDTO<EmployeeCompanyLocation> locationRespone = await _employeeLocationsService.CreateEmployeeLocation(new EmployeeCompanyLocation
                     {
                         EmployeeId = employee.Id,
                         CompanyLocationId = companyLocation.ID,
@@ -1580,7 +1582,7 @@ namespace Employees.ViewModels.Dialogs
                             EmployeeID = employee.Id,
                             ByEmail = true,
                             BySMS = false,
-                            EmailDocumentTemplate = IdentityService.DTO.DocumentTemplate.NewUserAndPassword_343
+                            EmailDocumentTemplate = IdentityService.DTO.DocumentTemplate.NewUserTokenEmailTemplateID
                         });
                     }
                     else

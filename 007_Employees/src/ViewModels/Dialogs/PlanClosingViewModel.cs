@@ -95,7 +95,7 @@ namespace Employees.ViewModels.Dialogs
                 var errors = new Dictionary<string, List<WPFDialogs.Presentation.Error>>();
                     // The date has just been checked non-null, so the MaxValue fallback is never
                     // used; the remove flag is passed through to the service unchanged.
-                    var created = await identityService.CreateEvent(_employee.Id, IdentityService.DTO.Enums.EventType.Closed, SchedulerClosed.GetValueOrDefault(DateTime.MaxValue), RemoveEmployee);
+                    var created = await identityService.CreateEvent(_employee.Id, IdentityService.DTO.Enums.EventType.CLOSE_EMPLOYEE, SchedulerClosed.GetValueOrDefault(DateTime.MaxValue), RemoveEmployee);
 
                     if (created.Success)
                     {

@@ -15,6 +15,7 @@ using WPFDialogs.Presentation;
 using WPFDialogs.DialogResults;
 using Telerik.Windows.Controls;
 using System.Windows.Forms;
+using DialogResult = System.Windows.Forms.DialogResult;
 using ApiClients.IdentityAPI;
 using Translations;
 using WPFDialogs.Interfaces;
@@ -172,14 +173,14 @@ namespace Employees.ViewModels.Dialogs
             {
                 if (NewEmployee)
                 {
-                    return DocumentTemplate.IS_EmailNewEmployee;
+                    return DocumentTemplate.NewUserTokenEmailTemplateID;
                 }
                 else if (Resend || ResendAndReopen == true)
                 {
-                    return DocumentTemplate.IS_EmailResetPassword;
+                    return DocumentTemplate.ResetUserTokenEmailTemplateID;
                 }
                 else
-                    return DocumentTemplate.IS_EmailNewEmployee;
+                    return DocumentTemplate.NewUserTokenEmailTemplateID;
             }
         }
 
@@ -193,14 +194,14 @@ namespace Employees.ViewModels.Dialogs
             {
                 if (NewEmployee)
                 {
-                    return DocumentTemplate.IS_SMSNewEmployee;
+                    return DocumentTemplate.NewUserTokenSMSTemplateID;
                 }
                 else if (Resend || ResendAndReopen == true)
                 {
-                    return DocumentTemplate.IS_SMSResetPassword;
+                    return DocumentTemplate.ResetUserTokenSMSTemplateID;
                 }
                 else
-                    return DocumentTemplate.IS_SMSNewEmployee;
+                    return DocumentTemplate.NewUserTokenSMSTemplateID;
             }
         }
 

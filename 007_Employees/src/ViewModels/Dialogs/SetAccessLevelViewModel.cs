@@ -13,6 +13,7 @@ using WPFDialogs.Interfaces;
 using System;
 using System.Windows;
 using System.Windows.Forms;
+using DialogResult = System.Windows.Forms.DialogResult;
 using Employees.Presentations;
 using System.Runtime.CompilerServices;
 

@@ -4,7 +4,6 @@ using System.Windows;
 using WpfControls.Layout;
 using Translations.WPF;
 using Telerik.Windows.Controls;
-using SIPExtensionSystem.Contracts.Contracts;
 
 namespace Employees.Views.Dialogs
 {

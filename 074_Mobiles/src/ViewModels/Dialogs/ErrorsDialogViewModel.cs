@@ -4,12 +4,9 @@ using System.Collections.Generic;
 using Mobiles.Dialogs.DialogResults;
 using System.Windows.Forms;
 using Mobiles.Contracts.DTOs;
-using Mobiles.Dialogs.DialogViews;
 using System.Windows.Media.Imaging;
-using Mobiles.Resources;
 using System.Windows;
 using Telerik.Windows.Controls;
-using Mobiles.Utility;
 
 
 namespace Mobiles.ViewModels.Dialogs

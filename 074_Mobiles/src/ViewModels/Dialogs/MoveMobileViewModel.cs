@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using Authentication;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using Mobiles.Contracts.Enums;
 using Mobiles.Dialogs.DialogResults;
 using Mobiles.Presentation;

@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Mobiles.Contracts.DTOs;
 using Mobiles.Contracts.Enums;
 using Mobiles.Dialogs.DialogResults;
-using Mobiles.Dialogs.Views;
 using Mobiles.Presentation;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Microsoft.Extensions.Configuration;
 using Mobiles.Contracts.DTOs;
-using Mobiles.Contracts.RequestDTOs;
 using Mobiles.Presentation;
 using Serilog;
 using System;
@@ -13,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WPFDialogs.Interfaces;
 using WpfControls;
-using static Mobiles.Configurations.Constants;
 
 namespace Mobiles.ViewModels.Dialogs
 {

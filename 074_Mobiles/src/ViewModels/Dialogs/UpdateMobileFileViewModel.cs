@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Infrastructure.DTO;
 using Microsoft.Win32.SafeHandles;
 using Mobiles.Contracts.Enums;
 using Mobiles.Dialogs.DialogResults;

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telerik.Windows.Controls;
+using TextSearch = Telerik.Windows.Controls.TextSearch;
 
 namespace Mobiles.Views.Dialogs
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
+using TextSearch = Telerik.Windows.Controls.TextSearch;
 
 namespace Mobiles.Views.Dialogs
 {

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Mobiles.Contracts.DTOs;
+using Mobiles.Contracts.Enums;
+
+namespace Mobiles.Dialogs
+{
+    public class DialogCancellation
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Mobiles.Contracts.DTOs;
+using Mobiles.Presentation;
+
+namespace Mobiles.Dialogs.DialogResults
+{
+    public class HistoryResult
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using Mobiles.Contracts.Enums;
+
+namespace Mobiles.Contracts.DTOs
+{
+    public class MobileEventLogDTO
+    {
+
+        public virtual DateTime? HandledDate { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Mobiles.Contracts.Enums
+{
+    /// <summary>
+    /// The direction of a number porting.
+    /// </summary>
+    public enum PortingType
+    {
+        Import,
+        Export
+    }
+}
