@@ -61,8 +61,8 @@ namespace Enterprise.Tests.JalvoTra
         }
 
         /// <summary>
-        /// The part's types that load here: Mono has no WindowsFormsIntegration, so the WPF host
-        /// types (ElementHostWithKeyDown) do not load.
+        /// The part's types that load here: Mono has no WindowsFormsIntegration of its own (the test
+        /// output carries its stand-in); a type that still can't load is skipped.
         /// </summary>
         private static IEnumerable<Type> LoadableTypes()
         {
