@@ -20,29 +20,20 @@ using Xunit;
 
 namespace Enterprise.Tests.RunPrograms
 {
-    public class RunProgramsListViewModelTests
+    public class RunProgramsListViewModelTests : IDisposable
     {
         /// <summary>
-        /// The communicator data API's reads in memory: the signed-in employee and the rules per
-        /// company. The repository reads them as bare JSON, which the services stand-in (answering
-        /// in its ResponseDTO envelope) can't give; the save goes to the stand-in.
+        /// Passes every call on to the services stand-in, except the signed-in employee
+        /// ("Employees/Current"), which the stand-in can't give as one object: answered here.
         /// </summary>
-        private class CommunicatorServer : HttpMessageHandler
+        private class SignedIn : DelegatingHandler
         {
-            public readonly List<RunProgramDTO> RunPrograms = new List<RunProgramDTO>();
+            public SignedIn() : base(new HttpClientHandler()) { }
 
-            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-            {
-                var path = request.RequestUri.PathAndQuery;
-                object answer = null;
-                if (path == "/api/CommunicatorDataService/v1/Employees/Current")
-                    answer = new Employee { ID = 5, Name = "Eva" };
-                else if (path == "/api/CommunicatorDataService/v1/RunPrograms?company=7&employee=5")
-                    answer = RunPrograms.Where(r => r.CompanyID == 7).ToList();
-                return answer == null
-                    ? new HttpResponseMessage(HttpStatusCode.NotFound)
-                    : new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonConvert.SerializeObject(answer), Encoding.UTF8, "application/json") };
-            }
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+                request.RequestUri.AbsolutePath.EndsWith("/Employees/Current")
+                    ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonConvert.SerializeObject(new Employee { ID = 5, Name = "Eva" }), Encoding.UTF8, "application/json") })
+                    : base.SendAsync(request, cancellationToken);
         }
 
         private class PageOpener : IHandle<OpenPageEvent>
@@ -58,15 +49,18 @@ namespace Enterprise.Tests.RunPrograms
             Assert.True(done());
         }
 
-        private static (RunProgramsListViewModel, EventAggregator) Screen()
+        private readonly StandIn standIn = new StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
+        private (RunProgramsListViewModel, EventAggregator) Screen()
         {
-            CommunicatorRepository.ServiceUrl = "http://127.0.0.1:5000/";
-            var server = new CommunicatorServer();
-            server.RunPrograms.Add(new RunProgramDTO { ID = 1, CompanyID = 7, Name = "CRM lookup", ProgramType = (int)ProgramType.WebRequest, ScopeType = (int)ScopeType.SelectedLocations, WebRequestMethodType = (int)WebRequestMethodType.Post });
-            server.RunPrograms.Add(new RunProgramDTO { ID = 2, CompanyID = 7, Name = "Notepad", ProgramType = (int)ProgramType.RunProgram });
-            server.RunPrograms.Add(new RunProgramDTO { ID = 3, CompanyID = 8, Name = "Other company" });
+            CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
+            standIn.Seed("/communicator/api/CommunicatorDataService/v1/RunPrograms",
+                new RunProgramDTO { ID = 1, CompanyID = 7, Name = "CRM lookup", ProgramType = (int)ProgramType.WebRequest, ScopeType = (int)ScopeType.SelectedLocations, WebRequestMethodType = (int)WebRequestMethodType.Post },
+                new RunProgramDTO { ID = 2, CompanyID = 7, Name = "Notepad", ProgramType = (int)ProgramType.RunProgram });
             var events = new EventAggregator();
-            var screen = new RunProgramsListViewModel(events) { repository = new CommunicatorRepository("eva", "secret", server) };
+            var screen = new RunProgramsListViewModel(events) { repository = new CommunicatorRepository("eva", "secret", new SignedIn()) };
             return (screen, events);
         }
 
@@ -110,7 +104,6 @@ namespace Enterprise.Tests.RunPrograms
         [Fact]
         public async Task Saving_a_rule_sends_it_with_its_tombstoned_links_to_the_service()
         {
-            using var standIn = new StandIn();
             CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
             using var repository = new CommunicatorRepository("eva", "secret");
             var rule = new RunProgramDTO { ID = 4, CompanyID = 7, Name = "Dial", Uri = "http://127.0.0.1/?n=<%CallerNumber%>" };

@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using Communicator.Services.DTO;
 using CommunicatorAPIService;
 using Events;
@@ -17,38 +18,32 @@ using Xunit;
 
 namespace Enterprise.Tests.MessageTemplates
 {
-    public class MessagesListViewModelTests
+    public class MessagesListViewModelTests : IDisposable
     {
         /// <summary>
-        /// The communicator data API in memory: the signed-in employee and the templates per company.
-        /// The repository reads them as bare JSON, which the services stand-in (answering in its
-        /// ResponseDTO envelope, with no "current employee") can't give.
+        /// Passes every call on to the services stand-in and counts them, except the signed-in
+        /// employee ("Employees/Current"), which the stand-in can't give as one object: answered here.
         /// </summary>
-        private class CommunicatorServer : HttpMessageHandler
+        private class SignedIn : DelegatingHandler
         {
             public readonly List<string> Calls = new List<string>();
-            public readonly List<MessageTemplate> Templates = new List<MessageTemplate>();
             public string Authorization;
+
+            public SignedIn() : base(new HttpClientHandler()) { }
 
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
-                var path = request.RequestUri.PathAndQuery;
+                var path = request.RequestUri.AbsolutePath;
                 lock (Calls) Calls.Add(path);
                 Authorization = request.Headers.Authorization?.ToString();
-                object answer = null;
-                if (path == "/api/CommunicatorDataService/v1/Employees/Current")
-                    answer = new Employee { ID = 5, Name = "Eva" };
-                else if (path == "/api/CommunicatorDataService/v1/MessageTemplates?company=7&employee=5")
-                    answer = Templates.Where(t => t.CompanyID == 7).ToList();
-                var response = answer == null
-                    ? new HttpResponseMessage(HttpStatusCode.NotFound)
-                    : new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonConvert.SerializeObject(answer), Encoding.UTF8, "application/json") };
-                return Task.FromResult(response);
+                return path.EndsWith("/Employees/Current")
+                    ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonConvert.SerializeObject(new Employee { ID = 5, Name = "Eva" }), Encoding.UTF8, "application/json") })
+                    : base.SendAsync(request, cancellationToken);
             }
 
-            public int Count(string pathStart)
+            public int Count(string pathEnd)
             {
-                lock (Calls) return Calls.Count(c => c.StartsWith(pathStart));
+                lock (Calls) return Calls.Count(c => c.EndsWith(pathEnd));
             }
         }
 
@@ -65,12 +60,18 @@ namespace Enterprise.Tests.MessageTemplates
             Assert.True(done());
         }
 
-        private static (MessagesListViewModel, CommunicatorServer, EventAggregator) Screen()
+        private const string Templates = "/communicator/api/CommunicatorDataService/v1/MessageTemplates";
+        private readonly StandIn standIn = new StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
+        private (MessagesListViewModel, SignedIn, EventAggregator) Screen()
         {
-            CommunicatorRepository.ServiceUrl = "http://127.0.0.1:5000/";
-            var server = new CommunicatorServer();
-            server.Templates.Add(new MessageTemplate { ID = 1, CompanyID = 7, Name = "Busy", IsGlobal = true });
-            server.Templates.Add(new MessageTemplate { ID = 2, CompanyID = 7, Name = "Away", IsPrivate = true, EmployeeID = 5 });
+            CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
+            standIn.Seed(Templates,
+                new MessageTemplate { ID = 1, CompanyID = 7, Name = "Busy", IsGlobal = true },
+                new MessageTemplate { ID = 2, CompanyID = 7, Name = "Away", IsPrivate = true, EmployeeID = 5 });
+            var server = new SignedIn();
             var events = new EventAggregator();
             var screen = new MessagesListViewModel(events) { repository = new CommunicatorRepository("eva", "secret", server) };
             return (screen, server, events);
@@ -97,11 +98,11 @@ namespace Enterprise.Tests.MessageTemplates
             await Until(() => screen.MessageTemplates.Count == 2);
 
             screen.Handle(new CompanyChangedEvent(7));
-            await Until(() => server.Count("/api/CommunicatorDataService/v1/Employees/Current") == 2);
+            await Until(() => server.Count("/Employees/Current") == 2);
             await Task.Delay(100);
-            Assert.Equal(1, server.Count("/api/CommunicatorDataService/v1/MessageTemplates"));
+            Assert.Equal(1, server.Count("/MessageTemplates"));
 
-            server.Templates.Add(new MessageTemplate { ID = 3, CompanyID = 7, Name = "Lunch" });
+            standIn.Seed(Templates, new MessageTemplate { ID = 3, CompanyID = 7, Name = "Lunch" });
             screen.Handle(new RefreshEvent(false, 7));
             await Until(() => screen.MessageTemplates.Count == 3);
         }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using IdentityWPF.Repositories;
 using IdentityWPF.Services;
 using IdentityWPF.ViewModels;
@@ -15,19 +16,19 @@ namespace Enterprise.Tests.IdentityWPF
         [Fact]
         public async Task Reading_the_allowances_loads_them_by_secret_with_names_and_a_blank_entry_row_last()
         {
-            var gateway = new IdentityGateway()
-                .On("GET /api/ClientSecrets?showSimple=false", "[{\"id\":1,\"name\":\"App\",\"secret\":\"s1\"}]")
-                .On("GET /api/IdentityClient/GetClientSecrets", "[{\"id\":2,\"clientSecret\":\"s2\",\"service\":\"Sms\"},{\"id\":1,\"clientSecret\":\"s1\",\"service\":\"Mail\"}]");
-            var configuration = IdentitySetup.Configuration();
-            var http = new HttpClient(gateway);
+            using var standIn = new StandIn();
+            standIn.Seed("/identity/api/ClientSecrets", new { id = 1, name = "App", secret = "s1" });
+            standIn.Seed("/identity/api/IdentityClient/GetClientSecrets", new { id = 2, clientSecret = "s2", service = "Sms" }, new { id = 1, clientSecret = "s1", service = "Mail" });
+            var configuration = standIn.Configuration;
+            var http = new HttpClient();
             var repository = new ClientSecretAllowanceRepository(http, configuration);
             var screen = new IdentityClientSecretListViewModel(new ClientServiceAllowanceService(repository), new EventAggregator(), repository,
                 new ClientSecretService(new ClientSecretRepository(http, configuration), IdentitySetup.Mapper()));
 
-            // The first read starts the load without waiting for it.
+            // The first read starts the load without waiting for it (a read while it is still null starts another).
             _ = screen.ClientServiceAllowances;
             var clock = Stopwatch.StartNew();
-            while ((screen.ClientServiceAllowances == null || screen.UpdatingData) && clock.ElapsedMilliseconds < 5000)
+            while (screen.UpdatingData && clock.ElapsedMilliseconds < 5000)
                 await Task.Delay(10);
 
             Assert.Equal(new[] { ("s1", "App"), ("s2", null), (null, null) },

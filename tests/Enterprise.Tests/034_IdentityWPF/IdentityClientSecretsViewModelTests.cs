@@ -1,7 +1,9 @@
+using System;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using IdentityWPF.Repositories;
 using IdentityWPF.Services;
 using IdentityWPF.ViewModels;
@@ -10,23 +12,27 @@ using Xunit;
 
 namespace Enterprise.Tests.IdentityWPF
 {
-    public class IdentityClientSecretsViewModelTests
+    public class IdentityClientSecretsViewModelTests : IDisposable
     {
-        private const string Secrets =
-            "[{\"id\":1,\"name\":\"App\",\"secret\":\"s1\"},{\"id\":2,\"name\":\"Old\",\"secret\":\"s2\"},{\"id\":3,\"name\":\"Web\",\"secret\":\"s3\"}]";
+        private const string Secrets = "/identity/api/ClientSecrets";
+        private readonly StandIn standIn = new StandIn();
 
-        private static IdentityClientSecretsViewModel Screen(IdentityGateway gateway, ScriptedIdentityDialog dialog)
+        public IdentityClientSecretsViewModelTests() =>
+            standIn.Seed(Secrets, new { id = 1, name = "App", secret = "s1" }, new { id = 2, name = "Old", secret = "s2" }, new { id = 3, name = "Web", secret = "s3" });
+
+        public void Dispose() => standIn.Dispose();
+
+        private IdentityClientSecretsViewModel Screen(ScriptedIdentityDialog dialog)
         {
-            var configuration = IdentitySetup.Configuration();
-            var service = new ClientSecretService(new ClientSecretRepository(new HttpClient(gateway), configuration), IdentitySetup.Mapper());
+            var configuration = standIn.Configuration;
+            var service = new ClientSecretService(new ClientSecretRepository(new HttpClient(), configuration), IdentitySetup.Mapper());
             return new IdentityClientSecretsViewModel(configuration, new EventAggregator(), service, dialog);
         }
 
         [Fact]
         public async Task Loading_lists_the_client_secrets_as_unchanged()
         {
-            var gateway = new IdentityGateway().On("GET /api/ClientSecrets?showSimple=false", Secrets);
-            var screen = Screen(gateway, new ScriptedIdentityDialog());
+            var screen = Screen(new ScriptedIdentityDialog());
 
             await screen.LoadData();
 
@@ -38,11 +44,7 @@ namespace Enterprise.Tests.IdentityWPF
         [Fact]
         public async Task Saving_sends_each_change_by_its_state_and_keeps_the_services_copy()
         {
-            var gateway = new IdentityGateway()
-                .On("GET /api/ClientSecrets?showSimple=false", Secrets)
-                .On("PUT /api/ClientSecrets", "{\"id\":1,\"name\":\"App2\"}")
-                .On("POST /api/ClientSecrets", "{\"id\":9,\"name\":\"New\",\"showAllFunctions\":true}");
-            var screen = Screen(gateway, new ScriptedIdentityDialog { Edit = x => ((global::IdentityWPF.Presentations.ClientSecret)x).Name = "New" });
+            var screen = Screen(new ScriptedIdentityDialog { Edit = x => ((global::IdentityWPF.Presentations.ClientSecret)x).Name = "New" });
             await screen.LoadData();
 
             screen.ClientSecrets[0].Name = "App2";
@@ -51,9 +53,9 @@ namespace Enterprise.Tests.IdentityWPF
             var saved = await screen.SaveData();
 
             Assert.True(saved);
-            Assert.Equal(new[] { "PUT /api/ClientSecrets", "DELETE /api/ClientSecrets/2", "POST /api/ClientSecrets" }, gateway.Requests.Skip(1));
-            Assert.Contains("\"Name\":\"New\"", gateway.Bodies.Last());
-            Assert.Equal(new[] { 3, 1, 9 }, screen.ClientSecrets.Select(x => x.Id));
+            var reloaded = await new ClientSecretRepository(new HttpClient(), standIn.Configuration).GetClientSecrets();
+            Assert.Equal(new[] { (1, "App2"), (3, "Web"), (4, "New") }, reloaded.Select(x => (x.Id, x.Name)));
+            Assert.Equal(new[] { 3, 1, 4 }, screen.ClientSecrets.Select(x => x.Id));
             Assert.All(screen.ClientSecrets, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
             // Nothing is left to send.
             Assert.False(await screen.SaveData());
@@ -62,9 +64,8 @@ namespace Enterprise.Tests.IdentityWPF
         [Fact]
         public async Task A_cancelled_edit_dialog_puts_back_the_values_and_the_state()
         {
-            var gateway = new IdentityGateway().On("GET /api/ClientSecrets?showSimple=false", Secrets);
             var dialog = new ScriptedIdentityDialog { Response = System.Windows.Forms.DialogResult.Cancel, Edit = x => ((global::IdentityWPF.Presentations.ClientSecret)x).Secret = "changed" };
-            var screen = Screen(gateway, dialog);
+            var screen = Screen(dialog);
             await screen.LoadData();
 
             screen.RowDoubleClick(screen.ClientSecrets[0]);

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using IdentityWPF.Repositories;
 using IdentityWPF.Services;
 using IdentityWPF.ViewModels;
@@ -13,13 +14,14 @@ namespace Enterprise.Tests.IdentityWPF
     public class IdentityEmployeeNotMigratedViewModelTests
     {
         [Fact]
-        public async Task Loading_asks_for_the_operator_and_filtered_company_and_lists_employee_with_company()
+        public async Task Loading_lists_each_employee_with_the_company_and_takes_the_first_filtered_company()
         {
-            var gateway = new IdentityGateway().On("GET /api/Identity/GetEmployeesNotMigrated?wlOperatorID=5&companyId=12",
-                "[{\"employee\":{\"id\":4,\"name\":\"Anna\",\"login\":\"anna\"},\"company\":{\"id\":12,\"name\":\"Acme\"}}]");
-            var configuration = IdentitySetup.Configuration();
+            using var standIn = new StandIn();
+            standIn.Seed("/identity/api/Identity/GetEmployeesNotMigrated",
+                new { employee = new { id = 4, name = "Anna", login = "anna" }, company = new { id = 12, name = "Acme" } });
+            var configuration = standIn.Configuration;
             var screen = new IdentityEmployeeNotMigratedViewModel(configuration, new EventAggregator(),
-                new IdentityEmployeeService(new IdentityEmployeeRepository(new HttpClient(gateway), configuration), IdentitySetup.Mapper()));
+                new IdentityEmployeeService(new IdentityEmployeeRepository(new HttpClient(), configuration), IdentitySetup.Mapper()));
             screen.Filters = new Dictionary<string, List<string>> { ["CompanyId"] = new List<string> { "12", "15" } };
 
             await screen.LoadData();

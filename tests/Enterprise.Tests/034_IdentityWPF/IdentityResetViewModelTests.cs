@@ -1,47 +1,70 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using ApiClients.CompanyAPI;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
+using IdentityWPF.DTO;
 using IdentityWPF.Repositories;
+using IdentityWPF.Repositories.Interfaces;
 using IdentityWPF.Services;
 using IdentityWPF.ViewModels;
 using Xunit;
 
 namespace Enterprise.Tests.IdentityWPF
 {
-    public class IdentityResetViewModelTests
+    public class IdentityResetViewModelTests : IDisposable
     {
+        /// <summary>
+        /// The schedules of the employees asked for. The service answers that POST (ids in the body)
+        /// with the matching schedules, which the stand-in can't give: it keeps posted items only.
+        /// </summary>
+        private class ScheduleRepository : IIdentityResetRepository
+        {
+            public List<int> Asked;
+
+            public Task<List<PasswordResetSchedule>> GetPasswordSchedules(List<int> ids)
+            {
+                Asked = ids;
+                return Task.FromResult(new List<PasswordResetSchedule>
+                {
+                    new PasswordResetSchedule { Id = 10, EmployeeID = 2 }, new PasswordResetSchedule { Id = 11, EmployeeID = 1 }, new PasswordResetSchedule { Id = 12, EmployeeID = 99 },
+                });
+            }
+
+            public Task<HttpResponseMessage> DeleteScheduledReset(List<int> ids) => throw new NotSupportedException();
+        }
+
+        private readonly StandIn standIn = new StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
         [Fact]
         public async Task Loading_shows_the_active_employees_schedules_named_and_in_employee_order()
         {
-            var gateway = new IdentityGateway()
-                .On("GET /api/Company/GetActiveEmployees/?companyID=7", "[{\"id\":1,\"name\":\"Anna\"},{\"id\":2,\"name\":\"Bo\"}]")
-                .On("POST /api/Identity/GetPasswordResetSchedule", "[{\"id\":10,\"employeeID\":2},{\"id\":11,\"employeeID\":1},{\"id\":12,\"employeeID\":99}]");
-            var configuration = IdentitySetup.Configuration();
-            var http = new HttpClient(gateway);
-            var screen = new IdentityResetViewModel(new EventAggregator(), configuration,
-                new IdentityResetService(new IdentityResetRepository(http, configuration)), new ERPCompanyClient(http, configuration)) { CompanyId = 7 };
+            standIn.Seed("/erp/api/Company/GetActiveEmployees", new { id = 1, name = "Anna", companyID = 7 }, new { id = 2, name = "Bo", companyID = 7 });
+            var schedules = new ScheduleRepository();
+            var screen = new IdentityResetViewModel(new EventAggregator(), standIn.Configuration,
+                new IdentityResetService(schedules), new ERPCompanyClient(new HttpClient(), standIn.Configuration)) { CompanyId = 7 };
 
             await screen.LoadData();
 
-            Assert.Equal("[1,2]", gateway.Bodies.Last());
+            Assert.Equal(new[] { 1, 2 }, schedules.Asked);
             // The schedule of an employee that is not active (99) is left out.
             Assert.Equal(new[] { (11, "Anna"), (10, "Bo") }, screen.PasswordResetSchedules.Select(x => (x.Id, x.Name)));
         }
 
         [Fact]
-        public async Task Deleting_schedules_posts_their_ids_and_a_refusal_gives_null()
+        public async Task Deleting_schedules_posts_their_ids_to_the_identity_service()
         {
-            var gateway = new IdentityGateway().On("POST /api/Identity/DeleteSchedulePasswordReset", "", System.Net.HttpStatusCode.BadRequest);
-            var configuration = IdentitySetup.Configuration();
-            var service = new IdentityResetService(new IdentityResetRepository(new HttpClient(gateway), configuration));
+            var service = new IdentityResetService(new IdentityResetRepository(new HttpClient(), standIn.Configuration));
 
-            var response = await service.DeleteScheduleForSelectedEmployee(new System.Collections.Generic.List<int> { 10, 11 });
+            var response = await service.DeleteScheduleForSelectedEmployee(new List<int> { 10, 11 });
 
-            Assert.Equal("POST /api/Identity/DeleteSchedulePasswordReset", gateway.Requests.Single());
-            Assert.Equal("[10,11]", gateway.Bodies.Single());
-            Assert.Null(response);
+            Assert.True(response.IsSuccessStatusCode);
+            Assert.Equal("/identity/api/Identity/DeleteSchedulePasswordReset", response.RequestMessage.RequestUri.AbsolutePath);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Enterprise.Tests.IdentityWPF
             new IdentityWPFConfiguration().RegisterIoC(builder);
             new AjourReportConfiguration().RegisterIoC(builder);
             // What the shell registers.
-            builder.RegisterInstance(IdentitySetup.Configuration()).As<IConfiguration>();
+            builder.RegisterInstance(new ConfigurationBuilder().Build()).As<IConfiguration>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<WindowManager>().As<IWindowManager>();
             builder.RegisterInstance(new HttpClient());

@@ -6,34 +6,47 @@ using Architecture.Contracts;
 using BulkMailing;
 using BulkMailing.ViewModels;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using ErpService.Contracts.DTO;
 using Microsoft.Extensions.Configuration;
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using System.Threading.Tasks;
+using Xunit;
 
 namespace Enterprise.Tests.BulkMail
 {
     /// <summary>
-    /// The ERP service's campaign, mailing list, company and document calls, kept in memory.
-    /// Every call answers at once, so a screen's load runs to its end before the call returns.
+    /// The ERP calls the stand-in can't answer in their reply shape, kept in memory: one campaign,
+    /// mailing list or document read by a query value (the stand-in answers a query with a list),
+    /// and the actions that answer a bare id or flag. Every other call goes through the real
+    /// clients to the stand-in.
     /// </summary>
-    internal class ErpFake : ICampaignClient, IMailingListClient, IERPCompanyClient, IErpDocumentClient
+    internal class ErpActions : ICampaignClient, IMailingListClient, IErpDocumentClient
     {
+        private readonly CampaignClient campaigns;
+        private readonly MailingListClient lists;
+        private readonly ErpDocumentClient documents;
+
+        public ErpActions(StandIn standIn)
+        {
+            var http = new HttpClient();
+            campaigns = new CampaignClient(http, standIn.Configuration);
+            lists = new MailingListClient(http, standIn.Configuration);
+            documents = new ErpDocumentClient(http, standIn.Configuration);
+        }
+
         public Dictionary<int, BulkEmailCampaignDTO> Campaigns = new Dictionary<int, BulkEmailCampaignDTO>();
-        public List<BulkEmailRecipientDTO> CampaignRecipients = new List<BulkEmailRecipientDTO>();
-        public List<KeyValuePair<string, List<RecipientListDTO>>> RecipientLists = new List<KeyValuePair<string, List<RecipientListDTO>>>();
         public Dictionary<int, BulkEmailListDTO> MailingLists = new Dictionary<int, BulkEmailListDTO>();
-        public List<CompanyDTO> Companies = new List<CompanyDTO>();
-        public Dictionary<int, List<EmployeeDTO>> Employees = new Dictionary<int, List<EmployeeDTO>>();
-        public Dictionary<int, List<ContactPersonDTO>> ContactPersons = new Dictionary<int, List<ContactPersonDTO>>();
         public Dictionary<string, ERPDocumentDTO> Documents = new Dictionary<string, ERPDocumentDTO>();
 
-        /// <summary>Each recipient call as (call, id, e-mail addresses sent).</summary>
+        /// <summary>Each recipient action as (call, id, e-mail addresses sent).</summary>
         public List<(string Call, int Id, string[] Emails)> RecipientCalls = new List<(string, int, string[])>();
         public List<BulkEmailListDTO> SavedLists = new List<BulkEmailListDTO>();
-        public List<(string From, string To)> TestMails = new List<(string, string)>();
         public int NextId = 40;
 
         public Task<BulkEmailCampaignDTO> GetCampaign(int campaignID) =>
@@ -56,25 +69,15 @@ namespace Enterprise.Tests.BulkMail
         public Task<ResponseResultDTO<bool>> SendBulkMail(int campaignID, List<BulkEmailRecipientDTO> receipients) => Record("Send", campaignID, receipients);
         public Task<ResponseResultDTO<bool>> SaveRecipientsToSend(int campaignID, List<BulkEmailRecipientDTO> recipients) => Record("Save", campaignID, recipients);
         public Task<ResponseResultDTO<bool>> DeleteSavedUnsentRecipients(int campaignID, List<BulkEmailRecipientDTO> recipients) => Record("Delete", campaignID, recipients);
-
-        public Task<List<BulkEmailRecipientDTO>> GetAlreadySentRecipients(int campaignID) =>
-            Task.FromResult(CampaignRecipients.Where(x => x.CampaignID == campaignID && x.SentDate != null).ToList());
-
-        public Task<List<BulkEmailRecipientDTO>> GetNotSentRecipients(int campaignID) =>
-            Task.FromResult(CampaignRecipients.Where(x => x.CampaignID == campaignID && x.SentDate == null).ToList());
-
-        public Task<List<KeyValuePair<string, List<RecipientListDTO>>>> GetRecipientLists() => Task.FromResult(RecipientLists);
-
-        public Task<ErpResponseDTO<int>> SendTestQmail(string emailFrom, string emailTo)
-        {
-            TestMails.Add((emailFrom, emailTo));
-            return Task.FromResult(new ErpResponseDTO<int>(TestMails.Count));
-        }
+        public Task<List<BulkEmailRecipientDTO>> GetAlreadySentRecipients(int campaignID) => campaigns.GetAlreadySentRecipients(campaignID);
+        public Task<List<BulkEmailRecipientDTO>> GetNotSentRecipients(int campaignID) => campaigns.GetNotSentRecipients(campaignID);
+        public Task<List<KeyValuePair<string, List<RecipientListDTO>>>> GetRecipientLists() => campaigns.GetRecipientLists();
+        public Task<ErpResponseDTO<int>> SendTestQmail(string emailFrom, string emailTo) => campaigns.SendTestQmail(emailFrom, emailTo);
 
         public Task<BulkEmailListDTO> GetMailingList(int mailingListID) =>
             Task.FromResult(MailingLists.TryGetValue(mailingListID, out var l) ? l : null);
 
-        public Task<List<BulkEmailListDTO>> GetMailingLists() => Task.FromResult(MailingLists.Values.ToList());
+        public Task<List<BulkEmailListDTO>> GetMailingLists() => lists.GetMailingLists();
 
         public Task<int> CreateOrUpdateList(BulkEmailListDTO mailingList)
         {
@@ -89,26 +92,18 @@ namespace Enterprise.Tests.BulkMail
         }
 
         public Task<bool> RemoveList(int mailingListID) => Task.FromResult(MailingLists.Remove(mailingListID));
+        public Task<bool> CreateOrUpdateRecipients(int mailingListID, List<RecipientListDTO> recipients) => lists.CreateOrUpdateRecipients(mailingListID, recipients);
 
-        private Task<bool> Record(string call, int id, IEnumerable<RecipientListDTO> recipients)
+        public Task<bool> RemoveRecipients(int mailingListID, List<RecipientListDTO> recipients)
         {
-            RecipientCalls.Add((call, id, recipients.Select(x => x.ContactPersonEmailAddress).ToArray()));
+            RecipientCalls.Add(("RemoveList", mailingListID, recipients.Select(x => x.ContactPersonEmailAddress).ToArray()));
             return Task.FromResult(true);
         }
-
-        public Task<bool> CreateOrUpdateRecipients(int mailingListID, List<RecipientListDTO> recipients) => Record("SaveList", mailingListID, recipients);
-        public Task<bool> RemoveRecipients(int mailingListID, List<RecipientListDTO> recipients) => Record("RemoveList", mailingListID, recipients);
-
-        public Task<List<CompanyDTO>> GetCompanies(int wlOperatorId, bool showClosed) => GetActiveCompanies(wlOperatorId);
-        public Task<List<CompanyDTO>> GetActiveCompanies(int wloperatorID) => Task.FromResult(Companies.Where(x => x.WLOperatorID == wloperatorID).ToList());
-        public Task<List<EmployeeDTO>> GetActiveEmployees(int companyID) => Task.FromResult(Employees.TryGetValue(companyID, out var e) ? e : new List<EmployeeDTO>());
-        public Task<List<ContactPersonDTO>> GetContactPersons(int companyID) => Task.FromResult(ContactPersons.TryGetValue(companyID, out var c) ? c : new List<ContactPersonDTO>());
-        public Task<List<CompanyLocationDTO>> GetCompanyLocations(int companyID) => Task.FromResult(new List<CompanyLocationDTO>());
 
         public Task<ERPDocumentDTO> GetERPDocument(int documentID, int wloperatorID, string language) =>
             Task.FromResult(Documents.TryGetValue($"{documentID}/{wloperatorID}/{language}", out var d) ? d : null);
 
-        public Task<List<StandardTextDTO>> GetStandardTexts() => Task.FromResult(new List<StandardTextDTO>());
+        public Task<List<StandardTextDTO>> GetStandardTexts() => documents.GetStandardTexts();
     }
 
     internal class TestUser : IUser
@@ -132,24 +127,45 @@ namespace Enterprise.Tests.BulkMail
             .AddInMemoryCollection(new Dictionary<string, string> { ["wloperatorID"] = Operator.ToString() })
             .Build();
 
-        public static CampaignManager Manager(ErpFake erp) => new CampaignManager(erp, erp, erp, erp);
+        /// <summary>The stand-in, with the operator this program is set up for.</summary>
+        public static StandIn StandIn() => new StandIn(new Dictionary<string, string> { ["WLoperatorID"] = Operator.ToString() });
 
-        public static BulkMailingViewModel Campaign(ErpFake erp, IEventAggregator events, IUser user = null)
+        public static CampaignManager Manager(StandIn standIn, ErpActions erp) =>
+            new CampaignManager(erp, erp, new ERPCompanyClient(new HttpClient(), standIn.Configuration), erp);
+
+        public static BulkMailingViewModel Campaign(StandIn standIn, ErpActions erp, IEventAggregator events, IUser user = null)
         {
-            var manager = Manager(erp);
+            var manager = Manager(standIn, erp);
             user = user ?? new TestUser();
             return new BulkMailingViewModel(events, manager,
                 new BulkMailContentViewModel(events, null, user, new StandardTextViewModel(null, null)),
-                new ReceiversViewModel(events, manager, Configuration()),
+                new ReceiversViewModel(events, manager, standIn.Configuration),
                 new VariablesViewModel(events, manager),
-                Configuration(), user);
+                standIn.Configuration, user);
         }
 
-        public static BulkMailingRecipientListsViewModel MailingList(ErpFake erp, IUser user) =>
-            new BulkMailingRecipientListsViewModel(new EventAggregator(), Manager(erp), Configuration(), user);
+        public static BulkMailingRecipientListsViewModel MailingList(StandIn standIn, ErpActions erp, IUser user) =>
+            new BulkMailingRecipientListsViewModel(new EventAggregator(), Manager(standIn, erp), standIn.Configuration, user);
 
-        /// <summary>What the view does once it has loaded: the screen's OnViewLoaded runs.</summary>
-        public static void ViewLoaded(Screen screen) =>
+        /// <summary>What the view does once it has loaded: the screen's OnViewLoaded runs; then waits until the load is done.</summary>
+        public static async Task ViewLoaded(Screen screen, Func<bool> done)
+        {
             typeof(Screen).GetMethod("ViewLoaded", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null });
+            await Until(done);
+        }
+
+        public static async Task Until(Func<bool> done)
+        {
+            for (var i = 0; i < 300 && !done(); i++) await Task.Delay(10);
+            Assert.True(done());
+        }
+
+        /// <summary>Keeps the stand-in's request lines ("POST /erp/api/… -> 200").</summary>
+        public static StringWriter Log(StandIn standIn)
+        {
+            var log = new StringWriter();
+            standIn.Host.Log = TextWriter.Synchronized(log);
+            return log;
+        }
     }
 }

@@ -6,6 +6,7 @@ using BulkMailing;
 using BulkMailing.Models;
 using BulkMailing.ViewModels;
 using Caliburn.Micro;
+using Enterprise.Tests.ServicesStandIn;
 using ErpService.Contracts.DTO;
 using Events;
 using Microsoft.Extensions.Configuration;
@@ -14,20 +15,27 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Enterprise.Tests.BulkMail
 {
-    public class CampaignTests
+    public class CampaignTests : IDisposable
     {
-        private static ErpFake CampaignFive()
+        private readonly StandIn standIn = BulkSetup.StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
+        private ErpActions CampaignFive(bool withUnsent = true)
         {
-            var erp = new ErpFake();
+            var erp = new ErpActions(standIn);
             erp.Campaigns[5] = new BulkEmailCampaignDTO { ID = 5, WhiteLabelOperatorID = 7, Name = "Spring", EmailFrom = "sales@operator.example", EmailSubject = "News", EmailBody = "<p>Hi</p>", TaskGroupID = 3, CreateTask = true };
-            erp.CampaignRecipients.Add(new BulkEmailRecipientDTO { ID = 1, CampaignID = 5, CompanyID = 1, CompanyName = "Acme", ContactPersonName = "Ann", ContactPersonEmailAddress = "ann@acme.example", SentDate = new DateTime(2024, 3, 1) });
-            erp.CampaignRecipients.Add(new BulkEmailRecipientDTO { ID = 2, CampaignID = 5, CompanyID = 1, CompanyName = "Acme", ContactPersonName = "Bo", ContactPersonEmailAddress = "bo@acme.example" });
-            erp.CampaignRecipients.Add(new BulkEmailRecipientDTO { ID = 3, CampaignID = 5, CompanyID = 2, CompanyName = "Beta", ContactPersonName = "Cy", ContactPersonEmailAddress = "cy@beta.example" });
-            erp.CampaignRecipients.Add(new BulkEmailRecipientDTO { ID = 4, CampaignID = 6, ContactPersonEmailAddress = "other@campaign.example" });
+            standIn.Seed("/erp/api/Campaign/GetRecipientsAlreadySent",
+                new BulkEmailRecipientDTO { ID = 1, CampaignID = 5, CompanyID = 1, CompanyName = "Acme", ContactPersonName = "Ann", ContactPersonEmailAddress = "ann@acme.example", SentDate = new DateTime(2024, 3, 1) });
+            if (withUnsent)
+                standIn.Seed("/erp/api/Campaign/GetRecipientsNotSent",
+                    new BulkEmailRecipientDTO { ID = 2, CampaignID = 5, CompanyID = 1, CompanyName = "Acme", ContactPersonName = "Bo", ContactPersonEmailAddress = "bo@acme.example" },
+                    new BulkEmailRecipientDTO { ID = 3, CampaignID = 5, CompanyID = 2, CompanyName = "Beta", ContactPersonName = "Cy", ContactPersonEmailAddress = "cy@beta.example" });
             return erp;
         }
 
@@ -62,12 +70,12 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
-        public void Opening_a_campaign_shows_its_content_and_splits_its_recipients_into_sent_and_unsent()
+        public async Task Opening_a_campaign_shows_its_content_and_splits_its_recipients_into_sent_and_unsent()
         {
-            var screen = BulkSetup.Campaign(CampaignFive(), new EventAggregator());
+            var screen = BulkSetup.Campaign(standIn, CampaignFive(), new EventAggregator());
             screen.CampaignID = 5;
 
-            BulkSetup.ViewLoaded(screen);
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
 
             Assert.Equal("Spring", screen.BulkMailContent.CampaignName);
             Assert.Equal("<p>Hi</p>", screen.BulkMailContent.CampaignMailContent);
@@ -82,15 +90,15 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
-        public void A_new_campaign_starts_from_the_operators_danish_template_with_the_users_details()
+        public async Task A_new_campaign_starts_from_the_operators_danish_template_with_the_users_details()
         {
-            var erp = new ErpFake();
+            var erp = new ErpActions(standIn);
             string Tag(string name) => WebUtility.HtmlEncode("<%" + name + "%>");
             erp.Documents["35/7/da"] = new ERPDocumentDTO { EmailSubject = "Nyt", EmailFrom = " ", EmailBody = $"Hej {Tag("Description")}|{Tag("UserName")}|{Tag("directnumber")}" };
-            var screen = BulkSetup.Campaign(erp, new EventAggregator());
+            var screen = BulkSetup.Campaign(standIn, erp, new EventAggregator());
             screen.CampaignID = -1;
 
-            BulkSetup.ViewLoaded(screen);
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
 
             Assert.Equal("Hej |Jane Doe|Direkte: 12 34 56 78", screen.BulkMailContent.CampaignMailContent);
             Assert.Equal("noreply@mailer.example", screen.BulkMailContent.EmailFrom);
@@ -100,35 +108,36 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
-        public void A_user_without_a_phone_number_gets_no_direct_number_line()
+        public async Task A_user_without_a_phone_number_gets_no_direct_number_line()
         {
-            var erp = new ErpFake();
+            var erp = new ErpActions(standIn);
             erp.Documents["35/7/da"] = new ERPDocumentDTO { EmailFrom = "info@operator.example", EmailBody = "A" + WebUtility.HtmlEncode("<%directnumber%>") + "B" };
-            var screen = BulkSetup.Campaign(erp, new EventAggregator(), new TestUser { PhoneNumber = "" });
+            var screen = BulkSetup.Campaign(standIn, erp, new EventAggregator(), new TestUser { PhoneNumber = "" });
             screen.CampaignID = -1;
 
-            BulkSetup.ViewLoaded(screen);
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
 
             Assert.Equal("AB", screen.BulkMailContent.CampaignMailContent);
             Assert.Equal("info@operator.example", screen.BulkMailContent.EmailFrom);
         }
 
         [Fact]
-        public void Saving_stores_the_campaign_and_its_kept_and_deleted_recipients_then_reports_done()
+        public async Task Saving_stores_the_campaign_and_its_kept_and_deleted_recipients_then_reports_done()
         {
             var erp = CampaignFive();
             var events = new EventAggregator();
             var done = new Recorder<SaveDoneEvent>();
             events.Subscribe(done);
-            var screen = BulkSetup.Campaign(erp, events);
+            var screen = BulkSetup.Campaign(standIn, erp, events);
             screen.CampaignID = 5;
-            BulkSetup.ViewLoaded(screen);
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
 
             screen.BulkMailContent.CampaignName = "Summer";
             screen.Receivers.DeleteReceivers(new List<Recipient> { screen.Receivers.RecipientsToSend[1] });
             Assert.True(screen.HasChanges);
             var save = new SaveEvent(true);
             screen.Handle(save);
+            await BulkSetup.Until(() => done.Received.Count == 1);
 
             Assert.Equal("Summer", erp.Campaigns[5].Name);
             Assert.Equal(7, erp.Campaigns[5].WhiteLabelOperatorID);
@@ -139,20 +148,19 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
-        public void Choosing_a_mailing_list_adds_its_entries_except_those_this_campaign_already_reached_at_that_company()
+        public async Task Choosing_a_mailing_list_adds_its_entries_except_those_this_campaign_already_reached_at_that_company()
         {
-            var erp = CampaignFive();
-            erp.CampaignRecipients.RemoveAll(x => x.SentDate == null);
-            erp.RecipientLists.Add(new KeyValuePair<string, List<RecipientListDTO>>("Customers", new List<RecipientListDTO>
+            var erp = CampaignFive(withUnsent: false);
+            standIn.Seed("/erp/api/Campaign/GetRecipientLists", new KeyValuePair<string, List<RecipientListDTO>>("Customers", new List<RecipientListDTO>
             {
                 new RecipientListDTO { CompanyID = 1, ContactPersonName = "Ann", ContactPersonEmailAddress = "ann@acme.example" },
                 new RecipientListDTO { CompanyID = 3, ContactPersonName = "Ann", ContactPersonEmailAddress = "ann@acme.example", CompanyName = "Gamma" },
                 new RecipientListDTO { CompanyID = 1, ContactPersonName = "Dan", ContactPersonEmailAddress = "dan@acme.example", EmployeeID = 9 },
             }));
-            var screen = BulkSetup.Campaign(erp, new EventAggregator());
+            var screen = BulkSetup.Campaign(standIn, erp, new EventAggregator());
             screen.CampaignID = 5;
-            BulkSetup.ViewLoaded(screen);
-            BulkSetup.ViewLoaded(screen.Receivers);
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
+            await BulkSetup.ViewLoaded(screen.Receivers, () => screen.Receivers.MailList?.Count > 0);
             Assert.Equal("Customers", Assert.Single(screen.Receivers.MailList).Name);
 
             screen.Receivers.SelectedMaillistName = "Customers";
@@ -166,7 +174,7 @@ namespace Enterprise.Tests.BulkMail
         [Fact]
         public void Adding_an_address_needs_a_valid_one_while_a_test_mail_needs_any_text()
         {
-            var receivers = new ReceiversViewModel(new EventAggregator(), BulkSetup.Manager(new ErpFake()), BulkSetup.Configuration());
+            var receivers = new ReceiversViewModel(new EventAggregator(), BulkSetup.Manager(standIn, new ErpActions(standIn)), BulkSetup.Configuration());
             Assert.False(receivers.CanAddEmail);
 
             receivers.TextEmailInput = "not an address";

@@ -1,21 +1,29 @@
 using BulkMailing.Filters;
 using BulkMailing.Models;
+using BulkMailing.ViewModels;
 using ErpService.Contracts.DTO;
+using Enterprise.Tests.ServicesStandIn;
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Enterprise.Tests.BulkMail
 {
-    public class MailingListTests
+    public class MailingListTests : IDisposable
     {
-        private static ErpFake ListThree()
+        private const string SavedRecipients = "/erp/api/MailingList/CreateOrUpdateRecipients";
+        private readonly StandIn standIn = BulkSetup.StandIn();
+
+        public void Dispose() => standIn.Dispose();
+
+        private ErpActions ListThree()
         {
-            var erp = new ErpFake();
-            erp.Companies.Add(new CompanyDTO { ID = 4, WLOperatorID = 7, Name = "Beta" });
-            erp.Companies.Add(new CompanyDTO { ID = 2, WLOperatorID = 7, Name = "Acme" });
-            erp.Companies.Add(new CompanyDTO { ID = 1, WLOperatorID = 7, Name = "Beta" });
-            erp.Companies.Add(new CompanyDTO { ID = 3, WLOperatorID = 8, Name = "Elsewhere" });
+            var erp = new ErpActions(standIn);
+            standIn.Seed("/erp/api/Company/GetActiveCompanies",
+                new CompanyDTO { ID = 4, WLOperatorID = 7, Name = "Beta" }, new CompanyDTO { ID = 2, WLOperatorID = 7, Name = "Acme" },
+                new CompanyDTO { ID = 1, WLOperatorID = 7, Name = "Beta" }, new CompanyDTO { ID = 3, WLOperatorID = 8, Name = "Elsewhere" });
             erp.MailingLists[3] = new BulkEmailListDTO
             {
                 ID = 3, Name = "Partners", Description = "All partners", CreatedUser = "first@operator.example",
@@ -29,13 +37,18 @@ namespace Enterprise.Tests.BulkMail
             return erp;
         }
 
-        [Fact]
-        public void Opening_a_list_shows_its_recipients_with_the_names_of_the_operators_active_companies()
+        private async Task<BulkMailingRecipientListsViewModel> Opened(ErpActions erp, int mailingId)
         {
-            var screen = BulkSetup.MailingList(ListThree(), new TestUser());
-            screen.MailingID = 3;
+            var screen = BulkSetup.MailingList(standIn, erp, new TestUser());
+            screen.MailingID = mailingId;
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
+            return screen;
+        }
 
-            BulkSetup.ViewLoaded(screen);
+        [Fact]
+        public async Task Opening_a_list_shows_its_recipients_with_the_names_of_the_operators_active_companies()
+        {
+            var screen = await Opened(ListThree(), 3);
 
             Assert.Equal(("Partners", "All partners"), (screen.MailiListName, screen.Description));
             Assert.True(screen.CanDelete);
@@ -46,12 +59,10 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
-        public void Saving_a_list_stores_it_as_edited_by_the_user_and_removes_recipients_taken_off_it()
+        public async Task Saving_a_list_stores_it_as_edited_by_the_user_and_removes_recipients_taken_off_it()
         {
             var erp = ListThree();
-            var screen = BulkSetup.MailingList(erp, new TestUser());
-            screen.MailingID = 3;
-            BulkSetup.ViewLoaded(screen);
+            var screen = await Opened(erp, 3);
 
             screen.Recipients.Remove(screen.Recipients.Single(x => x.Name == "Eve"));
             screen.AddEmails(new List<Recipient>
@@ -61,51 +72,46 @@ namespace Enterprise.Tests.BulkMail
                 new Recipient { Name = "Ann again", Email = "ann@acme.example" },
                 new Recipient { Name = "", Email = "nameless@delta.example" },
             });
-            screen.Save().Wait();
+            await screen.Save();
 
             var saved = Assert.Single(erp.SavedLists);
             Assert.Equal((3, 7, "jane@operator.example", "first@operator.example"), (saved.ID, saved.WLOperatorID, saved.LastEditUser, saved.CreatedUser));
-            Assert.Equal(new[] { "SaveList:3:ann@acme.example,eve@else.example,cy@free.example,dan@delta.example", "RemoveList:3:eve@else.example" },
-                erp.RecipientCalls.Select(x => $"{x.Call}:{x.Id}:{string.Join(",", x.Emails)}"));
+            Assert.Equal(new[] { "ann@acme.example", "eve@else.example", "cy@free.example", "dan@delta.example" },
+                standIn.Stored(SavedRecipients).Select(x => x["ContactPersonEmailAddress"].ToString()));
+            Assert.Equal("RemoveList:3:eve@else.example", erp.RecipientCalls.Select(x => $"{x.Call}:{x.Id}:{string.Join(",", x.Emails)}").Single());
             Assert.False(screen.HasChanges);
         }
 
         [Fact]
-        public void A_new_list_is_created_by_the_user_and_its_recipients_go_to_the_id_it_gets()
+        public async Task A_new_list_is_created_by_the_user_and_its_recipients_go_to_the_id_it_gets()
         {
             var erp = ListThree();
-            var screen = BulkSetup.MailingList(erp, new TestUser());
-            screen.MailingID = -1;
-            BulkSetup.ViewLoaded(screen);
+            var log = BulkSetup.Log(standIn);
+            var screen = await Opened(erp, -1);
 
             screen.MailiListName = "Prospects";
             screen.AddEmails(new List<Recipient> { new Recipient { Name = "Fay", Email = "fay@acme.example", CompanyID = 2 } });
-            screen.Save().Wait();
+            await screen.Save();
 
             var saved = Assert.Single(erp.SavedLists);
             Assert.Equal((0, "Prospects", "jane@operator.example", (string)null), (saved.ID, saved.Name, saved.CreatedUser, saved.LastEditUser));
-            Assert.Equal("SaveList:40:fay@acme.example", erp.RecipientCalls.Select(x => $"{x.Call}:{x.Id}:{string.Join(",", x.Emails)}").Single());
-            Assert.Equal(2, erp.MailingLists[40].Recipients.Single().CompanyID);
+            Assert.Contains("POST /erp/api/MailingList/CreateOrUpdateRecipients?mailingListID=40 -> 200", log.ToString());
+            var stored = Assert.Single(standIn.Stored(SavedRecipients));
+            Assert.Equal(("fay@acme.example", "2"), (stored["ContactPersonEmailAddress"].ToString(), stored["CompanyID"].ToString()));
         }
 
         [Fact]
-        public void Adding_all_employees_takes_those_with_a_name_and_a_new_valid_address()
+        public async Task Adding_all_employees_takes_those_with_a_name_and_a_new_valid_address()
         {
             var erp = ListThree();
-            erp.Employees[2] = new List<EmployeeDTO>
-            {
-                new EmployeeDTO { ID = 11, Name = "Ann", EmailAddress = "ann@acme.example" },
-                new EmployeeDTO { ID = 12, Name = "Gus", EmailAddress = "gus@acme.example" },
-                new EmployeeDTO { ID = 13, Name = "Hal", EmailAddress = "hal@" },
-                new EmployeeDTO { ID = 14, Name = "Ida", EmailAddress = "" },
-            };
-            erp.ContactPersons[2] = new List<ContactPersonDTO> { new ContactPersonDTO { Name = "Jo", Email = "jo@acme.example" } };
-            var screen = BulkSetup.MailingList(erp, new TestUser());
-            screen.MailingID = 3;
-            BulkSetup.ViewLoaded(screen);
+            standIn.Seed("/erp/api/Company/GetActiveEmployees",
+                new { id = 11, companyID = 2, name = "Ann", emailAddress = "ann@acme.example" }, new { id = 12, companyID = 2, name = "Gus", emailAddress = "gus@acme.example" },
+                new { id = 13, companyID = 2, name = "Hal", emailAddress = "hal@" }, new { id = 14, companyID = 2, name = "Ida", emailAddress = "" });
+            standIn.Seed("/erp/api/Company/GetContactPersons", new { companyID = 2, name = "Jo", email = "jo@acme.example" });
+            var screen = await Opened(erp, 3);
             screen.SelectedCompany = screen.ActiveCompanies.First(x => x.ID == 2);
 
-            screen.LoadEmployees().Wait();
+            await screen.LoadEmployees();
             screen.AddAllEmployees();
 
             Assert.Equal(new[] { "Ann", "Gus", "Hal", "Ida", "Jo" }, screen.AvailableRecipients.Select(x => x.Name));
