@@ -11,11 +11,9 @@ using Caliburn.Micro;
 
 using Presentation = DDI.Presentation;
 using DDI.Interfaces;
-using WPFDialogs.ResultDTO;
 using DDI.DialogResults;
 using DDI.ViewModels;
 using DDI.ViewModels.Dialogs;
-using DDI.Events;
 using Authentication;
 using ApiClients.CompanyServiceAPI;
 

@@ -8,7 +8,6 @@ using MobileNumberOthersWPF.Presentations;
 using MobileNumberOthersWPF.ViewModels;
 using MobileNumberOthersWPF.ViewModels.Dialogs;
 using WPFDialogs.DialogResults;
-using IDialogResult = MobileNumberOthersWPF.Interfaces.IDialogResult;
 
 namespace MobileNumberOthersWPF
 {

@@ -176,13 +176,12 @@ namespace ApiClients.DDIAPI
         }
 
         /// <summary>
-        /// Sends a GET to the same URL that GetDDI uses, with no other marker of a delete in the
-        /// request.
+        /// Sends a DELETE to the same URL that GetDDI uses.
         /// </summary>
         public async Task<ResponseDTO> DeleteDDI(int companyID, int ddiID)
         {
             var requestURI = $"{officeGatewayDDIUrl}/{companyID}/{ddiID}";
-            var request = new HttpRequestMessage(HttpMethod.Get, requestURI);
+            var request = new HttpRequestMessage(HttpMethod.Delete, requestURI);
             var res = await httpClient.SendAsync(request);
             var response = await res.Content.ReadFromJsonAsync<ResponseDTO>();
             return response;

@@ -8,6 +8,7 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Translations;
 using WpfControls.Layout;
+using PortingService.Contracts.Enums;
 
 namespace DDI.Presentation {
     /// <summary>

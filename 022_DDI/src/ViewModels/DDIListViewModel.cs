@@ -19,6 +19,7 @@ using System.Linq;
 using System.Runtime.Caching;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using DialogResult = System.Windows.Forms.DialogResult;
 using Telerik.Windows.Controls;
 using Translations;
 using WPFDialogs.Interfaces;
@@ -366,6 +367,16 @@ namespace DDI.ViewModels
 
             var DDIIdList = new List<int> { selectedDDI.Id };
             ddiDialog.ShowMoveDDI(DDIIdList);
+        }
+
+        /// <summary>
+        /// Switches the program to the company the selected number belongs to.
+        /// </summary>
+        public void ChangeToCompany()
+        {
+            if (SelectedDDI == null) return;
+
+            eventAggregator.PublishOnUIThread(new CompanyChangedEvent(SelectedDDI.Company));
         }
 
         internal void GroupUpdate()

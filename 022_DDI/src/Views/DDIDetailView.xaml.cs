@@ -1,4 +1,3 @@
-using DDI.Nav;
 using DDI.ViewModels;
 using System.Windows;
 using System.Windows.Input;

@@ -266,7 +266,7 @@ namespace DDI.Views
 			else if (e.Column.UniqueName == "ListedCompanyName")
 			{
 				// Shows the company name, but the chosen ID is written to ListedCompany.
-				var column = new DynamicComboBoxColumn<DisplayDDI, int?>(GetCompanies, "Name", "ID", m => m.ListedCompany, true)
+				var column = new WpfControls.Controls.DynamicComboBoxColumn<DisplayDDI, int?>(GetCompanies, "Name", "ID", m => m.ListedCompany, true)
 				{
 					DataMemberBinding = new Binding("ListedCompanyName"),
 					Header = propertyDescriptor.DisplayName,
@@ -276,7 +276,7 @@ namespace DDI.Views
 			}
 			else if (e.Column.UniqueName == "InvoiceCompanyName")
 			{
-				var column = new DynamicComboBoxColumn<DisplayDDI, int?>(GetCompanies, "Name", "ID", m => m.InvoiceCompanyId, true)
+				var column = new WpfControls.Controls.DynamicComboBoxColumn<DisplayDDI, int?>(GetCompanies, "Name", "ID", m => m.InvoiceCompanyId, true)
 				{
 					DataMemberBinding = new Binding("InvoiceCompanyName"),
 					Header = propertyDescriptor.DisplayName,
@@ -287,7 +287,7 @@ namespace DDI.Views
 			else if (e.Column.UniqueName == "EmployeeName")
 			{
 				// Items come from each row, so the list of employees can differ from row to row.
-				var column = new DynamicComboBoxColumn<DisplayDDI, int?>(m => m.GetEmployees(), "Name", "ID", m => m.EmployeeId, true)
+				var column = new WpfControls.Controls.DynamicComboBoxColumn<DisplayDDI, int?>(m => m.GetEmployees(), "Name", "ID", m => m.EmployeeId, true)
 				{
 					DataMemberBinding = new Binding("EmployeeName"),
 					Header = propertyDescriptor.DisplayName,
@@ -297,7 +297,7 @@ namespace DDI.Views
 			}
 			else if (e.Column.UniqueName == "LocationIdName")
 			{
-				var column = new DynamicComboBoxColumn<DisplayDDI, int?>(m => m.GetLocationIds(), "Name", "ID", m => m.LocationId, true)
+				var column = new WpfControls.Controls.DynamicComboBoxColumn<DisplayDDI, int?>(m => m.GetLocationIds(), "Name", "ID", m => m.LocationId, true)
 				{
 					DataMemberBinding = new Binding("LocationIdName"),
 					Header = propertyDescriptor.DisplayName,

@@ -11,6 +11,7 @@ using WPFDialogs.DialogResults;
 using WpfControls;
 using WpfControls.Buttons;
 using WpfControls.Layout;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace MobileNumberOthersWPF.ViewModels
 {

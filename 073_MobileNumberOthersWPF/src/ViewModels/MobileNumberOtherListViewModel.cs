@@ -102,7 +102,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
         {
             ShowBusyIndicator = true;
             //IMPORTANT: We don't care if there is no employees
-            var employeeResponse = await employeeClient.GetEmployeesSimple(CompanyId);
+            var employeeResponse = await employeeClient.GetEmployeesSimple(CompanyId, false);
             if (employeeResponse.Success)
             {
                 Employees = employeeResponse.Data;

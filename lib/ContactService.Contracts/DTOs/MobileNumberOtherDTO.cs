@@ -1,3 +1,5 @@
+using System;
+
 namespace ContactService.Contracts.DTOs
 {
     /// <summary>
@@ -10,6 +12,11 @@ namespace ContactService.Contracts.DTOs
         public int CompanyId { get; set; }
         public int? EmployeeId { get; set; }
         public string Name { get; set; }
+        public string MSISDN { get; set; }
+        public string Operator { get; set; }
         public string EmailAddress { get; set; }
+        public string MobileStatus { get; set; }
+        public DateTime? Closed { get; set; }
+        public bool IsMobile { get; set; }
     }
 }

@@ -88,7 +88,7 @@ namespace Enterprise.Tests.HubSpotTests
             var screen = Screen(new RecordingDialogHandler(), new ServiceShim().Answer("PUT /office/HubSpot/v1/Imports/7", "{\"success\":true}"));
 
             screen.ImportContacts();
-            await HubSpotSetup.Until(() => screen.Info != null);
+            await HubSpotSetup.Until(() => screen.Invites.Count > 0);
 
             Assert.True(screen.IsAccepted);
             Assert.Equal(12, screen.Info.Contacts);
@@ -103,7 +103,7 @@ namespace Enterprise.Tests.HubSpotTests
             var screen = Screen(new RecordingDialogHandler(), events: events);
 
             events.PublishOnCurrentThread(new CompanyChangedEvent(8));
-            await HubSpotSetup.Until(() => screen.Info != null);
+            await HubSpotSetup.Until(() => screen.Invites.Count > 0);
 
             Assert.Equal(8, screen.CompanyId);
             Assert.Equal(8, Assert.Single(screen.Invites).CompanyId);

@@ -16,6 +16,7 @@ using Translations;
 using ApiClients.DDIAPI;
 using MessageBox = System.Windows.MessageBox;
 using Screen = Caliburn.Micro.Screen;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace DDI.ViewModels.Dialogs
 {

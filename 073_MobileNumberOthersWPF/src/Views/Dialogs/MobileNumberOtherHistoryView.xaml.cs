@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Translations;
