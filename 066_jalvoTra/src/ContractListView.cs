@@ -1,7 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
 using elbeLix;
-using DevExpress.Utils.Commands;
 using CommonDTO;
 using AutoMapper;
 using System.Windows.Forms;
@@ -15,11 +14,9 @@ using System.Text;
 using System.Threading.Tasks;
 using Telerik.WinControls.UI;
 using CustomerContracts.ViewModels;
-using Helpers.Extensions;
 using WpfControls;
 using Events;
 using System.IO;
-using CustomerContracts.Models;
 
 namespace jalvoTra
 {

@@ -18,8 +18,6 @@ using System;
 using System.Collections.Generic;
 using jalvoTra.Configuration;
 using jalvoTra.PersonalManager;
-using jalvoTra.SoundfileManager;
-using CDR.Configuration;
 using MobileCIDPlanner.Configurations;
 
 namespace jalvoTra

@@ -1,5 +1,4 @@
 using ApiClients;
-using jvc.Data;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -660,7 +660,7 @@ namespace jalvoTra
 		{
 			// Requires RadProgram to be set. Offline search refreshes with the Search reason.
 			// Returns false in every case.
-			OnRefresh(RadProgram.IsOfflineSearch ? ipoRefreshReason.Search : ipoRefreshReason.ByProgram);
+			OnRefresh(RadProgram.IsOfflineSearch ? ipoRefreshReason.OfflineSearch : ipoRefreshReason.ByProgram);
 			return false;
 		}
 		public virtual bool OnSearchInCompany(string searchtext) => false;
@@ -1499,7 +1499,7 @@ namespace jalvoTra
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
-		private IContainer components = null;
+		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
 		/// Clean up any resources being used.

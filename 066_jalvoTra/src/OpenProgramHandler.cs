@@ -12,7 +12,6 @@ using TaskSystem.Presentation;
 using TaskSystem.ViewModels;
 using Telerik.WinControls;
 using Translations;
-using UserControls;
 
 namespace jalvoTra
 {

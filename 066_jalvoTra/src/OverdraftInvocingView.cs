@@ -1,11 +1,7 @@
 using Autofac;
 using ContractRating.Contracts;
-using ContractRating.Enums;
-using ContractRating.Models;
-using Contracts.Enums;
 using CustomerContracts.ViewModels;
 using Events;
-using Framework.Interfaces;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,5 @@
 using jalvoTra.Classes;
 using elbeLix;
-using elbeLix.DoubleDatesComponents;
 using Autofac;
 using Serilog;
 using System;
@@ -24,6 +23,7 @@ using Telerik.WinControls.UI.Data;
 using Telerik.WinControls.UI.Docking;
 using WebOrderModel;
 using MyjalvoTraSystem = WebOrderModel.MyjalvoTraSystem;
+using elbeLix.DoubleDatesComponents;
 
 namespace jalvoTra
 {

@@ -15,8 +15,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 using Translations;
 using WebOrderModel;
-using Task_Boost;
-using View_Validators;
 
 namespace jalvoTra
 {
@@ -952,7 +950,7 @@ namespace jalvoTra
         }
         bool bCancelChange = false;
 
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         internal void UpdateData()
         {

@@ -6,9 +6,6 @@ using DependencyInjection;
 using ErpService.Contracts.DTO;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Win32;
-using ColumnFormattings.Interfaces;
-using jalvoTra.Enums;
-using RepositoryBase.Repositories.Settings;
 using Serilog;
 using System;
 using System.Collections;
@@ -30,7 +27,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using RepositoryBase.Repositories.Settings;
 using Serilog;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -40,6 +36,7 @@ using Translations.Interfaces;
 using Translations.Interfaces.Services;
 using TranslationsService.Contracts.DTOs;
 using WebOrderModel;
+using ColumnFormattings.Interfaces;
 
 namespace jalvoTra
 {

@@ -9,18 +9,13 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using ApiClients;
-using ApiClients.CommonDTO;
 
 using zalmenix.OCH.View;
 
-using jalvoTra.Controls.Common;
-using jalvoTra.Database;
 using jalvoTra.Properties;
 using Translations;
 using elbeLix;
 using Microsoft.Extensions.DependencyInjection;
-using TaskService.Contracts.DataContractsUppgift;
-using DevExpress.XtraBars.Docking;
 using WebOrderModel;
 
 

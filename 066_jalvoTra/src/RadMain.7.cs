@@ -1,19 +1,9 @@
 using AutoMapper;
-using ComApiClients;
 using CommonDTO;
 using ContractRating.Contracts;
-using Zenranix.OperatorTools.PhoneDialing;
-using Zenranix.OperatorTools.ViewModels;
-using GazelleInterfaces;
 using jalvoTra.Helpers;
-using jalvoTra.ModelFactory;
 using jalvoTra.RadFilter;
-using jalvoTra.Service;
 using elbeLix;
-using elbeLix.ConnectionService;
-using NodaTime;
-using PartnerDAL.Models.PartnerAccountSpecificData;
-using PartnerService.Services.Contracts;
 using Serilog;
 using SMSGateway.Contracts;
 using System;
@@ -35,7 +25,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 using Telerik.WinControls.UI.Docking;
 using Telerik.WinControls.UI.PivotGrid;
-using Authentication = eLetter.ConnectionService.Authentication;
 
 namespace jalvoTra
 {

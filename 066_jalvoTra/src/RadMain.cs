@@ -4,15 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ColumnFormattings.Interfaces;
 using DependencyInjection;
 using jalvoTra.Classes;
-using jalvoTra.Enums;
-using jalvoTra.forms.Companyform;
 using jalvoTra.Helpers;
 using jalvoTra.Interfaces;
-using jalvoTra.Loggers;
-using jalvoTra.MenueControl;
 using jalvoTra.Update;
 using elbeLix;
 using Telerik.WinControls;
@@ -24,6 +19,7 @@ using Translations.Interfaces;
 using Translations.Interfaces.Services;
 using ApiClients.CompanyServiceAPI;
 using Translation = Translations.Translation;
+using ColumnFormattings.Interfaces;
 
 namespace jalvoTra
 {
@@ -38,7 +34,7 @@ namespace jalvoTra
 
         private readonly IColumnFormattingHandler columnFormattingHandler;
         
-        private readonly ApiClients.CallAPI.Interfaces.ICallClient callClient;
+        private readonly global::ApiClients.CallAPI.Interfaces.ICallClient callClient;
         private readonly ICompanyAnonymousCallsClient companyAnonymousCallsClient;
         
         /// <summary>
@@ -271,7 +267,7 @@ namespace jalvoTra
         /// </summary>
         public static RadMain Instance;
 
-        public RadMain(IRegistryHandler registryHandler, jalvoTra.Authentication.LoginHandler loginHandler, Microsoft.Extensions.Configuration.IConfiguration configuration, ITranslationHandler translationHandler, ILanguageService languageService, IColumnFormattingHandler columnFormattingHandler, ApiClients.CallAPI.Interfaces.ICallClient callClient, ICompanyAnonymousCallsClient companyAnonymousCallsClient)
+        public RadMain(IRegistryHandler registryHandler, jalvoTra.Authentication.LoginHandler loginHandler, Microsoft.Extensions.Configuration.IConfiguration configuration, ITranslationHandler translationHandler, ILanguageService languageService, IColumnFormattingHandler columnFormattingHandler, global::ApiClients.CallAPI.Interfaces.ICallClient callClient, ICompanyAnonymousCallsClient companyAnonymousCallsClient)
         {
 
             System.Diagnostics.Stopwatch elapsedMessurer = new System.Diagnostics.Stopwatch();

@@ -8,18 +8,14 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DDI.RouteTableEntries;
 using jalvoTra.Classes;
 using jalvoTra.OrderFlow;
-using RunPrograms.Interfaces;
-using jalvoTra.Classes.InternUsage;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Export;
 using Telerik.WinControls.Primitives;
 using Telerik.WinControls.UI;
 using WebOrderModel;
-using zalmenix.Ancon;
 using DDI.DialogResults;
 
 namespace jalvoTra

@@ -6,22 +6,14 @@ using System.Linq;
 using System.Runtime.Caching;
 using System.Windows.Forms;
 using CustomerContracts.Contracts;
-using zalmenix.Architecture.Contracts;
-using ZalmenixBackendDataService.Contracts.Port;
-using jalvoTra.Communicator;
 using jalvoTra.Configuration;
 using jalvoTra.Extensions;
 using jalvoTra.Helpers;
-using jalvoTra.Helpers.Employees.RolesHelper;
-using jalvoTra.Printa;
-using jalvoTra.RadHelpers;
-using jalvoTraPrograms;
 using elbeLix;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
 using WebOrderModel;
-using ExtensionMethods = jalvoTra.Configuration.ExtensionMethods;
 
 namespace jalvoTra
 {

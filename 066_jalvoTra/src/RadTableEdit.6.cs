@@ -10,7 +10,6 @@ using Translations;
 using WebOrderModel;
 using GridAggregateFunction = Telerik.WinControls.UI.GridAggregateFunction;
 using MessageBox = Telerik.WinControls.RadMessageBox;
-using jalvoTra.RadGridLayoutSerializer;
 
 namespace jalvoTra
 {

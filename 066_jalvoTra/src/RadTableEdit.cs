@@ -14,19 +14,14 @@ using WebOrderModel;
 using elbeLix;
 using jalvoTra.Mobile;
 using TaldeFen.Enums;
-using ContractRating.Contracts.Models;
 using System.Runtime.Caching;
 using Autofac;
 using jalvoTra.ApiClients;
-using jalvoTra.ApiClients.Models.ExchangeRate;
-using CustomerContracts.Contracts.Models.Response;
 using MyTableEditData = WebOrderModel.MyTableEditData;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using WPFDialogs.Interfaces;
-using jalvoTra.ApiClients.Models;
 using DDI.Interfaces;
-using jalvoTra.Forms.CallController;
 
 
 namespace jalvoTra
@@ -243,7 +238,7 @@ namespace jalvoTra
             // reason just rebuilds the parameters and filters.
             if (program.PressF5ToRefresh.HasValue && program.PressF5ToRefresh.Value)
             {
-                if (refreshReason == ipoRefreshReason.ByButtonClick)
+                if (refreshReason == ipoRefreshReason.ByRefreshClick)
                 {
                     RefreshData(refreshReason, filter, parameters.ToArray());
                 }
@@ -957,7 +952,7 @@ namespace jalvoTra
 
         private List<GridColumnLayout> gridColumnLayout = null;
 
-        Timer timer = null;
+        System.Windows.Forms.Timer timer = null;
 
         public bool NeedRefresh = false;
         private Dictionary<int, byte[]> ScreenShotImage = null;

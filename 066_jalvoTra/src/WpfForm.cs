@@ -1,10 +1,8 @@
+using Events;
+using Events.Enums;
 using Autofac;
 using Caliburn.Micro;
 using jalvoTra.WPF;
-using jalvoTra.WPF.Events;
-using jalvoTra.WPF.Events.Enums;
-using jalvoTra.WPF.Events.MessageBoxEvents;
-using jalvoTra.Windows;
 using elbeLix;
 using Mobiles.Presentation;
 using Serilog;

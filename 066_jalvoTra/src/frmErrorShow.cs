@@ -18,7 +18,7 @@ namespace jalvoTra
         private RadTextBox txtFeedback;
         private RadLabel lblErrorOccur;
         private RadLabel lblErrorDetails;
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         public frmErrorShow()
         {

@@ -147,7 +147,7 @@ namespace jalvoTra.Authentication
         /// </summary>
         private static void SetSystemName(WebOrderModel.MyLoginResult loginResult, string appName)
         {
-            Helper.SystemName = loginResult.System.zalmenixSystemData.Rows[0]["Name"].ToString();
+            Helper.SystemName = loginResult.System.ipnordicSystemData.Rows[0]["Name"].ToString();
 
             if (appName.Contains("(Test)"))
             {

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Telerik.WinControls.UI.Docking;
 using Translations;
-using Translations.TranslationHelp;
 
 namespace jalvoTra.ERPNote
 {

@@ -1,5 +1,3 @@
-using Zalmenix.UserControls;
-using Zalmenix.UserControls.Database;
 using System;
 using System.ComponentModel;
 using System.Drawing;

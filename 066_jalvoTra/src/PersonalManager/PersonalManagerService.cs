@@ -7,11 +7,9 @@ using Telerik.WinControls;
 using System.Linq;
 using CommonDTO;
 using System.Net.Http.Headers;
-using jalvoTra.local.Tasks;
 using BackendService.OCH.Contracts.DTO.OperatorInformation;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
-using ApiClients.Helpers;
 using GoogleIntegration.Contracts.DTOs;
 using ApiClients.GoogleAPI;
 

@@ -291,7 +291,7 @@ namespace jalvoTra.RadFilter
         }
 
         #region Component Designer generated code
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         /// <summary> 
         /// Clean up any resources being used.

@@ -7,7 +7,6 @@ using Autofac;
 using Caliburn.Micro;
 using CustomerContracts.Model;
 using Events;
-using Governors.GP.Common;
 using Microsoft.Extensions.DependencyInjection;
 using Telerik.WinControls;
 using Translations;

@@ -8,11 +8,11 @@ using Events.Enums;
 using Caliburn.Micro;
 using WPFDialogs.DialogResults;
 using System.Windows.Forms;
+using Telerik.WinControls;
+using Autofac;
 using DDI.Interfaces;
 using DDI.Presentation;
-using Telerik.WinControls;
 using DDI.ViewModels;
-using Autofac;
 
 namespace jalvoTra.RibbonClasses
 {

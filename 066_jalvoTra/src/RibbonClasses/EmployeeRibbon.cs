@@ -3,13 +3,9 @@ using CommonDTO;
 using Employees.Dialogs;
 using Employees.Presentations;
 using Employees.Services.Interfaces;
-using Zalmenix.CustomersLibrary.Models;
 using jalvoTra.PersonalManager;
-using jalvoTra.Translations;
 using EmployeeService.Contracts.DTOs;
 using Events;
-using Zalmenix.COM.ORG.ObjectModel.Employees;
-using Zalmenix.CustomersLib.ObjectModel.Customers;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -26,6 +22,8 @@ using WPFDialogs.Presentation;
 
 namespace jalvoTra.RibbonClasses
 {
+    using Employee = Employees.Presentations.Employee;
+using Translations;
     /// <summary>
     /// Ribbon handler for employee commands: the employee wizard, CSV import of phone users,
     /// contact authorization and export, and password reset. Which employees a command acts on

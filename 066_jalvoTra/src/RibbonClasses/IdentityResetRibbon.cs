@@ -2,7 +2,6 @@ using ContractRating.Contracts.DTOs;
 using Events;
 using zalmenix.OCH.View;
 using IdentityWPF.DTO;
-using IdentityBL.Core;
 using IdentityWPF.ViewModels;
 using IdentityWPF.Services.Interfaces;
 using System;

@@ -1,7 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
 using Events;
-using RadWindowExtensions;
 using System;
 using System.Windows.Forms;
 using WebOrderModel;

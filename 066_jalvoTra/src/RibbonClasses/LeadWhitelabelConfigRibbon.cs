@@ -25,9 +25,9 @@ namespace jalvoTra.RibbonClasses
                 eventAggregator?.Subscribe(this);
             }
         }
-        private Authentication.ITokenManager tokenManager;
+        private global::Authentication.ITokenManager tokenManager;
 
-        public Authentication.ITokenManager TokenManager
+        public global::Authentication.ITokenManager TokenManager
         {
             get 
             {
@@ -35,7 +35,7 @@ namespace jalvoTra.RibbonClasses
                 // ribbon's lifetime.
                 if (tokenManager == null)
                 {
-                    tokenManager = IOC.diContainer.Resolve<Authentication.ITokenManager>();
+                    tokenManager = IOC.diContainer.Resolve<global::Authentication.ITokenManager>();
                 }
                 return tokenManager;
             }

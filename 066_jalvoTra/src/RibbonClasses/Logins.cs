@@ -9,7 +9,6 @@ using Autofac;
 using Authentication;
 using jalvoTra.EmployeeWizard;
 using WebOrderModel;
-using Webordermodel;
 
 namespace jalvoTra.RibbonClasses
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using WebOrderModel;
-using Translation = jalvoTra.Translations.Translation;
+using Translation = Translations.Translation;
 
 namespace jalvoTra.RibbonClasses
 {

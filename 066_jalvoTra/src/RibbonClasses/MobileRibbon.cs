@@ -1,3 +1,4 @@
+using Events;
 using Autofac;
 using AutoMapper;
 using Caliburn.Micro;
@@ -14,8 +15,6 @@ using Telerik.WinControls.UI.Localization;
 using WPFDialogs.Interfaces;
 using jalvoTra.ApiClients;
 using jalvoTra.Classes;
-using jalvoTra.Forms.Mobiles;
-using jalvoTra.DocumentGenerator;
 using Mobiles.Dialogs.DialogResults;
 using Mobiles.Dialogs;
 using Mobiles.Dialogs.Enums;
@@ -23,20 +22,20 @@ using Mobiles.Dialogs.Interfaces;
 using Mobiles.Dialogs.PresentationClasses;
 using Mobiles.Model;
 using Mobiles.Presentation;
-using jalvoTra.Events;
 using ErpService.Contracts.DTO;
-using Events = jalvoTra.Events;
-using Mobiles.Presentation.Helpers;
 using Mobiles.ViewModels;
 using Mobiles.Contracts.DTOs;
 using Mobiles.Contracts.Enums;
 using Translations;
 using Authentication;
-using EmployeeService.Contracts.Helpers;
 using DocumentHelper;
 
 namespace jalvoTra.RibbonClasses
 {
+    // The namespace jalvoTra.Mobile would hide these two here.
+    using Mobile = Mobiles.Presentation.Mobile;
+    using IMobileService = Mobiles.Presentation.IMobileService;
+    using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
     public class MobileRibbon : RibbonClass, Events.IEventAggregatorHandler, IHandle<SaveDoneEvent>, IHandle<ChangedEvent<Mobile>>, IHandle<Mobiles.Contracts.Events.UpdateNetworkOperatorEvent>, IHandle<Mobiles.Contracts.Events.SetMobileSuspendStateEvent<Mobile>>, IHandle<MobilesSelectionChangedEvent>
     {
         private IEventAggregator _eventAggregator = null;
@@ -207,7 +206,7 @@ namespace jalvoTra.RibbonClasses
             _dialog.ShowUpdateMobileEvent(SupportData, _eventAggregator, mobiles);
         }
 
-        private async Task CancelPorting(Mobile mobile)
+        private async System.Threading.Tasks.Task CancelPorting(Mobile mobile)
         {
             if (mobile == null)
             {
@@ -412,7 +411,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task InternalPortMobile(Mobile mobile)
+        private async System.Threading.Tasks.Task InternalPortMobile(Mobile mobile)
         {
             if (mobile == null)
             {
@@ -464,7 +463,7 @@ namespace jalvoTra.RibbonClasses
 
             // The porting runs off the UI thread, so the progress dialog below can open at once
             // and show its state while the request is in flight.
-            var workTask = Task.Run(async () =>
+            var workTask = System.Threading.Tasks.Task.Run(async () =>
             {
                 await CreateInternalPortMobile(mobileWorkItem, portDate, order, networkOperator, company, newExtension, newIcc, newAbbType, cancellationToken);
             }, cancellationToken);
@@ -481,7 +480,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task CreateInternalPortMobile(MobileWorkItem workItem, DateTime portDate, int? order, NetworkOperator networkOperator, int companyId, int extension, string icc, int AbbType, CancellationToken cancellationToken)
+        private async System.Threading.Tasks.Task CreateInternalPortMobile(MobileWorkItem workItem, DateTime portDate, int? order, NetworkOperator networkOperator, int companyId, int extension, string icc, int AbbType, CancellationToken cancellationToken)
         {
             if (cancellationToken.IsCancellationRequested) return;
 
@@ -558,7 +557,7 @@ namespace jalvoTra.RibbonClasses
             PublishEvent(new RefreshEvent(true, Helper.CurrentCompany));
         }
 
-        public async Task ProvisionMobile(List<Mobile> mobiles, bool isPorting = false)
+        public async System.Threading.Tasks.Task ProvisionMobile(List<Mobile> mobiles, bool isPorting = false)
         {
             if (mobiles == null || mobiles.Any() == false)
             {
@@ -642,7 +641,7 @@ namespace jalvoTra.RibbonClasses
             {
                 // Several mobiles run in the background with skipDisabled set, so mobiles with
                 // auto update disabled are marked as errors instead of being sent.
-                var workTask = Task.Run(async () =>
+                var workTask = System.Threading.Tasks.Task.Run(async () =>
                 {
                     await UpdateNetworkOperator(mobileWorkItems, isPorting, cancellationToken, true);
                 }, cancellationToken);
@@ -677,7 +676,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        protected async Task UpdateNetworkOperator(List<MobileWorkItem> mobileWorkItems, bool isPorting, CancellationToken cancellationToken, bool skipDisabled)
+        protected async System.Threading.Tasks.Task UpdateNetworkOperator(List<MobileWorkItem> mobileWorkItems, bool isPorting, CancellationToken cancellationToken, bool skipDisabled)
         {
             if (mobileWorkItems == null || mobileWorkItems.Any() == false)
             {
@@ -770,7 +769,7 @@ namespace jalvoTra.RibbonClasses
             PublishEvent(new RefreshEvent(true, Helper.CurrentCompany));
         }
 
-        private async Task SuspendMobile(List<Mobile> mobiles = null, bool askUser = true)
+        private async System.Threading.Tasks.Task SuspendMobile(List<Mobile> mobiles = null, bool askUser = true)
         {
             // The toggle is flipped before the empty check, so the button state changes even when
             // nothing is selected.
@@ -824,7 +823,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task RemoveSuspensionFromMobile(List<Mobile> mobiles = null, bool askUser = true)
+        private async System.Threading.Tasks.Task RemoveSuspensionFromMobile(List<Mobile> mobiles = null, bool askUser = true)
         {
             if (mobiles == null || mobiles.Any() == false)
             {
@@ -868,7 +867,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        public async Task AcceptExport(Mobile mobile)
+        public async System.Threading.Tasks.Task AcceptExport(Mobile mobile)
         {
             if (mobile == null)
             {
@@ -927,7 +926,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        public async Task RejectExport(Mobile mobile)
+        public async System.Threading.Tasks.Task RejectExport(Mobile mobile)
         {
             if (mobile == null)
             {
@@ -1217,7 +1216,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task CloseMobile()
+        private async System.Threading.Tasks.Task CloseMobile()
         {
             var mobiles = SelectedMobiles;
             if (mobiles == null || mobiles.Any() == false)
@@ -1235,7 +1234,7 @@ namespace jalvoTra.RibbonClasses
             SetButtonsState();
         }
 
-        private async Task ImportMobiles()
+        private async System.Threading.Tasks.Task ImportMobiles()
         {
             var dialogResult = _dialog.ShowUpdateMobileFileDialog(Translation.GetTranslation("Mobile Import"), Helper.CurrentCompany);
             if(dialogResult == null)
@@ -1270,7 +1269,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task ReopenMobiles(List<Mobile> mobiles)
+        private async System.Threading.Tasks.Task ReopenMobiles(List<Mobile> mobiles)
         {
             if (mobiles == null || mobiles.Any() == false)
             {

@@ -4,7 +4,6 @@ using NumberCentral.Dialogs;
 using System.Windows.Forms;
 using WebOrderModel;
 using WPFDialogs.Interfaces;
-using IOC_Container = IOC;
 
 namespace jalvoTra.RibbonClasses
 {
@@ -55,14 +54,14 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private ApiClients.NumberCentralAPI.INumberCentralClient client = null;
-        public ApiClients.NumberCentralAPI.INumberCentralClient Client
+        private global::ApiClients.NumberCentralAPI.INumberCentralClient client = null;
+        public global::ApiClients.NumberCentralAPI.INumberCentralClient Client
         { 
             get
             {
                 if (client == null)
                 {
-                    client = IOC_Container.diContainer.Resolve<ApiClients.NumberCentralAPI.INumberCentralClient>();
+                    client = IOC_Container.diContainer.Resolve<global::ApiClients.NumberCentralAPI.INumberCentralClient>();
                 }
                 return client;
             }

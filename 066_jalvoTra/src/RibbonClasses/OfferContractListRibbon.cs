@@ -5,8 +5,6 @@ using OfferSystem;
 using OfferSystem.Delegates;
 using OfferSystem.Interfaces.Services;
 using OfferSystem.Presentations;
-using RadWindowExtensions;
-using RightToSignIpnWebExport;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,7 +12,6 @@ using Translations;
 using WebOrderModel;
 using WpfControls;
 using WPFDialogs.Interfaces;
-using IOC_Container = IOC;
 
 namespace jalvoTra.RibbonClasses
 {

@@ -4,14 +4,11 @@ using Events;
 using OfferSystem;
 using OfferSystem.Interfaces.Services;
 using OfferSystem.Presentations;
-using RadWindowExtensions;
 using System;
-using LogServices;
 using Translations;
 using WebOrderModel;
 using WpfControls;
 using WPFDialogs.Interfaces;
-using IOC_Container = IOC;
 
 namespace jalvoTra.RibbonClasses
 {

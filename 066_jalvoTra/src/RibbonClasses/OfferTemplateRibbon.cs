@@ -1,6 +1,5 @@
 using Autofac;
 using DocumentHelper;
-using DocumentHelper.Miscellaneous;
 using Events;
 using OfferSystem.Presentations;
 using System.Windows.Forms;

@@ -44,7 +44,7 @@ namespace jalvoTra.RibbonClasses
         {
         }
 
-        private async Task CreateInvoices()
+        private async System.Threading.Tasks.Task CreateInvoices()
         {
             try
             {
@@ -59,7 +59,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task DownloadOverdrafts()
+        private async System.Threading.Tasks.Task DownloadOverdrafts()
         {
             try
             {
@@ -72,7 +72,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task DeleteInvoicePeriod()
+        private async System.Threading.Tasks.Task DeleteInvoicePeriod()
         {
             try
             {

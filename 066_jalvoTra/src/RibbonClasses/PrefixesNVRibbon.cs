@@ -42,7 +42,7 @@ namespace jalvoTra.RibbonClasses
         }
 
         #region File Methods
-        public async Task UploadFile()
+        public async System.Threading.Tasks.Task UploadFile()
         {
             var dialog = new frmPrefixNVImportDialog();
             dialog.ShowDialog();

@@ -10,8 +10,6 @@ using CustomerContracts.Contracts.Enums;
 using CustomerContracts.Services;
 using Events;
 using Events.Enums;
-using jalvoTra.Models;
-using jalvoTra.Models.Department;
 using WebOrderModel;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
@@ -80,7 +78,7 @@ namespace jalvoTra.RibbonClasses
         #endregion
 
        
-        public async Task ExportPrices()
+        public async System.Threading.Tasks.Task ExportPrices()
         {
             // The operator id is fixed here, so the suggested file name is always PriceList71.
             int wlOperatorId = 71;
@@ -132,7 +130,7 @@ namespace jalvoTra.RibbonClasses
            
         }
 
-        private async Task ImportPrices()
+        private async System.Threading.Tasks.Task ImportPrices()
         {
             int wlOperatorId = 71;
 

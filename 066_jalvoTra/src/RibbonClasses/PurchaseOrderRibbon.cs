@@ -7,7 +7,6 @@ using WebOrderModel;
 using WebOrderModel.WCFServiceClasses;
 using ApiClients.WarehouseAPI;
 using Warehouse.Presentations;
-using Webordermodel;
 using Events;
 
 

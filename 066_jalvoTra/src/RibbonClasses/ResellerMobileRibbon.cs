@@ -69,7 +69,7 @@ namespace jalvoTra.RibbonClasses
 
         #endregion
 
-        private async Task IncludeAllCompanies()
+        private async System.Threading.Tasks.Task IncludeAllCompanies()
         {
             // The state lives only in this instance and is flipped on every press, so listeners
             // see alternating "True" and "False".

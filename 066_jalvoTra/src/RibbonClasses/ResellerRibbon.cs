@@ -3,21 +3,14 @@ using System.Threading.Tasks;
 using Autofac;
 using Caliburn.Micro;
 using CommonDTO;
-using ControlExtensions.Presentation;
-using ControlExtensions.Services;
 using Events;
 using Events.Enums;
-using jalvoTra.Models;
-using jalvoTra.Models.Department;
-using ImportViewModel;
-using TelerikData.Models;
 using WebOrderModel;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
 using Reseller.Services;
 using Reseller.ViewModels;
 using Reseller;
-using DocumentGenerator;
 
 namespace jalvoTra.RibbonClasses
 {
@@ -108,7 +101,7 @@ namespace jalvoTra.RibbonClasses
             if (EventAggregator != null)
                 EventAggregator.PublishOnUIThreadAsync(eventObject);
         }
-        private async Task ImportCSV()
+        private async System.Threading.Tasks.Task ImportCSV()
         {
             var dialogResponse = this.resellerDialog.ShowImportCSV(Translations.Translation.GetTranslation("Import Reseller CSV"));
             if (dialogResponse == null || dialogResponse.Response != System.Windows.Forms.DialogResult.OK)
@@ -146,7 +139,7 @@ namespace jalvoTra.RibbonClasses
             this.PublishEvent(new RefreshEvent(true, Helper.CurrentCompany, RefreshReason.NewData));
         }
 
-        private async Task ClearData()
+        private async System.Threading.Tasks.Task ClearData()
         {
             var dialogResponse = this.resellerDialog.ShowClearData(Translations.Translation.GetTranslation("Clear Data"));
             if (dialogResponse == null || dialogResponse.Response != System.Windows.Forms.DialogResult.OK)
@@ -172,7 +165,7 @@ namespace jalvoTra.RibbonClasses
 
             this.PublishEvent(new RefreshEvent(true, Helper.CurrentCompany, RefreshReason.NewData));
         }
-        public async Task InvoiceCompany()
+        public async System.Threading.Tasks.Task InvoiceCompany()
         {
             // Throws a NullReferenceException when ResellerViewModel cannot be resolved. Its
             // current period only pre-fills the dialog; invoicing uses the period returned from

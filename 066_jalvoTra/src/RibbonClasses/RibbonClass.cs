@@ -8,8 +8,7 @@ using Telerik.WinControls.Primitives;
 using System.Data;
 using System.Windows.Forms;
 using WebOrderModel;
-using zalmenix.OCH.Controls;
-using jalvoTra.Translations;
+using Translations;
 
 namespace jalvoTra.RibbonClasses
 {

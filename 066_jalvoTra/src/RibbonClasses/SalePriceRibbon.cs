@@ -53,7 +53,7 @@ namespace jalvoTra.RibbonClasses
         {
         }
 
-        async Task ShowActivePrices()
+        async System.Threading.Tasks.Task ShowActivePrices()
         {
             // Flipped before the view check, so a press with no price list open still changes the
             // state used by the next reload.

@@ -1,8 +1,6 @@
 using ContractRating.Contracts.DTOs;
 using Events;
 using zalmenix.OCH.View;
-using Zalmenix.SelnoNex.ObjectModel.Wholesale;
-using SelnoNexPlus.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -49,7 +47,7 @@ namespace jalvoTra.RibbonClasses
                     _eventAggregator.Subscribe(this);
             }
         }
-        async Task ShowAllCompanies()
+        async System.Threading.Tasks.Task ShowAllCompanies()
         {
             // The value is sent as bool.ToString(), i.e. "True" or "False", and listeners of the
             // filter must compare against that text.

@@ -9,7 +9,6 @@ using Translations;
 using GarvoMex.Presentations;
 using TaldeFen.Enums;
 using static jalvoTra.TaldeFenListMain;
-using Governors.GP.Common;
 
 namespace jalvoTra.RibbonClasses
 {    public class TaldeFenRibbon : RibbonClass, IEventAggregatorHandler, IHandle<RowSelectionChangedEvent>, IAutofacRibbon

@@ -8,7 +8,6 @@ using TaskSystem;
 using TaskSystem.Interfaces;
 using Telerik.WinControls;
 using Translations;
-using WinFormsControls;
 using WebOrderModel;
 using WebOrderModel.WCFServiceClasses;
 

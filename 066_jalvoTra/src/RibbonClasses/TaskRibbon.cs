@@ -1,3 +1,4 @@
+using Events;
 using Autofac;
 using ApiClients.TFSSyncAPI;
 using AutoMapper;
@@ -5,7 +6,6 @@ using AutoMapper.Configuration;
 using Caliburn.Micro;
 using CommonDTO;
 using DependencyInjection;
-using jalvoTra.Events;
 using jalvoTra.Interfaces;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -18,8 +18,6 @@ using Telerik.WinControls;
 using TaskService.Contracts;
 using TaskService.Contracts.DTOs;
 using TaskService.Contracts.Enums;
-using TaskService.Contracts.Services;
-using TaskService.Contracts.WebServiceResponse;
 using TaskSystem;
 using TaskSystem.Interfaces;
 using TaskSystem.Interfaces.Services;
@@ -235,7 +233,7 @@ namespace jalvoTra.RibbonClasses
         /// The local task is cleared only after the server reports success, so a failed delete
         /// leaves the reminder shown as it was.
         /// </summary>
-        private async Task ClearReminder()
+        private async System.Threading.Tasks.Task ClearReminder()
         {
             if (SelectedTask == null)
                 return;
@@ -306,7 +304,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task FollowTask()
+        private async System.Threading.Tasks.Task FollowTask()
         {
             if (SelectedTask == null)
                 return;
@@ -657,7 +655,7 @@ namespace jalvoTra.RibbonClasses
         /// first asks the server for an existing id, and if none is found it asks the user through
         /// a dialog. A dialog result of zero or less cancels.
         /// </summary>
-        private async Task SyncTFS()
+        private async System.Threading.Tasks.Task SyncTFS()
         {
             if (SelectedTask == null)
             {

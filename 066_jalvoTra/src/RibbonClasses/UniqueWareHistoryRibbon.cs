@@ -14,13 +14,13 @@ namespace jalvoTra.RibbonClasses
     public class UniqueWareHistoryRibbon : RibbonClass
     {
         private ILifetimeScope _dIContainer = null;
-        private ApiClients.WarehouseAPI.IWarehouseClient warehouseClient;
-        public ApiClients.WarehouseAPI.IWarehouseClient WarehouseClient
+        private global::ApiClients.WarehouseAPI.IWarehouseClient warehouseClient;
+        public global::ApiClients.WarehouseAPI.IWarehouseClient WarehouseClient
         {
             get
             {
                 // Resolved on first use and then cached for the life of the ribbon.
-                if (warehouseClient == null) warehouseClient = IOC.diContainer.Resolve<ApiClients.WarehouseAPI.IWarehouseClient>();
+                if (warehouseClient == null) warehouseClient = IOC.diContainer.Resolve<global::ApiClients.WarehouseAPI.IWarehouseClient>();
                 return warehouseClient;
             }
         }
@@ -42,7 +42,7 @@ namespace jalvoTra.RibbonClasses
             }
         }
 
-        private async Task FindUniqueWare()
+        private async System.Threading.Tasks.Task FindUniqueWare()
         {
             // Returns before the product list is fetched when the history view is not active.
             if(!(RadProgram.MdiChild is UniqueWareHistoryListView program))

@@ -56,7 +56,7 @@ namespace jalvoTra.RibbonClasses
         }
         #endregion
 
-        private async Task IncludeAllCompanies()
+        private async System.Threading.Tasks.Task IncludeAllCompanies()
         {
             // The flag flips even when the list is not active, so the next toggle from the list
             // can invert the expected state.
@@ -67,7 +67,7 @@ namespace jalvoTra.RibbonClasses
             await view.ViewModel.LoadData();
         }
 
-        private async Task UpgradeTrialLicense()
+        private async System.Threading.Tasks.Task UpgradeTrialLicense()
         {
             if (RadProgram.MdiChild is not VelroRaCustomerLicenseListView view) return;
             try

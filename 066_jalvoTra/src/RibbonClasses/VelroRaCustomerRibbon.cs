@@ -57,7 +57,7 @@ namespace jalvoTra.RibbonClasses
         {
         }
 
-        async Task IncludeAllCompanies()
+        async System.Threading.Tasks.Task IncludeAllCompanies()
         {
             // Flipped before the view check, so a press with another child active still changes
             // the state the next load will use.
@@ -70,7 +70,7 @@ namespace jalvoTra.RibbonClasses
             await view.ViewModel.LoadData();
         }
 
-        async Task SyncCustomerPhoneNumbers()
+        async System.Threading.Tasks.Task SyncCustomerPhoneNumbers()
         {
             if (!(RadProgram.MdiChild is VelroRaCustomerListView view))
             {

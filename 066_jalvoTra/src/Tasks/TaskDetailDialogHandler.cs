@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using jalvoTra.TFS_API;
 using TaskSystem.Interfaces;
 using ApiClients.TFSSyncAPI;
 using DocumentHelper.DevEx;

@@ -42,7 +42,7 @@ namespace Enterprise.Tests.JalvoTra
             new TokenHandlingHttpClientConfiguration(standIn.Configuration, services).RegisterIoC(builder);
 
             var modules = LoadableTypes()
-                .Where(t => typeof(IIocConfiguration).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+                .Where(IsModule)
                 .ToList();
             Assert.NotEmpty(modules);
             foreach (var module in modules)
@@ -64,6 +64,13 @@ namespace Enterprise.Tests.JalvoTra
         /// The part's types that load here: Mono has no WindowsFormsIntegration of its own (the test
         /// output carries its stand-in); a type that still can't load is skipped.
         /// </summary>
+        private static bool IsModule(Type t)
+        {
+            // A WPF host type (a field of a WPF type) can't be looked into where WPF is absent.
+            try { return typeof(IIocConfiguration).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null; }
+            catch (TypeLoadException) { return false; }
+        }
+
         private static IEnumerable<Type> LoadableTypes()
         {
             try { return typeof(TokenHandlingHttpClientConfiguration).Assembly.GetTypes(); }
