@@ -56,7 +56,7 @@ namespace VirtualPBXNew
         protected String _folderName;
 
 
-        private List<SwitchBox> switchBoxes = new List<SwitchBox>();
+        private List<Communicator.Services.DTO.SwitchBox> switchBoxes = new List<Communicator.Services.DTO.SwitchBox>();
 
         public ClsSNOMPrintExtension(DataSet ds, String Company, String ext, String PhoneType, String Language, int functkeyCount)
         {
@@ -175,7 +175,7 @@ namespace VirtualPBXNew
             get { return _Names; }
         }
 
-        public List<SwitchBox> SwitchBoxes { get => switchBoxes; set => switchBoxes = value; }
+        public List<Communicator.Services.DTO.SwitchBox> SwitchBoxes { get => switchBoxes; set => switchBoxes = value; }
 
         /// <summary>
         /// Rebuilds the functionKeys block from the text boxes. txt1..txtN map to fkey idx 0..N-1,

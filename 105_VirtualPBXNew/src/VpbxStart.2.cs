@@ -6,9 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ApiClients;
-using ApiClients.Helper;
 using Communicator.Light.Client;
-using Communicator.Light.Client.Events;
 using Communicator.Light.Client.Interfaces.Clients;
 using Communicator.Light.Client.Responses;
 using Communicator.Services.DTO;
@@ -19,8 +17,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using PhoneConfig;
 using Telerik.WinControls.UI;
 using ThreadSafeHandler;
-using VirtualPBXNew.Helper;
-using VirtualPBXNew.Helpers;
 
 namespace VirtualPBXNew
 {

@@ -13,7 +13,6 @@ using ThreadSafeHandler;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using jalvoTra;
-using VirtualPBXNew.Properties;
 
 namespace VirtualPBXNew
 {

@@ -7,10 +7,8 @@ using Microsoft.VisualBasic.CompilerServices;
 using NAudio.Wave;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using VPB;
 using DLLUctlNew;
 using jalvoTra;
-using static jalvoTra.TranslationSystem;
 using Control = System.Windows.Forms.Control;
 using TextBox = System.Windows.Forms.TextBox;
 

@@ -6,28 +6,18 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ApiClients.Interfaces.Services;
 using AsteriskEventsHandler;
 using Autofac;
 using Communicator.Light.Client.Interfaces.WebSockets;
 using Communicator.Services.DTO;
-using Communicator.Services.DTO.Websockets;
-using CommonDTO.Device;
-using CommonDTO.Responses;
 using jalvoTra;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using VirtualPBXNew.My;
-using CommonDTO.Asterisk;
 using Telerik.WinControls.UI;
 using AsteriskService.Services.DTO.Events;
-using CommonDTO.Responses.Asterisk;
-using ManagementAPI.Asterisk.Services.DTO.Events;
 using Telerik.WinControls;
 using VirtualPBXNew.Enums;
-using VirtualPBXNew.Notifications;
-using PBXType = CommonDTO.Asterisk.PBXType;
-using ElbeLix;
 
 namespace VirtualPBXNew
 {
@@ -883,8 +873,8 @@ namespace VirtualPBXNew
                 var statusColor = GetExtensionStatusColor(Extension, e.isOn ? MemberStatus.PAUSE_ON : MemberStatus.PAUSE_OFF, comp);
                 // Status colours are shown only while paused. Unpausing always resets to white on
                 // black.
-                comp.lblDescriptionBackColor = e.isOn ? statusColor.DescriptionBackColor : Color.White;
-                comp.lblDescriptionForeColor = e.isOn ? statusColor.DescriptionForeColor : Color.Black;
+                comp.lblDescriptionBackColor = e.isOn ? statusColor.Background : Color.White;
+                comp.lblDescriptionForeColor = e.isOn ? statusColor.Foreground : Color.Black;
             }
 
             // Queue members are looked up by the extension as it arrived in the event, not by the

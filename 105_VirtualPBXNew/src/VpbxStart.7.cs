@@ -9,8 +9,6 @@ using System.Media;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using VirtualPBXNew;
-using static VirtualPBXNew.ChooseExtensionStateForMMControl;
-using VirtualPBXNew.Extensions;
 using System.Xml.Linq;
 using Telerik.WinControls.RadPageView;
 using Communicator.Light.Client;

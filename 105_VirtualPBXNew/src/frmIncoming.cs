@@ -305,7 +305,7 @@ namespace VirtualPBXNew
 
                 foreach (DataRow item in dsIPManager.Tables["PageGroupMembers"].Rows)
                 {
-                    var pageMember = findExtension(Convert.ToString(item["Extension"]), WithButtons: true, WithProperties: false, WithParameters: false);
+                    var pageMember = findExtension(Convert.ToString(item["Extension"]), true, false, false);
                     if (pageMember == null)
                     {
                         pageMember = CreateExternalPhoneControl(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(item["Extension"]));
@@ -318,7 +318,7 @@ namespace VirtualPBXNew
                         {
                             if (Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectEqual(pageGroup["ID"], item["PageGroupID"], false))
                             {
-                                var associatedContainer = findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(pageGroup["Extension"]), WithButtons: true, WithProperties: false, WithParameters: false);
+                                var associatedContainer = findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(pageGroup["Extension"]), true, false, false);
                                 if (pageGroup != null)
                                 {
                                     pageMember.Tag = associatedContainer;
@@ -348,7 +348,7 @@ namespace VirtualPBXNew
                 if (!string.IsNullOrEmpty(uctldataset["Extension"].ToString()))
                 {
                     object extNumber = uctldataset["Extension"];
-                    if (extNumber != null && findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(extNumber), WithButtons: true, WithProperties: true, WithParameters: false) == null)
+                    if (extNumber != null && findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(extNumber), true, true, false) == null)
                     {
                         // A target with rows in some table gets its proper block; one with none is
                         // treated as an outside number.
@@ -603,7 +603,7 @@ namespace VirtualPBXNew
             // exist. A member with no block of its own is shown as an external phone.
             foreach (DataRow item in dsIPManager.Tables["PageGroupMembers"].Rows)
             {
-                var pageMember = findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(item["Extension"]), WithButtons: true, WithProperties: false, WithParameters: false);
+                var pageMember = findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(item["Extension"]), true, false, false);
                 if (pageMember == null)
                 {
                     pageMember = CreateExternalPhoneControl(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(item["Extension"]));
@@ -614,7 +614,7 @@ namespace VirtualPBXNew
                     // cells with Visual Basic rules, so a number and a numeric string can match.
                     if ((bool)Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectEqual(pageGroup["ID"], item["PageGroupID"], false))
                     {
-                        var associatedContainer = findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(pageGroup["Extension"]), WithButtons: true, WithProperties: false, WithParameters: false);
+                        var associatedContainer = findExtension(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(pageGroup["Extension"]), true, false, false);
                         if (pageGroup != null)
                         {
                             // The member keeps its group block in Tag; the add event reads it to

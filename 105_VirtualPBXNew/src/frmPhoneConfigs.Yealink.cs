@@ -71,7 +71,8 @@ namespace VirtualPBXNew
         public enum GroupType
         {
             Combo,
-            Button
+            Button,
+            String
         }
     }
 

@@ -6,6 +6,7 @@ namespace AsteriskService.Services.DTO
     public enum PeerState
     {
         Registered,
-        Unreachable
+        Unreachable,
+        REACHABLE
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows;
 using JavaScriptValidation.Domain;
-using jalvoTra.Helper;
+using static jalvoTra.Helper;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 

@@ -39,8 +39,12 @@ namespace Telerik.WinControls.UI
     public class HtmlViewDefinition : IGridViewDefinition { }
 
     /// <summary>The settings of a grid level. The master template forwards them to the grid.</summary>
-    public class GridViewTemplate : IHierarchicalRow
+    public class GridViewTemplate : IHierarchicalRow, ISupportInitialize
     {
+        // Designer code brackets the template's settings with BeginInit/EndInit; the settings are
+        // applied as they are set, so there is nothing to hold back.
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         IHierarchicalRow IHierarchicalRow.Parent => null;
         bool IHierarchicalRow.HasChildRows() => Rows.Count > 0;
         GridViewChildRowCollection IHierarchicalRow.ChildRows { get { var c = new GridViewChildRowCollection(); foreach (var r in Rows.Where(r => r.IsVisible)) c.Add(r); return c; } }

@@ -73,7 +73,7 @@ namespace Telerik.WinControls.UI
         public RadPageViewPage() { Item = new RadPageViewItem(this); UseVisualStyleBackColor = true; }
         public RadPageViewPage(string text) : this() { Text = text; }
         public RadPageViewItem Item { get; }
-        public Size ItemSize { get; set; }
+        public SizeF ItemSize { get; set; }
         public Image Image { get => Item.Image; set => Item.Image = value; }
         public string Title { get => Text; set => Text = value; }
         public string Description { get; set; }

@@ -68,6 +68,24 @@ namespace Telerik.Windows.Controls.GridView
         public object Value
         {
             get { return Column?.GetCellValue(Item); }
+            set
+            {
+                // Writes through the column's bound member: a DataRowView column or a property.
+                if (!(DataColumn?.DataMemberBinding is System.Windows.Data.Binding binding) || binding.Path == null || Item == null)
+                {
+                    return;
+                }
+
+                string member = binding.Path.Path;
+                if (Item is System.Data.DataRowView view && view.Row.Table.Columns.Contains(member))
+                {
+                    view[member] = value ?? System.DBNull.Value;
+                }
+                else
+                {
+                    Item.GetType().GetProperty(member)?.SetValue(Item, value);
+                }
+            }
         }
 
         public bool IsInEditMode

@@ -1,0 +1,10 @@
+namespace VirtualPBXNew.Enums
+{
+    /// <summary>
+    /// A scheduled action on an extension.
+    /// </summary>
+    public enum EnumPhoneActions
+    {
+        CFWDOn
+    }
+}
