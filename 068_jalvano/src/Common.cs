@@ -2,7 +2,6 @@ using jalvoTra.Helpers;
 using jalvoTra;
 using jalvoTra.IPNWebService;
 using elbeLix;
-using LSCommon;
 using System;
 using System.Collections.Generic;
 using System.Data;

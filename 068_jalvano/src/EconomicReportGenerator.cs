@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using jalvoTra;
 using System;
 using Caliburn.Micro;
-using CalcEngine;
 using System.Linq;
 
 namespace jalvano

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using jalvoTra.Properties;
 using jalvano.Properties;
-using ipoffice.WSAccess;
 using Microsoft.Win32;
 
 namespace jalvano

@@ -3,6 +3,7 @@ namespace jalvano
     using System.Collections.Generic;
 
     using BackendService.OCH.Contracts.DTO.Transport;
+    using BackendService.TORNELIX.Contracts.DTO.Transport;
 
     internal class PortingRequestDetails
     {

@@ -107,6 +107,7 @@ namespace jalvano
             KeyValuePair<string, string> SIPExtensionsApi = new KeyValuePair<string, string>("sipExtensionsApiUrl", sipExtensionsApiUrl);
             KeyValuePair<string, string> ContactApi = new KeyValuePair<string, string>("contactApiUrl", contactApiUrl);
             KeyValuePair<string, string> IpofficeGatewayApi = new KeyValuePair<string, string>("ipofficeGatewayUrl", ipofficeGatewayUrl);
+            KeyValuePair<string, string> JalvanoGatewayApi = new KeyValuePair<string, string>("jalvanoGatewayUrl", ipofficeGatewayUrl);
             KeyValuePair<string, string> ContractRating = new KeyValuePair<string, string>("contractRatingUrl", contractRatingUrl);
             KeyValuePair<string, string> CompanyUrl = new KeyValuePair<string, string>("companyServiceUrl", companyServiceUrl);
             KeyValuePair<string, string> SelnoNexURL = new KeyValuePair<string, string>("selnoNexUrl", selnoNexUrl);
@@ -137,7 +138,7 @@ namespace jalvano
                 logCon, erpCon, identityCon, ipofficeCon, appName, environmentConfig,hostname,
                 TFSConf,statisticsConf,mobileConf,contractConf,version,order,apiProd,
                 updateCon, soundFilesConf,EconomicApi, ResellerApi, NumberCentralConf, EmployeeApi,
-                SIPExtensionsApi, ContactApi, IpofficeGatewayApi, ContractRating, CompanyUrl, SelnoNexURL,
+                SIPExtensionsApi, ContactApi, IpofficeGatewayApi, JalvanoGatewayApi, ContractRating, CompanyUrl, SelnoNexURL,
                 GoogleURL, InvoicefileGeneratorURL, BlockedIpaddressessApiURL, ldapSyncurl, communicatorURLConf, communicatorWebSocketURLConf, URLConf, setvariableurl,WarehouseURL,AjourURL,defaultAudience,
                 TaldeFenObj,
                 SMSGatewayConf

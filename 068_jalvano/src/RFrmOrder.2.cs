@@ -1,11 +1,8 @@
 using BackendService.WCF.Client;
-using BackendService.WCF.Client.Managers;
-using CalendarService.Contracts.DTO;
 using Caliburn.Micro;
 using CommonDTO;
 using Communicator.Services.DTO;
 using CompanyService.Contracts;
-using CompanyWPF.Helpers;
 using CustomerContracts.Contracts.DTOs;
 using CustomerContracts.Contracts.Enums;
 using CustomerContracts.Model;
@@ -14,14 +11,12 @@ using ErpService.Contracts.DTO;
 using IdentityService.DTO;
 using jalvoTra;
 using MarketingService.Contracts;
-using Mobile.Contracts;
 using NumberCentral.Contracts;
 using SalesPricesSystem.Contracts.DTOs;
 using SMSGateway.Contracts;
 using Statistics.Contracts;
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic.Extensions;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
@@ -31,11 +26,11 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using Telerik.Windows.Diagrams.Core;
 using Telerik.WinControls.Data;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 using Warehouse.Contracts.DTO;
-using Word = Microsoft.Office.Interop.Word;
-using PackageDTO = CustomerContracts.Contracts.DTOs.PackageDTO;
+using LocationDTO = Warehouse.Contracts.DTO.LocationDTO;
 
 namespace jalvano
 {

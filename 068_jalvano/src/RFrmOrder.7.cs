@@ -13,9 +13,7 @@ using System.IO;
 using elbeLix;
 using System.Net.Mail;
 using System.Threading.Tasks;
-using Ipoffice.ApiClients;
 using Economics.Contracts.Enums;
-using ErpService.Contracts.DTOs;
 using ErpService.Contracts;
 using Warehouse.Contracts.DTO;
 using Warehouse.Contracts;
@@ -23,7 +21,6 @@ using ApiClients;
 using SalesPricesSystem.Contracts.DTOs;
 using Helper = jalvoTra.Helper;
 using WebOrderModel;
-using CommonDTO.Mobile;
 using CommonDTO;
 
 namespace jalvano

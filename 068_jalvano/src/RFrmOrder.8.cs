@@ -7,7 +7,6 @@ using jalvoTra;
 using jalvoTra.DocumentGenerator;
 using elbeLix;
 using jalvano.Properties;
-using OfficeRemoteHandler.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,7 +22,6 @@ using Telerik.WinControls.UI.Docking;
 using Telerik.WinControls.UI.Localization;
 using Warehouse.Contracts.DTO;
 using Warehouse.Contracts.Enums;
-using XpressPageControl;
 using static jalvoTra.StringExtentions;
 namespace jalvano
 {
@@ -627,7 +625,6 @@ namespace jalvano
             }
         }
 
-        private static int _orderTypeId { get; set; }
         public static bool IsOrderWizardResultOK()
         {
             var dt = MDIMain.GetDataTable("SELECT * FROM [OrderTypes] WITH (NOLOCK) WHERE WLOperatorID = @WLOperatorID ORDER BY Name", "@WLOperatorID", Helper.loginResult.System.WLOperatorId);

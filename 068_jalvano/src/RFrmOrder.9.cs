@@ -9,7 +9,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using CustomerContracts.Model;
 using CustomerContracts.Services;
-using CustomerContracts.Models.Config;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Images;
 using Warehouse.Contracts.DTO;

@@ -2,15 +2,12 @@ using ApiClients.CountryAddressAPI;
 using ApiClients.WarehouseAPI;
 using Authentication;
 using Autofac;
-using CloudFactorySystem.Contracts.DTO;
 using Communicator.Services.DTO;
 using CustomerContracts.Contracts.DTOs;
 using CustomerContracts.Model;
 using CustomerContracts.Services;
-using DevExpress.Utils;
 using jalvoTra;
 using elbeLix;
-using Mobiles.uc;
 using NumberCentral.Contracts;
 using SalesPricesSystem.Contracts.DTOs;
 using System;
@@ -25,6 +22,7 @@ using Telerik.WinControls.UI.Data;
 using Warehouse.Contracts.DTO;
 using WebOrderModel;
 using WPFDialogs.Interfaces;
+using SupportDataDTO = CustomerContracts.Contracts.DTOs.SupportDataDTO;
 
 namespace jalvano
 {

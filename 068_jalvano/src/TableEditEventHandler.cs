@@ -9,26 +9,12 @@ using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data.Export;
-using CustomerContracts.ReservedNumber.Dtos;
 using jalvano.GroupUpdate;
-using ipoffice.ReservedNumber;
 using jalvano.RibbonClasses;
-using ipoffice.SalesPriceTables;
-using ipoffice.ShopUpdate;
-using ipoffice.StatisticsPopup;
-using Mobile.Contracts.ResultModels.Reports.FicogCallCosts;
 using Telerik.WinControls.UI.Docking;
 using Translations;
 using WebOrderModel;
-using Economy;
-using NumberCentral.Contracts.ResultModels;
-using jalvano.RibbonClasses.NumberCentral.INvoices;
-using SalesPricesSystem.Contracts.Models.SalesListPrice;
-using Economy.Financials.Helpers;
-using Economy.Financials.Forms;
 using ErpService.Contracts;
-using ErpService.Contracts.ProductInformationModels.Products;
-using Text = WebOrderModel.Text;
 
 namespace jalvano
 {

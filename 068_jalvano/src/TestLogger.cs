@@ -28,7 +28,7 @@ namespace jalvano
 			return !string.IsNullOrEmpty(stateAsString) ? LogContext.PushProperty(stateAsString, stateBind(), false) : null;
 		}
 
-		public bool IsEnabled(LogLevel logLevel) => logger?.IsEnabled(logLevel) ?? false;
+		public bool IsEnabled(LogLevel logLevel) => logLevel != LogLevel.None && (logger?.IsEnabled((global::Serilog.Events.LogEventLevel)logLevel) ?? false);
 
 		public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter)
 		{

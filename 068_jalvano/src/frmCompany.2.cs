@@ -1,20 +1,12 @@
-using ApiClients.BackendServiceAPI;
-using ApiClients.IdentityServiceAPI;
 using ApiClients.MarketingServiceAPI;
-using ApiClients.PhoneConfigAPI;
-using ApiClients.WebOrderAPI;
 using jalvoTra;
 using jalvoTra.Contracts;
 using jalvoTra.Controllers;
 using jalvoTra.Exceptions;
 using elbeLix;
-using jalvano.BlockedNumbers;
-using jalvano.Controllers;
-using jalvano.Core.Models.ObrivioActions;
 using jalvano.Leads;
 using MarketingService.Contracts.DTOs;
 using Microsoft.Win32;
-using PhoneConfig.Contracts;
 using RoleSystem;
 using System;
 using System.Collections.Generic;
@@ -23,11 +15,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Timer = System.Timers.Timer;
-using UserControls.WinformTelerik;
 using Translations;
-using UserControls.WinformTelerik.DTO;
 
 namespace jalvano
 {

@@ -8,8 +8,6 @@ using jalvoTra.Emails;
 using jalvoTra.Equipment;
 using jalvoTra.ipoffice_addorder;
 using elbeLix;
-using elbeLix.MunicipalityControl;
-using ipoffice.CrossSell;
 using jalvano.Leads.DTO;
 using MarketingService.Contracts.DTOs;
 using System;
@@ -26,6 +24,8 @@ using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Localization;
 using Telerik.WinControls.UI.Docking;
+using CompanyMarketingInfoDTO = MarketingService.Contracts.DTOs.CompanyMarketingInfoDTO;
+using TradeDTO = MarketingService.Contracts.DTOs.TradeDTO;
 
 namespace jalvano
 {

@@ -36,9 +36,10 @@ using WpfWinforms;
 using CompanyWPF.ViewModels;
 using CompanyWPF.Interfaces.Repositories;
 
-using UserControls.WinformTelerik.DTO;
 
 using Telerik.WinControls.UI;
+using TradeDTO = MarketingService.Contracts.DTOs.TradeDTO;
+using ViewCampaignDTO = jalvano.Leads.DTO.ViewCampaignDTO;
 
 
 namespace jalvano

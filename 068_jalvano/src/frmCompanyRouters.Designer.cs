@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.ComponentModel;
 using jalvoTra;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Data;
 using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using Events;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -11,8 +12,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Themes;
-using ipoffice.Events;
-using RoleSystem.Tools;
 using jalvoTra.Helpers.Tokenmanager;
 
 namespace jalvano

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Translations;
-using WinHtmlEditor;
 
 using static jalvoTra.Helper;
 using System.Collections.Generic;
@@ -14,6 +13,7 @@ using elbeLix;
 using WebOrderModel;
 using WebOrderModel.WCFServiceClasses;
 using Telerik.WinControls.Data;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using DocumentHelper.DevEx;
 namespace jalvano

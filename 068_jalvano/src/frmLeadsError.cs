@@ -9,6 +9,7 @@ using jalvoTra;
 using BackendService.WCF.Client.Impl;
 
 using jalvano.Leads.DTO;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 
 

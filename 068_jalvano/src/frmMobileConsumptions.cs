@@ -6,7 +6,6 @@ using Telerik.WinControls.Data;
 using WebOrderModel;
 using jalvoTra;
 using System.Data;
-using MyUserControls;
 using Telerik.WinControls.UI;
 using Autofac;
 using ApiClients.StatisticsAPI;

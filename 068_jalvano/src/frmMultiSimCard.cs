@@ -26,6 +26,8 @@ using System.Data;
 using System.Reflection;
 using jalvoTra.Mobile.BusinessObjects;
 using Autofac;
+using NetworkOperator = Mobiles.Contracts.Enums.NetworkOperator;
+using IMobileRepository = Mobiles.Model.IMobileRepository;
 
 namespace jalvano {
     public partial class frmMultiSimCard : jalvoTra.mdiChild {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Communicator.CommonProduct;
 using DocumentHelper.DevEx;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;

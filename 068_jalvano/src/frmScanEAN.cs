@@ -30,7 +30,7 @@ namespace jalvano
         private RadButton radButton1;
         private RadButtonTextBox radButtonTextBox1;
         private RadLabel radLabel1;
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         public frmScanEAN(DataTable dtOrderlines, int orderID)
         {

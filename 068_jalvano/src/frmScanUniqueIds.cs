@@ -16,6 +16,7 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using Warehouse.Contracts.DTO;
 using Warehouse.Contracts.Enums;
+using ProductDTO = Butterfly.Contracts.DTOs.ProductDTO;
 
 namespace jalvano
 {

@@ -12,6 +12,7 @@ using ErpService.Contracts.DTO;
 using Telerik.Pivot.Core;
 using Telerik.Pivot.Core.Aggregates;
 using Telerik.Pivot.Core.Filtering;
+using Telerik.WinControls;
 using Telerik.WinControls.Localization;
 using Telerik.WinControls.UI;
 using Translations;

@@ -11,8 +11,6 @@ using BackendService.WCF.Client.Impl;
 using jalvoTra;
 using jalvoTra.Logger;
 using elbeLix;
-using elbeLix.Controls;
-using ipoffice.CompanyLookup;
 using jalvano.Leads;
 using jalvano.Leads.DTO;
 using Telerik.WinControls;

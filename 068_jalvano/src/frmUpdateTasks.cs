@@ -1,5 +1,3 @@
-using Dataloen;
-using Dataloen.Dal;
 using DocumentHelper.DevEx;
 using jalvoTra;
 using jalvoTra.RibbonClasses;

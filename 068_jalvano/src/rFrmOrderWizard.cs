@@ -60,7 +60,7 @@ namespace jalvano
         private DataSet ds = null;
         private bool isFinish = false;
         List<OrderProductPriceDTO> priceList = new List<OrderProductPriceDTO>();
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         public rFrmOrderWizard()
         {

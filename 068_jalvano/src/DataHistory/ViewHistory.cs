@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using ipoffice.Translations;
+using Translations;
 using DocumentHelper.DevEx;
 
 namespace jalvano.DataHistory

@@ -33,7 +33,7 @@ namespace jalvano.EconomicJobs
 		/// <summary>
 		/// Background worker thread
 		/// </summary>
-		private Thread threadListenerCaller;
+		protected Thread threadListenerCaller;
 
 		/// <summary>
 		/// List of IDs of jobs sent to ecoomic
@@ -94,5 +94,15 @@ namespace jalvano.EconomicJobs
 		/// Job executer
 		/// </summary>
 		public int EconomicId;
+
+		/// <summary>
+		/// Starts the run of the headers and their lines; the listener hears of its progress
+		/// </summary>
+		public abstract void Start(IEconomicJobExecuter listener, bool isDebugMode, DataTable dtHeader, DataTable dtLines);
+
+		/// <summary>
+		/// Stops the run
+		/// </summary>
+		public abstract void Stop();
 	}
 }

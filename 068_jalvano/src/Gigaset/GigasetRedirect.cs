@@ -6,7 +6,6 @@ using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using System.Windows.Forms;
 using CookComputing.XmlRpc;
 using jalvano;
-using zalmenixDataSet;
 using jalvoTra;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ListView;
 

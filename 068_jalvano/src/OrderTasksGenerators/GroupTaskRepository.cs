@@ -1,5 +1,3 @@
-using Authentication.Contract.WCF;
-using Authentication.DTO;
 using jalvoTra;
 using WebOrderModel;
 

@@ -1,7 +1,6 @@
 using Autofac;
 
 using Employees.Presentations;
-using Employees.Services.Implementations;
 using Employees.Services.Interfaces;
 
 using jalvoTra;
@@ -19,13 +18,11 @@ using Telerik.WinControls.UI.Export;
 
 using Translations;
 
-using UserControls;
 
 using WebOrderModel;
 
 using static FileGenerators.FileGenerator;
 
-using wu = elbeLix.WinformUtilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,10 +37,8 @@ using jalvoTra.parameters;
 using jalvoTra.RibbonClasses;
 using jalvoTra.UserReporter;
 
-using jalvano.modules.RatingAlarmModule;
 
 
-using EmployeeService.Contracts.Interfaces;
 using System.Text.RegularExpressions;
 using EmployeeService.Contracts.DTOs;
 using CommonDTO;

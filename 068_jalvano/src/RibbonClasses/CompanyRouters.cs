@@ -1,7 +1,5 @@
 using BackendService.WCF.Client;
 using BackendService.WCF.DataService.Contracts;
-using GenericSystem.Services.Contracts;
-using GenericSystem.Services.DTO;
 using jalvoTra;
 using jalvoTra.RibbonClasses;
 using System;

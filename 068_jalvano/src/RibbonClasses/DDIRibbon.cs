@@ -6,7 +6,6 @@ namespace jalvano.RibbonClasses
     #region using
     using Autofac;
     using DDI.DialogResults;
-    using DDI.Interfaces;
     using jalvoTra;
     using jalvoTra.RibbonClasses;
     using System;

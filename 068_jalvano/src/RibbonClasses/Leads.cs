@@ -10,10 +10,8 @@ using WebOrderModel.WCFServiceClasses;
 using DocumentHelper;
 using System.Windows.Forms;
 using Telerik.WinControls;
-using ipoffice.Employees;
 using jalvano.Leads;
 using MyDictionary = System.Collections.Generic.Dictionary<string, string>;
-using SysKernal;
 
 
 namespace jalvano.RibbonClasses

@@ -8,12 +8,10 @@ using Telerik.WinControls.UI;
 using System.Linq;
 using static jalvoTra.DocumentGenerator.DocumentCommon;
 using DocumentHelper;
-using ipoffice.Models;
 using WebOrderModel;
 using Autofac;
 using jalvoTra.ApiProxies;
 using ApiClients.CustomerServiceAPI;
-using OfferSystem.Model;
 
 namespace jalvano.RibbonClasses
 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using WebOrderModel;
 using Telerik.WinControls;
 using static jalvoTra.GlobalObjects;
+using Task = System.Threading.Tasks.Task;
 
 namespace jalvano.RibbonClasses
 {

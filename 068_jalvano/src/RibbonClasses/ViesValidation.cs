@@ -10,6 +10,7 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
 using WebOrderModel;
+using Task = System.Threading.Tasks.Task;
 
 namespace jalvano.RibbonClasses
 {

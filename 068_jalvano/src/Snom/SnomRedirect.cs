@@ -4,7 +4,6 @@ using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using System.Windows.Forms;
 using CookComputing.XmlRpc;
 using jalvano;
-using zalmenixDataSet;
 using jalvoTra;
 
 namespace jalvano.Snom

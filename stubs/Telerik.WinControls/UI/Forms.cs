@@ -77,7 +77,7 @@ namespace Telerik.WinControls.UI
     }
 
     /// <summary>A form whose outline follows a shape.</summary>
-    public class ShapedForm : Form
+    public partial class ShapedForm : Form
     {
         private ElementShape shape;
         public ElementShape Shape
