@@ -1,12 +1,13 @@
 using Autofac;
 using Employees.Presentations;
 using Employees.ViewModels;
-using jalvoTra.Events;
+using Events;
 using System;
 using WpfControls;
 
 namespace jalvoTra
 {
+    using Employee = Employees.Presentations.Employee;
     /// <summary>
     /// Details form for one employee that saves through events and refreshes employee lists
     /// afterwards.

@@ -23,7 +23,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using jalvoTra.Events;
 using WpfControls;
 using jalvoTra.Factories;
 using Events;
@@ -36,6 +35,7 @@ using WpfWinforms;
 
 namespace jalvoTra
 {
+    using Employee = Employees.Presentations.Employee;
   /// <summary>
   /// Employee list screen with a details side panel; it listens for save results, page-open
   /// requests and grid selection changes published on the shared event sender.

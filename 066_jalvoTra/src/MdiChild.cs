@@ -172,6 +172,9 @@ namespace jalvoTra
 			set { _isSaving = value; }
 		}
 
+		/// <summary>Whether the form is being shown in the designer (where no one is signed in).</summary>
+		protected bool IsDesignMode => DesignMode || System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime;
+
 		/// <summary>
 		/// Usado para informar que dados foram alterados, utilizado para pergunar se deseja salvar ao fechar formulario
 		/// </summary>

@@ -8,7 +8,7 @@ using Mobiles.ViewModels;
 using Telerik.WinControls.UI;
 using Serilog;
 using WebOrderDB;
-using jalvoTra.WPF.Events;
+using Events;
 using jalvoTra.Extensions;
 using Autofac;
 using System.Collections.Generic;

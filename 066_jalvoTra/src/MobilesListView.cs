@@ -6,14 +6,16 @@ using Autofac;
 using Caliburn.Micro;
 using Communicator.Services.DTO;
 using jalvoTra.Access_Control;
-using jalvoTra.Events;
-using jalvoTra.Events.Enums;
+using Events;
+using Events.Enums;
 using Mobiles.DTO;
 using Mobiles.ViewModels;
 using Mobiles.Presentation;
 using Telerik.WinControls.UI;
 
 namespace jalvoTra {
+    using Mobile = Mobiles.Presentation.Mobile;
+
 
 	/// <summary>
 	/// List of mobiles that keeps at most one detail page per mobile, closes pages whose mobile was

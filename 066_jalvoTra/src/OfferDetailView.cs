@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using jalvoTra.Properties;
 using Autofac;
-using jalvoTra.Events;
+using Events;
 using OfferSystem.ViewModels;
 using OfferSystem.Models;
 using jalvoTra.Classes;

@@ -821,8 +821,8 @@ namespace jalvoTra
         {
             try
             {
-                IEmployeeClient client = IOC.diContainer.Resolve<IEmployeeClient>();
-                ResponseDTO<EmployeeService.Contracts.DTOs.EmployeeDTO> employeeResponse = await client.GetEmployee(Helper.loginResult.UserLogin.Company, Helper.loginResult.UserLogin.ID);
+                global::ApiClients.EmployeeAPI.IEmployeeClient client = IOC.diContainer.Resolve<global::ApiClients.EmployeeAPI.IEmployeeClient>();
+                CommonDTO.ResponseDTO<EmployeeService.Contracts.DTOs.EmployeeDTO> employeeResponse = await client.GetEmployee(Helper.loginResult.UserLogin.Company, Helper.loginResult.UserLogin.ID);
                 // On an unsuccessful response, the previous LoggedinEmployee value is kept.
                 if (!employeeResponse.Success)
                 {
@@ -849,7 +849,7 @@ namespace jalvoTra
 
                 ITaskSetupService client = IOC.diContainer.Resolve<ITaskSetupService>();
 
-                ResponseDTO<TaskService.Contracts.DTOs.TaskSetupDTO> response = await client.GetTaskSetup(Helper.loginResult.UserLogin.ID);
+                CommonDTO.ResponseDTO<TaskService.Contracts.DTOs.TaskSetupDTO> response = await client.GetTaskSetup(Helper.loginResult.UserLogin.ID);
                 
                 if (!response.Success)
                 {

@@ -87,7 +87,7 @@ namespace jalvoTra
         private async Task LoadSupportedLanguages()
         {
             radLanguage.Items.Clear();
-            ResponseDTO<List<TranslationsService.Contracts.DTOs.LanguageDTO>> response = await languageService.GetLanguages(true);
+            CommonDTO.ResponseDTO<List<TranslationsService.Contracts.DTOs.LanguageDTO>> response = await languageService.GetLanguages(true);
 
             foreach (LanguageDTO language in response.Data)
             {

@@ -56,7 +56,7 @@ namespace jalvoTra
                 FillCompanyDetail(Helper.company.Id);
 				SetStatusBar();
 
-				using (elbeLix.RegEdit pbx = new elbeLix.RegEdit())
+				using (RegEdit pbx = new RegEdit())
 				{
 					pbx.Company = Helper.company.Id;
 				}
@@ -401,7 +401,7 @@ namespace jalvoTra
 			{
 				// Window geometry and toggle states are saved only after every document has
 				// closed, so a cancelled close leaves stored settings untouched.
-				using (elbeLix.RegEdit prov = new elbeLix.RegEdit())
+				using (RegEdit prov = new RegEdit())
 				{
 					prov.PbxLocation = elbeLix.WindowGeometry.GeometryToString(this);
 					prov.CallInfoDetailsVisible = toggleBtnShowCallInfo.ToggleState == ToggleState.On ? true.ToString() : false.ToString();

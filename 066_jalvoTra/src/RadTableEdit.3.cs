@@ -523,11 +523,11 @@ namespace jalvoTra
 
                         newForm.Program = program;
                         RadMain.Instance.OpenForm(
-                            erpProgram: program,
-                            form: newForm,
-                            docTarget: null,
-                            attachedFileId: null,
-                            parameter: this.RadProgram.Parameter);
+                            program,
+                            newForm,
+                            null,
+                            null,
+                            this.RadProgram.Parameter);
 
                         return;
                     }

@@ -1,3 +1,4 @@
+using DialogResult = System.Windows.Forms.DialogResult;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

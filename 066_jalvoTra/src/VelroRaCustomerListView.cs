@@ -1,6 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
-using jalvoTra.Events;
+using Events;
 using jalvoTra.RibbonClasses;
 using VelroRa.ViewModels;
 using System;

@@ -37,6 +37,23 @@ namespace AlneDor.Common.UserControls
 
         public virtual void OnRefresh(ipoRefreshReason reason) { }
 
+        /// <summary>Refreshes as the program itself asks (ipoRefreshReason.ByProgram).</summary>
+        public void OnRefresh() => OnRefresh(ipoRefreshReason.ByProgram);
+
+        /// <summary>The id of the company worked on; 0 when none is chosen (as mdiChild.ActiveCompany).</summary>
+        public int ActiveCompany => Helper.company == null ? 0 : Helper.company.Id;
+
+        /// <summary>
+        /// Translates the control's texts; as in mdiChild.TranslateNow, HasChanges is kept, so
+        /// translating alone never counts as an edit.
+        /// </summary>
+        public virtual void TranslateNow()
+        {
+            bool changes = HasChanges;
+            TranslationsWinForm.FormTranslations.TranslateForm(this);
+            HasChanges = changes;
+        }
+
         public virtual void OnNew() { }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace jalvoTra.Configuration
     {
         public void RegisterIoC(Autofac.ContainerBuilder builder)
         {
-            builder.RegisterType<EmployeeClient>().As<IEmployeeClient>().InstancePerDependency();
+            builder.RegisterType<EmployeeClient>().As<global::ApiClients.EmployeeAPI.IEmployeeClient>().InstancePerDependency();
         }
     }
 }

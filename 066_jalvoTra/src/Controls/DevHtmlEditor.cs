@@ -96,6 +96,15 @@ namespace elbeLix
             OnTextChanged(e);
         }
 
+        /// <summary>Raised when the text changes, by typing or by setting it (the owners' handlers take no arguments).</summary>
+        public new event Action TextChanged;
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            TextChanged?.Invoke();
+        }
+
         private static string ToPlainText(string value)
         {
             string text = Regex.Replace(value, @"<\s*br\s*/?\s*>|</\s*p\s*>", "\n", RegexOptions.IgnoreCase);

@@ -22,7 +22,7 @@ namespace elbeLix
             clearButton.Text = "X";
             clearButton.Width = 24;
             clearButton.Dock = DockStyle.Right;
-            clearButton.Click += (s, e) => OnClearImage?.Invoke(this, EventArgs.Empty);
+            clearButton.Click += (s, e) => OnClearImage?.Invoke();
             pictureBox.Dock = DockStyle.Fill;
             pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             Controls.Add(pictureBox);
@@ -33,7 +33,7 @@ namespace elbeLix
 
         public RadBrowseEditor Editor { get; }
 
-        public event EventHandler OnClearImage;
+        public event Action OnClearImage;
 
         /// <summary>Shows the image in the given bytes; null or empty clears the picture.</summary>
         public void SetImage(byte[] data)

@@ -56,11 +56,11 @@ namespace jalvoTra.ERPNote
             this.txtNote.Size = new System.Drawing.Size(301, 216);
             this.txtNote.TabIndex = 14;
             this.txtNote.TextChanged += new System.EventHandler(this.txtNote_TextChanged);
-            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor2 = System.Drawing.SystemColors.Control;
-            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor3 = System.Drawing.Color.Empty;
-            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor4 = System.Drawing.Color.Empty;
-            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor = System.Drawing.Color.White;
-            ((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))).ClipDrawing = false;
+            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.UI.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor2 = System.Drawing.SystemColors.Control;
+            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.UI.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor3 = System.Drawing.Color.Empty;
+            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.UI.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor4 = System.Drawing.Color.Empty;
+            ((Telerik.WinControls.Primitives.FillPrimitive)(((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.UI.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))))).BackColor = System.Drawing.Color.White;
+            ((Telerik.WinControls.Primitives.TextBoxFillPrimitive)(((Telerik.WinControls.UI.RadTextBoxElement)(this.txtNote.GetChildAt(0))).GetChildAt(1))).ClipDrawing = false;
             // 
             // panel1
             // 

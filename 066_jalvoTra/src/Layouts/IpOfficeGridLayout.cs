@@ -33,15 +33,16 @@ namespace IpOffice.zalmeNixColumnLayout
 
         /// <summary>
         /// Gives a newly opened program the saved layout of its program (grid, filters, search,
-        /// columns), if this file holds one.
+        /// columns), if this file holds one, and gives back that saved entry (the program itself
+        /// when none is saved).
         /// </summary>
-        public void ReplaceProgram(Rad3Program radprogram)
+        public Rad3Program ReplaceProgram(Rad3Program radprogram)
         {
             if (Programs == null || radprogram?.program == null)
-                return;
+                return radprogram;
             Rad3Program saved = Programs.FirstOrDefault(p => p.ProgramId == radprogram.program.ID);
             if (saved == null || ReferenceEquals(saved, radprogram))
-                return;
+                return radprogram;
             radprogram.GridLayout = saved.GridLayout;
             radprogram.RibbonFilters = saved.RibbonFilters;
             radprogram.ToolWindowFilters = saved.ToolWindowFilters;
@@ -53,6 +54,7 @@ namespace IpOffice.zalmeNixColumnLayout
             radprogram.CustomLayout = saved.CustomLayout;
             radprogram.ShowGroupPanel = saved.ShowGroupPanel;
             radprogram.ShowRowFilter = saved.ShowRowFilter;
+            return saved;
         }
     }
 }

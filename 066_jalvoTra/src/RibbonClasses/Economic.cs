@@ -49,7 +49,7 @@ namespace jalvoTra.RibbonClasses
         {
             // async void: exceptions here are not seen by OnCommand's caller. A failed response is
             // shown as an invalid token.
-            ResponseDTO<bool> result = await economicClient.ValidateTokenBySystem(Helper.WLOperatorID, SelectedRow.GetInt("ID"), SelectedRow.GetInt("AppID"));
+            CommonDTO.ResponseDTO<bool> result = await economicClient.ValidateTokenBySystem(Helper.WLOperatorID, SelectedRow.GetInt("ID"), SelectedRow.GetInt("AppID"));
 
             var msg = result.Success ? "Token is valid" : "Token is invalid";
 

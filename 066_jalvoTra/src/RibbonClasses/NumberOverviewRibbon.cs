@@ -4,6 +4,7 @@ using NumberCentral.Dialogs;
 using System.Windows.Forms;
 using WebOrderModel;
 using WPFDialogs.Interfaces;
+using IOC_Container = jalvoTra.IOC;
 
 namespace jalvoTra.RibbonClasses
 {

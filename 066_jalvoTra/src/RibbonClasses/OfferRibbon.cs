@@ -9,6 +9,7 @@ using Translations;
 using WebOrderModel;
 using WpfControls;
 using WPFDialogs.Interfaces;
+using IOC_Container = jalvoTra.IOC;
 
 namespace jalvoTra.RibbonClasses
 {

@@ -61,7 +61,7 @@ namespace jalvoTra.RibbonClasses
                 ColumnOrder = dialog.GetColumnOrder()
             };
 
-            ResponseDTO response = await prefixesClient.UploadPrefixes(Helper.CurrentCompany, dialog.SelectedFile, configuration);
+            CommonDTO.ResponseDTO response = await prefixesClient.UploadPrefixes(Helper.CurrentCompany, dialog.SelectedFile, configuration);
 
             if (!response.Success)
             {

@@ -103,7 +103,7 @@ namespace jalvoTra.RibbonClasses
             // is exported as XLSX.
             FileType type = ext.ToLower() == ".csv" ? FileType.CSV : FileType.XLSX;
 
-            ResponseDTO<System.IO.MemoryStream> response = await customerContractsService.ExportPrices(wlOperatorId, type);
+            CommonDTO.ResponseDTO<System.IO.MemoryStream> response = await customerContractsService.ExportPrices(wlOperatorId, type);
 
             // On failure every service error is listed under the single key "Export" and no file
             // is written.
@@ -152,7 +152,7 @@ namespace jalvoTra.RibbonClasses
             // Each file is imported separately and failures are collected by file name.
             foreach (var file in dialog.FileNames)
             {
-                ResponseDTO response = await customerContractsService.ImportPrices(wlOperatorId, file);
+                CommonDTO.ResponseDTO response = await customerContractsService.ImportPrices(wlOperatorId, file);
 
                 if (!response.Success)
                 {

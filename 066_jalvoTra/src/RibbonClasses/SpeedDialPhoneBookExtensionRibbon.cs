@@ -1,3 +1,4 @@
+using DialogResult = System.Windows.Forms.DialogResult;
 using System;
 using System.Linq;
 using WebOrderModel;

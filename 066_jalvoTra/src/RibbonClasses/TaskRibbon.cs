@@ -244,7 +244,7 @@ namespace jalvoTra.RibbonClasses
                 return;
             }
 
-            ResponseDTO response = await TaskService.DeleteReminder(Helper.WLOperatorID, SelectedTask.Id);
+            CommonDTO.ResponseDTO response = await TaskService.DeleteReminder(Helper.WLOperatorID, SelectedTask.Id);
             if (!response.Success)
             {
                 Dictionary<string, List<Error>> errors = new Dictionary<string, List<Error>>() { { "Clear Reminder", response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList() } };
@@ -286,7 +286,7 @@ namespace jalvoTra.RibbonClasses
             int taskId;
             if (int.TryParse(number, out taskId))
             {
-                ResponseDTO taskExists = await taskService.CheckTaskExists(Helper.WLOperatorID, taskId);
+                CommonDTO.ResponseDTO taskExists = await taskService.CheckTaskExists(Helper.WLOperatorID, taskId);
                 if (!taskExists.Success)
                 {
                     RadMessageBox.Show(Translations.Translation.GetTranslation("Task not found"), Translations.Translation.GetTranslation("Task") + $": {taskId}", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
@@ -313,7 +313,7 @@ namespace jalvoTra.RibbonClasses
             // new state, and it is used only if the call succeeds.
             bool isFollowing = SelectedTask.IsFollowing;
 
-            ResponseDTO response;
+            CommonDTO.ResponseDTO response;
             if (isFollowing)
             {
                 response = await TaskFollowerService.DeleteFollower(Helper.WLOperatorID, SelectedTask.Id, Helper.loginResult.UserLogin.ID);
@@ -695,7 +695,7 @@ namespace jalvoTra.RibbonClasses
 
             // The link is stored on the task before any local state is updated. If the store
             // fails, the view and the task keep their old id. Only the first error is shown.
-            ResponseDTO response = await TaskService.AddTFSId(Helper.WLOperatorID, SelectedTask.Id, tfsId);
+            CommonDTO.ResponseDTO response = await TaskService.AddTFSId(Helper.WLOperatorID, SelectedTask.Id, tfsId);
             if (!response.Success)
             {
                 DialogHandler.ShowErrors("TFS Sync", new Error(((ErrorCode)response.Errors.First().ErrorCode).ToString(), response.Errors.First().Message), null);
