@@ -56,7 +56,7 @@ namespace jalvoTra
         }
 
         /// <summary>The column's text; empty when the row, the column or the value is missing.</summary>
-        public static string GetText(DataRow row, string column)
+        public static string GetText(this DataRow row, string column)
         {
             if (row == null || !row.Table.Columns.Contains(column) || row.IsNull(column))
                 return string.Empty;
@@ -64,7 +64,7 @@ namespace jalvoTra
         }
 
         /// <summary>The column's number; 0 when the row, the column or the value is missing.</summary>
-        public static int GetInt(DataRow row, string column)
+        public static int GetInt(this DataRow row, string column)
         {
             if (row == null || !row.Table.Columns.Contains(column) || row.IsNull(column))
                 return 0;

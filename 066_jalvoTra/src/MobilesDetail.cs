@@ -1,7 +1,6 @@
 using Mobiles.Contracts.DTOs;
 using Caliburn.Micro;
 using jalvoTra;
-using jalvoTra.Windows;
 using Mobiles.Presentation;
 using Translations;
 using Mobiles.ViewModels;
@@ -9,6 +8,7 @@ using Telerik.WinControls.UI;
 using Serilog;
 using WebOrderDB;
 using Events;
+using Translation = Translations.Translation;
 using jalvoTra.Extensions;
 using Autofac;
 using System.Collections.Generic;
@@ -135,7 +135,7 @@ namespace jalvoTra
         {
             // Changes are read from the mobile's ObjectState, and the setter ignores writes. With
             // no view model or mobile, the comparison is null != Unchanged, so HasChanges is true.
-            get => ViewModel?.Mobile?.ObjectState != Mobiles.Presentation.ObjectState.Unchanged;
+            get => ViewModel?.Mobile?.ObjectState != Mobiles.Presentation.MobilesObjectState.Unchanged;
             set
             {
             }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Autofac;
 using Caliburn.Micro;
 using Communicator.Services.DTO;
-using jalvoTra.Access_Control;
 using Events;
 using Events.Enums;
 using Mobiles.DTO;
@@ -14,20 +13,19 @@ using Mobiles.Presentation;
 using Telerik.WinControls.UI;
 
 namespace jalvoTra {
-    using Mobile = Mobiles.Presentation.Mobile;
 
 
 	/// <summary>
 	/// List of mobiles that keeps at most one detail page per mobile, closes pages whose mobile was
 	/// deleted or left the list after a save, and saves and restores the grid layout.
 	/// </summary>
-	public class MobilesListView : WpfForm<MobileListViewModel>, ISupportLayoutSerialize, IHandle<OpenPageEvent>, IHandle<SaveDoneEvent>, IHandle<DeletedEvent<Mobile>> {
+	public class MobilesListView : WpfForm<MobileListViewModel>, ISupportLayoutSerialize, IHandle<OpenPageEvent>, IHandle<SaveDoneEvent>, IHandle<DeletedEvent<Mobiles.Presentation.Mobile>> {
 
 		/// <summary>
 		/// Keyed by the Mobile instance, so a page is found again only if the event carries the
 		/// same key the list holds.
 		/// </summary>
-		private Dictionary<Mobile, jalvoTra.mdiChild> mobilePages = new Dictionary<Mobile, jalvoTra.mdiChild>();
+		private Dictionary<Mobiles.Presentation.Mobile, jalvoTra.mdiChild> mobilePages = new Dictionary<Mobiles.Presentation.Mobile, jalvoTra.mdiChild>();
 		private bool bootStrapperIsReady = false;
 		private string layout = null;
 
@@ -107,21 +105,21 @@ namespace jalvoTra {
 			}
 		}
 
-		public Mobile SelectedMobile {
+		public Mobiles.Presentation.Mobile SelectedMobile {
 			get {
 				return this.ViewModel != null ? this.ViewModel.SelectedMobile : null;
 			}
 		}
 
-		public List<Mobile> SelectedMobiles {
+		public List<Mobiles.Presentation.Mobile> SelectedMobiles {
 			get {
-				return this.ViewModel != null ? this.ViewModel.SelectedMobiles : new List<Mobile>();
+				return this.ViewModel != null ? this.ViewModel.SelectedMobiles : new List<Mobiles.Presentation.Mobile>();
 			}
 		}
 
-		public List<Mobile> MobileList {
+		public List<Mobiles.Presentation.Mobile> MobileList {
 			get {
-				return this.ViewModel != null ? this.ViewModel.Mobiles.ToList() : new List<Mobile>();
+				return this.ViewModel != null ? this.ViewModel.Mobiles.ToList() : new List<Mobiles.Presentation.Mobile>();
 			}
 		}
 
@@ -166,20 +164,20 @@ namespace jalvoTra {
 		private void PageDisposed(Object sender, EventArgs e) {
 			// Entries are found by page value because the sender is the page, not the mobile.
 			if (this.mobilePages.Values.Contains(sender)) {
-				KeyValuePair<Mobile, mdiChild> pair = this.mobilePages.Where(p => p.Value == sender).FirstOrDefault();
+				KeyValuePair<Mobiles.Presentation.Mobile, mdiChild> pair = this.mobilePages.Where(p => p.Value == sender).FirstOrDefault();
 				this.mobilePages.Remove(pair.Key);
 			}
 		}
 
 		#endregion
 
-		#region IHandle<DeletedEvent<Mobile>> Members
+		#region IHandle<DeletedEvent<Mobiles.Presentation.Mobile>> Members
 
-		void IHandle<DeletedEvent<Mobile>>.Handle(DeletedEvent<Mobile> message) {
+		void IHandle<DeletedEvent<Mobiles.Presentation.Mobile>>.Handle(DeletedEvent<Mobiles.Presentation.Mobile> message) {
 			this.CloseDetialTab(message.DeletedObject);
 		}
 
-		private void CloseDetialTab(Mobile mobile) {
+		private void CloseDetialTab(Mobiles.Presentation.Mobile mobile) {
 			mdiChild frm = null;
 
 			if (this.mobilePages.TryGetValue(mobile, out frm)) {
@@ -213,11 +211,11 @@ namespace jalvoTra {
 		private void CloseDeleted() {
 			if (ViewModel == null || !mobilePages.Any()) return;
 
-			List<Mobile> toClose = new List<Mobile>();
+			List<Mobiles.Presentation.Mobile> toClose = new List<Mobiles.Presentation.Mobile>();
 
 			// Collected first because CloseDetialTab can close a page whose Disposed handler
 			// removes it from mobilePages during the loop.
-			foreach (Mobile mobile in mobilePages.Keys) {
+			foreach (Mobiles.Presentation.Mobile mobile in mobilePages.Keys) {
 				if (!this.MobileList.Contains(mobile)) {
 					toClose.Add(mobile);
 				}
@@ -231,7 +229,7 @@ namespace jalvoTra {
 		public override void OnCompanyChanged() {
 			// Pages from the previous company are forgotten, not closed; a fresh map also avoids a
 			// key clash with the new company's mobiles.
-			this.mobilePages = new Dictionary<Mobile, mdiChild>();
+			this.mobilePages = new Dictionary<Mobiles.Presentation.Mobile, mdiChild>();
 			base.OnCompanyChanged();
 		}
 

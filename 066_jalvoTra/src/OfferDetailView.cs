@@ -12,11 +12,8 @@ using OfferSystem.ViewModels;
 using OfferSystem.Models;
 using jalvoTra.Classes;
 using Serilog;
-using jalvoTra.WPF_Windows;
 using jalvoTra.Emails;
-using Exporter.Templates;
 using WebOrderModel.WCFServiceClasses;
-using ExporterLibrary;
 using OfferSystem.Delegates;
 
 namespace jalvoTra;

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
-using Communicator.Light.Client.Panels;
-using jalvoTra.Enums;
+using WpfControls.Layout;
 using OfferSystem.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using WPFDataValidation;
 
 namespace jalvoTra
 {

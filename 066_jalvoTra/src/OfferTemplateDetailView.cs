@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using WPFDataValidation;
 
 namespace jalvoTra
 {
@@ -134,7 +133,7 @@ namespace jalvoTra
             get
             {
                 if (ViewModel != null && ViewModel.Template != null)
-                    return ViewModel.Template.ObjectState != ObjectState.Unchanged;
+                    return ViewModel.Template.ObjectState != WpfControls.Layout.ObjectState.Unchanged;
 
                 return true;
             }

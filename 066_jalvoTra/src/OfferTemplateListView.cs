@@ -93,7 +93,7 @@ namespace jalvoTra
             {
                 // With no view model or no list loaded, this reports changes anyway; otherwise any
                 // row whose state is not Unchanged counts.
-                return ViewModel == null || ViewModel.Templates == null ? true : ViewModel.Templates.Any(x => x.ObjectState != Enums.ObjectState.Unchanged);
+                return ViewModel == null || ViewModel.Templates == null ? true : ViewModel.Templates.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set { }
         }

@@ -100,7 +100,7 @@ namespace jalvoTra
             {
                 // Reports changes when the list is missing; otherwise true if any row is not
                 // Unchanged.
-                return ViewModel == null || ViewModel.TemplateTypes == null ? true : ViewModel.TemplateTypes.Any(x => x.ObjectState != Enums.ObjectState.Unchanged);
+                return ViewModel == null || ViewModel.TemplateTypes == null ? true : ViewModel.TemplateTypes.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set { }
         }

@@ -801,11 +801,11 @@ namespace jalvoTra
                 // gets only their own employee list.
                 if (Helper.ValidateEmployeeFunction(EmployeeFunctions.ipoffice_AccessAllCompaniesAndLogins))
                 {
-                    employees = await client.GetAllLogins();
+                    employees = await client.GetAllLogins(false);
                 }
                 else
                 {
-                    employees = await client.GetEmployees();
+                    employees = await client.GetEmployees(false);
                 }
 
                 Helper.AllLogins = employees;

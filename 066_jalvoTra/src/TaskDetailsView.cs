@@ -1,9 +1,7 @@
 using Autofac;
 using Caliburn.Micro;
-using ErpParameters;
 using Events;
 using Events.Delegates;
-using jalvoTra.Infrastructure;
 using jalvoTra.Interfaces;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.Windows.Controls;
 using System.Text.RegularExpressions;
+using RadButton = Telerik.WinControls.UI.RadButton;
 
 namespace jalvoTra
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using WebOrderModel;
-using WebOrderModel.Classes;
 
 namespace jalvoTra.Classes
 {

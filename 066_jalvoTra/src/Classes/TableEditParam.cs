@@ -10,7 +10,7 @@ namespace elbeLix
     /// </summary>
     public class TableEditParam
     {
-        public List<string> keys = new List<string>();
+        public List<object> keys = new List<object>();
 
         public List<object> values = new List<object>();
 

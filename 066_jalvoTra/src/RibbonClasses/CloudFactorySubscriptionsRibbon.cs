@@ -78,8 +78,8 @@ namespace jalvoTra.RibbonClasses
         public override bool OnOpenForm()
         {
             if (
-               Governors.GP.Common.Helper.WLOperatorID != 1 ||
-               !Governors.GP.Common.Helper.ValidateEmployeeFunction(EmployeeFunctions.CloudFactorySystem_Customers_Get_Whitelabel)
+               jalvoTra.Helper.WLOperatorID != 1 ||
+               !jalvoTra.Helper.ValidateEmployeeFunction(EmployeeFunctions.CloudFactorySystem_Customers_Get_Whitelabel)
               ) SetCommandVisibility("ShowAllWhitelabels", false, true);
             return base.OnOpenForm();
         }

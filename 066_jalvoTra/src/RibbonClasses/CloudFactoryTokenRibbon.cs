@@ -65,7 +65,7 @@ namespace jalvoTra.RibbonClasses
         public override bool OnOpenForm()
         {
             bool hasAccess =
-                Governors.GP.Common.Helper.ValidateEmployeeFunction(EmployeeFunctions.CloudFactorySystem_Developer_RefreshTokens);
+                jalvoTra.Helper.ValidateEmployeeFunction(EmployeeFunctions.CloudFactorySystem_Developer_RefreshTokens);
             if (!hasAccess)
             {
                 SetCommandVisibility("RefreshTokens", false, true);

@@ -1,5 +1,6 @@
 using ContractRating.Contracts.DTOs;
 using Events;
+using Caliburn.Micro;
 using zalmenix.OCH.View;
 using IdentityWPF.DTO;
 using IdentityWPF.ViewModels;

@@ -28,6 +28,7 @@ using Mobiles.Contracts.DTOs;
 using Mobiles.Contracts.Enums;
 using Translations;
 using Authentication;
+using ErrorDTO = CommonDTO.ErrorDTO;
 using DocumentHelper;
 
 namespace jalvoTra.RibbonClasses
@@ -452,7 +453,7 @@ namespace jalvoTra.RibbonClasses
             var company = moveResult.Data.Company;
             var newIcc = moveResult.Data.ICC;
             var newExtension = moveResult.Data.Extension;
-            var newAbbType = moveResult.Data.AbbType;
+            var newAbbType = moveResult.Data.AbbType.Value;
 
             // The work item is shared between the background task and the progress dialog. The
             // dialog reflects the state and message that the task writes to it.

@@ -8,6 +8,10 @@ namespace Mobiles.Dialogs.Enums
         NotStarted,
         InProgress,
         Succeeded,
-        Failed
+        Failed,
+        Default,
+        Error,
+        Started,
+        Success
     }
 }
