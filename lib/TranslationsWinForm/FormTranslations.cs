@@ -45,7 +45,7 @@ namespace TranslationsWinForm
         /// <summary>
         /// Translates the control, its grid column headers and everything below it.
         /// </summary>
-        public static void TranslateForm(Control control)
+        public static void TranslateForm(this Control control)
         {
             control.Text = Translate(control, control.Text);
             if (control is RadGridView grid)

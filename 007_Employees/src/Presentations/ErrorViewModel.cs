@@ -1,5 +1,4 @@
 using Employees;
-using Employees.Extensions;
 using IdentityService.DTO;
 using ApiClients;
 using Employees.Presentations.Dialog;
