@@ -27,6 +27,11 @@ namespace DocumentHelper
         public List<BookmarkTable> BookmarkTables { get; set; } = new List<BookmarkTable>();
 
         /// <summary>
+        /// Pictures put at bookmarks of the template (e.g. an eSIM's QR code).
+        /// </summary>
+        public List<PictureBookmark> PictureBookmarks { get; set; } = new List<PictureBookmark>();
+
+        /// <summary>
         /// The template files the document is made from.
         /// </summary>
         public List<DocumentTemplate> Files { get; set; } = new List<DocumentTemplate>();

@@ -8,6 +8,14 @@ namespace DocumentHelper
         PDF,
         docx,
         xlsx,
-        csv
+        csv,
+        Text,
+        html,
+        Xls,
+        Mix,
+        pdf = PDF,
+        Xlsx = xlsx,
+        Csv = csv,
+        CSV = csv
     }
 }

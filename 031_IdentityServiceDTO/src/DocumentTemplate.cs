@@ -40,6 +40,14 @@ namespace IdentityService.DTO
         /// <summary>
         /// SMS Template for the initial email that new employees receive
         /// </summary>
-        NewUserTokenSMSTemplateID = 345
+        NewUserTokenSMSTemplateID = 345,
+
+        // The employee password reset dialog's templates; each value is the number its name gives.
+        promt150 = 150,
+        promt160 = 160,
+        promt170 = 170,
+        promt172 = 172,
+        promt173 = 173,
+        promt180 = 180
     }
 }

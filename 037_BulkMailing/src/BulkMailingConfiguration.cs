@@ -8,8 +8,8 @@ using DependencyInjection;
 namespace BulkMailing
 {
     /// <summary>
-    /// Registers the bulk mailing screens, the campaign manager and the ERP clients they need
-    /// that the host does not register (ICampaignClient, ITaskClient, IUser, IConfiguration and
+    /// Registers the bulk mailing screens, the campaign manager and the campaign and ERP clients
+    /// they need that the host does not register (ITaskClient, IUser, IConfiguration and
     /// IEventAggregator come from the host). Every screen is built anew per resolve: the root
     /// screen takes two separate campaign screens.
     /// </summary>
@@ -18,6 +18,7 @@ namespace BulkMailing
         public void RegisterIoC(ContainerBuilder builder)
         {
             builder.RegisterType<CampaignManager>().As<ICampaignManager>().InstancePerDependency();
+            builder.RegisterType<ApiClients.CampaignAPI.CampaignClient>().As<ApiClients.CampaignAPI.ICampaignClient>().InstancePerDependency();
             builder.RegisterType<MailingListClient>().As<IMailingListClient>().InstancePerDependency();
             builder.RegisterType<ERPCompanyClient>().As<IERPCompanyClient>().InstancePerDependency();
             builder.RegisterType<ErpDocumentClient>().As<IErpDocumentClient>().InstancePerDependency();

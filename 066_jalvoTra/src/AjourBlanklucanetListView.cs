@@ -1,4 +1,3 @@
-using AjourReports.ViewModels;
 using Autofac;
 using Events;
 using System;

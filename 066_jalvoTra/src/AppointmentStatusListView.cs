@@ -106,7 +106,7 @@ namespace jalvoTra
         {
             // Reports unsaved changes when any appointment status is not Unchanged, and false
             // while there is no view model. The setter ignores its value.
-            get => this.ViewModel?.AppointmentStatuses.Any(m => m.ObjectState != Base.Enums.ModelState.Unchanged) ?? false;
+            get => this.ViewModel?.AppointmentStatuses.Any(m => m.ObjectState != WpfControls.Layout.ObjectState.Unchanged) ?? false;
             set
             {
             }

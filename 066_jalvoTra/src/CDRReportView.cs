@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Translations;
-using ZalmenixLogger;
 using WebOrderModel;
-using WebOrderDB.COtherDB;
-using WPFDialogs.Forms;
 using Autofac;
 using Statistics.ViewModels;
 using elbeLix;
@@ -13,9 +10,6 @@ using System.IO;
 using Telerik.WinControls.Layouts;
 using jalvoTra.Properties;
 using Telerik.WinControls.UI.Data;
-using Statistics.ViewModels.Enums;
-using WPFDialogs.Dialog;
-using UCControls.Converter;
 using Telerik.WinControls.UI;
 
 namespace jalvoTra

@@ -1,11 +1,7 @@
 using Autofac;
-using CloudFactory.Enums;
 using GarbeVia.ViewModels;
 using GarbeVia.ViewModels.Dialogs;
-using Communicator.Common;
-using Communicator.IDialogs;
 using Events;
-using SolutionDTO.WebOrder;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -1,10 +1,7 @@
 using Autofac;
 using GarbeVia.ViewModels;
-using Communicator.Common;
-using Communicator.IDialogs;
 using Events;
 using Events.Delegates;
-using SolutionDTO.WebOrder;
 using System;
 using System.ComponentModel;
 using System.IO;

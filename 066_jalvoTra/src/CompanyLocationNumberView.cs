@@ -1,6 +1,6 @@
 using Autofac;
 using CompanyLocationNumber.ViewModels;
-using jalvoTra.Events;
+using Events;
 using WpfControls;
 
 namespace jalvoTra

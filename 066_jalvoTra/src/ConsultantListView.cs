@@ -1,12 +1,7 @@
 using Autofac;
-using Communicator.Common;
-using Communicator.ICommon;
-using Communicator.IDialogs;
 using Events;
 using Leads.ViewModels;
 using Leads.ViewModels.Dialogs;
-using Leads.ViewModels.DialogViewModels;
-using SolutionDTO.WebOrder;
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -111,7 +106,7 @@ namespace jalvoTra
             {
                 // The list counts as changed if any consultant has an ObjectState other than
                 // Unchanged.
-                if (ViewModel != null) return ViewModel.Consultantes.Any(m => m.ObjectState != Communicator.Common.Enums.CoreEntityState.Unchanged);
+                if (ViewModel != null) return ViewModel.Consultantes.Any(m => m.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
                 return false;
             }
             // Setting has no effect; the value is always derived from the consultants.

@@ -12,6 +12,7 @@ namespace jalvoTra
     using System.Threading.Tasks;
     using Telerik.WinControls.UI;
     using Telerik.WinControls.UI.Docking;
+    using WpfControls.Layout;
     using WpfWinforms;
 
     /// <summary>

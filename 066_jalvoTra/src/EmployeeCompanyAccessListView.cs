@@ -10,14 +10,10 @@ using Serilog;
 using Serilog.Sinks.ZalmenixLog;
 using Telerik.WinControls.UI;
 using WpfControls;
-using WpfDesign;
+using WpfControls.Layout;
 using WpfWinforms;
 using Events.Delegates;
 using Events.Errors;
-using elbeLix.Components;
-using Mobile.Contracts.Dtos.Diagnostics;
-using Mobiles.Diagnostics;
-using OCH.View;
 using System.Windows.Threading;
 
 namespace jalvoTra

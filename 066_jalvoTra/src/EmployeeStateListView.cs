@@ -1,18 +1,11 @@
 using Autofac;
-using CompanyService.Contracts.Models;
-using ErpService.Contracts.Delegates;
-using ErpService.Contracts.Models;
 using Events.Extensions;
-using PluginSystem;
-using PresentationOfERPDocuments.Presentation;
-using PresentationOfERPDocuments.Repositories;
 using System;
 using System.Data;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
-using WpfDialogs;
 
 namespace jalvoTra
 {

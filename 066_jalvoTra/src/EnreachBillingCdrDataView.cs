@@ -1,10 +1,8 @@
 using Autofac;
-using Communicator.Common.ICommon;
 using Communicator.Light.Client;
 using GarvoMex.ViewModels;
 using Events;
 using Events.Delegates;
-using SolutionDTO.WebOrder;
 using System;
 using System.ComponentModel;
 using System.IO;

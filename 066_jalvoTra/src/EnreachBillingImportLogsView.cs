@@ -1,19 +1,12 @@
 using Autofac;
-using TaldeFen.Contracts.ApiClient;
 using System;
 using Translations;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
-using WebOrderModel.WpfResources;
 using elbeLix;
-using WPFDialogs.Dialog;
 using WebOrderModel;
-using WebOrderDB.COtherDB;
-using ZalmenixLogger;
-using WPFDialogs.Forms;
-using TaldeFen.ApiClient.Model;
 using TaldeFen.Enums;
 using GarvoMex.ViewModels;
 

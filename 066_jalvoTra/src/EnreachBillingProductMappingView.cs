@@ -5,15 +5,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
-using GarvoMex.Dialog;
-using TaldeFen.ApiClient.Model;
-using WebOrderModel.WpfResources;
 using elbeLix;
-using WPFDialogs.Dialog;
 using WebOrderModel;
-using WebOrderDB.COtherDB;
-using ZalmenixLogger;
-using WPFDialogs.Forms;
 using GarvoMex.ViewModels.Dialogs;
 using GarvoMex.ViewModels;
 
@@ -24,7 +17,7 @@ namespace jalvoTra
     /// </summary>
     public class EnreachBillingProductMappingView : WpfForm<ProductMappingViewModel>
     {
-        protected WpfWinforms.WinformsCaliburnBootstrapper<EnreachProductMappingDialogViewModel> detailsBootStrapper;
+        protected WpfWinforms.WinformsCaliburnBootstrapper<ZenranixProductMappingDialogViewModel> detailsBootStrapper;
         private bool bootStrapperIsReady = false;
         private string layout = null;
         private System.ComponentModel.IContainer components = null;

@@ -1,5 +1,4 @@
 using Autofac;
-using TaldeFen.Contracts.ApiClient;
 using GarvoMex.ViewModels;
 using System;
 using Translations;
@@ -7,13 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
-using WebOrderModel.WpfResources;
 using elbeLix;
-using WPFDialogs.Dialog;
 using WebOrderModel;
-using WebOrderDB.COtherDB;
-using ZalmenixLogger;
-using WPFDialogs.Forms;
 
 namespace jalvoTra
 {

@@ -273,6 +273,14 @@ namespace jalvoTra
         DataCard_Porting_ESIM = 961,
 
         /// <summary>
+        /// The replacement letters as the mobile ribbon names them: active mobile or not, SIM or E-SIM
+        /// </summary>
+        DataCard_Replacement = Letters_ReplacementInactiveSIM,
+        DataCard_Replacement_Active = Letters_ReplacementSIM,
+        DataCard_Replacement_ESIM = Letters_ReplacementInactiveSIM_Esim,
+        DataCard_Replacement_Active_ESIM = Letters_ReplacementSIM_Esim,
+
+        /// <summary>
         /// Email sendt fra zalmenix i regnskabsmail (email til kunden)
         /// </summary>
         Infosec = 1001,
@@ -285,6 +293,33 @@ namespace jalvoTra
         /// <summary>
         /// Template with flexible department mail address instead of fixed one
         /// </summary>
-        EmptyTemplate = 1003
+        EmptyTemplate = 1003,
+
+        /// <summary>
+        /// Tilbud sendt fra tilbudssystemet (email med tilbuddet som PDF)
+        /// </summary>
+        Offer_ixmeren = 1004,
+
+        /// <summary>
+        /// Names the order, company and PBX screens use for templates listed above (same RecId).
+        /// </summary>
+        Offer = Offer_fastnet,
+        Offer_Leasing = RentOffer_fastnet,
+        Order = OrderConfirmation_fastnet,
+        OrderConfirmation = OrderConfirmation_Email,
+        Email_Leads = Leads_Email,
+        TeamsAdminInvite = zalmenixTeamsPresenceInvite,
+        TeamsAdminOwnRequest = zalmenixTeamsPresenceRequest,
+        RequestOfficeSyncTenantEmail = zalmenixOffice365SyncEmail,
+
+        /// <summary>
+        /// Serviceordre (kontraktdetaljer med leveringsadresse)
+        /// </summary>
+        ServiceOrder = 1005,
+
+        /// <summary>
+        /// Email med virksomhedens lokalnumre fra PBX designeren
+        /// </summary>
+        PBX_ExtensionsTemplate = 1006
     }
 }

@@ -1,10 +1,8 @@
 using Autofac;
 using Caliburn.Micro;
-using ControlLibrary.Views;
 using EventManagement.Presentations;
 using EventManagement.ViewModels;
-using jalvoTra.Factories;
-using Properties;
+using jalvoTra.Properties;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,16 +1,12 @@
 using Autofac;
 using Caliburn.Micro;
-using ControlLibrary.Views;
-using CustomerContracts.Presentations;
 using CustomerContracts.ViewModels;
-using Parameter.ViewModels;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using jalvoTra.Events;
+using Events;
 using WpfControls;
-using jalvoTra.Factories;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Events;

@@ -15,6 +15,7 @@ using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
 using Translations;
 using TranslationsWinForm;
+using MobileNumber = WebOrderDB.MobileNumber;
 
 namespace jalvoTra
 {
@@ -41,7 +42,7 @@ namespace jalvoTra
         private RadRadioButton rbtn_ResetOnBehalf;
         private RadCheckBox chkEmail;
         private RadCheckBox chkSMS;
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         public FrmResetEmployeePasswords(List<DataRow> selectedRows, int companyID, int wlOperatorID)
         {

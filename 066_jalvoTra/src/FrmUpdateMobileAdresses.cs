@@ -14,7 +14,7 @@ namespace jalvoTra;
 
 public partial class FrmUpdateMobileAdresses : RadForm
 {
-    private readonly IMobileRepository mobileRepository;
+    private readonly Mobiles.Model.IMobileRepository mobileRepository;
     private readonly BindingList<MobileDisplayDTO> selectedEmployeeInfos;
 
     private bool isLoading;
@@ -42,7 +42,7 @@ public partial class FrmUpdateMobileAdresses : RadForm
         // form is being built.
         isLoading = true;
 
-        mobileRepository = IOC.diContainer.Resolve<IMobileRepository>();
+        mobileRepository = IOC.diContainer.Resolve<Mobiles.Model.IMobileRepository>();
 
 
         selectedEmployeeInfos = SetPhoneInfo(selectedRows);

@@ -1,10 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
 using Events;
-using elbeLix.Enums;
-using elbeLix.forms;
-using elbeLix.Forms;
-using elbeLix.Forms.MessageForms;
 using RoleSystem.ViewModels;
 using Serilog;
 using System.Windows.Controls;

@@ -40,6 +40,21 @@ namespace jalvoTra
         }
 
         /// <summary>
+        /// The number that, dialled, lets the caller speak in the sound file of the PBX extension
+        /// under its sub id: the extension and the sub id joined by a star.
+        /// </summary>
+        public static string GetSpeakNumber(string extension, object subId)
+        {
+            return extension + "*" + subId;
+        }
+
+        /// <summary>Calls the speak number of the sound file from the signed-in user's extension.</summary>
+        public static void CallSpeak(string extension, object subId)
+        {
+            DialNumber(GetSpeakNumber(extension, subId), extension);
+        }
+
+        /// <summary>
         /// Whether the text is a valid phone number: an international one (with + or 00), or a
         /// national one of the region given (ISO code such as "DK"; null for none).
         /// </summary>

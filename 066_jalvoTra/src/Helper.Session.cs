@@ -12,7 +12,18 @@ namespace jalvoTra
     public static partial class Helper
     {
         /// <summary>The company the user works in (chosen in the ribbon's company box).</summary>
-        public static Company company;
+        public static Company company
+        {
+            get { return _company; }
+            set
+            {
+                bool changed = !ReferenceEquals(_company, value);
+                _company = value;
+                if (changed)
+                    OnSelectedCompanyChanged(value);
+            }
+        }
+        private static Company _company;
 
         /// <summary>The id of the company the user works in; 0 before one is chosen.</summary>
         public static int CurrentCompany => company != null ? company.Id : 0;

@@ -1,12 +1,6 @@
 using Autofac;
-using CompanyService.Contracts.Models;
-using ErpService.Contracts.Delegates;
-using ErpService.Contracts.Models;
 using Events.Extensions;
 using HubSpot.ViewModels;
-using PluginSystem;
-using PresentationOfERPDocuments.Presentation;
-using PresentationOfERPDocuments.Repositories;
 using System;
 using System.Data;
 using System.IO;
@@ -17,7 +11,7 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Translations;
 using WpfControls;
-using WpfDialogs;
+using WPFDialogs;
 
 namespace jalvoTra {
     public partial class HubSpotCompanyView : WpfForm<HubSpotCompanyViewModel> {

@@ -1,4 +1,3 @@
-using SystemProgramManager.Wpf.Views.Administration;
 using HubSpot.ViewModels;
 using WpfWinforms;
 using jalvoTra;
@@ -14,7 +13,6 @@ using WpfControls;
 using Telerik.WinControls;
 using System.Drawing;
 
-using WpfWinforms.Dialogs;
 using System.IO;
 using System;
 

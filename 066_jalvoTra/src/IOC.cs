@@ -16,6 +16,7 @@ using jalvoTra.Authentication.Configuration;
 using Mobiles.Configuration;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using jalvoTra.Configuration;
 using jalvoTra.PersonalManager;
 using MobileCIDPlanner.Configurations;
@@ -128,6 +129,54 @@ namespace jalvoTra
             };
         }
 
+        private static bool IsWpfAssembly(string assemblyName)
+        {
+            return assemblyName != null && new[] { "PresentationFramework", "PresentationCore", "WindowsBase", "System.Xaml" }
+                .Any(wpf => assemblyName.StartsWith(wpf, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Whether the module's registrations name types that can't load because WPF is absent
+        /// (Mono): they are tried on a builder of their own first.
+        /// </summary>
+        private static bool NeedsAbsentWpf(IIocConfiguration module)
+        {
+            try
+            {
+                var probe = new ContainerBuilder();
+                module.RegisterIoC(probe);
+                probe.Build();
+                return false;
+            }
+            catch (System.IO.FileNotFoundException ex) when (IsWpfAssembly(ex.FileName))
+            {
+                return true;
+            }
+            catch (TypeLoadException ex) when (ex.Message.Contains("PresentationFramework") || ex.Message.Contains("PresentationCore"))
+            {
+                return true;
+            }
+        }
+
+        /// <summary>The AutoMapper profiles (with a parameterless constructor) of the assemblies of the given types, in their order.</summary>
+        private static IEnumerable<Type> LoadableProfiles(IEnumerable<Type> assemblyMarkers)
+        {
+            foreach (var assembly in assemblyMarkers.Select(t => t.Assembly).Distinct())
+            {
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var type in types)
+                {
+                    bool isProfile;
+                    try { isProfile = typeof(Profile).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null; }
+                    catch (TypeLoadException) { isProfile = false; }
+                    if (isProfile)
+                        yield return type;
+                }
+            }
+        }
+
         public static void ConfigureContainer(IConfiguration configuration)
         {
             // This method may run only once per process. A rebuilt container would leave earlier
@@ -146,7 +195,6 @@ namespace jalvoTra
             // form.
             builder.RegisterType<RadMain>().AsSelf().SingleInstance();
             builder.RegisterType<mdiChild>().AsSelf().InstancePerDependency();
-            builder.RegisterType<Repository.RepositoryBase>().AsSelf().InstancePerDependency();
             builder.RegisterType<LoginHandler>().AsSelf().SingleInstance();
             builder.RegisterType<LoginValidator>().AsSelf().SingleInstance();
             builder.RegisterType<RegistryHandler>().As<IRegistryHandler>().InstancePerDependency();
@@ -247,9 +295,11 @@ namespace jalvoTra
             // Destination collections are recreated by the mapping (AutoMapper.Collection's
             // AddCollectionMappers, which updated matching items in place, has no release for
             // AutoMapper 10 here; no profile declares an equality comparison).
+            // The profiles are taken from the types of those assemblies that load: a WPF part's
+            // views do not load where WPF is absent (Mono), and the assembly scan would fail on them.
             services.AddAutoMapper(
-                (cfg) => { },
-                configurationOrder);
+                (cfg) => { foreach (Type profile in LoadableProfiles(configurationOrder)) cfg.AddProfile(profile); },
+                new Type[0]);
 
             // Populate copies into the Autofac builder only the registrations that exist in
             // services at this moment. Anything a module adds to services later in GetModules is
@@ -263,8 +313,16 @@ namespace jalvoTra
             // Modules register after the explicit registrations and after Populate. A module that
             // registers a service already listed above therefore overrides it. Among the modules
             // themselves, list order decides which registration wins.
+            // A module whose registrations name WPF types cannot run where WPF is absent (Mono):
+            // it is left out there (its screens are then unavailable) and named in the log.
+            var skippedModules = new List<string>();
             foreach (var module in modules)
             {
+                if (NeedsAbsentWpf(module))
+                {
+                    skippedModules.Add(module.GetType().FullName);
+                    continue;
+                }
                 module.RegisterIoC(builder);
             }     
 
@@ -272,6 +330,9 @@ namespace jalvoTra
             // call to ConfigureContainer throws instead of replacing a container whose services
             // may already have been resolved.
             diContainer = builder.Build();
+
+            foreach (var name in skippedModules)
+                Logger.Log.Warning("The module {module} is left out: WPF is not available", name);
         }
     }
 }

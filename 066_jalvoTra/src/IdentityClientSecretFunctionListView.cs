@@ -6,9 +6,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
-using DevExpress.XtraPdfViewer;
 using CustomerContracts;
-using VisitPlaningContract;
 using Autofac;
 using IdentityWPF.ViewModels;
 

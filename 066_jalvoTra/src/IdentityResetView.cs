@@ -10,15 +10,8 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Export;
 using Telerik.WinControls.UI.Export.ExcelML;
 using Telerik.WinControls.UI.Localization;
-using DevExpress.XtraPrinting;
-using OutlookMail.Contracts;
-using staff = EmployeeService.Contracts.DTO.Models;
-using EmployeeService.Contracts.Permission;
 using Autofac;
-using RolePermission;
-using ZalmeNix.Log;
 using WpfWinforms;
-using Communicator.Light.Enums;
 using IdentityWPF.ViewModels;
 
 namespace jalvoTra

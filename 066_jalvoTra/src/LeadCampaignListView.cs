@@ -2,25 +2,15 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Translations;
-using ZalmenixLogger;
 using WebOrderModel;
-using WebOrderDB.COtherDB;
-using WPFDialogs.Forms;
 using Autofac;
 using Leads.ViewModels;
 using elbeLix;
-using CDR.ViewModels;
 using System.IO;
 using Telerik.WinControls.Layouts;
 using Telerik.WinControls.UI.Data;
-using Statistics.ViewModels.Enums;
-using WPFDialogs.Dialog;
-using UCControls.Converter;
 using Telerik.WinControls.UI;
-using CDR.Enums;
 using Statistics.ViewModels;
-using Statistics.ViewModels.DTO;
-using OpenXmlPowerTools;
 
 namespace jalvoTra
 {

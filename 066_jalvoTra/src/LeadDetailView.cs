@@ -1,18 +1,12 @@
 using Autofac;
-using CompanyService.Contracts.Models;
-using ErpService.Contracts.Delegates;
-using ErpService.Contracts.Models;
 using Events.Extensions;
 using Leads.ViewModels;
-using PluginSystem;
-using PresentationOfERPDocuments.Presentation;
-using PresentationOfERPDocuments.Repositories;
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using WpfControls;
-using WpfDialogs;
+using WPFDialogs;
 
 namespace jalvoTra
 {

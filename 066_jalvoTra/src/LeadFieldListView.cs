@@ -1,13 +1,7 @@
 using Autofac;
-using CompanyService.Contracts.Models;
-using ErpService.Contracts.Delegates;
-using ErpService.Contracts.Models;
 using Events.Extensions;
 using Leads.Presentation;
 using Leads.ViewModels;
-using PluginSystem;
-using PresentationOfERPDocuments.Presentation;
-using PresentationOfERPDocuments.Repositories;
 using System;
 using System.Data;
 using System.IO;
@@ -15,7 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using WpfControls;
-using WpfDialogs;
+using WPFDialogs;
 
 namespace jalvoTra
 {

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Events;
 using Events.Delegates;
-using zalmenix.OCH.Model.Common;
 using zalmenix.OCH.View;
 using Leads.ViewModels;
 using System;
@@ -50,7 +49,7 @@ namespace jalvoTra
         /// </summary>
         public override bool HasChanges
         {
-            get => ViewModel != null && ViewModel.TenantConfig != null ? ViewModel.TenantConfig.ObjectState != ObjectState.Unchanged : true;
+            get => ViewModel != null && ViewModel.TenantConfig != null ? ViewModel.TenantConfig.ObjectState != WpfControls.Layout.ObjectState.Unchanged : true;
             set
             {
             }

@@ -232,7 +232,7 @@ namespace jalvoTra
             }, 60, programid);
         }
 
-        public static void ExecuteStored(string storednam, Object[] parameters)
+        public static void ExecuteStored(string storednam, params Object[] parameters)
         {
             ExecuteAction(() =>
             {
@@ -245,6 +245,12 @@ namespace jalvoTra
             {
                 return Helper.ZalmenixData.GetERPSetup(company);
             });
+        }
+
+        /// <summary>The order with its lookup tables (products, task status, ...) for the order form.</summary>
+        public static System.Data.DataSet GetOrder(int jalvoTraID, int orderid, int company)
+        {
+            return GetOrder(jalvoTraID, orderid, company, true);
         }
 
         public static System.Data.DataSet GetOrder(int jalvoTraID, int orderid, int company, bool fillookupCombos)

@@ -37,7 +37,7 @@ namespace jalvoTra
 
                 // Edit and delete rights come from the employee's Communicator_ManageMessages
                 // function.
-                ViewModel.HaveEditDeleteAccess = Helper.ValidateEmployeeFunction(CommonDTO.EmployeeFunctions.Communicator_ManageMessages);                
+                ViewModel.HaveEditDeleteAccess = Helper.ValidateEmployeeFunction(EmployeeFunctions.Communicator_ManageMessages);                
 
                 ViewModel.cultureInfo = Helper.GetCultureInfo();
             }

@@ -197,7 +197,7 @@ namespace jalvoTra
             {
                 // True when any row has an object state other than Unchanged. A null list counts
                 // as no changes. Values written to the setter are ignored.
-                return ViewModel?.MobileNumberOthers != null && ViewModel.MobileNumberOthers.Any(m => m.ObjectState != TerminalLibrary.ObjectState.Unchanged);
+                return ViewModel?.MobileNumberOthers != null && ViewModel.MobileNumberOthers.Any(m => m.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set
             {

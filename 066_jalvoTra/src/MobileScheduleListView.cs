@@ -202,7 +202,7 @@ namespace jalvoTra
         public override bool HasChanges
         {
             // True when any schedule is no longer Unchanged.
-            get => ViewModel.MobileSchedules.Any(m => m.ObjectState != Service.Contracts.Data.ObjectState.Unchanged);
+            get => ViewModel.MobileSchedules.Any(m => m.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             set { }
         }
         #endregion

@@ -152,7 +152,7 @@ namespace jalvoTra
         {
             // True when any configuration is no longer Unchanged. It is also true when the view
             // model or its list is null.
-            get { if (ViewModel != null && ViewModel.WLConfigs != null) { return ViewModel.WLConfigs.Any(x => x.ObjectState != Service.Contracts.Data.ObjectState.Unchanged); } else { return true; } }
+            get { if (ViewModel != null && ViewModel.WLConfigs != null) { return ViewModel.WLConfigs.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged); } else { return true; } }
             set { }
         }
         #endregion

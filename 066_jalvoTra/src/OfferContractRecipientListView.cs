@@ -6,8 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Autofac;
-using jalvoTra.Events;
-using jalvoTra.Events.Delegates;
+using Events;
+using Events.Delegates;
 using OfferSystem.ViewModels;
 using OfferSystem.ViewModels.Dialogs;
 using WpfWinforms;
@@ -117,7 +117,7 @@ public class OfferContractRecipientListView : WpfForm<ContractRecipientListViewM
     {
         // A missing view model or list counts as changed, so the form treats an unloaded state as
         // unsaved rather than discarding it silently.
-        get { return ViewModel == null || ViewModel.ContractRecipients == null || ViewModel.ContractRecipients.Any(x => x.ObjectState != ModelBase.ObjectStates.Unchanged); }
+        get { return ViewModel == null || ViewModel.ContractRecipients == null || ViewModel.ContractRecipients.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged); }
         // Setter ignores assignments; the value always comes from the recipients' object states.
         set { }
     }

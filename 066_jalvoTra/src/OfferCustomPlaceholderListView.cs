@@ -6,8 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Autofac;
-using jalvoTra.Events;
-using jalvoTra.Events.Delegates;
+using Events;
+using Events.Delegates;
 using OfferSystem.ViewModels;
 using OfferSystem.ViewModels.Dialogs;
 using WpfWinforms;
@@ -118,7 +118,7 @@ public class OfferCustomPlaceholderListView : WpfForm<CustomPlaceholderListViewM
     {
         // A missing view model or list counts as changed; otherwise any placeholder not Unchanged
         // marks the form dirty.
-        get { return ViewModel == null || ViewModel.CustomPlaceholders == null || ViewModel.CustomPlaceholders.Any(x => x.ObjectState != ModelBase.ObjectStates.Unchanged); }
+        get { return ViewModel == null || ViewModel.CustomPlaceholders == null || ViewModel.CustomPlaceholders.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged); }
         set { }
     }
 

@@ -148,7 +148,7 @@ public class OfferDetailView : WpfForm<OfferDetailViewModel>, ISupportLayoutSeri
     {
         // A missing view model or offer counts as changed; otherwise only the offer's object state
         // decides.
-        get { return ViewModel == null || ViewModel.Offer == null || ViewModel.Offer.ObjectState != ModelBase.ObjectStates.Unchanged; }
+        get { return ViewModel == null || ViewModel.Offer == null || ViewModel.Offer.ObjectState != WpfControls.Layout.ObjectState.Unchanged; }
         set { }
     }
 

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Communicator.Light.Client.Panels;
 using OfferSystem.ViewModels;
 using OfferSystem.ViewModels.Dialogs;
 using System;
@@ -7,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using WPFDataValidation;
 
 namespace jalvoTra
 {
@@ -141,7 +139,7 @@ namespace jalvoTra
             get
             {
                 if (ViewModel != null && ViewModel.SignerTexts != null)
-                    return ViewModel.SignerTexts.Any(x => x.ObjectState != ObjectState.Unchanged);
+                    return ViewModel.SignerTexts.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
 
                 return true;
             }

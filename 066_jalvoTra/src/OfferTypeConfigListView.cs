@@ -98,7 +98,7 @@ namespace jalvoTra
             get
             {
                 // A missing list counts as changed; otherwise any row not Unchanged does.
-                return ViewModel == null || ViewModel.OfferTypeConfigs == null ? true : ViewModel.OfferTypeConfigs.Any(x => x.ObjectState != Enums.ObjectState.Unchanged);
+                return ViewModel == null || ViewModel.OfferTypeConfigs == null ? true : ViewModel.OfferTypeConfigs.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set { }
         }

@@ -98,7 +98,7 @@ namespace jalvoTra
             get
             {
                 // A missing list counts as changed; otherwise any row not Unchanged does.
-                return ViewModel == null || ViewModel.OfferTypes == null ? true : ViewModel.OfferTypes.Any(x => x.ObjectState != Enums.ObjectState.Unchanged);
+                return ViewModel == null || ViewModel.OfferTypes == null ? true : ViewModel.OfferTypes.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set { }
         }

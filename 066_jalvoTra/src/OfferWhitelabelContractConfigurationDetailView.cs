@@ -97,7 +97,7 @@ namespace jalvoTra
             {
                 // The single configuration counts as changed when it or the view model is missing,
                 // or when its state is not Unchanged.
-                return ViewModel != null && ViewModel.WhitelabelContractConfig != null ? ViewModel.WhitelabelContractConfig.ObjectState != Enums.ObjectState.Unchanged : true;
+                return ViewModel != null && ViewModel.WhitelabelContractConfig != null ? ViewModel.WhitelabelContractConfig.ObjectState != WpfControls.Layout.ObjectState.Unchanged : true;
             }
             set { }
         }

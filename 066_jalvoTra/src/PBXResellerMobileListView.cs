@@ -1,44 +1,15 @@
 using Autofac;
-using CentralAdministration.Presentations;
-using CentralAdministration.ViewModels;
-using CustomerInvoices.Models;
-using CustomerInvoices.Presentations;
 using DevExpress.XtraEditors;
-using DevExpress.XtraLayout.Utils;
 using DocumentHelper;
 using Events;
-using Functions.Extensions;
-using Zalmenix.OrderIntegration;
-using zalmenix.OCH.Reports;
-using zalmenix.OCH.View.DataServiceReferences;
-using zalmenixBusinessLogics.Communication;
-using jalvoTra.OCService;
 using jalvoTra.RadFilter;
-using zalmenixNewSaleOrder;
 using elbeLix;
-using zalmenixWebPrivatePages.FileAssistans;
-using MobileLog;
-using OfficeLisence.Presentations.OfficeLisences;
-using OfficeLisence.ViewModels;
-using PhoneBookService;
-using Presentations.Architecture;
-using Presentations.Logg.DTO;
-using Presentations.Logg.Pres;
-using Presentations.Logg.Presentations;
-using Presentations.OfficeConnect;
-using Presentations.PhoneBook;
-using Presentations.Testing;
-using PRTGAPI;
-using RecuringRunning.UserControls;
-using ResellerCallDataService;
 using ResellerPBXStatus.Presentations;
 using ResellerPBXStatus.ViewModels;
 using ResellerPBXStatus.ViewModels.Dialogs;
 using ResellerPBXStatus.Views;
 using ResellerPBXStatus.Views.Dialogs;
 using RunPrograms;
-using SimpleHelpers;
-using SMSGateway.DataService.Contracts;
 using System;
 using System.ComponentModel;
 using System.Configuration;
@@ -50,45 +21,12 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Telerik.WinControls;
-using WinChatClient.Models;
-using WinChatClient.Presentations;
-using WinChatClient.Views;
 using WinForms = System.Windows.Forms;
 using Communicator.Light.Client;
 using static System.Net.Mime.MediaTypeNames;
-using Invoices.ViewModels;
-using Functions.Enums;
-using ImUi.ViewModels;
-using zalmenixFunctions;
-using MailService.Presentations;
-using MailService.ViewModels;
-using OfficeLisence;
-using MailService.ViewModels.Dialogs;
-using RolePermissionPresentation.Views.Dialogs;
-using RolePermissionPresentation.ViewModels.Dialogs;
-using MailService.Views.Dialogs;
 using Caliburn.Micro;
-using Caliburn.Micro.Results;
-using MailService.Views.Queue;
-using MailService.Models;
-using MailService.ViewModels.EmailQueue;
-using MailService.Portal.HttpDataProviders;
-using Sales_v2;
-using zalmenixEvents;
-using SpeedLine.Application.Shared.Services.UserPayConfig;
-using OCIntegratorService.Views;
-using OCIntegratorService.ViewModels;
-using OCIntegratorService.ViewModels.Dialogs;
-using OCIntegrator.Report.XcellentEightyAPI;
-using Mobiles.Enums;
-using Mobiles.Presentations;
-using Mobiles.Models;
 using Mobiles.ViewModels;
-using Mobiles.Dtos;
-using OCIntegrator.Presentations;
-using SelectionPage;
 using WpfWinforms;
-using ApprovalStatusEnum = RecuringRunning.PresentationFactory.ApprovalStatusEnum;
 
 namespace jalvoTra
 {
@@ -241,7 +179,7 @@ namespace jalvoTra
                 // is not Unchanged. The setter ignores assignments.
                 return ViewModel == null || 
                     ViewModel.ResellerMobiles == null || 
-                    ViewModel.ResellerMobiles.Any(x => x.ObjectState != Presentations.ObjectState.Unchanged);
+                    ViewModel.ResellerMobiles.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set
             { }

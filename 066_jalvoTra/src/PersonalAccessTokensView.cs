@@ -21,7 +21,7 @@ namespace jalvoTra
         private bool bootStrapperIsReady = false;
         private string layout = null;
 
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         public PersonalAccessTokensView(Autofac.IContainer container)
                                 : base(container)

@@ -17,6 +17,14 @@ namespace jalvoTra
         /// Unlike the other pairs, DualCall gives On the lower number (10) and Off the higher (11).
         /// </summary>
         DualCallOn = 10,
-        DualCallOff = 11
+        DualCallOff = 11,
+        // Names used by ExtensionActionScheduleHandler for the same actions.
+        DisableDNDOnPhone = DNDOff,
+        EnableDNDOnPhone = DNDOn,
+        Resume = PauseOff,
+        Pause = PauseOn,
+        DisableCFAOnPhone = CallForwardOff,
+        EnableDualcallOnPhone = DualCallOn,
+        DisableDualcallOnPhone = DualCallOff
     }
 }

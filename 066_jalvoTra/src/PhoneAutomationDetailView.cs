@@ -1,8 +1,6 @@
 using Autofac;
 using CommonDTO;
-using Zenranix.Contracts.Enums;
 using Events;
-using Framework.Interfaces;
 using PhoneActionAutomations.Models;
 using PhoneActionAutomations.ViewModels;
 using System;

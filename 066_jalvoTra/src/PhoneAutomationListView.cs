@@ -1,8 +1,6 @@
 using Autofac;
 using CommonDTO;
-using Zenranix.Contracts.Enums;
 using Events;
-using Framework.Interfaces;
 using PhoneActionAutomations.Models;
 using PhoneActionAutomations.ViewModels;
 using System;
@@ -15,6 +13,7 @@ using System.Windows;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using WpfControls;
+using WpfControls.Layout;
 using WpfWinforms;
 
 namespace jalvoTra

@@ -13,6 +13,7 @@ using Telerik.WinControls.Layouts;
 using Telerik.WinControls.Primitives;
 using Telerik.WinControls.UI;
 using WpfControls;
+using WpfControls.Layout;
 using WpfWinforms;
 using jalvoTra.RibbonClasses;
 
@@ -151,7 +152,7 @@ namespace jalvoTra
             {
                 // Computed from the rows rather than stored: the form has unsaved changes while
                 // any mapping is in a state other than UnChanged.
-                return ViewModel != null && ViewModel.ProductCloudFactoryMappings.Any( x => x.ObjectState != (ObjectState)Enums.ObjectState.UnChanged );
+                return ViewModel != null && ViewModel.ProductCloudFactoryMappings.Any( x => x.ObjectState != ObjectState.UnChanged );
             }
             set { base.HasChanges = value; }
         }

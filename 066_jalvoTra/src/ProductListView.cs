@@ -4,32 +4,21 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using Caliburn.Micro;
-using WpfDialogs.ViewModels;
-using CustomerContracts.Edit;
-using CustomerContracts.Model.NotFMobile;
 using CustomerContracts.ViewModels;
 using ErpService.Contracts.DTO;
 using Events;
-using elbeLix.forms;
 using WpfControls;
 using CustomerContracts.DTOs;
 using CustomerContracts.Enums;
-using WCFCallController;
-using CustomerContracts.Model.ProductStatus;
 using NumberCentral;
-using NumberCentral.Edit;
 using ContractRating.Contracts;
 using ErpService;
-using UserSettings.Model.Custom;
 using CustomerContracts.Model;
-using CustomerContracts.Model.BillingChangeConfirmation;
+using CustomerContracts.Layout;
 using CommonDTO;
 using WebOrderModel;
 using WebOrderDB;
 using NumberCentral.ViewModels;
-using CompanyService.Contracts.DTOs.Company;
-using AdministrationModels.Models;
-using ApiHttpClients.HttpClientBase;
 
 namespace jalvoTra {
 	/// <summary>

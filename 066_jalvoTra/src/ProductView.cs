@@ -1,23 +1,18 @@
 using System.ComponentModel;
 using Autofac;
 using Caliburn.Micro;
-using WpfDialogs;
-using WpfDialogs.ViewModels;
 using CustomerContracts.Contracts.DTOs;
-using CustomerContracts.Edit;
 using CustomerContracts.ViewModels;
 using ErpService.Contracts.DTO;
 using Events;
-using elbeLix.forms;
 using WpfControls;
 using CustomerContracts.DTOs;
 using CustomerContracts.Model;
+using CustomerContracts.Layout;
 using CustomerContracts;
 using System.Collections.Generic;
 using NumberCentral;
-using NumberCentral.Edit;
 using ErpService;
-using SMSGatewayServices;
 using System;
 
 namespace jalvoTra {
@@ -26,7 +21,7 @@ namespace jalvoTra {
 	/// </summary>
 	internal class ProductView : WpfForm<CustomerContracts.ViewModels.ProductViewModel>, IHandle<SaveDoneEvent> {
 
-		public ProductView(IContainer container) : base(container) {
+		public ProductView(Autofac.IContainer container) : base(container) {
 		}
 		protected override async void OnBootStrapperViewLoaded() {
 			base.OnBootStrapperViewLoaded();

@@ -36,14 +36,31 @@ namespace jalvoTra
             ITableEditEventHandler tableEditEventHandler, IOpenFormHandler openFormHandler,
             Image icon = null, Image background = null, Image logo = null)
         {
-            configuration = WithSettingsFile(configuration);
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
 
+            Start(WithSettingsFile(configuration), serviceType, remoteActionType, tableEditEventHandler, openFormHandler, icon);
+
+            var main = IOC.diContainer.Resolve<RadMain>();
+            if (main.CancelAtLogin || main.IsDisposed)
+                return;
+            Application.Run(main);
+        }
+
+        /// <summary>
+        /// Everything before the main window: the settings, types and handlers handed on, the
+        /// order service's client on its endpoint, and the container.
+        /// </summary>
+        public static void Start(IConfiguration configuration, Type serviceType, Type remoteActionType,
+            ITableEditEventHandler tableEditEventHandler, IOpenFormHandler openFormHandler, Image icon = null)
+        {
             Helper.WLOperatorID = int.Parse(configuration[nameof(ConfigurationValues.WLoperatorID)]);
             Helper.SessionUniqueID = configuration["SessionUniqueID"];
             var defaultNamespace = configuration.GetValue(ConfigurationValues.DefaultNamespace);
             if (!string.IsNullOrEmpty(defaultNamespace))
                 FormLoader.DefaultNameSpace = defaultNamespace;
             CommunicatorRepository.ServiceUrl = configuration["CommunicatorUrl"];
+            Helper.ZalmenixData = new WCFOrderServiceApi.WCFOrderService(configuration["WosEndpointAddress"]);
 
             RadMain.ServiceType = serviceType;
             RadMain.RemoteActionType = remoteActionType;
@@ -52,15 +69,7 @@ namespace jalvoTra
             if (icon != null)
                 RadMain.Image = icon;
 
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-
             IOC.ConfigureContainer(configuration);
-
-            var main = IOC.diContainer.Resolve<RadMain>();
-            if (main.CancelAtLogin || main.IsDisposed)
-                return;
-            Application.Run(main);
         }
 
         /// <summary>

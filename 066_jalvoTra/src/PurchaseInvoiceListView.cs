@@ -1,8 +1,6 @@
 using Caliburn.Micro;
 using Communicator.Services.DTO;
-using CompanyService.Contracts.BusinessDb.Jobs.Departments.Employees;
-using Documents.BusinessDb.Jobs.Invoices;
-using jalvoTra.Events;
+using Events;
 using jalvoTra.RibbonClasses;
 using elbeLix;
 using System;

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Communicator.Services.DTO;
-using Documents.BusinessDb.Jobs.Invoices;
-using jalvoTra.Events;
+using Events;
 using elbeLix;
 using System;
 using System.IO;
@@ -11,7 +10,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Gallery;
 using WebOrderModel;
-using Warehouse.Statistic;
 using Warehouse.ViewModels;
 using WpfControls;
 using WpfWinforms;

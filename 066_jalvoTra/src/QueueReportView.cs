@@ -14,7 +14,6 @@ using jalvoTra.RibbonClasses;
 using elbeLix;
 using QueueService.Contracts.DTOs;
 using Statistics.ViewModels;
-using Statistics.ViewModels.Items;
 using Telerik.WinControls;
 using Telerik.WinControls.Layouts;
 using Telerik.WinControls.UI;
@@ -22,6 +21,7 @@ using Telerik.WinControls.UI.Data;
 using WpfControls;
 using WpfWinforms;
 using QueueReportType = Statistics.Enums.QueueReportType;
+using Task = System.Threading.Tasks.Task;
 
 namespace jalvoTra
 {
@@ -233,23 +233,23 @@ namespace jalvoTra
             rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Monthly"), Value = QueueReportType.Monthly });
             if (showIncomingNumbers)
             {
-                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Incoming Numbers"), Value = QueueReportType.IncomingNumber });
+                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Incoming Numbers"), Value = QueueReportType.Incoming_Numbers });
             }
-            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Agent"), Value = QueueReportType.AgentHours });
-            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Period"), Value = QueueReportType.PeriodHours });
+            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Agent"), Value = QueueReportType.Agent });
+            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Period"), Value = QueueReportType.Period });
             if (showIncomingNumbers)
             {
-                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Unanswered Calls"), Value = QueueReportType.Unanswered });
+                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Unanswered Calls"), Value = QueueReportType.Unanswered_Calls });
             }
-            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Agent by day"), Value = QueueReportType.AgentByDate });
+            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Agent by day"), Value = QueueReportType.Agent_by_Day });
             if (showIncomingNumbers)
             {
-                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Unanswered Calls w/o filter"), Value = QueueReportType.UnansweredNoFilter });
+                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Unanswered Calls w/o filter"), Value = QueueReportType.Unanswered_Calls_Without_filter });
             }
-            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Hour based pr. weekday"), Value = QueueReportType.HourPrWeekDay });
+            rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Hour based pr. weekday"), Value = QueueReportType.Hour_based_pr_weekday });
             if (showIncomingNumbers)
             {
-                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Incoming Numbers w/o grouping"), Value = QueueReportType.IncomingNumberNoGrouping });
+                rDrpQueueReports.Items.Add(new RadListDataItem { Text = Translations.Translation.GetTranslation("Incoming Numbers w/o grouping"), Value = QueueReportType.Incoming_Numbers_without_grouping });
             }
             rDrpQueueReports.AutoSize = false;
 

@@ -3270,6 +3270,59 @@ namespace jalvoTra
 
         #endregion
 
+        #region Commands
+
+        /// <summary>
+        /// Runs the SQL commands stored for the program and event (table jalvoTraCommands, in Sort
+        /// order) with the default parameters; "@Id" is bound from the selected row when the
+        /// command names it. A command that returns 0/false, or fails, stops the rest and gives
+        /// false, so a BeforeOpen command can stop the open.
+        /// </summary>
+        public async Task<bool> LoadAndExecuteCommands(bool showErrors, CommandEvent commandEvent, MyjalvoTraSystem jalvoTra, bool showWaitIcon = true)
+        {
+            if (jalvoTra == null)
+                return true;
+
+            if (showWaitIcon)
+                ShowWaitIcon();
+            try
+            {
+                DataRow selectedRow = MdiChild?.SelectedRow;
+                return await Task.Run(() =>
+                {
+                    DataTable commands = MDIMain.GetDataTable("select Command from jalvoTraCommands with (nolock) where jalvoTraId = @programid and EventId = @eventid order by Sort",
+                        "@programid", jalvoTra.ID, "@eventid", (int)commandEvent);
+                    foreach (DataRow row in commands.Rows)
+                    {
+                        string command = row["Command"] as string;
+                        if (string.IsNullOrWhiteSpace(command))
+                            continue;
+
+                        object[] parameters = command.Contains("@Id") && selectedRow != null
+                            ? Helper.GetDefaultParametersWithExtra("@Id", selectedRow["Id"])
+                            : Helper.GetDefaultParameters().ToArray();
+                        object result = Helper.ExecuteScalar(command, parameters);
+                        if (result != null && result != DBNull.Value && (result.ToString() == "0" || result.ToString().Equals("false", StringComparison.OrdinalIgnoreCase)))
+                            return false;
+                    }
+                    return true;
+                });
+            }
+            catch (Exception ex)
+            {
+                if (showErrors)
+                    Helper.ShowException(ex);
+                return false;
+            }
+            finally
+            {
+                if (showWaitIcon)
+                    HideWaitIcon();
+            }
+        }
+
+        #endregion
+
         #region Widgets
 
         public bool ReadOnly { get; set; }

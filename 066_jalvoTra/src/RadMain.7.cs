@@ -221,17 +221,25 @@ namespace jalvoTra
             if (Currentprogram != null)
             {
                 ToolWindow toolWindow = sender as ToolWindow;
-                if (!(toolWindow == null) &&
-                    !(Currentprogram.DetailsElementHost?.Child == null) &&
-                    !Currentprogram.DetailsElementHost.AutoSize)
-                {
-                    // The hosted element follows the window size only when it is not auto-sized.
-                    Currentprogram.DetailsElementHost.Size = toolWindow.ClientSize;
-                }
+                // The hosted WPF element is looked at in a method of its own: where WPF is absent
+                // (Mono) its type can't load, and there is no element to fit.
+                try { FitDetailsElementHost(toolWindow); }
+                catch (System.IO.FileNotFoundException) { }
             }
             // Pivot programs have no detail items to resize.
             if (Currentprogram != null && Currentprogram.DetailView.Controls.Count > 0 && !Currentprogram.program.PivotTable)
                 DetailWindowSizeChanged((RadScrollablePanel)Currentprogram.DetailView.Controls[0], toolWindow2.ClientSize.Width);
+        }
+
+        private void FitDetailsElementHost(ToolWindow toolWindow)
+        {
+            if (!(toolWindow == null) &&
+                !(Currentprogram.DetailsElementHost?.Child == null) &&
+                !Currentprogram.DetailsElementHost.AutoSize)
+            {
+                // The hosted element follows the window size only when it is not auto-sized.
+                Currentprogram.DetailsElementHost.Size = toolWindow.ClientSize;
+            }
         }
 
         private void RadRibbonBar1_CommandTabSelecting(object sender, CommandTabSelectingEventArgs args)

@@ -653,6 +653,12 @@ namespace jalvoTra
             e.Cancel = !this.IsExpandable(e.ParentRow);
         }
 
+        /// <summary>Stops the grid from checking whether a row may be expanded, so every child view can open.</summary>
+        public void UnscribeGridRowExpandEvents()
+        {
+            this.RadGridView1.ChildViewExpanding -= this.RadGridView1_ChildViewExpanding;
+        }
+
         /// <summary>
         /// A null value is ignored, and the current program is kept.
         /// </summary>

@@ -679,11 +679,11 @@ namespace jalvoTra
                         if (RadMain.Instance.attachedFileHost1.CurrentRecordId.Id == form.SelectedRowId) //The row might have changed! Verify the attached file. 
                             attachedFileId = RadMain.Instance.attachedFileHost1.CurrentRecordId.CopyForProgram();
                         RadMain.Instance.OpenForm(
-                            erpProgram: program,
-                            form: form,
-                            docTarget: GetDocTarget(),
-                            attachedFileId: attachedFileId ,
-                            parameter: this.RadProgram.Parameter);
+                            program,
+                            form,
+                            GetDocTarget(),
+                            attachedFileId ,
+                            this.RadProgram.Parameter);
 
                         return;
                     }

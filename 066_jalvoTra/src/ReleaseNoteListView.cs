@@ -30,7 +30,7 @@ namespace jalvoTra
     /// </summary>
     private string layout = null;
 
-    public ReleaseNoteListView(IContainer container) : base(container)
+    public ReleaseNoteListView(Autofac.IContainer container) : base(container)
     {
     }
 
@@ -55,7 +55,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // We are now ready to assign any layout if there is any
       bootStrapperIsReady = true;
@@ -68,7 +68,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // Search on if any search criteria exist on RadProgram
       var search = RadProgram.Search;
@@ -121,7 +121,7 @@ namespace jalvoTra
     public override bool HasChanges 
     { 
       // The list has changes when any release note is not in the Unchanged state.
-      get => ViewModel != null ? ViewModel.ReleaseNotes.Any(m => m.ObjectState != CacheCus365.BusinessObjects.Common.ROBase.ObjectStateEnum.Unchanged) : false; 
+      get => ViewModel != null ? ViewModel.ReleaseNotes.Any(m => m.ObjectState != WpfControls.Layout.ObjectState.Unchanged) : false; 
       // Assignments are ignored; the value is always computed from the release notes.
       set { }
     }

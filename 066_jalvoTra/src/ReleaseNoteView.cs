@@ -27,7 +27,7 @@ namespace jalvoTra
     /// </summary>
     private string layout = null;
 
-    public ReleaseNoteView(IContainer container) : base(container)
+    public ReleaseNoteView(Autofac.IContainer container) : base(container)
     {
     }
 
@@ -70,7 +70,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // We are now ready to assign any layout if there is any
       bootStrapperIsReady = true;
@@ -83,7 +83,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // Search on if any search criteria exist on RadProgram
       var search = RadProgram.Search;

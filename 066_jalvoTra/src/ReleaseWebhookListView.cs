@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Autofac;
 using Caliburn.Micro;
-using jalvoTra.ViewsWPF;
 using ReleaseNotesWPF.Presentations;
 using ReleaseNotesWPF.ViewModels;
 using ReleaseNotesWPF.ViewModels.Dialogs;
@@ -33,7 +32,7 @@ namespace jalvoTra
     /// </summary>
     private string layout = null;
 
-    public ReleaseWebhookListView(IContainer container) : base(container)
+    public ReleaseWebhookListView(Autofac.IContainer container) : base(container)
     {
     }
 
@@ -57,7 +56,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // We are now ready to assign any layout if there is any
       bootStrapperIsReady = true;
@@ -70,7 +69,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // Search on if any search criteria exist on RadProgram
       var search = RadProgram.Search;

@@ -1,4 +1,3 @@
-using jalvoTra.ReportServiceReference;
 using RoleSystem;
 using System;
 using System.Data;

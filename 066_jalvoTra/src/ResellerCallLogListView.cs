@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using Events;
-using Functions.Extensions;
 using ResellerPBXStatus.Presentations;
 using ResellerPBXStatus.ViewModels;
 using System;
@@ -8,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using Functions.Enums;
 using WinForms = System.Windows.Forms;
 using Autofac;
 

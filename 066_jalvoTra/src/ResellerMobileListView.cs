@@ -148,7 +148,7 @@ namespace jalvoTra
             {
                 // Any mobile whose object state is not Unchanged counts as a pending change. With
                 // no view model it reports false.
-                return ViewModel != null && ViewModel.Mobiles.Any(x => x.ObjectState != TerminalLibrary.ObjectState.Unchanged);
+                return ViewModel != null && ViewModel.Mobiles.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
             }
             set
             {

@@ -5,7 +5,6 @@ using Events.Delegates;
 using zalmenix.OCH.View;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using SystemProgramManager.Wpf.Views.Administration;
 using WpfWinforms;
 using RoleSystem.ViewModels;
 

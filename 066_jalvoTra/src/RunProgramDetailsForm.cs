@@ -4,21 +4,8 @@ using Caliburn.Micro;
 using CommunicatorAPIService;
 using CustomerContracts.ViewModels;
 using ErpService;
-using ErpService.BillingChangeConfirmation;
-using ErpService.BillingChangeConfirmation.Proxy;
-using ErpService.Contracts.Customer;
-using ErpService.MarketingClassification;
-using ErpService.MarketingClassification.Pager;
-using ErpService.Permisions;
-using ErpService.Permisions.Pager;
-using ErpService.Product;
-using ErpService.TeliaAccount.Proxy;
 using Events;
-using elbeLix.Forms;
 using WpfControls;
-using elbeLix.Event;
-using OCHTimeRegistryClient;
-using elbeLix.forms;
 using RunPrograms.Model;
 using RunPrograms.ViewModels;
 
@@ -56,8 +43,8 @@ namespace jalvoTra
                     }
                     // Edit and delete access depends on the employee having the
                     // Communicator_ManagePrograms function.
-                    this.ViewModel.HaveEditDeleteAccess = zalmenix.OCH.View.Helper.ValidateEmployeeFunction(zalmenix.OCH.View.Enums.EmployeeFunctions.Communicator_ManagePrograms);
-                    this.ViewModel.cultureInfo = zalmenix.OCH.View.Helper.GetCultureInfo();
+                    this.ViewModel.HaveEditDeleteAccess = Helper.ValidateEmployeeFunction(EmployeeFunctions.Communicator_ManagePrograms);
+                    this.ViewModel.cultureInfo = Helper.GetCultureInfo();
                 }
             }
             OnCompanyChanged();

@@ -4,26 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Autofac;
 using Caliburn.Micro;
-using CommunicatorAPPService;
-using CommunicatorAPPService.Proxy;
 using CommunicatorAPIService;
-using CommunicatorAPIService.Proxy;
 using ErpService;
-using ErpService.BillingChangeConfirmation;
-using ErpService.BillingChangeConfirmation.Proxy;
-using ErpService.Contracts.Customer;
-using ErpService.MarketingClassification;
-using ErpService.Permisions;
-using ErpService.Permisions.Pager;
-using ErpService.Product;
-using ErpService.TeliaAccount.Proxy;
 using Events;
-using elbeLix.Forms;
 using Serilog;
 using WpfControls;
-using elbeLix.Forms.MessageForms;
-using elbeLix.Event;
-using OCHTimeRegistryClient;
 using RunPrograms.Model;
 using RunPrograms.ViewModels;
 
@@ -41,7 +26,7 @@ namespace jalvoTra
             if (this.ViewModel != null) { 
                 // The repository is created before base loading so the view model has it from the
                 // start. This form disposes it when it closes.
-                this.repository = new CommunicatorAPIService.CommunicatorRepository(zalmenix.OCH.View.Helper.Username, zalmenix.OCH.View.Helper.Password);
+                this.repository = new CommunicatorAPIService.CommunicatorRepository(Helper.Username, Helper.Password);
                 this.ViewModel.repository = this.repository;
             }
             base.OnBootStrapperViewLoaded();

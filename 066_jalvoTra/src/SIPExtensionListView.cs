@@ -1,13 +1,9 @@
-using Architecture.Contracts.Employees;
 using Caliburn.Micro;
 using Communicator.Services.DTO;
-using IdentityService.WCF.DataService.Contracts;
-using jalvoTra.DocumentHelper;
-using jalvoTra.Events;
-using jalvoTra.Events.Delegates;
+using Events;
+using Events.Delegates;
 using jalvoTra.RibbonClasses;
 using elbeLix;
-using MessageBoxTelerik;
 using SIPExtensionSystem.Presentation;
 using SIPExtensionSystem.ViewModels;
 using SIPExtensionSystem.ViewModels.Dialogs;
@@ -23,6 +19,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Gallery;
 using WebOrderModel;
 using WpfControls;
+using WpfControls.Layout;
 using WpfWinforms;
 
 

@@ -1,5 +1,5 @@
 using Autofac;
-using jalvoTra.Events;
+using Events;
 using SIPExtensionStates.ViewModels;
 using SIPExtensionStates.ViewModels.Dialogs;
 using System;
@@ -99,7 +99,7 @@ namespace jalvoTra
         {
             // The list counts as changed when any state is not Unchanged; the setter ignores
             // assignments so this stays derived from the data.
-            get => ViewModel != null ? ViewModel.SIPExtensionStates.Any(m => m.ObjectState != Shared.Enums.ipnObjectState.Unchanged) : false;
+            get => ViewModel != null ? ViewModel.SIPExtensionStates.Any(m => m.ObjectState != WpfControls.Layout.ObjectState.Unchanged) : false;
             set { }
         }
 

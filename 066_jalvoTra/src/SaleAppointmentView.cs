@@ -1,17 +1,12 @@
-using DevExpress.Utils.Extensions;
 using Events;
-using zalmenix.OCH.View.DataServiceReferences;
 using jalvoTra.RadFilter;
 using elbeLix;
-using zalmenixWebPrivatePages.FileAssistans;
 using Leads.ViewModels;
-using ResellerPBXStatus.Functions;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Functions.Extensions;
 using Caliburn.Micro;
 using Autofac;
 

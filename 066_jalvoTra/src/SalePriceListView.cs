@@ -6,7 +6,7 @@ namespace jalvoTra
 
     using elbeLix;
 
-    using SalePricesWPF.Delegates;
+    using static SalePricesWPF.Delegates;
     using SalePricesWPF.Models;
     using SalePricesWPF.Presentations;
     using SalePricesWPF.ViewModels;
@@ -23,7 +23,7 @@ namespace jalvoTra
 
     using WpfWinforms;
 
-    using Events = CommonDTO.Events;
+    using State = WpfControls.Layout;
     using System.IO;
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace jalvoTra
 
     using WpfWinforms;
 
-    using Events = CommonDTO.Events;
+    using State = WpfControls.Layout;
 
     /// <summary>
     /// List screen for sale price reference functions. It hosts the WPF list view model and feeds a

@@ -19,7 +19,7 @@ namespace jalvoTra
 
     using WpfWinforms;
 
-    using Events = CommonDTO.Events;
+    using State = WpfControls.Layout;
 
     /// <summary>
     /// List screen for sale price reference tables. It follows the same load, layout, save and

@@ -1,5 +1,5 @@
 using Autofac;
-using jalvoTra.Events;
+using Events;
 using SetVariables.ViewModels;
 using SetVariables.ViewModels.Dialogs;
 using SetVariables.Presentations;

@@ -8,27 +8,12 @@ using Autofac;
 using Caliburn.Micro;
 using Events;
 using ErpService.Contracts.DTO;
-using elbeLix.forms;
-using elbeLix.Forms;
-using PriceClient;
 using Telerik.WinControls;
 using elbeLix;
 using ButtonBar = WpfControls.ButtonBar;
 using WpfControls;
-using QuoteClient;
 using DevExpress.XtraGrid;
-using elbeLix.Forms.MessageForms;
-using elbeLix.Sorter;
 using Autofac.Core;
-using elbeLix.Print;
-using AssortmentDomain;
-using DevExpress.Charts.Model;
-using DevExpress.XtraExport;
-using GenericClient;
-using GenericDomain.ContractRows;
-using GenericDomain.Customer.DTO;
-using GenericDomain.Customer.Model;
-using GenericDomain.Customer.Model.Custom;
 using Mobiles.ViewModels;
 
 namespace jalvoTra

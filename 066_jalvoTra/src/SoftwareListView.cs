@@ -2,21 +2,16 @@ using System;
 using Autofac;
 using Caliburn.Micro;
 using Events;
-using Mobiles.Diagnostics;
-using Mobile.Contracts.Dtos.Diagnostics;
 using ReleaseNotesWPF.ViewModels;
 using ReleaseNotesWPF.ViewModels.Dialogs;
 using Serilog;
 using Serilog.Sinks.ZalmenixLog;
 using Telerik.WinControls.UI;
 using WpfControls;
-using WpfDesign;
 using WpfWinforms;
 using elbeLix;
-using elbeLix.Components;
 using Events.Delegates;
 using Events.Errors;
-using OCH.View;
 
 namespace jalvoTra
 {

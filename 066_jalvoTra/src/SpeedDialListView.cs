@@ -2,21 +2,17 @@ using System;
 using System.Linq;
 using Autofac;
 using Events;
-using Mobiles.Diagnostics;
-using Mobile.Contracts.Dtos.Diagnostics;
 using Serilog;
 using Serilog.Sinks.ZalmenixLog;
 using SpeedDialsWPF.ViewModels;
 using SpeedDialsWPF.ViewModels.Dialogs;
 using Telerik.WinControls.UI;
 using WpfControls;
-using WpfDesign;
+using WpfControls.Layout;
 using WpfWinforms;
-using elbeLix.Components;
 using elbeLix;
 using Events.Delegates;
 using Events.Errors;
-using OCH.View;
 using Caliburn.Micro;
 
 namespace jalvoTra

@@ -8,14 +8,10 @@ using SpeedDialsWPF.ViewModels;
 using SpeedDialsWPF.ViewModels.Dialogs;
 using Telerik.WinControls.UI;
 using WpfControls;
-using WpfDesign;
+using WpfControls.Layout;
 using WpfWinforms;
-using elbeLix.Components;
-using Mobiles.Diagnostics;
-using Mobile.Contracts.Dtos.Diagnostics;
 using Events.Delegates;
 using Events.Errors;
-using OCH.View;
 using Caliburn.Micro;
 
 namespace jalvoTra

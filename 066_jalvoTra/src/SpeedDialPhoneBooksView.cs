@@ -1,8 +1,6 @@
 using Caliburn.Micro;
 using Communicator.Services.DTO;
-using Communicator.Services.WebOrderService;
-using IdentityService.WCF.DataService.Contracts;
-using jalvoTra.Events;
+using Events;
 using elbeLix;
 using SpeedDialsWPF.Presentations;
 using SpeedDialsWPF.ViewModels;
@@ -16,6 +14,7 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Gallery;
 using WebOrderModel;
 using WpfControls;
+using WpfControls.Layout;
 using WpfWinforms;
 
 

@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 using Communicator.Services.DTO;
-using jalvoTra.Events;
+using Events;
 using elbeLix;
 using System;
 using System.IO;
@@ -9,7 +9,6 @@ using System.Text;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using WebOrderModel;
-using Warehouse.Statistic;
 using Warehouse.ViewModels;
 using WpfControls;
 using WpfWinforms;

@@ -1,8 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
 using Events;
-using NORLEZO.BusinessComponents.Identity.DTO;
-using jalvoTra.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

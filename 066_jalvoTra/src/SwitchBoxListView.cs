@@ -1,7 +1,6 @@
 using Autofac;
 using Caliburn.Micro;
 using Events;
-using jalvoTra.Infrastructure;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -53,7 +53,7 @@ namespace jalvoTra
                 ViewModel.TaskSetup = Helper.EmployeeTaskSetup;
                 // Reads the first row of the system data table, so that table must contain at
                 // least one row with a TaskSenderEmail column.
-                ViewModel.DefaultSenderForTask = Helper.loginResult.System.zalmenixSystemData.Rows[0]["TaskSenderEmail"].ToString();
+                ViewModel.DefaultSenderForTask = Helper.loginResult.System.ipnordicSystemData.Rows[0]["TaskSenderEmail"].ToString();
 
 
                 // -1 marks a new task until the Data parameter supplies an id; the window title
@@ -222,7 +222,7 @@ namespace jalvoTra
             ViewModel.Employees = Helper.AllLogins;
             ViewModel.Companies = Helper.companies.ToDictionary(x => x.Id, x => x.name);
             ViewModel.TaskSetup = Helper.EmployeeTaskSetup;
-            ViewModel.DefaultSenderForTask = Helper.loginResult.System.zalmenixSystemData.Rows[0]["TaskSenderEmail"].ToString();
+            ViewModel.DefaultSenderForTask = Helper.loginResult.System.ipnordicSystemData.Rows[0]["TaskSenderEmail"].ToString();
             // Department defaults to 0 and is replaced only when the logged-in employee has a
             // department id.
             ViewModel.EmployeeDepartment = 0;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Autofac;
 using Caliburn.Micro;
-using jalvoTra.Events;
+using Events;
 using jalvoTra.Interfaces;
 using elbeLix;
 using Telerik.WinControls;
@@ -192,7 +192,7 @@ namespace jalvoTra
             // The handler is resolved on first use and then reused.
             if (programHandler == null)
             {
-                programHandler = this.IOC.diContainer.Resolve<IOpenProgramHandler>();
+                programHandler = IOC.diContainer.Resolve<IOpenProgramHandler>();
             }
             programHandler.OpenTaskDetail(data);
         }

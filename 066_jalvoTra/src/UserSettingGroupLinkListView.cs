@@ -1,11 +1,7 @@
-using Channels;
 using Events;
 using Events.Common;
 using Events.Delegates;
 using zalmenix.OCH.View;
-using Syncfusion.Windows.Forms;
-using Syncfusion.WinForms.ListView;
-using Syncfusion.WinForms.ListView.Helpers;
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -16,14 +12,10 @@ using Telerik.Pivot.Core;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Translations;
-using Utilities;
-using Utilities.Helpers;
 using WpfWinforms;
 using UserSettingsWPF.ViewModels;
 using Autofac;
 using System.Drawing;
-using ExportImportComponents.ImportComponent.Dialogs;
-using ExportImportComponents.Wpf;
 
 
 

@@ -1,6 +1,5 @@
 using Autofac;
 using Events;
-using RepositoryBase;
 using VelroRa.ViewModels;
 using System;
 using System.ComponentModel;
@@ -9,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using WpfControls;
-using VelroRa.Contracts.FilterDtos;
 
 namespace jalvoTra
 {

@@ -7,7 +7,7 @@ using System.Drawing;
 using Telerik.WinControls.UI;
 using Autofac;
 using Caliburn.Micro;
-using jalvoTra.Events;
+using Events;
 using jalvoTra.Classes;
 using jalvoTra.RibbonClasses;
 using WpfControls;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Autofac;
 using Caliburn.Micro;
 using jalvoTra.Classes;
-using jalvoTra.Events;
+using Events;
 using jalvoTra.RibbonClasses;
 using VelroRa.ViewModels;
 using Telerik.WinControls.UI;

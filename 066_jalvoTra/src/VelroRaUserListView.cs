@@ -25,7 +25,7 @@ namespace jalvoTra
     /// </summary>
     private string layout = null;
 
-    public VelroRaUserListView(IContainer container) : base(container)
+    public VelroRaUserListView(Autofac.IContainer container) : base(container)
     {
     }
 
@@ -50,7 +50,7 @@ namespace jalvoTra
         ViewModel.CompanyId = Helper.CurrentCompany;
       }
 
-      ThemeChanged();
+      OnThemeChanged();
 
       // We are now ready to assign any layout if there is any
       bootStrapperIsReady = true;
@@ -63,7 +63,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // Search on if any search criteria exist on RadProgram
       var search = RadProgram.Search;
@@ -132,7 +132,7 @@ namespace jalvoTra
       get
       {
         // The form has changes when any user is not in the Unchanged state.
-        return ViewModel != null && ViewModel.Users.Any(x => x.ObjectState != CacheCus365.BusinessObjects.Common.ROBase.ObjectStateEnum.Unchanged);
+        return ViewModel != null && ViewModel.Users.Any(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged);
       }
       set => base.HasChanges = value; 
     }

@@ -25,7 +25,7 @@ namespace jalvoTra
     /// </summary>
     private string layout = null;
 
-    public VelroRaWebhookCallListView(IContainer container) : base(container)
+    public VelroRaWebhookCallListView(Autofac.IContainer container) : base(container)
     {
     }
 
@@ -50,7 +50,7 @@ namespace jalvoTra
         ViewModel.CompanyId = Helper.CurrentCompany;
       }
 
-      ThemeChanged();
+      OnThemeChanged();
 
       // We are now ready to assign any layout if there is any
       bootStrapperIsReady = true;
@@ -63,7 +63,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // Search on if any search criteria exist on RadProgram
       var search = RadProgram.Search;

@@ -23,7 +23,7 @@ namespace jalvoTra
     /// </summary>
     private string layout = null;
 
-    public VelroRaWhitelabelResellerDetailView(IContainer container) : base(container)
+    public VelroRaWhitelabelResellerDetailView(Autofac.IContainer container) : base(container)
     {
     }
 
@@ -49,7 +49,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // We are now ready to assign any layout if there is any
       bootStrapperIsReady = true;
@@ -62,7 +62,7 @@ namespace jalvoTra
       }
 
       // Apply theme when load is done
-      ThemeChanged();
+      OnThemeChanged();
 
       // Search on if any search criteria exist on RadProgram
       var search = RadProgram.Search;
@@ -116,7 +116,7 @@ namespace jalvoTra
     {
       // Changes come only from the state of the single reseller, so it must not be null once a
       // view model exists.
-      get => ViewModel != null ? ViewModel.WhitelabelReseller.ObjectState != CacheCus365.BusinessObjects.Common.ROBase.ObjectStateEnum.Unchanged : false;
+      get => ViewModel != null ? ViewModel.WhitelabelReseller.ObjectState != WpfControls.Layout.ObjectState.Unchanged : false;
       // Assignments are ignored; the value is always computed from the reseller.
       set { }
     }

@@ -8,6 +8,22 @@ namespace jalvoTra
     /// </summary>
     public class WCFUser : IUser
     {
+        private readonly string username;
+        private readonly string password;
+
+        public WCFUser()
+        {
+        }
+
+        /// <summary>
+        /// Signs in with the given user name and password instead of the session's.
+        /// </summary>
+        public WCFUser(string username, string password)
+        {
+            this.username = username;
+            this.password = password;
+        }
+
         public string Token
         {
             get { return Helper.AccessToken; }
@@ -15,12 +31,12 @@ namespace jalvoTra
 
         public string Username
         {
-            get { return Helper.Username; }
+            get { return username ?? Helper.Username; }
         }
 
         public string Password
         {
-            get { return Helper.Password; }
+            get { return password ?? Helper.Password; }
         }
     }
 }

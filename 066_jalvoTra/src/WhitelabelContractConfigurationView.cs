@@ -112,7 +112,7 @@ namespace jalvoTra
         {
             // Edits count as unsaved whenever the configuration's ObjectState is not Unchanged.
             // The setter ignores assignments because the state comes from the view model.
-            get => ViewModel != null && ViewModel.Configuration.ObjectState != ObjectState.Unchanged;
+            get => ViewModel != null && ViewModel.Configuration.ObjectState != WpfControls.Layout.ObjectState.Unchanged;
             set { /* Do nothing */ }
         }
 

@@ -698,7 +698,7 @@ namespace jalvoTra
 
         public virtual void ViewModel_RefreshProgramByViewModelEvent(string viewModel, RefreshReason refreshReason = RefreshReason.ForceRefresh)
         {
-            RadMain.Instance.RefreshAllWindowsByViewModel(viewModel, refreshReason);
+            RadMain.Instance.RefreshAllWindowsByViewModel(viewModel, (ipoRefreshReason)(int)refreshReason);
         }
 
         public override void OnExportToExcel(DocumentHelper.DocumentFormatExt documentFormat, bool noGrouping)

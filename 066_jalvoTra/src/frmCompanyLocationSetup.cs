@@ -1,5 +1,3 @@
-using ipoDB;
-using ipoStyles;
 using Serilog;
 using System;
 using System.Collections.Generic;

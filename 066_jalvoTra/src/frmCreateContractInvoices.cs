@@ -187,14 +187,14 @@ namespace jalvoTra
         {
             // Cleared first so repeated executions do not accumulate duplicate types.
             this.allowedTypes.Clear();
-            if (this.rChkMobile.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.Mobile);
-            if (this.rChkSipExtensions.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.SipExtension);
+            if (this.rChkMobile.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.MOBILE);
+            if (this.rChkSipExtensions.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.SIPEXTENSION);
             if (this.rChkDDI.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.DDI);
-            if (this.rChkFax.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.Fax);
-            if (this.rChkFinancials.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.Financials);
-            if (this.rChkDravilor.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.Dravilor);
-            if (this.rChkTurboTracker.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.TurboTracker);
-            if (this.rChkSMSGateway.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.SMSGateway);
+            if (this.rChkFax.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.FAX);
+            if (this.rChkFinancials.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.FIXCOST);
+            if (this.rChkDravilor.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.DRAVILOR);
+            if (this.rChkTurboTracker.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.TRACKER);
+            if (this.rChkSMSGateway.Checked) this.allowedTypes.Add(ContractRating.Contracts.Enums.SubscriptionType.SMS_GATEWAY);
         }
 
         private void rChbSubscriptions_CheckStateChanged(object sender, EventArgs e)

@@ -258,7 +258,7 @@ namespace jalvoTra
             ref string text,
             bool isNewText,
             string tasktDescription,
-            string taskInformationID,
+            string taskItemID,
     string parentComment,
             ref bool bemailsend,
             int selectedRowId = -1,
@@ -276,7 +276,7 @@ namespace jalvoTra
             {
                 isNewText = isNewText,
                 parentComment = parentComment,
-                parentTaskItemID = taskInformationID,
+                parentTaskItemID = taskItemID,
                 tasktDescription = tasktDescription
             };
             // For a new note the editor starts empty, and the passed text is kept only as the

@@ -2,6 +2,7 @@ using Autofac;
 using Mobiles.Contracts.DTOs;
 using Mobiles.Contracts.Enums;
 using Mobiles.Model;
+using ResponseDTO = CommonDTO.ResponseDTO;
 using System;
 using System.Threading.Tasks;
 using System.Text;

@@ -10,6 +10,15 @@ namespace jalvoTra
             InitializeComponent();            
         }
 
+        /// <summary>Set once the form has been shown, i.e. its load has finished.</summary>
+        private volatile bool IsLoaded;
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            IsLoaded = true;
+        }
+
         private void frmLoadMdiChildByName_Load(object sender, EventArgs e)
         {           
 

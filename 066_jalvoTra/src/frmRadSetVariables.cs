@@ -16,7 +16,7 @@ namespace jalvoTra
         DataSet ds;
 
         #region Controls
-        private ApiClients.CompanyServiceAPI.ICompanyAnonymousCallsClient companyAnonymousCallsClient;
+        private global::ApiClients.CompanyServiceAPI.ICompanyAnonymousCallsClient companyAnonymousCallsClient;
 
         private RadLabel radLblExtension;
         private RadLabel radLblName;
@@ -60,7 +60,7 @@ namespace jalvoTra
             // Load is wired here and again in InitializeComponent. The designer-wired
             // frmRadSetVariables_Load is empty, so only this handler does work.
             this.Load += frmSetVariables_Load;
-            this.companyAnonymousCallsClient = IOC.diContainer.Resolve<ApiClients.CompanyServiceAPI.ICompanyAnonymousCallsClient>();
+            this.companyAnonymousCallsClient = IOC.diContainer.Resolve<global::ApiClients.CompanyServiceAPI.ICompanyAnonymousCallsClient>();
         }
 
 
@@ -197,7 +197,7 @@ namespace jalvoTra
         }
 
         #region Windows Forms Designer generated code
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

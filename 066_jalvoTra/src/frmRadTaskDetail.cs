@@ -1,6 +1,5 @@
 using BackendService.WCF.DataService.Contracts;
 using Communicator.Services.DTO;
-using ContractRating.Contracts.BusinessEvent;
 using DependencyInjection;
 using IdentityService.DTO;
 using elbeLix;
@@ -19,7 +18,6 @@ using Autofac;
 using System.Threading.Tasks;
 using Telerik.WinControls;
 using Telerik.WinControls.Enumerations;
-using DevExpress.XtraBars.Navigation;
 using WebOrderModel;
 using Newtonsoft.Json;
 using jalvoTra.Classes;
@@ -806,7 +804,7 @@ namespace jalvoTra
 
             if (string.IsNullOrWhiteSpace(sentto))
             {
-                sentto = Helper.loginResult.System.zalmenixSystemData.Rows[0]["TaskSenderEmail"].ToString();
+                sentto = Helper.loginResult.System.ipnordicSystemData.Rows[0]["TaskSenderEmail"].ToString();
             }
 
             if (SelectedRowId > 0)
@@ -988,7 +986,7 @@ namespace jalvoTra
         {
             var operatoremailadresses = new List<string>()
             {
-                Helper.loginResult.System.zalmenixSystemData.Rows[0]["TaskSenderEmail"].ToString()
+                Helper.loginResult.System.ipnordicSystemData.Rows[0]["TaskSenderEmail"].ToString()
             };
             return operatoremailadresses;
         }
@@ -1624,7 +1622,7 @@ namespace jalvoTra
             }
             if (string.IsNullOrWhiteSpace(sentto))
             {
-                sentto = Helper.loginResult.System.zalmenixSystemData.Rows[0]["TaskSenderEmail"].ToString();
+                sentto = Helper.loginResult.System.ipnordicSystemData.Rows[0]["TaskSenderEmail"].ToString();
             }
             // When someone else owns the task, a group employee's configured sender address
             // replaces the default sender.

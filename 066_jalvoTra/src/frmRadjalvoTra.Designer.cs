@@ -1,3 +1,4 @@
+using elbeLix;
 namespace jalvoTra
 {
     partial class frmRadJalvoTra

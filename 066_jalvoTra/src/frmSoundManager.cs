@@ -448,8 +448,8 @@ namespace jalvoTra
             if (LstOperations.CheckedItemsCount > 0)
             {
                 DialogResult Res = RadMessageBox.Show(Translations.Translation.GetTranslation("Please confirm to apply changes made.") + "\r\n" +
-                                                       jalvoTra.Translations.Translation.GetTranslation("This operation can take some time.") + "\r\n" +
-                                                       jalvoTra.Translations.Translation.GetTranslation("Do not close this page until operation finished."),
+                                                       Translations.Translation.GetTranslation("This operation can take some time.") + "\r\n" +
+                                                       Translations.Translation.GetTranslation("Do not close this page until operation finished."),
                                                        Translations.Translation.GetTranslation("Apply Change?"), MessageBoxButtons.YesNo, RadMessageIcon.Question);
                 if (Res == DialogResult.Yes)
                 {

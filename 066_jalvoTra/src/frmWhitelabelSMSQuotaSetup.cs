@@ -79,7 +79,7 @@ namespace jalvoTra
             // Cleared so that refilling the fields after a successful save does not raise
             // HasChanges. FillData sets it back.
             hasLoadedData = false;
-            ResponseDTO<WhitelabelQuotaDTO> response;
+            CommonDTO.ResponseDTO<WhitelabelQuotaDTO> response;
             if (isNew)
             {
                 response = await client.CreateWhitelabelQuota(whitelabelQuota);

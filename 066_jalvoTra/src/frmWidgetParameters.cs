@@ -1,4 +1,3 @@
-using elbeLix.ERPEditVal;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -32,6 +32,28 @@ namespace jalvoTra
         /// <summary>
         /// Group splitter to force update
         /// </summary>
-        IsForceAll
+        IsForceAll,
+
+        /// <summary>
+        /// Reasons the order, company and PBX screens give; they follow IsForceAll in this order.
+        /// Saved: another window saved the program's data.
+        /// </summary>
+        Saved,
+        /// <summary>The user asked for fresh data in the form (e.g. after changing a contract).</summary>
+        Manual,
+        /// <summary>The form saved or moved its own rows and reloads them.</summary>
+        INTERNAL_SAVE,
+        /// <summary>A record of the program was deleted.</summary>
+        RecordDeleted,
+        /// <summary>The data behind the form changed and is read again.</summary>
+        RefreshData,
+        /// <summary>Asked for by the program itself.</summary>
+        Pro,
+        /// <summary>Asked for explicitly by the caller.</summary>
+        Explicit,
+        /// <summary>The ribbon's refresh button after a group update.</summary>
+        FromRibbonRefreshButton,
+        /// <summary>The data was edited in another window.</summary>
+        EditedSomewhereElse
     }
 }

@@ -1,6 +1,5 @@
 using jalvoTra.Helpers;
 using jalvoTra;
-using jalvoTra.IPNWebService;
 using elbeLix;
 using System;
 using System.Collections.Generic;
@@ -14,9 +13,7 @@ using Telerik.WinControls.UI;
 using WebOrderModel;
 using Application = System.Windows.Forms.Application;
 using Autofac;
-using jalvoTra.IPNDTO;
 using jalvoTra.Interfaces;
-using jalvoTra.Services;
 
 namespace jalvano
 {

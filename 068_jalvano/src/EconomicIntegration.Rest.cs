@@ -151,7 +151,7 @@ namespace jalvano
 
                 // The remote call uses only the header's company and id, and the lines view above
                 // is not passed to it.
-                ResponseDTO<EconomicJobHeaderDTO> restResult = await economicJobClient.CreateEconomicHeader(Helper.WLOperatorID, (int)rowHeader["Company"], (int)rowHeader["Id"]);
+                CommonDTO.ResponseDTO<EconomicJobHeaderDTO> restResult = await economicJobClient.CreateEconomicHeader(Helper.WLOperatorID, (int)rowHeader["Company"], (int)rowHeader["Id"]);
                 if (!restResult.Success)
                 {
                     rowHeader["Status"] = (int)JobStatus.IsError;

@@ -23,7 +23,7 @@ namespace jalvano
         ///  Saves Customer Information to the Economic
         /// </summary>
         /// <param name="companyId">Id of the customer company</param>
-        public async Task<ResponseDTO> SaveCustomerDetailsToEconomic(int companyId)
+        public async Task<CommonDTO.ResponseDTO> SaveCustomerDetailsToEconomic(int companyId)
         {
             // The operator id comes from Helper.WLOperatorID, so only the company id varies
             // between calls.

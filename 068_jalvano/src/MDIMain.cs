@@ -1,5 +1,4 @@
 using jalvoTra;
-using jalvoTra.Logger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,7 +83,7 @@ namespace jalvano
             }
             catch (WebException ex)
             {
-                Log.Warning(ex, "Could not connect to parcel service when trying to print label!");
+                jalvoTra.Logger.Log.Warning(ex, "Could not connect to parcel service when trying to print label!");
                 RadMessageBox.Show("The parcel computer is most likely turned off. Please contact the warehouse department to turn on the computer." +
                     "\nIf this problem persists, please contact your system administrator.", "Parcel printer", MessageBoxButtons.OK, RadMessageIcon.Info);
                 return false;

@@ -517,7 +517,7 @@ namespace jalvano
             }
             else
             {
-                ResponseDTO res = await economicJobClient.CreateOrderInvoice(Helper.WLOperatorID, companyID, orderId);
+                CommonDTO.ResponseDTO res = await economicJobClient.CreateOrderInvoice(Helper.WLOperatorID, companyID, orderId);
                 if (!res.Success)
                 {
                     // Errors without a property are keyed by the order ID so GroupBy has no null
@@ -663,7 +663,7 @@ namespace jalvano
                 OrderTasksGenerator classOrderTaskGenerator =
                     new OrderTasksGenerator(
                         new jalvano.OrderTasksGenerators.OrderTasksParameters(dtOrderLines,OrderTypeId,null));
-                var nextOrderTasks = classOrderTaskGenerator.GetNextOrderTasks(false, dtOrderLines, dtOrderTasks);
+                var nextOrderTasks = classOrderTaskGenerator.GetNextOrderTasks(false, dtOrderLines, dtOrderTasks, -1);
                 if (nextOrderTasks != null)
                 {
                     foreach (DataRow next in nextOrderTasks)

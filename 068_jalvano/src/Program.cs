@@ -7,6 +7,7 @@ using System.Reflection;
 
 using System.Windows.Forms;
 using Microsoft.Extensions.Configuration;
+using ConfigurationBuilder = Microsoft.Extensions.Configuration.ConfigurationBuilder;
 using Telerik.WinControls;
 
 namespace jalvano

@@ -31,6 +31,8 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 using Warehouse.Contracts.DTO;
 using LocationDTO = Warehouse.Contracts.DTO.LocationDTO;
+using Company = elbeLix.Company;
+using jalvoTraSetup = WebOrderDB.jalvoTraSetup;
 
 namespace jalvano
 {

@@ -10,7 +10,6 @@ using Telerik.WinControls.Enumerations;
 
 using jalvoTra;
 using elbeLix;
-using jalvoTra.Logger;
 using jalvoTra.Properties;
 
 using Authentication;
@@ -25,17 +24,11 @@ using System.ServiceModel;
 using CustomerContracts.Model;
 using System.ServiceModel.Configuration;
 using Company = elbeLix.Company;
-using static jalvoTra.MailHelper;
-using jalvoTra.Helpers.Enums;
 using Warehouse.Contracts.DTO;
-using jalvoTra.Controls;
 using Microsoft.Extensions.Logging;
 using static jalvoTra.AsyncHelper;
 using jalvoTra.Helpers;
-using jalvoTra.Helpers.Extensions;
-using jalvoTraWebservice.Contracts.DTO;
 
-using jalvoTra.Functions;
 
 namespace jalvano
 {
@@ -66,7 +59,7 @@ namespace jalvano
                 }
                 catch (Exception ex)
                 {
-                    Log.Debug(ex, ex.Message);
+                    jalvoTra.Logger.Log.Debug(ex, ex.Message);
                 }
             }
 
@@ -376,7 +369,7 @@ namespace jalvano
                         return false;
                     }
 
-                    ResponseDTO<Contract> response;
+                    CommonDTO.ResponseDTO<Contract> response;
 
                     if (contractData == null)
                     {

@@ -561,7 +561,7 @@ namespace jalvano
                                         // The price is looked up for the selected company and
                                         // product at the current UTC time. rCmbCompany must have a
                                         // selection here, or the cast throws.
-                                        ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient.GetProductPrice(Helper.WLOperatorID, companyId, productId, DateTime.UtcNow); 
+                                        CommonDTO.ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient.GetProductPrice(Helper.WLOperatorID, companyId, productId, DateTime.UtcNow); 
                                         
                                         DataRow orderline = dtOrderlines.NewRow();
                                         DataRow productRow = dtProducts.Rows.Find(row["Product"]);

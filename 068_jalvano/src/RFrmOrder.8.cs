@@ -303,7 +303,7 @@ namespace jalvano
 
         private async void SetDeliveryNoteAsPrinted(int deliverNoteId)
         {
-            ResponseDTO<bool> res = await warehouseClient.SetPackageSlipAsPrinted(deliverNoteId);
+            CommonDTO.ResponseDTO<bool> res = await warehouseClient.SetPackageSlipAsPrinted(deliverNoteId);
             if (!res.Success)
                 Logger.Log.Error("Couldn't set packageslip to printed in {programName} for delivery note {deliverNoteId}", Program.MenuName, deliverNoteId);            
         }
@@ -341,7 +341,7 @@ namespace jalvano
             // Editing the printed counter needs a dedicated employee function; the contract check
             // below may also cancel the edit.
             e.Cancel = !Helper.ValidateEmployeeFunction(EmployeeFunctions.EDIT_DELIVERYNOTES_ON_CONFIRMED_ORDERS)
-                    && IsEquals(e.Column.FieldName, "DeliveryNotePrinted");
+                    && StringExtentions.IsEquals(e.Column.FieldName, "DeliveryNotePrinted");
 
 
             var dateValid = false;

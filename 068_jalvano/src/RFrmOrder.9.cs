@@ -12,6 +12,7 @@ using CustomerContracts.Services;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Images;
 using Warehouse.Contracts.DTO;
+using LocationDTO = Warehouse.Contracts.DTO.LocationDTO;
 using ApiClients.WarehouseAPI;
 using CommonDTO;
 

@@ -204,7 +204,7 @@ namespace jalvano
                         Helper.AddEmptyRow(newRows, newArray);
                     }
                     MDIMain.SaveDataTable(newRows);
-                    ((ipOfficeUserControl)tag.table).OnRefresh();
+                    ((AlneDor.Common.UserControls.ipOfficeUserControl)tag.table).OnRefresh();
                 }
                 
             }
@@ -535,7 +535,7 @@ namespace jalvano
 
         private void DialNumber(Rad3Program radProgram, string phoneNumber)
         {
-            ((Leads)radProgram.ribclass).DialNumber(phoneNumber);
+            ((RibbonClasses.Leads)radProgram.ribclass).DialNumber(phoneNumber);
         }
 
         private MultiTag GetMultiTag(object sender)

@@ -1,5 +1,7 @@
 using System;
 using Microsoft.Extensions.Logging;
+using ILogger = Microsoft.Extensions.Logging.ILogger;
+using EventId = Microsoft.Extensions.Logging.EventId;
 using Serilog.Context;
 
 namespace jalvano

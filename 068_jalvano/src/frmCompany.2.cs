@@ -1,8 +1,5 @@
 using ApiClients.MarketingServiceAPI;
 using jalvoTra;
-using jalvoTra.Contracts;
-using jalvoTra.Controllers;
-using jalvoTra.Exceptions;
 using elbeLix;
 using jalvano.Leads;
 using MarketingService.Contracts.DTOs;
@@ -129,7 +126,7 @@ namespace jalvano
                 cmbServer.DataSource = dtServers;
                 // A missing or non-boolean ShowServerField value throws here, and the form then
                 // closes through the catch below.
-                this.cmbServer.Visible = (bool)Helper.loginResult.System.zalmenixSystemData.Rows[0]["ShowServerField"];
+                this.cmbServer.Visible = (bool)Helper.loginResult.System.ipnordicSystemData.Rows[0]["ShowServerField"];
                 this.lblServer.Visible = this.cmbServer.Visible;
 
 

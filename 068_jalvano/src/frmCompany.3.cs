@@ -305,7 +305,7 @@ namespace jalvano
                 // stored AgreementType can be selected directly.
                 foreach (InfosecAgreementTypes idx in Enum.GetValues(typeof(InfosecAgreementTypes)))
                 {
-                    string name = sd(Enum.GetName(typeof(InfosecAgreementTypes), idx));
+                    string name = GetAgreementDisplayName(Enum.GetName(typeof(InfosecAgreementTypes), idx));
 
                     cmbItems.Add(new ComboboxItem { Name = name, Value = (int)idx });
                 }
@@ -370,7 +370,7 @@ namespace jalvano
         {
             base.OnThemeChanged();
 
-            var themeName = WPF.Themes.GetTelerikWpfThemeName(RadMain.Instance.Theme);
+            var themeName = jalvoTra.WPF.Themes.GetTelerikWpfThemeName(RadMain.Instance.Theme);
 
             PublishEvent(new Events.ThemeChangedEvent()
             {
@@ -629,7 +629,7 @@ namespace jalvano
 
                 jalvoTra.AsyncHelper.RunSync(() => UpdateCompanyRoleNode(companyid));
                 jalvoTra.AsyncHelper.RunSync(() => CheckMobileAdresses(companyid));
-                jalvoTra.AsyncHelper.RunSync(() => SaveCompanyTransferInfo(companyid));
+                jalvoTra.AsyncHelper.RunSync(() => SaveCompanyTransferAsync(companyid));
 
                 // HasChanges is cleared once local data and related records are stored, so a later
                 // e-conomic failure leaves the form open without flagging local edits as unsaved.

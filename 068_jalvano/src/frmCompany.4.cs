@@ -5,8 +5,6 @@ using ErpService.Contracts.Enums;
 using jalvoTra;
 using jalvoTra.Dialogs;
 using jalvoTra.Emails;
-using jalvoTra.Equipment;
-using jalvoTra.ipoffice_addorder;
 using elbeLix;
 using jalvano.Leads.DTO;
 using MarketingService.Contracts.DTOs;
@@ -78,9 +76,9 @@ namespace jalvano
                 IsDataController = chkInfosecDataController.Checked,
                 IsDataProcessor = chkInfosecDataProcessor.Checked,
                 AgreementType = (InfosecAgreementTypes?)(int?)cmbInfosecAgreementType.SelectedValue,
-                DataProtectionDate = se(dtpInfosecDataProtectionDate),
-                ITRevisionResultSentDate = se(dtpInfosecITRevisionResultSent),
-                SupplierAuditDate = se(dtpInfosecSupplierAudit)
+                DataProtectionDate = GetUtcDate(dtpInfosecDataProtectionDate),
+                ITRevisionResultSentDate = GetUtcDate(dtpInfosecITRevisionResultSent),
+                SupplierAuditDate = GetUtcDate(dtpInfosecSupplierAudit)
             });
         }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using jalvoTra;
 using System.Linq;
 using System.Threading.Tasks;
-using jalvoTra.Logger;
 using jalvano.Dialogs;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -319,7 +318,7 @@ namespace jalvano
             var validationErrors = economicIntegration.ValidateCustomerDetails(CompanyRow);
             if (validationErrors.Any()) {
 
-                Log.Warning("E-conomic data validation error.");
+                jalvoTra.Logger.Log.Warning("E-conomic data validation error.");
                 var errorDialog = new ErrorDialog(validationErrors, $"{Translations.Translation.GetTranslation("E-conomic data validation")} - {Text}");
                 errorDialog.ShowDialog();
                 return;

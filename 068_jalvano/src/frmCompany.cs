@@ -30,6 +30,7 @@ using jalvano.Leads.DTO;
 using MarketingService.Contracts.DTOs;
 
 using Mobiles.Presentation;
+using IMobileService = Mobiles.Presentation.IMobileService;
 
 using WpfWinforms;
 

@@ -2,6 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using jalvoTra;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;

@@ -12,7 +12,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Themes;
-using jalvoTra.Helpers.Tokenmanager;
 
 namespace jalvano
 {
@@ -407,7 +406,7 @@ namespace jalvano
                 PublishEvent(new SaveEvent());
 
                 AsyncHelper.RunSync(saveGraphTenant);
-                AsyncHelper.RunSync(SaveTeamsCompanyConfiguration);
+                AsyncHelper.RunSync(SaveTeamsConfiguration);
                 AsyncHelper.RunSync(SaveCloudFactoryMapping);
 
                 // HasChanges is cleared before Close so closing does not prompt to save what has

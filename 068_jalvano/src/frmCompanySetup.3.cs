@@ -3,7 +3,6 @@ using CloudFactorySystem.Contracts.Enums;
 using CommonDTO;
 using ErpService.Contracts.DTO;
 using jalvoTra;
-using jalvoTra.Enums;
 using Statistics.Contracts.Enums;
 using System;
 using System.Data;
@@ -18,8 +17,6 @@ using Telerik.Charting;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
-using jalvoTra.Logger;
-using Logger = jalvoTra.Logger.Log;
 
 namespace jalvano
 {
@@ -567,7 +564,7 @@ namespace jalvano
             // to the user.
             if (!result.Success)
             {
-                Logger.Warning(result.Message);
+                jalvoTra.Logger.Log.Warning(result.Message);
                 return false;
             }
             return true;
@@ -588,7 +585,7 @@ namespace jalvano
             var result = await erpClient.AddOrUpdateAdditionalCustomerNumber(dto);
             if (!result.Success)
             {
-                Logger.Error(result.Message);
+                jalvoTra.Logger.Log.Error(result.Message);
                 RadMessageBox.Show(Translations.Translation.GetTranslation(result.Message), this.Text, MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 return false;
             }
@@ -599,7 +596,7 @@ namespace jalvano
             var result = await erpClient.DeleteAdditionalCustomerNumber(companyID, ErpService.Contracts.Enums.AdditionalCustomerNumberType.CerillionAccessNumber);
             if (!result.Success)
             {
-                Logger.Error(result.Message);
+                jalvoTra.Logger.Log.Error(result.Message);
                 RadMessageBox.Show(Translations.Translation.GetTranslation(result.Message), this.Text, MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 return false;
             }

@@ -23,6 +23,7 @@ using Translations;
 using ErpService.Contracts.DTO;
 using ApiClients.RoleNodeAPI;
 using ApiClients.IdentityAPI;
+using IEmployeeClient = ApiClients.IdentityAPI.IEmployeeClient;
 using ApiClients.IdentityEventClient;
 using Authentication;
 using IdentityService.DTO;

@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using Telerik.WinControls.UI;
 using Translations;
 

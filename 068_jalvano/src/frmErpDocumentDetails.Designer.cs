@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;

@@ -93,7 +93,7 @@ namespace jalvano
                 {
                     IsNew = false;
                     DocumentRow = DocumentDataTable.Rows[0];
-                    wlOperatorID = GetInt(DocumentRow, "WlOperatorID");
+                    wlOperatorID = Helper.GetInt(DocumentRow, "WlOperatorID");
                     LoadDataLists(wlOperatorID);
                     LoadData();
                 }
@@ -150,7 +150,7 @@ namespace jalvano
             AutoCompleteStringCollection autoComplete = new AutoCompleteStringCollection();
             foreach (DataRow dataRow in ErpDocumentTypeDataTable.Rows)
             {
-                string RecId = (GetText(dataRow, "RecId"));
+                string RecId = (Helper.GetText(dataRow, "RecId"));
                 autoComplete.Add(RecId);
             }
             txtRecordId.AutoCompleteCustomSource = autoComplete;
@@ -168,7 +168,7 @@ namespace jalvano
 
         private void LoadData()
         {
-            AttachFileId = GetInt(DocumentRow, "AttachFileId");
+            AttachFileId = Helper.GetInt(DocumentRow, "AttachFileId");
             // Address and subject fields are shown with a trailing ";" so the next entry can be
             // typed straight after; BindData and TxtSubject_TextChanged strip it again before
             // writing to the row.
@@ -176,7 +176,7 @@ namespace jalvano
             txtTo.Text = GetTextWithSeperator(DocumentRow, "EmailTo", ";");
             txtBcc.Text = GetTextWithSeperator(DocumentRow, "EmailBcc", ";");
             txtSubject.Text = GetTextWithSeperator(DocumentRow, "EmailSubject", ";");
-            int recId = GetInt(DocumentRow, "RecId");
+            int recId = Helper.GetInt(DocumentRow, "RecId");
             if (recId > 0)
             {
                 BindVariables(recId);
@@ -186,16 +186,16 @@ namespace jalvano
                 // Bodies last edited on or before NewFormatTemplateDate are in the older layout
                 // and are converted by DocumentConverter before display; later ones are shown as
                 // stored.
-                SetEmailBody(GetText(DocumentRow, "EmailBody"), lastEditDT <= NewFormatTemplateDate);
-                txtName.Text = GetText(DocumentRow, "Name");
-                txtRecordId.Text = GetText(DocumentRow, "RecId");
-                txtUrlTrigger.Text = GetText(DocumentRow, "UrlTrigger");
+                SetEmailBody(Helper.GetText(DocumentRow, "EmailBody"), lastEditDT <= NewFormatTemplateDate);
+                txtName.Text = Helper.GetText(DocumentRow, "Name");
+                txtRecordId.Text = Helper.GetText(DocumentRow, "RecId");
+                txtUrlTrigger.Text = Helper.GetText(DocumentRow, "UrlTrigger");
                 SetCombo(comBoTrailingDoc, DocumentRow, "TrailingDocument");
-                SetLinkLabelFile(GetText(DocumentRow, "Document"));
+                SetLinkLabelFile(Helper.GetText(DocumentRow, "Document"));
                 txtCreated.Text = GetFormattedDateTimeText(DocumentRow, "Created");
-                txtCreatedUser.Text = GetText(DocumentRow, "CreatedUser");
+                txtCreatedUser.Text = Helper.GetText(DocumentRow, "CreatedUser");
                 txtLastEdit.Text = GetFormattedDateTimeText(DocumentRow, "LastEdit");
-                txtLastEditUser.Text = GetText(DocumentRow, "LastEditUser");
+                txtLastEditUser.Text = Helper.GetText(DocumentRow, "LastEditUser");
             }
             else
             {
@@ -242,8 +242,8 @@ namespace jalvano
         private void ContextUpload_Click(object sender, EventArgs e)
         {
             UploadFile(DocumentRow, "Document");
-            SetLinkLabelFile(GetText(DocumentRow, "Document"));
-            AttachFileId = GetInt(DocumentRow, "Document_ERPAttachedFileID");
+            SetLinkLabelFile(Helper.GetText(DocumentRow, "Document"));
+            AttachFileId = Helper.GetInt(DocumentRow, "Document_ERPAttachedFileID");
             SaveERPDocument();
         }
 
@@ -511,9 +511,9 @@ namespace jalvano
                     string language = cmbLanguages.SelectedValue.ToString();
 
                     DateTime lastEditDT = GetDate(DocumentRow, "LastEdit");
-                    int recId = GetInt(DocumentRow, "RecId");
+                    int recId = Helper.GetInt(DocumentRow, "RecId");
                     string subject = GetTextWithSeperator(DocumentRow, "EmailSubject", ";");
-                    string body = GetText(DocumentRow, "EmailBody");
+                    string body = Helper.GetText(DocumentRow, "EmailBody");
 
                     if (language.Equals("en"))
                     {
@@ -637,7 +637,7 @@ namespace jalvano
         /// </summary>
         string GetTextWithSeperator(DataRow row, string col, string seperator)
         {
-            string text = GetText(row, col);
+            string text = Helper.GetText(row, col);
             if (!string.IsNullOrWhiteSpace(text) && !text.EndsWith(seperator))
                 text += seperator;
 
@@ -741,8 +741,8 @@ namespace jalvano
 
             if (ActiveTranslatedRow != null)
             {
-                subject = GetText(ActiveTranslatedRow, "Subject");
-                body = GetText(ActiveTranslatedRow, "Body");
+                subject = Helper.GetText(ActiveTranslatedRow, "Subject");
+                body = Helper.GetText(ActiveTranslatedRow, "Body");
             }
             else
             {
@@ -752,8 +752,8 @@ namespace jalvano
                     body = string.Empty;
                 }
                 ActiveTranslatedRow = AddNewTranslation(this.wlOperatorID, recid, language, subject, body);
-                subject = GetText(ActiveTranslatedRow, "Subject");
-                body = GetText(ActiveTranslatedRow, "Body");
+                subject = Helper.GetText(ActiveTranslatedRow, "Subject");
+                body = Helper.GetText(ActiveTranslatedRow, "Body");
             }
             txtSubject.Text = subject;
             SetEmailBody(body, lastEditDate <= NewFormatTemplateDate);
@@ -810,8 +810,8 @@ namespace jalvano
 
             if (varrows != null)
             {
-                variables = GetText(varrows, "BodyVariables");
-                emailVariables = GetText(varrows, "EmailVariables");
+                variables = Helper.GetText(varrows, "BodyVariables");
+                emailVariables = Helper.GetText(varrows, "EmailVariables");
 
             }
             emailVariables = GetUsersEmailList(emailVariables);

@@ -104,7 +104,7 @@ namespace jalvano
                 {
 
                     // Brug ERP API        
-                    ResponseDTO<List<global::Economic.ThirdPartyModels.Models.EconomicInvoice>> economicCustomer = await economicCustomerClient.GetCustomerInvoice(jalvoTra.Helper.WLOperatorID, row.Field<int>("AccountNumber"), InvoiceSearch.InvoiceArchive);
+                    CommonDTO.ResponseDTO<List<global::Economic.ThirdPartyModels.Models.EconomicInvoice>> economicCustomer = await economicCustomerClient.GetCustomerInvoice(jalvoTra.Helper.WLOperatorID, row.Field<int>("AccountNumber"), InvoiceSearch.InvoiceArchive);
                     
                     // A failed lookup adds no rows and shows no message.
                     if (economicCustomer.Success)

@@ -7,6 +7,7 @@ using Mobiles.Contracts.Enums;
 using Mobiles.Dialogs;
 using Mobiles.Model;
 using Mobiles.Presentation;
+using IMobileService = Mobiles.Presentation.IMobileService;
 using Newtonsoft.Json;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
@@ -17,7 +18,6 @@ using ApiClients.NumberCentralAPI;
 using NumberCentral.Contracts.DTO;
 using Telerik.WinControls;
 using jalvoTra;
-using jalvoTra.Logger;
 using jalvoTra.Classes;
 using System.Drawing;
 using System.Linq;
@@ -30,6 +30,7 @@ using NetworkOperator = Mobiles.Contracts.Enums.NetworkOperator;
 using IMobileRepository = Mobiles.Model.IMobileRepository;
 
 namespace jalvano {
+    using CommonDTO;
     public partial class frmMultiSimCard : jalvoTra.mdiChild {
         private HashSet<int> usedExtensions; // All the extensions we can't use.
         private List<MobileDTO> newMobiles = new List<MobileDTO>();
@@ -275,7 +276,7 @@ namespace jalvano {
             }
             else
             {
-                Log.Warning("ICC {icc} not found in the SIMCards table. From GetSimCardNetworkOperator in frmPortingDetail", icc);
+                jalvoTra.Logger.Log.Warning("ICC {icc} not found in the SIMCards table. From GetSimCardNetworkOperator in frmPortingDetail", icc);
                 return -1;
             }
         }
@@ -400,7 +401,7 @@ namespace jalvano {
                     }
 
 
-                    Log.Error("Creation of Mobiles failed: {groupErrors}", groupedError);
+                    jalvoTra.Logger.Log.Error("Creation of Mobiles failed: {groupErrors}", groupedError);
                     MobileDialog.ShowErrorsDialog(groupedError, Translation.GetTranslation("Creation of Mobiles failed"));
 
                 }
@@ -413,7 +414,7 @@ namespace jalvano {
             }
             catch (Exception ex)
             {
-                Log.Error(ex, "frmMultiSimCard - CreateMobiles");
+                jalvoTra.Logger.Log.Error(ex, "frmMultiSimCard - CreateMobiles");
                 Helper.ShowException(ex);
             }
             finally

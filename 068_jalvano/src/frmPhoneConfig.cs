@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Data;
 using System.Drawing;
 using System.Linq;

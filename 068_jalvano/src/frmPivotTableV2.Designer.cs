@@ -6,7 +6,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using jalvoTra.Logger;
 using elbeLix;
 using Telerik.Pivot.Core;
 using Telerik.WinControls;
@@ -516,7 +515,7 @@ namespace jalvano
             }
             catch (Exception ex)
             {
-                Log.Debug(ex, ex.Message);
+                jalvoTra.Logger.Log.Debug(ex, ex.Message);
             }
         }
 

@@ -140,7 +140,7 @@ namespace jalvano
 
         private async Task<DataSet> GetDataSource()
         {
-            ResponseDTO<List<RecordingDTO>> response = await recordingClient.GetRecordings(Helper.company.Id, btnDateTime.FromDateValue, (DateTime)btnDateTime.ToDateValue, RadMain.Instance.SearchText,passwordOne,passwordTwo);
+            CommonDTO.ResponseDTO<List<RecordingDTO>> response = await recordingClient.GetRecordings(Helper.company.Id, btnDateTime.FromDateValue, (DateTime)btnDateTime.ToDateValue, RadMain.Instance.SearchText,passwordOne,passwordTwo);
 
             if (!response.Success)
             {
@@ -221,7 +221,7 @@ namespace jalvano
                         {
                             try
                             {
-                                ResponseDTO<MemoryStream> response = await recordingClient.DownloadFile(Helper.company.Id, recordingId, purpose, passwordOne, passwordTwo, privateIP, publicIP);
+                                CommonDTO.ResponseDTO<MemoryStream> response = await recordingClient.DownloadFile(Helper.company.Id, recordingId, purpose, passwordOne, passwordTwo, privateIP, publicIP);
 
                                 if (!response.Success)
                                 {
@@ -253,7 +253,7 @@ namespace jalvano
                         string tempPath = Path.GetTempFileName() + ".mp3";
                         try
                         {
-                            ResponseDTO<MemoryStream> response = await recordingClient.DownloadFile(Helper.company.Id, recordingId, purpose, passwordOne, passwordTwo, privateIP, publicIP);
+                            CommonDTO.ResponseDTO<MemoryStream> response = await recordingClient.DownloadFile(Helper.company.Id, recordingId, purpose, passwordOne, passwordTwo, privateIP, publicIP);
 
                             if (!response.Success)
                             {

@@ -46,7 +46,7 @@ namespace jalvano
         }
         private async void radButton1_Click(object sender, EventArgs e)
         {
-            ResponseDTO<System.Collections.Generic.List<ProductDTO>> response = await productClient.GetProductsByEAN(Helper.WLOperatorID, radButtonTextBox1.Text);
+            CommonDTO.ResponseDTO<System.Collections.Generic.List<ProductDTO>> response = await productClient.GetProductsByEAN(Helper.WLOperatorID, radButtonTextBox1.Text);
 
             if (!response.Success)
             {
@@ -59,7 +59,7 @@ namespace jalvano
             // When several products share the EAN, only the first one returned is used.
             ProductDTO product = response.Data.First();
 
-            ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient
+            CommonDTO.ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient
                .GetProductPrice(Helper.WLOperatorID, Helper.company.Id, product.Id, DateTime.Now);
 
             if (!priceResponse.Success)

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using System.Collections.Generic;
 using Warehouse.Contracts.DTO;
+using LocationDTO = Warehouse.Contracts.DTO.LocationDTO;
 
 namespace jalvano
 {

@@ -20,6 +20,7 @@ using ApiClients.CompanyAPI;
 
 namespace jalvano
 {
+    using CommonDTO;
     /// <summary>
     /// Screen that loads one month of service fee lines and shows them in a pivot grid grouped by
     /// company, service and subscription. Loading runs off the UI thread and results are marshalled

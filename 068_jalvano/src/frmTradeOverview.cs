@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using BackendService.WCF.Client.Impl;
 using jalvoTra;
-using jalvoTra.Logger;
 using elbeLix;
 using jalvano.Leads;
 using jalvano.Leads.DTO;
@@ -229,7 +228,7 @@ namespace jalvano
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(ex, "Calling BackendService.CompanyLookup.Services.CampaignService.UpdateCampaigns failed");
+                    jalvoTra.Logger.Log.Error(ex, "Calling BackendService.CompanyLookup.Services.CampaignService.UpdateCampaigns failed");
                     RadMessageBox.Show(RadMain.Instance, "An error occoured while updating Campaigns:\r\n" + ex.Message, "Update error", MessageBoxButtons.OK);
 
                     return true;

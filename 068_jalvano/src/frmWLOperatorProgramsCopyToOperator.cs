@@ -4,20 +4,15 @@ using System.Drawing;
 using System.Windows.Forms;
 using CommonDTO;
 using jalvoTra.Classes;
-using jalvoTra.IPNWebService;
 using WebOrderModel;
 using Telerik.WinControls.UI;
 using System.ServiceModel;
 using Telerik.WinControls;
 using System.Net.Mail;
-using jalvoTra.RepositoryPattern.AsyncUnitOfWork;
 using jalvoTra.Helpers;
-using EconomicsHelper = jalvoTra.Helpers.EconomicsHelper;
 using MODEL= global::WinHtmlEditor;
-using MODEL2= global::WinHtmlEditor.Model;
 using System.CodeDom;
 using WPFDialogs;
-using jalvoTra.RepositoryPattern.AsyncUnitOfWork.Helpers;
 using Telerik.WinControls.UI.Docking;
 
 namespace jalvano

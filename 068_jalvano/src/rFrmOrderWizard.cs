@@ -92,7 +92,7 @@ namespace jalvano
         /// </summary>
         private async void LoadSalesPrices()
         {
-            ResponseDTO<List<OrderProductPriceDTO>> response = await priceClient.GetProductPrices(Helper.WLOperatorID, Helper.company.Id, DateTime.Now);
+            CommonDTO.ResponseDTO<List<OrderProductPriceDTO>> response = await priceClient.GetProductPrices(Helper.WLOperatorID, Helper.company.Id, DateTime.Now);
 
             if (!response.Success) return;
 
@@ -427,7 +427,7 @@ namespace jalvano
                     dt.Columns.Add("IsDiscountPerQuantity", typeof(bool)).DefaultValue = false;
                     if (!page.IsNull("ProductID"))
                     {
-                        ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient.GetProductPrice(Helper.WLOperatorID, Helper.company.Id, int.Parse(page["ProductID"].ToString()), DateTime.Now);
+                        CommonDTO.ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient.GetProductPrice(Helper.WLOperatorID, Helper.company.Id, int.Parse(page["ProductID"].ToString()), DateTime.Now);
 
                         DataRow rowProduct = ds.Tables["Products"].Rows.Find(page["ProductID"]);
                         string des = "";

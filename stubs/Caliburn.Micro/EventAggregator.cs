@@ -10,8 +10,13 @@ using System.Threading.Tasks;
 
 namespace Caliburn.Micro
 {
+    /// <summary>Marker of every subscriber; each IHandle&lt;T&gt; derives from it.</summary>
+    public interface IHandle
+    {
+    }
+
     /// <summary>Implemented by a subscriber for each message type it handles.</summary>
-    public interface IHandle<TMessage>
+    public interface IHandle<TMessage> : IHandle
     {
         void Handle(TMessage message);
     }

@@ -148,7 +148,7 @@ namespace OrderService
             return Store.Query("SELECT * FROM Companies WHERE WLOperatorId = @wl", new object[] { "@wl", wlOperatorId }, "Companies");
         }
 
-        /// <summary>The user named in a JWT's payload (unique_name, name or sub), else null.</summary>
+        /// <summary>The user named in a JWT's payload (EmployeeUserName, as the identity service names it, unique_name, name or sub), else null.</summary>
         private static string JwtUser(string token)
         {
             try
@@ -158,7 +158,7 @@ namespace OrderService
                 var payload = parts[1].Replace('-', '+').Replace('_', '/');
                 payload = payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=');
                 var json = Encoding.UTF8.GetString(Convert.FromBase64String(payload));
-                foreach (var claim in new[] { "unique_name", "name", "sub" })
+                foreach (var claim in new[] { "EmployeeUserName", "unique_name", "name", "sub" })
                 {
                     var m = Regex.Match(json, "\"" + claim + "\"\\s*:\\s*\"(?<v>[^\"]*)\"");
                     if (m.Success) return m.Groups["v"].Value;

@@ -2,6 +2,7 @@ using CommonDTO;
 using CustomerContracts.Contracts.DTOs;
 using CustomerContracts.Interfaces.Repositories;
 using Microsoft.Extensions.Configuration;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text;
@@ -66,6 +67,22 @@ namespace CustomerContracts.Repositories
         {
             var response = await client.DeleteAsync($"{apiUrl}CompanyConfigs/{companyId}");
             return await response.Content.ReadFromJsonAsync<ResponseDTO>();
+        }
+
+        /// <summary>
+        /// The invoice groups, unwrapped from the response for binding; a failed call gives null.
+        /// </summary>
+        public async Task<List<InvoiceGroupDTO>> GetInvoiceGroups()
+        {
+            var response = await client.GetAsync($"{apiUrl}CompanyConfigs/InvoiceGroups");
+            var result = await response.Content.ReadFromJsonAsync<ResponseDTO<List<InvoiceGroupDTO>>>();
+            return result.Data;
+        }
+
+        public async Task<ResponseDTO<List<CompanyConfigurationDTO>>> GetCompanyConfigurationsGroup(int wlOperatorId, int invoiceGroupId)
+        {
+            var response = await client.GetAsync($"{apiUrl}CompanyConfigs/{wlOperatorId}/InvoiceGroup/{invoiceGroupId}");
+            return await response.Content.ReadFromJsonAsync<ResponseDTO<List<CompanyConfigurationDTO>>>();
         }
     }
 }

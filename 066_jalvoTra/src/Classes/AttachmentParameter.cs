@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using Telerik.WinControls;
 using System.Windows.Forms;
-using jalvoTra.Controls;
-using WebOrderModel.Classes;
 using WebOrderModel;
 
 namespace jalvoTra.Classes

@@ -17,7 +17,7 @@ namespace AlneDor.Common.UserControls
         /// <summary>
         /// The program shown (that of RadProgram).
         /// </summary>
-        protected WebOrderModel.MyjalvoTraSystem program => RadProgram?.program;
+        public WebOrderModel.MyjalvoTraSystem program => RadProgram?.program;
 
         public virtual bool HasChanges { get; set; }
 

@@ -21,6 +21,7 @@ namespace elbeLix
         {
             richTextBox.Dock = DockStyle.Fill;
             richTextBox.TextChanged += RichTextBox_TextChanged;
+            richTextBox.PreviewKeyDown += (s, e) => keyDownClicked?.Invoke(e);
             Controls.Add(richTextBox);
         }
 
@@ -55,6 +56,73 @@ namespace elbeLix
         {
             value = value ?? string.Empty;
             SetText(ToPlainText(value), value);
+        }
+
+        /// <summary>Whether HTML is kept (otherwise the field holds its plain text only).</summary>
+        public bool AllowHtml { get; set; } = true;
+
+        /// <summary>The longest text that can be typed; 0 or less means no limit.</summary>
+        public int MaxLength
+        {
+            get => richTextBox.MaxLength == int.MaxValue ? -1 : richTextBox.MaxLength;
+            set => richTextBox.MaxLength = value > 0 ? value : int.MaxValue;
+        }
+
+        public string ThemeName { get; set; }
+
+        public Telerik.WinControls.RootRadElement RootElement { get; } = new Telerik.WinControls.RootRadElement();
+
+        /// <summary>Raised for each key pressed in the field (before the field handles it).</summary>
+        public event Action<PreviewKeyDownEventArgs> KeyDownClicked
+        {
+            add { keyDownClicked += value; }
+            remove { keyDownClicked -= value; }
+        }
+        private Action<PreviewKeyDownEventArgs> keyDownClicked;
+
+        /// <summary>The font new text is shown in; the text already there is shown in it too.</summary>
+        public void SetDefaultFont(Font font)
+        {
+            RichControlDefaultFont = font;
+            ChangeFontText(font);
+        }
+
+        /// <summary>The field's text without markup.</summary>
+        public string GetPlainText()
+        {
+            return richTextBox.Text;
+        }
+
+        /// <summary>Puts a line break at the caret.</summary>
+        public void InsertLineBreak()
+        {
+            richTextBox.SelectedText = "\n";
+        }
+
+        /// <summary>The field's HTML as a whole mail body, in the field's font.</summary>
+        public string HtmlEmailFormat
+        {
+            get
+            {
+                Font font = richTextBox.Font;
+                return "<html><body style=\"font-family:" + font.FontFamily.Name + ";font-size:" + font.SizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt\">"
+                    + html.Replace("<html>", "").Replace("</html>", "") + "</body></html>";
+            }
+        }
+
+        /// <summary>The text as a WordprocessingML (Word 2003 XML) document, one paragraph per line.</summary>
+        public string WordMLText
+        {
+            get
+            {
+                var sb = new System.Text.StringBuilder();
+                sb.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?><?mso-application progid=\"Word.Document\"?>");
+                sb.Append("<w:wordDocument xmlns:w=\"http://schemas.microsoft.com/office/word/2003/wordml\"><w:body>");
+                foreach (string line in richTextBox.Text.Replace("\r\n", "\n").Split('\n'))
+                    sb.Append("<w:p><w:r><w:t>").Append(System.Security.SecurityElement.Escape(line)).Append("</w:t></w:r></w:p>");
+                sb.Append("</w:body></w:wordDocument>");
+                return sb.ToString();
+            }
         }
 
         public void ScrollToStart()

@@ -29,13 +29,13 @@ namespace elbeLix.DoubleDatesComponents
 
         public DateTime FromDateValue
         {
-            get => fromDatePicker.Value;
+            get => fromDatePicker.Value.GetValueOrDefault();
             set => fromDatePicker.Value = value;
         }
 
         public DateTime ToDateValue
         {
-            get => toDatePicker.Value;
+            get => toDatePicker.Value.GetValueOrDefault();
             set => toDatePicker.Value = value;
         }
     }

@@ -1,5 +1,6 @@
 using DocumentHelper;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using QRCoder;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Autofac;
 using DependencyInjection;
 using DocumentHelper;
-using Zalmenix.ERP.Views;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -114,7 +113,7 @@ namespace jalvoTra.DocumentGenerator
                 // matches, line is null and the GetText calls below fail.
                 DataRow line = dtOrderLineDetails.Rows.Cast<DataRow>().Where(x => x.Field<int>("ProductID") == deliveryLine.OrderProductId).FirstOrDefault();
                 // Credit notes prefix a minus sign to the text, e.g. quantity 3 prints as "-3".
-                row.Bookmarks.Add(new Bookmark { Name = "lineQuantity", Value = deliveryNoteType == DeliveryNoteType.Credit ? "-" + deliveryLine.Quantity : deliveryLine.Quantity.ToString() });
+                row.Bookmarks.Add(new Bookmark { Name = "lineQuantity", Value = deliveryNoteType == DeliveryNoteType.CREDITORDER ? "-" + deliveryLine.Quantity : deliveryLine.Quantity.ToString() });
                 row.Bookmarks.Add(new Bookmark { Name = "lineVarenr", Value = EProducts[deliveryLine.OrderProductId] });
                 row.Bookmarks.Add(new Bookmark { Name = "lineDescription", Value = line.GetText("Description") });
                 row.Bookmarks.Add(new Bookmark { Name = "lineComment", Value = line.GetText("Comment") });

@@ -5,11 +5,11 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using ApiClients.OperatorSpecific.Eeo.Dto;
 using Autofac;
 using DependencyInjection;
 using DocumentHelper;
-using Zalmenix.ERP.Views;
+using DocumentHelper.DevEx;
+using DocumentTemplate = DocumentHelper.DocumentTemplate;
 using Telerik.WinControls;
 using Translations;
 

@@ -1,6 +1,6 @@
 using DocumentHelper;
-using jalvoTra.Common.Helpers;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using Mobiles.Contracts.Enums;
 using QRCoder;
 using System.Collections.Generic;

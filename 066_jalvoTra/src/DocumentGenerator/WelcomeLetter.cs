@@ -4,11 +4,10 @@ using System.Data;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using Helper;
 using jalvoTra.Properties;
 using Mobiles.Contracts.DTOs;
+using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using Mobiles.Contracts.Enums;
-using WindowsFormsApp;
 
 namespace jalvoTra.DocumentGenerator
 {
@@ -45,7 +44,7 @@ namespace jalvoTra.DocumentGenerator
             // Only an open SIM card bound to the subscription's own number and carrying an ICC
             // counts; with none found the letter stays a plain one.
             var simCard = mobile.Cards
-                .FirstOrDefault(c => c.Type == CardType.SIM
+                .FirstOrDefault(c => c.Type == CardType.Main
                                      && !c.Closed.HasValue
                                      && c.MSISDN == mobile.MobileNumber
                                      && !string.IsNullOrWhiteSpace(c.ICC));
@@ -56,7 +55,7 @@ namespace jalvoTra.DocumentGenerator
             // from here on differ from what the caller passed.
             if (simCard?.SimCard != null)
             {
-                if (simCard.SimCard.Type == SimCardType.eSIM)
+                if (simCard.SimCard.Type == SimCardType.eSim)
                 {
                     recID = 959; //Welcome Letter eSim
                     letterType = EnumERPDocument.Letters_VelkomstErhvervNy_ESim;
@@ -196,11 +195,11 @@ namespace jalvoTra.DocumentGenerator
 
                         // The PDF is attached only for eSIM letters; other e-mails carry just the
                         // body text.
-                        ZalmenixData.SendQMail(mobileCompany.Id, "ipoffice.WelcomeLetter",
+                        Helper.ZalmenixData.SendQMail(mobileCompany.Id, "ipoffice.WelcomeLetter",
                         mobile.Id,
                         emailSubject, emailBody, emailFrom,
                         emailTo,
-                        "", "", emailBody.IsHtml(),
+                        "", "", Helper.IsHtml(emailBody),
                         isESim == true ? new List<string> { doc.FileName + ".pdf" }.ToArray() : null,
                         isESim == true ? new List<byte[]> { pdfBytes }.ToArray() : null);
                         break;

@@ -53,7 +53,6 @@ namespace jalvoTra.ERPNote
             this.listViewERPNote.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listViewERPNote.LargeImageList = this.imageListERPNote;
             this.listViewERPNote.Location = new System.Drawing.Point(0, 33);
-            this.listViewERPNote.MinimalListViewElementDrawingEnabled = true;
             this.listViewERPNote.Name = "listViewERPNote";
             this.listViewERPNote.Size = new System.Drawing.Size(190, 172);
             this.listViewERPNote.TabIndex = 0;
@@ -116,7 +115,7 @@ namespace jalvoTra.ERPNote
             // btnAddNote
             // 
             this.btnAddNote.DisplayStyle = Telerik.WinControls.DisplayStyle.Image;
-            this.btnAddNote.Image = global::Zalmenix.UserControls.Properties.Resources.plus_r_16dp;
+            this.btnAddNote.Image = new System.Drawing.Bitmap(16, 16);
             this.btnAddNote.Location = new System.Drawing.Point(3, 3);
             this.btnAddNote.Name = "btnAddNote";
             this.btnAddNote.Size = new System.Drawing.Size(24, 24);
@@ -128,7 +127,7 @@ namespace jalvoTra.ERPNote
             // btnDeleteNote
             // 
             this.btnDeleteNote.DisplayStyle = Telerik.WinControls.DisplayStyle.Image;
-            this.btnDeleteNote.Image = global::Zalmenix.UserControls.Properties.Resources.remove_circled_16dp;
+            this.btnDeleteNote.Image = new System.Drawing.Bitmap(16, 16);
             this.btnDeleteNote.Location = new System.Drawing.Point(33, 3);
             this.btnDeleteNote.Name = "btnDeleteNote";
             this.btnDeleteNote.Size = new System.Drawing.Size(24, 24);

@@ -149,7 +149,7 @@ namespace jalvoTra.EmployeeWizard
             // The flag is set before SaveDataSet runs, so if that call throws, later OnSave or
             // e-mail clicks will not try to save again.
             savedThisSession = true;
-            var ds = MDIMain.SaveDataSet((int)WCFServiceClasses.DatabasesTypes.prolocdtmConnectionString, dsEmployees);
+            var ds = MDIMain.SaveDataSet((int)WCFServiceClasses.EnumSelectDB.prolocdtmConnectionString, dsEmployees);
             var empRows = ds.Tables["Employees"].Rows.Cast<DataRow>().ToList();
             var extensionUpdate = new List<string>();
             foreach (var item in employeeData)
@@ -304,7 +304,7 @@ namespace jalvoTra.EmployeeWizard
                         EmployeeWizardGenerator generator = new EmployeeWizardGenerator();
                         // The file is opened at the path PrintInternal returns, not the one picked
                         // in the dialog.
-                        fileName = generator.PrintInternal((int)ErpDocuments.EmployeeWizard, Helper.company.Id, dtble, DocumentFormatExt.Pdf, fileName);
+                        fileName = generator.PrintInternal((int)ErpDocuments.EmployeeWizard, Helper.company.Id, dtble, DocumentFormatExt.PDF, fileName);
                         Process.Start(fileName);
                     }
                     finally

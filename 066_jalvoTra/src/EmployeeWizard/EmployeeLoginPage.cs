@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using jalvoTra.Translations;
+using Translations;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using DataLayer;
 using Telerik.WinControls.UI;
 
 namespace jalvoTra.EmployeeWizard

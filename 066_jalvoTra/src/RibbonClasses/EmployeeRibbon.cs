@@ -24,6 +24,7 @@ namespace jalvoTra.RibbonClasses
 {
     using Employee = Employees.Presentations.Employee;
 using Translations;
+using WpfControls.Layout;
     /// <summary>
     /// Ribbon handler for employee commands: the employee wizard, CSV import of phone users,
     /// contact authorization and export, and password reset. Which employees a command acts on

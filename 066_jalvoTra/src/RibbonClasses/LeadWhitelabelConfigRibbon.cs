@@ -46,7 +46,7 @@ namespace jalvoTra.RibbonClasses
         {
             // Without the right, the sync button is both disabled and hidden, checked once when
             // the form opens.
-            var hasAccess = TokenManager.ValidateEmployeeAccessToFunction(EmployeeFunctions.DataWHiteLabel_Lead_PlannedAppointments);
+            var hasAccess = TokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.DataWHiteLabel_Lead_PlannedAppointments);
             SetCommandVisibility("SyncPlannedAppointments", hasAccess, !hasAccess);
             
             return base.OnOpenForm();

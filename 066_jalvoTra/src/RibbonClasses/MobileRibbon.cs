@@ -30,6 +30,7 @@ using Translations;
 using Authentication;
 using ErrorDTO = CommonDTO.ErrorDTO;
 using DocumentHelper;
+using jalvoTra.DocumentGenerator;
 
 namespace jalvoTra.RibbonClasses
 {
@@ -703,7 +704,7 @@ namespace jalvoTra.RibbonClasses
 
                 // Mobiles with unsaved local changes are refused, so only saved data is sent to
                 // the operator.
-                if (workItem.Mobile.ObjectState == Mobiles.Presentation.MobilesObjectState.Added || workItem.Mobile.ObjectState == Mobiles.Presentation.MobilesObjectState.Updated)
+                if (workItem.Mobile.ObjectState == Mobiles.Presentation.MobilesObjectState.Added || workItem.Mobile.ObjectState == Mobiles.Presentation.MobilesObjectState.Modified)
                 {
                     curresult.IsSuccess = false;
                     workItem.Message = "Du skal gemme dine ændringer, før du kan opdater til " + Enum.GetName(typeof(Mobiles.Contracts.Enums.NetworkOperator), workItem.Mobile.NetworkOperator) + ".";
@@ -1067,7 +1068,7 @@ namespace jalvoTra.RibbonClasses
                 // primary card reaches this with a null card.
                 var bookmarks = GetMobileBookMarkValues(mobile, mobileCard, mobileCompany, salesmanCompany, mobileSubscription);
 
-                welcomeLetter.PrintInternal(mobile, mobileCompany, mobileSubscription, documentId, printLetter,KeyValuePairs: bookmarks, sendEmail: sendEmail);
+                welcomeLetter.PrintInternal(mobile, mobileCompany, mobileSubscription, documentId, printLetter,bookmarkValues: bookmarks, sendEmail: sendEmail);
             }
         }
 

@@ -101,7 +101,7 @@ namespace jalvoTra.RibbonClasses
             var ext = Path.GetExtension(dialog.FileName);
             // Any extension other than .csv, compared case-insensitively, including none at all,
             // is exported as XLSX.
-            FileType type = ext.ToLower() == ".csv" ? FileType.CSV : FileType.XLSX;
+            FileType type = ext.ToLower() == ".csv" ? FileType.CSV : FileType.EXCEL;
 
             CommonDTO.ResponseDTO<System.IO.MemoryStream> response = await customerContractsService.ExportPrices(wlOperatorId, type);
 

@@ -115,6 +115,9 @@ namespace jalvoTra.RibbonClasses
             RadProgram.MdiChild.OnRefresh(reason);
         }
 
+        /// <summary>Refreshes the program's window as asked for by the program (as MdiChild.OnRefresh()).</summary>
+        public void OnRefresh() => OnRefresh(ipoRefreshReason.ByProgram);
+
         public void SaveChanges()
         {
             if (!AllowRefresh) return;

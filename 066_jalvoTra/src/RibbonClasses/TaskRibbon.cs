@@ -664,7 +664,7 @@ namespace jalvoTra.RibbonClasses
 
             // Unsaved local changes block the sync, so the server and the tracker never work from
             // a version the user has not yet stored.
-            if (SelectedTask.ObjectState != MobileDataContracts.MobileDataModels.ObjectState.Unchanged)
+            if (SelectedTask.ObjectState != WpfControls.Layout.ObjectState.Unchanged)
             {
                 RadMessageBox.Show(Translations.Translation.GetTranslation("Save task before sync to TFS!"), RadProgram.MdiChild.Text, MessageBoxButtons.OK, RadMessageIcon.Info);
                 return;

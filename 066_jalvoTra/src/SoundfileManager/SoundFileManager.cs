@@ -1,8 +1,6 @@
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using jalvoTra.Functions;
-using jalvoTra.PBx.PBXControl;
 using System;
 using System.Threading.Tasks;
 using Autofac;
@@ -356,7 +354,7 @@ namespace jalvoTra.SoundfileManager
             else
             {
                 copyEvent.IsCompleted = false;
-                copyEvent.ErrorMessage = response.ReasonPhrase;
+                copyEvent.ErrorMessage = response.Message;
             }
             return copyEvent;
         }
@@ -391,7 +389,7 @@ namespace jalvoTra.SoundfileManager
             else
             {
                 updateEvent.IsCompleted = false;
-                updateEvent.ErrorMessage = response.ReasonPhrase;
+                updateEvent.ErrorMessage = response.Message;
             }
             return updateEvent;
         }
@@ -425,7 +423,7 @@ namespace jalvoTra.SoundfileManager
             else
             {
                 moveEvent.IsCompleted = false;
-                moveEvent.ErrorMessage = response.ReasonPhrase;
+                moveEvent.ErrorMessage = response.Message;
             }
             return moveEvent;
         }
@@ -462,7 +460,7 @@ namespace jalvoTra.SoundfileManager
             else
             {
                 overwriteEvent.IsCompleted = false;
-                overwriteEvent.ErrorMessage = response.ReasonPhrase;
+                overwriteEvent.ErrorMessage = response.Message;
             }
             return overwriteEvent;
         }
@@ -496,7 +494,7 @@ namespace jalvoTra.SoundfileManager
             else
             {
                 moveOverwriteEvent.IsCompleted = false;
-                moveOverwriteEvent.ErrorMessage = response.ReasonPhrase;
+                moveOverwriteEvent.ErrorMessage = response.Message;
             }
             return moveOverwriteEvent;
         }

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using TaskSystem.Interfaces;
 using ApiClients.TFSSyncAPI;
+using jalvoTra.TFS_API;
 using DocumentHelper.DevEx;
 
 namespace jalvoTra.Tasks

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Text.Json;
+using JsonSerializer = System.Text.Json.JsonSerializer;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using jalvoTra.Dialogs;

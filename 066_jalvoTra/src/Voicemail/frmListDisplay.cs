@@ -12,7 +12,7 @@ namespace jalvoTra.Voicemail
     public class frmListDisplay<T> : mdiChild
     {
         private RadHtmlGrid radgridviewVoicemails;
-        private IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         public frmListDisplay(List<T> listToShow, string title, System.Drawing.Icon icon)
         {

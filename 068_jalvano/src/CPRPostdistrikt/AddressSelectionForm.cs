@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Drawing;
 using System.Windows.Forms;
 using ErpService.Contracts.DTO;

@@ -2,6 +2,7 @@ using jalvoTra;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Drawing;
 using System.Windows.Forms;
 using Telerik.WinControls;

@@ -3,6 +3,7 @@ using elbeLix;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;

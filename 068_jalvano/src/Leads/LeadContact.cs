@@ -5,6 +5,7 @@ using Telerik.WinControls.UI;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Data;
 using System.Drawing;
 using System.Linq;

@@ -4,8 +4,6 @@ using Employees.Presentations;
 using Employees.Services.Interfaces;
 
 using jalvoTra;
-using jalvoTra.ConstantsString;
-using jalvoTra.DatabaseModel;
 
 using elbeLix;
 
@@ -21,7 +19,6 @@ using Translations;
 
 using WebOrderModel;
 
-using static FileGenerators.FileGenerator;
 
 using System;
 using System.Collections.Generic;
@@ -32,10 +29,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using FileGenerators;
 
-using jalvoTra.Export;
-using jalvoTra.parameters;
 using jalvoTra.RibbonClasses;
-using jalvoTra.UserReporter;
 
 
 

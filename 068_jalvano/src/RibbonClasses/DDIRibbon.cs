@@ -6,10 +6,12 @@ namespace jalvano.RibbonClasses
     #region using
     using Autofac;
     using DDI.DialogResults;
+    using DDI.Interfaces;
     using jalvoTra;
     using jalvoTra.RibbonClasses;
     using System;
     using System.Windows.Forms;
+    using DialogResult = System.Windows.Forms.DialogResult;
     using WebOrderModel;
     #endregion
 

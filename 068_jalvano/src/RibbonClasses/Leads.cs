@@ -145,7 +145,7 @@ namespace jalvano.RibbonClasses
                     {
                         continue;
                     }
-                    DataSet inDs = DevEx.ExcelService.GetDataSetFromFile(inFN, true);
+                    DataSet inDs = DocumentHelper.DevEx.ExcelService.GetDataSetFromFile(inFN, true);
 
                     if (inDs.Tables.Count <= 0)
                     {
@@ -364,7 +364,7 @@ namespace jalvano.RibbonClasses
                         continue;
                     }
 
-                    DataSet inDs = DevEx.ExcelService.GetDataSetFromFile(inFN, true);
+                    DataSet inDs = DocumentHelper.DevEx.ExcelService.GetDataSetFromFile(inFN, true);
 
                     // Only the first sheet is checked for required columns, but every sheet is
                     // imported. Like the fiber import, a failed check stops all remaining files.

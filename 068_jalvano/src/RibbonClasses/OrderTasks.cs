@@ -5,7 +5,7 @@ using WebOrderModel;
 using jalvoTra;
 using System.Data;
 using Telerik.WinControls;
-using jalvoTra.Services;
+using jalvoTra.RibbonClasses;
 using jalvano.OrderTasksGenerators;
 
 namespace jalvano.RibbonClasses

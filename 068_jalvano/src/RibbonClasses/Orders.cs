@@ -10,7 +10,6 @@ using static jalvoTra.DocumentGenerator.DocumentCommon;
 using DocumentHelper;
 using WebOrderModel;
 using Autofac;
-using jalvoTra.ApiProxies;
 using ApiClients.CustomerServiceAPI;
 
 namespace jalvano.RibbonClasses
@@ -876,7 +875,7 @@ namespace jalvano.RibbonClasses
             Document document = jalvoTra.DocumentGenerator.DocumentCommon.CreateDocumentFromRecId((int)fibercontractid);
             jalvoTra.DocumentGenerator.ContractGenerator cg = new jalvoTra.DocumentGenerator.ContractGenerator();
             jalvoTra.DocumentGenerator.Address address = new jalvoTra.DocumentGenerator.Address(frmCDV.rtxtName.Text, frmCDV.rtxtAddress.Text, frmCDV.rtxtHouseNo.Text, frmCDV.rtxtPostalCode.Text, frmCDV.rtxtCity.Text, frmCDV.rtxtContactname.Text, frmCDV.rtxtcontactphone.Text, frmCDV.rtxtcontactemail.Text, frmCDV.rtxtDeliveryAddress.Text, frmCDV.rtxtDeliveryPostalCode.Text, frmCDV.rtxtDeliveryCity.Text);
-            string filename = cg.PrintInternal(document, (int)this.SelectedRow["Id"], DocumentFormatExt.docx, oneTimeFee, monthlyFee, bandwith, period, equipment, iptype, ipcount, serviceagreement, address, cmdline: pdfFilename);
+            string filename = cg.PrintInternal(document, (int)this.SelectedRow["Id"], DocumentFormatExt.docx, oneTimeFee, monthlyFee, bandwith, period, equipment, iptype, ipcount, serviceagreement, address, pdfFilename);
 
             System.Diagnostics.ProcessStartInfo si = new System.Diagnostics.ProcessStartInfo(filename);
             // The generated file is opened with the shell's default handler for its extension.
@@ -937,7 +936,7 @@ namespace jalvano.RibbonClasses
       }
       else
       {
-        ((RFrmOrder)this.RadProgram.MdiChild).StartWizard();
+        ((RFrmOrder)this.RadProgram.MdiChild).StartWizard(null);
       }
     }
     DataSet ds = null;

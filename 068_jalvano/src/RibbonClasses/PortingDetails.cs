@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using WebOrderModel;
 using Telerik.WinControls;
-using static jalvoTra.GlobalObjects;
 using Task = System.Threading.Tasks.Task;
 
 namespace jalvano.RibbonClasses

@@ -6,6 +6,8 @@ namespace Mobiles.Contracts.DTOs
 {
     public class AcceptExportDTO
     {
-
+        public MobileDTO Mobile { get; set; }
+        public int MoveReasonCode { get; set; }
+        public DateTime? NewPortingDate { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace Mobiles.Contracts.DTOs
         public virtual int Id { get; set; }
         public virtual string Name { get; set; }
         public virtual decimal Rate { get; set; }
+        public virtual decimal SetupFee { get; set; }
         public virtual bool? Closed { get; set; }
         public virtual List<NetworkOperator> PossibleNetworkOperators { get; set; }
     }

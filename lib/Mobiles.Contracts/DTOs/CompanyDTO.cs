@@ -21,5 +21,10 @@ namespace Mobiles.Contracts.DTOs
         public virtual string Email { get; set; }
         public virtual bool IsActive { get; set; }
         public virtual int WLOperatorId { get; set; }
+        public virtual bool? IsMigrated { get; set; }
+        public virtual int AccountNumber { get; set; }
+        public virtual string ContactPerson { get; set; }
+        public virtual string Cvr { get; set; }
+        public virtual string Phone { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace Mobiles.Contracts.DTOs
 {
     public class RejectExportDTO
     {
-
+        public MobileDTO Mobile { get; set; }
+        public int RejectCode { get; set; }
     }
 }

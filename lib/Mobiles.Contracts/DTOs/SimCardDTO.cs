@@ -11,5 +11,9 @@ namespace Mobiles.Contracts.DTOs
         public virtual string ICC { get; set; }
         public virtual SimCardType Type { get; set; }
         public virtual ESimCardDTO ESimCard { get; set; }
+        public virtual string PIN1 { get; set; }
+        public virtual string PUK1 { get; set; }
+        public virtual string PIN2 { get; set; }
+        public virtual string PUK2 { get; set; }
     }
 }

@@ -16,5 +16,6 @@ namespace Mobiles.Contracts.DTOs
         public virtual bool? IsSpeedStop { get; set; }
         public virtual decimal Price { get; set; }
         public virtual bool PoolSubscription { get; set; }
+        public virtual int? Minutes { get; set; }
     }
 }

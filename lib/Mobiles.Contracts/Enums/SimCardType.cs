@@ -10,6 +10,7 @@ namespace Mobiles.Contracts.Enums
         Esim,
         Smartwatch,
         eSim = Esim,
-        E_Sim = Esim
+        E_Sim = Esim,
+        ESim = Esim
     }
 }

@@ -10,7 +10,7 @@ using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace DocumentHelper.DevEx
 {
-    public class DocumentService
+    public partial class DocumentService
     {
         /// <summary>
         /// The document's first template with its bookmarks filled: each bookmark gets its value,
@@ -44,6 +44,7 @@ namespace DocumentHelper.DevEx
                             start.InsertAfterSelf(new Run(new Text(bookmark.Value ?? string.Empty) { Space = SpaceProcessingModeValues.Preserve }));
                         }
                     }
+                    AddPictures(word.MainDocumentPart, document);
                     word.MainDocumentPart.Document.Save();
                 }
                 return stream.ToArray();

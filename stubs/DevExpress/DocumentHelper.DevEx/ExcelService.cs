@@ -11,7 +11,7 @@ using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace DocumentHelper.DevEx
 {
-    public static class ExcelService
+    public static partial class ExcelService
     {
         /// <summary>
         /// Reads a sheet (the first one when no name is given) of an .xlsx file, or a .csv file, into
@@ -53,6 +53,42 @@ namespace DocumentHelper.DevEx
                 table.Rows.Add(row);
             }
             return table;
+        }
+
+        /// <summary>
+        /// Reads the first sheet of an .xlsx file, or a .csv file, into a data set of one table. With
+        /// firstRowHasHeaders the first row names the columns; otherwise the columns are Column1,
+        /// Column2, ... and the first row is data.
+        /// </summary>
+        public static DataSet GetDataSetFromFile(string fileName, bool firstRowHasHeaders)
+        {
+            var dataSet = new DataSet();
+            if (firstRowHasHeaders)
+            {
+                dataSet.Tables.Add(GetDataTableFromFile(fileName));
+                return dataSet;
+            }
+
+            var rows = string.Equals(Path.GetExtension(fileName), ".csv", StringComparison.OrdinalIgnoreCase)
+                ? ReadCsv(fileName)
+                : ReadXlsx(fileName, null);
+            var table = new DataTable(Path.GetFileNameWithoutExtension(fileName));
+            int columns = rows.Count == 0 ? 0 : rows.Max(r => r.Count);
+            for (int i = 1; i <= columns; i++)
+            {
+                table.Columns.Add("Column" + i, typeof(string));
+            }
+            foreach (var cells in rows.Where(r => !r.All(string.IsNullOrWhiteSpace)))
+            {
+                var row = table.NewRow();
+                for (int i = 0; i < cells.Count; i++)
+                {
+                    row[i] = cells[i];
+                }
+                table.Rows.Add(row);
+            }
+            dataSet.Tables.Add(table);
+            return dataSet;
         }
 
         /// <summary>

@@ -3,18 +3,18 @@ namespace DevExpress.Utils
 {
     public enum HorzAlignment { Default, Near, Center, Far }
 
-    public class TextOptions
+    public partial class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
     }
 
-    public class AppearanceOptions
+    public partial class AppearanceOptions
     {
         public bool UseTextOptions { get; set; }
     }
 
     /// <summary>How a grid part draws its text.</summary>
-    public class AppearanceObject
+    public partial class AppearanceObject
     {
         public TextOptions TextOptions { get; } = new TextOptions();
         public AppearanceOptions Options { get; } = new AppearanceOptions();

@@ -9,7 +9,7 @@ using DevExpress.XtraGrid.Views.Base;
 namespace DevExpress.XtraGrid
 {
     /// <summary>Shows <see cref="DataSource"/> through its <see cref="MainView"/>.</summary>
-    public class GridControl : UserControl, ISupportInitialize
+    public partial class GridControl : UserControl, ISupportInitialize
     {
         private object dataSource;
         private BaseView mainView;
@@ -55,7 +55,8 @@ namespace DevExpress.XtraGrid
         internal void Rebind()
         {
             mainView?.Attach(Grid);
-            Grid.DataSource = dataSource;
+            HideDetail();
+            Grid.DataSource = mainView is Views.Grid.GridView gridView ? gridView.Sort(dataSource) : dataSource;
         }
 
         public void BeginInit() { }

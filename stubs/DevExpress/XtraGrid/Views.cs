@@ -32,25 +32,25 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
 
-    public class GridViewAppearances
+    public partial class GridViewAppearances
     {
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject Row { get; } = new AppearanceObject();
     }
 
-    public class GridOptionsSelection
+    public partial class GridOptionsSelection
     {
         public bool MultiSelect { get; set; }
         public GridMultiSelectMode MultiSelectMode { get; set; }
     }
 
-    public class GridOptionsView
+    public partial class GridOptionsView
     {
         public bool ShowGroupPanel { get; set; } = true;
     }
 
     /// <summary>The table view: one grid column per visible <see cref="GridColumn"/>.</summary>
-    public class GridView : BaseView
+    public partial class GridView : BaseView
     {
         private DataGridView grid;
 
@@ -83,6 +83,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 grid.Columns.Add(gridColumn);
             }
+            HookGrid(target);
         }
 
         /// <summary>Handles of the selected rows, in display order.</summary>
@@ -124,7 +125,7 @@ namespace DevExpress.XtraGrid.Columns
     }
 
     /// <summary>A column of a grid view, bound to a data field.</summary>
-    public class GridColumn
+    public partial class GridColumn
     {
         public string Name { get; set; }
         public string Caption { get; set; }

@@ -235,6 +235,7 @@ namespace Telerik.WinControls.UI
         #region settings (Telerik names → DataGridView settings)
         public bool AllowAddNewRow { get => AllowUserToAddRows; set => AllowUserToAddRows = value; }
         public bool AllowDeleteRow { get => AllowUserToDeleteRows; set => AllowUserToDeleteRows = value; }
+        public bool AllowColumnResize { get => AllowUserToResizeColumns; set => AllowUserToResizeColumns = value; }
         public bool AllowEditRow { get => allowEditRow; set { allowEditRow = value; base.ReadOnly = !value; } }
         public new bool ReadOnly { get => base.ReadOnly; set { base.ReadOnly = value; if (!value) allowEditRow = true; } }
         public bool EnableFiltering { get => enableFiltering; set => enableFiltering = value; }

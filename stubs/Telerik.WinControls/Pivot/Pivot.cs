@@ -612,7 +612,27 @@ namespace Telerik.WinControls.UI
         }
 
         public void Print() { using (var d = new System.Drawing.Printing.PrintDocument()) { d.PrintPage += PrintTable; d.Print(); } }
+        /// <summary>Prints the table; with showPrinterSettings the printer dialog comes first and Cancel prints nothing.</summary>
+        public void Print(bool showPrinterSettings)
+        {
+            using (var d = new System.Drawing.Printing.PrintDocument())
+            using (var dialog = new PrintDialog { Document = d, UseEXDialog = true })
+            {
+                if (showPrinterSettings && dialog.ShowDialog(this) != DialogResult.OK) return;
+                d.PrintPage += PrintTable;
+                d.Print();
+            }
+        }
         public void PrintPreview() { using (var d = new System.Drawing.Printing.PrintDocument()) using (var p = new PrintPreviewDialog { Document = d }) { d.PrintPage += PrintTable; p.ShowDialog(this); } }
+        /// <summary>Previews the table printed with the given document's page settings and header.</summary>
+        public void PrintPreview(RadPrintDocument document)
+        {
+            var d = document ?? new RadPrintDocument();
+            d.AssociatedObject = this;
+            d.PrintPage += PrintTable;
+            try { using (var p = new PrintPreviewDialog { Document = d }) p.ShowDialog(this); }
+            finally { d.PrintPage -= PrintTable; }
+        }
         private void PrintTable(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
             float y = e.MarginBounds.Top;

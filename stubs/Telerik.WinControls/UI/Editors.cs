@@ -474,6 +474,8 @@ namespace Telerik.WinControls.UI
     public class RadTimePicker : RadDateTimePicker
     {
         public RadTimePicker() { Format = DateTimePickerFormat.Time; ShowUpDown = true; }
+        /// <summary>The time picked; null when cleared (as Telerik's RadTimePicker).</summary>
+        public new DateTime? Value { get => NullableValue; set => NullableValue = value; }
         public RadTimePickerElement TimePickerElement { get; } = new RadTimePickerElement();
     }
 
@@ -482,7 +484,7 @@ namespace Telerik.WinControls.UI
     {
         private DateTimePicker picker;
         private DateTime value = DateTime.Now;
-        private DateTime? nullable;
+        private DateTime? nullable = DateTime.Now;
         private string customFormat;
         private DateTimePickerFormat format = DateTimePickerFormat.Long;
         private DateTime minDate = DateTimePicker.MinimumDateTime, maxDate = DateTimePicker.MaximumDateTime;
@@ -512,16 +514,17 @@ namespace Telerik.WinControls.UI
         public string NullText { get; set; }
         public DateTime NullDate { get; set; } = new DateTime(1980, 1, 1);
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
-        public DateTime Value
+        public DateTime? Value
         {
-            get => picker?.Value ?? value;
+            get => picker is RadDateTimePicker rp ? rp.NullableValue : picker != null ? picker.Value : nullable;
             set
             {
+                if (value == null) { SetToNullValue(); return; }
                 var a = new ValueChangingEventArgs(value, Value);
                 ValueChanging?.Invoke(this, a);
                 if (a.Cancel) return;
-                this.value = value; nullable = value;
-                if (picker != null) picker.Value = value; else ValueChanged?.Invoke(this, EventArgs.Empty);
+                this.value = value.Value; nullable = value;
+                if (picker != null) picker.Value = value.Value; else ValueChanged?.Invoke(this, EventArgs.Empty);
             }
         }
         public DateTime? NullableValue
@@ -573,7 +576,7 @@ namespace Telerik.WinControls.UI
     public class RadDateTimePickerCalendar : RadDateTimePickerBehaviorDirector
     {
         internal RadDateTimePickerCalendar(RadDateTimePickerElement owner) : base(owner) { }
-        public DateTime SelectedDate { get => owner.Value; set => owner.Value = value; }
+        public DateTime SelectedDate { get => owner.Value.GetValueOrDefault(); set => owner.Value = value; }
         public RadCalendar Calendar { get; } = new RadCalendar();
         public bool ShowTimePicker { get => owner.ShowTimePicker; set => owner.ShowTimePicker = value; }
         public Size DropDownMinSize { get; set; }

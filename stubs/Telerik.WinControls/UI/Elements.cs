@@ -626,8 +626,9 @@ namespace Telerik.WinControls.UI
             DropDownOpening?.Invoke(this, ce);
             strip?.Dispose();
             strip = RadMenuItemBase.BuildMenu(Items);
-            strip.Closed += (s, e) => DropDownClosed?.Invoke(this, new RadPopupClosedEventArgs(RadPopupCloseReason.CloseCalled));
-            strip.Opened += (s, e) => DropDownOpened?.Invoke(this, EventArgs.Empty);
+            var shown = strip;
+            strip.Closed += (s, e) => { PopupManager.Default.RemovePopup(shown); DropDownClosed?.Invoke(this, new RadPopupClosedEventArgs(RadPopupCloseReason.CloseCalled)); };
+            strip.Opened += (s, e) => { PopupManager.Default.AddPopup(shown); DropDownOpened?.Invoke(this, EventArgs.Empty); };
         }
     }
     #endregion

@@ -137,6 +137,7 @@ namespace Telerik.WinControls.UI
         public void Add(string text) => Add(new RadListDataItem(text));
         public void AddRange(IEnumerable<RadListDataItem> items) { Silent = true; try { foreach (var i in items.ToList()) Add(i); } finally { Silent = false; } Changed(); }
         public void AddRange(params string[] texts) => AddRange(texts.Select(t => new RadListDataItem(t)));
+        public void AddRange(IEnumerable<string> texts) => AddRange(texts.Select(t => new RadListDataItem(t)));
         public void AddRange(params RadListDataItem[] items) => AddRange((IEnumerable<RadListDataItem>)items);
         public RadListDataItem this[string text] => this.FirstOrDefault(i => i.Text == text);
         public bool Contains(string text) => this.Any(i => i.Text == text);
@@ -592,6 +593,8 @@ namespace Telerik.WinControls.UI
 
         [Browsable(false)] public RadDropDownListElement DropDownListElement { get { var r = RootElement; return element; } }
         public RadListElement ListElement => DropDownListElement.ListElement;
+        /// <summary>Whether the list's popup is open.</summary>
+        public bool IsPopupVisible => DroppedDown;
         public new RadListDataItemCollection Items => DropDownListElement.Items;
         public new object DataSource { get => DropDownListElement.DataSource; set => DropDownListElement.DataSource = value; }
         public new string DisplayMember { get => DropDownListElement.DisplayMember; set => DropDownListElement.DisplayMember = value; }

@@ -408,6 +408,7 @@ namespace Telerik.WinControls.UI
         public object Value { get; set; }
         public object DataBoundItem { get; internal set; }
         public Image Image { get; set; }
+        public Font Font { get => NodeFont; set => NodeFont = value; }
         public bool Visible { get; set; } = true;
         public bool Selected { get => IsSelected; set { if (value && TreeView != null) TreeView.SelectedNode = this; } }
         public bool Expanded { get => IsExpanded; set { if (value) Expand(); else Collapse(); } }

@@ -1,4 +1,5 @@
 using CommonDTO;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using CustomerContracts.Contracts.DTOs;
 
@@ -16,5 +17,10 @@ namespace CustomerContracts.Interfaces.Repositories
         /// Delete returns only a status, with no payload.
         /// </summary>
         Task<ResponseDTO> DeleteCompanyConfiguration(int companyId);
+        Task<List<InvoiceGroupDTO>> GetInvoiceGroups();
+        /// <summary>
+        /// The configurations of the operator's companies that are in the given invoice group.
+        /// </summary>
+        Task<ResponseDTO<List<CompanyConfigurationDTO>>> GetCompanyConfigurationsGroup(int wlOperatorId, int invoiceGroupId);
     }
 }

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Autofac;
+using Autofac.Core;
+using Enterprise.Tests.ServicesStandIn;
+using jalvoTra;
+using jalvoTra.Authentication;
+using OrderService;
+using Xunit;
+
+namespace Enterprise.Tests.JalvoTra
+{
+    /// <summary>
+    /// The shell's start as jalvoTra.Program.Main makes it (Program.Start: the order service's
+    /// client and the container, once a process as in the program), with the program's settings
+    /// pointed at the stand-ins for the REST services and the order service.
+    /// </summary>
+    public sealed class ShellFixture : IDisposable
+    {
+        public StandIn StandIn { get; }
+
+        public OrderServiceHost OrderService { get; } = new OrderServiceHost();
+
+        public ShellFixture()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            OrderService.Start(port);
+            StandIn = new StandIn(new Dictionary<string, string>
+            {
+                ["Application"] = "jalvoTra.Tests",
+                ["WosEndpointAddress"] = OrderService.Address,
+            });
+            StandIn.Seed("/identity/api/Auth/Users",
+                new { userName = "anna", password = "secret", employeeId = 3 });
+            jalvoTra.Program.Start(StandIn.Configuration, null, null, null, null);
+        }
+
+        public void Dispose()
+        {
+            StandIn.Dispose();
+            OrderService.Stop();
+        }
+    }
+
+    [CollectionDefinition("Shell")]
+    public class ShellCollection : ICollectionFixture<ShellFixture> { }
+
+    [Collection("Shell")]
+    public class ShellStartTests
+    {
+        private readonly ShellFixture shell;
+
+        public ShellStartTests(ShellFixture shell) => this.shell = shell;
+
+        /// <summary>
+        /// Every service the modules register resolves, but where WPF or the Windows time zones are
+        /// absent (Mono): there a service that needs them, or a part whose module is left out for
+        /// that reason (Employees, Mobiles), is not built.
+        /// </summary>
+        [Fact]
+        public void Every_service_the_modules_register_resolves_from_the_container()
+        {
+            var unresolved = new List<string>();
+            foreach (var service in IOC.diContainer.ComponentRegistry.Registrations
+                         .SelectMany(r => r.Services).OfType<TypedService>()
+                         .Where(s => !typeof(System.Windows.Forms.Form).IsAssignableFrom(s.ServiceType))
+                         .Where(s => s.ServiceType.Namespace == null || !s.ServiceType.Namespace.StartsWith("Microsoft.")))
+            {
+                try { IOC.diContainer.Resolve(service.ServiceType); }
+                catch (Exception e) { unresolved.Add(service.ServiceType.FullName + ": " + e.GetBaseException().Message); }
+            }
+            Assert.Empty(unresolved.Where(u => !AbsentUnderMono.IsMatch(u)));
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex AbsentUnderMono = new System.Text.RegularExpressions.Regex(
+            @"'Presentation(Core|Framework)|Romance Standard Time|Cannot resolve parameter '(Employees|Mobiles)\.");
+
+        [Fact]
+        public void The_main_window_signs_in_with_the_remembered_user_and_a_wrong_password_is_refused()
+        {
+            IOC.diContainer.Resolve<global::Authentication.ICredentialStore>().Clear();
+            Helper.Username = "anna";
+            Helper.Password = "secret";
+
+            var main = IOC.diContainer.Resolve<RadMain>();
+
+            Assert.False(main.CancelAtLogin);
+            Assert.Equal("anna", Helper.loginResult.UserLogin.Login);
+            Assert.False(IOC.diContainer.Resolve<LoginValidator>().Login("anna", "wrong", "da", Helper.WLOperatorID, 0));
+        }
+    }
+}
