@@ -48,6 +48,12 @@ namespace IdentityService.DTO
         promt170 = 170,
         promt172 = 172,
         promt173 = 173,
-        promt180 = 180
+        promt180 = 180,
+
+        /// <summary>
+        /// The caller's names for the user reset token templates.
+        /// </summary>
+        RequestPasswordReset = ResetUserTokenEmailTemplateID,
+        RequestPasswordResetSMS = ResetUserTokenSMSTemplateID
     }
 }

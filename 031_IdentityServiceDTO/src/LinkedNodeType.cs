@@ -10,6 +10,7 @@ namespace IdentityService.DTO
         Whitelabel = 2,
         Company = 3,
         Department = 4,
-        Employee = 5
+        Employee = 5,
+        employee = Employee
     }
 }

@@ -7,7 +7,7 @@ namespace jalvoTra
 {
     static public partial class DataSetExtensions
     {
-        static public DataSet ToDataSet<T>(this IList<T> list, string name, bool convertToLocalTimezone)
+        static public DataSet ToDataSet<T>(this IList<T> list, string name, bool convertToLocalTimezone = false)
         {
             Type type = typeof(T);
             DataSet ds = new DataSet();

@@ -145,9 +145,9 @@ namespace jalvoTra
 
         /// <summary>
         /// Fills a new row of the table with the column defaults the database declares for it
-        /// (plain numbers, strings and getdate()).
+        /// (plain numbers, strings and getdate()), and returns the row.
         /// </summary>
-        public static void DefaultValues(string tableName, DataRow row)
+        public static DataRow DefaultValues(string tableName, DataRow row)
         {
             DataTable defaults = MDIMain.GetDataTable("SELECT COLUMN_NAME, COLUMN_DEFAULT FROM INFORMATION_SCHEMA.COLUMNS WITH (NOLOCK) WHERE TABLE_NAME = @table AND COLUMN_DEFAULT IS NOT NULL",
                 "@table", tableName);
@@ -176,6 +176,7 @@ namespace jalvoTra
                 {
                 }
             }
+            return row;
         }
 
         #endregion
@@ -302,8 +303,8 @@ namespace jalvoTra
 
         /// <summary>
         /// Makes the print job's document (EnumERPDocument number, e.g. 6 = task sheet) for each
-        /// record as a PDF and gives the files' paths. showPrintOptions opens each file made, so
-        /// the user can view or print it.
+        /// record as a PDF and gives the files' paths. showPrintOptions offers each file made to
+        /// be opened or printed (frmPrintOptions); a cancel skips the rest.
         /// </summary>
         public static List<string> GenerateErpDocFromTemplateAndShowPrintOptions(int printJob, string title, int[] recordIds, bool showPrintOptions = true)
         {
@@ -324,7 +325,8 @@ namespace jalvoTra
             }
             if (showPrintOptions)
                 foreach (string file in files)
-                    System.Diagnostics.Process.Start(file);
+                    if (!frmPrintOptions.ShowFor(file, title))
+                        break;
             return files;
         }
 

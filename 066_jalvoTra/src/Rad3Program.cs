@@ -950,7 +950,7 @@ namespace jalvoTra
             }
         }
 
-        public string GetWidgetsFilters(TableEditParam param)
+        public string GetWidgetsFilters(TableEditParam param = null)
         {
             StringBuilder sql = new StringBuilder();
 

@@ -6,6 +6,7 @@ namespace jalvano
         , Confirmed = 1
         , Approved = 2
         , Invoiced = 3
+        , Delivered = 4
     }
     enum PortingStatus
     {

@@ -257,7 +257,7 @@ namespace jalvano
                 MyjalvoTraSystem webordersTabel = Helper.GetProgramByID(1258);
 
                 webordersTabel.PressF5ToRefresh = true;
-                RadMain.Instance.OpenProgram(webordersTabel);
+                RadMain.Instance.OpenProgram(webordersTabel, null);
                 // OpenProgram may not open the program, so it is looked up again among the open
                 // programs before its parameter is set.
                 bool isOpen = RadMain.Instance.hOpenPrograms.FirstOrDefault(f => f.program.ID == webordersTabel.ID) != null;
@@ -273,7 +273,7 @@ namespace jalvano
                     // afterwards.
                     webordersTabel.PressF5ToRefresh = false;
                     rad3Program.MdiChild.OnRefresh();
-                    RadMain.Instance.OpenProgram(webordersTabel);
+                    RadMain.Instance.OpenProgram(webordersTabel, null);
                     webordersTabel.PressF5ToRefresh = true;
                 }
             }

@@ -375,7 +375,7 @@ namespace jalvano
 			var response = await companyQuotaClient.GetCompanyQuota(Helper.WLOperatorID, this.SelectedRowId);
 			// Only ObjectNotFound means there is no quota yet. Any other failure is shown to the
 			// user and leaves companyQuota as it was.
-			if (!response.Success && response.Errors.Any(x => x.ErrorCode == ErrorCode.ObjectNotFound))
+			if (!response.Success && response.Errors.Any(x => x.ErrorCode == (int)ErrorCode.ObjectNotFound))
 			{
 				this.smsQuotaIsNew = true;
 				companyQuota = new CompanyQuotaDTO()

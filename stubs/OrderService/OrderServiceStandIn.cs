@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.ServiceModel;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -114,8 +115,8 @@ namespace OrderService
                 UserLogin = new MyLogin { Login = user, Name = user, AccessLevelID = token == null ? -1 : 1, IsActive = token != null },
                 Companies = Companies(wl),
                 Translations = new MyTranslations[0],
-                jalvoTras = new MyjalvoTraSystem[0],
-                jalvoTraMenuList = new MyjalvoTraMenus[0],
+                jalvoTras = Rows<MyjalvoTraSystem>("jalvoTra"),
+                jalvoTraMenuList = Rows<MyjalvoTraMenus>("jalvoTraMenus"),
                 jalvoTraRibbons = new MyjalvoTraRibbon[0],
                 Languages = new MyLanguage[0],
                 ColumnFormattings = new MyjalvoTraColumnFormatting[0],
@@ -123,6 +124,34 @@ namespace OrderService
                 System = SystemOf(wl),
             };
             return result.Compress();
+        }
+
+        /// <summary>
+        /// The rows kept in the table as objects of the sign-in reply: each column sets the public
+        /// field or property of its name (the programs and menus the user is given).
+        /// </summary>
+        private T[] Rows<T>(string table) where T : new()
+        {
+            var rows = Store.Query("SELECT * FROM " + table, new object[0]);
+            var result = new List<T>();
+            foreach (DataRow row in rows.Rows)
+            {
+                var item = new T();
+                foreach (DataColumn column in rows.Columns)
+                {
+                    object value = row[column] == DBNull.Value ? null : row[column];
+                    var property = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                    var field = typeof(T).GetField(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                    Type type = property?.PropertyType ?? field?.FieldType;
+                    if (type == null || value == null) continue;
+                    var target = Nullable.GetUnderlyingType(type) ?? type;
+                    object converted = target.IsEnum ? Enum.ToObject(target, value) : Convert.ChangeType(value, target, System.Globalization.CultureInfo.InvariantCulture);
+                    if (property != null && property.CanWrite) property.SetValue(item, converted);
+                    else field?.SetValue(item, converted);
+                }
+                result.Add(item);
+            }
+            return result.ToArray();
         }
 
         /// <summary>

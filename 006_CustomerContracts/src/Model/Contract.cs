@@ -51,6 +51,10 @@ namespace CustomerContracts.Model
         private decimal monthlyExpenditure;
         private int? financingPartnerId;
 		private ContractStatus status;
+		private ContractType type;
+		private decimal finacingRate;
+		private int indexing;
+		private List<CustomerContractRelationDTO> contractRelations;
 
 		#endregion
 
@@ -574,6 +578,62 @@ namespace CustomerContracts.Model
 
 				status = value;
 				NotifyPropertyChanged();
+			}
+		}
+
+
+        [System.ComponentModel.DataAnnotations.Display(AutoGenerateField = false)]
+        public ContractType Type
+		{
+			get { return type; }
+			set
+			{
+				if (type == value)
+					return;
+
+				type = value;
+				NotifyPropertyChanged();
+			}
+		}
+
+        [System.ComponentModel.DataAnnotations.Display(AutoGenerateField = false)]
+        public decimal FinacingRate
+		{
+			get { return finacingRate; }
+			set
+			{
+				if (finacingRate == value)
+					return;
+
+				finacingRate = value;
+				NotifyPropertyChanged();
+			}
+		}
+
+        [System.ComponentModel.DataAnnotations.Display(AutoGenerateField = false)]
+        public int Indexing
+		{
+			get { return indexing; }
+			set
+			{
+				if (indexing == value)
+					return;
+
+				indexing = value;
+				NotifyPropertyChanged();
+			}
+		}
+
+		[System.ComponentModel.DataAnnotations.Display(AutoGenerateField = false)]
+		public List<CustomerContractRelationDTO> ContractRelations
+		{
+			get { return contractRelations; }
+			set
+			{
+				if (contractRelations == value)
+					return;
+
+				contractRelations = value;
 			}
 		}
 

@@ -204,6 +204,12 @@ namespace CustomerContracts.Model
             HttpResponseMessage response = await this.Client.GetAsync(requestUrl);
             return await response.Content.ReadFromJsonAsync<ResponseDTO<List<CustomerContracts.Contracts.DTOs.CustomerContractDTO>>>();
         }
+        public async Task<ResponseDTO<List<CustomerContracts.Contracts.DTOs.CustomerContractDTO>>> GetMainActiveContracts(int companyId)
+        {
+            string requestUrl = string.Format("{0}Contracts/{1}/MainActive", (object)this.url, (object)companyId);
+            HttpResponseMessage response = await this.Client.GetAsync(requestUrl);
+            return await response.Content.ReadFromJsonAsync<ResponseDTO<List<CustomerContracts.Contracts.DTOs.CustomerContractDTO>>>();
+        }
         public async Task<ResponseDTO> SetExtensionDate(int companyId, int contractId, DateTime? extensionDate)
         {
             string uri = string.Format("{0}Contracts/{1}/{2}/SetExtension", (object)this.url, (object)companyId, (object)contractId);

@@ -22,6 +22,7 @@ namespace CustomerContracts.Model
         private string createdUser;
         private DateTime lastEdit;
         private string lastEditUser;
+        private decimal finacingRate;
 
         #region Web Layout Framework
 
@@ -224,6 +225,22 @@ namespace CustomerContracts.Model
                 }
 
                 lastEditUser = value;
+                NotifyPropertyChanged();
+            }
+        }
+
+        [Display(AutoGenerateField = false)]
+        public decimal FinacingRate
+        {
+            get => finacingRate;
+            set
+            {
+                if (finacingRate == value)
+                {
+                    return;
+                }
+
+                finacingRate = value;
                 NotifyPropertyChanged();
             }
         }

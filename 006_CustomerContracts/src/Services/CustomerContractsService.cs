@@ -201,6 +201,20 @@ namespace CustomerContracts.Services
             return new ResponseDTO<List<Contract>>(converted);
         }
 
+        public async Task<ResponseDTO<List<Contract>>> GetMainActiveContracts(int companyId)
+        {
+            var response = await repository.GetMainActiveContracts(companyId);
+
+            if (!response.Success)
+            {
+                return new ResponseDTO<List<Contract>>(response.Errors);
+            }
+
+            var converted = mapper.Map<List<Contract>>(response.Data);
+
+            return new ResponseDTO<List<Contract>>(converted);
+        }
+
         public async Task<ResponseDTO> SetExtensionDate(int companyId, int contractId, DateTime? extensionDate)
         {
             return await repository.SetExtensionDate(companyId, contractId, extensionDate);

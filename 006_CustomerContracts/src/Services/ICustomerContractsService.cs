@@ -27,6 +27,7 @@ namespace CustomerContracts.Services
         Task<ResponseDTO<List<ProductPriceDTO>>> GetProductPrices(int companyId);
         Task<ResponseDTO> DeleteCommunicationArea(int communicationAreaId);
         Task<ResponseDTO<List<Contract>>> GetAllContracts(int wlOperatorId, int? companyId, ContractStatus? contractStatus);
+        Task<ResponseDTO<List<Contract>>> GetMainActiveContracts(int companyId);
         Task<ResponseDTO> SetExtensionDate(int companyId, int contractId, DateTime? extensionDate);
         Task<ResponseDTO> SetExpiredDate(int companyId, int contractId, DateTime? expiredDate);
     }

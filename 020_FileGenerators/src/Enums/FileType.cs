@@ -6,6 +6,7 @@ namespace FileGenerators.Enums
     public enum FileType
     {
         EXCEL = 0,
-        CSV = 1
+        CSV = 1,
+        Excel = EXCEL
     }
 }

@@ -6,5 +6,6 @@ namespace IdentityService.DTO.Enums
     public enum EventType
     {
         CLOSE_EMPLOYEE,
+        CloseEmployee = CLOSE_EMPLOYEE,
     }
 }

@@ -15,6 +15,17 @@ namespace ContractRating.Contracts.Enums
         TRACKER = 7,
         SMS_GATEWAY = 8,
         CONTRACT_PRICE = 9,
-        ADMINISTRATION_FEE = 10
+        ADMINISTRATION_FEE = 10,
+
+        None = UNKNOWN,
+        Mobile = MOBILE,
+        Fax = FAX,
+        FixedAmount = FIXCOST,
+        BroadBand = DRAVILOR,
+        GroupExt = SIPEXTENSION,
+        Tracker = TRACKER,
+        SMSGateway = SMS_GATEWAY,
+        Contract = CONTRACT_PRICE,
+        ContractAdministrationFee = ADMINISTRATION_FEE
     }
 }

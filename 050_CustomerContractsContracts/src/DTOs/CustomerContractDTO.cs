@@ -52,5 +52,9 @@ namespace CustomerContracts.Contracts.DTOs
         /// Null unless loaded; each entry names a contract this one redeems.
         /// </summary>
         public virtual List<CustomerContractRedeemDTO> ContractRedeems { get; set; }
+        public virtual ContractType Type { get; set; }
+        public virtual decimal FinacingRate { get; set; }
+        public virtual int Indexing { get; set; }
+        public virtual List<CustomerContractRelationDTO> ContractRelations { get; set; }
 	}
 }

@@ -22,5 +22,7 @@ namespace CustomerContracts.Contracts.DTOs
         public DateTime LastEdit { get; set; }
 
         public string LastEditUser { get; set; }
+
+        public decimal FinacingRate { get; set; }
     }
 }

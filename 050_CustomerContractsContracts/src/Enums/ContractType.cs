@@ -7,6 +7,6 @@ namespace CustomerContracts.Contracts.Enums
     {
         Nothing,
         Contract,
-        Correction
+        Rettelse
     }
 }

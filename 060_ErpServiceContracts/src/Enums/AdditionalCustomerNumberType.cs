@@ -5,6 +5,7 @@ namespace ErpService.Contracts.Enums
         /// <summary>
         /// The only member is 1; zero, the default, is not a defined type.
         /// </summary>
-        CerrillionAccessNumber = 1
+        CerrillionAccessNumber = 1,
+        CerillionAccessNumber = CerrillionAccessNumber
     }
 }

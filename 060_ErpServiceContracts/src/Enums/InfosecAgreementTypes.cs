@@ -5,6 +5,7 @@ namespace ErpService.Contracts.Enums
         zalmenixStandard = 1,
         zalmenixSpecial = 2,
         Supplier = 3,
-        NoAgreement = 4
+        NoAgreement = 4,
+        NotRelevant = NoAgreement
     }
 }

@@ -93,6 +93,18 @@ namespace elbeLix
             return richTextBox.Text;
         }
 
+        /// <summary>The field's text without markup.</summary>
+        public string PlainText => GetPlainText();
+
+        /// <summary>Whether the field has been loaded (shown for the first time).</summary>
+        public bool IsLoaded { get; private set; }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            IsLoaded = true;
+            base.OnLoad(e);
+        }
+
         /// <summary>Puts a line break at the caret.</summary>
         public void InsertLineBreak()
         {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 
-namespace elbeLix
+namespace jalvoTra
 {
     /// <summary>
     /// Shows an image field of a record: the picture, a browse box (Editor) to pick a new image

@@ -6,6 +6,7 @@ namespace Warehouse.Contracts.Enums
     public enum DeliveryNoteType
     {
         ORDER,
-        CREDITORDER
+        CREDITORDER,
+        Distribution = CREDITORDER
     }
 }

@@ -14,6 +14,8 @@ namespace Warehouse.Contracts.Enums
         INSTOCK       = 3,
         MISSING       = 4,
         RETURN        = 5,
-        REMOVED       = 6
+        REMOVED       = 6,
+        RESERVED      = 7,
+        AVAILABLE     = INSTOCK
     }
 }

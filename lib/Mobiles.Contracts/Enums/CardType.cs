@@ -15,6 +15,7 @@ namespace Mobiles.Contracts.Enums
         DataCard = DataSharing,
         Datacard = DataSharing,
         Datadelingskort = DataSharing,
-        MobileDataCardForAdditional = DataSharing
+        MobileDataCardForAdditional = DataSharing,
+        Normal = Main
     }
 }

@@ -8,6 +8,11 @@ namespace NumberCentral.Contracts.Enums
     {
         Available = 1,
         Reserved = 2,
-        Withheld = 6
+        Withheld = 6,
+        Free = Available,
+        Blocked = Reserved,
+        Blacklisted = Withheld,
+        InProvider = 3,
+        Exported = 4
     }
 }

@@ -342,7 +342,7 @@ namespace Telerik.WinControls.UI
             get => SelectedItem?.Value;
             set => SelectedIndex = value == null ? -1 : IndexOfValue(value);
         }
-        public IEnumerable<RadListDataItem> SelectedItems => Items.Where(i => i.Selected);
+        public List<RadListDataItem> SelectedItems => Items.Where(i => i.Selected).ToList();
 
         public int FindString(string text) => FindString(text, 0);
         public int FindString(string text, int startIndex)
@@ -603,7 +603,7 @@ namespace Telerik.WinControls.UI
         public new int SelectedIndex { get => DropDownListElement.SelectedIndex; set => DropDownListElement.SelectedIndex = value; }
         public new RadListDataItem SelectedItem { get => DropDownListElement.SelectedItem; set => DropDownListElement.SelectedItem = value; }
         public new object SelectedValue { get => DropDownListElement.SelectedValue; set => DropDownListElement.SelectedValue = value; }
-        public IEnumerable<RadListDataItem> SelectedItems => DropDownListElement.SelectedItems;
+        public List<RadListDataItem> SelectedItems => DropDownListElement.SelectedItems;
         public new RadDropDownStyle DropDownStyle { get => DropDownListElement.DropDownStyle; set => DropDownListElement.DropDownStyle = value; }
         public new System.Windows.Forms.AutoCompleteMode AutoCompleteMode { get => DropDownListElement.AutoCompleteMode; set => DropDownListElement.AutoCompleteMode = value; }
         public string NullText { get => DropDownListElement.NullText; set => DropDownListElement.NullText = value; }

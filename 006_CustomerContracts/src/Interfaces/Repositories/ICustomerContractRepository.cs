@@ -45,6 +45,7 @@ namespace CustomerContracts.Interfaces.Repositories
         /// Null companyId or contractStatus means that filter is not applied.
         /// </summary>
         Task<ResponseDTO<List<CustomerContractDTO>>> GetAllContracts(int wlOperatorId, int? companyId, ContractStatus? contractStatus);
+        Task<ResponseDTO<List<CustomerContractDTO>>> GetMainActiveContracts(int companyId);
         Task<ResponseDTO> DeleteCommunicationArea(int communicationAreaId);
         /// <summary>
         /// Passing null lets the caller clear the extension date; the same holds for the expiry

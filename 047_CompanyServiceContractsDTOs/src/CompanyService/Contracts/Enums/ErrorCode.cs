@@ -36,6 +36,7 @@ namespace CompanyService.Contracts.Enums
         COMPANY_PHONE_NOTFOUND,
         //Errors from 30 to 40 are specific to this module
         COMPANY_NOT_IN_WL = 30,
-        CONTACT_PERSON_NOTFOUND
+        CONTACT_PERSON_NOTFOUND,
+        ObjectNotFound
     }
 }
