@@ -323,11 +323,23 @@ namespace OrderService
         public byte[] GetDataset3Zipped(WCFServiceClasses.EnumSelectDB db, string[] tablenames, string[] sqls, params object[] parameters) => CompressLibZip(GetDataset2(tablenames, sqls, db, parameters));
         public byte[] GetDataset4Zipped(string database, string[] tablenames, string[] sqls, params object[] parameters) => CompressLibZip(GetDataset2(tablenames, sqls, WCFServiceClasses.EnumSelectDB.None, parameters));
 
-        /// <summary>The named tables (comma-separated) as saved.</summary>
+        /// <summary>
+        /// The tables the query names as the program writes it, "Table,filter|Table2,filter": each
+        /// table's saved rows that the filter (its WHERE conditions) keeps.
+        /// </summary>
         public DataSet GetDataset(int jalvoTra, string tables, params object[] parameters)
         {
             Check();
-            return Store.Snapshot((tables ?? string.Empty).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()));
+            var ds = new DataSet("Data");
+            foreach (var entry in (tables ?? string.Empty).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int comma = entry.IndexOf(',');
+                string table = (comma < 0 ? entry : entry.Substring(0, comma)).Trim();
+                string filter = comma < 0 ? null : entry.Substring(comma + 1).Trim();
+                string sql = "SELECT * FROM " + table + (string.IsNullOrEmpty(filter) ? "" : " WHERE " + filter);
+                ds.Tables.Add(Store.Query(sql, parameters, table));
+            }
+            return ds;
         }
 
         public byte[] GetDatasetZipped(int jalvoTra, string tables, params object[] parameters) => CompressLibZip(GetDataset(jalvoTra, tables, parameters));
