@@ -38,7 +38,18 @@ namespace Enterprise.Tests.JalvoTra
             });
             StandIn.Seed("/identity/api/Auth/Users",
                 new { userName = "anna", password = "secret", employeeId = 3 });
+            // A form made on a test's thread would leave WinForms' synchronization context there,
+            // which runs no continuation without a message loop: later async tests would wait forever.
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
             jalvoTra.Program.Start(StandIn.Configuration, null, null, null, null);
+        }
+
+        /// <summary>The main window (made once; the user signs in when it is made), on the caller's synchronization context.</summary>
+        public RadMain MainWindow()
+        {
+            var context = System.Threading.SynchronizationContext.Current;
+            try { return IOC.diContainer.Resolve<RadMain>(); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
         }
 
         public void Dispose()
@@ -88,7 +99,7 @@ namespace Enterprise.Tests.JalvoTra
             Helper.Username = "anna";
             Helper.Password = "secret";
 
-            var main = IOC.diContainer.Resolve<RadMain>();
+            var main = shell.MainWindow();
 
             Assert.False(main.CancelAtLogin);
             Assert.Equal("anna", Helper.loginResult.UserLogin.Login);

@@ -32,7 +32,7 @@ namespace Enterprise.Tests.Jalvano
                 // The user signs in when the main window is made, as in the program.
                 Helper.Username = "anna";
                 Helper.Password = "secret";
-                IOC.diContainer.Resolve<RadMain>();
+                shell.MainWindow();
             }
         }
 
