@@ -139,7 +139,7 @@ namespace jalvano
             row["Location"] = (object)location ?? DBNull.Value;
             row["Description"] = (object)text ?? DBNull.Value;
             row["Company"] = companyId;
-            row["OrderId"] = order;
+            row["OrderId"] = order > 0 ? (object)order : DBNull.Value;
             appointments.Rows.Add(row);
             var saved = MDIMain.SaveDataTable(appointments);
 
