@@ -292,8 +292,11 @@ namespace jalvoTra
 
             this.rBtnPhone.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
             this.rBtnShowCompany.Text = "Show company";
+            this.rBtnShowCompany.Tag = "Show company";
             this.rBtnCreateTask.Text = "Create task";
+            this.rBtnCreateTask.Tag = "Create task";
             this.rBtnAddToCompany.Text = "Add to company";
+            this.rBtnAddToCompany.Tag = "Add to company";
             this.rBtnAddToCompany.Click += new System.EventHandler(this.RBtnAddToCompany_Click);
             this.radCallDetailsBarGroup.Text = "Call";
             this.radCallDetailsBarGroup.Items.AddRange(new Telerik.WinControls.RadItem[] { this.rBtnPhone, this.rBtnShowCompany, this.rBtnCreateTask, this.rBtnAddToCompany });

@@ -77,11 +77,17 @@ namespace TranslationsWinForm
             TranslateItems(tabs);
         }
 
+        /// <summary>
+        /// Translates the tool windows that exist; the shell passes those it hasn't made yet as null.
+        /// </summary>
         public static void TranslateDockWindows(params ToolWindow[] windows)
         {
             foreach (ToolWindow window in windows)
             {
-                TranslateForm(window);
+                if (window != null)
+                {
+                    TranslateForm(window);
+                }
             }
         }
 

@@ -108,16 +108,21 @@ namespace OrderService
         private byte[] LoginZipped(string user, string token, string wloperatorid)
         {
             var wl = ToInt(wloperatorid);
+            // The user's row in Logins (company, access level, …) where there is one.
+            var login = Rows<MyLogin>("Logins").FirstOrDefault(l => string.Equals(l.Login, user, StringComparison.OrdinalIgnoreCase))
+                ?? new MyLogin { Login = user, Name = user, AccessLevelID = 1 };
+            login.AccessLevelID = token == null ? -1 : login.AccessLevelID;
+            login.IsActive = token != null;
             var result = new MyLoginResult
             {
                 AccessLevel = token == null ? -1 : 1,
                 Token = token,
-                UserLogin = new MyLogin { Login = user, Name = user, AccessLevelID = token == null ? -1 : 1, IsActive = token != null },
+                UserLogin = login,
                 Companies = Companies(wl),
                 Translations = new MyTranslations[0],
                 jalvoTras = Rows<MyjalvoTraSystem>("jalvoTra"),
                 jalvoTraMenuList = Rows<MyjalvoTraMenus>("jalvoTraMenus"),
-                jalvoTraRibbons = new MyjalvoTraRibbon[0],
+                jalvoTraRibbons = Rows<MyjalvoTraRibbon>("jalvoTraRibbons"),
                 Languages = new MyLanguage[0],
                 ColumnFormattings = new MyjalvoTraColumnFormatting[0],
                 DatePeriods = new MyjalvoTraDatePeriods[0],

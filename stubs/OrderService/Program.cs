@@ -1,5 +1,7 @@
 // Stand-in for the company's WCF order/data service: `mono OrderService.exe --port 5081`.
 using System;
+using System.Data;
+using System.IO;
 using System.Threading;
 
 namespace OrderService
@@ -15,6 +17,14 @@ namespace OrderService
             }
             var host = new OrderServiceHost();
             host.Start(port);
+            // The tables it starts with (the programs and menus a user is given): each data/*.xml beside it.
+            var data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+            foreach (var file in Directory.Exists(data) ? Directory.GetFiles(data, "*.xml") : new string[0])
+            {
+                var tables = new DataSet();
+                tables.ReadXml(file);
+                foreach (DataTable table in tables.Tables) host.OrderService.Store.Save(table);
+            }
             Console.WriteLine("Order service stand-in at " + host.Address + ", data service at " + host.DataServiceAddress);
             using (var stop = new ManualResetEvent(false))
             {

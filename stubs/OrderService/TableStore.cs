@@ -77,7 +77,7 @@ namespace OrderService
                 var filters = Conditions(where, values);
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
 
-                var columns = SelectedColumns(sql ?? string.Empty);
+                var columns = SelectedColumns(sql ?? string.Empty, source);
                 DataTable result;
                 if (columns == null)
                 {
@@ -381,19 +381,25 @@ namespace OrderService
         }
 
         /// <summary>
-        /// The select list as (source column, result name); null for "*" or a list this reading
-        /// cannot follow (then all columns are given).
+        /// The select list as (source column, result name), "*" standing for every column of the
+        /// source; null for "*" alone or a list this reading cannot follow (then all columns are given).
         /// </summary>
-        private static List<(string, string)> SelectedColumns(string sql)
+        private static List<(string, string)> SelectedColumns(string sql, DataTable table)
         {
             var m = SelectList.Match(sql);
             if (!m.Success) return null;
             var list = new List<(string, string)>();
-            foreach (var part in SplitValues(m.Groups["cols"].Value))
+            var parts = SplitValues(m.Groups["cols"].Value);
+            foreach (var part in parts)
             {
                 var p = part.Trim();
-                if (p == "*" || p.EndsWith(".*")) return null;
-                var alias = Regex.Match(p, @"^(?<e>.+?)\s+(?:AS\s+)?\[?(?<a>\w+)\]?$", RegexOptions.IgnoreCase);
+                if (p == "*" || p.EndsWith(".*"))
+                {
+                    if (parts.Count == 1) return null;
+                    foreach (DataColumn c in table.Columns) list.Add((c.ColumnName, c.ColumnName));
+                    continue;
+                }
+                var alias = Regex.Match(p, @"^(?<e>.+?)\s+(?:AS\s+)?(?:\[(?<a>[^\]]+)\]|(?<a>\w+))$", RegexOptions.IgnoreCase);
                 var expression = alias.Success ? alias.Groups["e"].Value : p;
                 var column = Regex.Match(expression, @"^(?:\w+\.)?\[?(?<c>\w+)\]?$");
                 var func = Regex.Match(expression, @"^\w+\s*\(\s*(?:\w+\.)?\[?(?<c>\w+)\]?\s*[,)]");

@@ -174,8 +174,11 @@ namespace Services
         /// </summary>
         public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/" };
 
-        /// <summary>The identity service's tokens and events answer in their response shape after all.</summary>
-        public List<string> WrappedPaths { get; } = new List<string> { "/identity/api/pat/", "/identity/api/events/" };
+        /// <summary>
+        /// The identity service's tokens and events, and the ERP service's column formattings, answer
+        /// in their response shape after all.
+        /// </summary>
+        public List<string> WrappedPaths { get; } = new List<string> { "/identity/api/pat/", "/identity/api/events/", "/erp/api/columnformatting" };
 
         private static bool At(string path, string route, out string prefix)
         {

@@ -503,9 +503,9 @@ namespace Telerik.WinControls.UI
         public event StateChangedEventHandler ToggleStateChanged;
         public event StateChangingEventHandler ToggleStateChanging;
         private ToggleState toggleState;
-        public RadMenuItem() { }
-        public RadMenuItem(string text) { Text = text; }
-        public RadMenuItem(string text, object tag) { Text = text; Tag = tag; }
+        public RadMenuItem() { Items.Changed = (i, op) => FillDropDown(); }
+        public RadMenuItem(string text) : this() { Text = text; }
+        public RadMenuItem(string text, object tag) : this() { Text = text; Tag = tag; }
         public bool CheckOnClick { get; set; }
         public string HintText { get; set; }
         public string DescriptionText { get; set; }
@@ -532,14 +532,18 @@ namespace Telerik.WinControls.UI
             var t = new ToolStripMenuItem(Text, Image) { ToolTipText = ToolTipText, Enabled = Enabled, Visible = Visibility == ElementVisibility.Visible, CheckState = CheckState, Tag = this, ShortcutKeys = IsValidShortcut(ShortcutKeys) ? ShortcutKeys : Keys.None };
             menuView = t;
             t.Click += (s, e) => { if (CheckOnClick) IsChecked = !IsChecked; OnClick(e); };
-            if (Items.Count > 0)
-            {
-                foreach (var i in Items) t.DropDownItems.Add(i.CreateToolStripItem());
-                t.DropDownOpening += (s, e) => RaiseDropDownOpening();
-                t.DropDownOpened += (s, e) => RaiseDropDownOpened();
-                t.DropDownClosed += (s, e) => RaiseDropDownClosed();
-            }
+            t.DropDownOpening += (s, e) => RaiseDropDownOpening();
+            t.DropDownOpened += (s, e) => RaiseDropDownOpened();
+            t.DropDownClosed += (s, e) => RaiseDropDownClosed();
+            FillDropDown();
             return t;
+        }
+        /// <summary>The shown menu's entries follow the items, also those added after it is shown.</summary>
+        private void FillDropDown()
+        {
+            if (menuView == null) return;
+            menuView.DropDownItems.Clear();
+            foreach (var i in Items) menuView.DropDownItems.Add(i.CreateToolStripItem());
         }
         private static bool IsValidShortcut(Keys k) => k != Keys.None && (k & Keys.Modifiers) != 0;
         protected internal override Control CreateView()
