@@ -116,7 +116,9 @@ namespace OrderService
             {
                 return dt.Rows.Count;
             }
-            return dt.Rows.Count > 0 && dt.Columns.Count > 0 ? dt.Rows[0][0] : null;
+            // A NULL value comes back as null: the service's reply can't carry DBNull.
+            var value = dt.Rows.Count > 0 && dt.Columns.Count > 0 ? dt.Rows[0][0] : null;
+            return value is DBNull ? null : value;
         }
 
         /// <summary>Runs INSERT, UPDATE or DELETE; returns the rows affected.</summary>

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Tests.Jalvano
+{
+    /// <summary>
+    /// The program as the README's start command starts it: the two service stand-ins and the
+    /// launcher, each its own Mono process from its build folder, on the tests' display. The test is
+    /// the user: it types the sign-in into the login form and picks each program from the menus with
+    /// xdotool. What the program did is read back from the log events it sends to the REST stand-in's
+    /// log service.
+    /// </summary>
+    public sealed class StartCommandTests : IDisposable
+    {
+        private const string Rest = "http://127.0.0.1:5080";
+        private readonly List<Process> processes = new List<Process>();
+        private readonly string root;
+
+        public StartCommandTests()
+        {
+            root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Enterprise.sln")))
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+        }
+
+        private void Start(string folder, string arguments)
+        {
+            var info = new ProcessStartInfo("mono", arguments)
+            {
+                WorkingDirectory = Path.Combine(root, folder, "bin", "Debug", "net48"),
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            var process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => { };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            processes.Add(process);
+        }
+
+        private static string Xdotool(string arguments)
+        {
+            // At most two minutes: a window that never comes fails the test instead of stopping it.
+            var process = Process.Start(new ProcessStartInfo("timeout", "120 xdotool " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            var output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output.Trim();
+        }
+
+        private static JsonArray LogEvents()
+        {
+            using (var client = new HttpClient())
+            {
+                try { return (JsonArray)JsonNode.Parse(client.GetStringAsync(Rest + "/log/api/log").Result)["data"]; }
+                catch (AggregateException) { return new JsonArray(); }
+            }
+        }
+
+        /// <summary>Waits for the program to log an event that the condition accepts.</summary>
+        private static JsonNode WaitForLog(Func<JsonNode, bool> condition, int seconds = 90)
+        {
+            for (var waited = 0; waited < seconds * 2; waited++)
+            {
+                var found = LogEvents().FirstOrDefault(condition);
+                if (found != null) return found;
+                Thread.Sleep(500);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void The_program_signs_in_shows_the_menus_of_the_stand_in_and_opens_each_of_their_programs()
+        {
+            Start("stubs/Services", "Services.exe --port 5080");
+            Start("stubs/OrderService", "OrderService.exe --port 5081");
+            Thread.Sleep(3000);
+            Start("068_jalvano", "jalvano.exe 1 " + Rest + "/identity " + Rest + "/update");
+
+            var login = Xdotool("search --sync --name ^Login$").Split('\n').First();
+            Thread.Sleep(2000);
+            Xdotool("windowfocus --sync " + login);
+            Xdotool("type anna");
+            Xdotool("key Tab");
+            Xdotool("type secret");
+            Xdotool("key Return");
+            Assert.NotNull(WaitForLog(e => ((string)e["MessageTemplate"]).Contains("RadMain_Load done")));
+
+            // The menus and their programs as the stand-in lists them (in the order the window adds them).
+            var data = new DataSet();
+            data.ReadXml(Path.Combine(root, "stubs/OrderService/data/StartData.xml"));
+            var menus = data.Tables["jalvoTraMenus"].Rows.Cast<DataRow>().Select(m => (int)m["ID"]).ToList();
+            var programs = data.Tables["jalvoTra"].Rows.Cast<DataRow>().Where(p => !p.IsNull("MenuPosition")).ToList();
+
+            // The menu bar lies under the ribbon: its first menu is opened with the mouse, the others
+            // are reached with the arrow keys, as a user may.
+            var ribbon = Xdotool("search --name ^jalvoTra$").Split('\n').First();
+            var geometry = Xdotool("getwindowgeometry --shell " + ribbon).Split('\n')
+                .Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+            foreach (var program in programs)
+            {
+                var menu = menus.IndexOf((int)program["MenuID"]);
+                var position = programs.Where(p => (int)p["MenuID"] == (int)program["MenuID"]).ToList().IndexOf(program);
+                Xdotool($"mousemove {geometry["X"] + 20} {geometry["Y"] + geometry["HEIGHT"] + 12} click 1");
+                var keys = Enumerable.Repeat("Right", menu).Concat(Enumerable.Repeat("Down", position + 1)).Concat(new[] { "Return" });
+                foreach (var key in keys)
+                {
+                    Thread.Sleep(500);
+                    Xdotool("key " + key);
+                }
+
+                var opened = WaitForLog(e => (string)e["MessageTemplate"] == "Opening {programName} with programId {programId} with {methodName} took {differenceMS} ms."
+                                             && (int)e["Properties"]["programId"] == (int)program["ID"], 60);
+                Assert.True(opened != null, program["MenuName"] + " did not open");
+                // Its tab shows, and no error window does.
+                Assert.NotEmpty(Xdotool($"search --onlyvisible --name \"^{program["MenuName"]}$\""));
+                Assert.Empty(Xdotool("search --onlyvisible --name ^Error$"));
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var process in processes)
+            {
+                try { process.Kill(); } catch (InvalidOperationException) { }
+                process.Dispose();
+            }
+        }
+    }
+}
