@@ -36,7 +36,8 @@ namespace VirtualPBXNew
 
             if (IsCompanyChange && jalvoTra.Helper.company.Id != null && ActiveCompany != jalvoTra.Helper.company.Id)
             {
-                global::VirtualPBXNew.My.Settings.Default.ActiveCompany = Conversions.ToInteger(ActiveCompany == jalvoTra.Helper.company.Id);
+                // The board opens on the company chosen in the shell, kept as the active company.
+                global::VirtualPBXNew.My.Settings.Default.ActiveCompany = ActiveCompany = jalvoTra.Helper.company.Id;
             }
             else
             {

@@ -41,6 +41,11 @@ namespace VirtualPBXNew
 
         private void VpbxStart_Load(object sender, EventArgs e)
         {
+            // The designer part does not place the board: it fills the form and is the active
+            // panel, on which the blocks are placed and their links drawn.
+            PanelRad.Dock = DockStyle.Fill;
+            Controls.Add(PanelRad);
+            activePanel = PanelRad;
             CreateLightComunicatorRestClients();
         }
 

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DLLUctlNew;
+using Enterprise.Tests.JalvoTra;
+using jalvoTra;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
+using VirtualPBXNew;
+using WebOrderModel;
+using Xunit;
+
+namespace Enterprise.Tests.VirtualPBXNew
+{
+    /// <summary>
+    /// The PBX designer (frmIncoming, a VpbxStart) opened as the shell opens a program's form:
+    /// made by FormLoader from the program's assembly, given a Rad3Program whose ribbon is built
+    /// from the program's ribbons, and shown (RadMain.OpenProgram itself stops under the test host:
+    /// its load needs the entry assembly). Its data comes from the order service stand-in.
+    /// </summary>
+    [Collection("Shell")]
+    public class PbxDesignerScreenTests
+    {
+        private const int ProgramId = 7105;
+        private static bool reservedSeeded;
+        private readonly OrderService.TableStore store;
+        private readonly List<string> messages = new List<string>();
+
+        public PbxDesignerScreenTests(ShellFixture shell)
+        {
+            store = shell.OrderService.OrderService.Store;
+            if (Helper.loginResult?.UserLogin == null)
+            {
+                Helper.Username = "anna";
+                Helper.Password = "secret";
+                shell.MainWindow();
+            }
+            if (!reservedSeeded)
+            {
+                // Read by the designer once a process, on the first added extension.
+                reservedSeeded = true;
+                Add("ReservedExtensions", new { ID = 0, Extension = 112 });
+                SeedPbxTables();
+            }
+        }
+
+        private void Add(string table, object values) =>
+            store.AddRow(table, values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values)));
+
+        /// <summary>The PBX tables the designer draws from (the stand-in answers only the tables it holds).</summary>
+        private void SeedPbxTables()
+        {
+            foreach (var name in new[] { "Decisions", "SetVariables", "IVR", "Queues", "Dates", "OpeningHours", "Faxes", "GetPhone", "QueueCallBack", "MeetMe",
+                "CallBack", "DISA", "PageGroups", "ReadNumbers", "SayNumbers", "Announcements", "URLcalls", "Voicemails", "Switches", "SwitchBox", "Calendars",
+                "Moh", "Ringtones", "SpeedDials", "ICR", "MobileNumbers", "LCR", "Soundfiles" })
+                Table(name, "ID", "Company", "Extension");
+            Table("DDI", "ID", "Company", "DDI", "Extension", "UnavailExtension", "LocationID");
+            Table("CompanyLocations", "ID", "Company", "Location");
+            Table("PageGroupMembers", "ID", "Company", "PageGroupID", "Extension");
+        }
+
+        private void Table(string name, params string[] columns)
+        {
+            var table = new DataTable(name);
+            foreach (var c in columns)
+                table.Columns.Add(c, c == "DDI" || c == "Location" ? typeof(string) : typeof(int));
+            store.Save(table);
+        }
+
+        /// <summary>An extension with every column the designer's extension block reads.</summary>
+        private void Extension(int company, int extension, string name) =>
+            Add("SIPExtensions", new { ID = 0, Company = company, Extension = extension, Name = name, Password = "pw", EmailAddress = (string)null, PhoneType = (string)null,
+                IPNumber = (string)null, Line = (string)null, BusyExtension = (string)null, UnavailExtension = (string)null, DNDExtension = (string)null });
+
+        private static MyjalvoTraRibbon Ribbon(string name, EnumRibonTypes type) =>
+            new MyjalvoTraRibbon { ERPID = ProgramId, Name = name, Command = name, GroupName = "PBX", RibbonTab = "Home", ERPColumnType = (int)EnumColumntypes.Command, RibbonType = type, NeverDisabled = true };
+
+        /// <summary>
+        /// Opens the designer with the company chosen in the shell; answer handles each modal
+        /// window it opens (true when it closed it).
+        /// </summary>
+        private frmIncoming Open(int company, Func<Form, bool> answer)
+        {
+            Helper.company = new elbeLix.Company(company, "Pbx Test");
+            // The field rules the block editor checks; nothing in the shell loads them yet (no rules here).
+            Helper.JScript = Helper.JScript ?? new JavaScriptValidation.JScript(null, null, false);
+            var program = new MyjalvoTraSystem { ID = ProgramId, MenuName = "Incoming Calls", FormName = "VirtualPBXNew.frmIncoming", CommandType = (int)EnumCommandTypeId.WindowsForm };
+            Helper.loginResult.jalvoTraRibbons = new[]
+            {
+                Ribbon("Connect", EnumRibonTypes.ToggleButton), Ribbon("Disconnect", EnumRibonTypes.ToggleButton),
+                Ribbon("Show All DDI", EnumRibonTypes.Button), Ribbon("Extension", EnumRibonTypes.Button),
+            };
+            var form = (frmIncoming)FormLoader.CreateObject(typeof(frmIncoming).Assembly, "frmIncoming");
+            form.Program = program;
+            form.RadProgram = new Rad3Program { program = program, MainProgram = true, MdiChild = form };
+            form.RadProgram.LoadRibbonTabs().GetAwaiter().GetResult();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (dialog is RadMessageBoxForm box) messages.Add(box.MessageText);
+                    if (!answer(dialog)) dialog.Close();
+                }
+            };
+            timer.Start();
+            form.Disposed += (s, e) => timer.Dispose();
+            form.Show();
+            Pump();
+            return form;
+        }
+
+        private static void Pump()
+        {
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(25); }
+        }
+
+        /// <summary>The designer's blocks: those on the board and the unused ones (linked from no DDI) beside it.</summary>
+        private static List<PBXComponentNAS> Blocks(frmIncoming form, string type) =>
+            new[] { "CreatedPbxControls", "CreatedUnusedPbxControls" }
+                .SelectMany(name => (IEnumerable<PBXComponentNAS>)typeof(VpbxStart).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form))
+                .Where(b => b.Type == type).ToList();
+
+        private static void AddExtensionFromRibbon(frmIncoming form)
+        {
+            ((RadButtonElement)form.RadProgram.GetRadItem("Extension")).PerformClick();
+            Pump();
+        }
+
+        [Fact]
+        public void The_designer_shows_the_chosen_companys_extensions_and_an_extension_added_from_the_ribbon_is_saved_and_reads_back()
+        {
+            const int company = 7115;
+            Extension(company, 201, "Reception");
+            Extension(company, 202, "Sales");
+            Extension(company + 2, 205, "Other company");
+            using (var form = Open(company, dialog =>
+            {
+                if (!(dialog is frmParams editor)) return false;
+                editor.Controls.Find("Name", true).Single().Text = "Kitchen";
+                ((RadButton)editor.Controls.Find("btnOK", true).Single()).PerformClick();
+                return true;
+            }))
+            {
+                Assert.Equal(new[] { "201", "202" }, Blocks(form, "SIPExtensions").Select(b => b.Extension).OrderBy(x => x));
+
+                AddExtensionFromRibbon(form);
+
+                var added = Assert.Single(Blocks(form, "SIPExtensions"), b => b.Extension == "203");
+                Assert.True(added.HasChanges);
+                Assert.Equal("Kitchen", added.PropertyDataset.Tables["Parameters"].Select("Name = 'Name'").Single()["Value"]);
+
+                // The shell's Save (RadMain: Currentprogram.MdiChild.OnSave()); the board reloads.
+                form.OnSave();
+                Pump();
+
+                var saved = store.Query("SELECT * FROM SIPExtensions WHERE Company = @Company", new object[] { "@Company", company }).Rows.Cast<DataRow>();
+                Assert.Equal(new[] { 201, 202, 203 }, saved.Select(r => Convert.ToInt32(r["Extension"])).OrderBy(e => e));
+                Assert.Equal("Kitchen", saved.Single(r => Convert.ToInt32(r["Extension"]) == 203)["Name"]);
+                Assert.Equal(new[] { "201", "202", "203" }, Blocks(form, "SIPExtensions").Select(b => b.Extension).OrderBy(x => x));
+                Assert.Empty(messages);
+            }
+        }
+
+        /// <summary>
+        /// An added extension whose number is an emergency number asks first; No leaves nothing
+        /// behind (frmIncoming.rmiExtension_Click).
+        /// </summary>
+        [Fact]
+        public void An_extension_on_an_emergency_number_is_questioned_and_No_adds_nothing()
+        {
+            const int company = 7116;
+            Extension(company, 111, "Reception");
+            using (var form = Open(company, dialog =>
+            {
+                if (!(dialog is RadMessageBoxForm box)) return false;
+                box.DialogResult = DialogResult.No;
+                return true;
+            }))
+            {
+                AddExtensionFromRibbon(form);
+
+                Assert.StartsWith("Extension : 112", Assert.Single(messages));
+                Assert.Equal(new[] { "111" }, Blocks(form, "SIPExtensions").Select(b => b.Extension));
+            }
+        }
+    }
+}
