@@ -371,15 +371,31 @@ namespace OrderService
             return new jalvoTraSetup();
         }
 
-        /// <summary>The saved tables, limited to the company where a table has a Company column.</summary>
+        /// <summary>
+        /// The tables of a company's virtual PBX, as the PBX designer (105's VpbxStart) reads and
+        /// saves them (dsIPManager), with the company's own row of Companies.
+        /// </summary>
+        private static readonly string[] PbxTables =
+        {
+            "SIPExtensions", "DDI", "MobileNumbers", "Queues", "IVR", "Dates", "OpeningHours", "Decisions", "ICR", "Faxes", "GetPhone",
+            "QueueCallBack", "MeetMe", "CallBack", "DISA", "PageGroups", "PageGroupMembers", "ReadNumbers", "SayNumbers", "Announcements",
+            "URLcalls", "SetVariables", "Voicemails", "Switches", "SwitchBox", "Calendars", "Moh", "Ringtones", "SpeedDials", "LCR",
+            "Soundfiles", "CompanyLocations", "Companies",
+        };
+
+        /// <summary>
+        /// The company's PBX tables (those saved so far), limited to the company where a table has
+        /// a Company column; Companies gives the company's own row.
+        /// </summary>
         public DataSet GetData2(int Company, string role, string Username)
         {
             Check();
-            var ds = Store.Snapshot();
+            var ds = Store.Snapshot(PbxTables);
             foreach (DataTable t in ds.Tables)
             {
-                if (!t.Columns.Contains("Company")) continue;
-                foreach (var r in t.Rows.Cast<DataRow>().Where(r => !Equals(r["Company"], Company) && r["Company"].ToString() != Company.ToString()).ToList()) t.Rows.Remove(r);
+                var column = t.TableName.Equals("Companies", StringComparison.OrdinalIgnoreCase) ? "ID" : "Company";
+                if (!t.Columns.Contains(column)) continue;
+                foreach (var r in t.Rows.Cast<DataRow>().Where(r => !Equals(r[column], Company) && r[column].ToString() != Company.ToString()).ToList()) t.Rows.Remove(r);
                 t.AcceptChanges();
             }
             return ds;
