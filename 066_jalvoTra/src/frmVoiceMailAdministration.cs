@@ -51,7 +51,7 @@ namespace jalvoTra
             InitializeComponent();
 
             var httpClient = IOC.diContainer.Resolve<HttpClient>();
-            voicemailService = new VoicemailServiceClient(httpClient);
+            voicemailService = new VoicemailServiceClient(httpClient, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>()["VoicemailUrl"]);
         }
 
         /// <summary>
@@ -139,8 +139,9 @@ namespace jalvoTra
                 return null;
             }
 
-            // Lazy projection; it is materialised only when bound.
-            return callResult.Result.Select(x => new MailboxPresenter(x));
+            // Made into a list here: Mono's BindingSource refuses a lazy enumerable as its data
+            // source (.NET's copies it into a list when bound, the same presenters either way).
+            return callResult.Result.Select(x => new MailboxPresenter(x)).ToList();
         }
 
         private void ShowFriendlyResultMessage(OperationResult result)

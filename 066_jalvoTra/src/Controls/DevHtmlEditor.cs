@@ -11,7 +11,7 @@ namespace elbeLix
     /// not edited; after an edit, the typed text as HTML paragraphs. The text shown is the HTML's
     /// text without its markup.
     /// </summary>
-    public class DevHtmlEditor : UserControl
+    public class DevHtmlEditor : UserControl, System.ComponentModel.ISupportInitialize
     {
         private readonly RichTextBox richTextBox = new RichTextBox();
         private string html = string.Empty;
@@ -24,6 +24,11 @@ namespace elbeLix
             richTextBox.PreviewKeyDown += (s, e) => keyDownClicked?.Invoke(e);
             Controls.Add(richTextBox);
         }
+
+        /// <summary>The designers of the forms that hold the field (frmEditBox, frmRadTaskDetail) bracket its setup with these.</summary>
+        public void BeginInit() { }
+
+        public void EndInit() { }
 
         /// <summary>The formatting toolbar is not part of this field.</summary>
         public bool BarManagerVisible { get; set; }

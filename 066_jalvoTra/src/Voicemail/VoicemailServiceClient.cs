@@ -18,15 +18,17 @@ namespace jalvoTra.Voicemail
     /// </summary>
     public class VoicemailServiceClient
     {
-        private const string url = "https://api.voicemail.example/api/Voicemail/v1/";
+        private readonly string url = "https://api.voicemail.example/api/Voicemail/v1/";
         private readonly HttpClient httpClient;
 
         /// <summary>
         /// The HttpClient is supplied and owned by the caller; this class never disposes it.
         /// </summary>
-        public VoicemailServiceClient(HttpClient httpClient)
+        public VoicemailServiceClient(HttpClient httpClient, string voicemailUrl = null)
         {
             this.httpClient = httpClient;
+            // The "VoicemailUrl" setting, where the settings give one (this machine's stand-in).
+            if (!string.IsNullOrEmpty(voicemailUrl)) url = voicemailUrl;
         }
 
         public async Task<OperationResult> UpdateSettings(int company, string mailbox, MailboxOptionsDTO mailboxOptions)

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using jalvoTra;
+using Telerik.WinControls;
+
+namespace Enterprise.Tests.JalvoTra
+{
+    /// <summary>
+    /// Drives a shell screen as a user would under Xvfb: the screens' awaits come back to the test
+    /// thread (a context whose queue PumpUntil runs with the message loop; Mono's WinForms context
+    /// would post to the thread that first made it), message boxes answered and recorded, and the
+    /// designer's private controls. The test thread's own context comes back afterwards.
+    /// </summary>
+    public sealed class ScreenDriver : IDisposable
+    {
+        private readonly SynchronizationContext previous = SynchronizationContext.Current;
+        private readonly Func<RadMessageBoxForm, DialogResult> answer;
+        private readonly UiContext ui = new UiContext();
+
+        private sealed class UiContext : SynchronizationContext
+        {
+            private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> queue = new System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)>();
+            public override void Post(SendOrPostCallback d, object state) => queue.Enqueue((d, state));
+            public override void Send(SendOrPostCallback d, object state) => d(state);
+            public override SynchronizationContext CreateCopy() => this;
+            public void Run() { while (queue.TryDequeue(out var work)) work.Item1(work.Item2); }
+        }
+
+        /// <summary>The texts of the message boxes shown, in order.</summary>
+        public List<string> Messages { get; } = new List<string>();
+
+        /// <summary>Exceptions the screen left to the message loop.</summary>
+        public List<Exception> Errors { get; } = new List<Exception>();
+
+        private void Error(object sender, ThreadExceptionEventArgs e) => Errors.Add(e.Exception);
+
+        public ScreenDriver(ShellFixture shell, Func<RadMessageBoxForm, DialogResult> answer = null)
+        {
+            if (Helper.loginResult?.UserLogin == null)
+            {
+                // The user signs in when the main window is made, as in the program.
+                Helper.Username = "anna";
+                Helper.Password = "secret";
+                shell.MainWindow();
+            }
+            this.answer = answer ?? (box => box.ButtonsConfiguration == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK);
+            SynchronizationContext.SetSynchronizationContext(ui);
+            // The box is made again on this thread when another test's thread made it.
+            if (RadMessageBox.Instance.IsHandleCreated && RadMessageBox.Instance.InvokeRequired) RadMessageBox.Instance.Dispose();
+            RadMessageBox.Instance.VisibleChanged += Answer;
+            Application.ThreadException += Error;
+        }
+
+        private void Answer(object sender, EventArgs e)
+        {
+            // The box is one form shown again for each message: each showing is answered.
+            var box = RadMessageBox.Instance;
+            if (!box.Visible) return;
+            Messages.Add(box.MessageText);
+            var result = answer(box);
+            box.BeginInvoke(new Action(() => box.DialogResult = result));
+        }
+
+        /// <summary>Runs the message loop until the condition holds (or fails after 20 s).</summary>
+        public void PumpUntil(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(20);
+            while (!done())
+            {
+                if (DateTime.Now > until) throw new TimeoutException("The screen did not finish; messages: " + string.Join(" | ", Messages) + "; errors: " + string.Join(" | ", Errors));
+                ui.Run();
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static T Control<T>(object form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+
+        public void Dispose()
+        {
+            RadMessageBox.Instance.VisibleChanged -= Answer;
+            Application.ThreadException -= Error;
+            SynchronizationContext.SetSynchronizationContext(previous);
+        }
+    }
+}
