@@ -170,9 +170,10 @@ namespace Services
 
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
-        /// a ResponseDTO: the identity service, the ERP service and the communicator data service.
+        /// a ResponseDTO: the identity service, the ERP service, the communicator data service and the
+        /// voicemail service.
         /// </summary>
-        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/" };
+        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer
