@@ -13,7 +13,8 @@ namespace Enterprise.Tests.Jalvano
 {
     /// <summary>
     /// The program as the README's start command starts it: the two service stand-ins and the
-    /// launcher, each its own Mono process from its build folder, on the tests' display. The test is
+    /// launcher, each its own Mono process from its build folder, on a display of its own (the
+    /// tests' windows stay off it). The test is
     /// the user: it types the sign-in into the login form and picks each program from the menus with
     /// xdotool. What the program did is read back from the log events it sends to the REST stand-in's
     /// log service.
@@ -23,23 +24,31 @@ namespace Enterprise.Tests.Jalvano
         private const string Rest = "http://127.0.0.1:5080";
         private readonly List<Process> processes = new List<Process>();
         private readonly string root;
+        private static string display;
 
         public StartCommandTests()
         {
             root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln")))
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
+            var number = Enumerable.Range(90, 100).First(n => !File.Exists($"/tmp/.X{n}-lock"));
+            display = ":" + number;
+            Run("Xvfb", display + " -screen 0 1280x1024x24 -nolisten tcp", null);
+            for (var i = 0; i < 50 && !File.Exists($"/tmp/.X11-unix/X{number}"); i++) Thread.Sleep(100);
         }
 
-        private void Start(string folder, string arguments)
+        private void Start(string folder, string arguments) => Run("mono", arguments, Path.Combine(root, folder, "bin", "Debug", "net48"));
+
+        private void Run(string file, string arguments, string folder)
         {
-            var info = new ProcessStartInfo("mono", arguments)
+            var info = new ProcessStartInfo(file, arguments)
             {
-                WorkingDirectory = Path.Combine(root, folder, "bin", "Debug", "net48"),
+                WorkingDirectory = folder ?? root,
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
+            info.EnvironmentVariables["DISPLAY"] = display;
             var process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { };
             process.ErrorDataReceived += (s, e) => { };
@@ -51,7 +60,9 @@ namespace Enterprise.Tests.Jalvano
         private static string Xdotool(string arguments)
         {
             // At most two minutes: a window that never comes fails the test instead of stopping it.
-            var process = Process.Start(new ProcessStartInfo("timeout", "120 xdotool " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            var info = new ProcessStartInfo("timeout", "120 xdotool " + arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["DISPLAY"] = display;
+            var process = Process.Start(info);
             var output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
             return output.Trim();
@@ -129,7 +140,7 @@ namespace Enterprise.Tests.Jalvano
 
         public void Dispose()
         {
-            foreach (var process in processes)
+            foreach (var process in Enumerable.Reverse(processes))
             {
                 try { process.Kill(); } catch (InvalidOperationException) { }
                 process.Dispose();
