@@ -200,9 +200,9 @@ namespace jalvano
 
                 errors += msg + Environment.NewLine;
             }
-            else if(this.existingMacs.Contains(rtxtMacAddress.Text.Trim()))
+            else if(this.existingMacs.Contains(CleanupMacAddress(rtxtMacAddress.Text)))
             {
-                string companies = string.Join(", ", this.existingMacs[this.rtxtMacAddress.Text.Trim()]);
+                string companies = string.Join(", ", this.existingMacs[CleanupMacAddress(this.rtxtMacAddress.Text)]);
 
                 string msg = Translation.GetTranslation("Mac address already exists!") + Environment.NewLine + Translation.GetTranslation("Companies") + ": " + companies;
                 this.ErrProvider.SetError(this.rtxtMacAddress, msg);

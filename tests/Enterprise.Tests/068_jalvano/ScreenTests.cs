@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Enterprise.Tests.JalvoTra;
+using jalvoTra;
+using Telerik.WinControls;
+using WebOrderModel;
+using Xunit;
+
+namespace Enterprise.Tests.Jalvano
+{
+    /// <summary>
+    /// 068's screens as the signed-in program opens them (the form FormLoader makes for a program's
+    /// FormName, or a list's ribbon class on its selected row), filled from the order service
+    /// stand-in; message boxes and dialogs are answered as the user would.
+    /// </summary>
+    [Collection("Shell")]
+    public class ScreenTests
+    {
+        private readonly OrderService.TableStore store;
+        private readonly List<string> messages = new List<string>();
+
+        /// <summary>What the user does in a dialog the screen opens; without it the dialog is cancelled.</summary>
+        private Action<Form> inDialog;
+
+        public ScreenTests(ShellFixture shell)
+        {
+            store = shell.OrderService.OrderService.Store;
+            if (Helper.loginResult?.UserLogin == null)
+            {
+                // The user signs in when the main window is made, as in the program.
+                Helper.Username = "anna";
+                Helper.Password = "secret";
+                shell.MainWindow();
+            }
+        }
+
+        private void Add(string table, object values) =>
+            store.AddRow(table, values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values)));
+
+        private static IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+
+        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// Makes the form as FormLoader does for a program's FormName and shows it as a window of
+        /// its own (as Common.OpenOrder does without a main window): under Mono the main window's
+        /// load does not finish, so RadMain.OpenForm can't dock it (reported).
+        /// </summary>
+        private TForm Open<TForm>(int programId, string menuName, DataRow row = null) where TForm : mdiChild
+        {
+            var form = (TForm)Activator.CreateInstance(typeof(TForm));
+            form.Program = new MyjalvoTraSystem { ID = programId, MenuName = menuName, FormName = typeof(TForm).FullName };
+            if (row != null)
+            {
+                // The list's selected row, as the program's grid hands it to the detail form.
+                form.SelectedRow = row;
+                form.SelectedRowId = (int)row["ID"];
+            }
+            Answering(() => { form.Show(); Pump(); return 0; });
+            return form;
+        }
+
+        private static void Pump()
+        {
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
+        }
+
+        /// <summary>
+        /// Runs the action; each message box it shows is recorded and answered Yes (a question) or
+        /// OK; another modal dialog is handled by inDialog, or else recorded and cancelled.
+        /// </summary>
+        private T Answering<T>(Func<T> action)
+        {
+            EventHandler answer = (s, e) =>
+            {
+                var box = RadMessageBox.Instance;
+                if (!box.Visible) return;
+                messages.Add(box.MessageText);
+                box.DialogResult = box.ButtonsConfiguration == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
+            };
+            RadMessageBox.Instance.VisibleChanged += answer; // Shown comes only the first time the box is shown
+            EventHandler idle = (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is RadMessageBoxForm)).ToList())
+                {
+                    if (inDialog != null) { inDialog(f); continue; }
+                    messages.Add("DIALOG " + f.GetType().Name + ": " + string.Join(" / ", Controls(f).Select(c => c.Text).Where(t => !string.IsNullOrWhiteSpace(t))));
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += idle;
+            try { return action(); }
+            finally { RadMessageBox.Instance.VisibleChanged -= answer; Application.Idle -= idle; }
+        }
+
+        [Fact]
+        public void A_company_router_is_added_to_the_company_and_a_mac_address_of_another_company_is_refused()
+        {
+            Add("CompanyRouters", new { ID = 0, CompanyID = 9, RouterMacAddress = "aabbcc000009", Description = "Other company" });
+            Helper.company = new elbeLix.Company(7068, "Routers Test");
+
+            // A MAC typed as the user sees it (upper case, colons) that another company's router has.
+            var form = Open<jalvano.frmCompanyRouters>(6801, "Company Routers");
+            Find<Control>(form, "rtxtDescription").Text = "Office";
+            Find<Control>(form, "rtxtMacAddress").Text = "AA:BB:CC:00:00:09";
+            Assert.False(Answering(() => form.OnSave()));
+            Assert.Contains(messages, m => m.Contains("Mac address already exists!") && m.Contains(": 9"));
+
+            form = Open<jalvano.frmCompanyRouters>(6801, "Company Routers");
+            Find<Control>(form, "rtxtDescription").Text = "Office";
+            Find<Control>(form, "rtxtMacAddress").Text = "AA:BB:CC:00:00:68";
+            Assert.True(Answering(() => form.OnSave()));
+
+            var saved = store.Query("SELECT * FROM CompanyRouters WHERE CompanyID = 7068", null).Rows.Cast<DataRow>();
+            Assert.Equal("aabbcc000068", Assert.Single(saved)["RouterMacAddress"]);
+            Assert.True(form.IsDisposed); // the form closes once saved
+        }
+
+        /// <summary>
+        /// A usage profile's limits (frmProfiles, opened on the profile's row): its open limits
+        /// show in the grid, an edited limit is saved and reads back; a closed profile's limits
+        /// are not saved.
+        /// </summary>
+        [Fact]
+        public void A_profiles_limits_are_shown_and_an_edited_limit_is_saved_but_not_for_a_closed_profile()
+        {
+            Helper.company = new elbeLix.Company(7069, "Profiles Test");
+            Add("Profiles", new { ID = 0, ProfileTypeID = 2, CompanyID = 7069, Name = "Sales phones", IsStandard = false, Closed = (DateTime?)null });
+            Add("Profiles", new { ID = 0, ProfileTypeID = 2, CompanyID = 7069, Name = "Old phones", IsStandard = false, Closed = (DateTime?)DateTime.Today });
+            var profiles = store.Query("SELECT * FROM Profiles WHERE CompanyID = 7069", null).Rows.Cast<DataRow>().ToList();
+            int open = (int)profiles[0]["ID"], closed = (int)profiles[1]["ID"];
+            foreach (var (id, limit) in new[] { (open, 100m), (closed, 50m), (open + 1000, 7m) })
+                Add("ProfileLimits", new { ID = 0, ProfileID = id, GroupServiceCodeID = 1, Limit = limit, ActionTypeID = "1", Closed = (DateTime?)null });
+
+            var form = Open<jalvano.frmProfiles>(6802, "Profiles", profiles[0]);
+            var grid = Find<Telerik.WinControls.UI.RadGridView>(form, "rgvProfileLimits");
+            var limits = (DataTable)grid.DataSource;
+            Assert.Equal(100m, Assert.Single(limits.Rows.Cast<DataRow>())["Limit"]);
+            limits.Rows[0]["Limit"] = 250m;
+            Assert.True(form.OnSave());
+            Assert.Equal(250m, store.Query("SELECT * FROM ProfileLimits WHERE ProfileID = @p", new object[] { "@p", open }).Rows[0]["Limit"]);
+            form.Close();
+
+            form = Open<jalvano.frmProfiles>(6802, "Profiles", profiles[1]);
+            limits = (DataTable)Find<Telerik.WinControls.UI.RadGridView>(form, "rgvProfileLimits").DataSource;
+            limits.Rows[0]["Limit"] = 999m;
+            Assert.True(form.OnSave());
+            Assert.Equal(50m, store.Query("SELECT * FROM ProfileLimits WHERE ProfileID = @p", new object[] { "@p", closed }).Rows[0]["Limit"]);
+            form.Close();
+        }
+
+        /// <summary>
+        /// The leads list's Make Appointment command (the Leads ribbon on the selected lead): the
+        /// appointment dialog comes filled from the lead, and what the user confirms is saved as an
+        /// appointment of the company for no order, booked on the chosen resource.
+        /// </summary>
+        [Fact]
+        public void An_appointment_made_from_a_lead_is_filled_from_it_and_saved_on_the_chosen_resource()
+        {
+            Helper.company = new elbeLix.Company(7073, "Leads Test");
+            Add("Resources", new { Id = 0, Name = "Sales car" });
+            var resource = (int)store.Query("SELECT * FROM Resources", null).Rows.Cast<DataRow>().Last()["Id"];
+            var appointments = new DataTable("Appointments");
+            appointments.Columns.Add("Id", typeof(int));
+            foreach (var c in new[] { "Summary", "Location", "Description" }) appointments.Columns.Add(c);
+            foreach (var c in new[] { "Start", "End" }) appointments.Columns.Add(c, typeof(DateTime));
+            appointments.Columns.Add("AllDayEvent", typeof(bool));
+            appointments.Columns.Add("Company", typeof(int));
+            appointments.Columns.Add("OrderId", typeof(int));
+            store.Save(appointments); // the tables' columns, no appointment yet
+            var links = new DataTable("AppointmentsResources");
+            foreach (var c in new[] { "Id", "AppointmentID", "ResourceID" }) links.Columns.Add(c, typeof(int));
+            store.Save(links);
+
+            var leads = new DataTable("Leads");
+            foreach (var c in new[] { "Name", "StreetName", "PostalCode", "City", "ContactPerson", "Phone" }) leads.Columns.Add(c);
+            var lead = leads.Rows.Add("Bakery Hansen", "Main Street 4", "8000", "Aarhus", "Ole Hansen", "12345678");
+            var list = new mdiChild();
+            // The program makes its ribbon class by name (it is internal to 068).
+            var ribbon = (jalvoTra.RibbonClasses.RibbonClass)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.RibbonClasses.Leads"), true);
+            ribbon.RadProgram = new Rad3Program { program = new MyjalvoTraSystem { ID = 250, MenuName = "Leads" }, MdiChild = list };
+            ribbon.SelectedRow = lead;
+            inDialog = dialog => ((Button)dialog.AcceptButton).PerformClick(); // the user confirms what the dialog proposes
+            Answering(() => { ribbon.OnCommand(new MyjalvoTraRibbon { Name = "MakeAppointment", Command = "MakeAppointment" }); return 0; });
+            list.Dispose();
+
+            var saved = Assert.Single(store.Query("SELECT * FROM Appointments WHERE Company = 7073", null).Rows.Cast<DataRow>());
+            Assert.Equal("Bakery Hansen", saved["Summary"]);
+            Assert.Equal("Main Street 4 8000 Aarhus", saved["Location"]);
+            Assert.True(saved.IsNull("OrderId"));
+            Assert.Equal(resource, store.Query("SELECT * FROM AppointmentsResources WHERE AppointmentID = @id", new object[] { "@id", saved["Id"] }).Rows[0]["ResourceID"]);
+        }
+
+        /// <summary>
+        /// The order list's Approve command (the Orders ribbon on the selected order): an order
+        /// with no order type, or a confirmed order with no sales person, is not approved.
+        /// </summary>
+        [Fact]
+        public void Approving_an_order_needs_its_order_type_and_a_sales_person()
+        {
+            Add("Orders", new { ID = 7071, Company = 7070, OrderTypeId = 1, Salesman = (int?)null, Orderdate = DateTime.Today, OrderConfirmed = (DateTime?)null, Invoicedate = (DateTime?)null, IsContract = false, Leasing = false });
+            Add("Orders", new { ID = 7072, Company = 7070, OrderTypeId = (int?)null, Salesman = (int?)null, Orderdate = DateTime.Today, OrderConfirmed = (DateTime?)null, Invoicedate = (DateTime?)null, IsContract = false, Leasing = false });
+            var approve = new MyjalvoTraRibbon { Name = "Approve", Command = "approve" };
+            void Approve(int id)
+            {
+                var list = new mdiChild();
+                var orders = new jalvano.RibbonClasses.Orders
+                {
+                    RadProgram = new Rad3Program { program = new MyjalvoTraSystem { ID = 6803, MenuName = "Orders" }, MdiChild = list },
+                    SelectedRow = store.Query("SELECT * FROM Orders WHERE ID = @id", new object[] { "@id", id }).Rows[0],
+                };
+                Answering(() => { orders.OnCommand(approve); Pump(); return 0; });
+                list.Dispose();
+            }
+
+            Approve(7072);
+            Assert.Equal(new[] { "Order type can not be empty!!" }, messages);
+
+            messages.Clear();
+            Approve(7071);
+            Assert.Equal(new[] { "Approve?", "Sales person cannot be empty" }, messages);
+            Assert.True(store.Query("SELECT * FROM Orders WHERE ID = 7071", null).Rows[0].IsNull("OrderConfirmed"));
+        }
+    }
+}
+    }
+}
