@@ -226,5 +226,3 @@ namespace Enterprise.Tests.Jalvano
         }
     }
 }
-    }
-}
