@@ -357,7 +357,13 @@ namespace OrderService
 
         public byte[] GetCompaniesZipped() => Zip(GetCompanies());
 
-        public DataSet GetCompany(int erpProgramId, int companyid, bool fillookupCombos) => Set(Filtered("Companies", "ID", companyid));
+        /// <summary>The company's row, with the servers the company form lists.</summary>
+        public DataSet GetCompany(int erpProgramId, int companyid, bool fillookupCombos)
+        {
+            var ds = Set(Filtered("Companies", "ID", companyid));
+            ds.Tables.Add(Store.Query("SELECT * FROM Servers", null, "Servers"));
+            return ds;
+        }
 
         public int GetLatestCompanyId(int wlOperatorid)
         {
@@ -511,7 +517,20 @@ namespace OrderService
 
         public DataTable GetCPRPostdistrikt(string VejAdrNavn) => Filtered("CPRPostdistrikt", "VejAdrNavn", VejAdrNavn);
 
-        public DataSet GetOrder(int jalvoTraID, int orderid, int company, bool fillookupCombos) => Set(Filtered("Orders", "ID", orderid));
+        /// <summary>
+        /// The order with its lines and its company; with fillookupCombos also the tables the order
+        /// form's lists offer (products, order types, task statuses, wizard heads).
+        /// </summary>
+        public DataSet GetOrder(int jalvoTraID, int orderid, int company, bool fillookupCombos)
+        {
+            var ds = Set(Filtered("Orders", "ID", orderid));
+            ds.Tables.Add(Filtered("Orderlines", "OrderId", orderid));
+            ds.Tables.Add(Filtered("Companies", "ID", company));
+            foreach (var name in fillookupCombos ? new[] { "Products", "OrderTypes", "TaskStatus", "OrderWizardHeads" } : new string[0])
+                ds.Tables.Add(Store.Query("SELECT * FROM " + name, null, name));
+            return ds;
+        }
+
         public byte[] GetOrderZipped(int jalvoTraID, int orderid, int company, bool fillookupCombos) => CompressLibZip(GetOrder(jalvoTraID, orderid, company, fillookupCombos));
         public DataSet GetOrders(int company) => Set(Filtered("Orders", "Company", company));
 

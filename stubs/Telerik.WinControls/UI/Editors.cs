@@ -468,7 +468,8 @@ namespace Telerik.WinControls.UI
             base.OnDropDown(eventargs);
             Opened?.Invoke(this, eventargs);
         }
-        public override string Text { get => isNull ? "" : base.Text; set => base.Text = value; }
+        /// <summary>Text that reads as a date sets the value; other text (a designer's sample) is passed over.</summary>
+        public override string Text { get => isNull ? "" : base.Text; set { if (DateTime.TryParse(value, out var date)) base.Text = value; } }
     }
 
     public class RadTimePicker : RadDateTimePicker
