@@ -91,7 +91,7 @@ namespace Enterprise.Tests.VirtualPBXNew
             Helper.loginResult.jalvoTraRibbons = new[]
             {
                 Ribbon("Connect", EnumRibonTypes.ToggleButton), Ribbon("Disconnect", EnumRibonTypes.ToggleButton),
-                Ribbon("Show All DDI", EnumRibonTypes.Button), Ribbon("Extension", EnumRibonTypes.Button),
+                Ribbon("Show All DDI", EnumRibonTypes.Button), Ribbon("Extension", EnumRibonTypes.Button), Ribbon("Speed Dials", EnumRibonTypes.Button),
             };
             var form = (frmIncoming)FormLoader.CreateObject(typeof(frmIncoming).Assembly, "frmIncoming");
             form.Program = program;
@@ -162,6 +162,49 @@ namespace Enterprise.Tests.VirtualPBXNew
                 Assert.Equal("Kitchen", saved.Single(r => Convert.ToInt32(r["Extension"]) == 203)["Name"]);
                 Assert.Equal(new[] { "201", "202", "203" }, Blocks(form, "SIPExtensions").Select(b => b.Extension).OrderBy(x => x));
                 Assert.Empty(messages);
+            }
+        }
+
+        /// <summary>
+        /// The designer's Speed Dials (frmSpeedDials on the company's SpeedDials): a number added
+        /// without an extension gets the first free one from 4000 when the dialog closes with
+        /// Save and approval, and the designer's save stores it.
+        /// </summary>
+        [Fact]
+        public void A_speed_dial_added_in_the_dialog_gets_the_next_free_extension_and_is_saved()
+        {
+            const int company = 7117;
+            Add("SpeedDials", new { ID = 0, Company = company, Extension = 4000, Name = "Head office", Number = "4511111111", Numbertype = "Number", LastEdit = DateTime.Now, LastEditUser = "anna" });
+            var filled = false;
+            using (var form = Open(company, dialog =>
+            {
+                if (dialog is RadMessageBoxForm box) box.DialogResult = DialogResult.Yes; // "Save", then "Do you approve?"
+                else if (!(dialog is frmSpeedDials)) return false;
+                else if (!filled)
+                {
+                    filled = true;
+                    var grid = (RadGridView)dialog.Controls.Find("dgv1", true).Single();
+                    // As its contacts import adds rows: to the table under the grid.
+                    var table = ((DataView)grid.DataSource).Table;
+                    var row = table.NewRow();
+                    row["Name"] = "Plumber";
+                    row["Number"] = "*4522222222";
+                    table.Rows.Add(row);
+                    dialog.BeginInvoke(new Action(dialog.Close)); // its closing asks, outside the timer's tick
+                }
+                return true;
+            }))
+            {
+                ((RadButtonElement)form.RadProgram.GetRadItem("Speed Dials")).PerformClick();
+                Pump();
+                form.OnSave();
+                Pump();
+
+                Assert.Equal(new[] { "Save", "Do you approve?" }, messages);
+                var saved = store.Query("SELECT * FROM SpeedDials WHERE Company = @Company", new object[] { "@Company", company }).Rows.Cast<DataRow>();
+                var plumber = Assert.Single(saved, r => (string)r["Name"] == "Plumber");
+                Assert.Equal(4001, Convert.ToInt32(plumber["Extension"]));
+                Assert.Equal(new object[] { "*4522222222", "Number", "anna" }, new[] { plumber["Number"], plumber["Numbertype"], plumber["LastEditUser"] });
             }
         }
 
