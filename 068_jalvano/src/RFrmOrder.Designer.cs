@@ -552,6 +552,8 @@ namespace jalvano
             this.txtFollowupBinding.TextChanging += this.txtFollowupBinding_TextChanging;
             this.radLocationsCombo1.SelectedIndexChanged += this.radLocationsCombo1_SelectedIndexChanged_1;
             this.radIndexingTextBox.KeyPress += this.radIndexingTextBox_KeyPress;
+            this.Load += this.frmOrder_Load;
+            this.Shown += this.frmOrder_Shown;
             this.Name = "RFrmOrder";
             this.ResumeLayout(false);
             this.PerformLayout();

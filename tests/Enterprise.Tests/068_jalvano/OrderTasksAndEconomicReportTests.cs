@@ -55,13 +55,19 @@ namespace Enterprise.Tests.Jalvano
             Add("ProductGroupTasks", new { ID = 1, ProductGroupID = 10, OrderTypeId = 1, Step = 1, Priority = 1, Description = "Deliver phone", DepartmentID = 3, DaysForward = 2, AutoNextStep = false, WLOperatorId = wlo });
             Add("ProductGroupTasks", new { ID = 2, ProductGroupID = 10, OrderTypeId = 1, Step = 2, Priority = 1, Description = "Invoice", DepartmentID = 4, DaysForward = 0, AutoNextStep = false, WLOperatorId = wlo });
             Add("ProductGroupTasks", new { ID = 3, ProductGroupID = 10, OrderTypeId = 2, Step = 1, Priority = 1, Description = "Take phone back", DepartmentID = 5, DaysForward = 0, AutoNextStep = false, WLOperatorId = wlo });
+            SaveOrderTasksColumns(store);
+        }
+
+        /// <summary>The OrderTasks table's columns, no task yet (the first save of a table fixes its columns in the stand-in).</summary>
+        internal static void SaveOrderTasksColumns(OrderService.TableStore store)
+        {
             var tasks = new DataTable("OrderTasks");
             foreach (var c in new[] { "ID", "OrderId", "Company", "ProductGroupID", "ProductGroupTaskID", "TaskStatusID", "DepartmentID", "EmployeeID" })
                 tasks.Columns.Add(c, typeof(int));
             tasks.Columns.Add("StopNextSteps", typeof(bool));
             foreach (var c in new[] { "ActionDate", "StartTime", "EndTime" })
                 tasks.Columns.Add(c, typeof(DateTime));
-            store.Save(tasks); // the table's columns, no task yet
+            store.Save(tasks);
         }
 
         private DataTable Generate(int orderId, int orderTypeId, decimal quantity)

@@ -63,6 +63,20 @@ namespace Enterprise.Tests.Jalvano
             return form;
         }
 
+        /// <summary>Saves an order row with the Orders columns the order screens read, typed as the database has them.</summary>
+        private void AddOrder(params (string Column, object Value)[] values)
+        {
+            var orders = new DataTable("Orders");
+            foreach (var c in "ID Company OrderTypeId OrderStatus OfferStatus Salesman CoSalesman OrderedByUserID LeadsPersonID InvoiceCompany LeasingDuration DepartmentID".Split(' ')) orders.Columns.Add(c, typeof(int));
+            foreach (var c in "Adsl PortingDate Installation MobilePorting Invoicedate Created Orderdate OrderConfirmed LastEdit".Split(' ')) orders.Columns.Add(c, typeof(DateTime));
+            foreach (var c in "IsContract Leasing ShouldCreateDeliveryNote".Split(' ')) orders.Columns.Add(c, typeof(bool));
+            orders.Columns.Add("LeadsProvision", typeof(decimal));
+            foreach (var c in "Description Notes InternalNotes DeliveryCompany DeliveryAddress DeliveryPostalCode DeliveryCounty DeliveryCountry DeliveryEmail DeliveryAtt".Split(' ')) orders.Columns.Add(c);
+            var row = orders.Rows.Add();
+            foreach (var (column, value) in values.Concat(new (string, object)[] { ("IsContract", false), ("Leasing", false) }).Where(v => row.IsNull(v.Item1))) row[column] = value ?? DBNull.Value;
+            store.Save(orders);
+        }
+
         private static void Pump()
         {
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
@@ -201,8 +215,8 @@ namespace Enterprise.Tests.Jalvano
         [Fact]
         public void Approving_an_order_needs_its_order_type_and_a_sales_person()
         {
-            Add("Orders", new { ID = 7071, Company = 7070, OrderTypeId = 1, Salesman = (int?)null, Orderdate = DateTime.Today, OrderConfirmed = (DateTime?)null, Invoicedate = (DateTime?)null, IsContract = false, Leasing = false });
-            Add("Orders", new { ID = 7072, Company = 7070, OrderTypeId = (int?)null, Salesman = (int?)null, Orderdate = DateTime.Today, OrderConfirmed = (DateTime?)null, Invoicedate = (DateTime?)null, IsContract = false, Leasing = false });
+            AddOrder(("ID", 7071), ("Company", 7070), ("OrderTypeId", 1), ("Orderdate", DateTime.Today));
+            AddOrder(("ID", 7072), ("Company", 7070), ("Orderdate", DateTime.Today));
             var approve = new MyjalvoTraRibbon { Name = "Approve", Command = "approve" };
             void Approve(int id)
             {
@@ -223,6 +237,46 @@ namespace Enterprise.Tests.Jalvano
             Approve(7071);
             Assert.Equal(new[] { "Approve?", "Sales person cannot be empty" }, messages);
             Assert.True(store.Query("SELECT * FROM Orders WHERE ID = 7071", null).Rows[0].IsNull("OrderConfirmed"));
+        }
+        /// <summary>
+        /// An order (RFrmOrder, as Common.OpenOrder opens it on the order's id): its line shows in
+        /// the grid; a delivery postcode outside Denmark is refused unless the delivery goes to
+        /// Spain, and the order saved then reads back. (The stand-in gives no Danish postcodes, so
+        /// every postcode counts as foreign here.)
+        /// </summary>
+        [Fact]
+        public void An_order_shows_its_lines_refuses_a_foreign_postcode_and_is_saved()
+        {
+            Helper.company = new elbeLix.Company(7074, "Order Test");
+            (Helper.companies ??= new List<elbeLix.Company>()).Add(Helper.company); // the companies the user may pick, as after sign-in
+            Add("Companies", new { ID = 7074, Name = "Order Test", Email = "order@test.dk", WLOperatorID = 1, CompanyID = 1 }); // CompanyID: its operator's company (the stand-in joins no tables)
+            store.AddRow("Products", new Dictionary<string, object> { ["ID"] = 7076, ["Name"] = "Desk phone", ["Obsolete"] = false, ["SoldByCompany"] = null, ["CreateFinancials"] = false });
+            store.AddRow("OrderTypes", new Dictionary<string, object> { ["ID"] = 7077, ["Name"] = "Sale", ["WLOperatorID"] = 1, ["OrderWizardHeadID"] = null });
+            Add("TaskStatus", new { Id = 0, Name = "Open" });
+            Add("OfferStatus", new { ID = 2, Name = "Sent" });
+            AddOrder(("ID", 7075), ("Company", 7074), ("OrderTypeId", 7077), ("OrderStatus", 1), ("OfferStatus", 2), ("LastEdit", DateTime.Today));
+            OrderTasksAndEconomicReportTests.SaveOrderTasksColumns(store);
+            Add("Orderlines", new { ID = 7078, OrderID = 7075, ProductID = 7076, Description = "Desk phone", Quantity = 2m, Price = 100m, Discount = 0m, isPercentageDiscount = false, MonthlyFee = 0m, MonthlyFeeDiscount = 0m, isPercentageMonthlyFeeDiscount = false, CommunicationAreaId = 0, Sort = 1, DBSalesman = 0.0, DBCoSalesman = 0.0, LastEdit = DateTime.Today });
+
+            // The sign-in's empty column formattings arrive as null through protobuf (stand-in gap, reported).
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+            var form = Open<jalvano.RFrmOrder>(6804, "Order", store.Query("SELECT * FROM Orders WHERE ID = 7075", null).Rows[0]);
+            var grid = Find<Telerik.WinControls.UI.RadGridView>(form, "gwOrder");
+            Assert.Equal("Desk phone", Assert.Single(grid.Rows).Cells["Description"].Value);
+            Find<Control>(form, "txtDescription").Text = "Two desk phones";
+            Find<Control>(form, "txtDeliveryPostalcode").Text = "10115";
+            Find<Control>(form, "txtDeliveryCountry").Text = "Germany";
+            Assert.False(Answering(() => form.OnSave()));
+            Assert.Equal(new[] { "Check the zipcode, normally we do not ship outside of denmark." }, messages);
+            Assert.True(store.Query("SELECT * FROM Orders WHERE ID = 7075", null).Rows[0].IsNull("Description"));
+
+            Find<Control>(form, "txtDeliveryCountry").Text = "Spain";
+            Assert.True(Answering(() => form.OnSave()));
+            var saved = store.Query("SELECT * FROM Orders WHERE ID = 7075", null).Rows[0];
+            Assert.Equal("Two desk phones", saved["Description"]);
+            Assert.Equal("10115", saved["DeliveryPostalCode"]);
+            form.Close();
+            form.Dispose();
         }
     }
 }
