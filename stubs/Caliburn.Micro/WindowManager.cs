@@ -118,10 +118,26 @@ namespace Caliburn.Micro
             var viewType = new[] { modelType.Assembly }
                 .Concat(AppDomain.CurrentDomain.GetAssemblies())
                 .Select(a => a.GetType(viewTypeName, false))
-                .FirstOrDefault(t => t != null && typeof(UIElement).IsAssignableFrom(t));
+                .FirstOrDefault(t => t != null && IsView(t));
             if (viewType == null)
                 return new TextBlock { Text = "Cannot find view for " + modelType + "." };
             return (UIElement)Activator.CreateInstance(viewType);
+        }
+
+        /// <summary>
+        /// Whether the type is a view; one whose WPF types can't load (where WPF is absent, as
+        /// under Mono) is none, and the view model gets the placeholder view.
+        /// </summary>
+        private static bool IsView(Type type)
+        {
+            try
+            {
+                return typeof(UIElement).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static string ViewTypeName(string modelTypeName)

@@ -20,9 +20,19 @@ namespace System.Windows
         }
     }
 
+    public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
+
     public class RoutedEventArgs : EventArgs
     {
         public bool Handled { get; set; }
+    }
+
+    /// <summary>Whether an element is shown, hidden keeping its room, or left out of the layout.</summary>
+    public enum Visibility
+    {
+        Visible,
+        Hidden,
+        Collapsed,
     }
 
     /// <summary>How text lines up: the view models' column attributes name it.</summary>

@@ -10,6 +10,24 @@ namespace System.Windows
 {
     public class FrameworkElement : UIElement
     {
+        /// <summary>Raised when the element is laid out and shown; nothing lays it out under Mono.</summary>
+        public event RoutedEventHandler Loaded;
+
+        public bool IsLoaded
+        {
+            get { return false; }
+        }
+
+        /// <summary>The object the element's bindings read from.</summary>
+        public object DataContext { get; set; }
+    }
+}
+
+namespace System.Windows
+{
+    /// <summary>A set of property values for elements; nothing applies it under Mono.</summary>
+    public class Style
+    {
     }
 }
 
@@ -38,6 +56,21 @@ namespace System.Windows.Controls
 
     public class UserControl : ContentControl
     {
+    }
+
+    /// <summary>Chooses a style for an item by the item; the default chooses none.</summary>
+    public class StyleSelector
+    {
+        public virtual Style SelectStyle(object item, DependencyObject container)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>A piece of text.</summary>
+    public class TextBlock : FrameworkElement
+    {
+        public string Text { get; set; }
     }
 
     /// <summary>The items an ItemsControl shows: those of its ItemsSource, in order.</summary>

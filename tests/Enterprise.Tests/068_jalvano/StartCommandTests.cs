@@ -23,6 +23,8 @@ namespace Enterprise.Tests.Jalvano
     {
         private const string Rest = "http://127.0.0.1:5080";
         private readonly List<Process> processes = new List<Process>();
+        // What the processes print: the REST stand-in prints each request it answers.
+        private readonly System.Collections.Concurrent.ConcurrentQueue<string> output = new System.Collections.Concurrent.ConcurrentQueue<string>();
         private readonly string root;
         private static string display;
 
@@ -50,7 +52,7 @@ namespace Enterprise.Tests.Jalvano
             };
             info.EnvironmentVariables["DISPLAY"] = display;
             var process = Process.Start(info);
-            process.OutputDataReceived += (s, e) => { };
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) output.Enqueue(e.Data); };
             process.ErrorDataReceived += (s, e) => { };
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
@@ -122,7 +124,9 @@ namespace Enterprise.Tests.Jalvano
                 var menu = menus.IndexOf((int)program["MenuID"]);
                 var position = programs.Where(p => (int)p["MenuID"] == (int)program["MenuID"]).ToList().IndexOf(program);
                 Xdotool($"mousemove {geometry["X"] + 20} {geometry["Y"] + geometry["HEIGHT"] + 12} click 1");
-                var keys = Enumerable.Repeat("Right", menu).Concat(Enumerable.Repeat("Down", position + 1)).Concat(new[] { "Return" });
+                // A menu reached with the arrow keys opens with its first program chosen.
+                var keys = Enumerable.Repeat("Right", menu).Concat(Enumerable.Repeat("Down", menu == 0 ? position + 1 : position)).Concat(new[] { "Return" });
+                var requests = output.Count;
                 foreach (var key in keys)
                 {
                     Thread.Sleep(500);
@@ -135,6 +139,11 @@ namespace Enterprise.Tests.Jalvano
                 // Its tab shows, and no error window does.
                 Assert.NotEmpty(Xdotool($"search --onlyvisible --name \"^{program["MenuName"]}$\""));
                 Assert.Empty(Xdotool("search --onlyvisible --name ^Error$"));
+                // A WPF program's view model, made from the container by its host, loads its data
+                // from the REST stand-in (its view can't be shown under Mono).
+                var form = Type.GetType(program["FormName"] + ", jalvoTra");
+                if (form != null && typeof(jalvoTra.mdiChild).IsAssignableFrom(form) && form.BaseType.IsGenericType && form.BaseType.GetGenericTypeDefinition() == typeof(jalvoTra.WpfForm<>))
+                    Assert.Contains(output.Skip(requests), line => line.StartsWith("GET /"));
             }
         }
 
