@@ -278,5 +278,41 @@ namespace Enterprise.Tests.Jalvano
             form.Close();
             form.Dispose();
         }
+
+        /// <summary>
+        /// A company's signature (frmCompanySignature, opened on its row): its text and type show;
+        /// a type typed that is not in the list is refused, one picked from the list is saved with
+        /// the edited text.
+        /// </summary>
+        [Fact]
+        public void A_signature_is_shown_and_saved_with_a_type_from_the_list_only()
+        {
+            Helper.company = new elbeLix.Company(7080, "Signature Test");
+            Add("CompanySignatureTypes", new { Id = 7081, Name = "Mail" });
+            Add("CompanySignatureTypes", new { Id = 7082, Name = "Invoice" });
+            Add("CompanySignatures", new { ID = 7083, WLOperatorId = 1, Company = 7080, SignatureType = 7081, SignatureText = "Best regards", IsHtml = false, CreatedUser = "anna" });
+            var signature = store.Query("SELECT * FROM CompanySignatures WHERE ID = 7083", null).Rows[0];
+
+            var form = Open<jalvano.frmCompanySignature>(6805, "Signature", signature);
+            var type = Find<Telerik.WinControls.UI.RadDropDownList>(form, "cmbSignaturetype");
+            var text = Find<elbeLix.DevHtmlEditor>(form, "devHtmlEditorSignaturetext");
+            Assert.Equal("Mail", type.Text);
+            Assert.Equal("Best regards", text.Text);
+            Assert.Equal("anna", Find<Control>(form, "txtCreatedUser").Text);
+
+            type.SelectedIndex = -1;
+            type.Text = "Letter";
+            text.Text = "Kind regards";
+            Assert.False(form.OnSave());
+            Assert.Equal("<Signaturetype not valid, select from the list!>", ScreenDriver.Control<ErrorProvider>(form, "ErrProvider").GetError(type));
+            Assert.Equal("Best regards", store.Query("SELECT * FROM CompanySignatures WHERE ID = 7083", null).Rows[0]["SignatureText"]);
+
+            type.SelectedValue = 7082;
+            Assert.True(form.OnSave());
+            var saved = store.Query("SELECT * FROM CompanySignatures WHERE ID = 7083", null).Rows[0];
+            Assert.Equal(7082, saved["SignatureType"]);
+            Assert.Equal("Kind regards", saved["SignatureText"]);
+            Assert.True(form.IsDisposed);
+        }
     }
 }
