@@ -19,6 +19,7 @@ namespace Enterprise.Tests.Jalvano
     [Collection("Shell")]
     public class ScreenTests
     {
+        private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
         private readonly List<string> messages = new List<string>();
 
@@ -27,6 +28,7 @@ namespace Enterprise.Tests.Jalvano
 
         public ScreenTests(ShellFixture shell)
         {
+            this.shell = shell;
             store = shell.OrderService.OrderService.Store;
             if (Helper.loginResult?.UserLogin == null)
             {
@@ -313,6 +315,45 @@ namespace Enterprise.Tests.Jalvano
             Assert.Equal(7082, saved["SignatureType"]);
             Assert.Equal("Kind regards", saved["SignatureText"]);
             Assert.True(form.IsDisposed);
+        }
+
+        /// <summary>
+        /// The mobile usage pivot (frmPivotTableV2): the company's invoiced mobile lines are
+        /// grouped by subscription or usage, company, number and service code with their sales
+        /// and cost sums; a from-period set after the to-period takes the to-period along.
+        /// </summary>
+        [Fact]
+        public void The_mobile_pivot_sums_the_lines_by_number_and_a_period_cant_end_before_it_starts()
+        {
+            Helper.company = new elbeLix.Company(7084, "Pivot Test");
+            var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            // The columns as the screen's query gives them (the stand-in joins no tables: Name is the company's).
+            foreach (var (number, code, abonnement, invoice, cost) in new[] { ("20304050", "Data", "Forbrug", 30m, 10m), ("20304050", "Data", "Forbrug", 20m, 5m), ("20304050", "Mobil", "Abonnementer", 99m, 60m), ("20304051", "Data", "Forbrug", 7m, 1m) })
+                Add("CDRInvoiceMobile", new { ID = 0, Company = 7084, Name = "Pivot Test", WLOperatorID = Helper.loginResult.System.WLOperatorId, Period = month, MSISDN = number, Duration = 1000m, Servicecode = code, Abonnement = abonnement, InvoiceAmount = invoice, CostAmount = cost, Profit = invoice - cost, IPNCost = 0m, ServiceCodeID = 1 });
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = Open<jalvano.frmPivotTableV2>(6806, "Mobile pivot");
+                var status = ScreenDriver.Control<ToolStripLabel>(form, "toolStripLabel2");
+                driver.PumpUntil(() => status.Text.StartsWith("Idle after"));
+                // The pivot as shown: a row per subscription or usage, company, number and service code.
+                var table = ScreenDriver.Control<Telerik.WinControls.UI.RadPivotGrid>(form, "radPivotGrid1").Controls.OfType<DataGridView>().Single();
+                string Sum(string number, string code, string aggregate) => (string)table.Rows.Cast<DataGridViewRow>()
+                    .Single(r => (string)r.Cells[2].Value == number && (string)r.Cells[3].Value == code)
+                    .Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.HeaderText.EndsWith("Total" + aggregate)).Value;
+                Assert.Equal(3, table.Rows.Count);
+                Assert.Equal(("50", "15", "35"), (Sum("20304050", "Data", "Salgspris"), Sum("20304050", "Data", "Kostpris"), Sum("20304050", "Data", "DB")));
+                Assert.Equal("99", Sum("20304050", "Mobil", "Salgspris"));
+                Assert.Equal("Abonnementer", table.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[3].Value == "Mobil").Cells[0].Value);
+                Assert.Equal("7", Sum("20304051", "Data", "Salgspris"));
+
+                // A from-period after the to-period takes the to-period along (it can't end before it starts).
+                Find<CheckBox>(form, "checkBox2").Checked = true; // From/To Period
+                Find<Telerik.WinControls.UI.RadDateTimePicker>(form, "radDateTimePicker1").Value = month.AddMonths(1).AddDays(9);
+                Assert.Equal(month.AddMonths(1), Find<Telerik.WinControls.UI.RadDateTimePicker>(form, "radDateTimePicker2").Value);
+                Assert.True(Find<Control>(form, "radButton1").Enabled);
+                form.Close();
+            }
         }
     }
 }
