@@ -19,6 +19,7 @@ namespace Enterprise.Tests.Jalvano
     [Collection("Shell")]
     public class ScreenTests
     {
+        private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
         private readonly List<string> messages = new List<string>();
 
@@ -27,6 +28,7 @@ namespace Enterprise.Tests.Jalvano
 
         public ScreenTests(ShellFixture shell)
         {
+            this.shell = shell;
             store = shell.OrderService.OrderService.Store;
             if (Helper.loginResult?.UserLogin == null)
             {
@@ -277,6 +279,81 @@ namespace Enterprise.Tests.Jalvano
             Assert.Equal("10115", saved["DeliveryPostalCode"]);
             form.Close();
             form.Dispose();
+        }
+
+        /// <summary>
+        /// A company's signature (frmCompanySignature, opened on its row): its text and type show;
+        /// a type typed that is not in the list is refused, one picked from the list is saved with
+        /// the edited text.
+        /// </summary>
+        [Fact]
+        public void A_signature_is_shown_and_saved_with_a_type_from_the_list_only()
+        {
+            Helper.company = new elbeLix.Company(7080, "Signature Test");
+            Add("CompanySignatureTypes", new { Id = 7081, Name = "Mail" });
+            Add("CompanySignatureTypes", new { Id = 7082, Name = "Invoice" });
+            Add("CompanySignatures", new { ID = 7083, WLOperatorId = 1, Company = 7080, SignatureType = 7081, SignatureText = "Best regards", IsHtml = false, CreatedUser = "anna" });
+            var signature = store.Query("SELECT * FROM CompanySignatures WHERE ID = 7083", null).Rows[0];
+
+            var form = Open<jalvano.frmCompanySignature>(6805, "Signature", signature);
+            var type = Find<Telerik.WinControls.UI.RadDropDownList>(form, "cmbSignaturetype");
+            var text = Find<elbeLix.DevHtmlEditor>(form, "devHtmlEditorSignaturetext");
+            Assert.Equal("Mail", type.Text);
+            Assert.Equal("Best regards", text.Text);
+            Assert.Equal("anna", Find<Control>(form, "txtCreatedUser").Text);
+
+            type.SelectedIndex = -1;
+            type.Text = "Letter";
+            text.Text = "Kind regards";
+            Assert.False(form.OnSave());
+            Assert.Equal("<Signaturetype not valid, select from the list!>", ScreenDriver.Control<ErrorProvider>(form, "ErrProvider").GetError(type));
+            Assert.Equal("Best regards", store.Query("SELECT * FROM CompanySignatures WHERE ID = 7083", null).Rows[0]["SignatureText"]);
+
+            type.SelectedValue = 7082;
+            Assert.True(form.OnSave());
+            var saved = store.Query("SELECT * FROM CompanySignatures WHERE ID = 7083", null).Rows[0];
+            Assert.Equal(7082, saved["SignatureType"]);
+            Assert.Equal("Kind regards", saved["SignatureText"]);
+            Assert.True(form.IsDisposed);
+        }
+
+        /// <summary>
+        /// The mobile usage pivot (frmPivotTableV2): the company's invoiced mobile lines are
+        /// grouped by subscription or usage, company, number and service code with their sales
+        /// and cost sums; a from-period set after the to-period takes the to-period along.
+        /// </summary>
+        [Fact]
+        public void The_mobile_pivot_sums_the_lines_by_number_and_a_period_cant_end_before_it_starts()
+        {
+            Helper.company = new elbeLix.Company(7084, "Pivot Test");
+            var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            // The columns as the screen's query gives them (the stand-in joins no tables: Name is the company's).
+            foreach (var (number, code, abonnement, invoice, cost) in new[] { ("20304050", "Data", "Forbrug", 30m, 10m), ("20304050", "Data", "Forbrug", 20m, 5m), ("20304050", "Mobil", "Abonnementer", 99m, 60m), ("20304051", "Data", "Forbrug", 7m, 1m) })
+                Add("CDRInvoiceMobile", new { ID = 0, Company = 7084, Name = "Pivot Test", WLOperatorID = Helper.loginResult.System.WLOperatorId, Period = month, MSISDN = number, Duration = 1000m, Servicecode = code, Abonnement = abonnement, InvoiceAmount = invoice, CostAmount = cost, Profit = invoice - cost, IPNCost = 0m, ServiceCodeID = 1 });
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = Open<jalvano.frmPivotTableV2>(6806, "Mobile pivot");
+                var status = ScreenDriver.Control<ToolStripLabel>(form, "toolStripLabel2");
+                driver.PumpUntil(() => status.Text.StartsWith("Idle after"));
+                // The pivot as shown: a row per subscription or usage, company, number and service code.
+                var table = ScreenDriver.Control<Telerik.WinControls.UI.RadPivotGrid>(form, "radPivotGrid1").Controls.OfType<DataGridView>().Single();
+                string Sum(string number, string code, string aggregate) => (string)table.Rows.Cast<DataGridViewRow>()
+                    .Single(r => (string)r.Cells[2].Value == number && (string)r.Cells[3].Value == code)
+                    .Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.HeaderText.EndsWith("Total" + aggregate)).Value;
+                Assert.Equal(3, table.Rows.Count);
+                Assert.Equal(("50", "15", "35"), (Sum("20304050", "Data", "Salgspris"), Sum("20304050", "Data", "Kostpris"), Sum("20304050", "Data", "DB")));
+                Assert.Equal("99", Sum("20304050", "Mobil", "Salgspris"));
+                Assert.Equal("Abonnementer", table.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[3].Value == "Mobil").Cells[0].Value);
+                Assert.Equal("7", Sum("20304051", "Data", "Salgspris"));
+
+                // A from-period after the to-period takes the to-period along (it can't end before it starts).
+                Find<CheckBox>(form, "checkBox2").Checked = true; // From/To Period
+                Find<Telerik.WinControls.UI.RadDateTimePicker>(form, "radDateTimePicker1").Value = month.AddMonths(1).AddDays(9);
+                Assert.Equal(month.AddMonths(1), Find<Telerik.WinControls.UI.RadDateTimePicker>(form, "radDateTimePicker2").Value);
+                Assert.True(Find<Control>(form, "radButton1").Enabled);
+                form.Close();
+            }
         }
     }
 }
