@@ -20,7 +20,7 @@ namespace OrderService
         private readonly Dictionary<string, DataTable> _tables = new Dictionary<string, DataTable>(StringComparer.OrdinalIgnoreCase);
         private readonly object _lock = new object();
 
-        private static readonly Regex FromTable = new Regex(@"\bFROM\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?", RegexOptions.IgnoreCase);
+        private static readonly Regex FromTable = new Regex(@"\bFROM(?:\s+|(?=\[))((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?", RegexOptions.IgnoreCase);
         private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?\d+\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);

@@ -469,7 +469,7 @@ namespace Telerik.WinControls.UI
             Opened?.Invoke(this, eventargs);
         }
         /// <summary>Text that reads as a date sets the value; other text (a designer's sample) is passed over.</summary>
-        public override string Text { get => isNull ? "" : base.Text; set { if (DateTime.TryParse(value, out var date)) base.Text = value; } }
+        public override string Text { get => isNull ? "" : base.Text; set { if (DateTime.TryParse(value, out var date)) Value = date; } }
     }
 
     public class RadTimePicker : RadDateTimePicker
