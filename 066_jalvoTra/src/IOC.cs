@@ -129,35 +129,6 @@ namespace jalvoTra
             };
         }
 
-        private static bool IsWpfAssembly(string assemblyName)
-        {
-            return assemblyName != null && new[] { "PresentationFramework", "PresentationCore", "WindowsBase", "System.Xaml" }
-                .Any(wpf => assemblyName.StartsWith(wpf, StringComparison.OrdinalIgnoreCase));
-        }
-
-        /// <summary>
-        /// Whether the module's registrations name types that can't load because WPF is absent
-        /// (Mono): they are tried on a builder of their own first.
-        /// </summary>
-        private static bool NeedsAbsentWpf(IIocConfiguration module)
-        {
-            try
-            {
-                var probe = new ContainerBuilder();
-                module.RegisterIoC(probe);
-                probe.Build();
-                return false;
-            }
-            catch (System.IO.FileNotFoundException ex) when (IsWpfAssembly(ex.FileName))
-            {
-                return true;
-            }
-            catch (TypeLoadException ex) when (ex.Message.Contains("PresentationFramework") || ex.Message.Contains("PresentationCore"))
-            {
-                return true;
-            }
-        }
-
         /// <summary>The AutoMapper profiles (with a parameterless constructor) of the assemblies of the given types, in their order.</summary>
         private static IEnumerable<Type> LoadableProfiles(IEnumerable<Type> assemblyMarkers)
         {
@@ -313,16 +284,8 @@ namespace jalvoTra
             // Modules register after the explicit registrations and after Populate. A module that
             // registers a service already listed above therefore overrides it. Among the modules
             // themselves, list order decides which registration wins.
-            // A module whose registrations name WPF types cannot run where WPF is absent (Mono):
-            // it is left out there (its screens are then unavailable) and named in the log.
-            var skippedModules = new List<string>();
             foreach (var module in modules)
             {
-                if (NeedsAbsentWpf(module))
-                {
-                    skippedModules.Add(module.GetType().FullName);
-                    continue;
-                }
                 module.RegisterIoC(builder);
             }     
 
@@ -330,9 +293,6 @@ namespace jalvoTra
             // call to ConfigureContainer throws instead of replacing a container whose services
             // may already have been resolved.
             diContainer = builder.Build();
-
-            foreach (var name in skippedModules)
-                Logger.Log.Warning("The module {module} is left out: WPF is not available", name);
         }
     }
 }

@@ -70,10 +70,9 @@ namespace Enterprise.Tests.JalvoTra
         public ShellStartTests(ShellFixture shell) => this.shell = shell;
 
         /// <summary>
-        /// Every service the modules register resolves, but where WPF or the Windows time zones are
-        /// absent (Mono): there a service that needs them, or a part whose module is left out for
-        /// that reason (RoleSystem), is not built. The mobile event dialog's data is handed in by
-        /// its caller.
+        /// Every service the modules register resolves, but where the Windows time zones are absent
+        /// (Mono): there a service that needs one is not built. The mobile event dialog's data is
+        /// handed in by its caller.
         /// </summary>
         [Fact]
         public void Every_service_the_modules_register_resolves_from_the_container()
@@ -91,7 +90,7 @@ namespace Enterprise.Tests.JalvoTra
         }
 
         private static readonly System.Text.RegularExpressions.Regex AbsentUnderMono = new System.Text.RegularExpressions.Regex(
-            @"'Presentation(Core|Framework)|Romance Standard Time|Cannot resolve parameter 'RoleSystem\.|parameter 'Mobiles.Presentation.MobileSupportData supportData'");
+            @"Romance Standard Time|parameter 'Mobiles.Presentation.MobileSupportData supportData'");
 
         [Fact]
         public void The_main_window_signs_in_with_the_remembered_user_and_a_wrong_password_is_refused()
