@@ -1,12 +1,16 @@
 // Stands in for WPF's PresentationCore under Mono (which ships no WPF): the base of the WPF
 // elements a WinForms screen hosts. There is no WPF renderer or input under Mono, so an element
-// is never shown, takes no focus and raises no input events; it keeps what is set on it.
+// is never shown, takes no focus and raises no input events; it keeps what is set on it, and its
+// host raises the element's routed events that tell its life (FrameworkElement's Loaded).
+using System.Collections.Generic;
 using System.Windows.Input;
 
 namespace System.Windows
 {
     public class UIElement : DependencyObject
     {
+        private readonly Dictionary<RoutedEvent, Delegate> handlers = new Dictionary<RoutedEvent, Delegate>();
+
         public event MouseButtonEventHandler MouseUp;
 
         public event KeyEventHandler KeyDown;
@@ -18,12 +22,80 @@ namespace System.Windows
         {
             return false;
         }
+
+        public void AddHandler(RoutedEvent routedEvent, Delegate handler)
+        {
+            handlers.TryGetValue(routedEvent, out Delegate present);
+            handlers[routedEvent] = Delegate.Combine(present, handler);
+        }
+
+        public void RemoveHandler(RoutedEvent routedEvent, Delegate handler)
+        {
+            if (handlers.TryGetValue(routedEvent, out Delegate present))
+                handlers[routedEvent] = Delegate.Remove(present, handler);
+        }
+
+        /// <summary>Calls this element's handlers of the event (no element tree to route through under Mono).</summary>
+        public void RaiseEvent(RoutedEventArgs e)
+        {
+            e.Source = e.Source ?? this;
+            if (handlers.TryGetValue(e.RoutedEvent, out Delegate handler) && handler != null)
+                handler.DynamicInvoke(this, e);
+        }
     }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
 
+    public enum RoutingStrategy
+    {
+        Tunnel,
+        Bubble,
+        Direct,
+    }
+
+    /// <summary>An event that elements raise by RaiseEvent.</summary>
+    public sealed class RoutedEvent
+    {
+        internal RoutedEvent(string name, RoutingStrategy routingStrategy, Type handlerType, Type ownerType)
+        {
+            Name = name;
+            RoutingStrategy = routingStrategy;
+            HandlerType = handlerType;
+            OwnerType = ownerType;
+        }
+
+        public string Name { get; }
+
+        public RoutingStrategy RoutingStrategy { get; }
+
+        public Type HandlerType { get; }
+
+        public Type OwnerType { get; }
+    }
+
+    public static class EventManager
+    {
+        public static RoutedEvent RegisterRoutedEvent(string name, RoutingStrategy routingStrategy, Type handlerType, Type ownerType)
+        {
+            return new RoutedEvent(name, routingStrategy, handlerType, ownerType);
+        }
+    }
+
     public class RoutedEventArgs : EventArgs
     {
+        public RoutedEventArgs()
+        {
+        }
+
+        public RoutedEventArgs(RoutedEvent routedEvent)
+        {
+            RoutedEvent = routedEvent;
+        }
+
+        public RoutedEvent RoutedEvent { get; set; }
+
+        public object Source { get; set; }
+
         public bool Handled { get; set; }
     }
 

@@ -10,13 +10,21 @@ namespace System.Windows
 {
     public class FrameworkElement : UIElement
     {
-        /// <summary>Raised when the element is laid out and shown; nothing lays it out under Mono.</summary>
-        public event RoutedEventHandler Loaded;
+        public static readonly RoutedEvent LoadedEvent = EventManager.RegisterRoutedEvent("Loaded", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(FrameworkElement));
 
-        public bool IsLoaded
+        public FrameworkElement()
         {
-            get { return false; }
+            Loaded += (sender, e) => IsLoaded = true;
         }
+
+        /// <summary>Raised when the element is placed where it shows: its host raises it (nothing is laid out under Mono).</summary>
+        public event RoutedEventHandler Loaded
+        {
+            add { AddHandler(LoadedEvent, value); }
+            remove { RemoveHandler(LoadedEvent, value); }
+        }
+
+        public bool IsLoaded { get; private set; }
 
         /// <summary>The object the element's bindings read from.</summary>
         public object DataContext { get; set; }

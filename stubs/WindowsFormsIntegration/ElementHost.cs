@@ -1,7 +1,8 @@
 // Stands in for the framework's WindowsFormsIntegration under Mono (which ships neither it nor
-// PresentationCore): a WinForms control that holds a WPF element. Loading this type needs nothing
-// from PresentationCore/PresentationFramework; only the members whose signatures name WPF types
-// (Child, EnableModelessKeyboardInterop) need them, and only when they are called.
+// PresentationCore): a WinForms control that holds a WPF element and raises its Loaded. Loading
+// this type needs nothing from PresentationCore/PresentationFramework; only the members whose
+// signatures name WPF types (Child, EnableModelessKeyboardInterop) need them, and only when they
+// are called.
 using System.Windows.Forms;
 
 namespace System.Windows.Forms.Integration
@@ -20,11 +21,29 @@ namespace System.Windows.Forms.Integration
         {
         }
 
-        /// <summary>The hosted WPF element.</summary>
+        /// <summary>The hosted WPF element; it is loaded once the host is made (after what is under way, as WPF's dispatcher does).</summary>
         public System.Windows.UIElement Child
         {
             get { return (System.Windows.UIElement)child; }
-            set { child = value; }
+            set
+            {
+                child = value;
+                if (IsHandleCreated)
+                    BeginInvoke(new Action(LoadChild));
+            }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (child != null)
+                BeginInvoke(new Action(LoadChild));
+        }
+
+        private void LoadChild()
+        {
+            if (child is System.Windows.FrameworkElement element && !element.IsLoaded)
+                element.RaiseEvent(new System.Windows.RoutedEventArgs(System.Windows.FrameworkElement.LoadedEvent));
         }
 
         /// <summary>
