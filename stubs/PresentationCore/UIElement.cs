@@ -53,31 +53,22 @@ namespace System.Windows
         Direct,
     }
 
-    /// <summary>An event that elements raise by RaiseEvent.</summary>
+    /// <summary>An event that elements raise by RaiseEvent (each element calls its own handlers).</summary>
     public sealed class RoutedEvent
     {
-        internal RoutedEvent(string name, RoutingStrategy routingStrategy, Type handlerType, Type ownerType)
+        internal RoutedEvent(string name)
         {
             Name = name;
-            RoutingStrategy = routingStrategy;
-            HandlerType = handlerType;
-            OwnerType = ownerType;
         }
 
         public string Name { get; }
-
-        public RoutingStrategy RoutingStrategy { get; }
-
-        public Type HandlerType { get; }
-
-        public Type OwnerType { get; }
     }
 
     public static class EventManager
     {
         public static RoutedEvent RegisterRoutedEvent(string name, RoutingStrategy routingStrategy, Type handlerType, Type ownerType)
         {
-            return new RoutedEvent(name, routingStrategy, handlerType, ownerType);
+            return new RoutedEvent(name);
         }
     }
 
