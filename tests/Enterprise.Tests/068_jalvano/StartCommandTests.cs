@@ -94,7 +94,7 @@ namespace Enterprise.Tests.Jalvano
         [Fact]
         public void The_program_signs_in_shows_the_menus_of_the_stand_in_and_opens_each_of_their_programs()
         {
-            Start("stubs/Services", "Services.exe --port 5080");
+            Start("stubs/Services", "Services.exe --port 5080 --seed data/StartSeed.json");
             Start("stubs/OrderService", "OrderService.exe --port 5081");
             Thread.Sleep(3000);
             Start("068_jalvano", "jalvano.exe 1 " + Rest + "/identity " + Rest + "/update");
