@@ -395,6 +395,7 @@ namespace jalvano
             this.btnClearCoSalesman.Click += this.btnClearCoSalesman_Click;
             this.TransferCheckBox.ToggleStateChanged += this.TransferCheckBox_ToggleStateChanged;
             this.Name = "frmCompany";
+            this.Load += this.frmCompany_Load;
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -355,5 +355,69 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// The company card (frmCompany, opened on the company's row): it shows the company and
+        /// its trade from the marketing service; an invalid email is refused, and the edited
+        /// contact is saved and its marketing information sent.
+        /// </summary>
+        [Fact]
+        public void The_company_card_shows_the_company_refuses_an_invalid_email_and_saves_the_contact()
+        {
+            if (store.Query("SELECT * FROM Employees WHERE ID = @id", new object[] { "@id", Helper.loginResult.UserLogin.ID }).Rows.Count == 0)
+            {
+                // The user's employee row under the ID the stand-in's sign-in gives (it gives none: 0).
+                var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = 1 });
+                store.Execute("UPDATE Employees SET ID = @login WHERE ID = @id", new object[] { "@login", Helper.loginResult.UserLogin.ID, "@id", employee["ID"] });
+                // The sign-in cached the user's department before the row was there: it is read again.
+                ((IDictionary<string, DataTable>)typeof(MDIMain).GetField("hCatched", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove("employeedepartment");
+            }
+            // The company's row with the columns the card reads and writes, typed as the database has them.
+            var companies = new DataTable("Companies");
+            foreach (var c in "ID WLOperatorID SalespersonID CoSalespersonID CountryID TimeZoneID Server CompanyGroupID CompanyChainID".Split(' ')) companies.Columns.Add(c, typeof(int));
+            foreach (var c in "isActive Review NoVATEU NoEmailInfo NoServiceCalls ValidateAddress UsesEnreachContact".Split(' ')) companies.Columns.Add(c, typeof(bool));
+            foreach (var c in "ReviewDate OpstartEndDate Closed".Split(' ')) companies.Columns.Add(c, typeof(DateTime));
+            foreach (var c in "Name CVR CVRPNo ContactPerson Email InvoiceEmail Phone AccountNumber BankAccount CreditRating Country Street HouseNumber PostalCode DistrictName StreetCode MunicipalityCode Comment PopupComment EAN InvoiceText Language DeliveryAddress DeliveryPostalCode DeliveryCounty DeliveryCountry DeliveryEmail DeliveryAtt".Split(' ')) companies.Columns.Add(c);
+            int wlo = Helper.loginResult.System.WLOperatorId;
+            var company = companies.Rows.Add();
+            foreach (var (column, value) in new (string, object)[] { ("ID", 7090), ("WLOperatorID", wlo), ("Name", "Card Test"), ("CVR", "12345678"), ("ContactPerson", "Ole Hansen"), ("Email", "card@test.dk"), ("InvoiceEmail", "invoice@test.dk"), ("AccountNumber", "7090"), ("Phone", "+4586123456"), ("Country", "Denmark"), ("Street", "Main Street"), ("HouseNumber", "4"), ("PostalCode", "8000"), ("DistrictName", "Aarhus"), ("ValidateAddress", false), ("isActive", true) })
+                company[column] = value;
+            store.Save(companies);
+            shell.StandIn.Seed("/office/MarketingService/v1/Leads/TradeList", new { tradeCode = "107100", name = "Bakeries", level = 1 }, new { tradeCode = "999999", name = "Unknown", level = 1 });
+            shell.StandIn.Seed("/office/MarketingService/v1/Leads/GetCustomerInformation", new { companyID = 7090, validCompany = true, tradeCode = "107100", isOutboundCustomer = true });
+            shell.StandIn.Seed("/office/Companies/v1/CompanyTransfer/" + wlo, new { wlOperatorID = wlo, companyID = 7090, transfer = false });
+            shell.StandIn.Seed("/economic/api/Company/" + wlo + "/7090", new { companyId = 7090 });
+            var system = Helper.loginResult.System.ipnordicSystemData; // the stand-in's sign-in gives no ShowServerField (reported)
+            if (!system.Columns.Contains("ShowServerField")) system.Columns.Add("ShowServerField", typeof(bool)).DefaultValue = false;
+            system.Rows[0]["ShowServerField"] = false;
+            Helper.CurrentEmployeeFunctions.Add(EmployeeFunctions.ShowEconomicCustomerWin); // the right to save customers to e-conomic
+            try
+            {
+                using (var driver = new ScreenDriver(shell))
+                {
+                    var form = Open<jalvano.frmCompany>(6807, "Company", store.Query("SELECT * FROM Companies WHERE ID = 7090", null).Rows[0]);
+                    driver.PumpUntil(() => ScreenDriver.Control<bool>(form, "finishedLoading"));
+                    Assert.Empty(driver.Messages);
+                    Assert.Equal("Ole Hansen", Find<Control>(form, "txtContact").Text);
+                    Assert.Equal("Bakeries", Find<Control>(form, "tradeNameDropDown").Text);
+
+                    Find<Control>(form, "txtEmail").Text = "card(at)test.dk";
+                    Find<Control>(form, "txtContact").Text = "Mette Hansen";
+                    Assert.False(Answering(() => form.OnSave()));
+                    Assert.Equal("Invalid email address!", Assert.Single(messages).Trim());
+                    Assert.Equal("Ole Hansen", store.Query("SELECT * FROM Companies WHERE ID = 7090", null).Rows[0]["ContactPerson"]);
+
+                    messages.Clear();
+                    Find<Control>(form, "txtEmail").Text = "card@test.dk";
+                    Assert.True(Answering(() => form.OnSave()));
+                    Assert.Empty(messages);
+                    Assert.Equal("Mette Hansen", store.Query("SELECT * FROM Companies WHERE ID = 7090", null).Rows[0]["ContactPerson"]);
+                    var marketing = Assert.Single(shell.StandIn.Stored("/office/MarketingService/v1/Leads/UpdateCustomerInformation"), i => (int)i["CompanyID"] == 7090);
+                    Assert.Equal(("107100", true), ((string)marketing["TradeCode"], (bool)marketing["IsOutboundCustomer"]));
+                    Assert.True(form.IsDisposed); // the card closes once saved
+                }
+            }
+            finally { Helper.CurrentEmployeeFunctions.Remove(EmployeeFunctions.ShowEconomicCustomerWin); }
+        }
     }
 }
