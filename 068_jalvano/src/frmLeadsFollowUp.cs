@@ -1,5 +1,6 @@
 namespace jalvano
 {
+    using Autofac;
     using jalvoTra;
     using elbeLix;
     using System;
@@ -18,7 +19,7 @@ namespace jalvano
         public frmLeadsFollowUp()
         {
             InitializeComponent();
-            service = new WCFRestClient(Helper.AccessToken, "https://api-prod01.example", "/api/Marketing/Leads/v1/");
+            service = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>()["MarketingApiUrl"], "/api/Marketing/Leads/v1/");
         }
 
         /// <summary>

@@ -419,5 +419,43 @@ namespace Enterprise.Tests.Jalvano
             }
             finally { Helper.CurrentEmployeeFunctions.Remove(EmployeeFunctions.ShowEconomicCustomerWin); }
         }
+
+        /// <summary>
+        /// The leads follow-up (frmLeadsFollowUp): on opening it lists the marketing service's
+        /// leads since the default cutoff (1 January last year), and fetches another cutoff's
+        /// leads; a reminder task with no name (and no template) is refused.
+        /// </summary>
+        [Fact]
+        public void The_leads_follow_up_lists_the_leads_since_the_cutoff_and_refuses_a_task_without_a_name()
+        {
+            if (!shell.StandIn.Host.BarePaths.Contains("/marketing/")) shell.StandIn.Host.BarePaths.Add("/marketing/"); // the service answers plain JSON
+            var cutoff = new DateTime(DateTime.Now.Year - 1, 1, 1);
+            string Leads(DateTime date) => "/marketing/api/Marketing/Leads/v1/GetLeads/" + Helper.WLOperatorID + "/" + date.ToString("yyyy-MM-dd");
+            shell.StandIn.Seed(Leads(cutoff), new { id = 7101 }, new { id = 7102 });
+            shell.StandIn.Seed(Leads(DateTime.Today), new { id = 7103 });
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = Open<jalvano.frmLeadsFollowUp>(6808, "Leads follow-up");
+                var grid = Find<Telerik.WinControls.UI.RadGridView>(form, "dataGridViewLeads");
+                var fetch = Find<Button>(form, "buttonFetchLeads");
+                driver.PumpUntil(() => grid.Rows.Count > 0 && fetch.Enabled);
+                Assert.Equal(new object[] { 7101, 7102 }, grid.Rows.Select(r => r.Cells["ID"].Value));
+
+                Find<DateTimePicker>(form, "datepickerCutoff").Value = DateTime.Today;
+                fetch.PerformClick();
+                driver.PumpUntil(() => fetch.Enabled);
+                Assert.Equal(new object[] { 7103 }, grid.Rows.Select(r => r.Cells["ID"].Value));
+
+                Find<CheckBox>(form, "checkBoxUseTemplate").Checked = false;
+                Find<Control>(form, "txtBoxName").Text = "";
+                Find<Button>(form, "createReminderTask").PerformClick();
+                driver.PumpUntil(() => driver.Messages.Count > 0);
+                Assert.Equal(new[] { "Task description cannot be empty!" }, driver.Messages);
+                Assert.Empty(shell.StandIn.Stored("/marketing/api/Marketing/Leads/v1/CreateFollowUpTask/" + Helper.WLOperatorID + "/" + DateTime.Today.ToString("yyyy-MM-dd")));
+                Assert.Equal(1, grid.Rows.Count);
+                form.Close();
+            }
+        }
     }
 }
