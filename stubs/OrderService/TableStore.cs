@@ -103,6 +103,17 @@ namespace OrderService
                     }
                 }
                 result.TableName = resultName ?? tableName;
+                // As the database's answer: a selected ID column is the result's key (callers use Rows.Find),
+                // numbered for new rows as an identity column is (the save gives them their number).
+                var id = result.Columns.Contains("ID") ? result.Columns["ID"] : null;
+                if (result.PrimaryKey.Length == 0 && id != null && (id.DataType == typeof(int) || id.DataType == typeof(long))
+                    && result.Rows.Cast<DataRow>().All(r => !r.IsNull(id)) && result.Rows.Cast<DataRow>().Select(r => r[id]).Distinct().Count() == result.Rows.Count)
+                {
+                    id.AutoIncrement = true;
+                    id.AutoIncrementSeed = -1;
+                    id.AutoIncrementStep = -1;
+                    result.PrimaryKey = new[] { id };
+                }
                 result.AcceptChanges();
                 return result;
             }

@@ -188,8 +188,8 @@ namespace Services
                     var stored = array.OfType<JsonObject>().ToList().Select(i => Insert(entries, path.Keys, i).DeepClone()).ToArray();
                     return new StoreReply { Data = new JsonArray(stored) };
                 default:
-                    // No item to keep (an empty or a plain-value body): the call is acknowledged.
-                    return new StoreReply();
+                    // No item to keep (an empty or a plain-value body): the call is acknowledged with the value sent.
+                    return new StoreReply { Data = body?.DeepClone() };
             }
         }
 

@@ -160,6 +160,11 @@ namespace Services
 
             IDictionary<string, string> query = Query(url.Query);
             StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
+            // An action route ("…/UpdateCustomerInformation") keeps the item and answers that it was done.
+            if (method == "PUT" && reply.Status < 400 && path.Substring(path.LastIndexOf('/') + 1).StartsWith("update", StringComparison.Ordinal))
+            {
+                reply.Data = true;
+            }
             if (reply.Status < 400 && BarePaths.Any(bare => path.StartsWith(bare, StringComparison.Ordinal))
                 && !WrappedPaths.Any(wrapped => path.StartsWith(wrapped, StringComparison.Ordinal)))
             {
