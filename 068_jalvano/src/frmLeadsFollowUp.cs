@@ -19,7 +19,7 @@ namespace jalvano
         public frmLeadsFollowUp()
         {
             InitializeComponent();
-            service = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>()["MarketingApiUrl"], "/api/Marketing/Leads/v1/");
+            service = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Leads/v1/");
         }
 
         /// <summary>

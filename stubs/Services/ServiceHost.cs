@@ -175,10 +175,10 @@ namespace Services
 
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
-        /// a ResponseDTO: the identity service, the ERP service, the communicator data service and the
-        /// voicemail service.
+        /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
+        /// voicemail service and the marketing service (under ApiProdURL).
         /// </summary>
-        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/" };
+        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer

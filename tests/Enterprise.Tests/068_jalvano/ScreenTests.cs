@@ -369,9 +369,9 @@ namespace Enterprise.Tests.Jalvano
                 // The user's employee row under the ID the stand-in's sign-in gives (it gives none: 0).
                 var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = 1 });
                 store.Execute("UPDATE Employees SET ID = @login WHERE ID = @id", new object[] { "@login", Helper.loginResult.UserLogin.ID, "@id", employee["ID"] });
-                // The sign-in cached the user's department before the row was there: it is read again.
-                ((IDictionary<string, DataTable>)typeof(MDIMain).GetField("hCatched", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove("employeedepartment");
             }
+            // The sign-in cached the user's department before the row was there: it is read again.
+            ((IDictionary<string, DataTable>)typeof(MDIMain).GetField("hCatched", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove("employeedepartment");
             // The company's row with the columns the card reads and writes, typed as the database has them.
             var companies = new DataTable("Companies");
             foreach (var c in "ID WLOperatorID SalespersonID CoSalespersonID CountryID TimeZoneID Server CompanyGroupID CompanyChainID".Split(' ')) companies.Columns.Add(c, typeof(int));
@@ -428,9 +428,8 @@ namespace Enterprise.Tests.Jalvano
         [Fact]
         public void The_leads_follow_up_lists_the_leads_since_the_cutoff_and_refuses_a_task_without_a_name()
         {
-            if (!shell.StandIn.Host.BarePaths.Contains("/marketing/")) shell.StandIn.Host.BarePaths.Add("/marketing/"); // the service answers plain JSON
             var cutoff = new DateTime(DateTime.Now.Year - 1, 1, 1);
-            string Leads(DateTime date) => "/marketing/api/Marketing/Leads/v1/GetLeads/" + Helper.WLOperatorID + "/" + date.ToString("yyyy-MM-dd");
+            string Leads(DateTime date) => "/apiprod/api/Marketing/Leads/v1/GetLeads/" + Helper.WLOperatorID + "/" + date.ToString("yyyy-MM-dd");
             shell.StandIn.Seed(Leads(cutoff), new { id = 7101 }, new { id = 7102 });
             shell.StandIn.Seed(Leads(DateTime.Today), new { id = 7103 });
 
@@ -452,7 +451,7 @@ namespace Enterprise.Tests.Jalvano
                 Find<Button>(form, "createReminderTask").PerformClick();
                 driver.PumpUntil(() => driver.Messages.Count > 0);
                 Assert.Equal(new[] { "Task description cannot be empty!" }, driver.Messages);
-                Assert.Empty(shell.StandIn.Stored("/marketing/api/Marketing/Leads/v1/CreateFollowUpTask/" + Helper.WLOperatorID + "/" + DateTime.Today.ToString("yyyy-MM-dd")));
+                Assert.Empty(shell.StandIn.Stored("/apiprod/api/Marketing/Leads/v1/CreateFollowUpTask/" + Helper.WLOperatorID + "/" + DateTime.Today.ToString("yyyy-MM-dd")));
                 Assert.Equal(1, grid.Rows.Count);
                 form.Close();
             }
