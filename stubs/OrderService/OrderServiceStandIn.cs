@@ -681,15 +681,27 @@ namespace OrderService
             return ds;
         }
 
+        /// <summary>
+        /// The columns as the database describes them (INFORMATION_SCHEMA.COLUMNS, which the program
+        /// reads by these names): column_name, data_type, is_nullable, character_maximum_length.
+        /// </summary>
         private static DataTable Types(DataTable table)
         {
             var types = new DataTable("DataTypes");
-            types.Columns.Add("ColumnName", typeof(string));
-            types.Columns.Add("DataType", typeof(string));
-            foreach (DataColumn c in table.Columns) types.Rows.Add(c.ColumnName, c.DataType.FullName);
+            types.Columns.Add("column_name", typeof(string));
+            types.Columns.Add("data_type", typeof(string));
+            types.Columns.Add("is_nullable", typeof(string));
+            types.Columns.Add("character_maximum_length", typeof(int));
+            foreach (DataColumn c in table.Columns)
+                types.Rows.Add(c.ColumnName, SqlType(c.DataType), c.AllowDBNull ? "YES" : "NO", c.DataType == typeof(string) ? (object)(c.MaxLength > 0 ? c.MaxLength : 255) : DBNull.Value);
             types.AcceptChanges();
             return types;
         }
+
+        private static string SqlType(Type type) =>
+            type == typeof(int) ? "int" : type == typeof(long) ? "bigint" : type == typeof(short) ? "smallint" : type == typeof(bool) ? "bit"
+            : type == typeof(decimal) ? "decimal" : type == typeof(double) ? "float" : type == typeof(DateTime) ? "datetime" : type == typeof(TimeSpan) ? "time"
+            : type == typeof(byte[]) ? "varbinary" : type == typeof(Guid) ? "uniqueidentifier" : "nvarchar";
 
         private static string Join(string[] filter) => filter == null ? null : string.Join(" AND ", filter.Where(f => !string.IsNullOrWhiteSpace(f)));
 

@@ -160,8 +160,8 @@ namespace Services
 
             IDictionary<string, string> query = Query(url.Query);
             StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
-            // An action route ("…/UpdateCustomerInformation") keeps the item and answers that it was done.
-            if (method == "PUT" && reply.Status < 400 && path.Substring(path.LastIndexOf('/') + 1).StartsWith("update", StringComparison.Ordinal))
+            // An action route keeps the item and answers that it was done.
+            if (method == "PUT" && reply.Status < 400 && DonePaths.Any(done => path.StartsWith(done, StringComparison.Ordinal)))
             {
                 reply.Data = true;
             }
@@ -178,6 +178,9 @@ namespace Services
         /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
         /// voicemail service and the marketing service (under ApiProdURL).
         /// </summary>
+        /// <summary>The action routes whose PUT answers whether it was done: the marketing service's customer update.</summary>
+        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation" };
+
         public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/" };
 
         /// <summary>
