@@ -173,14 +173,14 @@ namespace Services
             return (reply.Status, Envelope(reply, query));
         }
 
+        /// <summary>The action routes whose PUT answers whether it was done: the marketing service's customer update.</summary>
+        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation" };
+
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
         /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
         /// voicemail service and the marketing service (under ApiProdURL).
         /// </summary>
-        /// <summary>The action routes whose PUT answers whether it was done: the marketing service's customer update.</summary>
-        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation" };
-
         public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/" };
 
         /// <summary>
