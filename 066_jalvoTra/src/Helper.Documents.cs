@@ -18,6 +18,9 @@ namespace jalvoTra
         /// <summary>The identity server's address (setting IdentityURL).</summary>
         public static string IdentityURL => Autofac.ResolutionExtensions.Resolve<Microsoft.Extensions.Configuration.IConfiguration>(IOC.diContainer).GetValue(ConfigurationValues.IdentityURL);
 
+        /// <summary>The production API's address, where the marketing service answers (setting ApiProdURL).</summary>
+        public static string ApiProdURL => Autofac.ResolutionExtensions.Resolve<Microsoft.Extensions.Configuration.IConfiguration>(IOC.diContainer).GetValue(ConfigurationValues.ApiProdURL);
+
         /// <summary>The whitelabel operator's user at the number-porting service (WLOperators.OchOperatorUserId); null when it has none.</summary>
         public static int? OchOperatorUserId
         {

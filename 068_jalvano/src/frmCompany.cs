@@ -154,9 +154,9 @@ namespace jalvano
             SetDateTimePicker();
             this.leadContactControl1.OnContentChangedEvent += LeadContactControl1_OnContentChangedEvent;
             leadsLegacyService = new WCFRestClient(jalvoTra.Helper.AccessToken,
-                IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Leads/Legacy/v1/");
+                Helper.ApiProdURL, "/api/Marketing/Leads/Legacy/v1/");
             campaignService = new WCFRestClient(jalvoTra.Helper.AccessToken,
-                IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Campaigns/v1/");
+                Helper.ApiProdURL, "/api/Marketing/Campaigns/v1/");
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using Autofac;
 using jalvoTra;
 
 using BackendService.WCF.Client.Impl;
@@ -55,8 +54,8 @@ namespace jalvano
         public frmLeadsError()
         {
             InitializeComponent();
-            this.leadsService = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Leads/v1/");            
-            this.leadsLegacyService = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Leads/Legacy/v1/");
+            this.leadsService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/Marketing/Leads/v1/");            
+            this.leadsLegacyService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/Marketing/Leads/Legacy/v1/");
         }
 
         private async void frmLeadsError_Load(object sender, EventArgs e)

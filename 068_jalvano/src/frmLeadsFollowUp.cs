@@ -1,6 +1,5 @@
 namespace jalvano
 {
-    using Autofac;
     using jalvoTra;
     using elbeLix;
     using System;
@@ -19,7 +18,7 @@ namespace jalvano
         public frmLeadsFollowUp()
         {
             InitializeComponent();
-            service = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Leads/v1/");
+            service = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/Marketing/Leads/v1/");
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using BackendService.WCF.Client.Impl;
-using Autofac;
 using jalvoTra;
 using jalvano.Leads.DTO;
 using System;
@@ -30,7 +29,7 @@ namespace jalvano.Leads
                 // connection.
                 if (campaignService == null)
                 {
-                    campaignService = campaignService = new WCFRestClient(Helper.AccessToken, IOC.diContainer.Resolve<Microsoft.Extensions.Configuration.IConfiguration>().GetValue(ConfigurationValues.ApiProdURL), "/api/Marketing/Campaigns/v1/");
+                    campaignService = campaignService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/Marketing/Campaigns/v1/");
                 }
                 return campaignService;
             }
