@@ -456,5 +456,57 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+    
+        /// <summary>
+        /// Several SIM cards (frmMultiSimCard): a number is added with the company's mobile order
+        /// and an ICC of the chosen network operator, and saved it is created as a mobile from the
+        /// company's template and linked to the order; an ICC of another operator is refused.
+        /// </summary>
+        [Fact]
+        public void Sim_cards_are_added_and_created_as_mobiles_on_the_order_but_an_icc_of_another_operator_is_refused()
+        {
+            Helper.company = new elbeLix.Company(7110, "Sim Test");
+            int wlo = Helper.loginResult.System.WLOperatorId;
+            Add("Subscriptions", new { AbbType = 700, Name = "Mobile basic", WLOperatorID = wlo, isClosed = false });
+            AddOrder(("ID", 7111), ("Company", 7110), ("Orderdate", DateTime.Today));
+            const string telia = "89450000000000007110", other = "89450000000000007111";
+            Add("SIMCards", new { ID = 0, ICC = telia, PIN1 = "1234", PUK1 = "1", PIN2 = "1", PUK2 = "1", MobileNetworkOperatorId = (int)Mobiles.Contracts.Enums.NetworkOperator.Telia });
+            Add("SIMCards", new { ID = 0, ICC = other, PIN1 = "1234", PUK1 = "1", PIN2 = "1", PUK2 = "1", MobileNetworkOperatorId = (int)Mobiles.Contracts.Enums.NetworkOperator.SYSAZA });
+            var links = new DataTable("MobileNumbers_Orders");
+            foreach (var c in "ID WLOperatorID Company MobileId OrderID".Split(' ')) links.Columns.Add(c, typeof(int));
+            links.Columns.Add("MobileNumber");
+            store.Save(links); // the table's columns, no link yet
+            // The company's mobile template, read by company (its own key) and operator.
+            // The number is free in the number register (read by the number in the query).
+            shell.StandIn.Seed("/numbercentral/api/number/GetNumberInfo", new { msisdn = 20307110, number = new { numberStatus = (int)global::NumberCentral.Contracts.Enums.NumberStatus.Free } });
+            shell.StandIn.Seed("/mobiles/api/Mobiles/new", new { companyId = 7110, company = 7110, invoice = new { }, porting = new { }, cards = new[] { new { relatedTo = "PrimaryCard", type = 0 } } });
+
+            var form = Open<jalvano.frmMultiSimCard>(6809, "Multi SIM");
+            Find<Telerik.WinControls.UI.RadDropDownList>(form, "rddlNetworkOperator").SelectedValue = (int)Mobiles.Contracts.Enums.NetworkOperator.Telia;
+            var order = Find<Telerik.WinControls.UI.RadDropDownList>(form, "dropDownOrderID");
+            order.SelectedIndex = order.Items.IndexOf(order.Items.Single(i => i.Text == "7111"));
+            var mobile = Find<Control>(form, "txtMobile");
+            var icc = Find<Control>(form, "txtICC");
+            void Enter() => Answering(() => { typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(mobile, new object[] { new KeyEventArgs(Keys.Enter) }); return 0; });
+            mobile.Text = "20307110";
+            icc.Text = other;
+            Enter();
+            Assert.Equal(new[] { "ICC belongs to another Network Operator." }, messages);
+            var grid = Find<Telerik.WinControls.UI.RadGridView>(form, "rgMobile");
+            Assert.Empty(grid.Rows);
+
+            messages.Clear();
+            icc.Text = telia;
+            Enter();
+            Assert.Empty(messages);
+            Assert.Equal("20307110", Assert.Single(grid.Rows).Cells["Mobile"].Value);
+            Assert.True(Answering(() => form.OnSave()));
+            Assert.Equal(new[] { "All mobiles were saved successfully.\n" }, messages);
+            var created = Assert.Single(shell.StandIn.Stored("/mobiles/api/Mobiles"), m => (string)m["MobileNumber"] == "20307110");
+            Assert.Equal(telia, (string)created["Cards"][0]["ICC"]);
+            var link = Assert.Single(store.Query("SELECT * FROM MobileNumbers_Orders WHERE Company = 7110", null).Rows.Cast<DataRow>());
+            Assert.Equal((7111, "20307110", (int)(long)created["Id"]), ((int)link["OrderID"], (string)link["MobileNumber"], (int)link["MobileId"]));
+            form.Close();
+        }
     }
 }
