@@ -508,5 +508,54 @@ namespace Enterprise.Tests.Jalvano
             Assert.Equal((7111, "20307110", (int)(long)created["Id"]), ((int)link["OrderID"], (string)link["MobileNumber"], (int)link["MobileId"]));
             form.Close();
         }
+    
+        /// <summary>
+        /// The employee card (frmEmployee, opened on the employee's row): it shows the employee
+        /// with the task setup; an invalid email is refused, and the edited employee and task
+        /// setup are saved.
+        /// </summary>
+        [Fact]
+        public void The_employee_card_shows_the_employee_refuses_an_invalid_email_and_saves_the_edits()
+        {
+            Helper.company = new elbeLix.Company(7120, "Employee Test");
+            // The tables the card reads, with their columns typed as the database has them.
+            void Table(string name, string ints, string bools = "", string dates = "", string texts = "")
+            {
+                var table = new DataTable(name);
+                foreach (var (names, type) in new[] { (ints, typeof(int)), (bools, typeof(bool)), (dates, typeof(DateTime)), (texts, typeof(string)) })
+                    foreach (var c in names.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) table.Columns.Add(c, type);
+                store.Save(table);
+            }
+            Table("Employees", "ID Company DepartmentID AccessLevelID", "SynchronizeCalendar ReadOnlyAccess OnCallShowPopUp AllowMinsideAccess", "LastLogin Birthday Closed",
+                "Name PrivateMobile Address Phone PostalCode Jobtitle EmailAddress City Extension PrivatePhone ExtensionIP MetaData Login Password");
+            Table("TaskSetups", "ID EmployeeID TaskGroupID", "NoTaskEmail AutoCloseOnSave GroupEmployee", texts: "SenderForTask");
+            Table("Employee_CompanyLocations", "ID WLOperatorID Company EmployeeID CompanyLocationID");
+            foreach (var (followers, followed) in new[] { ("Task", "Employee"), ("TaskGroup", "TaskGroup"), ("Firma", "Firma") }) Table("Employee" + followers + "Followers", "ID EmployeeID Followed" + followed + "ID");
+            Add("Employees", new { ID = 7121, Company = 7120, Name = "Ole Hansen", Login = "ole", EmailAddress = "ole@test.dk", Jobtitle = "Sales", AccessLevelID = 3, ReadOnlyAccess = false, AllowMinsideAccess = true });
+            Add("TaskSetups", new { ID = 0, EmployeeID = 7121, SenderForTask = "sales@test.dk", NoTaskEmail = true, AutoCloseOnSave = false, GroupEmployee = false });
+
+            var form = Open<jalvano.frmEmployee>(6810, "Employees", store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0]);
+            Control Field(string name) => ScreenDriver.Control<Control>(form, name); // the card's pages keep their controls
+            Assert.Empty(messages);
+            Assert.Equal(("Ole Hansen", "ole", "sales@test.dk"), (Field("txtName").Text, Field("txtLogin").Text, Field("txtSenderForTask").Text));
+
+            Field("txtName").Text = "Ole B. Hansen";
+            Field("txtEmailAddress").Text = "ole(at)test.dk";
+            Assert.False(Answering(() => form.OnSave()));
+            Assert.Equal("<Email Address not valid!>", Assert.Single(messages).Trim());
+            Assert.Equal("Ole Hansen", store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0]["Name"]);
+
+            messages.Clear();
+            Field("txtEmailAddress").Text = "ole.hansen@test.dk";
+            Field("txtSenderForTask").Text = "tasks@test.dk";
+            Assert.True(Answering(() => form.OnSave()));
+            Assert.Empty(messages);
+            var saved = store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0];
+            Assert.Equal(("Ole B. Hansen", "ole.hansen@test.dk", "ole"), ((string)saved["Name"], (string)saved["EmailAddress"], (string)saved["Login"]));
+            Assert.Equal("tasks@test.dk", store.Query("SELECT * FROM TaskSetups WHERE EmployeeID = 7121", null).Rows[0]["SenderForTask"]);
+            var user = Assert.Single(shell.StandIn.Stored("/identity/api/Identity/UpdateUser"), u => (int)u["employeeID"] == 7121);
+            Assert.Equal(("ole", "ole.hansen@test.dk"), ((string)user["username"], (string)user["emailaddress"]));
+            Assert.True(form.IsDisposed); // the card closes once saved
+        }
     }
 }
