@@ -518,21 +518,26 @@ namespace Enterprise.Tests.Jalvano
         public void The_employee_card_shows_the_employee_refuses_an_invalid_email_and_saves_the_edits()
         {
             Helper.company = new elbeLix.Company(7120, "Employee Test");
-            // The tables the card reads, with their columns typed as the database has them.
-            void Table(string name, string ints, string bools = "", string dates = "", string texts = "")
+            // The tables the card reads, with their columns typed as the database has them (a row's columns join a table kept already).
+            void Table(string name, string ints, string bools = "", string dates = "", string texts = "", object row = null)
             {
                 var table = new DataTable(name);
                 foreach (var (names, type) in new[] { (ints, typeof(int)), (bools, typeof(bool)), (dates, typeof(DateTime)), (texts, typeof(string)) })
                     foreach (var c in names.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) table.Columns.Add(c, type);
+                if (row != null)
+                {
+                    var added = table.Rows.Add();
+                    foreach (var p in row.GetType().GetProperties()) added[p.Name] = p.GetValue(row);
+                }
                 store.Save(table);
             }
             Table("Employees", "ID Company DepartmentID AccessLevelID", "SynchronizeCalendar ReadOnlyAccess OnCallShowPopUp AllowMinsideAccess", "LastLogin Birthday Closed",
-                "Name PrivateMobile Address Phone PostalCode Jobtitle EmailAddress City Extension PrivatePhone ExtensionIP MetaData Login Password");
-            Table("TaskSetups", "ID EmployeeID TaskGroupID", "NoTaskEmail AutoCloseOnSave GroupEmployee", texts: "SenderForTask");
+                "Name PrivateMobile Address Phone PostalCode Jobtitle EmailAddress City Extension PrivatePhone ExtensionIP MetaData Login Password",
+                new { ID = 7121, Company = 7120, Name = "Ole Hansen", Login = "ole", EmailAddress = "ole@test.dk", Jobtitle = "Sales", AccessLevelID = 3, ReadOnlyAccess = false, AllowMinsideAccess = true });
+            Table("TaskSetups", "ID EmployeeID TaskGroupID", "NoTaskEmail AutoCloseOnSave GroupEmployee", texts: "SenderForTask",
+                row: new { EmployeeID = 7121, SenderForTask = "sales@test.dk", NoTaskEmail = true, AutoCloseOnSave = false, GroupEmployee = false });
             Table("Employee_CompanyLocations", "ID WLOperatorID Company EmployeeID CompanyLocationID");
             foreach (var (followers, followed) in new[] { ("Task", "Employee"), ("TaskGroup", "TaskGroup"), ("Firma", "Firma") }) Table("Employee" + followers + "Followers", "ID EmployeeID Followed" + followed + "ID");
-            Add("Employees", new { ID = 7121, Company = 7120, Name = "Ole Hansen", Login = "ole", EmailAddress = "ole@test.dk", Jobtitle = "Sales", AccessLevelID = 3, ReadOnlyAccess = false, AllowMinsideAccess = true });
-            Add("TaskSetups", new { ID = 0, EmployeeID = 7121, SenderForTask = "sales@test.dk", NoTaskEmail = true, AutoCloseOnSave = false, GroupEmployee = false });
 
             var form = Open<jalvano.frmEmployee>(6810, "Employees", store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0]);
             Control Field(string name) => ScreenDriver.Control<Control>(form, name); // the card's pages keep their controls
