@@ -456,5 +456,111 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+    
+        /// <summary>
+        /// Several SIM cards (frmMultiSimCard): a number is added with the company's mobile order
+        /// and an ICC of the chosen network operator, and saved it is created as a mobile from the
+        /// company's template and linked to the order; an ICC of another operator is refused.
+        /// </summary>
+        [Fact]
+        public void Sim_cards_are_added_and_created_as_mobiles_on_the_order_but_an_icc_of_another_operator_is_refused()
+        {
+            Helper.company = new elbeLix.Company(7110, "Sim Test");
+            int wlo = Helper.loginResult.System.WLOperatorId;
+            Add("Subscriptions", new { AbbType = 700, Name = "Mobile basic", WLOperatorID = wlo, isClosed = false });
+            AddOrder(("ID", 7111), ("Company", 7110), ("Orderdate", DateTime.Today));
+            const string telia = "89450000000000007110", other = "89450000000000007111";
+            Add("SIMCards", new { ID = 0, ICC = telia, PIN1 = "1234", PUK1 = "1", PIN2 = "1", PUK2 = "1", MobileNetworkOperatorId = (int)Mobiles.Contracts.Enums.NetworkOperator.Telia });
+            Add("SIMCards", new { ID = 0, ICC = other, PIN1 = "1234", PUK1 = "1", PIN2 = "1", PUK2 = "1", MobileNetworkOperatorId = (int)Mobiles.Contracts.Enums.NetworkOperator.SYSAZA });
+            var links = new DataTable("MobileNumbers_Orders");
+            foreach (var c in "ID WLOperatorID Company MobileId OrderID".Split(' ')) links.Columns.Add(c, typeof(int));
+            links.Columns.Add("MobileNumber");
+            store.Save(links); // the table's columns, no link yet
+            // The company's mobile template, read by company (its own key) and operator.
+            // The number is free in the number register (read by the number in the query).
+            shell.StandIn.Seed("/numbercentral/api/number/GetNumberInfo", new { msisdn = 20307110, number = new { numberStatus = (int)global::NumberCentral.Contracts.Enums.NumberStatus.Free } });
+            shell.StandIn.Seed("/mobiles/api/Mobiles/new", new { companyId = 7110, company = 7110, invoice = new { }, porting = new { }, cards = new[] { new { relatedTo = "PrimaryCard", type = 0 } } });
+
+            var form = Open<jalvano.frmMultiSimCard>(6809, "Multi SIM");
+            Find<Telerik.WinControls.UI.RadDropDownList>(form, "rddlNetworkOperator").SelectedValue = (int)Mobiles.Contracts.Enums.NetworkOperator.Telia;
+            var order = Find<Telerik.WinControls.UI.RadDropDownList>(form, "dropDownOrderID");
+            order.SelectedIndex = order.Items.IndexOf(order.Items.Single(i => i.Text == "7111"));
+            var mobile = Find<Control>(form, "txtMobile");
+            var icc = Find<Control>(form, "txtICC");
+            void Enter() => Answering(() => { typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(mobile, new object[] { new KeyEventArgs(Keys.Enter) }); return 0; });
+            mobile.Text = "20307110";
+            icc.Text = other;
+            Enter();
+            Assert.Equal(new[] { "ICC belongs to another Network Operator." }, messages);
+            var grid = Find<Telerik.WinControls.UI.RadGridView>(form, "rgMobile");
+            Assert.Empty(grid.Rows);
+
+            messages.Clear();
+            icc.Text = telia;
+            Enter();
+            Assert.Empty(messages);
+            Assert.Equal("20307110", Assert.Single(grid.Rows).Cells["Mobile"].Value);
+            Assert.True(Answering(() => form.OnSave()));
+            Assert.Equal(new[] { "All mobiles were saved successfully.\n" }, messages);
+            var created = Assert.Single(shell.StandIn.Stored("/mobiles/api/Mobiles"), m => (string)m["MobileNumber"] == "20307110");
+            Assert.Equal(telia, (string)created["Cards"][0]["ICC"]);
+            var link = Assert.Single(store.Query("SELECT * FROM MobileNumbers_Orders WHERE Company = 7110", null).Rows.Cast<DataRow>());
+            Assert.Equal((7111, "20307110", (int)(long)created["Id"]), ((int)link["OrderID"], (string)link["MobileNumber"], (int)link["MobileId"]));
+            form.Close();
+        }
+    
+        /// <summary>
+        /// The employee card (frmEmployee, opened on the employee's row): it shows the employee
+        /// with the task setup; an invalid email is refused, and the edited employee and task
+        /// setup are saved.
+        /// </summary>
+        [Fact]
+        public void The_employee_card_shows_the_employee_refuses_an_invalid_email_and_saves_the_edits()
+        {
+            Helper.company = new elbeLix.Company(7120, "Employee Test");
+            // The tables the card reads, with their columns typed as the database has them (a row's columns join a table kept already).
+            void Table(string name, string ints, string bools = "", string dates = "", string texts = "", object row = null)
+            {
+                var table = new DataTable(name);
+                foreach (var (names, type) in new[] { (ints, typeof(int)), (bools, typeof(bool)), (dates, typeof(DateTime)), (texts, typeof(string)) })
+                    foreach (var c in names.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) table.Columns.Add(c, type);
+                if (row != null)
+                {
+                    var added = table.Rows.Add();
+                    foreach (var p in row.GetType().GetProperties()) added[p.Name] = p.GetValue(row);
+                }
+                store.Save(table);
+            }
+            Table("Employees", "ID Company DepartmentID AccessLevelID", "SynchronizeCalendar ReadOnlyAccess OnCallShowPopUp AllowMinsideAccess", "LastLogin Birthday Closed",
+                "Name PrivateMobile Address Phone PostalCode Jobtitle EmailAddress City Extension PrivatePhone ExtensionIP MetaData Login Password",
+                new { ID = 7121, Company = 7120, Name = "Ole Hansen", Login = "ole", EmailAddress = "ole@test.dk", Jobtitle = "Sales", AccessLevelID = 3, ReadOnlyAccess = false, AllowMinsideAccess = true });
+            Table("TaskSetups", "ID EmployeeID TaskGroupID", "NoTaskEmail AutoCloseOnSave GroupEmployee", texts: "SenderForTask",
+                row: new { EmployeeID = 7121, SenderForTask = "sales@test.dk", NoTaskEmail = true, AutoCloseOnSave = false, GroupEmployee = false });
+            Table("Employee_CompanyLocations", "ID WLOperatorID Company EmployeeID CompanyLocationID");
+            foreach (var (followers, followed) in new[] { ("Task", "Employee"), ("TaskGroup", "TaskGroup"), ("Firma", "Firma") }) Table("Employee" + followers + "Followers", "ID EmployeeID Followed" + followed + "ID");
+
+            var form = Open<jalvano.frmEmployee>(6810, "Employees", store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0]);
+            Control Field(string name) => ScreenDriver.Control<Control>(form, name); // the card's pages keep their controls
+            Assert.Empty(messages);
+            Assert.Equal(("Ole Hansen", "ole", "sales@test.dk"), (Field("txtName").Text, Field("txtLogin").Text, Field("txtSenderForTask").Text));
+
+            Field("txtName").Text = "Ole B. Hansen";
+            Field("txtEmailAddress").Text = "ole(at)test.dk";
+            Assert.False(Answering(() => form.OnSave()));
+            Assert.Equal("<Email Address not valid!>", Assert.Single(messages).Trim());
+            Assert.Equal("Ole Hansen", store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0]["Name"]);
+
+            messages.Clear();
+            Field("txtEmailAddress").Text = "ole.hansen@test.dk";
+            Field("txtSenderForTask").Text = "tasks@test.dk";
+            Assert.True(Answering(() => form.OnSave()));
+            Assert.Empty(messages);
+            var saved = store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0];
+            Assert.Equal(("Ole B. Hansen", "ole.hansen@test.dk", "ole"), ((string)saved["Name"], (string)saved["EmailAddress"], (string)saved["Login"]));
+            Assert.Equal("tasks@test.dk", store.Query("SELECT * FROM TaskSetups WHERE EmployeeID = 7121", null).Rows[0]["SenderForTask"]);
+            var user = Assert.Single(shell.StandIn.Stored("/identity/api/Identity/UpdateUser"), u => (int)u["employeeID"] == 7121);
+            Assert.Equal(("ole", "ole.hansen@test.dk"), ((string)user["username"], (string)user["emailaddress"]));
+            Assert.True(form.IsDisposed); // the card closes once saved
+        }
     }
 }
