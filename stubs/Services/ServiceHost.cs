@@ -161,9 +161,14 @@ namespace Services
             IDictionary<string, string> query = Query(url.Query);
             StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
             // An action route keeps the item and answers that it was done.
-            if (method == "PUT" && reply.Status < 400 && DonePaths.Any(done => path.StartsWith(done, StringComparison.Ordinal)))
+            if ((method == "PUT" || method == "POST") && reply.Status < 400 && DonePaths.Any(done => path.StartsWith(done, StringComparison.Ordinal)))
             {
                 reply.Data = true;
+            }
+            // A route that answers one item answers the one its query names.
+            if (method == "GET" && SinglePaths.Any(single => path.StartsWith(single, StringComparison.Ordinal)) && reply.Data is JsonArray items)
+            {
+                reply = items.Count == 1 ? new StoreReply { Data = items[0].DeepClone() } : new StoreReply { Status = 404, Error = "No item at " + url.PathAndQuery };
             }
             if (reply.Status < 400 && BarePaths.Any(bare => path.StartsWith(bare, StringComparison.Ordinal))
                 && !WrappedPaths.Any(wrapped => path.StartsWith(wrapped, StringComparison.Ordinal)))
@@ -173,14 +178,17 @@ namespace Services
             return (reply.Status, Envelope(reply, query));
         }
 
-        /// <summary>The action routes whose PUT answers whether it was done: the marketing service's customer update.</summary>
-        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation" };
+        /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update.</summary>
+        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser" };
 
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
         /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
         /// voicemail service and the marketing service (under ApiProdURL).
         /// </summary>
+        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions.</summary>
+        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions" };
+
         public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/" };
 
         /// <summary>

@@ -31,6 +31,8 @@ namespace Enterprise.Tests.JalvoTra
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             OrderService.Start(port);
+            // The emergency number, read by the screens once a process (ExtensionNumberHelper.ReservedExtensions).
+            OrderService.OrderService.Store.AddRow("ReservedExtensions", new Dictionary<string, object> { ["ID"] = 0, ["Extension"] = 112 });
             StandIn = new StandIn(new Dictionary<string, string>
             {
                 ["Application"] = "jalvoTra.Tests",
@@ -78,14 +80,16 @@ namespace Enterprise.Tests.JalvoTra
         public void Every_service_the_modules_register_resolves_from_the_container()
         {
             var unresolved = new List<string>();
-            foreach (var service in IOC.diContainer.ComponentRegistry.Registrations
-                         .SelectMany(r => r.Services).OfType<TypedService>()
-                         .Where(s => !typeof(System.Windows.Forms.Form).IsAssignableFrom(s.ServiceType))
-                         .Where(s => s.ServiceType.Namespace == null || !s.ServiceType.Namespace.StartsWith("Microsoft.")))
-            {
-                try { IOC.diContainer.Resolve(service.ServiceType); }
-                catch (Exception e) { unresolved.Add(service.ServiceType.FullName + ": " + e.GetBaseException().Message); }
-            }
+            // Resolved in a scope of their own: what they make subscribes to the scope's event aggregator, not to the one the other tests' screens publish on.
+            using (var scope = IOC.diContainer.BeginLifetimeScope())
+                foreach (var service in IOC.diContainer.ComponentRegistry.Registrations
+                             .SelectMany(r => r.Services).OfType<TypedService>()
+                             .Where(s => !typeof(System.Windows.Forms.Form).IsAssignableFrom(s.ServiceType))
+                             .Where(s => s.ServiceType.Namespace == null || !s.ServiceType.Namespace.StartsWith("Microsoft.")))
+                {
+                    try { scope.Resolve(service.ServiceType); }
+                    catch (Exception e) { unresolved.Add(service.ServiceType.FullName + ": " + e.GetBaseException().Message); }
+                }
             Assert.Empty(unresolved.Where(u => !AbsentUnderMono.IsMatch(u)));
         }
 

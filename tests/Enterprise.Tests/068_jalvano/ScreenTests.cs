@@ -539,6 +539,7 @@ namespace Enterprise.Tests.Jalvano
             Table("Employee_CompanyLocations", "ID WLOperatorID Company EmployeeID CompanyLocationID");
             foreach (var (followers, followed) in new[] { ("Task", "Employee"), ("TaskGroup", "TaskGroup"), ("Firma", "Firma") }) Table("Employee" + followers + "Followers", "ID EmployeeID Followed" + followed + "ID");
 
+            shell.StandIn.Seed("/identity/api/role/RolesAndFunctions", new { roles = new object[0], functions = new object[0] }); // read by the card's role panel
             var form = Open<jalvano.frmEmployee>(6810, "Employees", store.Query("SELECT * FROM Employees WHERE ID = 7121", null).Rows[0]);
             Control Field(string name) => ScreenDriver.Control<Control>(form, name); // the card's pages keep their controls
             Assert.Empty(messages);

@@ -25,7 +25,7 @@ namespace Enterprise.Tests.VirtualPBXNew
     public class PbxDesignerScreenTests
     {
         private const int ProgramId = 7105;
-        private static bool reservedSeeded;
+        private static bool tablesSeeded;
         private readonly OrderService.TableStore store;
         private readonly List<string> messages = new List<string>();
 
@@ -38,11 +38,9 @@ namespace Enterprise.Tests.VirtualPBXNew
                 Helper.Password = "secret";
                 shell.MainWindow();
             }
-            if (!reservedSeeded)
+            if (!tablesSeeded)
             {
-                // Read by the designer once a process, on the first added extension.
-                reservedSeeded = true;
-                Add("ReservedExtensions", new { ID = 0, Extension = 112 });
+                tablesSeeded = true;
                 SeedPbxTables();
             }
         }
