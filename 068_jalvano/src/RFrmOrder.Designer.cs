@@ -552,6 +552,11 @@ namespace jalvano
             this.txtFollowupBinding.TextChanging += this.txtFollowupBinding_TextChanging;
             this.radLocationsCombo1.SelectedIndexChanged += this.radLocationsCombo1_SelectedIndexChanged_1;
             this.radIndexingTextBox.KeyPress += this.radIndexingTextBox_KeyPress;
+            foreach (RadDateTimePicker picker in new[] { this.radPortingDate, this.radDateInstallation, this.radDateADSL, this.radDateMobile, this.radContractStartDate, this.radContractEndDate, this.radContractCancellationDate, this.radContractExtensionDate, this.radContractExpiredDate, this.DtpFollowupExpectedAcceptDate })
+            {
+                picker.KeyDown += this.radDateTimePicker_KeyDown;
+                picker.KeyPress += this.radDateTimePicker_KeyPress;
+            }
             this.Load += this.frmOrder_Load;
             this.Shown += this.frmOrder_Shown;
             this.Name = "RFrmOrder";

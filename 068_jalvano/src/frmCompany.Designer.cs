@@ -385,6 +385,13 @@ namespace jalvano
             this.Controls.Add(flowMain);
             this.txtCVR.TextChanged += this.txtCVR_TextChanged;
             this.txtCVR.Leave += this.txtCVR_Leave;
+            this.txtCVR.KeyDown += this.TxtCVR_KeyDown;
+            this.txtStreet.Validating += this.Address_Validate;
+            this.txtPostalCode.Validating += this.Address_Validate;
+            this.tradeNameDropDown.SelectedValueChanged += this.tradeDownDown_ValueChanged;
+            this.tradeCodeDropDown.SelectedValueChanged += this.tradeDownDown_ValueChanged;
+            this.cmbInfosecAgreementType.SelectedIndexChanged += this.CmbInfosecAgreementType_SelectedIndexChanged;
+            this.btnCreateCompanyInEconomic.Click += this.BtnCreateCompanyInEconomic_Click;
             this.chkNNEData.CheckStateChanged += this.chkNNEData_CheckStateChanged;
             this.btnClearSalesman.Click += this.btnClearSalesman_Click;
             this.btnOpenCompany.Click += this.btnOpenCompany_Click;

@@ -122,6 +122,10 @@ namespace jalvano
             this.Name = "rFrmOrderWizard";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Order wizard";
+            this.rgwWizard.CellValueChanged += this.rgwWizard_CellValueChanged;
+            this.rgwWizard.SelectionChanged += this.rgwWizard_SelectionChanged;
+            this.rddlDefaultAnswers.SelectedIndexChanged += this.rddlDefaultAnswers_SelectedIndexChanged;
+            this.txtDescription.TextChanged += this.txtDescription_TextChanged;
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel3.ResumeLayout(false);

@@ -253,7 +253,13 @@ namespace Telerik.WinControls.UI
         public IEnumerable<RadCheckedListDataItem> CheckedItems => Items.OfType<RadCheckedListDataItem>().Where(i => i.Checked);
         protected internal override bool ShowsTextInView => false;
         internal virtual void OnItemChecked(RadCheckedListDataItem item) { ItemCheckedChanged?.Invoke(this, new RadCheckedListDataItemEventArgs(item)); }
-        private int IndexOfValue(object v) { for (int i = 0; i < Items.Count; i++) if (Equals(Items[i].Value, v) || Equals(Convert.ToString(Items[i].Value), Convert.ToString(v))) return i; return -1; }
+        /// <summary>The item holding the value itself, else the first whose value reads the same (an int given for a long, …).</summary>
+        private int IndexOfValue(object v)
+        {
+            for (int i = 0; i < Items.Count; i++) if (Equals(Items[i].Value, v)) return i;
+            for (int i = 0; i < Items.Count; i++) if (Equals(Convert.ToString(Items[i].Value), Convert.ToString(v))) return i;
+            return -1;
+        }
 
         internal virtual void OnItemsChanged()
         {
@@ -326,7 +332,7 @@ namespace Telerik.WinControls.UI
             if (raise)
             {
                 OnSelectedIndexChanged(new PositionChangedEventArgs(value));
-                if (!Equals(oldValue, SelectedValue)) SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+                if (!Equals(oldValue, SelectedValue)) SelectedValueChanged?.Invoke(this, new ValueChangedEventArgs(oldValue, SelectedValue)); // with the values, as the handlers read them
             }
             return true;
         }

@@ -400,6 +400,8 @@ namespace Enterprise.Tests.Jalvano
                     Assert.Empty(driver.Messages);
                     Assert.Equal("Ole Hansen", Find<Control>(form, "txtContact").Text);
                     Assert.Equal("Bakeries", Find<Control>(form, "tradeNameDropDown").Text);
+                    Find<Telerik.WinControls.UI.RadDropDownList>(form, "tradeNameDropDown").SelectedIndex = 1; // the trade's code follows its name
+                    Assert.Equal("999999", Find<Control>(form, "tradeCodeDropDown").Text);
 
                     Find<Control>(form, "txtEmail").Text = "card(at)test.dk";
                     Find<Control>(form, "txtContact").Text = "Mette Hansen";
@@ -413,7 +415,7 @@ namespace Enterprise.Tests.Jalvano
                     Assert.Empty(messages);
                     Assert.Equal("Mette Hansen", store.Query("SELECT * FROM Companies WHERE ID = 7090", null).Rows[0]["ContactPerson"]);
                     var marketing = Assert.Single(shell.StandIn.Stored("/office/MarketingService/v1/Leads/UpdateCustomerInformation"), i => (int)i["CompanyID"] == 7090);
-                    Assert.Equal(("107100", true), ((string)marketing["TradeCode"], (bool)marketing["IsOutboundCustomer"]));
+                    Assert.Equal(("999999", true), ((string)marketing["TradeCode"], (bool)marketing["IsOutboundCustomer"]));
                     Assert.True(form.IsDisposed); // the card closes once saved
                 }
             }
