@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using System.Windows.Forms;
+using jalvoTra;
+using jalvoTra.RibbonClasses;
+using Telerik.WinControls.Enumerations;
+using Telerik.WinControls.UI;
+using WebOrderModel;
+using Xunit;
+
+namespace Enterprise.Tests.JalvoTra
+{
+    /// <summary>
+    /// The shell's account screens: the employees' password reset (FrmResetEmployeePasswords, the
+    /// ribbon command "ResetUsers" of a table program whose ribbon class is IdentityUserReset), ...
+    /// </summary>
+    [Collection("Shell")]
+    public class AccountScreensTests
+    {
+        private const int ProgramId = 7663;
+        private const string ResetPath = "/identity/api/Identity/SendScheduledPasswordResetTokens";
+        private readonly ShellFixture shell;
+
+        public AccountScreensTests(ShellFixture shell) => this.shell = shell;
+
+        /// <summary>
+        /// The menu entry "Employee logins" on the table ResetEmployees with one employee, the
+        /// operator's defaults (email on, SMS off) and the employee's mobile number.
+        /// </summary>
+        private void SeedEmployeeLogins()
+        {
+            if (Helper.loginResult.jalvoTras?.Any(p => p.ID == ProgramId) == true) return;
+            var program = new MyjalvoTraSystem { ID = ProgramId, MenuName = "Employee logins", MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = "ResetEmployees" };
+            Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0]).Concat(new[] { program }).ToArray();
+            Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+
+            var store = shell.OrderService.OrderService.Store;
+            store.AddRow("WLOperators", new Dictionary<string, object> { ["ID"] = Helper.WLOperatorID, ["IdentityEmail"] = true, ["IdentitySms"] = false });
+            store.AddRow("MobileNumbers", new Dictionary<string, object> { ["ID"] = 1, ["Company"] = ProgramId, ["Mobile"] = "+4520304050", ["EmployeeID"] = 41, ["Created"] = new DateTime(2024, 1, 2) });
+            var table = new DataTable("ResetEmployees");
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("Company", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Login", typeof(string));
+            table.Columns.Add("EmailAddress", typeof(string));
+            table.Rows.Add(41, ProgramId, "Ole Hansen", "ole", "ole@example.com");
+            var data = new DataSet();
+            data.Tables.Add(table);
+            MDIMain.SaveDataSet(ProgramId, data);
+        }
+
+        [Fact]
+        public void The_reset_message_is_requested_for_the_selected_employee_and_a_send_with_no_channel_is_refused()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                SeedEmployeeLogins();
+                Helper.company = new elbeLix.Company(ProgramId, "Reset Test");
+                var main = RadMain.Instance;
+                typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+                Assert.True(main.OpenProgram("Employee logins"));
+                driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && !main.Currentprogram.bNewProgram);
+                var grid = ((frmRadTableEdit)main.Currentprogram.MdiChild).radTableEdit1.RadGridView1;
+                ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+                driver.PumpUntil(() => grid.Rows.Count > 0 && !main.Currentprogram.IsExecuting);
+                grid.Rows[0].IsSelected = true;
+
+                // An error the screen shows (frmErrorShow, modal) is recorded and closed.
+                var errorsShown = new List<string>();
+                var errors = new Timer { Interval = 50 };
+                errors.Tick += (s, e) => Application.OpenForms.OfType<frmErrorShow>().Where(f => f.Visible).ToList().ForEach(f =>
+                {
+                    errorsShown.Add(ScreenDriver.Control<RadTextBox>(f, "txtShortError").Text);
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                errors.Start();
+                string mobileShown = null;
+                bool sendEnabledAfter = true;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<FrmResetEmployeePasswords>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var employees = ScreenDriver.Control<BindingList<EmployeeInfo>>(dialog, "selectedEmployeeInfos");
+                    mobileShown = employees.Single().MobileNumber;
+                    var email = ScreenDriver.Control<RadCheckBox>(dialog, "chkEmail");
+                    var send = ScreenDriver.Control<RadButton>(dialog, "BtnSendPasswordResetlink");
+                    email.ToggleState = ToggleState.Off;
+                    send.PerformClick();
+                    email.ToggleState = ToggleState.On;
+                    send.PerformClick();
+                    driver.PumpUntil(() => dialog.Cursor == Cursors.Default && !send.Enabled || errorsShown.Any());
+                    sendEnabledAfter = send.Enabled;
+                    dialog.DialogResult = DialogResult.Cancel;
+                };
+                timer.Start();
+                // Made as FormLoader.CreateObject makes a ribbon class from the program's assembly.
+                var ribbon = (RibbonClass)FormLoader.CreateObject(typeof(RibbonClass).Assembly, "RibbonClasses.IdentityUserReset");
+                ribbon.RadProgram = main.Currentprogram;
+                ribbon.OnCommand(new MyjalvoTraRibbon { Command = "ResetUsers" });
+                timer.Dispose();
+                errors.Dispose();
+
+                Assert.Empty(errorsShown);
+                Assert.Equal("+4520304050", mobileShown);
+                Assert.Equal(new[] { "No user selected for email or SMS." }, driver.Messages);
+                Assert.False(sendEnabledAfter);
+                var employee = (JsonObject)Assert.Single((JsonArray)Assert.Single(shell.StandIn.Stored(ResetPath))["userResetDetails"]);
+                Assert.Equal(41, (int)employee["employeeID"]);
+                Assert.True((bool)employee["byEmail"]);
+                Assert.False((bool)employee["bySMS"]);
+            }
+        }
+    }
+}
