@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -116,6 +117,67 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Equal(41, (int)employee["employeeID"]);
                 Assert.True((bool)employee["byEmail"]);
                 Assert.False((bool)employee["bySMS"]);
+            }
+        }
+
+        /// <summary>
+        /// Mono on Linux knows the time zones by their tz names only: the Windows zone "Romance
+        /// Standard Time" that the screen looks up is given as a copy of Europe/Paris in a zone folder
+        /// named by TZDIR, which Mono reads at each lookup.
+        /// </summary>
+        private static string ZoneFolderWithWindowsName()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "Enterprise.Tests.zoneinfo");
+            Directory.CreateDirectory(folder);
+            File.Copy("/usr/share/zoneinfo/Europe/Paris", Path.Combine(folder, "Romance Standard Time"), true);
+            return folder;
+        }
+
+        [Fact]
+        public void A_rating_batch_is_queued_for_the_company_and_a_usage_period_not_before_the_contracts_is_refused()
+        {
+            shell.StandIn.Seed("/contracts/api/CompanyConfigs/InvoiceGroups", new { id = 4, name = "Monthly" });
+            shell.StandIn.Seed("/contractrating/api/Log/GetRatingsForPeriod", new { id = 9, startedBy = "anna", started = "2026-07-01T10:00:00" });
+            shell.StandIn.Seed("/contractrating/api/Log/OverallProgress", new { total = 4, finished = 3 });
+            shell.StandIn.Seed("/contractrating/api/Log/Progress", new { total = 2, finished = 1 });
+            var zones = Environment.GetEnvironmentVariable("TZDIR");
+            Environment.SetEnvironmentVariable("TZDIR", ZoneFolderWithWindowsName());
+            try
+            {
+                using (var driver = new ScreenDriver(shell))
+                {
+                    Helper.company = new elbeLix.Company(7665, "Rating Test");
+                    // Made as FormLoader.CreateObject makes a form that the container registers.
+                    using (var form = (frmCreateContractInvoices)FormLoader.TryGetInstanceFromDiContainer(typeof(frmCreateContractInvoices)))
+                    {
+                        var groups = ScreenDriver.Control<RadDropDownList>(form, "radCmbInvoiceGroups");
+                        form.Show();
+                        driver.PumpUntil(() => groups.Items.Count > 0);
+                        Assert.Equal("Monthly", groups.Items[0].Text);
+                        ScreenDriver.Control<RadCheckBox>(form, "radChkSelectedCompany").ToggleState = ToggleState.On;
+                        var execute = ScreenDriver.Control<RadButton>(form, "rBtnExecute");
+                        // Usage and contracts both in this month, as the screen opens.
+                        execute.PerformClick();
+                        Assert.Equal(new[] { "Forbrug period skal være før kontract" }, driver.Messages);
+
+                        var lastMonth = DateTime.Today.AddMonths(-1);
+                        ScreenDriver.Control<RadDateTimePicker>(form, "radDtpUsageFrom").Value = lastMonth;
+                        ScreenDriver.Control<RadDateTimePicker>(form, "radDtpUsageTo").Value = lastMonth;
+                        execute.PerformClick();
+                        driver.PumpUntil(() => driver.Messages.Count == 2);
+                        Assert.Equal("Queued", driver.Messages[1]);
+                        var queued = Assert.Single(shell.StandIn.Stored("/contractrating/api/Queues/StartOverdraftRating/Bulk"));
+                        Assert.Equal(7665, (int)Assert.Single((JsonArray)queued["companyIds"]));
+                        Assert.Equal(new DateTime(lastMonth.Year, lastMonth.Month, DateTime.DaysInMonth(lastMonth.Year, lastMonth.Month)), (DateTime)queued["usageTo"]);
+                        var run = ((DataTable)ScreenDriver.Control<DataGridView>(form, "ratingLogsList").DataSource).Rows[0];
+                        Assert.Equal(new DateTime(2026, 7, 1, 12, 0, 0), run["frmCreateContractInvoices.Started"]);
+                        Assert.Equal("3/4", ScreenDriver.Control<RadProgressBar>(form, "allRunsProgressBar").Text);
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZDIR", zones);
             }
         }
     }
