@@ -180,5 +180,33 @@ namespace Enterprise.Tests.JalvoTra
                 Environment.SetEnvironmentVariable("TZDIR", zones);
             }
         }
+        /// <summary>
+        /// The SMS quota setup (frmWhitelabelSMSQuotaSetup, a program opened by its form name). Its
+        /// refusal of a quota that is no number is shown in the WPF error list (IDialogHandler), which
+        /// does not run under Mono.
+        /// </summary>
+        [Fact]
+        public void The_operators_sms_quota_loads_and_a_changed_quota_is_saved()
+        {
+            const string Quotas = "/sms/api/WhitelabelQuotas";
+            using (var driver = new ScreenDriver(shell))
+            {
+                shell.StandIn.Seed(Quotas, new { wlOperatorId = Helper.WLOperatorID, quota = 1000, createdUser = "anna", created = new DateTime(2024, 1, 2, 8, 30, 0) });
+                // Made as FormLoader.CreateObject makes a form from the program's assembly.
+                using (var form = (frmWhitelabelSMSQuotaSetup)FormLoader.CreateObject(typeof(RibbonClass).Assembly, "frmWhitelabelSMSQuotaSetup"))
+                {
+                    var quota = ScreenDriver.Control<RadTextBoxControl>(form, "txtQuota");
+                    form.Show();
+                    driver.PumpUntil(() => quota.Text == "1000");
+                    Assert.Equal("02-01-2024 08:30", ScreenDriver.Control<RadTextBoxControl>(form, "txtCreated").Text);
+
+                    quota.Text = "1500";
+                    Assert.True(form.HasChanges);
+                    Assert.True(form.OnSave());
+                    Assert.False(form.HasChanges);
+                    Assert.Equal(1500, (int)shell.StandIn.Stored(Quotas).Single(q => (int)q["wlOperatorId"] == Helper.WLOperatorID)["quota"]);
+                }
+            }
+        }
     }
 }
