@@ -18,7 +18,10 @@ namespace Enterprise.Tests.JalvoTra
 {
     /// <summary>
     /// The shell's account screens: the employees' password reset (FrmResetEmployeePasswords, the
-    /// ribbon command "ResetUsers" of a table program whose ribbon class is IdentityUserReset), ...
+    /// ribbon command "ResetUsers" of a table program whose ribbon class is IdentityUserReset, the
+    /// program opened from the menu as in TableEditorTests), the contract invoices' rating batches
+    /// (frmCreateContractInvoices, made by the container) and the operator's SMS quota
+    /// (frmWhitelabelSMSQuotaSetup).
     /// </summary>
     [Collection("Shell")]
     public class AccountScreensTests
