@@ -168,7 +168,7 @@ namespace Services
             // A route that answers one item answers the one its query names.
             if (method == "GET" && SinglePaths.Any(single => path.StartsWith(single, StringComparison.Ordinal)) && reply.Data is JsonArray items)
             {
-                reply = items.Count == 1 ? new StoreReply { Data = items[0].DeepClone() } : new StoreReply { Status = 404, Error = "No item at " + url.PathAndQuery };
+                reply = items.Count > 0 ? new StoreReply { Data = items[0].DeepClone() } : new StoreReply { Status = 404, Error = "No item at " + url.PathAndQuery };
             }
             if (reply.Status < 400 && BarePaths.Any(bare => path.StartsWith(bare, StringComparison.Ordinal))
                 && !WrappedPaths.Any(wrapped => path.StartsWith(wrapped, StringComparison.Ordinal)))
@@ -178,18 +178,18 @@ namespace Services
             return (reply.Status, Envelope(reply, query));
         }
 
-        /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update.</summary>
-        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser" };
+        /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update and scheduled password resets.</summary>
+        public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser", "/identity/api/identity/sendscheduledpasswordresettokens" };
 
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
         /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
-        /// voicemail service and the marketing service (under ApiProdURL).
+        /// voicemail service, the marketing service (under ApiProdURL) and the rating service's log.
         /// </summary>
-        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions.</summary>
-        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions" };
+        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress.</summary>
+        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress" };
 
-        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/" };
+        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer

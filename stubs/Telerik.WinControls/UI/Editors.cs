@@ -71,9 +71,22 @@ namespace Telerik.WinControls.UI
         public ContentAlignment TextAlignment { get => TextAlign; set => TextAlign = value; }
         public ContentAlignment ImageAlignment { get => ImageAlign; set => ImageAlign = value; }
         public DisplayStyle DisplayStyle { get; set; }
+        private ToggleState raisedState;
         protected override void OnCheckStateChanged(EventArgs e)
         {
             base.OnCheckStateChanged(e);
+            RaiseToggleStateChanged();
+        }
+        // Mono's CheckBox raises only CheckedChanged when Checked is set in code: the new state is told from there too, once.
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            RaiseToggleStateChanged();
+        }
+        private void RaiseToggleStateChanged()
+        {
+            if (ToggleState == raisedState) return;
+            raisedState = ToggleState;
             ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
         }
         protected virtual ToggleState NextState() => ThreeState ? (ToggleState == ToggleState.Off ? ToggleState.On : ToggleState == ToggleState.On ? ToggleState.Indeterminate : ToggleState.Off)
