@@ -115,5 +115,78 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Empty(driver.Messages);
             }
         }
+
+        /// <summary>
+        /// The notes of a record: a table program opened from the menu (see TableEditorTests), its
+        /// row selected, and a note added in the main window's notes pane (ERPNoteHosted), written
+        /// in its window (frmShowERPNote) and saved to jalvoTraNotes; a blank note is not saved.
+        /// </summary>
+        [Fact]
+        public void A_note_written_for_the_selected_row_is_saved_and_a_blank_note_is_not()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                const int programId = 7664;
+                Helper.company = new elbeLix.Company(programId, "Note Test");
+                if (Helper.loginResult.jalvoTras?.Any(p => p.ID == programId) != true)
+                {
+                    var program = new MyjalvoTraSystem { ID = programId, MenuName = "Desk phones", MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = "DeskPhones" };
+                    Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0]).Concat(new[] { program }).ToArray();
+                }
+                Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
+                Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+                var phones = new DataSet();
+                phones.Tables.Add(new DataTable("DeskPhones"));
+                phones.Tables[0].Columns.Add("ID", typeof(int));
+                phones.Tables[0].Columns.Add("Company", typeof(int));
+                phones.Tables[0].Columns.Add("Name");
+                phones.Tables[0].Rows.Add(0, programId, "Reception phone");
+                int phoneId = (int)MDIMain.SaveDataSet(programId, phones).Tables[0].Rows[0]["ID"];
+                Save("jalvoTraNotes", "Id:int WLOperatorID:int jalvoTraID:int RecordID:int Note Category:int Created:date CreatedUser LastEdit:date LastEditUser");
+                var main = RadMain.Instance;
+                typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+                Assert.True(main.OpenProgram("Desk phones"));
+                driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && !main.Currentprogram.bNewProgram);
+                ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+                // The row's notes go to the main window's notes pane.
+                driver.PumpUntil(() => main.Currentprogram.MdiChild.SelectedRowId == phoneId
+                    && ScreenDriver.Control<object>(main.NoteHosted, "_noteController") == main.Currentprogram.GetERPNoteController());
+
+                var notes = ScreenDriver.Control<ListView>(main.NoteHosted, "listViewERPNote");
+                // The notes pane (auto-hidden in the main window, which the test host does not show) floated to be used.
+                var pane = (DockWindow)main.NoteHosted.Parent;
+                pane.DockState = DockState.Floating;
+                Assert.Equal(DialogResult.OK, AddNote(main, "Call back on Monday.\r\nAsk for Anna."));
+                Assert.Equal("Call back on Monday.", notes.Items.Cast<ListViewItem>().Single().Text);
+                var saved = store.Query("SELECT * FROM jalvoTraNotes WHERE jalvoTraID = @program AND RecordID = @id", new object[] { "@program", programId, "@id", phoneId }).Rows.Cast<DataRow>().Single();
+                Assert.Equal("Call back on Monday.\r\nAsk for Anna.", saved["Note"]);
+
+                Assert.Equal(DialogResult.Cancel, AddNote(main, " "));
+                Assert.Single(notes.Items);
+                Assert.Single(store.Query("SELECT * FROM jalvoTraNotes WHERE jalvoTraID = @program", new object[] { "@program", programId }).Rows);
+                Assert.Empty(driver.Messages);
+                pane.DockState = DockState.AutoHide;
+            }
+        }
+
+        /// <summary>Adds a note in the notes pane, the note window written and closed by a timer; gives the window's answer.</summary>
+        private static DialogResult? AddNote(RadMain main, string text)
+        {
+            DialogResult? result = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var window = Application.OpenForms.OfType<jalvoTra.ERPNote.frmShowERPNote>().FirstOrDefault(f => f.Visible);
+                if (window == null) return;
+                timer.Stop();
+                ScreenDriver.Control<RadTextBox>(window, "txtNote").Text = text;
+                window.Close();
+                result = window.DialogResult;
+            };
+            timer.Start();
+            try { ScreenDriver.Control<RadButton>(main.NoteHosted, "btnAddNote").PerformClick(); }
+            finally { timer.Dispose(); }
+            return result;
+        }
     }
 }
