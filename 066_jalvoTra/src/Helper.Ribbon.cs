@@ -166,7 +166,9 @@ namespace jalvoTra
                     else if (text.StartsWith("N'") || text.StartsWith("'"))
                         row[column] = text.Substring(text.IndexOf('\'') + 1).TrimEnd('\'').Replace("''", "'");
                     else if (!text.Equals("null", StringComparison.OrdinalIgnoreCase))
-                        row[column] = Convert.ChangeType(text, row.Table.Columns[column].DataType, System.Globalization.CultureInfo.InvariantCulture);
+                        // A bit default is a number ((1)), which Convert does not turn into a bool.
+                        row[column] = row.Table.Columns[column].DataType == typeof(bool) ? (object)(text != "0")
+                            : Convert.ChangeType(text, row.Table.Columns[column].DataType, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException)
                 {

@@ -169,6 +169,43 @@ namespace Enterprise.Tests.JalvoTra
             }
         }
 
+        /// <summary>
+        /// A new Deepdesk connection, made as the list's New makes its form (FormLoader, then
+        /// RadMain.OpenForm; the tab floated to show it): the database's default marks it active,
+        /// the host and token typed are saved as the service's address and token. The screen
+        /// checks no input. The service is then asked for its customers at the saved address
+        /// (here a closed port of this machine, so none come).
+        /// </summary>
+        [Fact]
+        public void A_new_deepdesk_connection_is_saved_with_the_address_built_from_the_host()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                Save("DeepdeskAPI", "ID:int Url BearerToken IsActive:bool Created:date CreatedUser LastEdit:date LastEditUser");
+                store.AddRow("COLUMNS", new System.Collections.Generic.Dictionary<string, object> { ["ID"] = 0, ["TABLE_NAME"] = "DeepdeskAPI", ["COLUMN_NAME"] = "IsActive", ["COLUMN_DEFAULT"] = "((1))" });
+                var program = new MyjalvoTraSystem { ID = 7665, MenuName = "Deepdesk", SQLName = "DeepdeskAPI", CommandType = (int)EnumCommandTypeId.Table, FormName = "jalvoTra.frmDeepdeskAPI" };
+                var main = RadMain.Instance;
+                typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+                var form = (frmDeepdeskAPI)FormLoader.CreateObject(typeof(frmDeepdeskAPI).Assembly, "frmDeepdeskAPI");
+                form.Program = program;
+                main.OpenForm(program, form);
+                driver.PumpUntil(() => main.Currentprogram?.MdiChild == form && !main.Currentprogram.bNewProgram);
+                ((DockWindow)form.Parent).DockState = DockState.Floating;
+                var active = ScreenDriver.Control<CheckBox>(form, "chkIsActive");
+                driver.PumpUntil(() => active.Checked);
+
+                ScreenDriver.Control<TextBox>(form, "txtUrl").Text = " localhost:1 ";
+                ScreenDriver.Control<TextBox>(form, "txtBearerToken").Text = "token-7665";
+                ScreenDriver.Control<RadButton>(form, "btnSave").PerformClick();
+                driver.PumpUntil(() => form.IsDisposed);
+                var saved = store.Snapshot(new[] { "DeepdeskAPI" }).Tables[0].Rows.Cast<DataRow>().Single();
+                Assert.Equal("https://localhost:1/api/rest/companies", saved["Url"]);
+                Assert.Equal("token-7665", saved["BearerToken"]);
+                Assert.True((bool)saved["IsActive"]);
+                Assert.Empty(driver.Messages);
+            }
+        }
+
         /// <summary>Adds a note in the notes pane, the note window written and closed by a timer; gives the window's answer.</summary>
         private static DialogResult? AddNote(RadMain main, string text)
         {
