@@ -206,6 +206,56 @@ namespace Enterprise.Tests.JalvoTra
             }
         }
 
+        /// <summary>
+        /// The ribbon's "Add to company" (RadMain): for the other party's number of the user's call,
+        /// frmAddCompanyPhone adds the number to the company chosen (CompanyPhones); OK without a
+        /// company adds nothing. The ribbon button finds the call at the call service and then posts
+        /// the rest to the main window (BeginInvoke), which needs the window's handle: the main
+        /// window is not shown in the test host, so the test runs that posted step
+        /// (CallInfoButton_Click with the number) itself.
+        /// </summary>
+        [Fact]
+        public void The_callers_number_is_added_to_the_chosen_company_and_not_without_a_company()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var company = new elbeLix.Company(7666, "Phone Test");
+                Helper.companies = (Helper.companies ?? new System.Collections.Generic.List<elbeLix.Company>()).Concat(new[] { company }).ToList();
+                Helper.company = company;
+                bool refused = false;
+                object preselected = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<frmAddCompanyPhone>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var companies = ScreenDriver.Control<ComboBox>(dialog, "cmbCompany");
+                    preselected = companies.SelectedItem;
+                    companies.SelectedIndex = -1;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                    refused = dialog.Visible && store.Snapshot(new[] { "CompanyPhones" }).Tables.Count == 0;
+                    companies.SelectedItem = company;
+                    ScreenDriver.Control<TextBox>(dialog, "txtName").Text = "Reception";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                };
+                try
+                {
+                    timer.Start();
+                    var addCompany = Enum.Parse(typeof(RadMain).GetNestedType("CallInfoType", BindingFlags.NonPublic), "AddCompany");
+                    typeof(RadMain).GetMethod("CallInfoButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(RadMain.Instance, new[] { addCompany, "+4570101066" });
+                }
+                finally { timer.Dispose(); }
+                Assert.Same(company, preselected);
+                Assert.True(refused);
+                var saved = store.Snapshot(new[] { "CompanyPhones" }).Tables[0].Rows.Cast<DataRow>().Single();
+                Assert.Equal("+4570101066", saved["Phone"]);
+                Assert.Equal("Reception", saved["Name"]);
+                Assert.Equal(7666L, Convert.ToInt64(saved["Company"]));
+                Assert.Empty(driver.Messages);
+            }
+        }
+
         /// <summary>Adds a note in the notes pane, the note window written and closed by a timer; gives the window's answer.</summary>
         private static DialogResult? AddNote(RadMain main, string text)
         {
