@@ -256,6 +256,51 @@ namespace Enterprise.Tests.JalvoTra
             }
         }
 
+        /// <summary>
+        /// The DDI list's "Create number series" (DDI2Ribbon, made by the container as the program
+        /// makes its ribbon class): frmCreateDDINumberSeries asks for the range, and each number is
+        /// created at the DDI service (the REST stand-in) for the company, the first as its default
+        /// trunk; a last number below the first is refused.
+        /// </summary>
+        [Fact]
+        public void A_number_series_is_created_for_the_company_and_a_reversed_range_is_refused()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7667, "Series Test");
+                string refusal = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<frmCreateDDINumberSeries>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var from = ScreenDriver.Control<TextBox>(dialog, "txtFrom");
+                    var to = ScreenDriver.Control<TextBox>(dialog, "txtTo");
+                    from.Text = "70107672";
+                    to.Text = "70107670";
+                    refusal = WithMessageBox(() => ((Button)dialog.AcceptButton).PerformClick());
+                    to.Text = "70107674";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                };
+                var list = new mdiChild();
+                // FormLoader.CreateObject takes a registered class from the container.
+                var ribbon = Autofac.ResolutionExtensions.Resolve<jalvoTra.RibbonClasses.DDI2Ribbon>(IOC.diContainer);
+                ribbon.RadProgram = new Rad3Program { program = new MyjalvoTraSystem { ID = 7667, MenuName = "DDI" }, MdiChild = list };
+                try
+                {
+                    timer.Start();
+                    ribbon.OnCommand(new MyjalvoTraRibbon { Name = "CreateNumberSeries", Command = "CreateNumberSeries" });
+                    driver.PumpUntil(() => shell.StandIn.Stored("/office/DDI/v1/DDIs").Count(d => (int)d["Company"] == 7667) == 3);
+                }
+                finally { timer.Dispose(); list.Dispose(); }
+                Assert.Equal("Enter a first and last number of the same length, the last not below the first.", refusal);
+                var created = shell.StandIn.Stored("/office/DDI/v1/DDIs").Where(d => (int)d["Company"] == 7667).ToList();
+                Assert.Equal(new[] { "70107672", "70107673", "70107674" }, created.Select(d => (string)d["Number"]));
+                Assert.Equal(new[] { true, false, false }, created.Select(d => (bool)d["IsDefaultTrunk"]));
+            }
+        }
+
         /// <summary>Adds a note in the notes pane, the note window written and closed by a timer; gives the window's answer.</summary>
         private static DialogResult? AddNote(RadMain main, string text)
         {
