@@ -128,26 +128,14 @@ namespace Enterprise.Tests.JalvoTra
             {
                 const int programId = 7664;
                 Helper.company = new elbeLix.Company(programId, "Note Test");
-                if (Helper.loginResult.jalvoTras?.Any(p => p.ID == programId) != true)
-                {
-                    var program = new MyjalvoTraSystem { ID = programId, MenuName = "Desk phones", MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = "DeskPhones" };
-                    Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0]).Concat(new[] { program }).ToArray();
-                }
-                Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
-                Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
-                var phones = new DataSet();
-                phones.Tables.Add(new DataTable("DeskPhones"));
-                phones.Tables[0].Columns.Add("ID", typeof(int));
-                phones.Tables[0].Columns.Add("Company", typeof(int));
-                phones.Tables[0].Columns.Add("Name");
-                phones.Tables[0].Rows.Add(0, programId, "Reception phone");
-                int phoneId = (int)MDIMain.SaveDataSet(programId, phones).Tables[0].Rows[0]["ID"];
+                var phones = new DataTable("DeskPhones");
+                phones.Columns.Add("ID", typeof(int));
+                phones.Columns.Add("Company", typeof(int));
+                phones.Columns.Add("Name");
+                phones.Rows.Add(0, programId, "Reception phone");
                 Save("jalvoTraNotes", "Id:int WLOperatorID:int jalvoTraID:int RecordID:int Note Category:int Created:date CreatedUser LastEdit:date LastEditUser");
+                int phoneId = (int)OpenTable(driver, programId, "Desk phones", phones).Rows[0]["ID"];
                 var main = RadMain.Instance;
-                typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
-                Assert.True(main.OpenProgram("Desk phones"));
-                driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && !main.Currentprogram.bNewProgram);
-                ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
                 // The row's notes go to the main window's notes pane.
                 driver.PumpUntil(() => main.Currentprogram.MdiChild.SelectedRowId == phoneId
                     && ScreenDriver.Control<object>(main.NoteHosted, "_noteController") == main.Currentprogram.GetERPNoteController());
@@ -208,8 +196,8 @@ namespace Enterprise.Tests.JalvoTra
 
         /// <summary>
         /// The ribbon's "Add to company" (RadMain): for the other party's number of the user's call,
-        /// frmAddCompanyPhone adds the number to the company chosen (CompanyPhones); OK without a
-        /// company adds nothing. The ribbon button finds the call at the call service and then posts
+        /// frmAddCompanyPhone adds the number to the company chosen, the one worked on first
+        /// (CompanyPhones); OK without a company (a user with none) adds nothing. The ribbon button finds the call at the call service and then posts
         /// the rest to the main window (BeginInvoke), which needs the window's handle: the main
         /// window is not shown in the test host, so the test runs that posted step
         /// (CallInfoButton_Click with the number) itself.
@@ -220,34 +208,39 @@ namespace Enterprise.Tests.JalvoTra
             using (var driver = new ScreenDriver(shell))
             {
                 var company = new elbeLix.Company(7666, "Phone Test");
-                Helper.companies = (Helper.companies ?? new System.Collections.Generic.List<elbeLix.Company>()).Concat(new[] { company }).ToList();
+                var all = (Helper.companies ?? new System.Collections.Generic.List<elbeLix.Company>()).Concat(new[] { company }).ToList();
                 Helper.company = company;
                 bool refused = false;
                 object preselected = null;
                 var timer = new Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
                 {
-                    var dialog = Application.OpenForms.OfType<frmAddCompanyPhone>().FirstOrDefault(f => f.Visible);
+                    var dialog = Application.OpenForms.OfType<frmAddCompanyPhone>().FirstOrDefault(f => f.Visible && f.DialogResult == DialogResult.None);
                     if (dialog == null) return;
-                    timer.Stop();
                     var companies = ScreenDriver.Control<ComboBox>(dialog, "cmbCompany");
-                    preselected = companies.SelectedItem;
-                    companies.SelectedIndex = -1;
-                    ((Button)dialog.AcceptButton).PerformClick();
-                    refused = dialog.Visible && store.Snapshot(new[] { "CompanyPhones" }).Tables.Count == 0;
-                    companies.SelectedItem = company;
                     ScreenDriver.Control<TextBox>(dialog, "txtName").Text = "Reception";
                     ((Button)dialog.AcceptButton).PerformClick();
+                    if (companies.Items.Count > 0) preselected = companies.SelectedItem;
+                    else
+                    {
+                        refused = dialog.Visible && store.Snapshot(new[] { "CompanyPhones" }).Tables.Count == 0;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
                 };
+                var addCompany = Enum.Parse(typeof(RadMain).GetNestedType("CallInfoType", BindingFlags.NonPublic), "AddCompany");
+                void AddToCompany() => typeof(RadMain).GetMethod("CallInfoButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(RadMain.Instance, new[] { addCompany, "+4570101066" });
                 try
                 {
                     timer.Start();
-                    var addCompany = Enum.Parse(typeof(RadMain).GetNestedType("CallInfoType", BindingFlags.NonPublic), "AddCompany");
-                    typeof(RadMain).GetMethod("CallInfoButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(RadMain.Instance, new[] { addCompany, "+4570101066" });
+                    // A user without companies can choose none.
+                    Helper.companies = new System.Collections.Generic.List<elbeLix.Company>();
+                    AddToCompany();
+                    Helper.companies = all;
+                    AddToCompany();
                 }
-                finally { timer.Dispose(); }
-                Assert.Same(company, preselected);
+                finally { timer.Dispose(); Helper.companies = all; }
                 Assert.True(refused);
+                Assert.Same(company, preselected);
                 var saved = store.Snapshot(new[] { "CompanyPhones" }).Tables[0].Rows.Cast<DataRow>().Single();
                 Assert.Equal("+4570101066", saved["Phone"]);
                 Assert.Equal("Reception", saved["Name"]);
@@ -299,6 +292,84 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Equal(new[] { "70107672", "70107673", "70107674" }, created.Select(d => (string)d["Number"]));
                 Assert.Equal(new[] { true, false, false }, created.Select(d => (bool)d["IsDefaultTrunk"]));
             }
+        }
+
+        /// <summary>
+        /// The public IP address list (a table program with 068's ribbon class
+        /// PublicMobileIpAddresses): "Add range" asks for the range in frmCreateIpAddressRange and
+        /// adds each address to the company chosen; the same range again is refused as in use.
+        /// </summary>
+        [Fact]
+        public void An_address_range_is_added_for_the_company_and_a_range_in_use_is_refused()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var company = new elbeLix.Company(7668, "Address Test");
+                Helper.companies = (Helper.companies ?? new System.Collections.Generic.List<elbeLix.Company>()).Concat(new[] { company }).ToList();
+                Helper.company = company;
+                var addresses = new DataTable("PublicMobileIpAddresses");
+                foreach (var column in new[] { "ID", "IP1", "IP2", "IP3", "IP4", "Company" }) addresses.Columns.Add(column, typeof(int));
+                addresses.Columns.Add("Created", typeof(DateTime));
+                addresses.Columns.Add("CreatedUser");
+                addresses.Columns.Add("Comment");
+                addresses.Rows.Add(0, 10, 76, 67, 1, 7668, DateTime.Today, "anna", "Gateway");
+                OpenTable(driver, 7668, "Public IP addresses", addresses);
+                var ribbon = (jalvoTra.RibbonClasses.RibbonClass)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.RibbonClasses.PublicMobileIpAddresses"), true);
+                ribbon.RadProgram = RadMain.Instance.Currentprogram;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<frmCreateIpAddressRange>().FirstOrDefault(f => f.Visible && f.DialogResult == DialogResult.None);
+                    if (dialog == null) return;
+                    dialog.IpPart1 = 10;
+                    dialog.IpPart2 = 76;
+                    dialog.IpPart3 = 68;
+                    dialog.IpPart4From = 12;
+                    dialog.IpPart4To = 10;
+                    dialog.Comment = "Mobiles";
+                    ScreenDriver.Control<RadButton>(dialog, "btnOK").PerformClick();
+                };
+                try
+                {
+                    timer.Start();
+                    ribbon.OnCommand(new MyjalvoTraRibbon { Name = "AddAddresseRange", Command = "AddAddresseRange" });
+                    var added = store.Query("SELECT * FROM PublicMobileIpAddresses WHERE IP3 = 68", null).Rows.Cast<DataRow>().ToList();
+                    Assert.Equal(new[] { 10, 11, 12 }, added.Select(r => (int)r["IP4"]));
+                    Assert.All(added, r => Assert.Equal(7668, r["Company"]));
+                    Assert.All(added, r => Assert.Equal("Mobiles", r["Comment"]));
+                    Assert.Empty(driver.Messages);
+
+                    ribbon.OnCommand(new MyjalvoTraRibbon { Name = "AddAddresseRange", Command = "AddAddresseRange" });
+                }
+                finally { timer.Dispose(); }
+                Assert.Equal("All IPs already in use.", Assert.Single(driver.Messages));
+                Assert.Equal(3, store.Query("SELECT * FROM PublicMobileIpAddresses WHERE IP3 = 68", null).Rows.Count);
+            }
+        }
+
+        /// <summary>
+        /// Opens a table program from the menu (see TableEditorTests) on the rows given, saved as the
+        /// program saves them, and fetches them with the ribbon's Refresh; gives the saved rows.
+        /// </summary>
+        private static DataTable OpenTable(ScreenDriver driver, int programId, string menuName, DataTable rows)
+        {
+            if (Helper.loginResult.jalvoTras?.Any(p => p.ID == programId) != true)
+            {
+                var program = new MyjalvoTraSystem { ID = programId, MenuName = menuName, MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = rows.TableName };
+                Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0]).Concat(new[] { program }).ToArray();
+            }
+            Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+            var data = new DataSet();
+            data.Tables.Add(rows);
+            var saved = MDIMain.SaveDataSet(programId, data).Tables[0];
+            var main = RadMain.Instance;
+            typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+            Assert.True(main.OpenProgram(menuName));
+            driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && main.Currentprogram.program.ID == programId && !main.Currentprogram.bNewProgram);
+            ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+            driver.PumpUntil(() => main.Currentprogram.MdiChild.RadGrid.Rows.Count > 0 && !main.Currentprogram.IsExecuting);
+            return saved;
         }
 
         /// <summary>Adds a note in the notes pane, the note window written and closed by a timer; gives the window's answer.</summary>
