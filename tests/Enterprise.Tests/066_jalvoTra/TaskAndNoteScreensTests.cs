@@ -12,8 +12,10 @@ using Xunit;
 namespace Enterprise.Tests.JalvoTra
 {
     /// <summary>
-    /// The task screen (frmRadTaskDetail), the notes of a record (ERPNote) and the Deepdesk
-    /// settings (frmDeepdeskAPI), opened as the program opens them, on the order service stand-in.
+    /// The task screen (frmRadTaskDetail), the notes of a record (ERPNote), the Deepdesk settings
+    /// (frmDeepdeskAPI), adding a caller's number to a company (frmAddCompanyPhone), a DDI number
+    /// series (frmCreateDDINumberSeries) and a public IP address range (frmCreateIpAddressRange),
+    /// opened as the program opens them, on the stand-ins.
     /// </summary>
     [Collection("Shell")]
     public class TaskAndNoteScreensTests
@@ -93,7 +95,8 @@ namespace Enterprise.Tests.JalvoTra
                 var form = new frmRadTaskDetail { Program = program, SelectedRowId = taskId };
                 main.OpenForm(program, form);
                 driver.PumpUntil(() => main.Currentprogram?.MdiChild == form && !main.Currentprogram.bNewProgram);
-                ((DockWindow)form.Parent).DockState = DockState.Floating;
+                var tab = (DockWindow)form.Parent;
+                tab.DockState = DockState.Floating;
                 var name = ScreenDriver.Control<RadTextBox>(form, "txtName");
                 var comments = ScreenDriver.Control<RadGridView>(form, "radGridView1");
                 // Opening the task records who opened it, the load's last step.
@@ -113,6 +116,7 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Equal("Deliver two phones", saved["Name"]);
                 Assert.True((bool)saved["IsNew"]);
                 Assert.Empty(driver.Messages);
+                tab.Close();
             }
         }
 
@@ -178,7 +182,8 @@ namespace Enterprise.Tests.JalvoTra
                 form.Program = program;
                 main.OpenForm(program, form);
                 driver.PumpUntil(() => main.Currentprogram?.MdiChild == form && !main.Currentprogram.bNewProgram);
-                ((DockWindow)form.Parent).DockState = DockState.Floating;
+                var tab = (DockWindow)form.Parent;
+                tab.DockState = DockState.Floating;
                 var active = ScreenDriver.Control<CheckBox>(form, "chkIsActive");
                 driver.PumpUntil(() => active.Checked);
 
@@ -191,6 +196,7 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Equal("token-7665", saved["BearerToken"]);
                 Assert.True((bool)saved["IsActive"]);
                 Assert.Empty(driver.Messages);
+                tab.Close();
             }
         }
 
