@@ -67,6 +67,9 @@ namespace OrderService
         public DataTable Query(string sql, object[] parameters, string resultName = null)
         {
             var values = ReadParameters(parameters);
+            // A subquery in the select list ("(SELECT count(*) FROM ... WHERE ...) AS x") names no
+            // table or condition of the outer query: it is read as a column without a value.
+            sql = Subqueries(sql);
             var from = FromTable.Match(sql ?? string.Empty);
             var tableName = from.Success ? from.Groups["t"].Value : "Table";
             lock (_lock)
@@ -205,6 +208,7 @@ namespace OrderService
                         continue;
                     }
                     var existing = key != null && r.RowState != DataRowState.Added && !r.IsNull(key) ? FindById(table, key, r[key]) : null;
+                    bool inserted = existing == null;
                     if (existing == null)
                     {
                         existing = table.NewRow();
@@ -214,6 +218,11 @@ namespace OrderService
                     {
                         EnsureColumn(table, c.ColumnName, null, c.DataType);
                         existing[c.ColumnName] = r[c];
+                    }
+                    // As the database's defaults (getdate()) do: an inserted row's empty Created and LastEdit get the time of the save.
+                    foreach (var stamp in new[] { "Created", "LastEdit" })
+                    {
+                        if (inserted && table.Columns.Contains(stamp) && table.Columns[stamp].DataType == typeof(DateTime) && existing.IsNull(stamp)) existing[stamp] = DateTime.Now;
                     }
                     if (key != null && (existing.IsNull(key) || IsZero(existing[key])))
                     {
@@ -422,6 +431,42 @@ namespace OrderService
                 list.Add((source ?? name, name));
             }
             return list;
+        }
+
+        /// <summary>The SQL with each "(SELECT ...)" of the select list (before the outer FROM) replaced by "(NULL)".</summary>
+        private static string Subqueries(string sql)
+        {
+            if (sql == null) return null;
+            var m = Regex.Match(sql, @"\(\s*SELECT\b", RegexOptions.IgnoreCase);
+            while (m.Success)
+            {
+                int depth = 0, end = m.Index;
+                for (; end < sql.Length; end++)
+                {
+                    if (sql[end] == '(') depth++;
+                    else if (sql[end] == ')' && --depth == 0) break;
+                }
+                // Only a subquery that comes before the outer FROM (the FROM outside any brackets).
+                var before = sql.Substring(0, m.Index);
+                if (end >= sql.Length || OuterFrom(before)) break;
+                sql = before + "(NULL)" + sql.Substring(end + 1);
+                m = Regex.Match(sql, @"\(\s*SELECT\b", RegexOptions.IgnoreCase);
+            }
+            return sql;
+        }
+
+        /// <summary>Whether the text has a FROM outside brackets.</summary>
+        private static bool OuterFrom(string sql)
+        {
+            int depth = 0;
+            for (int i = 0; i < sql.Length; i++)
+            {
+                if (sql[i] == '(') depth++;
+                else if (sql[i] == ')') depth--;
+                else if (depth == 0 && string.Compare(sql, i, "FROM", 0, 4, StringComparison.OrdinalIgnoreCase) == 0
+                    && (i == 0 || !char.IsLetterOrDigit(sql[i - 1])) && (i + 4 == sql.Length || !char.IsLetterOrDigit(sql[i + 4]))) return true;
+            }
+            return false;
         }
 
         /// <summary>Splits on commas outside brackets and quotes.</summary>

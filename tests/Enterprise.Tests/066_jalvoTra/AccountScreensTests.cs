@@ -26,7 +26,7 @@ namespace Enterprise.Tests.JalvoTra
     [Collection("Shell")]
     public class AccountScreensTests
     {
-        private const int ProgramId = 7663;
+        private const int ProgramId = 7680;
         private const string ResetPath = "/identity/api/Identity/SendScheduledPasswordResetTokens";
         private readonly ShellFixture shell;
 
