@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Net;
+using Enterprise.Tests.JalvoTra;
+using jalvoTra;
+using Telerik.WinControls.UI;
+using WebOrderModel;
+using Xunit;
+
+namespace Enterprise.Tests.Jalvano
+{
+    /// <summary>
+    /// 068's statistics screens as the program opens a program's form (the form FormLoader makes,
+    /// its ribbon built from the sign-in's ribbons), filled from the stand-ins:
+    /// the statistics SOAP service (Service1SoapClient, its endpoint from the configuration) and the
+    /// statistics REST service.
+    /// </summary>
+    [Collection("Shell")]
+    public class StatisticsScreenTests
+    {
+        private readonly ShellFixture shell;
+
+        /// <summary>Sends the configured statistics address (this machine's port 5080) to the stand-in's port.</summary>
+        private sealed class ToStandIn : IWebRequestCreate
+        {
+            public int Port;
+
+            public WebRequest Create(Uri uri) => WebRequest.CreateDefault(new UriBuilder(uri) { Port = Port }.Uri);
+        }
+
+        public StatisticsScreenTests(ShellFixture shell)
+        {
+            this.shell = shell;
+            WebRequest.RegisterPrefix("http://127.0.0.1:5080/statistics/", new ToStandIn { Port = shell.StandIn.Host.Port });
+            // Mono's WCF finds the contract of a configured endpoint by reading the types of each
+            // loaded assembly in load order, and stops at an assembly whose types don't all load
+            // (its WPF views: Mono has no WPF), which it passes over the next time. The program
+            // loads jalvano first; the test host loads it after the other parts.
+            for (int passed = 0; ; passed++)
+            {
+                try
+                {
+                    new jalvano.vStatistics.Service1SoapClient().Abort();
+                    break;
+                }
+                catch (Exception e) when (e is System.Reflection.ReflectionTypeLoadException && passed < AppDomain.CurrentDomain.GetAssemblies().Length)
+                {
+                }
+            }
+        }
+
+        private static MyjalvoTraRibbon Ribbon(string name, EnumRibonTypes type, EnumColumntypes column) =>
+            new MyjalvoTraRibbon { Name = name, Command = name, GroupName = name, ControlType = (int)type, ERPColumnType = (int)column };
+
+        /// <summary>Opens the program's form with the program's ribbon.</summary>
+        private mdiChild Open(ScreenDriver driver, int programId, string formName, params MyjalvoTraRibbon[] ribbons)
+        {
+            var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
+            foreach (var ribbon in ribbons) ribbon.ERPID = programId;
+            // The stand-in's sign-in gives the user no databases (reported); the screens ask for the
+            // first. Its empty lists arrive as null (as in TableEditorTests).
+            Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "Statistics" };
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+            Helper.loginResult.jalvoTraRibbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId).Concat(ribbons).ToArray();
+            // The form as FormLoader.CreateObject makes it (under the test host it looks in the runner's folder).
+            var form = (mdiChild)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType(program.FormName));
+            form.Program = program;
+            // Its ribbon as the main window builds it for the program's form (under Mono the main
+            // window's load does not finish, so it can't dock the form: shown as a window of its own,
+            // as in ScreenTests).
+            var radProgram = new Rad3Program { program = program, MdiChild = form };
+            radProgram.LoadRibbonTabs().Wait();
+            form.RadProgram = radProgram;
+            form.Show();
+            driver.PumpUntil(() => ScreenDriver.Control<elbeLix.RadAdvanceDateTimeElement>(form, "btnDateTime") != null);
+            return form;
+        }
+
+        /// <summary>The rows the screen's grid shows.</summary>
+        private static DataTable Shown(mdiChild form)
+        {
+            object source = ScreenDriver.Control<RadGridView>(form, "Grid").DataSource;
+            return source as DataTable ?? ((DataView)source).ToTable();
+        }
+
+        /// <summary>The period picker as the statistics programs' ribbon has it.</summary>
+        private static MyjalvoTraRibbon Period() => Ribbon("from-to-datetime", EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, EnumColumntypes.Command);
+
+        /// <summary>
+        /// The queue calls (frmQueueCalls): the company's calls of the chosen days; a company that
+        /// may not see incoming numbers in statistics is refused with a message.
+        /// </summary>
+        [Fact]
+        public void The_queue_calls_list_the_companys_calls_of_the_period_and_a_company_without_access_is_refused()
+        {
+            var store = shell.OrderService.OrderService.Store;
+            store.AddRow("Companies", new Dictionary<string, object> { ["ID"] = 7201, ["Name"] = "Queue Test", ["ShowIncomingNumbersInStatistics"] = true });
+            store.AddRow("Companies", new Dictionary<string, object> { ["ID"] = 7202, ["Name"] = "Closed Test", ["ShowIncomingNumbersInStatistics"] = false });
+            string Day(int days) => DateTime.UtcNow.Date.AddDays(days).ToString("yyyy-MM-ddTHH:mm:ss");
+            shell.StandIn.Seed("/statistics/Service1.asmx/QueueCalls",
+                new { Company = 7201, CallTime = Day(0), Queue = "Support", Caller = "86123456" },
+                new { Company = 7201, CallTime = Day(-40), Queue = "Sales", Caller = "86123457" },
+                new { Company = 7202, CallTime = Day(0), Queue = "Support", Caller = "86123458" });
+            Helper.company = new elbeLix.Company(7201, "Queue Test");
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = Open(driver, 7201, "frmQueueCalls", Period());
+                Assert.Equal(new[] { "86123456" }, Shown(form).Rows.Cast<DataRow>().Select(r => r["Caller"]));
+
+                ScreenDriver.Control<elbeLix.RadAdvanceDateTimeElement>(form, "btnDateTime").FromDateValue = DateTime.UtcNow.AddDays(-60);
+                form.OnRefresh(ipoRefreshReason.ByRefreshClick);
+                Assert.Equal(new[] { "86123456", "86123457" }, Shown(form).Rows.Cast<DataRow>().Select(r => r["Caller"]));
+
+                Helper.company = new elbeLix.Company(7202, "Closed Test");
+                form.OnCompanyChanged();
+                Assert.Equal(new[] { "No access. Showing incoming numbers in statistics is disabled for this company." }, driver.Messages);
+                Assert.Equal(2, Shown(form).Rows.Count);
+                form.Close();
+            }
+        }
+    }
+}
