@@ -13,9 +13,8 @@ namespace Enterprise.Tests.Jalvano
 {
     /// <summary>
     /// 068's statistics screens as the program opens a program's form (the form FormLoader makes,
-    /// its ribbon built from the sign-in's ribbons), filled from the stand-ins:
-    /// the statistics SOAP service (Service1SoapClient, its endpoint from the configuration) and the
-    /// statistics REST service.
+    /// its ribbon built from the sign-in's ribbons), filled from the statistics SOAP service's
+    /// stand-in (Service1SoapClient, its endpoint from the configuration).
     /// </summary>
     [Collection("Shell")]
     public class StatisticsScreenTests
@@ -51,19 +50,19 @@ namespace Enterprise.Tests.Jalvano
             }
         }
 
-        private static MyjalvoTraRibbon Ribbon(string name, EnumRibonTypes type, EnumColumntypes column) =>
-            new MyjalvoTraRibbon { Name = name, Command = name, GroupName = name, ControlType = (int)type, ERPColumnType = (int)column };
-
-        /// <summary>Opens the program's form with the program's ribbon.</summary>
-        private mdiChild Open(ScreenDriver driver, int programId, string formName, params MyjalvoTraRibbon[] ribbons)
+        /// <summary>
+        /// Opens the program's form with the program's ribbon: the period picker the statistics
+        /// screens read.
+        /// </summary>
+        private mdiChild Open(ScreenDriver driver, int programId, string formName)
         {
             var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
-            foreach (var ribbon in ribbons) ribbon.ERPID = programId;
+            var period = new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Command };
             // The stand-in's sign-in gives the user no databases (reported); the screens ask for the
             // first. Its empty lists arrive as null (as in TableEditorTests).
             Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "Statistics" };
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
-            Helper.loginResult.jalvoTraRibbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId).Concat(ribbons).ToArray();
+            Helper.loginResult.jalvoTraRibbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId).Concat(new[] { period }).ToArray();
             // The form as FormLoader.CreateObject makes it (under the test host it looks in the runner's folder).
             var form = (mdiChild)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType(program.FormName));
             form.Program = program;
@@ -79,14 +78,7 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>The rows the screen's grid shows.</summary>
-        private static DataTable Shown(mdiChild form)
-        {
-            object source = ScreenDriver.Control<RadGridView>(form, "Grid").DataSource;
-            return source as DataTable ?? ((DataView)source).ToTable();
-        }
-
-        /// <summary>The period picker as the statistics programs' ribbon has it.</summary>
-        private static MyjalvoTraRibbon Period() => Ribbon("from-to-datetime", EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, EnumColumntypes.Command);
+        private static DataTable Shown(mdiChild form) => (DataTable)ScreenDriver.Control<RadGridView>(form, "Grid").DataSource;
 
         /// <summary>
         /// The queue calls (frmQueueCalls): the company's calls of the chosen days; a company that
@@ -107,7 +99,7 @@ namespace Enterprise.Tests.Jalvano
 
             using (var driver = new ScreenDriver(shell))
             {
-                var form = Open(driver, 7201, "frmQueueCalls", Period());
+                var form = Open(driver, 7201, "frmQueueCalls");
                 Assert.Equal(new[] { "86123456" }, Shown(form).Rows.Cast<DataRow>().Select(r => r["Caller"]));
 
                 ScreenDriver.Control<elbeLix.RadAdvanceDateTimeElement>(form, "btnDateTime").FromDateValue = DateTime.UtcNow.AddDays(-60);
