@@ -23,6 +23,7 @@ namespace OrderService
         private static readonly Regex FromTable = new Regex(@"\bFROM(?:\s+|(?=\[))((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?", RegexOptions.IgnoreCase);
         private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?\d+\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
+        private static readonly Regex InCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IN\s*\((?<v>\s*-?\d+(?:\s*,\s*-?\d+)*\s*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex UpdateSet = new Regex(@"^\s*UPDATE\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s+SET\s+(?<set>.*?)(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex DeleteFrom = new Regex(@"^\s*DELETE\s+(?:FROM\s+)?((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -62,7 +63,7 @@ namespace OrderService
         private static bool IsName(object o) => o is string s && s.StartsWith("@");
 
         /// <summary>
-        /// Answers a SELECT (or an EXEC, which names no table and so gives an empty table).
+        /// Answers a SELECT (or an EXEC, from the rows stored under the procedure's name).
         /// </summary>
         public DataTable Query(string sql, object[] parameters, string resultName = null)
         {
@@ -71,7 +72,9 @@ namespace OrderService
             // table or condition of the outer query: it is read as a column without a value.
             sql = Subqueries(sql);
             var from = FromTable.Match(sql ?? string.Empty);
-            var tableName = from.Success ? from.Groups["t"].Value : "Table";
+            // A stored procedure answers with the rows stored under its name.
+            var exec = Regex.Match(sql ?? string.Empty, @"^\s*EXEC(?:UTE)?\s+(?:\[?\w+\]?\.)*\[?(?<t>\w+)\]?", RegexOptions.IgnoreCase);
+            var tableName = exec.Success ? exec.Groups["t"].Value : from.Success ? from.Groups["t"].Value : "Table";
             lock (_lock)
             {
                 _tables.TryGetValue(tableName, out var stored);
@@ -79,6 +82,9 @@ namespace OrderService
                 var where = WherePart(sql ?? string.Empty);
                 var filters = Conditions(where, values);
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
+                // "SELECT TOP n": the first n rows ("TOP 0" for the columns only).
+                var top = Regex.Match(sql ?? string.Empty, @"^\s*SELECT\s+(?:DISTINCT\s+)?TOP\s*\(?(?<n>\d+)\)?", RegexOptions.IgnoreCase);
+                if (top.Success) rows = rows.Take(int.Parse(top.Groups["n"].Value, CultureInfo.InvariantCulture)).ToList();
 
                 var columns = SelectedColumns(sql ?? string.Empty, source);
                 DataTable result;
@@ -371,7 +377,18 @@ namespace OrderService
                 }
                 else if (c.Groups["n"].Success) value = c.Groups["n"].Value;
                 else value = c.Groups["s"].Value.Replace("''", "'");
+                // "1 = 2" (a query for the columns only) holds for no row; "1 = 1" for every row.
+                if (Regex.IsMatch(c.Groups["c"].Value, @"^\d+$"))
+                {
+                    if (!Same(c.Groups["c"].Value, value)) list.Add((null, null));
+                    continue;
+                }
                 list.Add((c.Groups["c"].Value, value));
+            }
+            // "column IN (1, 2, 3)": one of the numbers.
+            foreach (Match c in InCondition.Matches(where ?? string.Empty))
+            {
+                list.Add((c.Groups["c"].Value, c.Groups["v"].Value.Split(',').Select(v => v.Trim()).ToArray()));
             }
             return list;
         }
@@ -380,9 +397,10 @@ namespace OrderService
         {
             foreach (var (column, value) in filters)
             {
+                if (column == null) return false;
                 // A condition on a column the saved rows do not have (a joined table's) filters nothing.
                 if (!row.Table.Columns.Contains(column)) continue;
-                if (!Same(row[column], value)) return false;
+                if (value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
             }
             return true;
         }

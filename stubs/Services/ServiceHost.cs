@@ -20,6 +20,7 @@ namespace Services
     public sealed class ServiceHost
     {
         private readonly IdentityStandIn identity;
+        private readonly StatisticsService statistics;
         private HttpListener listener;
 
         private readonly RestStore store = new RestStore();
@@ -32,6 +33,7 @@ namespace Services
         public ServiceHost()
         {
             identity = new IdentityStandIn(store);
+            statistics = new StatisticsService(store);
         }
 
         /// <summary>Listens on http://127.0.0.1:{port}/ (and localhost); port 0 takes a free one.</summary>
@@ -96,7 +98,8 @@ namespace Services
         {
             HttpListenerRequest request = context.Request;
             int status;
-            JsonNode body;
+            JsonNode body = null;
+            string soap = null;
             try
             {
                 string text;
@@ -104,7 +107,15 @@ namespace Services
                 {
                     text = reader.ReadToEnd();
                 }
-                (status, body) = Route(request.HttpMethod, request.Url, request.Headers["Authorization"], text);
+                // The statistics service answers SOAP envelopes, the other services JSON.
+                if (request.HttpMethod == "POST" && request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant().EndsWith(StatisticsService.Path, StringComparison.Ordinal))
+                {
+                    (status, soap) = statistics.Answer(text);
+                }
+                else
+                {
+                    (status, body) = Route(request.HttpMethod, request.Url, request.Headers["Authorization"], text);
+                }
             }
             catch (JsonException e)
             {
@@ -116,11 +127,11 @@ namespace Services
             }
 
             Log?.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery} -> {status}");
-            byte[] bytes = body == null ? new byte[0] : Encoding.UTF8.GetBytes(body.ToJsonString());
+            byte[] bytes = soap != null ? Encoding.UTF8.GetBytes(soap) : body == null ? new byte[0] : Encoding.UTF8.GetBytes(body.ToJsonString());
             try
             {
                 context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.ContentType = soap != null ? "text/xml; charset=utf-8" : "application/json; charset=utf-8";
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();

@@ -1,0 +1,130 @@
+// Stand-in for the company's statistics SOAP service (Service1.asmx, namespace http://tempuri.org/): answers the SOAP 1.1 calls of the statistics screens from the rows the stand-in keeps.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+
+namespace Services
+{
+    /// <summary>
+    /// The statistics service's operations that the screens call (the queue calls screen's
+    /// getQueueCalls2), answered from rows kept in the store (seeded as any other items): queue
+    /// calls under "/statistics/Service1.asmx/QueueCalls". A row belongs to the company in its
+    /// "Company" property and to the day of its "CallTime"; its other properties are the columns
+    /// answered.
+    /// </summary>
+    internal sealed class StatisticsService
+    {
+        public const string Path = "/statistics/service1.asmx";
+        private const string Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+        private const string Tempuri = "http://tempuri.org/";
+
+        private readonly RestStore store;
+
+        public StatisticsService(RestStore store)
+        {
+            this.store = store;
+        }
+
+        /// <summary>Answers one SOAP request: the reply envelope, or a SOAP fault (status 500).</summary>
+        public (int, string) Answer(string body)
+        {
+            try
+            {
+                XElement call = XDocument.Parse(body).Root.Element(XName.Get("Body", Soap)).Elements().First();
+                Dictionary<string, string> values = call.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value, StringComparer.OrdinalIgnoreCase);
+                if (call.Name.LocalName != "getQueueCalls2")
+                {
+                    return (500, Fault("The stand-in does not answer " + call.Name.LocalName));
+                }
+                int company = int.Parse(values["Company"], CultureInfo.InvariantCulture);
+                DateTime from = XmlConvert.ToDateTime(values["FromDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
+                DateTime to = XmlConvert.ToDateTime(values["toDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
+                return (200, Envelope(call.Name.LocalName, QueueCalls(company, from, to)));
+            }
+            catch (Exception e)
+            {
+                return (500, Fault(e.Message));
+            }
+        }
+
+        /// <summary>The kept queue calls of the company on the days from..to, as a table of their columns.</summary>
+        private DataTable QueueCalls(int company, DateTime from, DateTime to)
+        {
+            var table = new DataTable("QueueCalls");
+            foreach (JsonObject item in store.Where(Path + "/QueueCalls", i => Json.Text(i, "Company") == company.ToString(CultureInfo.InvariantCulture)))
+            {
+                DateTime day = DateTime.Parse(Json.Text(item, "CallTime"), CultureInfo.InvariantCulture).Date;
+                if (day < from || day > to)
+                {
+                    continue;
+                }
+                DataRow row = table.NewRow();
+                foreach (var pair in item.Where(p => !string.Equals(p.Key, "Company", StringComparison.OrdinalIgnoreCase)))
+                {
+                    object value = Value(pair.Value);
+                    if (!table.Columns.Contains(pair.Key))
+                    {
+                        table.Columns.Add(pair.Key, value.GetType());
+                    }
+                    row[pair.Key] = value;
+                }
+                table.Rows.Add(row);
+            }
+            return table;
+        }
+
+        private static object Value(JsonNode node)
+        {
+            string text = Json.Text(node);
+            if (node is JsonValue value && value.TryGetValue(out JsonElement element))
+            {
+                switch (element.ValueKind)
+                {
+                    case JsonValueKind.Number: return element.TryGetInt64(out long whole) ? (object)whole : element.GetDecimal();
+                    case JsonValueKind.True: return true;
+                    case JsonValueKind.False: return false;
+                }
+            }
+            if (text != null && text.Length >= 10 && DateTime.TryParseExact(text, new[] { "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
+            {
+                return date;
+            }
+            return (object)text ?? DBNull.Value;
+        }
+
+        /// <summary>The reply as ASMX writes it: the result element holds the data's schema and its diffgram.</summary>
+        private static string Envelope(string operation, IXmlSerializable result)
+        {
+            var text = new StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(new StringWriter(text), new XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                writer.WriteStartElement("soap", "Envelope", Soap);
+                writer.WriteStartElement("Body", Soap);
+                writer.WriteStartElement(operation + "Response", Tempuri);
+                writer.WriteStartElement(operation + "Result", Tempuri);
+                result.WriteXml(writer);
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+            }
+            return text.ToString();
+        }
+
+        private static string Fault(string message) =>
+            new XElement(XName.Get("Envelope", Soap), new XAttribute(XNamespace.Xmlns + "soap", Soap),
+                new XElement(XName.Get("Body", Soap),
+                    new XElement(XName.Get("Fault", Soap),
+                        new XElement("faultcode", "soap:Server"),
+                        new XElement("faultstring", message)))).ToString(SaveOptions.DisableFormatting);
+    }
+}
