@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Enterprise.Tests.JalvoTra;
+using jalvoTra;
+using Telerik.WinControls.UI;
+using WebOrderModel;
+using Xunit;
+
+namespace Enterprise.Tests.Jalvano
+{
+    /// <summary>
+    /// 068's statistics screens that read the REST services (invoices, open invoices, do-not-disturb
+    /// time, recordings), opened as the menu opens a form program (RadMain.OpenProgram with the form
+    /// FormLoader makes), their rows from the stand-ins, refreshed from the ribbon's date panel.
+    /// </summary>
+    [Collection("Shell")]
+    public class InvoiceAndMobileScreenTests
+    {
+        private readonly ShellFixture shell;
+        private readonly OrderService.TableStore store;
+        private readonly List<string> dialogs = new List<string>();
+
+        public InvoiceAndMobileScreenTests(ShellFixture shell)
+        {
+            this.shell = shell;
+            store = shell.OrderService.OrderService.Store;
+        }
+
+        /// <summary>
+        /// The screens' rows are turned into tables in Danish time, the zone named as Windows names
+        /// it ("Romance Standard Time"), which this machine's zone files know as Europe/Copenhagen:
+        /// the zones are read from a folder that has both names.
+        /// </summary>
+        private static void DanishTimeZone()
+        {
+            if (Environment.GetEnvironmentVariable("TZDIR") != null) return;
+            var zones = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zoneinfo-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            System.IO.Directory.CreateDirectory(zones);
+            System.Diagnostics.Process.Start("sh", "-c 'ln -sf /usr/share/zoneinfo/* " + zones + "/ && ln -sf /usr/share/zoneinfo/Europe/Copenhagen \"" + zones + "/Romance Standard Time\"'").WaitForExit();
+            Environment.SetEnvironmentVariable("TZDIR", zones);
+        }
+
+        /// <summary>
+        /// The statistics forms' base makes the SOAP statistics client from the program's
+        /// configuration (its endpoint "Service1Soap"), which the test host's configuration lacks:
+        /// the configuration is read again with that endpoint added, pointed at the REST stand-in.
+        /// Mono finds the endpoint's contract by reading the types of every loaded assembly, and
+        /// the WPF parts' types don't load without WPF: the contract is given to Mono's list of
+        /// those it has found.
+        /// </summary>
+        private void StatisticsEndpoint()
+        {
+            var util = typeof(System.ServiceModel.ChannelFactory).Assembly.GetType("System.ServiceModel.Configuration.ConfigUtil");
+            var known = (System.Collections.IList)util.GetField("cached_named_config_types", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (known.Count == 0)
+            {
+                var contract = Activator.CreateInstance(util.Assembly.GetType("System.ServiceModel.Configuration.NamedConfigType"), true);
+                void Set(string property, object value) => contract.GetType().GetProperty(property).SetValue(contract, value is string text && property == "Category" ? Enum.Parse(contract.GetType().GetProperty(property).PropertyType, text) : value);
+                Set("Category", "Contract");
+                Set("Name", "vStatistics.Service1Soap");
+                Set("Type", typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.vStatistics.Service1Soap"));
+                known.Add(contract);
+            }
+            if (System.Configuration.ConfigurationManager.GetSection("system.serviceModel/client") is System.ServiceModel.Configuration.ClientSection client && client.Endpoints.Count > 0) return;
+            var configuration = System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            configuration.Root.Add(System.Xml.Linq.XElement.Parse(
+                "<system.serviceModel><client><endpoint address='http://127.0.0.1:" + shell.StandIn.Host.Port + "/statistics/Service1.asmx' binding='basicHttpBinding' contract='vStatistics.Service1Soap' name='Service1Soap' /></client></system.serviceModel>"));
+            var temporary = System.IO.Path.GetTempFileName() + ".config";
+            configuration.Save(temporary);
+            var system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system,
+                System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = temporary }, System.Configuration.ConfigurationUserLevel.None));
+        }
+
+        /// <summary>
+        /// Opens the form program as RadMain does from the menu: the form made as FormLoader makes
+        /// it, its ribbon (a date panel when asked) built from the sign-in's ribbons, docked; the
+        /// form is then shown as its document window shows it.
+        /// </summary>
+        private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false)
+        {
+            var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
+            // The sign-in's lists, with the program (those that are empty arrive as null).
+            Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0]).Where(p => p.ID != programId).Append(program).ToArray();
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+            var ribbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId);
+            if (datePanel)
+                ribbons = ribbons.Append(new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filters });
+            Helper.loginResult.jalvoTraRibbons = ribbons.ToArray();
+            StatisticsEndpoint();
+            DanishTimeZone();
+            // The stand-in's sign-in names no databases; the statistics forms read the first.
+            Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "PBXdata" };
+            // The screens are internal to 068: made by name, as FormLoader makes them.
+            var form = (frmRadTableEdit)FormLoader.CreateObject(typeof(jalvano.OpenFormHandler).Assembly, formName);
+            form.Program = program;
+            // The program's ribbon, built as RadMain builds it when it opens the program (under
+            // Mono the main window's load does not finish, so RadMain can't dock the form: it is
+            // shown as a window of its own, as ScreenTests does).
+            var radProgram = new Rad3Program { program = program, MdiChild = form, MainProgram = true };
+            form.RadProgram = radProgram;
+            var ribbon = radProgram.LoadRibbonTabs();
+            driver.PumpUntil(() => ribbon.IsCompleted);
+            form.Show();
+            return form;
+        }
+
+        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        private static RadGridView Grid(frmRadTableEdit form) => form.radTableEdit1.RadGridView1;
+
+        /// <summary>Column values of the grid's rows, in the order shown.</summary>
+        private static object[] Column(RadGridView grid, string column) => grid.Rows.Select(r => r.Cells[column].Value).ToArray();
+
+        /// <summary>
+        /// Answers the modal dialogs the action opens (a box of the screen's own, an error): the
+        /// answer given handles a dialog, or else it is recorded and cancelled.
+        /// </summary>
+        private List<string> Dialogs(Func<Form, bool> answer, Action action)
+        {
+            var seen = dialogs;
+            EventHandler idle = (sender, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is Telerik.WinControls.RadMessageBoxForm)).ToList())
+                {
+                    if (answer(dialog)) continue;
+                    seen.Add(dialog.GetType().Name + ": " + dialog.Text + " " + string.Join(" / ", Descendants(dialog).Select(c => c.Text)));
+                    dialog.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += idle;
+            try { action(); }
+            finally { Application.Idle -= idle; }
+            return seen;
+        }
+
+        /// <summary>
+        /// Do-not-disturb and pause time (frmDNDPause): the statistics service's rows for the
+        /// company over the ribbon's period; a To date before the From date moves the From date
+        /// back to it before the rows are asked for.
+        /// </summary>
+        [Fact]
+        public void The_dnd_time_lists_the_companys_rows_and_a_period_ending_before_it_starts_is_closed_up()
+        {
+            shell.StandIn.Seed("/statistics/api/DNDHistory/FindDNDTime",
+                new { extension = 201, name = "Ole Hansen", startTime = DateTime.Today.AddHours(9), endTime = DateTime.Today.AddHours(10), dnd = "00:40:00", pause = "00:20:00" },
+                new { extension = 202, name = "Mette Hansen", startTime = DateTime.Today.AddHours(11), endTime = DateTime.Today.AddHours(12), dnd = "00:00:00", pause = "01:00:00" });
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7201, "DND Test");
+                var form = Open(driver, "frmDNDPause", 7201, true);
+                var grid = Grid(form);
+                driver.PumpUntil(() => grid.Rows.Count == 2);
+                Assert.Equal(new object[] { "Ole Hansen", "Mette Hansen" }, Column(grid, "Name"));
+                Assert.Equal("00:40:00", grid.Rows[0].Cells["DND"].Value);
+
+                var period = form.RadProgram.GetAdvanceDate("from-to-datetime");
+                period.FromDateValue = DateTime.Today;
+                period.ToDateValue = DateTime.Today.AddDays(-3);
+                grid.DataSource = null;
+                ((RadButton)period.AdvanceDateTimeElement.Controls.Find("btnApply", true).Single()).PerformClick();
+                driver.PumpUntil(() => grid.Rows.Count == 2);
+                Assert.Equal(DateTime.Today.AddDays(-3), period.FromDateValue);
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
+    }
+}
