@@ -23,6 +23,7 @@ namespace Enterprise.Tests.Jalvano
         private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
         private readonly List<string> dialogs = new List<string>();
+        private static object withEndpoint;
 
         public InvoiceAndMobileScreenTests(ShellFixture shell)
         {
@@ -65,14 +66,21 @@ namespace Enterprise.Tests.Jalvano
                 Set("Type", typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.vStatistics.Service1Soap"));
                 known.Add(contract);
             }
-            if (System.Configuration.ConfigurationManager.GetSection("system.serviceModel/client") is System.ServiceModel.Configuration.ClientSection client && client.Endpoints.Count > 0) return;
+            // System.Web, once a client has used it, puts its own configuration system in place: the
+            // one with the endpoint comes back.
+            var current = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            if (withEndpoint != null)
+            {
+                current.SetValue(null, withEndpoint);
+                return;
+            }
             var configuration = System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
             configuration.Root.Add(System.Xml.Linq.XElement.Parse(
                 "<system.serviceModel><client><endpoint address='http://127.0.0.1:" + shell.StandIn.Host.Port + "/statistics/Service1.asmx' binding='basicHttpBinding' contract='vStatistics.Service1Soap' name='Service1Soap' /></client></system.serviceModel>"));
             var temporary = System.IO.Path.GetTempFileName() + ".config";
             configuration.Save(temporary);
-            var system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system,
+            withEndpoint = current.GetValue(null);
+            withEndpoint.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(withEndpoint,
                 System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = temporary }, System.Configuration.ConfigurationUserLevel.None));
         }
 
@@ -169,5 +177,87 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// The company's invoices (frmInvoices) and open invoices (frmOpenInvoices) from the
+        /// accounting service, under the account number of the company's linked accounting
+        /// system: booked invoices newest first, open ones with their remainder; a company with no
+        /// accounting system gets an empty list.
+        /// </summary>
+        [Fact]
+        public void The_invoices_and_open_invoices_list_the_accounts_invoices_and_a_company_without_accounting_none()
+        {
+            var companies = new DataTable("Companies");
+            foreach (var column in new[] { "ID", "AccountNumber", "EconomicSystemID" }) companies.Columns.Add(column, typeof(int));
+            companies.Rows.Add(7211, 72110, 1);
+            store.Save(companies);
+            int wlo = Helper.WLOperatorID;
+            shell.StandIn.Seed("/economic/api/Invoices/" + wlo + "/72110/invoice",
+                new { bookedInvoiceNumber = 1001, date = new DateTime(2026, 10, 1), grossAmount = 125.5m, customer = new { name = "Invoice Test" } },
+                new { bookedInvoiceNumber = 1002, date = new DateTime(2026, 11, 1), grossAmount = 99m, customer = new { name = "Invoice Test" }, notes = new { heading = "November" } });
+            shell.StandIn.Seed("/economic/api/Invoices/" + wlo + "/GetUnpaidInvoices/72110",
+                new { bookedInvoiceNumber = 1002, date = new DateTime(2026, 11, 1), dueDate = new DateTime(2026, 11, 15), grossAmount = 99m, remainder = 49m, customer = new { name = "Invoice Test" } });
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7211, "Invoice Test");
+                var form = Open(driver, "frmInvoices", 7211);
+                var grid = Grid(form);
+                driver.PumpUntil(() => grid.Rows.Count == 2);
+                Assert.Equal(new object[] { "1002", "1001" }, Column(grid, "InvoiceNumber"));
+                Assert.Equal("November", grid.Rows[0].Cells["Heading"].Value);
+                form.Close();
+
+                form = Open(driver, "frmOpenInvoices", 7212);
+                grid = Grid(form);
+                driver.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(("1002", "49", new DateTime(2026, 11, 15)), ((string)grid.Rows[0].Cells["InvoiceNumber"].Value, (string)grid.Rows[0].Cells["Remainder"].Value, (DateTime)grid.Rows[0].Cells["Duedate"].Value));
+
+                // Another company, with no accounting system: its list is emptied.
+                Helper.company = new elbeLix.Company(7213, "No Accounting");
+                form.OnCompanyChanged();
+                driver.PumpUntil(() => grid.Rows.Count == 0);
+                Assert.Empty(driver.Messages);
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// The recordings (frmRecordings), behind the company's recording password: a wrong
+        /// password is refused and logged and the screen closes; the right one lists the company's
+        /// recordings of the period, with their Play and Download buttons.
+        /// </summary>
+        [Fact]
+        public void The_recordings_refuse_a_wrong_password_and_list_the_companys_recordings_behind_the_right_one()
+        {
+            Add("Companies", new { ID = 7221, Name = "Recording Test", RecordingPassword = "ear-7221" });
+            shell.StandIn.Seed("/office/recordings/v1/Recordings/7221",
+                new { id = 1, companyId = 7221, isIncoming = true, startTime = DateTime.Today.AddHours(9), fromNumber = "12345678", toNumber = "87654321", lengthSeconds = 61, employeeAName = "Ole Hansen" });
+            Helper.company = new elbeLix.Company(7221, "Recording Test");
+            string password = "wrong";
+            Func<Form, bool> typePassword = dialog =>
+            {
+                if (!(dialog is frmInputBox)) return false;
+                ScreenDriver.Control<Control>(dialog, "txtBox").Text = password;
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            };
+            using (var driver = new ScreenDriver(shell))
+            {
+                frmRadTableEdit form = null;
+                Dialogs(typePassword, () => { form = Open(driver, "frmRecordings", 7221, true); driver.PumpUntil(() => form.IsDisposed); });
+                Assert.Equal(new[] { "Access denied - attempt logged!" }, driver.Messages);
+
+                password = "ear-7221";
+                Dialogs(typePassword, () => { form = Open(driver, "frmRecordings", 7221, true); driver.PumpUntil(() => Grid(form).Columns.Contains("Play")); });
+                var grid = Grid(form);
+                Assert.Equal("12345678", Assert.Single(grid.Rows).Cells["FromNumber"].Value);
+                Assert.Single(driver.Messages);
+                Assert.Empty(dialogs);
+                form.Close();
+            }
+        }
+
+        private void Add(string table, object values) =>
+            store.AddRow(table, values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values)));
     }
 }
