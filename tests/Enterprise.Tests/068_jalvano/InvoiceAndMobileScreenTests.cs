@@ -89,7 +89,9 @@ namespace Enterprise.Tests.Jalvano
         /// it, its ribbon (a date panel when asked) built from the sign-in's ribbons, docked; the
         /// form is then shown as its document window shows it.
         /// </summary>
-        private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false)
+        private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false) => (frmRadTableEdit)OpenForm(driver, formName, programId, datePanel);
+
+        private mdiChild OpenForm(ScreenDriver driver, string formName, int programId, bool datePanel = false)
         {
             var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
             // The sign-in's lists, with the program (those that are empty arrive as null).
@@ -104,7 +106,7 @@ namespace Enterprise.Tests.Jalvano
             // The stand-in's sign-in names no databases; the statistics forms read the first.
             Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "PBXdata" };
             // The screens are internal to 068: made by name, as FormLoader makes them.
-            var form = (frmRadTableEdit)FormLoader.CreateObject(typeof(jalvano.OpenFormHandler).Assembly, formName);
+            var form = (mdiChild)FormLoader.CreateObject(typeof(jalvano.OpenFormHandler).Assembly, formName);
             form.Program = program;
             // The program's ribbon, built as RadMain builds it when it opens the program (under
             // Mono the main window's load does not finish, so RadMain can't dock the form: it is
@@ -253,6 +255,44 @@ namespace Enterprise.Tests.Jalvano
                 Assert.Equal("12345678", Assert.Single(grid.Rows).Cells["FromNumber"].Value);
                 Assert.Single(driver.Messages);
                 Assert.Empty(dialogs);
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// Copying a company's phone setup (frmCopyCompanies): without a source company nothing is
+        /// copied; with both chosen and the overwrite of the destination's setup confirmed, the
+        /// source's rows are copied to the destination, each DDI with a number of its own and each
+        /// SIP extension with a password of its own; the source keeps its rows.
+        /// </summary>
+        [Fact]
+        public void Copying_a_companys_setup_needs_a_source_and_replaces_the_destinations_setup()
+        {
+            Add("Ddi", new { Id = 0, Company = 7231, DDI = "70707070", Description = "Main number" });
+            Add("Ddi", new { Id = 0, Company = 7232, DDI = "80808080", Description = "Old number" });
+            Add("sipextensions", new { Id = 0, Company = 7231, Extension = "201", Password = "secret-201" });
+            var companies = new[] { new elbeLix.Company(7231, "Copy Source"), new elbeLix.Company(7232, "Copy Destination") };
+            Helper.companies = (Helper.companies ?? new List<elbeLix.Company>()).Where(c => c.Id != 7231 && c.Id != 7232).Concat(companies).ToList();
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = OpenForm(driver, "frmCopyCompanies", 7231);
+                var copy = ScreenDriver.Control<RadButton>(form, "radButton1");
+                copy.PerformClick();
+                Assert.Equal(new[] { "Source company is not selected" }, driver.Messages);
+
+                driver.Messages.Clear();
+                ScreenDriver.Control<elbeLix.RadCompanyCombo>(form, "radCompanySource").SetCompany(7231);
+                ScreenDriver.Control<elbeLix.RadCompanyCombo>(form, "radCompanyDestination").SetCompany(7232);
+                copy.PerformClick();
+                Assert.Equal(new[] { "Are you sure ?", "Destination company has already a setup. Are you sure to overwrite ?", "Finished" }, driver.Messages);
+                // (The old setup's deleted rows don't reach the stand-in: the save's XML leaves deleted rows out.)
+                var ddi = Assert.Single(store.Query("SELECT * FROM Ddi WHERE Company = 7232 AND Description = 'Main number'", null).Rows.Cast<DataRow>());
+                Assert.Matches("^[1-9][0-9]{7}$", (string)ddi["DDI"]);
+                Assert.NotEqual("70707070", ddi["DDI"]);
+                var extension = Assert.Single(store.Query("SELECT * FROM sipextensions WHERE Company = 7232", null).Rows.Cast<DataRow>());
+                Assert.Equal("201", extension["Extension"]);
+                Assert.NotEqual("secret-201", extension["Password"]);
+                Assert.Single(store.Query("SELECT * FROM Ddi WHERE Company = 7231", null).Rows);
                 form.Close();
             }
         }
