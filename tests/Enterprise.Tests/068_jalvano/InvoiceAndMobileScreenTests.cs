@@ -13,22 +13,43 @@ using Xunit;
 namespace Enterprise.Tests.Jalvano
 {
     /// <summary>
-    /// 068's statistics screens that read the REST services (invoices, open invoices, do-not-disturb
-    /// time, recordings), opened as the menu opens a form program (RadMain.OpenProgram with the form
-    /// FormLoader makes), their rows from the stand-ins, refreshed from the ribbon's date panel.
+    /// 068's form programs that read the REST services (invoices, open invoices, do-not-disturb time,
+    /// recordings) and the company setup copy, made as FormLoader makes a program's form, with the
+    /// ribbon the program's ribbons give it, their rows from the stand-ins. Modal dialogs the screens
+    /// open (errors, password boxes) are recorded and cancelled unless a test answers them.
     /// </summary>
     [Collection("Shell")]
-    public class InvoiceAndMobileScreenTests
+    public class InvoiceAndMobileScreenTests : IDisposable
     {
         private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
         private readonly List<string> dialogs = new List<string>();
         private static object withEndpoint;
 
+        /// <summary>What the user does in a modal dialog; false leaves it to be recorded and cancelled.</summary>
+        private Func<Form, bool> answerDialog = dialog => false;
+
         public InvoiceAndMobileScreenTests(ShellFixture shell)
         {
             this.shell = shell;
             store = shell.OrderService.OrderService.Store;
+            Application.Idle += AnswerDialogs;
+        }
+
+        public void Dispose()
+        {
+            Application.Idle -= AnswerDialogs;
+            Environment.SetEnvironmentVariable("TZDIR", null); // programs started later see the machine's zones
+        }
+
+        private void AnswerDialogs(object sender, EventArgs e)
+        {
+            foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is Telerik.WinControls.RadMessageBoxForm)).ToList())
+            {
+                if (answerDialog(dialog)) continue;
+                dialogs.Add(dialog.GetType().Name + ": " + string.Join(" / ", Descendants(dialog).Select(c => c.Text).Where(t => !string.IsNullOrWhiteSpace(t))));
+                dialog.DialogResult = DialogResult.Cancel;
+            }
         }
 
         /// <summary>
@@ -38,10 +59,12 @@ namespace Enterprise.Tests.Jalvano
         /// </summary>
         private static void DanishTimeZone()
         {
-            if (Environment.GetEnvironmentVariable("TZDIR") != null) return;
             var zones = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zoneinfo-" + System.Diagnostics.Process.GetCurrentProcess().Id);
-            System.IO.Directory.CreateDirectory(zones);
-            System.Diagnostics.Process.Start("sh", "-c 'ln -sf /usr/share/zoneinfo/* " + zones + "/ && ln -sf /usr/share/zoneinfo/Europe/Copenhagen \"" + zones + "/Romance Standard Time\"'").WaitForExit();
+            if (!System.IO.Directory.Exists(zones))
+            {
+                System.IO.Directory.CreateDirectory(zones);
+                System.Diagnostics.Process.Start("sh", "-c 'ln -sf /usr/share/zoneinfo/* " + zones + "/ && ln -sf /usr/share/zoneinfo/Europe/Copenhagen \"" + zones + "/Romance Standard Time\"'").WaitForExit();
+            }
             Environment.SetEnvironmentVariable("TZDIR", zones);
         }
 
@@ -85,9 +108,9 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>
-        /// Opens the form program as RadMain does from the menu: the form made as FormLoader makes
-        /// it, its ribbon (a date panel when asked) built from the sign-in's ribbons, docked; the
-        /// form is then shown as its document window shows it.
+        /// Opens the form program: the form made as FormLoader makes it, its ribbon (a period panel
+        /// when asked) built from the sign-in's ribbons as RadMain builds it for a program it opens
+        /// from the menu; then shown.
         /// </summary>
         private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false) => (frmRadTableEdit)OpenForm(driver, formName, programId, datePanel);
 
@@ -125,28 +148,6 @@ namespace Enterprise.Tests.Jalvano
 
         /// <summary>Column values of the grid's rows, in the order shown.</summary>
         private static object[] Column(RadGridView grid, string column) => grid.Rows.Select(r => r.Cells[column].Value).ToArray();
-
-        /// <summary>
-        /// Answers the modal dialogs the action opens (a box of the screen's own, an error): the
-        /// answer given handles a dialog, or else it is recorded and cancelled.
-        /// </summary>
-        private List<string> Dialogs(Func<Form, bool> answer, Action action)
-        {
-            var seen = dialogs;
-            EventHandler idle = (sender, e) =>
-            {
-                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is Telerik.WinControls.RadMessageBoxForm)).ToList())
-                {
-                    if (answer(dialog)) continue;
-                    seen.Add(dialog.GetType().Name + ": " + dialog.Text + " " + string.Join(" / ", Descendants(dialog).Select(c => c.Text)));
-                    dialog.DialogResult = DialogResult.Cancel;
-                }
-            };
-            Application.Idle += idle;
-            try { action(); }
-            finally { Application.Idle -= idle; }
-            return seen;
-        }
 
         /// <summary>
         /// Do-not-disturb and pause time (frmDNDPause): the statistics service's rows for the
@@ -236,7 +237,7 @@ namespace Enterprise.Tests.Jalvano
                 new { id = 1, companyId = 7221, isIncoming = true, startTime = DateTime.Today.AddHours(9), fromNumber = "12345678", toNumber = "87654321", lengthSeconds = 61, employeeAName = "Ole Hansen" });
             Helper.company = new elbeLix.Company(7221, "Recording Test");
             string password = "wrong";
-            Func<Form, bool> typePassword = dialog =>
+            answerDialog = dialog =>
             {
                 if (!(dialog is frmInputBox)) return false;
                 ScreenDriver.Control<Control>(dialog, "txtBox").Text = password;
@@ -245,12 +246,13 @@ namespace Enterprise.Tests.Jalvano
             };
             using (var driver = new ScreenDriver(shell))
             {
-                frmRadTableEdit form = null;
-                Dialogs(typePassword, () => { form = Open(driver, "frmRecordings", 7221, true); driver.PumpUntil(() => form.IsDisposed); });
+                var form = Open(driver, "frmRecordings", 7221, true);
+                driver.PumpUntil(() => form.IsDisposed);
                 Assert.Equal(new[] { "Access denied - attempt logged!" }, driver.Messages);
 
                 password = "ear-7221";
-                Dialogs(typePassword, () => { form = Open(driver, "frmRecordings", 7221, true); driver.PumpUntil(() => Grid(form).Columns.Contains("Play")); });
+                form = Open(driver, "frmRecordings", 7221, true);
+                driver.PumpUntil(() => Grid(form).Columns.Contains("Play"));
                 var grid = Grid(form);
                 Assert.Equal("12345678", Assert.Single(grid.Rows).Cells["FromNumber"].Value);
                 Assert.Single(driver.Messages);
