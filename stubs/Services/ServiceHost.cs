@@ -192,15 +192,16 @@ namespace Services
         /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update and scheduled password resets.</summary>
         public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser", "/identity/api/identity/sendscheduledpasswordresettokens" };
 
-        /// <summary>
-        /// Where the settings file puts the services that answer with the plain JSON of the data, not
-        /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
-        /// voicemail service, the marketing service (under ApiProdURL) and the rating service's log.
-        /// </summary>
         /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress.</summary>
         public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress" };
 
-        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/" };
+        /// <summary>
+        /// Where the settings file puts the services that answer with the plain JSON of the data, not
+        /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
+        /// voicemail service, the marketing service (under ApiProdURL), the rating service's log and the
+        /// statistics service's call, mobile call and do-not-disturb history routes.
+        /// </summary>
+        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/", "/statistics/api/cdr/getcdr", "/statistics/api/cdrmobile/", "/statistics/api/dndhistory/" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer

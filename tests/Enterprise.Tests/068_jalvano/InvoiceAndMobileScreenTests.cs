@@ -76,7 +76,7 @@ namespace Enterprise.Tests.Jalvano
         /// the WPF parts' types don't load without WPF: the contract is given to Mono's list of
         /// those it has found.
         /// </summary>
-        private void StatisticsEndpoint()
+        internal static void StatisticsEndpoint(ShellFixture shell)
         {
             var util = typeof(System.ServiceModel.ChannelFactory).Assembly.GetType("System.ServiceModel.Configuration.ConfigUtil");
             var known = (System.Collections.IList)util.GetField("cached_named_config_types", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -124,7 +124,7 @@ namespace Enterprise.Tests.Jalvano
             if (datePanel)
                 ribbons = ribbons.Append(new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filters });
             Helper.loginResult.jalvoTraRibbons = ribbons.ToArray();
-            StatisticsEndpoint();
+            StatisticsEndpoint(shell);
             DanishTimeZone();
             // The stand-in's sign-in names no databases; the statistics forms read the first.
             Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "PBXdata" };

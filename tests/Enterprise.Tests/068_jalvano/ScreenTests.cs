@@ -374,13 +374,13 @@ namespace Enterprise.Tests.Jalvano
             ((IDictionary<string, DataTable>)typeof(MDIMain).GetField("hCatched", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove("employeedepartment");
             // The company's row with the columns the card reads and writes, typed as the database has them.
             var companies = new DataTable("Companies");
-            foreach (var c in "ID WLOperatorID SalespersonID CoSalespersonID CountryID TimeZoneID Server CompanyGroupID CompanyChainID".Split(' ')) companies.Columns.Add(c, typeof(int));
+            foreach (var c in "ID WLOperatorID SalespersonID CoSalespersonID CountryID TimeZoneID Server CompanyGroupID CompanyChainID AccountNumber".Split(' ')) companies.Columns.Add(c, typeof(int));
             foreach (var c in "isActive Review NoVATEU NoEmailInfo NoServiceCalls ValidateAddress UsesEnreachContact".Split(' ')) companies.Columns.Add(c, typeof(bool));
             foreach (var c in "ReviewDate OpstartEndDate Closed".Split(' ')) companies.Columns.Add(c, typeof(DateTime));
-            foreach (var c in "Name CVR CVRPNo ContactPerson Email InvoiceEmail Phone AccountNumber BankAccount CreditRating Country Street HouseNumber PostalCode DistrictName StreetCode MunicipalityCode Comment PopupComment EAN InvoiceText Language DeliveryAddress DeliveryPostalCode DeliveryCounty DeliveryCountry DeliveryEmail DeliveryAtt".Split(' ')) companies.Columns.Add(c);
+            foreach (var c in "Name CVR CVRPNo ContactPerson Email InvoiceEmail Phone BankAccount CreditRating Country Street HouseNumber PostalCode DistrictName StreetCode MunicipalityCode Comment PopupComment EAN InvoiceText Language DeliveryAddress DeliveryPostalCode DeliveryCounty DeliveryCountry DeliveryEmail DeliveryAtt".Split(' ')) companies.Columns.Add(c);
             int wlo = Helper.loginResult.System.WLOperatorId;
             var company = companies.Rows.Add();
-            foreach (var (column, value) in new (string, object)[] { ("ID", 7090), ("WLOperatorID", wlo), ("Name", "Card Test"), ("CVR", "12345678"), ("ContactPerson", "Ole Hansen"), ("Email", "card@test.dk"), ("InvoiceEmail", "invoice@test.dk"), ("AccountNumber", "7090"), ("Phone", "+4586123456"), ("Country", "Denmark"), ("Street", "Main Street"), ("HouseNumber", "4"), ("PostalCode", "8000"), ("DistrictName", "Aarhus"), ("ValidateAddress", false), ("isActive", true) })
+            foreach (var (column, value) in new (string, object)[] { ("ID", 7090), ("WLOperatorID", wlo), ("Name", "Card Test"), ("CVR", "12345678"), ("ContactPerson", "Ole Hansen"), ("Email", "card@test.dk"), ("InvoiceEmail", "invoice@test.dk"), ("AccountNumber", 7090), ("Phone", "+4586123456"), ("Country", "Denmark"), ("Street", "Main Street"), ("HouseNumber", "4"), ("PostalCode", "8000"), ("DistrictName", "Aarhus"), ("ValidateAddress", false), ("isActive", true) })
                 company[column] = value;
             store.Save(companies);
             shell.StandIn.Seed("/office/MarketingService/v1/Leads/TradeList", new { tradeCode = "107100", name = "Bakeries", level = 1 }, new { tradeCode = "999999", name = "Unknown", level = 1 });

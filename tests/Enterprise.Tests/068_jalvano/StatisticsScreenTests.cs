@@ -21,33 +21,11 @@ namespace Enterprise.Tests.Jalvano
     {
         private readonly ShellFixture shell;
 
-        /// <summary>Sends the configured statistics address (this machine's port 5080) to the stand-in's port.</summary>
-        private sealed class ToStandIn : IWebRequestCreate
-        {
-            public int Port;
-
-            public WebRequest Create(Uri uri) => WebRequest.CreateDefault(new UriBuilder(uri) { Port = Port }.Uri);
-        }
-
         public StatisticsScreenTests(ShellFixture shell)
         {
             this.shell = shell;
-            WebRequest.RegisterPrefix("http://127.0.0.1:5080/statistics/", new ToStandIn { Port = shell.StandIn.Host.Port });
-            // Mono's WCF finds the contract of a configured endpoint by reading the types of each
-            // loaded assembly in load order, and stops at an assembly whose types don't all load
-            // (its WPF views: Mono has no WPF), which it passes over the next time. The program
-            // loads jalvano first; the test host loads it after the other parts.
-            for (int passed = 0; ; passed++)
-            {
-                try
-                {
-                    new jalvano.vStatistics.Service1SoapClient().Abort();
-                    break;
-                }
-                catch (Exception e) when (e is System.Reflection.ReflectionTypeLoadException && passed < AppDomain.CurrentDomain.GetAssemblies().Length)
-                {
-                }
-            }
+            // The program's configuration of the statistics client, pointed at the stand-in.
+            InvoiceAndMobileScreenTests.StatisticsEndpoint(shell);
         }
 
         /// <summary>
