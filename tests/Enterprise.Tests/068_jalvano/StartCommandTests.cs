@@ -116,7 +116,7 @@ namespace Enterprise.Tests.Jalvano
 
             // The menu bar lies under the ribbon: its first menu is opened with the mouse, the others
             // are reached with the arrow keys, as a user may.
-            var ribbon = Xdotool("search --name ^jalvoTra$").Split('\n').First();
+            var ribbon = Xdotool("search --sync --name ^jalvoTra$").Split('\n').First();
             var geometry = Xdotool("getwindowgeometry --shell " + ribbon).Split('\n')
                 .Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
             foreach (var program in programs)
