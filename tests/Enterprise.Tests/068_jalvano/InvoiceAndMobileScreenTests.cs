@@ -80,7 +80,7 @@ namespace Enterprise.Tests.Jalvano
         {
             var util = typeof(System.ServiceModel.ChannelFactory).Assembly.GetType("System.ServiceModel.Configuration.ConfigUtil");
             var known = (System.Collections.IList)util.GetField("cached_named_config_types", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            if (known.Count == 0)
+            if (!known.Cast<object>().Any(found => (string)found.GetType().GetProperty("Name").GetValue(found) == "vStatistics.Service1Soap"))
             {
                 var contract = Activator.CreateInstance(util.Assembly.GetType("System.ServiceModel.Configuration.NamedConfigType"), true);
                 void Set(string property, object value) => contract.GetType().GetProperty(property).SetValue(contract, value is string text && property == "Category" ? Enum.Parse(contract.GetType().GetProperty(property).PropertyType, text) : value);
@@ -102,9 +102,10 @@ namespace Enterprise.Tests.Jalvano
                 "<system.serviceModel><client><endpoint address='http://127.0.0.1:" + shell.StandIn.Host.Port + "/statistics/Service1.asmx' binding='basicHttpBinding' contract='vStatistics.Service1Soap' name='Service1Soap' /></client></system.serviceModel>"));
             var temporary = System.IO.Path.GetTempFileName() + ".config";
             configuration.Save(temporary);
-            withEndpoint = current.GetValue(null);
+            withEndpoint = Activator.CreateInstance(current.FieldType.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true); // the exe's own, whichever is in place now
             withEndpoint.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(withEndpoint,
                 System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = temporary }, System.Configuration.ConfigurationUserLevel.None));
+            current.SetValue(null, withEndpoint);
         }
 
         /// <summary>

@@ -24,8 +24,6 @@ namespace Enterprise.Tests.Jalvano
         public StatisticsScreenTests(ShellFixture shell)
         {
             this.shell = shell;
-            // The program's configuration of the statistics client, pointed at the stand-in.
-            InvoiceAndMobileScreenTests.StatisticsEndpoint(shell);
         }
 
         /// <summary>
@@ -34,6 +32,8 @@ namespace Enterprise.Tests.Jalvano
         /// </summary>
         private mdiChild Open(ScreenDriver driver, int programId, string formName)
         {
+            // The program's configuration of the statistics client, pointed at the stand-in.
+            InvoiceAndMobileScreenTests.StatisticsEndpoint(shell);
             var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
             var period = new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Command };
             // The stand-in's sign-in gives the user no databases (reported); the screens ask for the
