@@ -21,7 +21,7 @@ namespace OrderService
         private readonly object _lock = new object();
 
         private static readonly Regex FromTable = new Regex(@"\bFROM(?:\s+|(?=\[))((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?", RegexOptions.IgnoreCase);
-        private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?\d+\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?(?<top>\d+)\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
         private static readonly Regex InCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IN\s*\((?<v>\s*-?\d+(?:\s*,\s*-?\d+)*\s*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -83,8 +83,8 @@ namespace OrderService
                 var filters = Conditions(where, values);
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
                 // "SELECT TOP n": the first n rows ("TOP 0" for the columns only).
-                var top = Regex.Match(sql ?? string.Empty, @"^\s*SELECT\s+(?:DISTINCT\s+)?TOP\s*\(?(?<n>\d+)\)?", RegexOptions.IgnoreCase);
-                if (top.Success) rows = rows.Take(int.Parse(top.Groups["n"].Value, CultureInfo.InvariantCulture)).ToList();
+                var top = SelectList.Match(sql ?? string.Empty).Groups["top"];
+                if (top.Success) rows = rows.Take(int.Parse(top.Value, CultureInfo.InvariantCulture)).ToList();
 
                 var columns = SelectedColumns(sql ?? string.Empty, source);
                 DataTable result;
