@@ -113,9 +113,9 @@ namespace Enterprise.Tests.Jalvano
         /// when asked) built from the sign-in's ribbons as RadMain builds it for a program it opens
         /// from the menu; then shown.
         /// </summary>
-        private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false) => (frmRadTableEdit)OpenForm(driver, formName, programId, datePanel);
+        private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false) => (frmRadTableEdit)OpenForm(shell, driver, formName, programId, datePanel);
 
-        private mdiChild OpenForm(ScreenDriver driver, string formName, int programId, bool datePanel = false)
+        internal static mdiChild OpenForm(ShellFixture shell, ScreenDriver driver, string formName, int programId, bool datePanel = false)
         {
             var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
             // The sign-in's lists, with the program (those that are empty arrive as null).
@@ -278,7 +278,7 @@ namespace Enterprise.Tests.Jalvano
             Helper.companies = (Helper.companies ?? new List<elbeLix.Company>()).Where(c => c.Id != 7231 && c.Id != 7232).Concat(companies).ToList();
             using (var driver = new ScreenDriver(shell))
             {
-                var form = OpenForm(driver, "frmCopyCompanies", 7231);
+                var form = OpenForm(shell, driver, "frmCopyCompanies", 7231);
                 var copy = ScreenDriver.Control<RadButton>(form, "radButton1");
                 copy.PerformClick();
                 Assert.Equal(new[] { "Source company is not selected" }, driver.Messages);

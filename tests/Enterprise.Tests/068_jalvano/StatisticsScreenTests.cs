@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Net;
 using Enterprise.Tests.JalvoTra;
 using jalvoTra;
 using Telerik.WinControls.UI;
@@ -17,7 +16,7 @@ namespace Enterprise.Tests.Jalvano
     /// stand-in (Service1SoapClient, its endpoint from the configuration).
     /// </summary>
     [Collection("Shell")]
-    public class StatisticsScreenTests
+    public class StatisticsScreenTests : IDisposable
     {
         private readonly ShellFixture shell;
 
@@ -26,34 +25,7 @@ namespace Enterprise.Tests.Jalvano
             this.shell = shell;
         }
 
-        /// <summary>
-        /// Opens the program's form with the program's ribbon: the period picker the statistics
-        /// screens read.
-        /// </summary>
-        private mdiChild Open(ScreenDriver driver, int programId, string formName)
-        {
-            // The program's configuration of the statistics client, pointed at the stand-in.
-            InvoiceAndMobileScreenTests.StatisticsEndpoint(shell);
-            var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
-            var period = new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Command };
-            // The stand-in's sign-in gives the user no databases (reported); the screens ask for the
-            // first. Its empty lists arrive as null (as in TableEditorTests).
-            Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "Statistics" };
-            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
-            Helper.loginResult.jalvoTraRibbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId).Concat(new[] { period }).ToArray();
-            // The form as FormLoader.CreateObject makes it (under the test host it looks in the runner's folder).
-            var form = (mdiChild)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType(program.FormName));
-            form.Program = program;
-            // Its ribbon as the main window builds it for the program's form (under Mono the main
-            // window's load does not finish, so it can't dock the form: shown as a window of its own,
-            // as in ScreenTests).
-            var radProgram = new Rad3Program { program = program, MdiChild = form };
-            radProgram.LoadRibbonTabs().Wait();
-            form.RadProgram = radProgram;
-            form.Show();
-            driver.PumpUntil(() => ScreenDriver.Control<elbeLix.RadAdvanceDateTimeElement>(form, "btnDateTime") != null);
-            return form;
-        }
+        public void Dispose() => Environment.SetEnvironmentVariable("TZDIR", null); // the form's opening gave Mono the Windows zone name
 
         /// <summary>The rows the screen's grid shows.</summary>
         private static DataTable Shown(mdiChild form) => (DataTable)ScreenDriver.Control<RadGridView>(form, "Grid").DataSource;
@@ -77,7 +49,7 @@ namespace Enterprise.Tests.Jalvano
 
             using (var driver = new ScreenDriver(shell))
             {
-                var form = Open(driver, 7201, "frmQueueCalls");
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmQueueCalls", 7201, datePanel: true);
                 Assert.Equal(new[] { "86123456" }, Shown(form).Rows.Cast<DataRow>().Select(r => r["Caller"]));
 
                 ScreenDriver.Control<elbeLix.RadAdvanceDateTimeElement>(form, "btnDateTime").FromDateValue = DateTime.UtcNow.AddDays(-60);
