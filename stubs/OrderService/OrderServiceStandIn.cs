@@ -274,10 +274,13 @@ namespace OrderService
 
         #region queries
 
+        /// <summary>A query's rows, in a table named as the service names it: its FROM table in lower case.</summary>
         public DataTable GetDataTable(string sql, WCFServiceClasses.EnumSelectDB dbtype, params object[] parameters)
         {
             Check();
-            return Store.Query(sql, parameters);
+            var result = Store.Query(sql, parameters);
+            result.TableName = result.TableName.ToLowerInvariant();
+            return result;
         }
 
         public DataTable GetDataTableSetTimeout(string sql, WCFServiceClasses.EnumSelectDB dbtype, int timeout, params object[] parameters) => GetDataTable(sql, dbtype, parameters);

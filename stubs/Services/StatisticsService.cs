@@ -16,10 +16,11 @@ namespace Services
 {
     /// <summary>
     /// The statistics service's operations that the screens call (the queue calls screen's
-    /// getQueueCalls2), answered from rows kept in the store (seeded as any other items): queue
-    /// calls under "/statistics/Service1.asmx/QueueCalls". A row belongs to the company in its
-    /// "Company" property and to the day of its "CallTime"; its other properties are the columns
-    /// answered.
+    /// getQueueCalls2, the call reports' getCDRReport2, the rates' getRates2), answered from rows
+    /// kept in the store (seeded as any other items): queue calls under
+    /// "/statistics/Service1.asmx/QueueCalls", call records under ".../CDR", rates under
+    /// ".../Rates". A call belongs to the company in its "Company" property and to the day of its
+    /// "CallTime"; its other properties are the columns answered.
     /// </summary>
     internal sealed class StatisticsService
     {
@@ -41,14 +42,17 @@ namespace Services
             {
                 XElement call = XDocument.Parse(body).Root.Element(XName.Get("Body", Soap)).Elements().First();
                 Dictionary<string, string> values = call.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value, StringComparer.OrdinalIgnoreCase);
-                if (call.Name.LocalName != "getQueueCalls2")
+                switch (call.Name.LocalName)
                 {
-                    return (500, Fault("The stand-in does not answer " + call.Name.LocalName));
+                    case "getQueueCalls2":
+                        return (200, Envelope(call.Name.LocalName, Kept("QueueCalls", values)));
+                    case "getCDRReport2":
+                        return (200, Envelope(call.Name.LocalName, CallReport(Kept("CDR", values), int.Parse(values["ReportType"], CultureInfo.InvariantCulture))));
+                    case "getRates2":
+                        return (200, Envelope(call.Name.LocalName, Rates(values["Destination"])));
+                    default:
+                        return (500, Fault("The stand-in does not answer " + call.Name.LocalName));
                 }
-                int company = int.Parse(values["Company"], CultureInfo.InvariantCulture);
-                DateTime from = XmlConvert.ToDateTime(values["FromDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
-                DateTime to = XmlConvert.ToDateTime(values["toDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
-                return (200, Envelope(call.Name.LocalName, QueueCalls(company, from, to)));
             }
             catch (Exception e)
             {
@@ -56,17 +60,52 @@ namespace Services
             }
         }
 
-        /// <summary>The kept queue calls of the company on the days from..to, as a table of their columns.</summary>
-        private DataTable QueueCalls(int company, DateTime from, DateTime to)
+        /// <summary>
+        /// The kept rows (queue calls, CDR) of the call's company on the days of its FromDate..toDate,
+        /// as a table of their columns.
+        /// </summary>
+        private DataTable Kept(string name, Dictionary<string, string> values)
         {
-            var table = new DataTable("QueueCalls");
-            foreach (JsonObject item in store.Where(Path + "/QueueCalls", i => Json.Text(i, "Company") == company.ToString(CultureInfo.InvariantCulture)))
+            string company = values["Company"];
+            DateTime from = XmlConvert.ToDateTime(values["FromDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
+            DateTime to = XmlConvert.ToDateTime(values["toDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
+            return Table(name, store.Where(Path + "/" + name, i => Json.Text(i, "Company") == company).Where(item =>
             {
                 DateTime day = DateTime.Parse(Json.Text(item, "CallTime"), CultureInfo.InvariantCulture).Date;
-                if (day < from || day > to)
-                {
-                    continue;
-                }
+                return day >= from && day <= to;
+            }));
+        }
+
+        /// <summary>The kept rates of the destinations whose name holds the searched text.</summary>
+        private DataTable Rates(string destination) =>
+            Table("Rates", store.Where(Path + "/Rates", i => (Json.Text(i, "Destination") ?? string.Empty).IndexOf(destination, StringComparison.OrdinalIgnoreCase) >= 0));
+
+        /// <summary>
+        /// The call records' report, one row a day ("CDR"): the report types the screen names 2
+        /// (number of calls) and 3 (call duration, the sum of the records' Duration in seconds).
+        /// </summary>
+        private static DataTable CallReport(DataTable calls, int reportType)
+        {
+            if (reportType != 2 && reportType != 3)
+            {
+                throw new NotSupportedException("The stand-in does not answer report type " + reportType);
+            }
+            var report = new DataTable("CDR");
+            report.Columns.Add("Date", typeof(DateTime));
+            report.Columns.Add(reportType == 2 ? "Calls" : "Duration", typeof(long));
+            foreach (var day in calls.Rows.Cast<DataRow>().GroupBy(r => ((DateTime)r["CallTime"]).Date).OrderBy(d => d.Key))
+            {
+                report.Rows.Add(day.Key, reportType == 2 ? day.Count() : day.Sum(r => (long)r["Duration"]));
+            }
+            return report;
+        }
+
+        /// <summary>Items as a table of their properties (but the company they belong to).</summary>
+        private static DataTable Table(string name, IEnumerable<JsonObject> items)
+        {
+            var table = new DataTable(name);
+            foreach (JsonObject item in items)
+            {
                 DataRow row = table.NewRow();
                 foreach (var pair in item.Where(p => !string.Equals(p.Key, "Company", StringComparison.OrdinalIgnoreCase)))
                 {

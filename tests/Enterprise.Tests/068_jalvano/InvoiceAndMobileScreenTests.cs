@@ -110,21 +110,21 @@ namespace Enterprise.Tests.Jalvano
 
         /// <summary>
         /// Opens the form program: the form made as FormLoader makes it, its ribbon (a period panel
-        /// when asked) built from the sign-in's ribbons as RadMain builds it for a program it opens
+        /// when asked, and the buttons given) built from the sign-in's ribbons as RadMain builds it for a program it opens
         /// from the menu; then shown.
         /// </summary>
         private frmRadTableEdit Open(ScreenDriver driver, string formName, int programId, bool datePanel = false) => (frmRadTableEdit)OpenForm(shell, driver, formName, programId, datePanel);
 
-        internal static mdiChild OpenForm(ShellFixture shell, ScreenDriver driver, string formName, int programId, bool datePanel = false)
+        internal static mdiChild OpenForm(ShellFixture shell, ScreenDriver driver, string formName, int programId, bool datePanel = false, params MyjalvoTraRibbon[] buttons)
         {
-            var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName };
+            var program = new MyjalvoTraSystem { ID = programId, MenuName = formName, CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "jalvano." + formName, SQLName = string.Empty };
             // The sign-in's lists, with the program (those that are empty arrive as null).
             Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0]).Where(p => p.ID != programId).Append(program).ToArray();
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
             var ribbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId);
             if (datePanel)
                 ribbons = ribbons.Append(new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filters });
-            Helper.loginResult.jalvoTraRibbons = ribbons.ToArray();
+            Helper.loginResult.jalvoTraRibbons = ribbons.Concat(buttons).ToArray();
             StatisticsEndpoint(shell);
             DanishTimeZone();
             // The stand-in's sign-in names no databases; the statistics forms read the first.

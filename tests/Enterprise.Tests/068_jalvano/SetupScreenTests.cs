@@ -281,5 +281,42 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// The white-label operators' programs (frmWLOperatorPrograms): an operator's saved
+        /// programs show ticked under their menus; a program ticked for it is saved as its own, and
+        /// saving again adds it no second time.
+        /// </summary>
+        [Fact]
+        public void An_operators_ticked_programs_are_saved_once()
+        {
+            Add("WLOperators", new { ID = Helper.loginResult.System.WLOperatorId, Name = "Own Operator" });
+            Add("WLOperators", new { ID = 7261, Name = "Program Test Operator" });
+            Add("jalvoTraMenus", new { ID = 7262, Name = "Operator Menu", ParentID = (int?)null, SortOrder = 1, Icon = (byte[])null });
+            Add("jalvoTra", new { ID = 7263, MenuName = "Granted Program", MenuID = 7262, MenuPosition = 1, Image = (byte[])null, ChildTableID = (int?)null });
+            Add("jalvoTra", new { ID = 7264, MenuName = "New Program", MenuID = 7262, MenuPosition = 2, Image = (byte[])null, ChildTableID = (int?)null });
+            Add("WLOperator_ERPPrograms", new { ID = 0, WLOperatorID = 7261, jalvoTraID = 7263 });
+            var copy = new MyjalvoTraRibbon { ERPID = 7261, Name = "Copy Operator", Command = "Copy Operator", GroupName = "Operator", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmWLOperatorPrograms", 7261, false, copy);
+                driver.PumpUntil(() => true);
+                Find<RadDropDownList>(form, "radDropDownList1").SelectedValue = 7261;
+                IEnumerable<RadTreeNode> All(RadTreeNodeCollection nodes) => nodes.Cast<RadTreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+                var tree = Find<RadTreeView>(form, "radTreeView1");
+                RadTreeNode Node(string name) => All(tree.Nodes).Single(n => n.Name == name);
+                Assert.True(Node("Granted Program7263").Checked);
+                Assert.False(Node("New Program7264").Checked);
+
+                Node("New Program7264").Checked = true;
+                Assert.True(form.OnSave());
+                Assert.True(form.OnSave());
+                var granted = Query("SELECT * FROM WLOperator_ERPPrograms WHERE WLOperatorID = 7261").Rows.Cast<DataRow>().Select(r => (int)r["jalvoTraID"]);
+                Assert.Equal(new[] { 7263, 7264 }, granted.OrderBy(id => id));
+                Assert.Empty(driver.Messages);
+                form.Close();
+            }
+        }
     }
 }

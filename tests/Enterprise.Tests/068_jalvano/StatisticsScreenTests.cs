@@ -28,7 +28,11 @@ namespace Enterprise.Tests.Jalvano
         public void Dispose() => Environment.SetEnvironmentVariable("TZDIR", null); // the form's opening gave Mono the Windows zone name
 
         /// <summary>The rows the screen's grid shows.</summary>
-        private static DataTable Shown(mdiChild form) => (DataTable)ScreenDriver.Control<RadGridView>(form, "Grid").DataSource;
+        private static DataTable Shown(mdiChild form)
+        {
+            object source = ScreenDriver.Control<RadGridView>(form, "Grid").DataSource;
+            return source as DataTable ?? ((DataView)source).ToTable();
+        }
 
         /// <summary>
         /// The queue calls (frmQueueCalls): the company's calls of the chosen days; a company that
@@ -60,6 +64,69 @@ namespace Enterprise.Tests.Jalvano
                 form.OnCompanyChanged();
                 Assert.Equal(new[] { "No access. Showing incoming numbers in statistics is disabled for this company." }, driver.Messages);
                 Assert.Equal(2, Shown(form).Rows.Count);
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// The call reports (frmCdrReports): the chosen report over the company's call records of
+        /// the period, call duration first; a To date before the From date closes the period up to
+        /// the To day.
+        /// </summary>
+        [Fact]
+        public void The_call_reports_sum_the_companys_calls_by_day_and_a_reversed_period_is_closed_up()
+        {
+            DateTime today = DateTime.UtcNow.Date;
+            string At(int days) => today.AddDays(days).AddHours(9).ToString("yyyy-MM-ddTHH:mm:ss");
+            shell.StandIn.Seed("/statistics/Service1.asmx/CDR",
+                new { Company = 7241, CallTime = At(0), Duration = 60 },
+                new { Company = 7241, CallTime = At(0), Duration = 30 },
+                new { Company = 7241, CallTime = At(-3), Duration = 45 },
+                new { Company = 7242, CallTime = At(0), Duration = 600 });
+            Helper.company = new elbeLix.Company(7241, "Report Test");
+            var reportCombo = new MyjalvoTraRibbon { ERPID = 7241, Name = "ReportCombo", Command = "ReportCombo", GroupName = "Report", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmCdrReports", 7241, true, reportCombo);
+                Assert.Equal(new[] { (today, 90L) }, Shown(form).Rows.Cast<DataRow>().Select(r => ((DateTime)r["Date"], (long)r["Duration"])));
+
+                var period = form.RadProgram.GetAdvanceDate("from-to-datetime");
+                period.FromDateValue = DateTime.UtcNow;
+                period.ToDateValue = DateTime.UtcNow.AddDays(-3);
+                form.OnRefresh(ipoRefreshReason.ByRefreshClick);
+                Assert.Equal(today.AddDays(-3), period.FromDateValue.Date);
+                Assert.Equal(45L, Assert.Single(Shown(form).Rows.Cast<DataRow>())["Duration"]);
+
+                period.ToDateValue = DateTime.UtcNow;
+                // "Number of Calls", from the list the form put in the button's place.
+                ((RadDropDownListElement)form.GetType().GetField("rDrpCDRReports").GetValue(form)).SelectedIndex = 1;
+                Assert.Equal(new[] { 1L, 2L }, Shown(form).Rows.Cast<DataRow>().Select(r => (long)r["Calls"]));
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// The rates (frmRates): the destinations holding the searched text, with their rates; an
+        /// empty search leaves the list as it is.
+        /// </summary>
+        [Fact]
+        public void The_rates_list_the_searched_destinations_and_an_empty_search_keeps_the_list()
+        {
+            shell.StandIn.Seed("/statistics/Service1.asmx/Rates",
+                new { Destination = "Denmark Mobile", SalesRate = 0.25m },
+                new { Destination = "Sweden", SalesRate = 0.5m });
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmRates", 7251);
+                RadMain.Instance.SearchText = "denmark";
+                form.OnRefreshBySearchBox(RadMain.Instance.SearchText);
+                Assert.Equal(("Denmark Mobile", 0.25m), Shown(form).Rows.Cast<DataRow>().Select(r => ((string)r["Destination"], (decimal)r["SalesRate"])).Single());
+
+                RadMain.Instance.SearchText = "";
+                form.OnRefreshBySearchBox("");
+                Assert.Single(Shown(form).Rows);
                 form.Close();
             }
         }
