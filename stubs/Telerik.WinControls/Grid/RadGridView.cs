@@ -292,9 +292,10 @@ namespace Telerik.WinControls.UI
             {
                 dataSource = value;
                 boundView = null;
+                viewFilter = viewSort = string.Empty;
                 object shown = value;
                 if (value is DataTable dt) { boundView = new DataView(dt); shown = boundView; }
-                else if (value is DataView dv) boundView = dv;
+                else if (value is DataView dv) { boundView = dv; viewFilter = dv.RowFilter; viewSort = dv.Sort; }
                 else if (value is DataSet ds && !string.IsNullOrEmpty(dataMember) && ds.Tables.Contains(dataMember)) { boundView = new DataView(ds.Tables[dataMember]); shown = boundView; }
                 lastRow = null; lastRowIndex = -1;
                 retired.Clear();
@@ -323,6 +324,9 @@ namespace Telerik.WinControls.UI
             }
         }
 
+        /// <summary>The filter and sort a DataView had when it was given: the descriptors apply on top of them.</summary>
+        private string viewFilter = string.Empty, viewSort = string.Empty;
+
         /// <summary>Applies the sort and filter descriptors to the bound DataView.</summary>
         private void ApplyView()
         {
@@ -336,10 +340,12 @@ namespace Telerik.WinControls.UI
             }
             try
             {
-                boundView.Sort = string.Join(",", SortDescriptors.Where(s => boundView.Table.Columns.Contains(s.PropertyName)).Select(s => "[" + s.PropertyName + "] " + (s.Direction == ListSortDirection.Ascending ? "ASC" : "DESC")));
-                boundView.RowFilter = FilterDescriptors.Expression;
+                var sort = string.Join(",", SortDescriptors.Where(s => boundView.Table.Columns.Contains(s.PropertyName)).Select(s => "[" + s.PropertyName + "] " + (s.Direction == ListSortDirection.Ascending ? "ASC" : "DESC")));
+                boundView.Sort = sort.Length > 0 ? sort : viewSort;
+                var filter = FilterDescriptors.Expression;
+                boundView.RowFilter = string.IsNullOrEmpty(filter) ? viewFilter : string.IsNullOrEmpty(viewFilter) ? filter : "(" + viewFilter + ") AND (" + filter + ")";
             }
-            catch (Exception) { boundView.RowFilter = ""; }
+            catch (Exception) { boundView.RowFilter = viewFilter; }
         }
 
         /// <summary>With custom filtering on, every row is shown or hidden by the CustomFiltering handler.</summary>

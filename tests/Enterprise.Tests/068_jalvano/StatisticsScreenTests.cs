@@ -130,5 +130,44 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// The call records (frmCdr): the company's calls of the period from the statistics
+        /// service, their price shown only while "ShowPrice" is on; the search box keeps the calls
+        /// from or to the searched number, a quote in it taken as text.
+        /// </summary>
+        [Fact]
+        public void The_call_records_list_the_companys_calls_and_show_the_price_when_asked()
+        {
+            shell.StandIn.Seed("/statistics/api/CDR/GetCDR",
+                new { companyId = 7271, from = "86000001", to = "70000001", startTime = DateTime.UtcNow, endTime = DateTime.UtcNow, duration = "00:01:00", price = 1.5m },
+                new { companyId = 7271, from = "86000002", to = "70000002", startTime = DateTime.UtcNow, endTime = DateTime.UtcNow, duration = "00:02:00", price = 3m },
+                new { companyId = 7272, from = "86000003", to = "70000003", startTime = DateTime.UtcNow, endTime = DateTime.UtcNow, duration = "00:03:00", price = 4.5m });
+            Helper.company = new elbeLix.Company(7271, "Call Test");
+            MyjalvoTraRibbon Toggle(string name) => new MyjalvoTraRibbon { ERPID = 7271, Name = name, Command = name, GroupName = "Calls", RibbonType = EnumRibonTypes.ToggleButton, ERPColumnType = (int)EnumColumntypes.Command };
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                RadMain.Instance.SearchText = "";
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmCdr", 7271, true, Toggle("Answered"), Toggle("ShowPrice"));
+                var grid = ScreenDriver.Control<RadGridView>(form, "Grid");
+                Assert.Equal(new[] { "86000001", "86000002" }, Shown(form).Rows.Cast<DataRow>().Select(r => r["From"]));
+                Assert.False(grid.Columns["Price"].IsVisible);
+                ((RadToggleButtonElement)form.RadProgram.GetRadItem("ShowPrice")).IsChecked = true;
+                Assert.True(grid.Columns["Price"].IsVisible);
+                Assert.Equal(4.5m, Shown(form).Rows.Cast<DataRow>().Sum(r => (decimal)r["Price"]));
+
+                RadMain.Instance.SearchText = "86000002";
+                form.OnRefreshBySearchBox(RadMain.Instance.SearchText);
+                driver.PumpUntil(() => Shown(form).Rows.Count == 1);
+                Assert.Equal("70000002", Shown(form).Rows[0]["To"]);
+                RadMain.Instance.SearchText = "86'";
+                form.OnRefreshBySearchBox(RadMain.Instance.SearchText);
+                driver.PumpUntil(() => Shown(form).Rows.Count == 0);
+                RadMain.Instance.SearchText = "";
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
     }
 }
