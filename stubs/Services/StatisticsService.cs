@@ -16,11 +16,12 @@ namespace Services
 {
     /// <summary>
     /// The statistics service's operations that the screens call (the queue calls screen's
-    /// getQueueCalls2, the call reports' getCDRReport2, the rates' getRates2), answered from rows
-    /// kept in the store (seeded as any other items): queue calls under
-    /// "/statistics/Service1.asmx/QueueCalls", call records under ".../CDR", rates under
-    /// ".../Rates". A call belongs to the company in its "Company" property and to the day of its
-    /// "CallTime"; its other properties are the columns answered.
+    /// getQueueCalls2, the queue reports' getData2 and getQueueReport4, the call reports'
+    /// getCDRReport2, the rates' getRates2), answered from rows kept in the store (seeded as any
+    /// other items): queue calls under "/statistics/Service1.asmx/QueueCalls", a company's queues
+    /// under ".../Queues", call records under ".../CDR", rates under ".../Rates". A call belongs
+    /// to the company in its "Company" property and to the day of its "CallTime"; its other
+    /// properties are the columns answered.
     /// </summary>
     internal sealed class StatisticsService
     {
@@ -48,6 +49,10 @@ namespace Services
                         return (200, Envelope(call.Name.LocalName, Kept("QueueCalls", values)));
                     case "getCDRReport2":
                         return (200, Envelope(call.Name.LocalName, CallReport(Kept("CDR", values), int.Parse(values["ReportType"], CultureInfo.InvariantCulture))));
+                    case "getData2":
+                        return (200, Envelope(call.Name.LocalName, Table("Queues", store.Where(Path + "/Queues", i => Json.Text(i, "Company") == values["Company"]))));
+                    case "getQueueReport4":
+                        return (200, Envelope(call.Name.LocalName, QueueReport(Kept("QueueCalls", values), values["Queue"], int.Parse(values["ReportType"], CultureInfo.InvariantCulture))));
                     case "getRates2":
                         return (200, Envelope(call.Name.LocalName, Rates(values["Destination"])));
                     default:
@@ -96,6 +101,33 @@ namespace Services
             foreach (var day in calls.Rows.Cast<DataRow>().GroupBy(r => ((DateTime)r["CallTime"]).Date).OrderBy(d => d.Key))
             {
                 report.Rows.Add(day.Key, reportType == 2 ? day.Count() : day.Sum(r => (long)r["Duration"]));
+            }
+            return report;
+        }
+
+        /// <summary>
+        /// The queue report ("CDR") over the calls of the chosen queue (their "Queue"): the report
+        /// type the screen names 1 (daily), a row a day with its calls, those answered (their
+        /// "Answered") and those abandoned, and the day as a number to sort by.
+        /// </summary>
+        private static DataTable QueueReport(DataTable calls, string queue, int reportType)
+        {
+            if (reportType != 1)
+            {
+                throw new NotSupportedException("The stand-in does not answer queue report type " + reportType);
+            }
+            var report = new DataTable("CDR");
+            report.Columns.Add("Date", typeof(string));
+            report.Columns.Add("DateSort", typeof(int));
+            foreach (string count in new[] { "Calls", "Answ. Calls", "Abandoned" })
+            {
+                report.Columns.Add(count, typeof(int));
+            }
+            var ofQueue = calls.Rows.Cast<DataRow>().Where(r => calls.Columns.Contains("Queue") && r["Queue"].ToString() == queue);
+            foreach (var day in ofQueue.GroupBy(r => ((DateTime)r["CallTime"]).Date).OrderBy(d => d.Key))
+            {
+                int answered = day.Count(r => r["Answered"] is bool yes && yes);
+                report.Rows.Add(day.Key.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), int.Parse(day.Key.ToString("yyyyMMdd", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture), day.Count(), answered, day.Count() - answered);
             }
             return report;
         }

@@ -169,5 +169,42 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// The queue reports (frmQueueReports): the company's queues to choose from, the first one's
+        /// daily report of its calls, answered and abandoned; another queue's report when it is
+        /// chosen. A company that may not see incoming numbers is offered no incoming number reports.
+        /// </summary>
+        [Fact]
+        public void The_queue_reports_count_the_chosen_queues_calls_by_day_and_hide_incoming_number_reports_from_a_closed_company()
+        {
+            var store = shell.OrderService.OrderService.Store;
+            store.AddRow("Companies", new Dictionary<string, object> { ["ID"] = 7281, ["Name"] = "Queue Report Test", ["ShowIncomingNumbersInStatistics"] = false });
+            shell.StandIn.Seed("/statistics/Service1.asmx/Queues",
+                new { Company = 7281, Extension = "500", Name = "Support" },
+                new { Company = 7281, Extension = "501", Name = "Sales" });
+            string Now = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss");
+            shell.StandIn.Seed("/statistics/Service1.asmx/QueueCalls",
+                new { Company = 7281, CallTime = Now, Queue = "500", Answered = true },
+                new { Company = 7281, CallTime = Now, Queue = "500", Answered = false },
+                new { Company = 7281, CallTime = Now, Queue = "501", Answered = true });
+            Helper.company = new elbeLix.Company(7281, "Queue Report Test");
+            var combo = new MyjalvoTraRibbon { ERPID = 7281, Name = "Combo", Command = "Combo", GroupName = "Queue", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmQueueReports", 7281, true, combo);
+                RadDropDownListElement List(string name) => (RadDropDownListElement)form.GetType().GetField(name).GetValue(form);
+                Assert.Equal(new[] { "500 Support", "501 Sales" }, List("rDrpQueues").Items.Select(i => i.Text));
+                Assert.DoesNotContain("Incoming Numbers", List("rDrpQueueReports").Items.Select(i => i.Text));
+                var day = Shown(form).Rows.Cast<DataRow>().Single();
+                Assert.Equal((2, 1, 1), ((int)day["Calls"], (int)day["Answ. Calls"], (int)day["Abandoned"]));
+
+                List("rDrpQueues").SelectedIndex = 1;
+                Assert.Equal(1, Shown(form).Rows.Cast<DataRow>().Single()["Calls"]);
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
     }
 }
