@@ -36,6 +36,21 @@ namespace jalvano
 			}
 		}
 
+		/// <summary>
+		/// Saves the tenant id typed for the company when it is not the one loaded; a blank one is
+		/// removed through the request button, not here.
+		/// </summary>
+		private async Task saveGraphTenant()
+		{
+			if (!Helper.ValidateEmployeeFunction(EmployeeFunctions.EditGraphAccess)) { return; }
+
+			string tenantId = this.radTextGraphTenant.Text.Trim();
+			if (String.IsNullOrEmpty(tenantId) || tenantId == companyTenant?.TenantId) { return; }
+
+			var response = await companyTenantClient.SaveTenant(new CompanyTenantDTO { CompanyId = this.SelectedRowId, TenantId = tenantId });
+			if (response.Success) { this.companyTenant = response.Data; }
+		}
+
 		private async Task LoadTeamsCompanyConfiguration(int companyId)
 		{
 			if (!Helper.ValidateEmployeeFunction(EmployeeFunctions.CompanySetup_TeamsSyncType)) { return; }

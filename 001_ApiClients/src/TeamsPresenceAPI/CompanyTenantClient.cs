@@ -64,6 +64,15 @@ namespace ApiClients.TeamsPresenceAPI
         }
 
         /// <summary>
+        /// Pairs the company with the tenant, under the address the tenant is read and removed at.
+        /// </summary>
+        public async Task<ResponseDTO<CompanyTenantDTO>> SaveTenant(CompanyTenantDTO companyTenant)
+        {
+            var response = await client.PostAsJsonAsync($"{apiUrl}/Teams/v1/Tenants", companyTenant);
+            return await GetResponse<CompanyTenantDTO>(response);
+        }
+
+        /// <summary>
         /// A 400 response is let through so its body, which carries the validation errors, can be
         /// returned; any other failure status throws here.
         /// </summary>

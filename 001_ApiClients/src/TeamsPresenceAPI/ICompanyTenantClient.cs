@@ -12,5 +12,6 @@ namespace ApiClients.TeamsPresenceAPI
         Task<ResponseDTO<CompanyTenantDTO>> GetTenant(int companyId);
         Task<ResponseDTO<string>> GenerateAuthenticationUrl(int companyId, string tenantId);
         Task<ResponseDTO> RemoveTenant(int companyId);
+        Task<ResponseDTO<CompanyTenantDTO>> SaveTenant(CompanyTenantDTO companyTenant);
     }
 }
