@@ -365,6 +365,8 @@ namespace OrderService
         {
             var ds = Set(Filtered("Companies", "ID", companyid));
             ds.Tables.Add(Store.Query("SELECT * FROM Servers", null, "Servers"));
+            // The company screens' lookup lists.
+            if (fillookupCombos) ds.Tables.Add(Store.Query("SELECT * FROM EconomicSystems", null, "EconomicSystems"));
             return ds;
         }
 

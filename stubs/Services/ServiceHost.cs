@@ -192,8 +192,8 @@ namespace Services
         /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update and scheduled password resets.</summary>
         public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser", "/identity/api/identity/sendscheduledpasswordresettokens" };
 
-        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress.</summary>
-        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress" };
+        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress, an operator's SMS quota, a company's anonymous inbound calls setting.</summary>
+        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress", "/sms/api/whitelabelquotas/", "/office/companies/v1/companyanonymousinboundcalls/" };
 
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
