@@ -80,5 +80,71 @@ namespace Enterprise.Tests.Jalvano
                 }
             }
         }
+            /// <summary>
+        /// The tasks group update (frmUpdateTasks, Ctrl+U on the selected rows of a tasks list):
+        /// the priority chosen and the text added to the end of the name are saved on the selected
+        /// tasks only; replacing the name is not offered for several tasks. (The tasks list needs
+        /// the DescriptionText column its program's rows carry: the detail view puts it fifth.)
+        /// </summary>
+        [Fact]
+        public void The_tasks_group_update_changes_the_selected_tasks_and_offers_no_name_replacement_for_several()
+        {
+            Helper.company = new elbeLix.Company(7710, "Tasks Test");
+            Add("TaskPriorities", new { ID = 7711, Name = "Urgent" });
+            store.Save(new DataTable("TaskItems") { Columns = { { "ID", typeof(int) }, { "TaskID", typeof(int) }, "Comment", "SentTo" } });
+            var tasks = new DataTable("Tasks");
+            foreach (var c in new[] { "Id", "Company", "EmployeeID", "PriorityID", "StatusID", "TaskGroupID" }) tasks.Columns.Add(c, typeof(int));
+            foreach (var c in new[] { "Name", "Note", "DescriptionText" }) tasks.Columns.Add(c);
+            foreach (var name in new[] { "Call client", "Send offer", "Book meeting" }) tasks.Rows.Add(0, 7710, 1, 1, 1, 1, name);
+            bool replaceOffered = true;
+            using (var driver = new ScreenDriver(shell))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var list = new WebOrderModel.MyjalvoTraSystem { ID = 7710, MenuName = "Tasks 7710", MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = "Tasks" };
+                Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new WebOrderModel.MyjalvoTraSystem[0]).Where(p => p.ID != 7710).Append(list).ToArray();
+                Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new WebOrderModel.MyjalvoTraRibbon[0];
+                Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new WebOrderModel.MyjalvoTraColumnFormatting[0];
+                MDIMain.SaveDataSet(7710, new DataSet { Tables = { tasks } });
+                var main = RadMain.Instance;
+                typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
+                Assert.True(main.OpenProgram("Tasks 7710"));
+                driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && !main.Currentprogram.bNewProgram);
+                var program = main.Currentprogram;
+                var grid = program.MdiChild.RadGrid;
+                ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+                try
+                {
+                    driver.PumpUntil(() => grid.Rows.Count == 3 && !program.IsExecuting);
+                    grid.ClearSelection();
+                    foreach (var row in grid.Rows.Where(r => (string)r.Cells["Name"].Value != "Send offer")) row.IsSelected = true;
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<jalvano.frmUpdateTasks>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        replaceOffered = ScreenDriver.Control<RadRadioButton>(dialog, "optReplaceName").Enabled;
+                        ScreenDriver.Control<RadDropDownList>(dialog, "cmbPriority").SelectedValue = 7711;
+                        ScreenDriver.Control<RadTextBox>(dialog, "txtTaskName").Text = "(urgent)";
+                        ScreenDriver.Control<RadRadioButton>(dialog, "optAddNameEnd").IsChecked = true;
+                        ScreenDriver.Control<RadButton>(dialog, "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    // What RadMain's Ctrl+U calls: the table edit events 068's jalvano.Program hands to the shell.
+                    var events = (ITableEditEventHandler)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.TableEditEventHandler"), true);
+                    events.ShowUpdateTableForm(program);
+                    Assert.Empty(driver.Messages);
+                }
+                finally
+                {
+                    store.Execute("DELETE FROM TaskPriorities WHERE ID = 7711", null); // other screens list the priorities
+                    program.MdiChild.Close();
+                }
+            }
+
+            Assert.False(replaceOffered);
+            var saved = store.Query("SELECT * FROM Tasks WHERE Company = 7710", null).Rows.Cast<DataRow>().ToList();
+            Assert.Equal(new[] { "Call client (urgent)", "Send offer", "Book meeting (urgent)" }, saved.Select(r => (string)r["Name"]));
+            Assert.Equal(new object[] { 7711, 1, 7711 }, saved.Select(r => r["PriorityID"]));
+        }
     }
 }
