@@ -146,5 +146,64 @@ namespace Enterprise.Tests.Jalvano
             Assert.Equal(new[] { "Call client (urgent)", "Send offer", "Book meeting (urgent)" }, saved.Select(r => (string)r["Name"]));
             Assert.Equal(new object[] { 7711, 1, 7711 }, saved.Select(r => r["PriorityID"]));
         }
+
+        /// <summary>
+        /// Mobile consumptions (frmMobileConsumptions): the ribbon offers the company's mobile
+        /// numbers (the program's combo); with no number chosen nothing is asked for, and the
+        /// number chosen lists its consumption lines from the statistics service.
+        /// </summary>
+        [Fact]
+        public void The_mobile_consumptions_list_the_chosen_numbers_lines_and_none_before_a_number_is_chosen()
+        {
+            Add("jalvoTraCombos", new { ID = 0, jalvoTraID = 7720, SQLName = "MobileNumbers", ColumnName = "MobileNumber", ValueMember = "Number", DisplayMember = "Number", FilterCombo = true });
+            Add("MobileNumbers", new { ID = 0, Company = 7720, Number = "40404040" });
+            shell.StandIn.Seed("/statistics/api/v1/MobileConsumptions/7720",
+                new { msisdn = "40404040", invoiceText = "Abonnement", serviceCodeId = 1, serviceCode = "Tale", startTime = DateTime.Today.AddHours(9), toNumber = "12345678", usage = "00:01:00", invoiceAmount = 1.5m, duration = 60 });
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7720, "Consumption Test");
+                var form = (frmRadTableEdit)InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmMobileConsumptions", 7720, true);
+                var numbers = form.RadProgram.RibbonTabs[0].RibbonGroups.SelectMany(g => g.Items).OfType<RadRibbonBarButtonGroup>().SelectMany(b => b.Items).OfType<RadDropDownListElement>().Single();
+                var grid = form.radTableEdit1.RadGridView1;
+                driver.PumpUntil(() => numbers.Items.Count == 1);
+                Assert.Null(grid.DataSource);
+
+                numbers.SelectedValue = "40404040";
+                driver.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(("Tale", "00:01:00"), ((string)grid.Rows[0].Cells["ServiceCode"].Value, (string)grid.Rows[0].Cells["Usage"].Value));
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// Mobile usage (frmMobile): the company's billed lines of the month chosen in the ribbon,
+        /// grouped by invoice text, with each number called in the month summed up in one row
+        /// whose callers' numbers are masked; the program's hidden columns are hidden.
+        /// </summary>
+        [Fact]
+        public void The_mobile_usage_lists_the_months_lines_and_sums_up_the_incoming_calls_per_number()
+        {
+            var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            shell.StandIn.Seed("/statistics/api/CDRMobile/GetCDRMobileByMonth",
+                new { msisdn = "40404040", serviceCode = "Tale", forbrug = "00:02:00", invoiceAmount = 2.5m, invoiceCompany = "Usage Test", startTime = month.AddHours(9), toNumber = "12345678", invoiceText = "Ole Hansen", duration = 120 });
+            shell.StandIn.Seed("/statistics/api/v1/Callhistory/IncomingMobileCallHistoryByCompany",
+                new { companyId = 7730, from = "22334455", to = "40404040", toSubscriber = "Fakturatekst: Ole Hansen", duration = "00:01:00", billSec = 60, starttime = month.AddHours(10) },
+                new { companyId = 7730, from = "66778899", to = "40404040", toSubscriber = "Fakturatekst: Ole Hansen", duration = "00:03:00", billSec = 180, starttime = month.AddHours(11) });
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7730, "Usage Test");
+                var form = (frmRadTableEdit)InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmMobile", 7730, true);
+                form.Program.HiddenColumns = "InvoiceCompany";
+                var grid = form.radTableEdit1.RadGridView1;
+                driver.PumpUntil(() => grid.Rows.Count == 2 && grid.Columns.Contains("InvoiceCompany"));
+                var incoming = grid.Rows.Single(r => (string)r.Cells["ServiceCode"].Value == "Indgående opkald");
+                Assert.Equal(("40404040", "00:04:00", 240L), ((string)incoming.Cells["MSISDN"].Value, (string)incoming.Cells["Forbrug"].Value, Convert.ToInt64(incoming.Cells["Duration"].Value)));
+                Assert.Equal(new[] { "223344xx", "667788xx" }, ScreenDriver.Control<System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<global::Statistics.Contracts.DTOs.MobileCDRDTO>>>(form, "incomingCallsDict")["40404040"].Select(c => c.MSISDN).OrderBy(n => n));
+                Assert.False(grid.Columns["InvoiceCompany"].IsVisible);
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
     }
 }
