@@ -30,6 +30,53 @@ namespace Enterprise.Tests.Jalvano
             store.AddRow(table, values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values)));
 
         /// <summary>
+        /// Opens a table program's list from the menu, as TableEditorTests opens one (the
+        /// program's rows are the table saved for it), and waits for its rows.
+        /// </summary>
+        private static Rad3Program OpenList(ScreenDriver driver, int programId, DataTable rows)
+        {
+            var list = new WebOrderModel.MyjalvoTraSystem { ID = programId, MenuName = rows.TableName + " " + programId, MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = rows.TableName };
+            Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new WebOrderModel.MyjalvoTraSystem[0]).Where(p => p.ID != programId).Append(list).ToArray();
+            Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new WebOrderModel.MyjalvoTraRibbon[0];
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new WebOrderModel.MyjalvoTraColumnFormatting[0];
+            int count = rows.Rows.Count;
+            MDIMain.SaveDataSet(programId, new DataSet { Tables = { rows } });
+            var main = RadMain.Instance;
+            typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
+            Assert.True(main.OpenProgram(list.MenuName));
+            driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && main.Currentprogram.program.ID == programId && !main.Currentprogram.bNewProgram);
+            var program = main.Currentprogram;
+            ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+            driver.PumpUntil(() => program.MdiChild.RadGrid.Rows.Count == count && !program.IsExecuting);
+            return program;
+        }
+
+        /// <summary>
+        /// The group update (Ctrl+U in the main window) on the list's rows that are chosen; the
+        /// user's part is done in its dialog once it shows.
+        /// </summary>
+        private static void GroupUpdate<TDialog>(Rad3Program program, Func<GridViewRowInfo, bool> selected, Action<TDialog> inDialog) where TDialog : Form
+        {
+            var grid = program.MdiChild.RadGrid;
+            grid.ClearSelection();
+            foreach (var row in grid.Rows.Where(selected)) row.IsSelected = true;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<TDialog>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    inDialog(dialog);
+                };
+                timer.Start();
+                // What RadMain's Ctrl+U calls: the table edit events 068's jalvano.Program hands to the shell.
+                var events = (ITableEditEventHandler)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.TableEditEventHandler"), true);
+                events.ShowUpdateTableForm(program);
+            }
+        }
+
+        /// <summary>
         /// Creating invoices (frmCreateInvoices): only the services the operator has a procedure
         /// for are offered, the invoice title comes from the operator's template for the month,
         /// and the batch runs the checked service's procedure; a developer run over all companies
@@ -98,40 +145,18 @@ namespace Enterprise.Tests.Jalvano
             foreach (var name in new[] { "Call client", "Send offer", "Book meeting" }) tasks.Rows.Add(0, 7710, 1, 1, 1, 1, name);
             bool replaceOffered = true;
             using (var driver = new ScreenDriver(shell))
-            using (var timer = new Timer { Interval = 50 })
             {
-                var list = new WebOrderModel.MyjalvoTraSystem { ID = 7710, MenuName = "Tasks 7710", MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = "Tasks" };
-                Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new WebOrderModel.MyjalvoTraSystem[0]).Where(p => p.ID != 7710).Append(list).ToArray();
-                Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new WebOrderModel.MyjalvoTraRibbon[0];
-                Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new WebOrderModel.MyjalvoTraColumnFormatting[0];
-                MDIMain.SaveDataSet(7710, new DataSet { Tables = { tasks } });
-                var main = RadMain.Instance;
-                typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
-                Assert.True(main.OpenProgram("Tasks 7710"));
-                driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && !main.Currentprogram.bNewProgram);
-                var program = main.Currentprogram;
-                var grid = program.MdiChild.RadGrid;
-                ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+                var program = OpenList(driver, 7710, tasks);
                 try
                 {
-                    driver.PumpUntil(() => grid.Rows.Count == 3 && !program.IsExecuting);
-                    grid.ClearSelection();
-                    foreach (var row in grid.Rows.Where(r => (string)r.Cells["Name"].Value != "Send offer")) row.IsSelected = true;
-                    timer.Tick += (s, e) =>
+                    GroupUpdate<jalvano.frmUpdateTasks>(program, r => (string)r.Cells["Name"].Value != "Send offer", dialog =>
                     {
-                        var dialog = Application.OpenForms.OfType<jalvano.frmUpdateTasks>().FirstOrDefault(f => f.Visible);
-                        if (dialog == null) return;
-                        timer.Stop();
                         replaceOffered = ScreenDriver.Control<RadRadioButton>(dialog, "optReplaceName").Enabled;
                         ScreenDriver.Control<RadDropDownList>(dialog, "cmbPriority").SelectedValue = 7711;
                         ScreenDriver.Control<RadTextBox>(dialog, "txtTaskName").Text = "(urgent)";
                         ScreenDriver.Control<RadRadioButton>(dialog, "optAddNameEnd").IsChecked = true;
                         ScreenDriver.Control<RadButton>(dialog, "btnOK").PerformClick();
-                    };
-                    timer.Start();
-                    // What RadMain's Ctrl+U calls: the table edit events 068's jalvano.Program hands to the shell.
-                    var events = (ITableEditEventHandler)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.TableEditEventHandler"), true);
-                    events.ShowUpdateTableForm(program);
+                    });
                     Assert.Empty(driver.Messages);
                 }
                 finally
@@ -204,6 +229,46 @@ namespace Enterprise.Tests.Jalvano
                 Assert.Empty(driver.Errors);
                 form.Close();
             }
+        }
+
+        /// <summary>
+        /// The order tasks group update (frmOrderTaskGroupUpdate, Ctrl+U on the selected order
+        /// tasks): OK with no field chosen is refused; the action date chosen is saved on the
+        /// selected tasks that are not finished.
+        /// </summary>
+        [Fact]
+        public void The_order_tasks_group_update_sets_the_action_date_of_the_unfinished_selected_tasks_and_needs_a_field()
+        {
+            Helper.company = new elbeLix.Company(7740, "Order Tasks Test");
+            var tasks = new DataTable("OrderTasks");
+            foreach (var c in new[] { "ID", "OrderId", "Company", "TaskStatusID", "EmployeeID" }) tasks.Columns.Add(c, typeof(int));
+            foreach (var c in new[] { "ActionDate", "StartTime", "EndTime" }) tasks.Columns.Add(c, typeof(DateTime));
+            tasks.Rows.Add(0, 7741, 7740, 1, null, null, null, null);
+            tasks.Rows.Add(0, 7742, 7740, 4, null, null, null, DateTime.Today);
+            tasks.Rows.Add(0, 7743, 7740, 1, null, null, null, null);
+            var actionDate = new DateTime(2026, 12, 24);
+            // The field rules the list's save checks first; nothing in the shell loads them yet (no rules here).
+            Helper.JScript = Helper.JScript ?? new JavaScriptValidation.JScript(null, null, false);
+            using (var driver = new ScreenDriver(shell))
+            {
+                var program = OpenList(driver, 7740, tasks);
+                try
+                {
+                    GroupUpdate<jalvano.frmOrderTaskGroupUpdate>(program, r => (int)r.Cells["OrderId"].Value != 7743, dialog =>
+                    {
+                        var ok = ScreenDriver.Control<RadButton>(dialog, "btnOkay");
+                        ok.PerformClick();
+                        ScreenDriver.Control<RadRadioButton>(dialog, "rdoActionDate").IsChecked = true;
+                        ScreenDriver.Control<RadDateTimePicker>(dialog, "radDateAction").Value = actionDate;
+                        ok.PerformClick();
+                    });
+                    Assert.Equal(new[] { "Please select update field." }, driver.Messages);
+                }
+                finally { program.MdiChild.Close(); }
+            }
+
+            var saved = store.Query("SELECT * FROM OrderTasks WHERE Company = 7740", null).Rows.Cast<DataRow>().ToDictionary(r => (int)r["OrderId"], r => r["ActionDate"]);
+            Assert.Equal(new object[] { actionDate, DBNull.Value, DBNull.Value }, new[] { saved[7741], saved[7742], saved[7743] });
         }
     }
 }
