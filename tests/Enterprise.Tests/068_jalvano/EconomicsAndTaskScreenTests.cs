@@ -31,7 +31,8 @@ namespace Enterprise.Tests.Jalvano
 
         /// <summary>
         /// Opens a table program's list from the menu, as TableEditorTests opens one (the
-        /// program's rows are the table saved for it), and waits for its rows.
+        /// program's rows are the table saved for it, with those other tests saved), and waits for
+        /// the rows given.
         /// </summary>
         private static Rad3Program OpenList(ScreenDriver driver, int programId, DataTable rows)
         {
@@ -39,7 +40,7 @@ namespace Enterprise.Tests.Jalvano
             Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new WebOrderModel.MyjalvoTraSystem[0]).Where(p => p.ID != programId).Append(list).ToArray();
             Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new WebOrderModel.MyjalvoTraRibbon[0];
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new WebOrderModel.MyjalvoTraColumnFormatting[0];
-            int count = rows.Rows.Count;
+            int count = rows.Rows.Count, company = (int)rows.Rows[0]["Company"];
             MDIMain.SaveDataSet(programId, new DataSet { Tables = { rows } });
             var main = RadMain.Instance;
             typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
@@ -47,19 +48,19 @@ namespace Enterprise.Tests.Jalvano
             driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && main.Currentprogram.program.ID == programId && !main.Currentprogram.bNewProgram);
             var program = main.Currentprogram;
             ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
-            driver.PumpUntil(() => program.MdiChild.RadGrid.Rows.Count == count && !program.IsExecuting);
+            driver.PumpUntil(() => program.MdiChild.RadGrid.Rows.Count(r => Equals(r.Cells["Company"].Value, company)) == count && !program.IsExecuting);
             return program;
         }
 
         /// <summary>
-        /// The group update (Ctrl+U in the main window) on the list's rows that are chosen; the
-        /// user's part is done in its dialog once it shows.
+        /// The group update (Ctrl+U in the main window) on the chosen rows of the list's company;
+        /// the user's part is done in its dialog once it shows.
         /// </summary>
         private static void GroupUpdate<TDialog>(Rad3Program program, Func<GridViewRowInfo, bool> selected, Action<TDialog> inDialog) where TDialog : Form
         {
             var grid = program.MdiChild.RadGrid;
             grid.ClearSelection();
-            foreach (var row in grid.Rows.Where(selected)) row.IsSelected = true;
+            foreach (var row in grid.Rows.Where(r => Equals(r.Cells["Company"].Value, Helper.company.Id) && selected(r))) row.IsSelected = true;
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
