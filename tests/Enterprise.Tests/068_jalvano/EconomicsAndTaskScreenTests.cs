@@ -89,6 +89,7 @@ namespace Enterprise.Tests.Jalvano
             using (var driver = new ScreenDriver(shell))
             {
                 int wlo = Helper.loginResult.System.WLOperatorId;
+                bool operatorKept = store.Query("SELECT * FROM WLOperators WHERE ID = " + wlo, null).Rows.Count > 0;
                 Add("EconomicsJobWLSort", new { ID = 0, WLOperatorID = wlo, EconomicsJobServiceID = (int)jalvano.EconomicsJobServiceEnum.EconomicsJobSIPExtensions, Sort = 1, Name = "SIP", LineType = "SIP", SPName = "EconomicsJob_SipExtensions" });
                 Add("EconomicsJob_SipExtensions", new { ID = 0, Company = 7700, Lines = 3 });
                 var operators = new DataTable("WLOperators");
@@ -124,11 +125,12 @@ namespace Enterprise.Tests.Jalvano
                 finally
                 {
                     Helper.CurrentEmployeeFunctions.Remove(EmployeeFunctions.DeveloperProgramming);
-                    store.Execute("DELETE FROM WLOperators WHERE ID = " + wlo, null); // the password reset test adds the operator's row
+                    if (!operatorKept) store.Execute("DELETE FROM WLOperators WHERE ID = " + wlo, null); // the password reset test adds the operator's row
                 }
             }
         }
-            /// <summary>
+
+        /// <summary>
         /// The tasks group update (frmUpdateTasks, Ctrl+U on the selected rows of a tasks list):
         /// the priority chosen and the text added to the end of the name are saved on the selected
         /// tasks only; replacing the name is not offered for several tasks. (The tasks list needs
