@@ -273,5 +273,76 @@ namespace Enterprise.Tests.Jalvano
             var saved = store.Query("SELECT * FROM OrderTasks WHERE Company = 7740", null).Rows.Cast<DataRow>().ToDictionary(r => (int)r["OrderId"], r => r["ActionDate"]);
             Assert.Equal(new object[] { actionDate, DBNull.Value, DBNull.Value }, new[] { saved[7741], saved[7742], saved[7743] });
         }
+
+        /// <summary>
+        /// Reversing an order (the order's "reverse" ribbon command picks its lines in
+        /// frmSelectOrderLines): OK with no line chosen is refused; the credit order opened holds
+        /// the chosen line only, its quantity negated.
+        /// </summary>
+        [Fact]
+        public void Reversing_an_order_credits_the_chosen_line_and_needs_one()
+        {
+            Helper.company = new elbeLix.Company(7745, "Reverse Test");
+            Helper.companies = (Helper.companies ?? new System.Collections.Generic.List<elbeLix.Company>()).Where(c => c.Id != 7745).Append(Helper.company).ToList(); // the companies the user may pick
+            Add("Companies", new { ID = 7745, Name = "Reverse Test", WLOperatorID = 1, CompanyID = 1 });
+            store.AddRow("Products", new System.Collections.Generic.Dictionary<string, object> { ["ID"] = 7749, ["Name"] = "Headset", ["Obsolete"] = false, ["SoldByCompany"] = null, ["CreateFinancials"] = false });
+            // The order's columns that the order screen reads and writes, typed as the database has them (as ScreenTests.AddOrder saves them).
+            var order = new DataTable("Orders");
+            foreach (var c in "ID Company OrderTypeId OrderStatus OfferStatus Salesman CoSalesman OrderedByUserID LeadsPersonID InvoiceCompany LeasingDuration DepartmentID CreditOrderReferenceID".Split(' ')) order.Columns.Add(c, typeof(int));
+            foreach (var c in "Adsl PortingDate Installation MobilePorting Invoicedate Created Orderdate OrderConfirmed LastEdit".Split(' ')) order.Columns.Add(c, typeof(DateTime));
+            foreach (var c in "IsContract Leasing ShouldCreateDeliveryNote".Split(' ')) order.Columns.Add(c, typeof(bool));
+            order.Columns.Add("LeadsProvision", typeof(decimal));
+            foreach (var c in "Description Notes InternalNotes DeliveryCompany DeliveryAddress DeliveryPostalCode DeliveryCounty DeliveryCountry DeliveryEmail DeliveryAtt CreatedUser LastEditUser".Split(' ')) order.Columns.Add(c);
+            var row = order.Rows.Add();
+            foreach (var (column, value) in new (string, object)[] { ("ID", 7746), ("Company", 7745), ("OrderTypeId", 1), ("OrderStatus", 7744), ("OfferStatus", 7744), ("Orderdate", DateTime.Today), ("LastEdit", DateTime.Today), ("IsContract", false), ("Leasing", false), ("Description", "Headsets"), ("DeliveryCountry", "Spain") }) row[column] = value; // Spain: the stand-in gives no Danish postcodes
+            store.Save(order);
+            Add("TaskStatus", new { ID = 7744, Name = "Delivered" }); // the order statuses
+            Add("OfferStatus", new { ID = 7744, Name = "Accepted" });
+            OrderTasksAndEconomicReportTests.SaveOrderTasksColumns(store);
+            foreach (var (id, quantity) in new[] { (7747, 2m), (7748, 5m) })
+                Add("Orderlines", new { ID = id, OrderID = 7746, ProductID = 7749, Description = "Headset", Quantity = quantity, Price = 100m, Discount = 0m, isPercentageDiscount = false, MonthlyFee = 0m, MonthlyFeeDiscount = 0m, isPercentageMonthlyFeeDiscount = false, DeliveryNotePrinted = 1, Sort = 1, DBSalesman = 0.0, DBCoSalesman = 0.0, LastEdit = DateTime.Today });
+            try
+            {
+                using (var driver = new ScreenDriver(shell))
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new WebOrderModel.MyjalvoTraColumnFormatting[0];
+                    Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new WebOrderModel.MyjalvoTraRibbon[0];
+                    var form = new jalvano.RFrmOrder { Program = new WebOrderModel.MyjalvoTraSystem { ID = 7745, MenuName = "Order", FormName = "jalvano.RFrmOrder" } };
+                    form.SelectedRow = store.Query("SELECT * FROM Orders WHERE ID = 7746", null).Rows[0];
+                    form.SelectedRowId = 7746;
+                    form.Show();
+                    driver.PumpUntil(() => true);
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<jalvano.frmSelectOrderLines>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        var ok = ScreenDriver.Control<RadButton>(dialog, "btnReverseOrderOk");
+                        ok.PerformClick();
+                        ScreenDriver.Control<RadGridView>(dialog, "gwOrderLines").Rows.Single(r => (int)r.Cells["ID"].Value == 7748).Cells["isReverse"].Value = true;
+                        ok.PerformClick();
+                    };
+                    timer.Start();
+                    // The credit order opens in the main window, whose layouts its load reads (under Mono the load does not finish).
+                    typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(RadMain.Instance, null);
+                    var before = Application.OpenForms.OfType<jalvano.RFrmOrder>().ToList();
+                    Assert.True(form.OnCommand(new WebOrderModel.MyjalvoTraRibbon { Command = "reverse" }));
+                    driver.PumpUntil(() => Application.OpenForms.OfType<jalvano.RFrmOrder>().Except(before).Any());
+                    var credit = Application.OpenForms.OfType<jalvano.RFrmOrder>().Except(before).Single();
+                    Assert.Equal(new[] { "Please Select atleast one product to reverse" }, driver.Messages);
+                    var line = ScreenDriver.Control<DataSet>(credit, "ds").Tables["OrderLines"].Rows.Cast<DataRow>().Single();
+                    Assert.Equal((7748, -5m, -1), ((int)line["ID"], (decimal)line["Quantity"], (int)line["OrderId"]));
+                    credit.Close();
+                    form.Close();
+                }
+            }
+            finally
+            {
+                // Other order screens list the statuses.
+                store.Execute("DELETE FROM TaskStatus WHERE ID = 7744", null);
+                store.Execute("DELETE FROM OfferStatus WHERE ID = 7744", null);
+            }
+        }
     }
 }
