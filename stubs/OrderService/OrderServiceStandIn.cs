@@ -497,10 +497,23 @@ namespace OrderService
         public byte[] GetTableEditDataZipped2(bool bFirstTime, bool onlyLoadCombos, int jalvoTraID, int company, string[] filter, bool RefreshForceAll = false, params object[] parameters)
             => GetMyTableEditData2(bFirstTime, onlyLoadCombos, jalvoTraID, company, filter, RefreshForceAll, parameters).Compress();
 
+        /// <summary>
+        /// The program's combos as kept in jalvoTraCombos (by jalvoTraID), each with its source: the
+        /// rows of the table its SQLName names (the company's, where the table has a Company column),
+        /// as a table named after the combo's column.
+        /// </summary>
         public MyProgramData GetProgramDataNotCompressed(int jalvoTraID, int company, params object[] parameters)
         {
             Check();
-            return new MyProgramData { Combos = new MyjalvoTraCombo[0], ComboSources = new DataSet("Combos") };
+            var combos = Rows<MyjalvoTraCombo>("jalvoTraCombos").Where(c => c.jalvoTraID == jalvoTraID).ToArray();
+            var sources = new DataSet("Combos");
+            foreach (var combo in combos)
+            {
+                var source = Filtered(combo.SQLName, "Company", company);
+                source.TableName = combo.ColumnName;
+                sources.Tables.Add(source);
+            }
+            return new MyProgramData { Combos = combos, ComboSources = sources };
         }
 
         public byte[] GetProgramData(int jalvoTraID, int company, params object[] parameters) => GetProgramDataNotCompressed(jalvoTraID, company, parameters).Compress();

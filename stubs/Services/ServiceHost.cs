@@ -114,6 +114,11 @@ namespace Services
                 }
                 else
                 {
+                    // A file upload is kept as one item: the file's name and text, with the query's values.
+                    if (request.ContentType?.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase) == true)
+                    {
+                        text = Upload(request.ContentType, text, Query(request.Url.Query)).ToJsonString();
+                    }
                     (status, body) = Route(request.HttpMethod, request.Url, request.Headers["Authorization"], text);
                 }
             }
@@ -199,9 +204,9 @@ namespace Services
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
         /// a ResponseDTO: the identity service, the ERP service, the communicator data service, the
         /// voicemail service, the marketing service (under ApiProdURL), the rating service's log and the
-        /// statistics service's call, mobile call and do-not-disturb history routes.
+        /// statistics service's call, mobile call and do-not-disturb history routes, and the TFS sync service.
         /// </summary>
-        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/", "/statistics/api/cdr/getcdr", "/statistics/api/cdrmobile/", "/statistics/api/dndhistory/" };
+        public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/", "/statistics/api/cdr/getcdr", "/statistics/api/cdrmobile/", "/statistics/api/dndhistory/", "/tfssync/api/" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer
@@ -227,6 +232,28 @@ namespace Services
                 values[name] = value;
             }
             return values;
+        }
+
+        /// <summary>The file part of a multipart/form-data body as { fileName, content } and the query's values.</summary>
+        private static JsonObject Upload(string contentType, string text, IDictionary<string, string> query)
+        {
+            string boundary = "--" + contentType.Substring(contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase) + "boundary=".Length).Trim('"');
+            var item = new JsonObject();
+            foreach (string part in text.Split(new[] { boundary }, StringSplitOptions.None))
+            {
+                int blank = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+                var name = System.Text.RegularExpressions.Regex.Match(part, "filename=\"?([^\";\r\n]+)");
+                if (blank >= 0 && name.Success)
+                {
+                    item["fileName"] = name.Groups[1].Value;
+                    item["content"] = part.Substring(blank + 4).TrimEnd('\r', '\n');
+                }
+            }
+            foreach (var pair in query)
+            {
+                item[pair.Key] = pair.Value;
+            }
+            return item;
         }
 
         /// <summary>The ResponseDTO shape; failures carry one error (and the communicator's "fault").</summary>
