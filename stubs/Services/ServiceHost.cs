@@ -186,6 +186,10 @@ namespace Services
             {
                 reply = items.Count > 0 ? new StoreReply { Data = items[0].DeepClone() } : new StoreReply { Status = 404, Error = "No item at " + url.PathAndQuery };
             }
+            if (reply.Status < 400 && ErpEnvelopePaths.Any(erp => path.StartsWith(erp, StringComparison.Ordinal)))
+            {
+                return (reply.Status, new JsonObject { ["success"] = true, ["value"] = reply.Data });
+            }
             if (reply.Status < 400 && BarePaths.Any(bare => path.StartsWith(bare, StringComparison.Ordinal))
                 && !WrappedPaths.Any(wrapped => path.StartsWith(wrapped, StringComparison.Ordinal)))
             {
@@ -207,6 +211,9 @@ namespace Services
         /// statistics service's call, mobile call and do-not-disturb history routes, and the TFS sync service.
         /// </summary>
         public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/", "/statistics/api/cdr/getcdr", "/statistics/api/cdrmobile/", "/statistics/api/dndhistory/", "/tfssync/api/" };
+
+        /// <summary>The ERP service's routes that answer in its own envelope, { success, value }: a company's locations.</summary>
+        public List<string> ErpEnvelopePaths { get; } = new List<string> { "/erp/api/company/getcompanylocationsbycompany" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer
