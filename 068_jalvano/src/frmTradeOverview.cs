@@ -35,8 +35,8 @@ namespace jalvano
             string User = Helper.Username;
             string Pass = Helper.Password;
 
-            leadsService = new WCFRestClient(Helper.AccessToken, "https://api.example", "/api/Marketing/Leads/v1/");
-            campaignService = new WCFRestClient(Helper.AccessToken, "https://api.example", "/api/Marketing/Campaigns/v1/");          
+            leadsService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/Marketing/Leads/v1/");
+            campaignService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/Marketing/Campaigns/v1/");          
             // Rows are nested by matching ParentTradeCode to TradeCode, so the data source must be
             // the flat list from FlattenTrades, not the top-level trades alone.
             dataGridViewTrades.Relations.AddSelfReference(dataGridViewTrades.MasterTemplate, "TradeCode", "ParentTradeCode");
