@@ -12,7 +12,10 @@ namespace OrderService
     /// <summary>
     /// Keeps the rows saved through the service, one DataTable per table name (case-insensitive),
     /// and answers the screens' SQL from them: the table after FROM, the WHERE's "column =
-    /// @param" and "column = literal" conditions as filters, the select list as columns.
+    /// @param" and "column = literal" conditions as filters (and, in a WHERE of AND-ed conditions
+    /// only, "column IS NULL" and "column BETWEEN number AND number"), the select list as columns (with
+    /// CONVERT's type and ROW_NUMBER() OVER (ORDER BY column)); a common table expression
+    /// ("WITH name AS (SELECT ...) SELECT ... FROM name") is read as its query's rows.
     /// INSERT, UPDATE and DELETE given to ExecuteNonQuery change the rows the same way.
     /// </summary>
     public class TableStore
@@ -24,6 +27,9 @@ namespace OrderService
         private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?(?<top>\d+)\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
         private static readonly Regex InCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IN\s*\((?<v>\s*-?\d+(?:\s*,\s*-?\d+)*\s*)\)", RegexOptions.IgnoreCase);
+        private static readonly Regex IsNullCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IS\s+NULL\b", RegexOptions.IgnoreCase);
+        private static readonly Regex BetweenCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+BETWEEN\s+(?<a>@\w+|-?\d+(?:\.\d+)?|'[^']*')\s+AND\s+(?<b>@\w+|-?\d+(?:\.\d+)?|'[^']*')", RegexOptions.IgnoreCase);
+        private static readonly Regex CommonTable = new Regex(@"^\s*WITH\s+\[?(?<n>\w+)\]?\s+AS\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex UpdateSet = new Regex(@"^\s*UPDATE\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s+SET\s+(?<set>.*?)(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex DeleteFrom = new Regex(@"^\s*DELETE\s+(?:FROM\s+)?((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -65,9 +71,28 @@ namespace OrderService
         /// <summary>
         /// Answers a SELECT (or an EXEC, from the rows stored under the procedure's name).
         /// </summary>
-        public DataTable Query(string sql, object[] parameters, string resultName = null)
+        public DataTable Query(string sql, object[] parameters, string resultName = null) => Query(sql, parameters, resultName, null);
+
+        /// <summary>A SELECT; a table named as the common table is that table's rows, not a stored table's.</summary>
+        private DataTable Query(string sql, object[] parameters, string resultName, DataTable common)
         {
             var values = ReadParameters(parameters);
+            // "WITH name AS (inner) outer": the outer query reads the inner query's rows as the table "name".
+            var with = CommonTable.Match(sql ?? string.Empty);
+            if (with.Success)
+            {
+                int depth = 1, end = with.Index + with.Length;
+                for (; end < sql.Length && depth > 0; end++)
+                {
+                    if (sql[end] == '(') depth++;
+                    else if (sql[end] == ')') depth--;
+                }
+                if (depth == 0)
+                {
+                    var inner = Query(sql.Substring(with.Index + with.Length, end - 1 - with.Index - with.Length), parameters, with.Groups["n"].Value, common);
+                    return Query(sql.Substring(end), parameters, resultName, inner);
+                }
+            }
             // A subquery in the select list ("(SELECT count(*) FROM ... WHERE ...) AS x") names no
             // table or condition of the outer query: it is read as a column without a value.
             sql = Subqueries(sql);
@@ -77,11 +102,22 @@ namespace OrderService
             var tableName = exec.Success ? exec.Groups["t"].Value : from.Success ? from.Groups["t"].Value : "Table";
             lock (_lock)
             {
-                _tables.TryGetValue(tableName, out var stored);
+                DataTable stored = null;
+                if (common != null && string.Equals(common.TableName, tableName, StringComparison.OrdinalIgnoreCase)) stored = common;
+                else _tables.TryGetValue(tableName, out stored);
                 var source = stored ?? new DataTable(tableName);
                 var where = WherePart(sql ?? string.Empty);
                 var filters = Conditions(where, values);
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
+                // ROW_NUMBER() OVER (ORDER BY column): each row's place in that order, from 1.
+                var numbers = new Dictionary<string, Dictionary<DataRow, long>>(StringComparer.OrdinalIgnoreCase);
+                foreach (var by in (SelectedColumns(sql ?? string.Empty, source) ?? new List<(string Source, string Name, Type Type, string RowNumberBy)>()).Select(c => c.RowNumberBy).Where(b => b != null).Distinct())
+                {
+                    var column = by.TrimStart('-');
+                    var key = (Func<DataRow, object>)(r => source.Columns.Contains(column) && !r.IsNull(column) ? r[column] : null);
+                    var ordered = by.StartsWith("-") ? rows.OrderByDescending(key, Comparer<object>.Default) : rows.OrderBy(key, Comparer<object>.Default);
+                    numbers[by] = ordered.Select((r, i) => (r, i)).ToDictionary(p => p.r, p => (long)p.i + 1);
+                }
                 // "SELECT TOP n": the first n rows ("TOP 0" for the columns only).
                 var top = SelectList.Match(sql ?? string.Empty).Groups["top"];
                 if (top.Success) rows = rows.Take(int.Parse(top.Value, CultureInfo.InvariantCulture)).ToList();
@@ -96,17 +132,23 @@ namespace OrderService
                 else
                 {
                     result = new DataTable(tableName);
-                    foreach (var (name, alias) in columns)
+                    foreach (var (name, alias, converted, by) in columns)
                     {
-                        var type = source.Columns.Contains(name) ? source.Columns[name].DataType : typeof(string);
+                        var type = converted ?? (by != null ? typeof(long) : name != null && source.Columns.Contains(name) ? source.Columns[name].DataType : typeof(string));
                         if (!result.Columns.Contains(alias)) result.Columns.Add(alias, type);
                     }
                     foreach (var r in rows)
                     {
                         var row = result.NewRow();
-                        foreach (var (name, alias) in columns)
+                        foreach (var (name, alias, converted, by) in columns)
                         {
-                            if (source.Columns.Contains(name)) row[alias] = r[name];
+                            if (by != null) row[alias] = numbers[by][r];
+                            else if (name != null && source.Columns.Contains(name))
+                            {
+                                // CONVERT(type, column): the value as that type (left empty when it isn't one).
+                                try { row[alias] = converted == null || r.IsNull(name) ? r[name] : Convert.ChangeType(r[name], converted, CultureInfo.InvariantCulture); }
+                                catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { }
+                            }
                         }
                         result.Rows.Add(row);
                     }
@@ -390,6 +432,20 @@ namespace OrderService
             {
                 list.Add((c.Groups["c"].Value, c.Groups["v"].Value.Split(',').Select(v => v.Trim()).ToArray()));
             }
+            // Where the conditions are all AND-ed: "column IS NULL" (an empty value) and
+            // "column BETWEEN a AND b" (a number from a to b).
+            if (!Regex.IsMatch(where ?? string.Empty, @"\bOR\b", RegexOptions.IgnoreCase))
+            {
+                foreach (Match c in IsNullCondition.Matches(where ?? string.Empty))
+                {
+                    list.Add((c.Groups["c"].Value, DBNull.Value));
+                }
+                foreach (Match c in BetweenCondition.Matches(where ?? string.Empty))
+                {
+                    // Numbers only: a bound that is not one (a date given as text, a parameter not sent) filters nothing.
+                    if (Number(Value(c.Groups["a"].Value, values)) is decimal low && Number(Value(c.Groups["b"].Value, values)) is decimal high) list.Add((c.Groups["c"].Value, new Range(low, high)));
+                }
+            }
             return list;
         }
 
@@ -400,10 +456,21 @@ namespace OrderService
                 if (column == null) return false;
                 // A condition on a column the saved rows do not have (a joined table's) filters nothing.
                 if (!row.Table.Columns.Contains(column)) continue;
-                if (value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
+                if (value is Range range ? !range.Holds(row[column]) : value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
             }
             return true;
         }
+
+        /// <summary>The numbers from Low to High, both included.</summary>
+        private sealed class Range
+        {
+            private readonly decimal low, high;
+            public Range(decimal low, decimal high) { this.low = low; this.high = high; }
+            public bool Holds(object value) => Number(value) is decimal n && n >= low && n <= high;
+        }
+
+        private static decimal? Number(object o) =>
+            o == null || o is DBNull || o is DateTime || o is bool || !decimal.TryParse(Text(o), NumberStyles.Number, CultureInfo.InvariantCulture, out var n) ? (decimal?)null : n;
 
         private static bool Same(object a, object b)
         {
@@ -421,14 +488,15 @@ namespace OrderService
         }
 
         /// <summary>
-        /// The select list as (source column, result name), "*" standing for every column of the
-        /// source; null for "*" alone or a list this reading cannot follow (then all columns are given).
+        /// The select list as (source column, result name, CONVERT's type, ROW_NUMBER's order column
+        /// with "-" for DESC), "*" standing for every column of the source; null for "*" alone or a
+        /// list this reading cannot follow (then all columns are given).
         /// </summary>
-        private static List<(string, string)> SelectedColumns(string sql, DataTable table)
+        private static List<(string Source, string Name, Type Type, string RowNumberBy)> SelectedColumns(string sql, DataTable table)
         {
             var m = SelectList.Match(sql);
             if (!m.Success) return null;
-            var list = new List<(string, string)>();
+            var list = new List<(string, string, Type, string)>();
             var parts = SplitValues(m.Groups["cols"].Value);
             foreach (var part in parts)
             {
@@ -436,19 +504,56 @@ namespace OrderService
                 if (p == "*" || p.EndsWith(".*"))
                 {
                     if (parts.Count == 1) return null;
-                    foreach (DataColumn c in table.Columns) list.Add((c.ColumnName, c.ColumnName));
+                    foreach (DataColumn c in table.Columns) list.Add((c.ColumnName, c.ColumnName, null, null));
                     continue;
                 }
-                var alias = Regex.Match(p, @"^(?<e>.+?)\s+(?:AS\s+)?(?:\[(?<a>[^\]]+)\]|(?<a>\w+))$", RegexOptions.IgnoreCase);
-                var expression = alias.Success ? alias.Groups["e"].Value : p;
+                // "name = expression" names it as "expression AS name" does.
+                var named = Regex.Match(p, @"^\[?(?<a>\w+)\]?\s*=\s*(?<e>.+)$", RegexOptions.Singleline);
+                var alias = named.Success ? named : Regex.Match(p, @"^(?<e>.+?)\s+(?:AS\s+)?(?:\[(?<a>[^\]]+)\]|(?<a>\w+))$", RegexOptions.IgnoreCase);
+                var expression = alias.Success ? alias.Groups["e"].Value.Trim() : p;
+                Type type = null;
+                var convert = Regex.Match(expression, @"^CONVERT\s*\(\s*(?<t>\w+)\s*(?:\([^)]*\))?\s*,\s*(?<x>.+?)\s*\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                if (convert.Success)
+                {
+                    type = SqlType(convert.Groups["t"].Value);
+                    expression = convert.Groups["x"].Value;
+                    if (string.Equals(expression, "NULL", StringComparison.OrdinalIgnoreCase) && alias.Success)
+                    {
+                        list.Add((null, alias.Groups["a"].Value, type, null));
+                        continue;
+                    }
+                }
+                var rowNumber = Regex.Match(expression, @"^ROW_NUMBER\s*\(\s*\)\s*OVER\s*\(\s*ORDER\s+BY\s+(?:\w+\.)?\[?(?<c>\w+)\]?(?:\s+(?<d>ASC|DESC))?\s*\)$", RegexOptions.IgnoreCase);
+                if (rowNumber.Success && alias.Success)
+                {
+                    list.Add((null, alias.Groups["a"].Value, null, (rowNumber.Groups["d"].Value.ToUpperInvariant() == "DESC" ? "-" : "") + rowNumber.Groups["c"].Value));
+                    continue;
+                }
                 var column = Regex.Match(expression, @"^(?:\w+\.)?\[?(?<c>\w+)\]?$");
                 var func = Regex.Match(expression, @"^\w+\s*\(\s*(?:\w+\.)?\[?(?<c>\w+)\]?\s*[,)]");
                 var source = column.Success ? column.Groups["c"].Value : func.Success ? func.Groups["c"].Value : null;
                 var name = alias.Success ? alias.Groups["a"].Value : source;
                 if (name == null) return null;
-                list.Add((source ?? name, name));
+                list.Add((source ?? name, name, type, null));
             }
             return list;
+        }
+
+        /// <summary>The .NET type of a SQL type name (text for one not known here).</summary>
+        private static Type SqlType(string name)
+        {
+            switch (name.ToLowerInvariant())
+            {
+                case "bit": return typeof(bool);
+                case "tinyint": return typeof(byte);
+                case "smallint": return typeof(short);
+                case "int": return typeof(int);
+                case "bigint": return typeof(long);
+                case "decimal": case "numeric": case "money": return typeof(decimal);
+                case "float": return typeof(double);
+                case "date": case "datetime": case "datetime2": case "smalldatetime": return typeof(DateTime);
+                default: return typeof(string);
+            }
         }
 
         /// <summary>The SQL with each "(SELECT ...)" of the select list (before the outer FROM) replaced by "(NULL)".</summary>

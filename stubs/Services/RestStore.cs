@@ -188,6 +188,12 @@ namespace Services
                     var stored = array.OfType<JsonObject>().ToList().Select(i => Insert(entries, path.Keys, i).DeepClone()).ToArray();
                     return new StoreReply { Data = new JsonArray(stored) };
                 default:
+                    // No body, the path naming a kept item by its id ("/EconomicJob/{wl}/{company}/{id}"): the item is answered, as a PUT without body is.
+                    Entry named = body == null && path.Keys.Length > 0 ? Addressed(path, entries).FirstOrDefault(e => HasId(e, path.Keys[path.Keys.Length - 1])) : null;
+                    if (named != null)
+                    {
+                        return One(named);
+                    }
                     // No item to keep (an empty or a plain-value body): the call is acknowledged with the value sent.
                     return new StoreReply { Data = body?.DeepClone() };
             }

@@ -175,6 +175,15 @@ namespace Services
             }
 
             IDictionary<string, string> query = Query(url.Query);
+            // A search route's body is its filter: the kept items are read with the body's values as the query's.
+            if (post && SearchPaths.Any(search => path.StartsWith(search, StringComparison.Ordinal)) && Json.Parse(text) is JsonObject filter)
+            {
+                foreach (var pair in filter.Where(p => p.Value is JsonValue))
+                {
+                    query[pair.Key] = Json.Text(pair.Value);
+                }
+                (method, text) = ("GET", null);
+            }
             StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
             // An action route keeps the item and answers that it was done.
             if ((method == "PUT" || method == "POST") && reply.Status < 400 && DonePaths.Any(done => path.StartsWith(done, StringComparison.Ordinal)))
@@ -200,6 +209,9 @@ namespace Services
 
         /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update and scheduled password resets.</summary>
         public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser", "/identity/api/identity/sendscheduledpasswordresettokens" };
+
+        /// <summary>The routes that search with a filter posted as the body: the marketing service's leads without a CVR and its company lookup.</summary>
+        public List<string> SearchPaths { get; } = new List<string> { "/apiprod/api/marketing/leads/legacy/v1/getleadswithnocvr", "/apiprod/api/marketing/leads/v1/lookup" };
 
         /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress, an operator's SMS quota, a company's anonymous inbound calls setting.</summary>
         public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress", "/sms/api/whitelabelquotas/", "/office/companies/v1/companyanonymousinboundcalls/" };

@@ -6,7 +6,13 @@ namespace WinHtmlEditor
 {
     public class HTMLEditor : UserControl
     {
-        private readonly WebBrowser browser = new WebBrowser();
+        private readonly WebBrowser browser = new Browser();
+
+        /// <summary>A WebBrowser whose Text is ignored, as .NET's is (Mono's throws when it is set, as a form's translation does).</summary>
+        private sealed class Browser : WebBrowser
+        {
+            public override string Text { get => string.Empty; set { } }
+        }
         private string bodyHtml = string.Empty;
 
         public HTMLEditor()

@@ -343,6 +343,8 @@ namespace Telerik.WinControls.UI
             if (list != null) return list.Remove(row);
             if (row?.dgvRow == null || row.dgvRow.Index < 0 || row.dgvRow.IsNewRow) return false;
             if (row.dgvRow.DataBoundItem is DataRowView drv) { drv.Row.Delete(); if (drv.Row.RowState != DataRowState.Detached) drv.Row.Table.AcceptChanges(); return true; }
+            // A row bound to an item of a list: the item leaves the list (Mono's grid keeps bound rows it is told to remove).
+            if (row.dgvRow.DataBoundItem != null && grid.DataSource is IList bound && !bound.IsReadOnly && !bound.IsFixedSize) { bound.Remove(row.dgvRow.DataBoundItem); if (!(bound is IBindingList)) grid.ResetBindings(); return true; }
             R.Remove(row.dgvRow);
             return true;
         }
