@@ -466,9 +466,10 @@ namespace jalvoTra
             jalvotraRow["MenuSplitBefore"] = rcbxMenuSplitBefore.Checked;
             jalvotraRow["ShortCutKey"] = rtxtShortCutKey.Text.Trim();
             jalvotraRow["SearchBox"] = rcbxSearchBox.Checked;
-            // A non-null path means a new file was picked. Otherwise the row keeps its current
-            // image bytes, or the DBNull set by the clear handler.
-            if (iedImage.Editor.Value != null)
+            // A non-empty path means a new file was picked (a cancelled browse leaves it empty).
+            // Otherwise the row keeps its current image bytes, or the DBNull set by the clear
+            // handler.
+            if (!string.IsNullOrEmpty(iedImage.Editor.Value))
             {
                 jalvotraRow["Image"] = File.ReadAllBytes(iedImage.Editor.Value);
             }
