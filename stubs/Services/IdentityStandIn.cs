@@ -1,4 +1,4 @@
-// Stand-in for the company's REST services: the identity service's sign-in, token refresh and claims calls.
+// Stand-in for the company's REST services: the identity service's sign-in, token refresh and claims calls, and its copy of an employee to white labels.
 using System;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
@@ -106,6 +106,31 @@ namespace Services
         {
             string login = request == null ? null : Json.Text(request, "Login");
             return (200, JsonValue.Create(login != null && FindUser(prefix + "/api/auth/users", login) != null));
+        }
+
+        /// <summary>
+        /// POST …/api/Employees/CopyEmployeesWL/{employeeId} with white-label ids: the employee kept
+        /// under "…/api/Employees" is copied to each white label, each copy kept there as a new
+        /// employee (an id of its own, that white label's wlOperatorId); the copies are answered.
+        /// An employee not kept there is a 404.
+        /// </summary>
+        public (int Status, JsonNode Body) CopyEmployee(string prefix, string employeeId, JsonArray whitelabels)
+        {
+            string employeesPath = prefix + "/api/employees";
+            JsonObject employee = store.Where(employeesPath, e => Json.Same(Json.Text(e, "id"), employeeId)).FirstOrDefault();
+            if (employee == null || whitelabels == null)
+            {
+                return (404, null);
+            }
+            var copies = new JsonArray();
+            foreach (JsonNode whitelabel in whitelabels)
+            {
+                var copy = (JsonObject)employee.DeepClone();
+                copy[Json.Name(copy, "id")] = 0;
+                copy[Json.Name(copy, "wlOperatorId") ?? "wlOperatorId"] = whitelabel?.DeepClone();
+                copies.Add(store.Add(employeesPath, copy).DeepClone());
+            }
+            return (200, copies);
         }
 
         /// <summary>POST …/api/WebsocketAuth/v1/Authenticate: a fresh token for the caller, as a JSON string.</summary>

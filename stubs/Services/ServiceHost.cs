@@ -13,8 +13,8 @@ using System.Threading.Tasks;
 namespace Services
 {
     /// <summary>
-    /// Serves all service families on one port. The identity's sign-in, refresh and claims calls are
-    /// answered by <see cref="IdentityStandIn"/>; every other route by the generic <see cref="RestStore"/>,
+    /// Serves all service families on one port. The identity's sign-in, refresh and claims calls and
+    /// its copy of an employee to white labels are answered by <see cref="IdentityStandIn"/>; every other route by the generic <see cref="RestStore"/>,
     /// wrapped as a ResponseDTO: {"success","data","errors","groupedErrors"} (+ paging for paged reads).
     /// </summary>
     public sealed class ServiceHost
@@ -174,6 +174,12 @@ namespace Services
                 return identity.WebsocketToken(authorization);
             }
 
+            var route = new RoutePath(url.AbsolutePath);
+            if (post && route.Keys.Length == 1 && At(route.Family, "/api/employees/copyemployeeswl", out prefix))
+            {
+                return identity.CopyEmployee(prefix, route.Keys[0], Json.Parse(text) as JsonArray);
+            }
+
             IDictionary<string, string> query = Query(url.Query);
             // A search route's body is its filter: the kept items are read with the body's values as the query's.
             if (post && SearchPaths.Any(search => path.StartsWith(search, StringComparison.Ordinal)) && Json.Parse(text) is JsonObject filter)
@@ -184,7 +190,7 @@ namespace Services
                 }
                 (method, text) = ("GET", null);
             }
-            StoreReply reply = store.Handle(method, new RoutePath(url.AbsolutePath), query, Json.Parse(text));
+            StoreReply reply = store.Handle(method, route, query, Json.Parse(text));
             // An action route keeps the item and answers that it was done.
             if ((method == "PUT" || method == "POST") && reply.Status < 400 && DonePaths.Any(done => path.StartsWith(done, StringComparison.Ordinal)))
             {
