@@ -529,16 +529,16 @@ namespace jalvano
         /// </summary>
         private void SMSGatewayUpdate()
         {
-            // Choosing the empty entry (-1) or nothing deletes an existing link; with no existing
-            // link, a new row is added for the selection. An existing link whose selection changed
-            // is not touched here.
-            if (SMSGatewayCompanyPriceListRow != null && (radDropDownSMSGatewayPriceLists.SelectedItem == null || (int)radDropDownSMSGatewayPriceLists.SelectedItem.Value == -1))
+            // Choosing the empty entry (value 0, the row Helper.AddEmptyRow adds) or nothing deletes
+            // an existing link; with no existing link, a new row is added for a chosen price list.
+            // An existing link whose selection changed is not touched here.
+            if (SMSGatewayCompanyPriceListRow != null && (radDropDownSMSGatewayPriceLists.SelectedItem == null || (int)radDropDownSMSGatewayPriceLists.SelectedItem.Value <= 0))
             {
                 SMSGatewayCompanyPriceListRow.Delete();
             }
             else if (this.SMSGatewayCompanyPriceListRow == null)
             {
-                if (radDropDownSMSGatewayPriceLists.SelectedItem != null)
+                if (radDropDownSMSGatewayPriceLists.SelectedItem != null && (int)radDropDownSMSGatewayPriceLists.SelectedItem.Value > 0)
                 {
                     this.CreateCompanyPriceListRow(dtSMSGatewayCompanyPriceLists, radDropDownSMSGatewayPriceLists);
                 }
