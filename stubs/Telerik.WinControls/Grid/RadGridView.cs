@@ -32,7 +32,7 @@ namespace Telerik.WinControls.UI
         private DataView boundView;
         private int lastRowIndex = -1;
         private GridViewRowInfo lastRow;
-        private bool enableFiltering, enableGrouping = true, enableSorting = true, allowEditRow = true, autoSizeRows;
+        private bool enableFiltering, enableGrouping = true, enableSorting = true, allowEditRow = true, allowAddNewRow = true, readOnly, autoSizeRows;
         private GridViewAutoSizeColumnsMode autoSizeColumnsMode;
         private bool restoringRow;
         private GridViewSelectionMode selectionMode = GridViewSelectionMode.FullRowSelect;
@@ -233,11 +233,12 @@ namespace Telerik.WinControls.UI
         #endregion
 
         #region settings (Telerik names → DataGridView settings)
-        public bool AllowAddNewRow { get => AllowUserToAddRows; set => AllowUserToAddRows = value; }
+        /// <summary>As in Telerik, the new row is not shown while the grid is read-only.</summary>
+        public bool AllowAddNewRow { get => allowAddNewRow; set { allowAddNewRow = value; AllowUserToAddRows = value && !readOnly; } }
         public bool AllowDeleteRow { get => AllowUserToDeleteRows; set => AllowUserToDeleteRows = value; }
         public bool AllowColumnResize { get => AllowUserToResizeColumns; set => AllowUserToResizeColumns = value; }
         public bool AllowEditRow { get => allowEditRow; set { allowEditRow = value; base.ReadOnly = !value; } }
-        public new bool ReadOnly { get => base.ReadOnly; set { base.ReadOnly = value; if (!value) allowEditRow = true; } }
+        public new bool ReadOnly { get => base.ReadOnly; set { base.ReadOnly = value; if (!value) allowEditRow = true; readOnly = value; AllowUserToAddRows = allowAddNewRow && !value; } }
         public bool EnableFiltering { get => enableFiltering; set => enableFiltering = value; }
         public bool EnableGrouping { get => enableGrouping; set => enableGrouping = value; }
         public bool EnableSorting { get => enableSorting; set { enableSorting = value; foreach (DataGridViewColumn c in base.Columns) c.SortMode = value && (c.Tag as GridViewColumn)?.AllowSort != false ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable; } }
