@@ -61,6 +61,11 @@ namespace OrderService
                     {
                         result[(string)parameters[i]] = parameters[i + 1];
                     }
+                    else if (parameters[i] is string name && Regex.IsMatch(name, @"^\w+$"))
+                    {
+                        // A name given without its "@" is the same parameter (SqlClient adds the "@").
+                        result["@" + name] = parameters[i + 1];
+                    }
                 }
             }
             return result;
@@ -111,7 +116,7 @@ namespace OrderService
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
                 // ROW_NUMBER() OVER (ORDER BY column): each row's place in that order, from 1.
                 var numbers = new Dictionary<string, Dictionary<DataRow, long>>(StringComparer.OrdinalIgnoreCase);
-                foreach (var by in (SelectedColumns(sql ?? string.Empty, source) ?? new List<(string Source, string Name, Type Type, string RowNumberBy)>()).Select(c => c.RowNumberBy).Where(b => b != null).Distinct())
+                foreach (var by in (SelectedColumns(sql ?? string.Empty, source) ?? new List<(string Source, string Name, Type Type, string RowNumberBy, object Fallback)>()).Select(c => c.RowNumberBy).Where(b => b != null).Distinct())
                 {
                     var column = by.TrimStart('-');
                     var key = (Func<DataRow, object>)(r => source.Columns.Contains(column) && !r.IsNull(column) ? r[column] : null);
@@ -132,23 +137,24 @@ namespace OrderService
                 else
                 {
                     result = new DataTable(tableName);
-                    foreach (var (name, alias, converted, by) in columns)
+                    foreach (var (name, alias, converted, by, fallback) in columns)
                     {
-                        var type = converted ?? (by != null ? typeof(long) : name != null && source.Columns.Contains(name) ? source.Columns[name].DataType : typeof(string));
+                        var type = converted ?? (by != null ? typeof(long) : name != null && source.Columns.Contains(name) ? source.Columns[name].DataType : fallback?.GetType() ?? typeof(string));
                         if (!result.Columns.Contains(alias)) result.Columns.Add(alias, type);
                     }
                     foreach (var r in rows)
                     {
                         var row = result.NewRow();
-                        foreach (var (name, alias, converted, by) in columns)
+                        foreach (var (name, alias, converted, by, fallback) in columns)
                         {
                             if (by != null) row[alias] = numbers[by][r];
-                            else if (name != null && source.Columns.Contains(name))
+                            else if (name != null && source.Columns.Contains(name) && !r.IsNull(name))
                             {
                                 // CONVERT(type, column): the value as that type (left empty when it isn't one).
-                                try { row[alias] = converted == null || r.IsNull(name) ? r[name] : Convert.ChangeType(r[name], converted, CultureInfo.InvariantCulture); }
+                                try { row[alias] = converted == null ? r[name] : Convert.ChangeType(r[name], converted, CultureInfo.InvariantCulture); }
                                 catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { }
                             }
+                            else if (fallback != null) try { row[alias] = Convert.ChangeType(fallback, result.Columns[alias].DataType, CultureInfo.InvariantCulture); } catch (FormatException) { }
                         }
                         result.Rows.Add(row);
                     }
@@ -170,13 +176,17 @@ namespace OrderService
             }
         }
 
-        /// <summary>The first column of the first row; COUNT(...) gives the number of rows.</summary>
+        /// <summary>The first column of the first row; COUNT(...) gives the number of rows, CAST(COUNT(...) AS BIT) whether there are any.</summary>
         public object Scalar(string sql, object[] parameters)
         {
             var dt = Query(sql, parameters);
             if (Regex.IsMatch(sql ?? string.Empty, @"^\s*SELECT\s+COUNT\s*\(", RegexOptions.IgnoreCase))
             {
                 return dt.Rows.Count;
+            }
+            if (Regex.IsMatch(sql ?? string.Empty, @"^\s*SELECT\s+CAST\s*\(\s*COUNT\s*\([^)]*\)\s+AS\s+BIT\s*\)", RegexOptions.IgnoreCase))
+            {
+                return dt.Rows.Count > 0;
             }
             // A NULL value comes back as null: the service's reply can't carry DBNull.
             var value = dt.Rows.Count > 0 && dt.Columns.Count > 0 ? dt.Rows[0][0] : null;
@@ -489,14 +499,14 @@ namespace OrderService
 
         /// <summary>
         /// The select list as (source column, result name, CONVERT's type, ROW_NUMBER's order column
-        /// with "-" for DESC), "*" standing for every column of the source; null for "*" alone or a
-        /// list this reading cannot follow (then all columns are given).
+        /// with "-" for DESC, ISNULL's literal), "*" standing for every column of the source; null for
+        /// "*" alone or a list this reading cannot follow (then all columns are given).
         /// </summary>
-        private static List<(string Source, string Name, Type Type, string RowNumberBy)> SelectedColumns(string sql, DataTable table)
+        private static List<(string Source, string Name, Type Type, string RowNumberBy, object Fallback)> SelectedColumns(string sql, DataTable table)
         {
             var m = SelectList.Match(sql);
             if (!m.Success) return null;
-            var list = new List<(string, string, Type, string)>();
+            var list = new List<(string, string, Type, string, object)>();
             var parts = SplitValues(m.Groups["cols"].Value);
             foreach (var part in parts)
             {
@@ -504,7 +514,7 @@ namespace OrderService
                 if (p == "*" || p.EndsWith(".*"))
                 {
                     if (parts.Count == 1) return null;
-                    foreach (DataColumn c in table.Columns) list.Add((c.ColumnName, c.ColumnName, null, null));
+                    foreach (DataColumn c in table.Columns) list.Add((c.ColumnName, c.ColumnName, null, null, null));
                     continue;
                 }
                 // "name = expression" names it as "expression AS name" does.
@@ -519,14 +529,14 @@ namespace OrderService
                     expression = convert.Groups["x"].Value;
                     if (string.Equals(expression, "NULL", StringComparison.OrdinalIgnoreCase) && alias.Success)
                     {
-                        list.Add((null, alias.Groups["a"].Value, type, null));
+                        list.Add((null, alias.Groups["a"].Value, type, null, null));
                         continue;
                     }
                 }
                 var rowNumber = Regex.Match(expression, @"^ROW_NUMBER\s*\(\s*\)\s*OVER\s*\(\s*ORDER\s+BY\s+(?:\w+\.)?\[?(?<c>\w+)\]?(?:\s+(?<d>ASC|DESC))?\s*\)$", RegexOptions.IgnoreCase);
                 if (rowNumber.Success && alias.Success)
                 {
-                    list.Add((null, alias.Groups["a"].Value, null, (rowNumber.Groups["d"].Value.ToUpperInvariant() == "DESC" ? "-" : "") + rowNumber.Groups["c"].Value));
+                    list.Add((null, alias.Groups["a"].Value, null, (rowNumber.Groups["d"].Value.ToUpperInvariant() == "DESC" ? "-" : "") + rowNumber.Groups["c"].Value, null));
                     continue;
                 }
                 var column = Regex.Match(expression, @"^(?:\w+\.)?\[?(?<c>\w+)\]?$");
@@ -534,7 +544,10 @@ namespace OrderService
                 var source = column.Success ? column.Groups["c"].Value : func.Success ? func.Groups["c"].Value : null;
                 var name = alias.Success ? alias.Groups["a"].Value : source;
                 if (name == null) return null;
-                list.Add((source ?? name, name, type, null));
+                // "ISNULL(column, 0)" / "ISNULL(column, '')": the literal where the column holds no value.
+                var isNull = Regex.Match(expression, @"^ISNULL\s*\(\s*(?:\w+\.)?\[?\w+\]?\s*,\s*(?:(?<n>-?\d+)|'(?<s>(?:[^']|'')*)')\s*\)$", RegexOptions.IgnoreCase);
+                object fallback = !isNull.Success ? null : isNull.Groups["n"].Success ? (object)int.Parse(isNull.Groups["n"].Value, CultureInfo.InvariantCulture) : isNull.Groups["s"].Value.Replace("''", "'");
+                list.Add((source ?? name, name, type, null, fallback));
             }
             return list;
         }

@@ -284,7 +284,8 @@ namespace Telerik.WinControls.UI
         {
             items.Changed = (i, op) => Rebuild();
         }
-        public new RadItemOwnerCollection Items => items;
+        /// <summary>The strip's items, children of its root element (so an item's ElementTree is the strip's).</summary>
+        public new RadItemOwnerCollection Items { get { if (items.Owner == null) items.Owner = RootElement; return items; } }
         public void SetSpring(RadItem item, bool spring)
         {
             if (spring) springs.Add(item); else springs.Remove(item);
