@@ -35,7 +35,7 @@ namespace jalvoTra
         /// <summary>
         /// Taken from the container when it is registered there; otherwise built from the
         /// container's services, falling back to this program's CommonInfo and a WCF factory on the
-        /// OCH service configuration. No view model translates through the translator, so it may
+        /// OCH service configuration under the session's user. No view model translates through the translator, so it may
         /// be null.
         /// </summary>
         private static PortingsViewModel CreateViewModel()
@@ -48,7 +48,7 @@ namespace jalvoTra
             var commonInfo = container?.ResolveOptional<ICommonInfo>() ?? new CommonInfo();
             var translator = container?.ResolveOptional<TranslationServicesClient::Translation.Services.Client.ITranslationClient>();
             var serviceFactory = container?.ResolveOptional<IWCFServiceFactory>()
-                ?? new WCFServiceFactory(new IWCFFactoryConfiguration[] { new OCHServiceConfiguration() });
+                ?? new WCFServiceFactory(new IWCFFactoryConfiguration[] { new OCHServiceConfiguration() }, new WCFUser());
             return new PortingsViewModel(commonInfo, translator, serviceFactory);
         }
 
