@@ -136,6 +136,9 @@ namespace Services
             try
             {
                 context.Response.StatusCode = status;
+                // Each answer closes its connection: Mono's clients may send the next request on a
+                // kept-alive connection that the listener has already dropped.
+                context.Response.KeepAlive = false;
                 context.Response.ContentType = soap != null ? "text/xml; charset=utf-8" : "application/json; charset=utf-8";
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
