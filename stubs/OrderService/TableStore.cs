@@ -114,9 +114,10 @@ namespace OrderService
                 var where = WherePart(sql ?? string.Empty);
                 var filters = Conditions(where, values);
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
+                var columns = SelectedColumns(sql ?? string.Empty, source);
                 // ROW_NUMBER() OVER (ORDER BY column): each row's place in that order, from 1.
                 var numbers = new Dictionary<string, Dictionary<DataRow, long>>(StringComparer.OrdinalIgnoreCase);
-                foreach (var by in (SelectedColumns(sql ?? string.Empty, source) ?? new List<(string Source, string Name, Type Type, string RowNumberBy, object Fallback)>()).Select(c => c.RowNumberBy).Where(b => b != null).Distinct())
+                foreach (var by in (columns ?? new List<(string Source, string Name, Type Type, string RowNumberBy, object Fallback)>()).Select(c => c.RowNumberBy).Where(b => b != null).Distinct())
                 {
                     var column = by.TrimStart('-');
                     var key = (Func<DataRow, object>)(r => source.Columns.Contains(column) && !r.IsNull(column) ? r[column] : null);
@@ -127,7 +128,6 @@ namespace OrderService
                 var top = SelectList.Match(sql ?? string.Empty).Groups["top"];
                 if (top.Success) rows = rows.Take(int.Parse(top.Value, CultureInfo.InvariantCulture)).ToList();
 
-                var columns = SelectedColumns(sql ?? string.Empty, source);
                 DataTable result;
                 if (columns == null)
                 {

@@ -50,7 +50,7 @@ namespace Services
                     case "getCDRReport2":
                         return (200, Envelope(call.Name.LocalName, CallReport(Kept("CDR", values), int.Parse(values["ReportType"], CultureInfo.InvariantCulture))));
                     case "getData2":
-                        return (200, Envelope(call.Name.LocalName, Table("Queues", store.Where(Path + "/Queues", i => Json.Text(i, "Company") == values["Company"]))));
+                        return (200, Envelope(call.Name.LocalName, Table("Queues", OfCompany("Queues", values["Company"]))));
                     case "getQueueReport4":
                         return (200, Envelope(call.Name.LocalName, QueueReport(Kept("QueueCalls", values), values["Queue"], int.Parse(values["ReportType"], CultureInfo.InvariantCulture))));
                     case "getRates2":
@@ -74,12 +74,16 @@ namespace Services
             string company = values["Company"];
             DateTime from = XmlConvert.ToDateTime(values["FromDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
             DateTime to = XmlConvert.ToDateTime(values["toDate"], XmlDateTimeSerializationMode.RoundtripKind).Date;
-            return Table(name, store.Where(Path + "/" + name, i => Json.Text(i, "Company") == company).Where(item =>
+            return Table(name, OfCompany(name, company).Where(item =>
             {
                 DateTime day = DateTime.Parse(Json.Text(item, "CallTime"), CultureInfo.InvariantCulture).Date;
                 return day >= from && day <= to;
             }));
         }
+
+        /// <summary>The items kept under the name for the company.</summary>
+        private IEnumerable<JsonObject> OfCompany(string name, string company) =>
+            store.Where(Path + "/" + name, i => Json.Text(i, "Company") == company);
 
         /// <summary>The kept rates of the destinations whose name holds the searched text.</summary>
         private DataTable Rates(string destination) =>
