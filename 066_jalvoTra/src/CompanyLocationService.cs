@@ -14,7 +14,7 @@ namespace jalvoTra
         /// <summary>
         /// Base url for all API requests
         /// </summary>
-        const string url = "https://api-prod01.erp.example/api/customer/Locations/v1/Numbers?company=";
+        static string url => Helper.ApiProdURL + "/api/customer/Locations/v1/Numbers?company=";
 
         /// <summary>
         /// Credentials are fixed when the service is constructed, so later changes to the user's

@@ -14,11 +14,11 @@ namespace jalvoTra
         private readonly WCFRestClient taskService;
 
         /// <summary>
-        /// The debug argument is not used; the endpoint is always the same.
+        /// The debug argument is not used; the endpoint is always the one under the ApiProdURL setting.
         /// </summary>
         public TaskWebAPI(bool debug)
         {
-            taskService = new WCFRestClient(Helper.AccessToken, "https://api.backend.example", "/api/TaskWebAPI/Attachments/v2/");
+            taskService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/TaskWebAPI/Attachments/v2/");
         }
         public async Task UploadAttachments(int taskID, string[] files, bool ignoreFileSize)
         {

@@ -25,7 +25,7 @@ namespace jalvoTra
             InitializeComponent();
             this.Visible = false;
             // Both the upload and the result boxes run on this client, which outlives the form.
-            appendixService = new WCFRestClient(Helper.AccessToken, "https://api.erp-backend.example", "/api/ImportAppendix/v1/Postnord/");
+            appendixService = new WCFRestClient(Helper.AccessToken, Helper.ApiProdURL, "/api/ImportAppendix/v1/Postnord/");
         }
 
         private class FileTransferResponseDTO
