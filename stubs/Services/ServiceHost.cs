@@ -102,11 +102,13 @@ namespace Services
             string soap = null;
             try
             {
-                string text;
-                using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
+                byte[] received;
+                using (var buffer = new MemoryStream())
                 {
-                    text = reader.ReadToEnd();
+                    request.InputStream.CopyTo(buffer);
+                    received = buffer.ToArray();
                 }
+                string text = Encoding.UTF8.GetString(received);
                 // The statistics service answers SOAP envelopes, the other services JSON.
                 if (request.HttpMethod == "POST" && request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant().EndsWith(StatisticsService.Path, StringComparison.Ordinal))
                 {
@@ -119,7 +121,15 @@ namespace Services
                     {
                         text = Upload(request.ContentType, text, Query(request.Url.Query)).ToJsonString();
                     }
-                    (status, body) = Route(request.HttpMethod, request.Url, request.Headers["Authorization"], text);
+                    string importPath = Uri.UnescapeDataString(request.Url.AbsolutePath).ToLowerInvariant();
+                    if (request.HttpMethod == "POST" && ImportPaths.Any(import => importPath.StartsWith(import, StringComparison.Ordinal)))
+                    {
+                        (status, body) = Import(request.Url, received);
+                    }
+                    else
+                    {
+                        (status, body) = Route(request.HttpMethod, request.Url, request.Headers["Authorization"], text);
+                    }
                 }
             }
             catch (JsonException e)
@@ -184,6 +194,16 @@ namespace Services
             }
 
             IDictionary<string, string> query = Query(url.Query);
+            // A route whose query names its one item: a write keeps the query's values on the item, in place of the one kept under them.
+            if (post && query.Count > 0 && QueryItemPaths.Any(item => path.StartsWith(item, StringComparison.Ordinal)) && Json.Parse(text) is JsonObject written)
+            {
+                store.Handle("DELETE", route, query, null);
+                foreach (var pair in query)
+                {
+                    written[pair.Key] = pair.Value;
+                }
+                text = written.ToJsonString();
+            }
             // A search route's body is its filter: the kept items are read with the body's values as the query's.
             if (post && SearchPaths.Any(search => path.StartsWith(search, StringComparison.Ordinal)) && Json.Parse(text) is JsonObject filter)
             {
@@ -222,8 +242,14 @@ namespace Services
         /// <summary>The routes that search with a filter posted as the body: the marketing service's leads without a CVR and its company lookup.</summary>
         public List<string> SearchPaths { get; } = new List<string> { "/apiprod/api/marketing/leads/legacy/v1/getleadswithnocvr", "/apiprod/api/marketing/leads/v1/lookup" };
 
-        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress, an operator's SMS quota, a company's anonymous inbound calls setting.</summary>
-        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress", "/sms/api/whitelabelquotas/", "/office/companies/v1/companyanonymousinboundcalls/" };
+        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress, an operator's SMS quota, a company's anonymous inbound calls setting, a company's location numbers.</summary>
+        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress", "/sms/api/whitelabelquotas/", "/office/companies/v1/companyanonymousinboundcalls/", "/apiprod/api/customer/locations/v1/numbers" };
+
+        /// <summary>The routes whose query names the one item they read and write: a company's location numbers ("…/Numbers?company=…").</summary>
+        public List<string> QueryItemPaths { get; } = new List<string> { "/apiprod/api/customer/locations/v1/numbers" };
+
+        /// <summary>The routes that import a file posted as its bytes, named by the path's last segment: the appendix import ("…/ImportAppendix/v1/Postnord/{file name}").</summary>
+        public List<string> ImportPaths { get; } = new List<string> { "/apiprod/api/importappendix/" };
 
         /// <summary>
         /// Where the settings file puts the services that answer with the plain JSON of the data, not
@@ -282,6 +308,25 @@ namespace Services
                 item[pair.Key] = pair.Value;
             }
             return item;
+        }
+
+        /// <summary>
+        /// An imported file, kept as one item under the path without its name: { fileName, size,
+        /// content (Base64) }; answered with the import's result, { success, messages }, naming the
+        /// file and its size.
+        /// </summary>
+        private (int, JsonNode) Import(Uri url, byte[] file)
+        {
+            string path = Uri.UnescapeDataString(url.AbsolutePath).TrimEnd('/');
+            string fileName = path.Substring(path.LastIndexOf('/') + 1);
+            var item = new JsonObject { ["fileName"] = fileName, ["size"] = file.Length, ["content"] = Convert.ToBase64String(file) };
+            foreach (var pair in Query(url.Query))
+            {
+                item[pair.Key] = pair.Value;
+            }
+            store.Add(path.Substring(0, path.LastIndexOf('/')), item);
+            var message = new JsonObject { ["message"] = "{0} received: {1} bytes", ["parameters"] = new JsonArray(fileName, file.Length.ToString()) };
+            return (200, new JsonObject { ["success"] = true, ["messages"] = new JsonArray(message) });
         }
 
         /// <summary>The ResponseDTO shape; failures carry one error (and the communicator's "fault").</summary>

@@ -215,7 +215,9 @@ namespace Telerik.WinControls.UI
         public string Title { get; set; }
         public string Header { get; set; }
         public bool CustomizePageHeader { get; set; }
-        public Panel ContentArea { get; set; }
+        private Panel contentArea;
+        /// <summary>The page's content; set while the page is shown, the new content is shown.</summary>
+        public Panel ContentArea { get => contentArea; set { contentArea = value; Owner?.ShowContent(this); } }
         public RadWizard Owner { get; internal set; }
     }
     public class WizardWelcomePage : WizardPage { }
@@ -233,10 +235,14 @@ namespace Telerik.WinControls.UI
     {
         private readonly RadWizard owner;
         internal WizardPageCollection(RadWizard owner) { this.owner = owner; }
-        protected override void InsertItem(int index, WizardPage item) { item.Owner = owner; base.InsertItem(index, item); }
+        /// <summary>A page is in the wizard once: adding one it has already (set as its welcome or completion page) leaves it as it is.</summary>
+        protected override void InsertItem(int index, WizardPage item) { if (Contains(item)) return; item.Owner = owner; base.InsertItem(index, item); }
     }
 
-    /// <summary>A wizard: one page's content panel at a time, with Back/Next/Finish/Cancel/Help buttons.</summary>
+    /// <summary>
+    /// A wizard: one page's content panel at a time, with Back/Next/Finish/Cancel/Help buttons; Next and
+    /// Back go the welcome page first, the completion page last, the other pages in the order added.
+    /// </summary>
     public class RadWizard : RadControl
     {
         private readonly Panel header = new Panel { Dock = DockStyle.Top, Height = 48, BackColor = SystemColors.Window };
@@ -280,9 +286,12 @@ namespace Telerik.WinControls.UI
         public WizardMode Mode { get; set; }
         public WizardWelcomePage WelcomePage { get => welcome; set { welcome = value; if (value != null && !Pages.Contains(value)) Pages.Insert(0, value); } }
         public WizardCompletionPage CompletionPage { get => completion; set { completion = value; if (value != null && !Pages.Contains(value)) Pages.Add(value); } }
-        public WizardPage SelectedPage { get => selected ?? Pages.FirstOrDefault(); set => SelectPage(value); }
+        public WizardPage SelectedPage { get => selected ?? Order().FirstOrDefault(); set => SelectPage(value); }
 
-        protected override void OnCreateControl() { base.OnCreateControl(); if (selected == null && Pages.Count > 0) SelectPage(Pages[0]); }
+        /// <summary>The pages in the order the wizard goes through them.</summary>
+        private List<WizardPage> Order() => Pages.Where(p => p == welcome).Concat(Pages.Where(p => p != welcome && p != completion)).Concat(Pages.Where(p => p == completion)).ToList();
+
+        protected override void OnCreateControl() { base.OnCreateControl(); if (selected == null && Pages.Count > 0) SelectPage(Order()[0]); }
 
         private void SelectPage(WizardPage page)
         {
@@ -292,28 +301,37 @@ namespace Telerik.WinControls.UI
             if (a.Cancel) return;
             var old = selected;
             selected = page;
+            ShowContent(page);
+            title.Text = page.Title ?? page.Text;
+            var order = Order();
+            int i = order.IndexOf(page);
+            BackButton.Enabled = i > 0;
+            NextButton.Enabled = i < order.Count - 1;
+            FinishButton.Enabled = page is WizardCompletionPage || i == order.Count - 1;
+            SelectedPageChanged?.Invoke(this, new SelectedPageChangedEventArgs(old, page));
+        }
+        /// <summary>Shows the page's content when the page is the one shown.</summary>
+        internal void ShowContent(WizardPage page)
+        {
+            if (page != selected) return;
             body.Controls.Clear();
             if (page.ContentArea != null) { page.ContentArea.Dock = DockStyle.Fill; body.Controls.Add(page.ContentArea); }
-            title.Text = page.Title ?? page.Text;
-            int i = Pages.IndexOf(page);
-            BackButton.Enabled = i > 0;
-            NextButton.Enabled = i < Pages.Count - 1;
-            FinishButton.Enabled = page is WizardCompletionPage || i == Pages.Count - 1;
-            SelectedPageChanged?.Invoke(this, new SelectedPageChangedEventArgs(old, page));
         }
         public void SelectNextPage() => GoNext();
         public void SelectPreviousPage() => GoBack();
         private void GoNext()
         {
-            int i = Pages.IndexOf(SelectedPage);
-            var a = new WizardCancelEventArgs(SelectedPage, i + 1 < Pages.Count ? Pages[i + 1] : null);
+            var order = Order();
+            int i = order.IndexOf(SelectedPage);
+            var a = new WizardCancelEventArgs(SelectedPage, i + 1 < order.Count ? order[i + 1] : null);
             Next?.Invoke(this, a);
             if (!a.Cancel && a.NextPage != null) SelectPage(a.NextPage);
         }
         private void GoBack()
         {
-            int i = Pages.IndexOf(SelectedPage);
-            var a = new WizardCancelEventArgs(SelectedPage, i > 0 ? Pages[i - 1] : null);
+            var order = Order();
+            int i = order.IndexOf(SelectedPage);
+            var a = new WizardCancelEventArgs(SelectedPage, i > 0 ? order[i - 1] : null);
             Previous?.Invoke(this, a);
             if (!a.Cancel && a.NextPage != null) SelectPage(a.NextPage);
         }
