@@ -25,7 +25,7 @@ namespace jalvano
 		public frmOCHInvoicing()
 		{
 			InitializeComponent();
-			ochInvoicingService = new WCFRestClient(jalvoTra.Helper.AccessToken, "https://api.backend.example", "/api/OCHInvoicingService/v1");
+			ochInvoicingService = new WCFRestClient(jalvoTra.Helper.AccessToken, jalvoTra.Helper.ApiProdURL, "/api/OCHInvoicingService/v1");
 		}
 
 		private int WLOperator
