@@ -13,9 +13,16 @@ namespace OrderService
     /// Keeps the rows saved through the service, one DataTable per table name (case-insensitive),
     /// and answers the screens' SQL from them: the table after FROM, the WHERE's "column =
     /// @param" and "column = literal" conditions as filters (and, in a WHERE of AND-ed conditions
-    /// only, "column IS NULL" and "column BETWEEN number AND number"), the select list as columns (with
+    /// only, "column IS NULL", "column <> value" and "column BETWEEN number AND number"), the select list as columns (with
     /// CONVERT's type and ROW_NUMBER() OVER (ORDER BY column)); a common table expression
     /// ("WITH name AS (SELECT ...) SELECT ... FROM name") is read as its query's rows.
+    /// A query with GROUP BY or UNION [ALL], or whose joins are all LEFT JOINs, is read whole and
+    /// evaluated as the database does (SqlReader): its tables joined on their ON conditions (INNER
+    /// and LEFT), qualified and aliased columns, a WHERE of any AND/OR/NOT of comparisons, IS NULL,
+    /// IN, BETWEEN and LIKE, expressions with + - * / % under SQL's NULL rules (+ joins text),
+    /// CASE, ISNULL/COALESCE, CAST/CONVERT and GETDATE(), GROUP BY with COUNT, SUM, AVG, MIN and
+    /// MAX and HAVING, DISTINCT, TOP, ORDER BY, and UNION named by its first SELECT. One it cannot
+    /// read (a subquery, a derived table, another function) is answered as above.
     /// INSERT, UPDATE and DELETE given to ExecuteNonQuery change the rows the same way.
     /// </summary>
     public class TableStore
@@ -28,6 +35,7 @@ namespace OrderService
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
         private static readonly Regex InCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IN\s*\((?<v>\s*-?\d+(?:\s*,\s*-?\d+)*\s*)\)", RegexOptions.IgnoreCase);
         private static readonly Regex IsNullCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IS\s+NULL\b", RegexOptions.IgnoreCase);
+        private static readonly Regex NotEqualCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*(?:<>|!=)\s*(?<v>@\w+|-?\d+(?:\.\d+)?|'(?:[^']|'')*')", RegexOptions.IgnoreCase);
         private static readonly Regex BetweenCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+BETWEEN\s+(?<a>@\w+|-?\d+(?:\.\d+)?|'[^']*')\s+AND\s+(?<b>@\w+|-?\d+(?:\.\d+)?|'[^']*')", RegexOptions.IgnoreCase);
         private static readonly Regex CommonTable = new Regex(@"^\s*WITH\s+\[?(?<n>\w+)\]?\s+AS\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -107,6 +115,12 @@ namespace OrderService
             var tableName = exec.Success ? exec.Groups["t"].Value : from.Success ? from.Groups["t"].Value : "Table";
             lock (_lock)
             {
+                // Grouping, UNION and LEFT joins: the whole query evaluated (one it cannot read is answered as below).
+                if (Relational(sql ?? string.Empty))
+                {
+                    try { return Answer(new SqlReader(sql, values, name => common != null && string.Equals(common.TableName, name, StringComparison.OrdinalIgnoreCase) ? common : _tables.TryGetValue(name, out var t) ? t : new DataTable(name)).Run(tableName), resultName ?? tableName); }
+                    catch (NotSupportedException) { }
+                }
                 DataTable stored = null;
                 if (common != null && string.Equals(common.TableName, tableName, StringComparison.OrdinalIgnoreCase)) stored = common;
                 else _tables.TryGetValue(tableName, out stored);
@@ -159,28 +173,42 @@ namespace OrderService
                         result.Rows.Add(row);
                     }
                 }
-                result.TableName = resultName ?? tableName;
-                // As the database's answer: a selected ID column is the result's key (callers use Rows.Find),
-                // numbered for new rows as an identity column is (the save gives them their number).
-                var id = result.Columns.Contains("ID") ? result.Columns["ID"] : null;
-                if (result.PrimaryKey.Length == 0 && id != null && (id.DataType == typeof(int) || id.DataType == typeof(long))
-                    && result.Rows.Cast<DataRow>().All(r => !r.IsNull(id)) && result.Rows.Cast<DataRow>().Select(r => r[id]).Distinct().Count() == result.Rows.Count)
-                {
-                    id.AutoIncrement = true;
-                    id.AutoIncrementSeed = -1;
-                    id.AutoIncrementStep = -1;
-                    result.PrimaryKey = new[] { id };
-                }
-                result.AcceptChanges();
-                return result;
+                return Answer(result, resultName ?? tableName);
             }
         }
+
+        /// <summary>
+        /// As the database's answer: a selected ID column is the result's key (callers use Rows.Find),
+        /// numbered for new rows as an identity column is (the save gives them their number).
+        /// </summary>
+        private static DataTable Answer(DataTable result, string name)
+        {
+            result.TableName = name;
+            var id = result.Columns.Contains("ID") ? result.Columns["ID"] : null;
+            if (result.PrimaryKey.Length == 0 && id != null && (id.DataType == typeof(int) || id.DataType == typeof(long))
+                && result.Rows.Cast<DataRow>().All(r => !r.IsNull(id)) && result.Rows.Cast<DataRow>().Select(r => r[id]).Distinct().Count() == result.Rows.Count)
+            {
+                id.AutoIncrement = true;
+                id.AutoIncrementSeed = -1;
+                id.AutoIncrementStep = -1;
+                result.PrimaryKey = new[] { id };
+            }
+            result.AcceptChanges();
+            return result;
+        }
+
+        /// <summary>
+        /// Whether the query is read whole: one with GROUP BY or UNION, or whose joins are all LEFT
+        /// JOINs. One with INNER JOINs alone is answered from its first table's rows, as before.
+        /// </summary>
+        private static bool Relational(string sql) => Regex.IsMatch(sql, @"\b(?:UNION|GROUP\s+BY)\b", RegexOptions.IgnoreCase)
+            || Regex.Matches(sql, @"\bJOIN\b", RegexOptions.IgnoreCase).Count is int joins && joins > 0 && Regex.Matches(sql, @"\bLEFT\s+(?:OUTER\s+)?JOIN\b", RegexOptions.IgnoreCase).Count == joins;
 
         /// <summary>The first column of the first row; COUNT(...) gives the number of rows, CAST(COUNT(...) AS BIT) whether there are any.</summary>
         public object Scalar(string sql, object[] parameters)
         {
             var dt = Query(sql, parameters);
-            if (Regex.IsMatch(sql ?? string.Empty, @"^\s*SELECT\s+COUNT\s*\(", RegexOptions.IgnoreCase))
+            if (Regex.IsMatch(sql ?? string.Empty, @"^\s*SELECT\s+COUNT\s*\(", RegexOptions.IgnoreCase) && !Relational(sql))
             {
                 return dt.Rows.Count;
             }
@@ -442,13 +470,18 @@ namespace OrderService
             {
                 list.Add((c.Groups["c"].Value, c.Groups["v"].Value.Split(',').Select(v => v.Trim()).ToArray()));
             }
-            // Where the conditions are all AND-ed: "column IS NULL" (an empty value) and
-            // "column BETWEEN a AND b" (a number from a to b).
+            // Where the conditions are all AND-ed: "column IS NULL" (an empty value),
+            // "column <> value" (any other value, or none) and "column BETWEEN a AND b" (a number from a to b).
             if (!Regex.IsMatch(where ?? string.Empty, @"\bOR\b", RegexOptions.IgnoreCase))
             {
                 foreach (Match c in IsNullCondition.Matches(where ?? string.Empty))
                 {
                     list.Add((c.Groups["c"].Value, DBNull.Value));
+                }
+                foreach (Match c in NotEqualCondition.Matches(where ?? string.Empty))
+                {
+                    // A parameter not sent filters nothing.
+                    if (!c.Groups["v"].Value.StartsWith("@") || values.ContainsKey(c.Groups["v"].Value)) list.Add((c.Groups["c"].Value, new Other(Value(c.Groups["v"].Value, values))));
                 }
                 foreach (Match c in BetweenCondition.Matches(where ?? string.Empty))
                 {
@@ -466,9 +499,16 @@ namespace OrderService
                 if (column == null) return false;
                 // A condition on a column the saved rows do not have (a joined table's) filters nothing.
                 if (!row.Table.Columns.Contains(column)) continue;
-                if (value is Range range ? !range.Holds(row[column]) : value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
+                if (value is Range range ? !range.Holds(row[column]) : value is Other other ? Same(row[column], other.Value) : value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
             }
             return true;
+        }
+
+        /// <summary>Any value but this one ("column <> value").</summary>
+        private sealed class Other
+        {
+            public object Value { get; }
+            public Other(object value) { Value = value; }
         }
 
         /// <summary>The numbers from Low to High, both included.</summary>
@@ -637,6 +677,532 @@ namespace OrderService
             if (decimal.TryParse(e, NumberStyles.Number, CultureInfo.InvariantCulture, out var d)) return d;
             if (string.Equals(e, "GETDATE()", StringComparison.OrdinalIgnoreCase)) return DateTime.Now;
             return e;
+        }
+
+        /// <summary>
+        /// A SELECT with joins, grouping or UNION, read whole: its sources joined on their ON
+        /// conditions (INNER, LEFT, CROSS or a comma), then the WHERE, GROUP BY with its aggregates
+        /// and HAVING, the select list's expressions, UNION [ALL] (named by the first SELECT),
+        /// ORDER BY and TOP, as the database evaluates them (NULL makes a condition unknown and a
+        /// sum or concatenation NULL; integers divide as integers).
+        /// </summary>
+        private sealed class SqlReader
+        {
+            private static readonly Regex Token = new Regex(@"\G(?:\s|--[^\n]*)*(?:\[(?<q>[^\]]*)\]|N?'(?<s>(?:[^']|'')*)'|(?<n>\d+(?:\.\d+)?)|(?<p>@@?\w+)|(?<i>[A-Za-z_#][\w$#]*)|(?<o><=|>=|<>|!=|[-+*/%=<>(),.;]))", RegexOptions.Singleline);
+            private static readonly HashSet<string> Reserved = new HashSet<string>("FROM WHERE GROUP ORDER HAVING UNION ON JOIN INNER LEFT RIGHT FULL CROSS OUTER WITH AS AND OR NOT IS IN LIKE BETWEEN THEN ELSE END WHEN ASC DESC".Split(' '), StringComparer.OrdinalIgnoreCase);
+            private static readonly Type[] Numeric = { typeof(bool), typeof(byte), typeof(short), typeof(int), typeof(long), typeof(decimal), typeof(float), typeof(double) };
+            private readonly List<(char Kind, string Text)> tokens = new List<(char, string)>();
+            private readonly Dictionary<string, object> values;
+            private readonly Func<string, DataTable> table;
+            private int at, aggregates;
+
+            /// <summary>The rows joined so far, one per source (null where a LEFT JOIN found none); a group's rows; the result's values by name (for ORDER BY).</summary>
+            private sealed class Env
+            {
+                public List<(string Alias, DataTable Table)> From;
+                public DataRow[] Rows;
+                public List<Env> Group;
+                public Dictionary<string, object> Out;
+
+                public object Column(string qualifier, string name)
+                {
+                    if (qualifier == null && Out != null && Out.TryGetValue(name, out var o)) return o;
+                    for (int i = 0; i < From.Count; i++)
+                    {
+                        if ((qualifier == null || Named(From[i], qualifier)) && From[i].Table.Columns.Contains(name)) return Rows[i] == null || Rows[i].IsNull(name) ? null : Rows[i][name];
+                    }
+                    return Out != null && Out.TryGetValue(name, out o) ? o : null;
+                }
+            }
+
+            private sealed class Select
+            {
+                public bool Distinct, Aggregate;
+                public int? Top;
+                public List<(string Name, Func<Env, object> Value, string Star, string Qualifier, string Column)> Items = new List<(string, Func<Env, object>, string, string, string)>();
+                public List<(string Alias, DataTable Table)> From = new List<(string, DataTable)>();
+                public List<(bool Left, Func<Env, object> On)> Joins = new List<(bool, Func<Env, object>)>();
+                public Func<Env, object> Where, Having;
+                public List<Func<Env, object>> GroupBy = new List<Func<Env, object>>();
+                public List<string> Names;
+                public List<Type> Hints;
+            }
+
+            public SqlReader(string sql, Dictionary<string, object> values, Func<string, DataTable> table)
+            {
+                this.values = values;
+                this.table = table;
+                var end = 0;
+                for (var m = Token.Match(sql); m.Success; m = Token.Match(sql, end = m.Index + m.Length))
+                {
+                    var kind = "qsnpio".First(k => m.Groups[k.ToString()].Success);
+                    tokens.Add((kind, m.Groups[kind.ToString()].Value));
+                }
+                if (!string.IsNullOrWhiteSpace(sql.Substring(end))) throw new NotSupportedException("The order service stand-in cannot read this SQL at '" + sql.Substring(end).Trim() + "'.");
+            }
+
+            private static bool Named((string Alias, DataTable Table) source, string name) =>
+                string.Equals(source.Alias, name, StringComparison.OrdinalIgnoreCase) || string.Equals(source.Table.TableName, name, StringComparison.OrdinalIgnoreCase);
+            private char Kind(int ahead = 0) => at + ahead < tokens.Count ? tokens[at + ahead].Kind : '\0';
+            private bool Is(string word, int ahead = 0) => (Kind(ahead) == 'i' || Kind(ahead) == 'o') && string.Equals(tokens[at + ahead].Text, word, StringComparison.OrdinalIgnoreCase);
+            private bool Take(string word) => Is(word) && ++at > 0;
+            private void Need(string word) { if (!Take(word)) throw Fault("'" + word + "'"); }
+            private NotSupportedException Fault(string wanted) =>
+                new NotSupportedException("The order service stand-in cannot read this SQL: " + wanted + " expected at '" + string.Join(" ", tokens.Skip(at).Take(8).Select(t => t.Text)) + "'.");
+
+            public DataTable Run(string name)
+            {
+                var branches = new List<Select> { ReadSelect() };
+                var distinct = false;
+                while (Take("UNION"))
+                {
+                    distinct |= !Take("ALL");
+                    branches.Add(ReadSelect());
+                }
+                var order = new List<(Func<Env, object> Key, int Position, bool Descending)>();
+                if (Take("ORDER"))
+                {
+                    Need("BY");
+                    do
+                    {
+                        // "ORDER BY 2": the result's second column.
+                        var position = Kind() == 'n' && (at + 1 == tokens.Count || Is(",", 1) || Is("ASC", 1) || Is("DESC", 1)) ? int.Parse(tokens[at++].Text, CultureInfo.InvariantCulture) : 0;
+                        var key = position == 0 ? Expression() : null;
+                        var descending = Take("DESC");
+                        if (!descending) Take("ASC");
+                        order.Add((key, position, descending));
+                    } while (Take(","));
+                }
+                Take(";");
+                if (at < tokens.Count) throw Fault("the end");
+                var rows = branches.SelectMany(Execute).ToList();
+                var names = branches[0].Names;
+                foreach (var (env, row) in rows)
+                {
+                    env.Out = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                    for (int i = 0; i < names.Count && i < row.Length; i++) if (names[i] != null && !env.Out.ContainsKey(names[i])) env.Out[names[i]] = row[i];
+                }
+                if (distinct) rows = rows.GroupBy(r => Key(r.Values)).Select(g => g.First()).ToList();
+                var comparer = Comparer<object>.Create((a, b) => a == null ? (b == null ? 0 : -1) : b == null ? 1 : Compare(a, b) ?? 0);
+                IOrderedEnumerable<(Env Env, object[] Values)> ordered = null;
+                foreach (var (key, position, descending) in order)
+                {
+                    Func<(Env Env, object[] Values), object> by = r => position > 0 ? r.Values[position - 1] : key(r.Env);
+                    ordered = ordered == null ? (descending ? rows.OrderByDescending(by, comparer) : rows.OrderBy(by, comparer)) : descending ? ordered.ThenByDescending(by, comparer) : ordered.ThenBy(by, comparer);
+                }
+                if (ordered != null) rows = ordered.ToList();
+                if (branches.Count == 1 && branches[0].Top is int top) rows = rows.Take(top).ToList();
+
+                // The columns typed by their values (the widest number where they differ), else as their source column.
+                var result = new DataTable(name);
+                for (int i = 0; i < names.Count; i++)
+                {
+                    var type = rows.Select(r => r.Values[i]).Where(v => v != null).Aggregate((Type)null, (t, v) => t == null || t == v.GetType() ? v.GetType()
+                        : Array.IndexOf(Numeric, t) >= 0 && Array.IndexOf(Numeric, v.GetType()) >= 0 ? Numeric[Math.Max(Array.IndexOf(Numeric, t), Array.IndexOf(Numeric, v.GetType()))] : typeof(string));
+                    // Unnamed and repeated names are numbered as the database's data adapter numbers them ("Column1", "Name1").
+                    var column = names[i] ?? "Column1";
+                    for (int n = 1; result.Columns.Contains(column); n++) column = (names[i] ?? "Column") + n;
+                    result.Columns.Add(column, type ?? branches[0].Hints[i] ?? typeof(string));
+                }
+                foreach (var (_, row) in rows)
+                {
+                    result.Rows.Add(row.Select((v, i) => Fit(v, result.Columns[i].DataType)).ToArray());
+                }
+                return result;
+            }
+
+            private static object Fit(object value, Type type)
+            {
+                if (value == null) return DBNull.Value;
+                if (type.IsInstanceOfType(value)) return value;
+                if (type == typeof(string)) return Text(value);
+                try { return Convert.ChangeType(value, type, CultureInfo.InvariantCulture); }
+                catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { return DBNull.Value; }
+            }
+
+            private static string Key(IEnumerable<object> values) => string.Join("\u0001", values.Select(v => v == null ? "\u0000" : Text(v).TrimEnd().ToUpperInvariant()));
+
+            private Select ReadSelect()
+            {
+                var s = new Select();
+                Need("SELECT");
+                s.Distinct = Take("DISTINCT");
+                if (Take("TOP"))
+                {
+                    var bracketed = Take("(");
+                    s.Top = int.Parse(tokens[at++].Text, CultureInfo.InvariantCulture);
+                    if (bracketed) Need(")");
+                }
+                var before = aggregates;
+                do s.Items.Add(ReadItem()); while (Take(","));
+                s.Aggregate = aggregates > before;
+                if (Take("FROM"))
+                {
+                    s.From.Add(ReadSource());
+                    while (true)
+                    {
+                        bool left = Take("LEFT") | Take("OUTER"), inner = Take("INNER"), cross = Take("CROSS");
+                        if (Take(","))
+                        {
+                            s.From.Add(ReadSource());
+                            s.Joins.Add((false, null));
+                            continue;
+                        }
+                        if (!Take("JOIN"))
+                        {
+                            if (left || inner || cross) throw Fault("JOIN");
+                            break;
+                        }
+                        s.From.Add(ReadSource());
+                        if (cross) s.Joins.Add((false, null));
+                        else
+                        {
+                            Need("ON");
+                            s.Joins.Add((left, Expression()));
+                        }
+                    }
+                }
+                if (Take("WHERE")) s.Where = Expression();
+                if (Take("GROUP"))
+                {
+                    Need("BY");
+                    do s.GroupBy.Add(Expression()); while (Take(","));
+                }
+                if (Take("HAVING")) s.Having = Expression();
+                return s;
+            }
+
+            /// <summary>"[db].[dbo].[Table] [AS] alias [WITH (NOLOCK)]".</summary>
+            private (string Alias, DataTable Table) ReadSource()
+            {
+                string name = null;
+                do
+                {
+                    if (Kind() == 'i' || Kind() == 'q') name = tokens[at++].Text;
+                } while (Take("."));
+                if (name == null) throw Fault("a table");
+                var alias = name;
+                if (Take("AS") || Kind() == 'q' || Kind() == 'i' && !Reserved.Contains(tokens[at].Text)) alias = tokens[at++].Text;
+                // Table hints: "WITH (NOLOCK)", "(NOLOCK)".
+                if (Take("WITH") || Is("(") && Kind(1) == 'i' && Is(")", 2))
+                {
+                    Need("(");
+                    while (!Take(")")) at++;
+                }
+                return (alias, table(name));
+            }
+
+            private (string, Func<Env, object>, string, string, string) ReadItem()
+            {
+                if (Take("*")) return (null, null, "", null, null);
+                if ((Kind() == 'i' || Kind() == 'q') && Is(".", 1) && Is("*", 2))
+                {
+                    at += 3;
+                    return (null, null, tokens[at - 3].Text, null, null);
+                }
+                // "name = expression" names it as "expression AS name" does.
+                string alias = null;
+                if ((Kind() == 'i' || Kind() == 'q') && Is("=", 1))
+                {
+                    alias = tokens[at].Text;
+                    at += 2;
+                }
+                var start = at;
+                var value = Expression();
+                // A bare column ("t.Column") is named after its column.
+                string column = null, qualifier = null;
+                if ((at - start) % 2 == 1 && Enumerable.Range(start, at - start).All(k => (k - start) % 2 == 0 ? tokens[k].Kind == 'i' || tokens[k].Kind == 'q' : tokens[k].Text == "."))
+                {
+                    column = tokens[at - 1].Text;
+                    qualifier = at - start >= 3 ? tokens[at - 3].Text : null;
+                }
+                if (alias == null && (Take("AS") || Kind() == 'q' || Kind() == 's' || Kind() == 'i' && !Reserved.Contains(tokens[at].Text))) alias = tokens[at++].Text;
+                return (alias ?? column, value, null, qualifier, column);
+            }
+
+            private List<(Env Env, object[] Values)> Execute(Select s)
+            {
+                // The select list, "*" and "alias.*" read as the sources' columns.
+                var items = new List<(string Name, Func<Env, object> Value, Type Hint)>();
+                foreach (var (name, value, star, qualifier, column) in s.Items)
+                {
+                    if (star == null)
+                    {
+                        var source = column == null ? default : s.From.FirstOrDefault(f => (qualifier == null || Named(f, qualifier)) && f.Table.Columns.Contains(column));
+                        items.Add((name, value, source.Table?.Columns[column].DataType));
+                        continue;
+                    }
+                    foreach (var f in s.From.Where(f => star == "" || Named(f, star)))
+                    {
+                        foreach (DataColumn c in f.Table.Columns) items.Add((c.ColumnName, e => e.Column(f.Alias, c.ColumnName), c.DataType));
+                    }
+                }
+                s.Names = items.Select(i => i.Name).ToList();
+                s.Hints = items.Select(i => i.Hint).ToList();
+
+                var envs = new List<Env> { new Env { From = s.From, Rows = new DataRow[s.From.Count] } };
+                for (int k = 0; k < s.From.Count; k++)
+                {
+                    var next = new List<Env>();
+                    foreach (var env in envs)
+                    {
+                        var found = false;
+                        foreach (DataRow row in s.From[k].Table.Rows)
+                        {
+                            var rows = (DataRow[])env.Rows.Clone();
+                            rows[k] = row;
+                            var joined = new Env { From = s.From, Rows = rows };
+                            if (k > 0 && s.Joins[k - 1].On != null && !True(s.Joins[k - 1].On(joined))) continue;
+                            next.Add(joined);
+                            found = true;
+                        }
+                        // LEFT JOIN: the row kept, the joined table's columns NULL.
+                        if (!found && k > 0 && s.Joins[k - 1].Left) next.Add(env);
+                    }
+                    envs = next;
+                }
+                if (s.Where != null) envs = envs.Where(e => True(s.Where(e))).ToList();
+                if (s.GroupBy.Count > 0 || s.Aggregate)
+                {
+                    envs = envs.GroupBy(e => Key(s.GroupBy.Select(g => g(e)))).Select(g => new Env { From = s.From, Rows = g.First().Rows, Group = g.ToList() }).ToList();
+                    // Aggregates without GROUP BY: one row, also for no rows.
+                    if (s.GroupBy.Count == 0 && envs.Count == 0) envs.Add(new Env { From = s.From, Rows = new DataRow[s.From.Count], Group = new List<Env>() });
+                    if (s.Having != null) envs = envs.Where(e => True(s.Having(e))).ToList();
+                }
+                var result = envs.Select(e => (e, items.Select(i => i.Value(e)).ToArray())).ToList();
+                return s.Distinct ? result.GroupBy(r => Key(r.Item2)).Select(g => g.First()).ToList() : result;
+            }
+
+            // Expressions, by precedence: OR, AND, NOT, comparisons, + -, * / %, unary minus, terms.
+            // Conditions give true, false or null (unknown).
+            private Func<Env, object> Expression() => Chain(Conjunction, new[] { "OR" }, (op, x, y) => True(x) || True(y) ? true : x == null || y == null ? null : (object)false);
+            private Func<Env, object> Conjunction() => Chain(Negation, new[] { "AND" }, (op, x, y) => x is false || y is false ? false : x == null || y == null ? null : (object)true);
+            private Func<Env, object> Sum() => Chain(Product, new[] { "+", "-" }, (op, x, y) => Arithmetic(op[0], x, y));
+            private Func<Env, object> Product() => Chain(Term, new[] { "*", "/", "%" }, (op, x, y) => Arithmetic(op[0], x, y));
+
+            /// <summary>Operands of one precedence, joined left to right by its operators.</summary>
+            private Func<Env, object> Chain(Func<Func<Env, object>> operand, string[] operators, Func<string, object, object, object> apply)
+            {
+                var left = operand();
+                for (string next; (next = operators.FirstOrDefault(w => Is(w))) != null;)
+                {
+                    at++;
+                    var (a, op, b) = (left, next, operand());
+                    left = e => apply(op, a(e), b(e));
+                }
+                return left;
+            }
+
+            private Func<Env, object> Negation()
+            {
+                if (!Take("NOT")) return Predicate();
+                var a = Negation();
+                return e => a(e) is bool b ? !b : (object)null;
+            }
+
+            private Func<Env, object> Predicate()
+            {
+                var left = Sum();
+                foreach (var op in new[] { "=", "<>", "!=", "<=", ">=", "<", ">" })
+                {
+                    if (!Take(op)) continue;
+                    var right = Sum();
+                    return e => Compare(left(e), right(e)) is int c ? op == "=" ? c == 0 : op == "<" ? c < 0 : op == ">" ? c > 0 : op == "<=" ? c <= 0 : op == ">=" ? c >= 0 : c != 0 : (object)null;
+                }
+                if (Take("IS"))
+                {
+                    var not = Take("NOT");
+                    Need("NULL");
+                    return e => (left(e) == null) != not;
+                }
+                var negated = Take("NOT");
+                Func<Env, object> test;
+                if (Take("IN"))
+                {
+                    Need("(");
+                    var list = new List<Func<Env, object>>();
+                    do list.Add(Sum()); while (Take(","));
+                    Need(")");
+                    test = e => { var x = left(e); var found = list.Select(v => Compare(x, v(e))).ToList(); return found.Contains(0) ? true : found.Contains(null) ? null : (object)false; };
+                }
+                else if (Take("BETWEEN"))
+                {
+                    var low = Sum();
+                    Need("AND");
+                    var high = Sum();
+                    test = e => Compare(left(e), low(e)) is int a && Compare(left(e), high(e)) is int b ? a >= 0 && b <= 0 : (object)null;
+                }
+                else if (Take("LIKE"))
+                {
+                    var pattern = Sum();
+                    test = e => left(e) is object x && pattern(e) is object p
+                        ? Regex.IsMatch(Text(x), "^" + Regex.Replace(Regex.Escape(Text(p)), @"%|_|\\\[(.*?)]", m => m.Value == "%" ? ".*" : m.Value == "_" ? "." : "[" + m.Groups[1].Value + "]") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline)
+                        : (object)null;
+                }
+                else if (negated) throw Fault("IN, BETWEEN or LIKE");
+                else return left;
+                return negated ? e => test(e) is bool b ? !b : (object)null : test;
+            }
+
+            private Func<Env, object> Term()
+            {
+                var (kind, text) = at < tokens.Count ? tokens[at++] : throw Fault("a value");
+                if (kind == 'n') { var n = int.TryParse(text, out var i) ? i : (object)decimal.Parse(text, CultureInfo.InvariantCulture); return e => n; }
+                if (kind == 's') { var s = text.Replace("''", "'"); return e => s; }
+                if (kind == 'p') return e => values.TryGetValue(text, out var v) && !(v is DBNull) ? v : null;
+                if (kind == 'o' && text == "-") { var a = Term(); return e => Arithmetic('-', 0, a(e)); }
+                if (kind == 'o' && text == "(")
+                {
+                    var inner = Expression();
+                    Need(")");
+                    return inner;
+                }
+                if (kind == 'i' && text.Equals("NULL", StringComparison.OrdinalIgnoreCase)) return e => null;
+                if (kind == 'i' && text.Equals("CASE", StringComparison.OrdinalIgnoreCase)) return Case();
+                if (kind == 'i' && Take("(")) return Function(text.ToUpperInvariant());
+                if (kind != 'i' && kind != 'q') throw Fault("a value");
+                // A column, "[db].[dbo].table.column" read as "table.column".
+                string qualifier = null, name = text;
+                while (Take("."))
+                {
+                    qualifier = name;
+                    name = Kind() == 'i' || Kind() == 'q' ? tokens[at++].Text : throw Fault("a column");
+                }
+                return e => e.Column(qualifier, name);
+            }
+
+            /// <summary>"CASE WHEN condition THEN value ... [ELSE value] END" and "CASE value WHEN value THEN value ... END".</summary>
+            private Func<Env, object> Case()
+            {
+                var subject = Is("WHEN") ? null : Sum();
+                var cases = new List<(Func<Env, object> When, Func<Env, object> Then)>();
+                while (Take("WHEN"))
+                {
+                    var when = subject == null ? Expression() : Sum();
+                    Need("THEN");
+                    cases.Add((when, Expression()));
+                }
+                var otherwise = Take("ELSE") ? Expression() : e => null;
+                Need("END");
+                return e =>
+                {
+                    foreach (var (when, then) in cases)
+                    {
+                        if (subject == null ? True(when(e)) : Compare(subject(e), when(e)) == 0) return then(e);
+                    }
+                    return otherwise(e);
+                };
+            }
+
+            /// <summary>After "name(": CAST, CONVERT, ISNULL/COALESCE, GETDATE and the aggregates COUNT, SUM, AVG, MIN, MAX.</summary>
+            private Func<Env, object> Function(string name)
+            {
+                if (name == "CAST" || name == "CONVERT")
+                {
+                    Func<Env, object> value = null;
+                    if (name == "CAST")
+                    {
+                        value = Expression();
+                        Need("AS");
+                    }
+                    var type = Kind() == 'i' ? tokens[at++].Text : throw Fault("a type");
+                    if (Take("(")) while (!Take(")")) at++;
+                    if (name == "CONVERT")
+                    {
+                        Need(",");
+                        value = Expression();
+                        if (Take(",")) Sum(); // the style of a date's text
+                    }
+                    Need(")");
+                    return e => Cast(value(e), type);
+                }
+                if (new[] { "COUNT", "SUM", "AVG", "MIN", "MAX" }.Contains(name))
+                {
+                    aggregates++;
+                    var distinct = Take("DISTINCT");
+                    Func<Env, object> value = Take("*") ? e => 1 : Expression();
+                    Need(")");
+                    return e =>
+                    {
+                        var all = (e.Group ?? new List<Env> { e }).Select(value).Where(v => v != null);
+                        var list = (distinct ? all.GroupBy(v => Key(new[] { v })).Select(g => g.First()) : all).ToList();
+                        var comparer = Comparer<object>.Create((a, b) => Compare(a, b) ?? 0);
+                        switch (name)
+                        {
+                            case "COUNT": return list.Count;
+                            case "MIN": return list.OrderBy(v => v, comparer).FirstOrDefault();
+                            case "MAX": return list.OrderBy(v => v, comparer).LastOrDefault();
+                        }
+                        var sum = list.Count == 0 ? null : list.Aggregate((a, b) => Arithmetic('+', a, b));
+                        return name == "SUM" || sum == null ? sum : Arithmetic('/', sum, list.Count);
+                    };
+                }
+                var args = new List<Func<Env, object>>();
+                if (!Take(")"))
+                {
+                    do args.Add(Expression()); while (Take(","));
+                    Need(")");
+                }
+                switch (name)
+                {
+                    case "ISNULL": case "COALESCE": return e => args.Select(a => a(e)).FirstOrDefault(v => v != null);
+                    case "GETDATE": return e => DateTime.Now;
+                    default: throw Fault("a function it knows, not " + name);
+                }
+            }
+
+            private static bool True(object condition) => condition is true;
+
+            /// <summary>Compares as numbers, dates or text (case-insensitive, trailing spaces ignored); null when either is NULL.</summary>
+            private static int? Compare(object a, object b)
+            {
+                if (a == null || b == null) return null;
+                if (a is bool x) a = x ? 1 : 0;
+                if (b is bool y) b = y ? 1 : 0;
+                if (a is DateTime || b is DateTime)
+                {
+                    return DateTime.Compare(Convert.ToDateTime(a, CultureInfo.InvariantCulture), Convert.ToDateTime(b, CultureInfo.InvariantCulture));
+                }
+                if ((!(a is string) || !(b is string)) && Number(a) is decimal m && Number(b) is decimal n) return m.CompareTo(n);
+                return string.Compare(Text(a).TrimEnd(), Text(b).TrimEnd(), StringComparison.OrdinalIgnoreCase);
+            }
+
+            /// <summary>+ - * / % with NULL giving NULL; + of text joins it; whole numbers stay whole (7 / 2 = 3).</summary>
+            private static object Arithmetic(char op, object a, object b)
+            {
+                if (a == null || b == null) return null;
+                if (op == '+' && (a is string || b is string)) return Text(a) + Text(b);
+                if (a is DateTime d) return d.AddDays((double)(Number(b) ?? 0) * (op == '-' ? -1 : 1));
+                if (a is bool x) a = x ? 1 : 0;
+                if (b is bool y) b = y ? 1 : 0;
+                if (Array.IndexOf(Numeric, a.GetType()) is int i && i > 0 && i < 5 && Array.IndexOf(Numeric, b.GetType()) is int j && j > 0 && j < 5)
+                {
+                    long l = Convert.ToInt64(a, CultureInfo.InvariantCulture), r = Convert.ToInt64(b, CultureInfo.InvariantCulture);
+                    var whole = op == '+' ? l + r : op == '-' ? l - r : op == '*' ? l * r : op == '/' ? l / r : l % r;
+                    return Math.Max(i, j) <= 3 ? (object)(int)whole : whole;
+                }
+                if (a is double || b is double || a is float || b is float)
+                {
+                    double l = Convert.ToDouble(a, CultureInfo.InvariantCulture), r = Convert.ToDouble(b, CultureInfo.InvariantCulture);
+                    return op == '+' ? l + r : op == '-' ? l - r : op == '*' ? l * r : op == '/' ? l / r : l % r;
+                }
+                decimal p = Number(a) ?? throw new FormatException("Not a number: " + a), q = Number(b) ?? throw new FormatException("Not a number: " + b);
+                return op == '+' ? p + q : op == '-' ? p - q : op == '*' ? p * q : op == '/' ? p / q : p % q;
+            }
+
+            /// <summary>CAST/CONVERT to a SQL type: text, a date ("date" without its time), a number or a bit.</summary>
+            private static object Cast(object value, string type)
+            {
+                var target = SqlType(type);
+                if (value == null || target == typeof(string)) return value == null ? null : Text(value);
+                if (target == typeof(DateTime))
+                {
+                    var d = value as DateTime? ?? DateTime.Parse(Text(value), CultureInfo.InvariantCulture);
+                    return type.Equals("date", StringComparison.OrdinalIgnoreCase) ? d.Date : d;
+                }
+                if (target == typeof(bool)) return Number(value) is decimal n ? n != 0 : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+                return Convert.ChangeType(value is bool b ? (b ? 1 : 0) : value, target, CultureInfo.InvariantCulture);
+            }
         }
     }
 }
