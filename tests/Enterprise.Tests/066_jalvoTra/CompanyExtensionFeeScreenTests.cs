@@ -127,16 +127,7 @@ namespace Enterprise.Tests.JalvoTra
                     {
                         foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
                         {
-                            var owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                            var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-                            var save = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
-                            dialog.BeginInvoke((Action)(() =>
-                            {
-                                name.Text = folder;
-                                save.Invoke(owner, new object[] { null, EventArgs.Empty });
-                                name.Text = file;
-                                save.Invoke(owner, new object[] { null, EventArgs.Empty });
-                            }));
+                            ScreenDriver.TypeInFileDialog(dialog, folder, file);
                         }
                     };
                     timer.Start();

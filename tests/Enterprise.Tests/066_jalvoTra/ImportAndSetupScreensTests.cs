@@ -49,17 +49,8 @@ namespace Enterprise.Tests.JalvoTra
                     else if (form.GetType().Name == "DialogForm")
                     {
                         // Mono's open file dialog: the file's folder and then its name typed, and Open clicked for each.
-                        var dialog = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                        var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                        var open = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
-                        form.BeginInvoke((Action)(() =>
-                        {
-                            // The file's folder opened first: the folder the dialog starts in may not exist here.
-                            name.Text = Path.GetDirectoryName(file);
-                            open.Invoke(dialog, new object[] { null, EventArgs.Empty });
-                            name.Text = Path.GetFileName(file);
-                            open.Invoke(dialog, new object[] { null, EventArgs.Empty });
-                        }));
+                        // The file's folder opened first: the folder the dialog starts in may not exist here.
+                        ScreenDriver.TypeInFileDialog(form, Path.GetDirectoryName(file), Path.GetFileName(file));
                     }
                     else
                     {

@@ -53,16 +53,7 @@ namespace Enterprise.Tests.JalvoTra
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
                 {
-                    var dialog = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                    var open = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
-                    form.BeginInvoke((Action)(() =>
-                    {
-                        name.Text = Path.GetDirectoryName(file);
-                        open.Invoke(dialog, new object[] { null, EventArgs.Empty });
-                        name.Text = Path.GetFileName(file);
-                        open.Invoke(dialog, new object[] { null, EventArgs.Empty });
-                    }));
+                    ScreenDriver.TypeInFileDialog(form, Path.GetDirectoryName(file), Path.GetFileName(file));
                 }
             };
             timer.Start();

@@ -81,6 +81,25 @@ namespace Enterprise.Tests.JalvoTra
         public static T Control<T>(object form, string name) =>
             (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
 
+        /// <summary>
+        /// Types each entry into Mono's file dialog (the form it shows) and presses its Open/Save
+        /// button after each: a folder to go to, then the file.
+        /// </summary>
+        public static void TypeInFileDialog(Form shown, params string[] entries)
+        {
+            var dialog = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown);
+            var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var press = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
+            shown.BeginInvoke((Action)(() =>
+            {
+                foreach (var entry in entries)
+                {
+                    name.Text = entry;
+                    press.Invoke(dialog, new object[] { null, EventArgs.Empty });
+                }
+            }));
+        }
+
         public void Dispose()
         {
             RadMessageBox.Instance.VisibleChanged -= Answer;

@@ -50,16 +50,9 @@ namespace Enterprise.Tests.Jalvano
                     }
                     else if (form.GetType().Name == "DialogForm" && file != null)
                     {
-                        var dialog = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                        var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                        var save = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
                         // Mono's save dialog takes a typed folder for the file's name (it changes folder in
                         // the open dialog only): the folder and the file's name are typed as one path.
-                        form.BeginInvoke((Action)(() =>
-                        {
-                            name.Text = file;
-                            save.Invoke(dialog, new object[] { null, EventArgs.Empty });
-                        }));
+                        ScreenDriver.TypeInFileDialog(form, file);
                     }
                     else
                     {

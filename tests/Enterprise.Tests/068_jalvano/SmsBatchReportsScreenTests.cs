@@ -139,18 +139,9 @@ namespace Enterprise.Tests.Jalvano
                     {
                         foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
                         {
-                            var owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                            var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-                            var save = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
-                            dialog.BeginInvoke((Action)(() =>
-                            {
-                                // The folder first (the one the dialog starts in may not exist here), then the
-                                // file by its full path (a save dialog keeps its own folder for a bare name).
-                                name.Text = folder;
-                                save.Invoke(owner, new object[] { null, EventArgs.Empty });
-                                name.Text = file;
-                                save.Invoke(owner, new object[] { null, EventArgs.Empty });
-                            }));
+                            // The folder first (the one the dialog starts in may not exist here), then the
+                            // file by its full path (a save dialog keeps its own folder for a bare name).
+                            ScreenDriver.TypeInFileDialog(dialog, folder, file);
                         }
                     };
                     timer.Start();
