@@ -20,7 +20,7 @@ namespace jalvano.RibbonClasses
     public class ViesValidation : RibbonClass
     {
         private AuthenticationHeaderValue authHeader = null;
-        private string endpoint = "https://api-prod01.backend.example/api/VIESValidation/v1/";
+        private string endpoint = Helper.ApiProdURL + "/api/VIESValidation/v1/";
 
         public ViesValidation()
         {
