@@ -27,8 +27,9 @@ namespace Enterprise.Tests.Jalvano
         public VatValidationScreenTests(ShellFixture shell) => this.shell = shell;
 
         /// <summary>
-        /// Opens the program from the menu with its ribbon class and its two commands (as the
-        /// sign-in gives them), its rows the table saved for it, and waits for the rows.
+        /// Opens the program from the menu (its rows the table saved for it, the company's), gives it
+        /// its ribbon class, and waits for the rows; an error the opening shows fails the test
+        /// instead of leaving its window open.
         /// </summary>
         private static Rad3Program Open(ScreenDriver driver)
         {
@@ -50,18 +51,18 @@ namespace Enterprise.Tests.Jalvano
             var main = RadMain.Instance;
             typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
             string shownError = null;
-            var errTimer = new Timer { Interval = 50 };
-            errTimer.Tick += (s, e) =>
+            var errors = new Timer { Interval = 50 };
+            errors.Tick += (s, e) =>
             {
-                var err = Application.OpenForms.OfType<frmErrorShow>().FirstOrDefault(f => f.Visible);
-                if (err == null) return;
-                errTimer.Stop();
-                shownError = string.Join(" | ", Descendants(err).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
-                err.Close();
+                var shown = Application.OpenForms.OfType<frmErrorShow>().FirstOrDefault(f => f.Visible);
+                if (shown == null) return;
+                errors.Stop();
+                shownError = string.Join(" | ", Descendants(shown).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
+                shown.Close();
             };
-            errTimer.Start();
+            errors.Start();
             Assert.True(main.OpenProgram(program.MenuName));
-            errTimer.Dispose();
+            errors.Dispose();
             Assert.True(shownError == null, shownError);
             driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && main.Currentprogram.program.ID == ProgramId && !main.Currentprogram.bNewProgram);
             var opened = main.Currentprogram;
