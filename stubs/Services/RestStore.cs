@@ -185,7 +185,8 @@ namespace Services
                 case JsonObject item:
                     return new StoreReply { Data = Insert(entries, path.Keys, item).DeepClone() };
                 case JsonArray array:
-                    var stored = array.OfType<JsonObject>().ToList().Select(i => Insert(entries, path.Keys, i).DeepClone()).ToArray();
+                    // A list of plain values (numbers, names) keeps each value as an item { "value": … }.
+                    var stored = array.Where(i => i != null).Select(i => i as JsonObject ?? new JsonObject { ["value"] = i.DeepClone() }).ToList().Select(i => Insert(entries, path.Keys, i).DeepClone()).ToArray();
                     return new StoreReply { Data = new JsonArray(stored) };
                 default:
                     // No body, the path naming a kept item by its id ("/EconomicJob/{wl}/{company}/{id}"): the item is answered, as a PUT without body is.
