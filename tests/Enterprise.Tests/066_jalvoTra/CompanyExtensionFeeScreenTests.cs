@@ -121,18 +121,10 @@ namespace Enterprise.Tests.JalvoTra
 
                     // "SaveLayout": the file chosen in Mono's save dialog, the folder typed first (the one it starts
                     // in may not exist here), then the file by its full path (a save dialog keeps its own folder for a bare name).
-                    var timer = new Timer { Interval = 50 };
-                    var handled = new HashSet<Form>();
-                    timer.Tick += (s, e) =>
+                    using (ScreenDriver.AnswerFileDialogs(folder, file))
                     {
-                        foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
-                        {
-                            ScreenDriver.TypeInFileDialog(dialog, folder, file);
-                        }
-                    };
-                    timer.Start();
-                    try { ((RadButtonElement)form.RadProgram.GetRadItem("SaveLayout")).PerformClick(); }
-                    finally { timer.Dispose(); }
+                        ((RadButtonElement)form.RadProgram.GetRadItem("SaveLayout")).PerformClick();
+                    }
                     foreach (var layout in new[] { file, startup })
                     {
                         var saved = XElement.Load(layout);

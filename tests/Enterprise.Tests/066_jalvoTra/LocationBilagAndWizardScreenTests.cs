@@ -42,25 +42,6 @@ namespace Enterprise.Tests.JalvoTra
         }
 
         /// <summary>
-        /// A timer that gives Mono's open file dialog the file, as ImportAndSetupScreensTests does:
-        /// the file's folder typed and opened first, then its name.
-        /// </summary>
-        private static Timer ChooseFile(string file)
-        {
-            var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
-                {
-                    ScreenDriver.TypeInFileDialog(form, Path.GetDirectoryName(file), Path.GetFileName(file));
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        /// <summary>
         /// The appendix import: the file chosen in the dialog the screen opens is uploaded, as its
         /// bytes under its bare name, to the appendix service; "Upload started." shows, then the
         /// service's result, and No leaves the clipboard alone. The screen checks no input of its
@@ -73,7 +54,7 @@ namespace Enterprise.Tests.JalvoTra
             var bytes = new byte[] { 0x50, 0x4B, 0x03, 0x04, 0x14, 0x00, 0xFF, 0xFE, 0x81, 0x50 };
             File.WriteAllBytes(file, bytes);
             using (var driver = new ScreenDriver(shell, box => box.ButtonsConfiguration == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK))
-            using (ChooseFile(file))
+            using (ScreenDriver.AnswerFileDialogs(Path.GetDirectoryName(file), Path.GetFileName(file)))
             {
                 Helper.company = new elbeLix.Company(8150, "Bilag Test");
                 // The result is shown through the main window (RadMain.Instance.Invoke), which the

@@ -100,6 +100,25 @@ namespace Enterprise.Tests.JalvoTra
             }));
         }
 
+        /// <summary>
+        /// A timer that hands each file dialog shown from now on the entries (TypeInFileDialog), until
+        /// it is disposed.
+        /// </summary>
+        public static System.Windows.Forms.Timer AnswerFileDialogs(params string[] entries)
+        {
+            var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
+                {
+                    TypeInFileDialog(form, entries);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         public void Dispose()
         {
             RadMessageBox.Instance.VisibleChanged -= Answer;

@@ -133,21 +133,13 @@ namespace Enterprise.Tests.Jalvano
                     driver.PumpUntil(() => Shown().Rows.Count == 2);
 
                     // Excel export (RadMain's export button): the file chosen in Mono's save dialog.
-                    var timer = new Timer { Interval = 50 };
-                    var handled = new HashSet<Form>();
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "DialogForm" && handled.Add(f)).ToList())
-                        {
-                            // The folder first (the one the dialog starts in may not exist here), then the
-                            // file by its full path (a save dialog keeps its own folder for a bare name).
-                            ScreenDriver.TypeInFileDialog(dialog, folder, file);
-                        }
-                    };
-                    timer.Start();
+                    // The folder first (the one the dialog starts in may not exist here), then the
+                    // file by its full path (a save dialog keeps its own folder for a bare name).
                     Exception opening;
-                    try { opening = Record.Exception(() => form.OnExportToExcel(DocumentHelper.DocumentFormatExt.xlsx, false)); }
-                    finally { timer.Dispose(); }
+                    using (ScreenDriver.AnswerFileDialogs(folder, file))
+                    {
+                        opening = Record.Exception(() => form.OnExportToExcel(DocumentHelper.DocumentFormatExt.xlsx, false));
+                    }
                     // The file is written, then opened with the machine's program for it: this machine has none.
                     Assert.True(opening == null || opening is System.ComponentModel.Win32Exception, opening?.ToString());
                     var sheets = Sheets(file);
