@@ -21,9 +21,11 @@ public class CloudFactoryConfiguration : IIocConfiguration
         builder.RegisterType<CustomerSubscriptionDetailViewModel>().InstancePerLifetimeScope();
         builder.RegisterType<ProductCloudFactoryMappingListViewModel>().InstancePerLifetimeScope();
         builder.RegisterType<ProductCloudFactoryMappingDetailViewModel>().InstancePerLifetimeScope();
+        builder.RegisterType<CloudFactoryTokenDetailViewModel>().InstancePerLifetimeScope();
 
         builder.RegisterType<CustomerService>().As<ICustomerService>().SingleInstance();
         builder.RegisterType<ProductCloudFactoryMappingService>().As<IProductCloudFactoryMappingService>().SingleInstance();
+        builder.RegisterType<CloudFactoryTokenService>().As<ICloudFactoryTokenService>().SingleInstance();
 
         builder.RegisterType<BraraLiaDialog>().As<IBraraLiaDialog>().InstancePerLifetimeScope();
     }

@@ -5,13 +5,14 @@ using GarbeVia.Presentations;
 namespace GarbeVia.Configurations;
 
 /// <summary>
-/// Two-way map between the service's product mapping and the grid row, matched by member name;
-/// ObjectState and the looked-up display names stay on the grid side.
+/// Two-way maps between the service's product mapping and token and the screens' rows, matched by
+/// member name; ObjectState and the looked-up display names stay on the screen side.
 /// </summary>
 public class CloudFactoryMappingConfiguration : Profile
 {
     public CloudFactoryMappingConfiguration()
     {
         CreateMap<ProductCloudFactoryMappingDTO, ProductCloudFactoryMapping>().ReverseMap();
+        CreateMap<CloudFactoryTokenDTO, CloudFactoryToken>().ReverseMap();
     }
 }
