@@ -92,7 +92,7 @@ namespace jalvoTra
             {
                 // Any state other than Unchanged on the token counts as unsaved. CloudFactoryToken
                 // is dereferenced without a null check.
-                if(ViewModel != null) return ViewModel.CloudFactoryToken.ObjectState != Communicator.Common.Enums.CoreEntityState.Unchanged;
+                if(ViewModel != null) return ViewModel.CloudFactoryToken.ObjectState != WpfControls.Layout.ObjectState.Unchanged;
                 return false;
             }
             // Setting has no effect; the value always comes from the token state.
