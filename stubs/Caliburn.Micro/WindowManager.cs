@@ -119,9 +119,18 @@ namespace Caliburn.Micro
                 .Concat(AppDomain.CurrentDomain.GetAssemblies())
                 .Select(a => a.GetType(viewTypeName, false))
                 .FirstOrDefault(t => t != null && IsView(t));
-            if (viewType == null)
-                return new TextBlock { Text = "Cannot find view for " + modelType + "." };
-            return (UIElement)Activator.CreateInstance(viewType);
+            if (viewType != null)
+            {
+                try
+                {
+                    return (UIElement)Activator.CreateInstance(viewType);
+                }
+                catch (Exception e) when (e.GetBaseException() is TypeLoadException || e.GetBaseException() is MissingMemberException)
+                {
+                    // The view's XAML needs WPF, which is absent (as under Mono): it gets the placeholder view.
+                }
+            }
+            return new TextBlock { Text = "Cannot find view for " + modelType + "." };
         }
 
         /// <summary>

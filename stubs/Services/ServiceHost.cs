@@ -242,8 +242,8 @@ namespace Services
         /// <summary>The routes that search with a filter posted as the body: the marketing service's leads without a CVR and its company lookup.</summary>
         public List<string> SearchPaths { get; } = new List<string> { "/apiprod/api/marketing/leads/legacy/v1/getleadswithnocvr", "/apiprod/api/marketing/leads/v1/lookup" };
 
-        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress, an operator's SMS quota, a company's anonymous inbound calls setting, a company's location numbers.</summary>
-        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress", "/sms/api/whitelabelquotas/", "/office/companies/v1/companyanonymousinboundcalls/", "/apiprod/api/customer/locations/v1/numbers" };
+        /// <summary>The routes that answer one item, not a list: the number register's information on a number ("…/GetNumberInfo?msisdn=…"), the identity service's roles and functions, the rating service's progress, an operator's SMS quota, a company's anonymous inbound calls setting, a company's location numbers, an operator's distributor token.</summary>
+        public List<string> SinglePaths { get; } = new List<string> { "/numbercentral/api/number/getnumberinfo", "/identity/api/role/rolesandfunctions", "/contractrating/api/log/overallprogress", "/contractrating/api/log/progress", "/sms/api/whitelabelquotas/", "/office/companies/v1/companyanonymousinboundcalls/", "/apiprod/api/customer/locations/v1/numbers", "/office/integrations/cloudfactory/v1/cloudfactorytokens/" };
 
         /// <summary>The routes whose query names the one item they read and write: a company's location numbers ("…/Numbers?company=…").</summary>
         public List<string> QueryItemPaths { get; } = new List<string> { "/apiprod/api/customer/locations/v1/numbers" };

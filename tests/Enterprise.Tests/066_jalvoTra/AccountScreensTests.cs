@@ -75,15 +75,6 @@ namespace Enterprise.Tests.JalvoTra
                 driver.PumpUntil(() => grid.Rows.Count > 0 && !main.Currentprogram.IsExecuting);
                 grid.Rows[0].IsSelected = true;
 
-                // An error the screen shows (frmErrorShow, modal) is recorded and closed.
-                var errorsShown = new List<string>();
-                var errors = new Timer { Interval = 50 };
-                errors.Tick += (s, e) => Application.OpenForms.OfType<frmErrorShow>().Where(f => f.Visible).ToList().ForEach(f =>
-                {
-                    errorsShown.Add(ScreenDriver.Control<RadTextBox>(f, "txtShortError").Text);
-                    f.DialogResult = DialogResult.Cancel;
-                });
-                errors.Start();
                 string mobileShown = null;
                 bool sendEnabledAfter = true;
                 var timer = new Timer { Interval = 50 };
@@ -100,7 +91,7 @@ namespace Enterprise.Tests.JalvoTra
                     send.PerformClick();
                     email.ToggleState = ToggleState.On;
                     send.PerformClick();
-                    driver.PumpUntil(() => dialog.Cursor == Cursors.Default && !send.Enabled || errorsShown.Any());
+                    driver.PumpUntil(() => dialog.Cursor == Cursors.Default && !send.Enabled);
                     sendEnabledAfter = send.Enabled;
                     dialog.DialogResult = DialogResult.Cancel;
                 };
@@ -110,9 +101,8 @@ namespace Enterprise.Tests.JalvoTra
                 ribbon.RadProgram = main.Currentprogram;
                 ribbon.OnCommand(new MyjalvoTraRibbon { Command = "ResetUsers" });
                 timer.Dispose();
-                errors.Dispose();
 
-                Assert.Empty(errorsShown);
+                Assert.Empty(driver.Errors);
                 Assert.Equal("+4520304050", mobileShown);
                 Assert.Equal(new[] { "No user selected for email or SMS." }, driver.Messages);
                 Assert.False(sendEnabledAfter);

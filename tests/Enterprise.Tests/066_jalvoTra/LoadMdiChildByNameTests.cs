@@ -24,25 +24,15 @@ namespace Enterprise.Tests.JalvoTra
         /// <summary>Shows the loader for a program with the given parameter; gives the text of an error it shows.</summary>
         private static string Load(ScreenDriver driver, MyjalvoTraSystem program, out frmLoadMdiChildByName loader)
         {
-            string error = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var box = Application.OpenForms.OfType<frmErrorShow>().FirstOrDefault(f => f.Visible);
-                if (box == null) return;
-                error = ScreenDriver.Control<RadTextBox>(box, "txtShortError").Text;
-                box.DialogResult = DialogResult.Cancel;
-            };
-            timer.Start();
+            var before = driver.Errors.Count;
             // As FormLoader.CreateForm makes it (which looks for the assembly beside the test host's exe).
             var form = (frmLoadMdiChildByName)FormLoader.CreateObject(typeof(frmLoadMdiChildByName).Assembly, "frmLoadMdiChildByName");
             form.Program = program;
             form.RadProgram = new Rad3Program { program = program, MainProgram = true, MdiChild = form };
             form.Show();
             loader = form;
-            driver.PumpUntil(() => form.IsDisposed || error != null);
-            timer.Dispose();
-            return error;
+            driver.PumpUntil(() => form.IsDisposed || driver.Errors.Count > before);
+            return driver.Errors.Skip(before).FirstOrDefault()?.Message;
         }
 
         [Fact]

@@ -6,13 +6,15 @@ using System.Threading;
 using System.Windows.Forms;
 using jalvoTra;
 using Telerik.WinControls;
+using Telerik.WinControls.UI;
 
 namespace Enterprise.Tests.JalvoTra
 {
     /// <summary>
     /// Drives a shell screen as a user would under Xvfb: the screens' awaits come back to the test
     /// thread (a context whose queue PumpUntil runs with the message loop; Mono's WinForms context
-    /// would post to the thread that first made it), message boxes answered and recorded, and the
+    /// would post to the thread that first made it), message boxes answered and recorded, the
+    /// program's error window (frmErrorShow) closed with its text kept among the errors, and the
     /// designer's private controls. The test thread's own context comes back afterwards.
     /// </summary>
     public sealed class ScreenDriver : IDisposable
@@ -20,6 +22,8 @@ namespace Enterprise.Tests.JalvoTra
         private readonly SynchronizationContext previous = SynchronizationContext.Current;
         private readonly Func<RadMessageBoxForm, DialogResult> answer;
         private readonly UiContext ui = new UiContext();
+        private readonly System.Windows.Forms.Timer errorWindows = new System.Windows.Forms.Timer { Interval = 50 };
+        private int errorWindowsShown;
 
         private sealed class UiContext : SynchronizationContext
         {
@@ -33,10 +37,23 @@ namespace Enterprise.Tests.JalvoTra
         /// <summary>The texts of the message boxes shown, in order.</summary>
         public List<string> Messages { get; } = new List<string>();
 
-        /// <summary>Exceptions the screen left to the message loop.</summary>
-        public List<Exception> Errors { get; } = new List<Exception>();
+        private readonly List<Exception> errors = new List<Exception>();
+        private bool errorsRead;
 
-        private void Error(object sender, ThreadExceptionEventArgs e) => Errors.Add(e.Exception);
+        /// <summary>
+        /// Exceptions the screen left to the message loop, and the texts of the error windows it
+        /// showed. A test that never reads them fails at its end with the error windows' texts.
+        /// </summary>
+        public List<Exception> Errors
+        {
+            get
+            {
+                errorsRead = true;
+                return errors;
+            }
+        }
+
+        private void Error(object sender, ThreadExceptionEventArgs e) => errors.Add(e.Exception);
 
         public ScreenDriver(ShellFixture shell, Func<RadMessageBoxForm, DialogResult> answer = null)
         {
@@ -53,6 +70,14 @@ namespace Enterprise.Tests.JalvoTra
             if (RadMessageBox.Instance.IsHandleCreated && RadMessageBox.Instance.InvokeRequired) RadMessageBox.Instance.Dispose();
             RadMessageBox.Instance.VisibleChanged += Answer;
             Application.ThreadException += Error;
+            // The error window is modal: the timer ticks in its message loop.
+            errorWindows.Tick += (s, e) => Application.OpenForms.OfType<frmErrorShow>().Where(f => f.Visible).ToList().ForEach(f =>
+            {
+                errors.Add(new Exception(Control<RadTextBox>(f, "txtShortError").Text));
+                errorWindowsShown++;
+                f.DialogResult = DialogResult.Cancel;
+            });
+            errorWindows.Start();
         }
 
         private void Answer(object sender, EventArgs e)
@@ -65,13 +90,15 @@ namespace Enterprise.Tests.JalvoTra
             box.BeginInvoke(new Action(() => box.DialogResult = result));
         }
 
-        /// <summary>Runs the message loop until the condition holds (or fails after 20 s).</summary>
+        /// <summary>Runs the message loop until the condition holds (or fails after 20 s, or at once when an error window shows first).</summary>
         public void PumpUntil(Func<bool> done)
         {
             var until = DateTime.Now.AddSeconds(20);
+            var shown = errorWindowsShown;
             while (!done())
             {
-                if (DateTime.Now > until) throw new TimeoutException("The screen did not finish; messages: " + string.Join(" | ", Messages) + "; errors: " + string.Join(" | ", Errors));
+                if (errorWindowsShown > shown) throw new InvalidOperationException("The screen showed an error: " + string.Join(" | ", errors.Select(e => e.Message)));
+                if (DateTime.Now > until) throw new TimeoutException("The screen did not finish; messages: " + string.Join(" | ", Messages) + "; errors: " + string.Join(" | ", errors));
                 ui.Run();
                 Application.DoEvents();
                 Thread.Sleep(10);
@@ -121,9 +148,12 @@ namespace Enterprise.Tests.JalvoTra
 
         public void Dispose()
         {
+            errorWindows.Dispose();
             RadMessageBox.Instance.VisibleChanged -= Answer;
             Application.ThreadException -= Error;
             SynchronizationContext.SetSynchronizationContext(previous);
+            if (errorWindowsShown > 0 && !errorsRead)
+                throw new InvalidOperationException("The screen showed an error: " + string.Join(" | ", errors.Select(e => e.Message)));
         }
     }
 }

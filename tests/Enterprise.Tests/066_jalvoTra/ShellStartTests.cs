@@ -24,6 +24,9 @@ namespace Enterprise.Tests.JalvoTra
 
         public OrderServiceHost OrderService { get; } = new OrderServiceHost();
 
+        /// <summary>The REST stand-in's port, where the test host's configuration (App.config) points the statistics service.</summary>
+        public const int StatisticsPort = 5090;
+
         public ShellFixture()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -37,7 +40,7 @@ namespace Enterprise.Tests.JalvoTra
             {
                 ["Application"] = "jalvoTra.Tests",
                 ["WosEndpointAddress"] = OrderService.Address,
-            });
+            }, StatisticsPort);
             StandIn.Seed("/identity/api/Auth/Users",
                 new { userName = "anna", password = "secret", employeeId = 3 });
             // A form made on a test's thread would leave WinForms' synchronization context there,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Enterprise.Tests.JalvoTra;
 using jalvoTra;
@@ -24,7 +23,6 @@ namespace Enterprise.Tests.Jalvano
         private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
         private readonly List<string> dialogs = new List<string>();
-        private static object withEndpoint;
 
         /// <summary>What the user does in a modal dialog; false leaves it to be recorded and cancelled.</summary>
         private Func<Form, bool> answerDialog = dialog => false;
@@ -69,44 +67,13 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>
-        /// The statistics forms' base makes the SOAP statistics client from the program's
-        /// configuration (its endpoint "Service1Soap"), which the test host's configuration lacks:
-        /// the configuration is read again with that endpoint added, pointed at the REST stand-in.
-        /// Mono finds the endpoint's contract by reading the types of every loaded assembly, and
-        /// the WPF parts' types don't load without WPF: the contract is given to Mono's list of
-        /// those it has found.
+        /// Mono's System.Web, once anything has called HttpUtility (the table editor's ERP client
+        /// does), puts its web configuration system in place of the program's, and that reads no
+        /// program configuration file: the program's own is put back (README, What Mono can't run).
         /// </summary>
-        internal static void StatisticsEndpoint(ShellFixture shell)
-        {
-            var util = typeof(System.ServiceModel.ChannelFactory).Assembly.GetType("System.ServiceModel.Configuration.ConfigUtil");
-            var known = (System.Collections.IList)util.GetField("cached_named_config_types", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            if (!known.Cast<object>().Any(found => (string)found.GetType().GetProperty("Name").GetValue(found) == "vStatistics.Service1Soap"))
-            {
-                var contract = Activator.CreateInstance(util.Assembly.GetType("System.ServiceModel.Configuration.NamedConfigType"), true);
-                void Set(string property, object value) => contract.GetType().GetProperty(property).SetValue(contract, value is string text && property == "Category" ? Enum.Parse(contract.GetType().GetProperty(property).PropertyType, text) : value);
-                Set("Category", "Contract");
-                Set("Name", "vStatistics.Service1Soap");
-                Set("Type", typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.vStatistics.Service1Soap"));
-                known.Add(contract);
-            }
-            // System.Web, once a client has used it, puts its own configuration system in place: the
-            // one with the endpoint comes back.
-            var current = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            if (withEndpoint != null)
-            {
-                current.SetValue(null, withEndpoint);
-                return;
-            }
-            var configuration = System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-            configuration.Root.Add(System.Xml.Linq.XElement.Parse(
-                "<system.serviceModel><client><endpoint address='http://127.0.0.1:" + shell.StandIn.Host.Port + "/statistics/Service1.asmx' binding='basicHttpBinding' contract='vStatistics.Service1Soap' name='Service1Soap' /></client></system.serviceModel>"));
-            var temporary = System.IO.Path.GetTempFileName() + ".config";
-            configuration.Save(temporary);
-            withEndpoint = Activator.CreateInstance(current.FieldType.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true); // the exe's own, whichever is in place now
-            withEndpoint.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(withEndpoint,
-                System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = temporary }, System.Configuration.ConfigurationUserLevel.None));
-            current.SetValue(null, withEndpoint);
-        }
+        private static void ProgramConfiguration() =>
+            typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, Activator.CreateInstance(typeof(System.Configuration.ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
 
         /// <summary>
         /// Opens the form program: the form made as FormLoader makes it, its ribbon (a period panel
@@ -125,8 +92,8 @@ namespace Enterprise.Tests.Jalvano
             if (datePanel)
                 ribbons = ribbons.Append(new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filters });
             Helper.loginResult.jalvoTraRibbons = ribbons.Concat(buttons).ToArray();
-            StatisticsEndpoint(shell);
             DanishTimeZone();
+            ProgramConfiguration();
             // The stand-in's sign-in names no databases; the statistics forms read the first.
             Helper.loginResult.Databases = Helper.loginResult.Databases ?? new[] { "PBXdata" };
             // The screens are internal to 068: made by name, as FormLoader makes them.

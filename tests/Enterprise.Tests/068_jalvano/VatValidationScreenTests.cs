@@ -50,20 +50,8 @@ namespace Enterprise.Tests.Jalvano
             Helper.company = new elbeLix.Company(8300, "VIES Test");
             var main = RadMain.Instance;
             typeof(RadMain).GetMethod("LoadWindowPositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, null);
-            string shownError = null;
-            var errors = new Timer { Interval = 50 };
-            errors.Tick += (s, e) =>
-            {
-                var shown = Application.OpenForms.OfType<frmErrorShow>().FirstOrDefault(f => f.Visible);
-                if (shown == null) return;
-                errors.Stop();
-                shownError = string.Join(" | ", Descendants(shown).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
-                shown.Close();
-            };
-            errors.Start();
             Assert.True(main.OpenProgram(program.MenuName));
-            errors.Dispose();
-            Assert.True(shownError == null, shownError);
+            Assert.Empty(driver.Errors);
             driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && main.Currentprogram.program.ID == ProgramId && !main.Currentprogram.bNewProgram);
             var opened = main.Currentprogram;
             // The program's ribbon class (clsName "ViesValidation"), made as FormLoader makes it from

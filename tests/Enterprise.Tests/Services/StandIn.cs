@@ -9,7 +9,7 @@ using Services;
 namespace Enterprise.Tests.ServicesStandIn
 {
     /// <summary>
-    /// The local stand-in for the company's REST services on a free port, with the program's own
+    /// The local stand-in for the company's REST services on a free port (or the one given), with the program's own
     /// settings file (066_jalvoTra/appsettings.json) pointed at it: every address a client reads
     /// reaches the stand-in under the path the settings give it ("/office/…" for the gateway).
     /// </summary>
@@ -19,9 +19,9 @@ namespace Enterprise.Tests.ServicesStandIn
 
         public IConfiguration Configuration { get; }
 
-        public StandIn(IDictionary<string, string> more = null)
+        public StandIn(IDictionary<string, string> more = null, int port = 0)
         {
-            Host.Start(0);
+            Host.Start(port);
             var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "appsettings.json"))).AsObject()
                 .ToDictionary(x => x.Key, x => x.Value.GetValue<string>().Replace("127.0.0.1:5080", "127.0.0.1:" + Host.Port));
             settings["WLoperatorID"] = "1";
