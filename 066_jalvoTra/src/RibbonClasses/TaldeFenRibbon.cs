@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Translations;
 using GarvoMex.Presentations;
 using TaldeFen.Enums;
-using static jalvoTra.TaldeFenListMain;
 
 namespace jalvoTra.RibbonClasses
 {    public class TaldeFenRibbon : RibbonClass, IEventAggregatorHandler, IHandle<RowSelectionChangedEvent>, IAutofacRibbon
@@ -71,7 +70,7 @@ namespace jalvoTra.RibbonClasses
         {
             mdiChild mdiChild = RadProgram.MdiChild;
 
-            if (!(mdiChild is ZenranixBillingImportLogsView program)) return;
+            if (!(mdiChild is EnreachBillingImportLogsView program)) return;
 
             await program.ViewModel.DeleteBatch();
         }
@@ -80,7 +79,7 @@ namespace jalvoTra.RibbonClasses
         {
             mdiChild mdiChild = RadProgram.MdiChild;
 
-            if (!(mdiChild is ZenranixBillingImportLogsView program)) return;
+            if (!(mdiChild is EnreachBillingImportLogsView program)) return;
 
             await program.ViewModel.RenormalizeBatch();
         }
@@ -89,7 +88,7 @@ namespace jalvoTra.RibbonClasses
         {
             mdiChild mdiChild = RadProgram.MdiChild;
 
-            if (!(mdiChild is ZenranixBillingImportLogsView program)) return;
+            if (!(mdiChild is EnreachBillingImportLogsView program)) return;
 
             frmZenranixOperatorFileSelector dialog = new frmZenranixOperatorFileSelector();
             dialog.Text = Translation.GetTranslation("Upload operator data");
@@ -105,7 +104,7 @@ namespace jalvoTra.RibbonClasses
 
         public override void OnSelectedRowChanged()
         {
-            if (!(RadProgram.MdiChild is ZenranixBillingImportLogsView program)) return;
+            if (!(RadProgram.MdiChild is EnreachBillingImportLogsView program)) return;
 
             ImportLog selecdetImportLog = program.ViewModel.SelectedImportLog;
             // Buttons are only ever switched on here; clearing the selection leaves them in their
