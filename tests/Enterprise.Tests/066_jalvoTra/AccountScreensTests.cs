@@ -128,7 +128,7 @@ namespace Enterprise.Tests.JalvoTra
         /// Standard Time" that the screen looks up is given as a copy of Europe/Paris in a zone folder
         /// named by TZDIR, which Mono reads at each lookup.
         /// </summary>
-        private static string ZoneFolderWithWindowsName()
+        internal static string ZoneFolderWithWindowsName()
         {
             var folder = Path.Combine(Path.GetTempPath(), "Enterprise.Tests.zoneinfo");
             Directory.CreateDirectory(folder);
