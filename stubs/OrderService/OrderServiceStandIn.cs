@@ -117,6 +117,7 @@ namespace OrderService
             {
                 AccessLevel = token == null ? -1 : 1,
                 Token = token,
+                Databases = Databases(),
                 UserLogin = login,
                 Companies = Companies(wl),
                 Translations = new MyTranslations[0],
@@ -129,6 +130,13 @@ namespace OrderService
                 System = SystemOf(wl),
             };
             return result.Compress();
+        }
+
+        /// <summary>The names of the user's databases, kept in the table Databases (none: null).</summary>
+        private string[] Databases()
+        {
+            var names = Store.Query("SELECT Name FROM Databases", new object[0]).Rows.Cast<DataRow>().Select(row => row[0] as string).ToArray();
+            return names.Length == 0 ? null : names;
         }
 
         /// <summary>

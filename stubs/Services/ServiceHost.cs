@@ -213,7 +213,19 @@ namespace Services
                 }
                 (method, text) = ("GET", null);
             }
+            // The billing service's batch deletion (a GET) takes the log of the batch and type its query names out of the import logs.
+            if (method == "GET" && path == BillingDeleteBatchPath)
+            {
+                var batch = new Dictionary<string, string> { ["id"] = query.TryGetValue("batchid", out string id) ? id : "", ["type"] = query.TryGetValue("billingtype", out string type) ? type : "" };
+                StoreReply deleted = store.Handle("DELETE", new RoutePath(BillingLogPath), batch, null);
+                return (deleted.Status, Envelope(deleted, null));
+            }
             StoreReply reply = store.Handle(method, route, query, Json.Parse(text));
+            // A billing file uploaded to an import of a billing type is also kept as that import's log, which the upload answers.
+            if (post && reply.Status < 400 && BillingImportPaths.TryGetValue(path, out int billingType) && reply.Data is JsonObject upload)
+            {
+                reply.Data = store.Add(BillingLogPath, new JsonObject { ["id"] = 0, ["type"] = billingType, ["period"] = upload["period"]?.DeepClone(), ["fileName"] = upload["fileName"]?.DeepClone(), ["importedDate"] = DateTime.UtcNow.ToString("s"), ["isImported"] = true }).DeepClone();
+            }
             // An action route keeps the item and answers that it was done.
             if ((method == "PUT" || method == "POST") && reply.Status < 400 && DonePaths.Any(done => path.StartsWith(done, StringComparison.Ordinal)))
             {
@@ -238,6 +250,11 @@ namespace Services
 
         /// <summary>The action routes that answer whether it was done: the marketing service's customer update, the identity service's user update and scheduled password resets.</summary>
         public List<string> DonePaths { get; } = new List<string> { "/office/marketingservice/v1/leads/updatecustomerinformation", "/identity/api/identity/updateuser", "/identity/api/identity/sendscheduledpasswordresettokens" };
+
+        /// <summary>The operator billing service's imports of a billing file, with the billing type each keeps (0 CDR, 1 sale), and its import logs.</summary>
+        public Dictionary<string, int> BillingImportPaths { get; } = new Dictionary<string, int> { ["/operatorbilling/api/v1/import/cdrs"] = 0, ["/operatorbilling/api/v1/import/sales"] = 1 };
+        public const string BillingLogPath = "/operatorbilling/api/v1/log";
+        public const string BillingDeleteBatchPath = "/operatorbilling/api/v1/import/deletebatch";
 
         /// <summary>The routes that search with a filter posted as the body: the marketing service's leads without a CVR and its company lookup.</summary>
         public List<string> SearchPaths { get; } = new List<string> { "/apiprod/api/marketing/leads/legacy/v1/getleadswithnocvr", "/apiprod/api/marketing/leads/v1/lookup" };

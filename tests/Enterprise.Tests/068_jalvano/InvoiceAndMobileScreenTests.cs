@@ -55,7 +55,10 @@ namespace Enterprise.Tests.Jalvano
         /// it ("Romance Standard Time"), which this machine's zone files know as Europe/Copenhagen:
         /// the zones are read from a folder that has both names.
         /// </summary>
-        private static void DanishTimeZone()
+        private static void DanishTimeZone() => Environment.SetEnvironmentVariable("TZDIR", DanishZones());
+
+        /// <summary>The folder of zones that also has the Danish zone under its Windows name (as the README's start makes it).</summary>
+        internal static string DanishZones()
         {
             var zones = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zoneinfo-" + System.Diagnostics.Process.GetCurrentProcess().Id);
             if (!System.IO.Directory.Exists(zones))
@@ -63,7 +66,7 @@ namespace Enterprise.Tests.Jalvano
                 System.IO.Directory.CreateDirectory(zones);
                 System.Diagnostics.Process.Start("sh", "-c 'ln -sf /usr/share/zoneinfo/* " + zones + "/ && ln -sf /usr/share/zoneinfo/Europe/Copenhagen \"" + zones + "/Romance Standard Time\"'").WaitForExit();
             }
-            Environment.SetEnvironmentVariable("TZDIR", zones);
+            return zones;
         }
 
         /// <summary>

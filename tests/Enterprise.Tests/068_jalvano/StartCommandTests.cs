@@ -39,9 +39,9 @@ namespace Enterprise.Tests.Jalvano
             for (var i = 0; i < 50 && !File.Exists($"/tmp/.X11-unix/X{number}"); i++) Thread.Sleep(100);
         }
 
-        private void Start(string folder, string arguments) => Run("mono", arguments, Path.Combine(root, folder, "bin", "Debug", "net48"));
+        private Process Start(string folder, string arguments, string zones = null) => Run("mono", arguments, Path.Combine(root, folder, "bin", "Debug", "net48"), zones);
 
-        private void Run(string file, string arguments, string folder)
+        private Process Run(string file, string arguments, string folder, string zones = null)
         {
             var info = new ProcessStartInfo(file, arguments)
             {
@@ -51,12 +51,15 @@ namespace Enterprise.Tests.Jalvano
                 RedirectStandardError = true,
             };
             info.EnvironmentVariables["DISPLAY"] = display;
+            if (zones != null)
+                info.EnvironmentVariables["TZDIR"] = zones;
             var process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) output.Enqueue(e.Data); };
             process.ErrorDataReceived += (s, e) => { };
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             processes.Add(process);
+            return process;
         }
 
         private static string Xdotool(string arguments)
@@ -97,7 +100,8 @@ namespace Enterprise.Tests.Jalvano
             Start("stubs/Services", "Services.exe --port 5080 --seed data/StartSeed.json");
             Start("stubs/OrderService", "OrderService.exe --port 5081");
             Thread.Sleep(3000);
-            Start("068_jalvano", "jalvano.exe 1 " + Rest + "/identity " + Rest + "/update");
+            // The Danish zone under its Windows name, as the README's start gives it.
+            var launcher = Start("068_jalvano", "jalvano.exe 1 " + Rest + "/identity " + Rest + "/update", InvoiceAndMobileScreenTests.DanishZones());
 
             var login = Xdotool("search --sync --name ^Login$").Split('\n').First();
             Thread.Sleep(2000);
@@ -145,6 +149,8 @@ namespace Enterprise.Tests.Jalvano
                 if (form != null && typeof(jalvoTra.mdiChild).IsAssignableFrom(form) && form.BaseType.IsGenericType && form.BaseType.GetGenericTypeDefinition() == typeof(jalvoTra.WpfForm<>))
                     Assert.Contains(output.Skip(requests), line => line.StartsWith("GET /"));
             }
+            // After the programs that name the Windows zone, the WPF hosts and the statistics screen, the program still runs.
+            Assert.False(launcher.HasExited);
         }
 
         public void Dispose()
