@@ -12,13 +12,15 @@ namespace Enterprise.Tests.JalvoTra
 {
     /// <summary>
     /// The reserved numbers program's ribbon (RibbonClasses.ReservedNumbers, made by its class
-    /// name as Rad3Program makes it): "ReserveNumberSeries" asks for a series in
-    /// frmReserveNumberSeries and saves the new numbers of the company to the order service stand-in.
+    /// name as FormLoader makes it): "ReserveNumberSeries" asks for a series in
+    /// frmReserveNumberSeries, "ImportFromClipboard" reads the clipboard's tab separated lines, and
+    /// each saves the new numbers of the company to the order service stand-in.
     /// </summary>
     [Collection("Shell")]
     public class ReservedNumbersTests
     {
-        private const int Company = 7069;
+        /// <summary>The company whose numbers a test reserves (the clipboard test takes one of its own).</summary>
+        private int company = 7069;
         private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
 
@@ -28,18 +30,18 @@ namespace Enterprise.Tests.JalvoTra
             store = shell.OrderService.OrderService.Store;
         }
 
-        private DataRow[] Reserved() => store.Snapshot(new[] { "ReservedNumbers" }).Tables[0].Select("Company = " + Company, "Number");
+        private DataRow[] Reserved() => store.Snapshot(new[] { "ReservedNumbers" }).Tables[0].Select("Company = " + company, "Number");
 
         /// <summary>Runs the ribbon command; the user's steps run on the series dialog once it is shown.</summary>
-        private void ReserveSeries(Action<frmReserveNumberSeries> user)
+        private void Run(string command, Action<frmReserveNumberSeries> user = null)
         {
             if (store.Snapshot(new[] { "ReservedNumbers" }).Tables.Count == 0 || Reserved().Length == 0)
                 store.AddRow("ReservedNumbers", new Dictionary<string, object>
                 {
-                    ["ID"] = 0, ["Company"] = Company, ["Number"] = "33123401", ["Price"] = 10.0, ["ReservationEnd"] = new DateTime(2027, 1, 1), ["MobileNetworkOperatorId"] = 1,
+                    ["ID"] = 0, ["Company"] = company, ["Number"] = "33123401", ["Price"] = 10.0, ["ReservationEnd"] = new DateTime(2027, 1, 1), ["MobileNetworkOperatorId"] = 1,
                 });
-            Helper.company = new elbeLix.Company(Company, "Numbers Test");
-            var ribbon = (RibbonClass)Activator.CreateInstance(typeof(RibbonClass).Assembly.GetType("jalvoTra.RibbonClasses.ReservedNumbers"));
+            Helper.company = new elbeLix.Company(company, "Numbers Test");
+            var ribbon = (RibbonClass)FormLoader.CreateObject(typeof(RibbonClass).Assembly, "RibbonClasses.ReservedNumbers");
             using (var host = new mdiChild())
             {
                 ribbon.RadProgram = new Rad3Program { MdiChild = host };
@@ -52,7 +54,7 @@ namespace Enterprise.Tests.JalvoTra
                     user(dialog);
                 };
                 timer.Start();
-                try { ribbon.OnCommand(new WebOrderModel.MyjalvoTraRibbon { Command = "ReserveNumberSeries" }); }
+                try { ribbon.OnCommand(new WebOrderModel.MyjalvoTraRibbon { Command = command }); }
                 finally { timer.Dispose(); }
             }
         }
@@ -70,7 +72,7 @@ namespace Enterprise.Tests.JalvoTra
         {
             using (new ScreenDriver(shell))
             {
-                ReserveSeries(dialog => Enter(dialog, "33123401", "33123403"));
+                Run("ReserveNumberSeries", dialog => Enter(dialog, "33123401", "33123403"));
 
                 var rows = Reserved();
                 Assert.Equal(new[] { "33123401", "33123402", "33123403" }, rows.Select(r => (string)r["Number"]));
@@ -98,7 +100,7 @@ namespace Enterprise.Tests.JalvoTra
                 };
                 int before = Reserved().Length;
 
-                ReserveSeries(dialog =>
+                Run("ReserveNumberSeries", dialog =>
                 {
                     closer.Start();
                     Enter(dialog, "33123409", "33123405");
@@ -110,6 +112,29 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Contains("the last not below the first", warning);
                 Assert.True(stayedOpen);
                 Assert.Equal(before, Reserved().Length);
+            }
+        }
+
+        /// <summary>
+        /// The clipboard's lines (tab separated: number, price, reservation end; the first line a
+        /// header) are saved for the company: an invalid number is skipped, a missing price and end
+        /// are kept empty.
+        /// </summary>
+        [Fact]
+        public void Numbers_pasted_from_the_clipboard_are_saved_for_the_company_and_an_invalid_number_skipped()
+        {
+            using (new ScreenDriver(shell))
+            {
+                company = 7070;
+                Clipboard.SetText("Nummer\tPris\tSlut\r\n33123420\t15\t2027-03-01\r\n1234\t5\r\n33123421");
+                Run("ImportFromClipboard");
+
+                var rows = Reserved();
+                Assert.Equal(new[] { "33123401", "33123420", "33123421" }, rows.Select(r => (string)r["Number"]));
+                Assert.Equal(15.0, Convert.ToDouble(rows[1]["Price"]));
+                Assert.Equal(new DateTime(2027, 3, 1), rows[1]["ReservationEnd"]);
+                Assert.Equal(DBNull.Value, rows[2]["Price"]);
+                Assert.Equal(DBNull.Value, rows[2]["ReservationEnd"]);
             }
         }
     }
