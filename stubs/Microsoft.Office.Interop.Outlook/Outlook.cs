@@ -1,10 +1,12 @@
 // Stand-in for Outlook's COM interop assembly (Microsoft.Office.Interop.Outlook): the members used
-// to read the contacts folder. Each object wraps the COM object of an installed Outlook, reached by
-// late binding through its ProgID; where Outlook is not installed, creating the Application fails
-// as the interop assembly does.
+// to read the contacts folder. Where an Outlook is installed, each object wraps its COM object,
+// reached by late binding through its ProgID; where none is (Outlook is a desktop program these
+// machines lack), the Application's contacts folder is one kept in memory (LocalContacts), empty
+// unless its caller adds contacts.
 using System;
 using System.Collections;
-using System.Runtime.InteropServices;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Microsoft.Office.Interop.Outlook
 {
@@ -22,22 +24,24 @@ namespace Microsoft.Office.Interop.Outlook
         olFolderDrafts = 16
     }
 
-    /// <summary>The running (or started) Outlook.</summary>
+    /// <summary>The running (or started) Outlook, or the one kept in memory.</summary>
     public class Application
     {
         private readonly dynamic com;
 
+        /// <summary>The contacts folder of the Outlook kept in memory, where none is installed.</summary>
+        public static List<ContactItem> LocalContacts { get; } = new List<ContactItem>();
+
         public Application()
         {
             var type = Type.GetTypeFromProgID("Outlook.Application", false);
-            if (type == null)
-                throw new COMException("Retrieving the COM class factory for component Outlook.Application failed: Outlook is not installed.", unchecked((int)0x80040154));
-            com = Activator.CreateInstance(type);
+            if (type != null)
+                com = Activator.CreateInstance(type);
         }
 
         public NameSpace GetNamespace(string type)
         {
-            return new NameSpace(com.GetNamespace(type));
+            return new NameSpace(com?.GetNamespace(type));
         }
     }
 
@@ -49,7 +53,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders folderType)
         {
-            return new MAPIFolder(com.GetDefaultFolder((int)folderType));
+            return new MAPIFolder(com?.GetDefaultFolder((int)folderType));
         }
     }
 
@@ -59,32 +63,35 @@ namespace Microsoft.Office.Interop.Outlook
 
         internal MAPIFolder(object com) { this.com = com; }
 
-        public Items Items => new Items(com.Items);
+        public Items Items => new Items(com == null ? (IEnumerable)Application.LocalContacts.ToList() : ((IEnumerable)com.Items).Cast<object>().Select(item => new ContactItem(item)));
     }
 
     /// <summary>The items of a folder; enumerating a contacts folder gives its contacts.</summary>
     public class Items : IEnumerable
     {
-        private readonly dynamic com;
+        private readonly IEnumerable items;
 
-        internal Items(object com) { this.com = com; }
+        internal Items(IEnumerable items) { this.items = items; }
 
-        public IEnumerator GetEnumerator()
-        {
-            foreach (object item in (IEnumerable)com)
-                yield return new ContactItem(item);
-        }
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 
     public class ContactItem
     {
-        private readonly dynamic com;
+        public ContactItem() { }
 
-        internal ContactItem(object com) { this.com = com; }
+        internal ContactItem(object com)
+        {
+            dynamic contact = com;
+            FullName = contact.FullName;
+            MobileTelephoneNumber = contact.MobileTelephoneNumber;
+            BusinessTelephoneNumber = contact.BusinessTelephoneNumber;
+            HomeTelephoneNumber = contact.HomeTelephoneNumber;
+        }
 
-        public string FullName => (string)com.FullName;
-        public string MobileTelephoneNumber => (string)com.MobileTelephoneNumber;
-        public string BusinessTelephoneNumber => (string)com.BusinessTelephoneNumber;
-        public string HomeTelephoneNumber => (string)com.HomeTelephoneNumber;
+        public string FullName { get; set; }
+        public string MobileTelephoneNumber { get; set; }
+        public string BusinessTelephoneNumber { get; set; }
+        public string HomeTelephoneNumber { get; set; }
     }
 }

@@ -7,12 +7,20 @@ using System.IO;
 
 namespace Microsoft.Win32
 {
-    /// <summary>The file dialog, through the WinForms one.</summary>
-    public sealed class OpenFileDialog
+    public abstract class CommonDialog
+    {
+        public abstract bool? ShowDialog();
+    }
+
+    public abstract class FileDialog : CommonDialog
     {
         public string FileName { get; set; }
+    }
 
-        public bool? ShowDialog()
+    /// <summary>The file dialog, through the WinForms one.</summary>
+    public sealed class OpenFileDialog : FileDialog
+    {
+        public override bool? ShowDialog()
         {
             using (var dialog = new System.Windows.Forms.OpenFileDialog { FileName = FileName })
             {

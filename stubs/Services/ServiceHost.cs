@@ -276,8 +276,8 @@ namespace Services
         /// </summary>
         public List<string> BarePaths { get; } = new List<string> { "/identity/api/", "/erp/api/", "/communicator/api/communicatordataservice/", "/voicemail/", "/apiprod/", "/contractrating/api/log/", "/statistics/api/cdr/getcdr", "/statistics/api/cdrmobile/", "/statistics/api/dndhistory/", "/tfssync/api/" };
 
-        /// <summary>The ERP service's routes that answer in its own envelope, { success, value }: a company's locations.</summary>
-        public List<string> ErpEnvelopePaths { get; } = new List<string> { "/erp/api/company/getcompanylocationsbycompany" };
+        /// <summary>The ERP service's routes that answer in its own envelope, { success, value }: a company's locations, the operator's departments.</summary>
+        public List<string> ErpEnvelopePaths { get; } = new List<string> { "/erp/api/company/getcompanylocationsbycompany", "/erp/api/department/getdepartments" };
 
         /// <summary>
         /// The identity service's tokens and events, and the ERP service's column formattings, answer
