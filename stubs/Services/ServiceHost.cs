@@ -21,6 +21,7 @@ namespace Services
     {
         private readonly IdentityStandIn identity;
         private readonly StatisticsService statistics;
+        private readonly RedirectService redirect = new RedirectService();
         private HttpListener listener;
 
         private readonly RestStore store = new RestStore();
@@ -109,10 +110,15 @@ namespace Services
                     received = buffer.ToArray();
                 }
                 string text = Encoding.UTF8.GetString(received);
-                // The statistics service answers SOAP envelopes, the other services JSON.
+                // The statistics service answers SOAP envelopes, the redirect servers XML-RPC, the other services JSON.
                 if (request.HttpMethod == "POST" && request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant().EndsWith(StatisticsService.Path, StringComparison.Ordinal))
                 {
                     (status, soap) = statistics.Answer(text);
+                }
+                // The phone makers' provisioning redirect servers answer XML-RPC.
+                else if (request.HttpMethod == "POST" && request.Url.AbsolutePath.ToLowerInvariant().StartsWith(RedirectService.Path, StringComparison.Ordinal))
+                {
+                    (status, soap) = (200, redirect.Answer(request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant(), text));
                 }
                 else
                 {
