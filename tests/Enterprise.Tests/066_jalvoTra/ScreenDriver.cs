@@ -27,11 +27,30 @@ namespace Enterprise.Tests.JalvoTra
 
         private sealed class UiContext : SynchronizationContext
         {
+            private const int Timeout = 0x102; // WAIT_TIMEOUT
             private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> queue = new System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)>();
+            public UiContext() => SetWaitNotificationRequired();
             public override void Post(SendOrPostCallback d, object state) => queue.Enqueue((d, state));
             public override void Send(SendOrPostCallback d, object state) => d(state);
             public override SynchronizationContext CreateCopy() => this;
             public void Run() { while (queue.TryDequeue(out var work)) work.Item1(work.Item2); }
+
+            /// <summary>
+            /// While the test thread waits in a synchronous call, the work posted to it runs: Mono's
+            /// HttpWebRequest continues on its caller's context, so a synchronous SOAP call made
+            /// here (the statistics screens) would otherwise wait out its timeout now and then.
+            /// </summary>
+            public override int Wait(IntPtr[] waitHandles, bool waitAll, int millisecondsTimeout)
+            {
+                var until = millisecondsTimeout < 0 ? DateTime.MaxValue : DateTime.Now.AddMilliseconds(millisecondsTimeout);
+                while (true)
+                {
+                    Run();
+                    int result = WaitHelper(waitHandles, waitAll, 10);
+                    if (result != Timeout || DateTime.Now >= until)
+                        return result;
+                }
+            }
         }
 
         /// <summary>The texts of the message boxes shown, in order.</summary>
