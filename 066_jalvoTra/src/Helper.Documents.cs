@@ -12,7 +12,7 @@ namespace jalvoTra
     /// </summary>
     public static partial class Helper
     {
-        /// <summary>The field validation rules and their script functions; null until they are loaded.</summary>
+        /// <summary>The field validation rules and their script functions, loaded by the main window after the sign-in.</summary>
         public static JScript JScript;
 
         /// <summary>The identity server's address (setting IdentityURL).</summary>

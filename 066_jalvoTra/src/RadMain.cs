@@ -406,6 +406,12 @@ namespace jalvoTra
                 return;
             }
 
+            // The field validation rules and their script functions, loaded once after the sign-in;
+            // the table editor asks the user to accept a warning rule, so those rules are checked too.
+            Helper.JScript = new JavaScriptValidation.JScript(
+                MDIMain.GetDataTable("SELECT TableName, ColumnName, FunctionName, ErrorMessage, IsConfirm FROM FieldValidationRules WITH (NOLOCK)"),
+                MDIMain.GetDataTable("SELECT FunctionName, Script FROM FieldValidationJScriptFunctions WITH (NOLOCK)"), true);
+
             Logger.Log.Information("{SystemName} - Logging in took {ElapsedMilliseconds} ms for user: {Username} from machine {MachineName} - {ipofficeload} - {SessionUniqueID} - Free memory: {AvailableMemory} ", Helper.SystemName, elapsedMessurer.ElapsedMilliseconds, Helper.Username, Environment.MachineName, "ipofficeload", Helper.SessionUniqueID, Helper.GetAvailableMemory());
             elapsedMessurer.Stop();
         }

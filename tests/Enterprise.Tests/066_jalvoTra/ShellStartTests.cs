@@ -33,6 +33,9 @@ namespace Enterprise.Tests.JalvoTra
             OrderService.Start(port);
             // The emergency number, read by the screens once a process (ExtensionNumberHelper.ReservedExtensions).
             OrderService.OrderService.Store.AddRow("ReservedExtensions", new Dictionary<string, object> { ["ID"] = 0, ["Extension"] = 112 });
+            // The field rule the start loads after the sign-in (TableEditorTests): a gadget's name has at most 20 characters.
+            OrderService.OrderService.Store.AddRow("FieldValidationRules", new Dictionary<string, object> { ["TableName"] = "Gadgets", ["ColumnName"] = "Name", ["FunctionName"] = "shortName", ["ErrorMessage"] = "At most 20 characters", ["IsConfirm"] = false });
+            OrderService.OrderService.Store.AddRow("FieldValidationJScriptFunctions", new Dictionary<string, object> { ["FunctionName"] = "shortName", ["Script"] = "function shortName(value, row) { return value == null || value.length <= 20; }" });
             StandIn = new StandIn(new Dictionary<string, string>
             {
                 ["Application"] = "jalvoTra.Tests",

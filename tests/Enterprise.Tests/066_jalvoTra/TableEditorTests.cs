@@ -14,7 +14,7 @@ namespace Enterprise.Tests.JalvoTra
     /// The table editor (a table program, command type 1: frmRadTableEdit with its RadTableEdit)
     /// opened from the menu by RadMain.OpenProgram, its rows from the order service stand-in, a row
     /// edited in the detail view (frmRadDetailView, opened by a double click on the row) and saved
-    /// with the ribbon's Save, the field rules (Helper.JScript) checked first.
+    /// with the ribbon's Save, the field rules the start loaded (Helper.JScript) checked first.
     /// The main window's load (RadMain_Load) stops in the test host, whose AppDomain has no entry
     /// assembly (SetupRemoteActions); of what the load sets up, opening a program needs only the
     /// grid layouts, which the test reads with the load's own step LoadWindowPositions. The window
@@ -36,8 +36,8 @@ namespace Enterprise.Tests.JalvoTra
         private string SavedName() => (string)store.Snapshot(new[] { "Gadgets" }).Tables[0].Select("Company = 7661").Single()["Name"];
 
         /// <summary>
-        /// What the sign-in and the start give: the menu entry "Gadgets" on the table Gadgets, and
-        /// the field rule that a gadget's name has at most 20 characters; then the table's row.
+        /// What the sign-in gives: the menu entry "Gadgets" on the table Gadgets (its field rule, a
+        /// name of at most 20 characters, the fixture seeds for the start to load); then the table's row.
         /// </summary>
         private void Seed()
         {
@@ -47,16 +47,6 @@ namespace Enterprise.Tests.JalvoTra
             // The sign-in's lists that are empty here arrive as null (protobuf gives no empty arrays).
             Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
-            var rules = new DataTable("Rules");
-            foreach (var column in new[] { "TableName", "ColumnName", "FunctionName", "ErrorMessage" }) rules.Columns.Add(column);
-            rules.Columns.Add("IsConfirm", typeof(bool));
-            rules.Rows.Add("Gadgets", "Name", "shortName", "At most 20 characters", false);
-            var functions = new DataTable("Functions");
-            functions.Columns.Add("FunctionName");
-            functions.Columns.Add("Script");
-            functions.Rows.Add("shortName", "function shortName(value, row) { return value == null || value.length <= 20; }");
-            Helper.JScript = new JavaScriptValidation.JScript(rules, functions, true);
-
             var table = new DataTable("Gadgets");
             table.Columns.Add("ID", typeof(int));
             table.Columns.Add("Company", typeof(int));

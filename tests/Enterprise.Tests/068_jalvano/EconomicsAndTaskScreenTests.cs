@@ -250,8 +250,6 @@ namespace Enterprise.Tests.Jalvano
             tasks.Rows.Add(0, 7742, 7740, 4, null, null, null, DateTime.Today);
             tasks.Rows.Add(0, 7743, 7740, 1, null, null, null, null);
             var actionDate = new DateTime(2026, 12, 24);
-            // The field rules the list's save checks first; nothing in the shell loads them yet (no rules here).
-            Helper.JScript = Helper.JScript ?? new JavaScriptValidation.JScript(null, null, false);
             using (var driver = new ScreenDriver(shell))
             {
                 var program = OpenList(driver, 7740, tasks);

@@ -83,8 +83,6 @@ namespace Enterprise.Tests.VirtualPBXNew
         private frmIncoming Open(int company, Func<Form, bool> answer)
         {
             Helper.company = new elbeLix.Company(company, "Pbx Test");
-            // The field rules the block editor checks; nothing in the shell loads them yet (no rules here).
-            Helper.JScript = Helper.JScript ?? new JavaScriptValidation.JScript(null, null, false);
             var program = new MyjalvoTraSystem { ID = ProgramId, MenuName = "Incoming Calls", FormName = "VirtualPBXNew.frmIncoming", CommandType = (int)EnumCommandTypeId.WindowsForm };
             Helper.loginResult.jalvoTraRibbons = new[]
             {
