@@ -222,13 +222,15 @@ namespace Enterprise.Tests.Jalvano
             {
                 Helper.company = new elbeLix.Company(7730, "Usage Test");
                 var form = (frmRadTableEdit)InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmMobile", 7730, true);
+                // The program's hidden columns apply when its rows are shown: given after the form's
+                // first refresh may have shown them, they apply at the next.
                 form.Program.HiddenColumns = "InvoiceCompany";
+                form.OnRefresh(ipoRefreshReason.ByRefreshClick);
                 var grid = form.radTableEdit1.RadGridView1;
-                driver.PumpUntil(() => grid.Rows.Count == 2 && grid.Columns.Contains("InvoiceCompany"));
+                driver.PumpUntil(() => grid.Rows.Count == 2 && grid.Columns.Contains("InvoiceCompany") && !grid.Columns["InvoiceCompany"].IsVisible);
                 var incoming = grid.Rows.Single(r => (string)r.Cells["ServiceCode"].Value == "Indgående opkald");
                 Assert.Equal(("40404040", "00:04:00", 240L), ((string)incoming.Cells["MSISDN"].Value, (string)incoming.Cells["Forbrug"].Value, Convert.ToInt64(incoming.Cells["Duration"].Value)));
                 Assert.Equal(new[] { "223344xx", "667788xx" }, ScreenDriver.Control<System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<global::Statistics.Contracts.DTOs.MobileCDRDTO>>>(form, "incomingCallsDict")["40404040"].Select(c => c.MSISDN).OrderBy(n => n));
-                Assert.False(grid.Columns["InvoiceCompany"].IsVisible);
                 Assert.Empty(driver.Errors);
                 form.Close();
             }
