@@ -34,10 +34,10 @@ namespace OrderService
         private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?(?<top>\d+)\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
         private static readonly Regex InCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IN\s*\((?<v>\s*-?\d+(?:\s*,\s*-?\d+)*\s*)\)", RegexOptions.IgnoreCase);
-        private static readonly Regex IsNullCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IS\s+NULL\b", RegexOptions.IgnoreCase);
+        private static readonly Regex IsNullCondition = new Regex(@"(?<![\w\[.])(?<!\bNOT\s+)(?:\w+\.)?\[?(?<c>\w+)\]?\s+IS\s+NULL\b", RegexOptions.IgnoreCase);
         private static readonly Regex NotEqualCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*(?:<>|!=)\s*(?<v>@\w+|-?\d+(?:\.\d+)?|'(?:[^']|'')*')", RegexOptions.IgnoreCase);
         private static readonly Regex BetweenCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+BETWEEN\s+(?<a>@\w+|-?\d+(?:\.\d+)?|'[^']*')\s+AND\s+(?<b>@\w+|-?\d+(?:\.\d+)?|'[^']*')", RegexOptions.IgnoreCase);
-        private static readonly Regex CommonTable = new Regex(@"^\s*WITH\s+\[?(?<n>\w+)\]?\s+AS\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex CommonTable = new Regex(@"^\s*;?\s*WITH\s+\[?(?<n>\w+)\]?\s*(?:\([^)]*\)\s*)?AS\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+INTO\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s*\((?<cols>[^)]*)\)\s*VALUES\s*\((?<vals>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex UpdateSet = new Regex(@"^\s*UPDATE\s+((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?\s+SET\s+(?<set>.*?)(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex DeleteFrom = new Regex(@"^\s*DELETE\s+(?:FROM\s+)?((?:\[?\w+\]?\.)*)\[?(?<t>\w+)\]?(?:\s+WHERE\s+(?<where>.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -562,7 +562,7 @@ namespace OrderService
                 var alias = named.Success ? named : Regex.Match(p, @"^(?<e>.+?)\s+(?:AS\s+)?(?:\[(?<a>[^\]]+)\]|(?<a>\w+))$", RegexOptions.IgnoreCase);
                 var expression = alias.Success ? alias.Groups["e"].Value.Trim() : p;
                 Type type = null;
-                var convert = Regex.Match(expression, @"^CONVERT\s*\(\s*(?<t>\w+)\s*(?:\([^)]*\))?\s*,\s*(?<x>.+?)\s*\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                var convert = Regex.Match(expression, @"^(?:CONVERT\s*\(\s*(?<t>\w+)\s*(?:\([^)]*\))?\s*,\s*(?<x>.+?)|CAST\s*\(\s*(?<x>.+?)\s+AS\s+(?<t>\w+)\s*(?:\([^)]*\))?)\s*\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 if (convert.Success)
                 {
                     type = SqlType(convert.Groups["t"].Value);
