@@ -36,20 +36,21 @@ namespace Enterprise.Tests.JalvoTra
             public void Run() { while (queue.TryDequeue(out var work)) work.Item1(work.Item2); }
 
             /// <summary>
-            /// While the test thread waits in a synchronous call, the work posted to it runs: Mono's
-            /// HttpWebRequest continues on its caller's context, so a synchronous SOAP call made
-            /// here (the statistics screens) would otherwise wait out its timeout now and then.
+            /// A wait of the test thread that lasts over a second runs the work posted to it
+            /// meanwhile: Mono's HttpWebRequest continues on its caller's context, so a synchronous
+            /// SOAP call made here (the statistics screens) would otherwise wait out its timeout now
+            /// and then. Shorter waits run nothing, as the program's UI thread doesn't.
             /// </summary>
             public override int Wait(IntPtr[] waitHandles, bool waitAll, int millisecondsTimeout)
             {
                 var until = millisecondsTimeout < 0 ? DateTime.MaxValue : DateTime.Now.AddMilliseconds(millisecondsTimeout);
-                while (true)
+                int result = WaitHelper(waitHandles, waitAll, millisecondsTimeout < 0 ? 1000 : Math.Min(millisecondsTimeout, 1000));
+                while (result == Timeout && DateTime.Now < until)
                 {
                     Run();
-                    int result = WaitHelper(waitHandles, waitAll, 10);
-                    if (result != Timeout || DateTime.Now >= until)
-                        return result;
+                    result = WaitHelper(waitHandles, waitAll, 10);
                 }
+                return result;
             }
         }
 
