@@ -21,7 +21,7 @@ namespace Enterprise.Tests.JalvoTra
     {
         private readonly SynchronizationContext previous = SynchronizationContext.Current;
         private readonly Func<RadMessageBoxForm, DialogResult> answer;
-        private readonly UiContext ui = new UiContext();
+        private readonly UiContext ui;
         private readonly System.Windows.Forms.Timer errorWindows = new System.Windows.Forms.Timer { Interval = 50 };
         private int errorWindowsShown;
 
@@ -29,17 +29,21 @@ namespace Enterprise.Tests.JalvoTra
         {
             private const int Timeout = 0x102; // WAIT_TIMEOUT
             private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> queue = new System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)>();
-            public UiContext() => SetWaitNotificationRequired();
+            public UiContext(bool runWhileWaiting)
+            {
+                if (runWhileWaiting)
+                    SetWaitNotificationRequired();
+            }
             public override void Post(SendOrPostCallback d, object state) => queue.Enqueue((d, state));
             public override void Send(SendOrPostCallback d, object state) => d(state);
             public override SynchronizationContext CreateCopy() => this;
             public void Run() { while (queue.TryDequeue(out var work)) work.Item1(work.Item2); }
 
             /// <summary>
-            /// A wait of the test thread that lasts over a second runs the work posted to it
-            /// meanwhile: Mono's HttpWebRequest continues on its caller's context, so a synchronous
-            /// SOAP call made here (the statistics screens) would otherwise wait out its timeout now
-            /// and then. Shorter waits run nothing, as the program's UI thread doesn't.
+            /// Where asked, a wait of the test thread that lasts over a second runs the work posted
+            /// to it meanwhile: Mono's HttpWebRequest continues on its caller's context, so a
+            /// synchronous SOAP call made here (the statistics screens) would otherwise wait out its
+            /// timeout now and then. Shorter waits run nothing, as the program's UI thread doesn't.
             /// </summary>
             public override int Wait(IntPtr[] waitHandles, bool waitAll, int millisecondsTimeout)
             {
@@ -75,8 +79,10 @@ namespace Enterprise.Tests.JalvoTra
 
         private void Error(object sender, ThreadExceptionEventArgs e) => errors.Add(e.Exception);
 
-        public ScreenDriver(ShellFixture shell, Func<RadMessageBoxForm, DialogResult> answer = null)
+        /// <param name="synchronousCalls">The screen makes synchronous SOAP calls on the test thread (see UiContext.Wait).</param>
+        public ScreenDriver(ShellFixture shell, Func<RadMessageBoxForm, DialogResult> answer = null, bool synchronousCalls = false)
         {
+            ui = new UiContext(synchronousCalls);
             if (Helper.loginResult?.UserLogin == null)
             {
                 // The user signs in when the main window is made, as in the program.

@@ -51,7 +51,7 @@ namespace Enterprise.Tests.Jalvano
                 new { Company = 7202, CallTime = Day(0), Queue = "Support", Caller = "86123458" });
             Helper.company = new elbeLix.Company(7201, "Queue Test");
 
-            using (var driver = new ScreenDriver(shell))
+            using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
                 var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmQueueCalls", 7201, datePanel: true);
                 Assert.Equal(new[] { "86123456" }, Shown(form).Rows.Cast<DataRow>().Select(r => r["Caller"]));
@@ -86,7 +86,7 @@ namespace Enterprise.Tests.Jalvano
             Helper.company = new elbeLix.Company(7241, "Report Test");
             var reportCombo = new MyjalvoTraRibbon { ERPID = 7241, Name = "ReportCombo", Command = "ReportCombo", GroupName = "Report", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
 
-            using (var driver = new ScreenDriver(shell))
+            using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
                 var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmCdrReports", 7241, true, reportCombo);
                 Assert.Equal(new[] { (today, 90L) }, Shown(form).Rows.Cast<DataRow>().Select(r => ((DateTime)r["Date"], (long)r["Duration"])));
@@ -117,7 +117,7 @@ namespace Enterprise.Tests.Jalvano
             shell.StandIn.Seed("/statistics/Service1.asmx/Rates",
                 new { Destination = "Denmark Mobile", SalesRate = 0.25m },
                 new { Destination = "Sweden", SalesRate = 0.5m });
-            using (var driver = new ScreenDriver(shell))
+            using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
                 var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmRates", 7251);
                 RadMain.Instance.SearchText = "denmark";
@@ -146,7 +146,7 @@ namespace Enterprise.Tests.Jalvano
             Helper.company = new elbeLix.Company(7271, "Call Test");
             MyjalvoTraRibbon Toggle(string name) => new MyjalvoTraRibbon { ERPID = 7271, Name = name, Command = name, GroupName = "Calls", RibbonType = EnumRibonTypes.ToggleButton, ERPColumnType = (int)EnumColumntypes.Command };
 
-            using (var driver = new ScreenDriver(shell))
+            using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
                 RadMain.Instance.SearchText = "";
                 var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmCdr", 7271, true, Toggle("Answered"), Toggle("ShowPrice"));
@@ -191,7 +191,7 @@ namespace Enterprise.Tests.Jalvano
             Helper.company = new elbeLix.Company(7281, "Queue Report Test");
             var combo = new MyjalvoTraRibbon { ERPID = 7281, Name = "Combo", Command = "Combo", GroupName = "Queue", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
 
-            using (var driver = new ScreenDriver(shell))
+            using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
                 var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmQueueReports", 7281, true, combo);
                 RadDropDownListElement List(string name) => (RadDropDownListElement)form.GetType().GetField(name).GetValue(form);
