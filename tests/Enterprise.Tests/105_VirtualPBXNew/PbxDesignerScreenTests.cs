@@ -22,7 +22,7 @@ namespace Enterprise.Tests.VirtualPBXNew
     /// its load needs the entry assembly). Its data comes from the order service stand-in.
     /// </summary>
     [Collection("Shell")]
-    public class PbxDesignerScreenTests
+    public partial class PbxDesignerScreenTests
     {
         private const int ProgramId = 7105;
         private static bool tablesSeeded;
@@ -53,11 +53,13 @@ namespace Enterprise.Tests.VirtualPBXNew
         {
             foreach (var name in new[] { "Decisions", "SetVariables", "IVR", "Queues", "Dates", "OpeningHours", "Faxes", "GetPhone", "QueueCallBack", "MeetMe",
                 "CallBack", "DISA", "PageGroups", "ReadNumbers", "SayNumbers", "Announcements", "URLcalls", "Voicemails", "Switches", "SwitchBox", "Calendars",
-                "Moh", "Ringtones", "SpeedDials", "ICR", "MobileNumbers", "LCR", "Soundfiles" })
+                "Moh", "Ringtones", "SpeedDials", "ICR", "MobileNumbers", "LCR" })
                 Table(name, "ID", "Company", "Extension");
             Table("DDI", "ID", "Company", "DDI", "Extension", "UnavailExtension", "LocationID");
             Table("CompanyLocations", "ID", "Company", "Location");
             Table("PageGroupMembers", "ID", "Company", "PageGroupID", "Extension");
+            store.Save(new DataTable("Soundfiles") { Columns = { { "ID", typeof(int) }, { "Company", typeof(int) }, { "Extension", typeof(int) }, { "SubID", typeof(string) },
+                { "Language", typeof(string) }, { "FileName", typeof(string) }, { "FileContent", typeof(byte[]) } } });
         }
 
         private void Table(string name, params string[] columns)
