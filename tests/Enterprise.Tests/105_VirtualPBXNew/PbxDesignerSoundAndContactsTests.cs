@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -7,13 +8,15 @@ using System.Reflection;
 using System.Windows.Forms;
 using DLLUctlNew;
 using NAudio.Wave;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using VirtualPBXNew;
 using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Enterprise.Tests.VirtualPBXNew
 {
-    /// <summary>The designer's sound files dropped on a block.</summary>
+    /// <summary>The designer's sound files dropped on a block, and the speed dials' Outlook import.</summary>
     public partial class PbxDesignerScreenTests
     {
         /// <summary>A file dropped as the user's drop reaches the designer's drop handler: with the pointer over the block.</summary>
@@ -62,6 +65,51 @@ namespace Enterprise.Tests.VirtualPBXNew
             Assert.Equal(new object[] { 302, "welcome.mp3" }, new[] { saved["Extension"], saved["FileName"] });
             var mp3 = (byte[])saved["FileContent"];
             Assert.True(mp3[0] == 0xFF && (mp3[1] & 0xE0) == 0xE0 || mp3.Take(3).SequenceEqual(new[] { (byte)'I', (byte)'D', (byte)'3' }), BitConverter.ToString(mp3, 0, 4));
+        }
+
+        /// <summary>
+        /// The speed dials' Outlook import (clsOutlook.Loadcontacts) adds a row for each number of
+        /// a contact, named by its kind, the numbers (the rows already there too) stripped of
+        /// spaces, brackets and dashes, + as 00 and Denmark's 0045 dropped.
+        /// </summary>
+        [Fact]
+        public void Outlook_contacts_imported_in_the_speed_dials_show_as_a_row_per_number()
+        {
+            const int company = 7119;
+            Add("SpeedDials", new { ID = 0, Company = company, Extension = 4000, Name = "Head office", Number = "4511111111", Numbertype = "Number", LastEdit = DateTime.Now, LastEditUser = "anna" });
+            Outlook.Application.LocalContacts.Add(new Outlook.ContactItem { FullName = "Ann Lee", MobileTelephoneNumber = "+45 20 30-40 50", BusinessTelephoneNumber = "(33) 12 34 56" });
+            Outlook.Application.LocalContacts.Add(new Outlook.ContactItem { FullName = "Bo Berg", HomeTelephoneNumber = "+46 8 123 456" });
+            List<string> rows = null;
+            var imported = false;
+            try
+            {
+                using (var form = Open(company, dialog =>
+                {
+                    if (dialog is RadMessageBoxForm box) box.DialogResult = DialogResult.No; // "Save"
+                    else if (!(dialog is frmSpeedDials) || imported) return false;
+                    else
+                    {
+                        imported = true;
+                        dialog.BeginInvoke(new Action(() => // outside the timer's tick, as the user's click
+                        {
+                            ((RadButton)dialog.Controls.Find("btnImportOutlook", true).Single()).PerformClick();
+                            rows = ((RadGridView)dialog.Controls.Find("dgv1", true).Single()).Rows.Select(r => r.Cells["Name"].Value + ": " + r.Cells["Number"].Value).ToList();
+                            dialog.Close();
+                        }));
+                    }
+                    return true;
+                }))
+                {
+                    ((RadButtonElement)form.RadProgram.GetRadItem("Speed Dials")).PerformClick();
+                    Pump();
+                }
+            }
+            finally
+            {
+                Outlook.Application.LocalContacts.Clear();
+            }
+
+            Assert.Equal(new[] { "Head office: 4511111111", "Ann Lee - Mobil: 20304050", "Ann Lee - Firma: 33123456", "Bo Berg - Hjemme: 00468123456" }, rows);
         }
     }
 }
