@@ -615,6 +615,9 @@ namespace VirtualPBXNew
                     _PanelRad.Paint -= Event_PanelsPaint;
                     _PanelRad.Scroll -= Event_PanelsScroll;
                     _PanelRad.Click -= Event_PanelsClick;
+                    _PanelRad.DragEnter -= Event_PanelsDragEnter;
+                    _PanelRad.DragOver -= Event_PanelsDragOver;
+                    _PanelRad.DragDrop -= Event_PanelDragDrop;
                 }
                 _PanelRad = value;
                 // Assigning null only detaches the handlers. It attaches nothing and leaves the
@@ -628,6 +631,11 @@ namespace VirtualPBXNew
                     _PanelRad.Paint += Event_PanelsPaint;
                     _PanelRad.Scroll += Event_PanelsScroll;
                     _PanelRad.Click += Event_PanelsClick;
+                    // Sound files are dropped on the board's components.
+                    _PanelRad.AllowDrop = true;
+                    _PanelRad.DragEnter += Event_PanelsDragEnter;
+                    _PanelRad.DragOver += Event_PanelsDragOver;
+                    _PanelRad.DragDrop += Event_PanelDragDrop;
                 }
             }
         }

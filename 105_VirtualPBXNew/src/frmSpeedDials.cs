@@ -432,9 +432,12 @@ namespace VirtualPBXNew
         {
             clsOutlook clsOutlook1 = new clsOutlook();
 
-            // Outlook contacts are loaded into the shared DataSet, not into the copy that the grid
-            // edits.
-            clsOutlook1.Loadcontacts(this.dsIPManager);
+            // Outlook contacts are loaded into the copy that the grid edits, lent to a DataSet for
+            // the while.
+            var contacts = new DataSet();
+            contacts.Tables.Add(this.dt);
+            clsOutlook1.Loadcontacts(contacts);
+            contacts.Tables.Remove(this.dt);
         }
 
         private void btnExport_Click(object sender, EventArgs e)

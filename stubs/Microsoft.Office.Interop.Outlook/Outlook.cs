@@ -34,7 +34,8 @@ namespace Microsoft.Office.Interop.Outlook
 
         public Application()
         {
-            var type = Type.GetTypeFromProgID("Outlook.Application", false);
+            // Mono has no COM activation (GetTypeFromProgID throws there).
+            var type = Environment.OSVersion.Platform == PlatformID.Win32NT ? Type.GetTypeFromProgID("Outlook.Application", false) : null;
             if (type != null)
                 com = Activator.CreateInstance(type);
         }
