@@ -165,6 +165,7 @@ namespace Enterprise.Tests.Jalvano
                 finally
                 {
                     store.Execute("DELETE FROM TaskPriorities WHERE ID = 7711", null); // other screens list the priorities
+                    driver.PumpUntil(() => !program.IsExecuting); // the list closed mid-refresh would show an error in a later test
                     program.MdiChild.Close();
                 }
             }
@@ -267,7 +268,11 @@ namespace Enterprise.Tests.Jalvano
                     });
                     Assert.Equal(new[] { "Please select update field." }, driver.Messages);
                 }
-                finally { program.MdiChild.Close(); }
+                finally
+                {
+                    driver.PumpUntil(() => !program.IsExecuting);
+                    program.MdiChild.Close();
+                }
             }
 
             var saved = store.Query("SELECT * FROM OrderTasks WHERE Company = 7740", null).Rows.Cast<DataRow>().ToDictionary(r => (int)r["OrderId"], r => r["ActionDate"]);
