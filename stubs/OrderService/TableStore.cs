@@ -277,7 +277,8 @@ namespace OrderService
         /// <summary>
         /// Saves a table as the order service's saves do: added rows are inserted (an empty ID
         /// column gets the next number), modified and unchanged rows replace the stored row with
-        /// the same ID (or are inserted), deleted rows are removed. Returns the saved rows.
+        /// the same ID (or are inserted), deleted rows are removed; the stored table gains the
+        /// columns it lacks. Returns the saved rows.
         /// </summary>
         public DataTable Save(DataTable dt)
         {
@@ -286,6 +287,10 @@ namespace OrderService
                 var table = GetOrCreate(dt.TableName, dt);
                 var key = KeyColumn(dt);
                 var result = dt.Clone();
+                foreach (DataColumn c in dt.Columns)
+                {
+                    EnsureColumn(table, c.ColumnName, null, c.DataType);
+                }
                 foreach (DataRow r in dt.Rows)
                 {
                     if (r.RowState == DataRowState.Deleted)
@@ -302,7 +307,6 @@ namespace OrderService
                     }
                     foreach (DataColumn c in dt.Columns)
                     {
-                        EnsureColumn(table, c.ColumnName, null, c.DataType);
                         existing[c.ColumnName] = r[c];
                     }
                     // As the database's defaults (getdate()) do: an inserted row's empty Created and LastEdit get the time of the save.

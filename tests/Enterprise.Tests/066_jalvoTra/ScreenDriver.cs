@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -135,18 +136,27 @@ namespace Enterprise.Tests.JalvoTra
             (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
 
         /// <summary>
-        /// Types each entry into Mono's file dialog (the form it shows) and presses its Open/Save
-        /// button after each: a folder to go to, then the file.
+        /// Answers Mono's file dialog (the form it shows) with the entries, a folder or a file: the
+        /// dialog goes to the entry's folder first, as a click in its folder view does (it takes a
+        /// file only while its own folder exists, and a save dialog takes a typed folder for a
+        /// file's name), then a file is typed and the Open/Save button pressed.
         /// </summary>
         public static void TypeInFileDialog(Form shown, params string[] entries)
         {
             var dialog = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown);
             var name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var view = typeof(FileDialog).GetField("mwfFileView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var go = view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) });
             var press = typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
             shown.BeginInvoke((Action)(() =>
             {
                 foreach (var entry in entries)
                 {
+                    var folder = Directory.Exists(entry) ? entry : Path.GetDirectoryName(entry);
+                    if (Path.IsPathRooted(entry) && Directory.Exists(folder))
+                        go.Invoke(view, new object[] { null, folder });
+                    if (folder == entry)
+                        continue;
                     name.Text = entry;
                     press.Invoke(dialog, new object[] { null, EventArgs.Empty });
                 }

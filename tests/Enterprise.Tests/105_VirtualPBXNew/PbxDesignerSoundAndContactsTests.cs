@@ -62,7 +62,7 @@ namespace Enterprise.Tests.VirtualPBXNew
 
             Assert.Equal(new[] { "The file,which is uploaded,is corrupted.Please try another file." }, messages);
             var saved = Assert.Single(store.Query("SELECT * FROM Soundfiles WHERE Company = @Company", new object[] { "@Company", company }).Rows.Cast<DataRow>());
-            Assert.Equal(new object[] { 302, "welcome.mp3" }, new[] { saved["Extension"], saved["FileName"] });
+            Assert.Equal(new object[] { "302", "welcome.mp3" }, new[] { saved["Extension"].ToString(), saved["FileName"] }); // 066's sound tests keep the column as text
             var mp3 = (byte[])saved["FileContent"];
             Assert.True(mp3[0] == 0xFF && (mp3[1] & 0xE0) == 0xE0 || mp3.Take(3).SequenceEqual(new[] { (byte)'I', (byte)'D', (byte)'3' }), BitConverter.ToString(mp3, 0, 4));
         }
