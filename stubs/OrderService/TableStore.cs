@@ -198,10 +198,12 @@ namespace OrderService
         }
 
         /// <summary>
-        /// Whether the query is read whole: one with GROUP BY or UNION, or whose joins are all LEFT
-        /// JOINs. One with INNER JOINs alone is answered from its first table's rows, as before.
+        /// Whether the query is read whole: one with GROUP BY or UNION, one whose joins are all LEFT
+        /// JOINs, or one that selects all columns ("*", "alias.*") of joined tables. Any other with
+        /// INNER JOINs is answered from its first table's rows, as before.
         /// </summary>
         private static bool Relational(string sql) => Regex.IsMatch(sql, @"\b(?:UNION|GROUP\s+BY)\b", RegexOptions.IgnoreCase)
+            || Regex.IsMatch(sql, @"^\s*SELECT\s+(?:\[?\w+\]?\.)?\*\s+FROM\b.*\bJOIN\b", RegexOptions.IgnoreCase | RegexOptions.Singleline)
             || Regex.Matches(sql, @"\bJOIN\b", RegexOptions.IgnoreCase).Count is int joins && joins > 0 && Regex.Matches(sql, @"\bLEFT\s+(?:OUTER\s+)?JOIN\b", RegexOptions.IgnoreCase).Count == joins;
 
         /// <summary>The first column of the first row; COUNT(...) gives the number of rows, CAST(COUNT(...) AS BIT) whether there are any.</summary>

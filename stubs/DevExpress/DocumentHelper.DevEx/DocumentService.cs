@@ -1,22 +1,23 @@
 // Stand-in for the document part of the commercial document library (DocumentHelper.DevEx.DocumentService):
-// fills the bookmarks of the document's Word template (DocumentFormat.OpenXml); a PDF is the filled Word
-// document converted by LibreOffice (Debian's libreoffice-writer-nogui), run headless.
+// fills the bookmarks of the document's Word template with the document helper's own bookmark processor
+// (016, DocumentHelper.OpenXMLDocx.DocxBookmarkProcessor); a PDF is the filled Word document converted by
+// LibreOffice (Debian's libreoffice-writer-nogui), run headless.
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Wordprocessing;
+using DocumentHelper.OpenXMLDocx;
 
 namespace DocumentHelper.DevEx
 {
     public partial class DocumentService
     {
         /// <summary>
-        /// The document's first template with its bookmarks filled: each bookmark gets its value,
-        /// and for each bookmark table the table row holding the first row's bookmarks is repeated
-        /// once per row.
+        /// The document's first template with its bookmarks filled ("&lt;%Name%&gt;" fills the
+        /// bookmarks "Name", "Name_1", ...): each bookmark gets its value, and for each bookmark
+        /// table the table row holding the first row's first bookmark is repeated once per row.
         /// </summary>
         public byte[] CreateDocument(Document document, DocumentFormatExt format)
         {
@@ -33,18 +34,7 @@ namespace DocumentHelper.DevEx
                 stream.Write(template.Data, 0, template.Data.Length);
                 using (var word = WordprocessingDocument.Open(stream, true))
                 {
-                    var body = word.MainDocumentPart.Document.Body;
-                    foreach (var table in document.BookmarkTables)
-                    {
-                        FillTable(body, table);
-                    }
-                    foreach (var bookmark in document.Bookmarks)
-                    {
-                        foreach (var start in body.Descendants<BookmarkStart>().Where(b => b.Name == bookmark.Name).ToList())
-                        {
-                            start.InsertAfterSelf(new Run(new Text(bookmark.Value ?? string.Empty) { Space = SpaceProcessingModeValues.Preserve }));
-                        }
-                    }
+                    new DocxBookmarkProcessor().ReplaceAllBookmarks(word, document);
                     AddPictures(word.MainDocumentPart, document);
                     word.MainDocumentPart.Document.Save();
                 }
@@ -81,40 +71,6 @@ namespace DocumentHelper.DevEx
             {
                 Directory.Delete(folder, true);
             }
-        }
-
-        private static void FillTable(Body body, BookmarkTable table)
-        {
-            var first = table.BookmarkRows.FirstOrDefault();
-            if (first == null)
-            {
-                return;
-            }
-            var names = first.Bookmarks.Select(b => b.Name).ToList();
-            var templateRow = body.Descendants<TableRow>()
-                .FirstOrDefault(r => r.Descendants<BookmarkStart>().Any(b => names.Contains(b.Name)));
-            if (templateRow == null)
-            {
-                return;
-            }
-
-            OpenXmlElement previous = templateRow;
-            foreach (var row in table.BookmarkRows)
-            {
-                var copy = (TableRow)templateRow.CloneNode(true);
-                foreach (var start in copy.Descendants<BookmarkStart>().ToList())
-                {
-                    var value = row.Bookmarks.FirstOrDefault(b => b.Name == start.Name)?.Value;
-                    if (value != null)
-                    {
-                        start.InsertAfterSelf(new Run(new Text(value) { Space = SpaceProcessingModeValues.Preserve }));
-                    }
-                    start.Remove();
-                }
-                previous.InsertAfterSelf(copy);
-                previous = copy;
-            }
-            templateRow.Remove();
         }
     }
 }
