@@ -17,5 +17,7 @@ namespace jalvano
         public DateTime LastRequest { get; set; }
 
         public string PhoneType { get; set; }
+
+        public override string ToString() => $"{MACAddress} {ProvidersName} {ProvisioningURL} {LastRequest} {PhoneType}";
     }
 }
