@@ -125,7 +125,7 @@ namespace OrderService
                 jalvoTraMenuList = Rows<MyjalvoTraMenus>("jalvoTraMenus"),
                 jalvoTraRibbons = Rows<MyjalvoTraRibbon>("jalvoTraRibbons"),
                 Languages = new MyLanguage[0],
-                ColumnFormattings = new MyjalvoTraColumnFormatting[0],
+                ColumnFormattings = Rows<MyjalvoTraColumnFormatting>("ColumnFormattings"),
                 DatePeriods = new MyjalvoTraDatePeriods[0],
                 System = SystemOf(wl),
             };
@@ -297,12 +297,16 @@ namespace OrderService
         public byte[] GetDataTableZippedSetTimeOut(string sql, int timeout, params object[] parameters) => GetDataTableZipped(sql, parameters);
         public byte[] GetDataTable3Zipped(WCFServiceClasses.EnumSelectDB db, string sql, params object[] parameters) => Zip(GetDataTable(sql, db, parameters));
 
-        /// <summary>A program's rows: the table last saved for that program, with the filter applied.</summary>
+        /// <summary>
+        /// A program's rows: the table last saved for that program, else the table its jalvoTra
+        /// row's SQLName names, with the filter applied.
+        /// </summary>
         public DataTable GetDataTable2(int jalvoTra, string filter, params object[] parameters)
         {
             Check();
             string table;
             lock (_programTables) _programTables.TryGetValue(jalvoTra, out table);
+            table = table ?? Rows<MyjalvoTraSystem>("jalvoTra").FirstOrDefault(p => p.ID == jalvoTra && !string.IsNullOrEmpty(p.SQLName))?.SQLName;
             var sql = "SELECT * FROM " + (table ?? "Program" + jalvoTra) + (string.IsNullOrWhiteSpace(filter) ? string.Empty : " WHERE " + filter);
             return Store.Query(sql, parameters);
         }

@@ -734,7 +734,7 @@ namespace Telerik.WinControls.UI
 
     public enum ScrollState { AutoHide, AlwaysShow, AlwaysHide }
 
-    /// <summary>A panel whose content (PanelContainer) scrolls.</summary>
+    /// <summary>A panel whose content (PanelContainer, where its Controls go) scrolls.</summary>
     public partial class RadScrollablePanel : Panel
     {
         public RadScrollablePanel()
@@ -744,6 +744,7 @@ namespace Telerik.WinControls.UI
         }
         protected virtual void CreateChildItems(RadElement parent) { }
         public RadScrollablePanelContainer PanelContainer { get; }
+        public new ControlCollection Controls => PanelContainer.Controls;
         public ScrollState HorizontalScrollBarState { get; set; }
         public ScrollState VerticalScrollBarState { get; set; }
         public RadScrollablePanelElement PanelElement { get; } = new RadScrollablePanelElement();

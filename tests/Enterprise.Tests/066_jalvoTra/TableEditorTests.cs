@@ -36,8 +36,9 @@ namespace Enterprise.Tests.JalvoTra
         private string SavedName() => (string)store.Snapshot(new[] { "Gadgets" }).Tables[0].Select("Company = 7661").Single()["Name"];
 
         /// <summary>
-        /// What the sign-in gives: the menu entry "Gadgets" on the table Gadgets (its field rule, a
-        /// name of at most 20 characters, the fixture seeds for the start to load); then the table's row.
+        /// What the sign-in gives: the menu entry "Gadgets", its program row naming the table Gadgets
+        /// by SQLName in the order service (its field rule, a name of at most 20 characters, the
+        /// fixture seeds for the start to load); then the table's row.
         /// </summary>
         private void Seed()
         {
@@ -47,15 +48,8 @@ namespace Enterprise.Tests.JalvoTra
             // The sign-in's lists that are empty here arrive as null (protobuf gives no empty arrays).
             Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
-            var table = new DataTable("Gadgets");
-            table.Columns.Add("ID", typeof(int));
-            table.Columns.Add("Company", typeof(int));
-            table.Columns.Add("Name", typeof(string));
-            table.Rows.Add(0, 7661, "Desk phone");
-            var data = new DataSet();
-            data.Tables.Add(table);
-            // Saved as the program saves its rows, so that the stand-in answers the program with this table.
-            MDIMain.SaveDataSet(ProgramId, data);
+            store.AddRow("jalvoTra", new Dictionary<string, object> { ["ID"] = ProgramId, ["MenuName"] = "Gadgets", ["CommandType"] = (int)EnumCommandTypeId.Table, ["SQLName"] = "Gadgets" });
+            store.AddRow("Gadgets", new Dictionary<string, object> { ["ID"] = 1, ["Company"] = 7661, ["Name"] = "Desk phone" });
         }
 
         [Fact]
