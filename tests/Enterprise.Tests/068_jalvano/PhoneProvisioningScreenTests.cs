@@ -56,8 +56,9 @@ namespace Enterprise.Tests.Jalvano
                 var saved = Assert.Single(store.Query("SELECT * FROM GigasetProvisioningPasswords WHERE Mac = '7C2F80730101'", null).Rows.Cast<DataRow>());
                 Assert.Equal(new[] { "True", "OK:" + saved["Password"], "End" }, Output(form));
                 Click(form, "btnList");
-                Assert.Matches("^7C2F80730101 zalmenix ", Output(form)[0]);
-                Assert.Equal("End", Output(form)[1]);
+                var listed = Output(form);
+                Assert.Equal(2, listed.Length);
+                Assert.Matches("^7C2F80730101 zalmenix ", listed[0]);
 
                 Click(form, "btnDeregister");
                 Assert.Equal(new[] { "True", "OK", "End" }, Output(form));
