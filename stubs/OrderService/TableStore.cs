@@ -13,16 +13,17 @@ namespace OrderService
     /// Keeps the rows saved through the service, one DataTable per table name (case-insensitive),
     /// and answers the screens' SQL from them: the table after FROM, the WHERE's "column =
     /// @param" and "column = literal" conditions as filters (and, in a WHERE of AND-ed conditions
-    /// only, "column IS NULL", "column <> value" and "column BETWEEN number AND number"), the select list as columns (with
+    /// only, "column IS NULL", "column <> value", "column BETWEEN number AND number" and "column [NOT] IN
+    /// (SELECT ...)", its subquery read as a query of its own), the select list as columns (with
     /// CONVERT's type and ROW_NUMBER() OVER (ORDER BY column)); a common table expression
     /// ("WITH name AS (SELECT ...) SELECT ... FROM name") is read as its query's rows.
     /// A query with GROUP BY or UNION [ALL], or whose joins are all LEFT JOINs, is read whole and
     /// evaluated as the database does (SqlReader): its tables joined on their ON conditions (INNER
     /// and LEFT), qualified and aliased columns, a WHERE of any AND/OR/NOT of comparisons, IS NULL,
-    /// IN, BETWEEN and LIKE, expressions with + - * / % under SQL's NULL rules (+ joins text),
+    /// IN (a list or a SELECT), BETWEEN and LIKE, expressions with + - * / % under SQL's NULL rules (+ joins text),
     /// CASE, ISNULL/COALESCE, CAST/CONVERT and GETDATE(), GROUP BY with COUNT, SUM, AVG, MIN and
     /// MAX and HAVING, DISTINCT, TOP, ORDER BY, and UNION named by its first SELECT. One it cannot
-    /// read (a subquery, a derived table, another function) is answered as above.
+    /// read (a subquery elsewhere, a derived table, another function) is answered as above.
     /// INSERT, UPDATE and DELETE given to ExecuteNonQuery change the rows the same way.
     /// </summary>
     public class TableStore
@@ -34,6 +35,7 @@ namespace OrderService
         private static readonly Regex SelectList = new Regex(@"^\s*SELECT\s+(?:DISTINCT\s+)?(?:TOP\s*\(?(?<top>\d+)\)?\s+)?(?<cols>.*?)\s+FROM\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex WhereCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*=\s*(?:CAST\s*\(\s*)?(?:(?<p>@\w+)|(?<n>-?\d+(?:\.\d+)?)\b|'(?<s>(?:[^']|'')*)')", RegexOptions.IgnoreCase);
         private static readonly Regex InCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+IN\s*\((?<v>\s*-?\d+(?:\s*,\s*-?\d+)*\s*)\)", RegexOptions.IgnoreCase);
+        private static readonly Regex InSelect = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+(?<not>NOT\s+)?IN\s*(?=\(\s*SELECT\b)", RegexOptions.IgnoreCase);
         private static readonly Regex IsNullCondition = new Regex(@"(?<![\w\[.])(?<!\bNOT\s+)(?:\w+\.)?\[?(?<c>\w+)\]?\s+IS\s+NULL\b", RegexOptions.IgnoreCase);
         private static readonly Regex NotEqualCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s*(?:<>|!=)\s*(?<v>@\w+|-?\d+(?:\.\d+)?|'(?:[^']|'')*')", RegexOptions.IgnoreCase);
         private static readonly Regex BetweenCondition = new Regex(@"(?:\w+\.)?\[?(?<c>\w+)\]?\s+BETWEEN\s+(?<a>@\w+|-?\d+(?:\.\d+)?|'[^']*')\s+AND\s+(?<b>@\w+|-?\d+(?:\.\d+)?|'[^']*')", RegexOptions.IgnoreCase);
@@ -125,8 +127,10 @@ namespace OrderService
                 if (common != null && string.Equals(common.TableName, tableName, StringComparison.OrdinalIgnoreCase)) stored = common;
                 else _tables.TryGetValue(tableName, out stored);
                 var source = stored ?? new DataTable(tableName);
+                var among = InSubqueries(ref sql, parameters);
                 var where = WherePart(sql ?? string.Empty);
                 var filters = Conditions(where, values);
+                if (!Regex.IsMatch(where, @"\bOR\b", RegexOptions.IgnoreCase)) filters.AddRange(among);
                 var rows = source.Rows.Cast<DataRow>().Where(r => Matches(r, filters)).ToList();
                 var columns = SelectedColumns(sql ?? string.Empty, source);
                 // ROW_NUMBER() OVER (ORDER BY column): each row's place in that order, from 1.
@@ -444,6 +448,31 @@ namespace OrderService
             if (row != null) table.Rows.Remove(row);
         }
 
+        /// <summary>
+        /// Each "column [NOT] IN (SELECT ...)" of the query's WHERE, its subquery read as a query of its own
+        /// with the same parameters and replaced by "(NULL)" (its conditions are not the outer
+        /// query's): the condition that the column's value is [not] among the subquery's answers.
+        /// </summary>
+        private List<(string Column, object Value)> InSubqueries(ref string sql, object[] parameters)
+        {
+            var list = new List<(string, object)>();
+            var where = Outer(sql ?? string.Empty, "WHERE");
+            for (var m = where < 0 ? Match.Empty : InSelect.Match(sql, where); m.Success; m = InSelect.Match(sql, where))
+            {
+                int depth = 0, start = m.Index + m.Length, end = start;
+                for (; end < sql.Length; end++)
+                {
+                    if (sql[end] == '(') depth++;
+                    else if (sql[end] == ')' && --depth == 0) break;
+                }
+                if (end >= sql.Length) break;
+                var answer = Query(sql.Substring(start + 1, end - start - 1), parameters);
+                list.Add((m.Groups["c"].Value, new Among(answer.Rows.Cast<DataRow>().Select(r => r[0]).ToArray(), m.Groups["not"].Success)));
+                sql = sql.Substring(0, start) + "(NULL)" + sql.Substring(end + 1);
+            }
+            return list;
+        }
+
         private static string WherePart(string sql)
         {
             var m = Regex.Match(sql, @"\bWHERE\b(?<w>.*?)(?:\bGROUP\s+BY\b|\bORDER\s+BY\b|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -505,7 +534,7 @@ namespace OrderService
                 if (column == null) return false;
                 // A condition on a column the saved rows do not have (a joined table's) filters nothing.
                 if (!row.Table.Columns.Contains(column)) continue;
-                if (value is Range range ? !range.Holds(row[column]) : value is Other other ? Same(row[column], other.Value) : value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
+                if (value is Range range ? !range.Holds(row[column]) : value is Other other ? Same(row[column], other.Value) : value is Among among ? !among.Holds(row[column]) : value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
             }
             return true;
         }
@@ -515,6 +544,15 @@ namespace OrderService
         {
             public object Value { get; }
             public Other(object value) { Value = value; }
+        }
+
+        /// <summary>A value [not] among a subquery's answers ("column [NOT] IN (SELECT ...)").</summary>
+        private sealed class Among
+        {
+            private readonly object[] values;
+            private readonly bool not;
+            public Among(object[] values, bool not) { this.values = values; this.not = not; }
+            public bool Holds(object value) => !(value is DBNull) && values.Any(v => Same(value, v)) != not;
         }
 
         /// <summary>The numbers from Low to High, both included.</summary>
@@ -630,25 +668,25 @@ namespace OrderService
                 }
                 // Only a subquery that comes before the outer FROM (the FROM outside any brackets).
                 var before = sql.Substring(0, m.Index);
-                if (end >= sql.Length || OuterFrom(before)) break;
+                if (end >= sql.Length || Outer(before, "FROM") >= 0) break;
                 sql = before + "(NULL)" + sql.Substring(end + 1);
                 m = Regex.Match(sql, @"\(\s*SELECT\b", RegexOptions.IgnoreCase);
             }
             return sql;
         }
 
-        /// <summary>Whether the text has a FROM outside brackets.</summary>
-        private static bool OuterFrom(string sql)
+        /// <summary>Where the text has the word outside brackets (-1 where it hasn't).</summary>
+        private static int Outer(string sql, string word)
         {
             int depth = 0;
             for (int i = 0; i < sql.Length; i++)
             {
                 if (sql[i] == '(') depth++;
                 else if (sql[i] == ')') depth--;
-                else if (depth == 0 && string.Compare(sql, i, "FROM", 0, 4, StringComparison.OrdinalIgnoreCase) == 0
-                    && (i == 0 || !char.IsLetterOrDigit(sql[i - 1])) && (i + 4 == sql.Length || !char.IsLetterOrDigit(sql[i + 4]))) return true;
+                else if (depth == 0 && string.Compare(sql, i, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) == 0
+                    && (i == 0 || !char.IsLetterOrDigit(sql[i - 1])) && (i + word.Length == sql.Length || !char.IsLetterOrDigit(sql[i + word.Length]))) return i;
             }
-            return false;
+            return -1;
         }
 
         /// <summary>Splits on commas outside brackets and quotes.</summary>
@@ -1026,10 +1064,22 @@ namespace OrderService
                 if (Take("IN"))
                 {
                     Need("(");
-                    var list = new List<Func<Env, object>>();
-                    do list.Add(Sum()); while (Take(","));
+                    Func<Env, IEnumerable<object>> list;
+                    if (Is("SELECT"))
+                    {
+                        // "IN (SELECT ...)": the values of the subquery's first column, read once.
+                        var sub = ReadSelect();
+                        var answer = new Lazy<List<object>>(() => Execute(sub).Select(r => r.Values[0]).ToList());
+                        list = e => answer.Value;
+                    }
+                    else
+                    {
+                        var items = new List<Func<Env, object>>();
+                        do items.Add(Sum()); while (Take(","));
+                        list = e => items.Select(v => v(e));
+                    }
                     Need(")");
-                    test = e => { var x = left(e); var found = list.Select(v => Compare(x, v(e))).ToList(); return found.Contains(0) ? true : found.Contains(null) ? null : (object)false; };
+                    test = e => { var x = left(e); var found = list(e).Select(v => Compare(x, v)).ToList(); return found.Contains(0) ? true : found.Contains(null) ? null : (object)false; };
                 }
                 else if (Take("BETWEEN"))
                 {

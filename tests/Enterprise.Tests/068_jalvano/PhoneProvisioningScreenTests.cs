@@ -34,20 +34,24 @@ namespace Enterprise.Tests.Jalvano
         private static void Click(Control form, string button) => ScreenDriver.Control<Button>(form, button).PerformClick();
 
         /// <summary>
-        /// Gigaset (frmGigaset): the company's extension with a Gigaset phone is not registered at
-        /// first; registering it keeps the password the server gives in GigasetProvisioningPasswords
-        /// and the list of the phone type shows the phone; deregistering it deletes the password
-        /// and the list no longer shows it.
+        /// Gigaset (frmGigaset): of the company's extensions only the one with a Gigaset phone is
+        /// offered, not registered at first; registering it keeps the password the server gives in
+        /// GigasetProvisioningPasswords and the list of the phone type shows the phone;
+        /// deregistering it deletes the password and the list no longer shows it.
         /// </summary>
         [Fact]
         public void A_gigaset_phone_is_registered_listed_and_deregistered_with_its_provisioning_password()
         {
             Add("PhoneTypes", new { ID = 0, PhoneType = "GigasetN510-7301", Producer = "gigaset" });
             Add("SIPExtensions", new { ID = 0, Company = 7301, Extension = "201", IPNumber = "7C2F80730101", IPNumberFull = "7C2F80730101-1", PhoneType = "GigasetN510-7301" });
+            Add("PhoneTypes", new { ID = 0, PhoneType = "SnomD785-7301", Producer = "snom" });
+            Add("SIPExtensions", new { ID = 0, Company = 7301, Extension = "202", IPNumber = "000413730102", IPNumberFull = "000413730102-1", PhoneType = "SnomD785-7301" });
             Helper.company = new elbeLix.Company(7301, "Gigaset Test");
             using (var driver = new ScreenDriver(shell))
             {
                 var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmGigaset", 7301);
+                var extensions = ScreenDriver.Control<ComboBox>(form, "cmbExtensions");
+                Assert.Equal(new[] { "201" }, extensions.Items.Cast<object>().Select(extensions.GetItemText));
                 ScreenDriver.Control<ComboBox>(form, "cmbPhoneType").SelectedValue = "GigasetN510-7301";
                 Click(form, "btnCheck");
                 Assert.Equal(new[] { "False", "7C2F80730101", "The MAC address is not registered.", "End" }, Output(form));
