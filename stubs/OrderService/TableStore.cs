@@ -96,16 +96,11 @@ namespace OrderService
             var with = CommonTable.Match(sql ?? string.Empty);
             if (with.Success)
             {
-                int depth = 1, end = with.Index + with.Length;
-                for (; end < sql.Length && depth > 0; end++)
+                int open = with.Index + with.Length - 1, end = Closing(sql, open);
+                if (end < sql.Length)
                 {
-                    if (sql[end] == '(') depth++;
-                    else if (sql[end] == ')') depth--;
-                }
-                if (depth == 0)
-                {
-                    var inner = Query(sql.Substring(with.Index + with.Length, end - 1 - with.Index - with.Length), parameters, with.Groups["n"].Value, common);
-                    return Query(sql.Substring(end), parameters, resultName, inner);
+                    var inner = Query(sql.Substring(open + 1, end - open - 1), parameters, with.Groups["n"].Value, common);
+                    return Query(sql.Substring(end + 1), parameters, resultName, inner);
                 }
             }
             // A subquery in the select list ("(SELECT count(*) FROM ... WHERE ...) AS x") names no
@@ -459,12 +454,7 @@ namespace OrderService
             var where = Outer(sql ?? string.Empty, "WHERE");
             for (var m = where < 0 ? Match.Empty : InSelect.Match(sql, where); m.Success; m = InSelect.Match(sql, where))
             {
-                int depth = 0, start = m.Index + m.Length, end = start;
-                for (; end < sql.Length; end++)
-                {
-                    if (sql[end] == '(') depth++;
-                    else if (sql[end] == ')' && --depth == 0) break;
-                }
+                int start = m.Index + m.Length, end = Closing(sql, start);
                 if (end >= sql.Length) break;
                 var answer = Query(sql.Substring(start + 1, end - start - 1), parameters);
                 list.Add((m.Groups["c"].Value, new Among(answer.Rows.Cast<DataRow>().Select(r => r[0]).ToArray(), m.Groups["not"].Success)));
@@ -503,7 +493,7 @@ namespace OrderService
             // "column IN (1, 2, 3)": one of the numbers.
             foreach (Match c in InCondition.Matches(where ?? string.Empty))
             {
-                list.Add((c.Groups["c"].Value, c.Groups["v"].Value.Split(',').Select(v => v.Trim()).ToArray()));
+                list.Add((c.Groups["c"].Value, new Among(c.Groups["v"].Value.Split(',').Select(v => v.Trim()).ToArray(), false)));
             }
             // Where the conditions are all AND-ed: "column IS NULL" (an empty value),
             // "column <> value" (any other value, or none) and "column BETWEEN a AND b" (a number from a to b).
@@ -534,7 +524,7 @@ namespace OrderService
                 if (column == null) return false;
                 // A condition on a column the saved rows do not have (a joined table's) filters nothing.
                 if (!row.Table.Columns.Contains(column)) continue;
-                if (value is Range range ? !range.Holds(row[column]) : value is Other other ? Same(row[column], other.Value) : value is Among among ? !among.Holds(row[column]) : value is string[] any ? !any.Any(v => Same(row[column], v)) : !Same(row[column], value)) return false;
+                if (value is Range range ? !range.Holds(row[column]) : value is Other other ? Same(row[column], other.Value) : value is Among among ? !among.Holds(row[column]) : !Same(row[column], value)) return false;
             }
             return true;
         }
@@ -546,7 +536,7 @@ namespace OrderService
             public Other(object value) { Value = value; }
         }
 
-        /// <summary>A value [not] among a subquery's answers ("column [NOT] IN (SELECT ...)").</summary>
+        /// <summary>A value [not] among a list's values ("column IN (1, 2)") or a subquery's answers ("column [NOT] IN (SELECT ...)").</summary>
         private sealed class Among
         {
             private readonly object[] values;
@@ -660,12 +650,7 @@ namespace OrderService
             var m = Regex.Match(sql, @"\(\s*SELECT\b", RegexOptions.IgnoreCase);
             while (m.Success)
             {
-                int depth = 0, end = m.Index;
-                for (; end < sql.Length; end++)
-                {
-                    if (sql[end] == '(') depth++;
-                    else if (sql[end] == ')' && --depth == 0) break;
-                }
+                var end = Closing(sql, m.Index);
                 // Only a subquery that comes before the outer FROM (the FROM outside any brackets).
                 var before = sql.Substring(0, m.Index);
                 if (end >= sql.Length || Outer(before, "FROM") >= 0) break;
@@ -673,6 +658,18 @@ namespace OrderService
                 m = Regex.Match(sql, @"\(\s*SELECT\b", RegexOptions.IgnoreCase);
             }
             return sql;
+        }
+
+        /// <summary>Where the bracket opened at the given place closes (the text's length where it doesn't).</summary>
+        private static int Closing(string sql, int open)
+        {
+            int depth = 0, end = open;
+            for (; end < sql.Length; end++)
+            {
+                if (sql[end] == '(') depth++;
+                else if (sql[end] == ')' && --depth == 0) break;
+            }
+            return end;
         }
 
         /// <summary>Where the text has the word outside brackets (-1 where it hasn't).</summary>
