@@ -25,9 +25,8 @@ public class LorvaNoCallLogClient : ILorvaNoCallLogClient
     {
         // The third route segment is always the constant 1. Dates use the round-trip "O" format,
         // so full time and offset are sent, for example 2024-01-05T00:00:00.0000000Z for a UTC
-        // value. They are not URL-encoded, so a "+" in an offset is read as a space by most
-        // servers.
-        var response = await client.GetAsync($"{baseUrl}/v1/CallLogs/{wlOperatorId}/{companyId}/{1}?fromDate={fromDate.ToString("O")}&toDate={toDate.ToString("O")}");
+        // value. They are URL-encoded, so a "+" in an offset reaches the server intact.
+        var response = await client.GetAsync($"{baseUrl}/v1/CallLogs/{wlOperatorId}/{companyId}/{1}?fromDate={Uri.EscapeDataString(fromDate.ToString("O"))}&toDate={Uri.EscapeDataString(toDate.ToString("O"))}");
         if (response.StatusCode == HttpStatusCode.Unauthorized || response.StatusCode == HttpStatusCode.Forbidden)
         {
             return new ResponseDTO<List<LorvaNoCallLogDTO>>(new ErrorDTO((int)response.StatusCode, "No access to get lorvano call logs"));

@@ -5,7 +5,9 @@ using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Web;
 using ApiClients.CallAPI;
+using ApiClients.ResellerStatusAPI;
 using Microsoft.Extensions.Configuration;
 using Xunit;
 
@@ -28,8 +30,11 @@ namespace Enterprise.Tests.ApiClientsTests
                 this.body = body;
             }
 
+            public Uri LastUri { get; private set; }
+
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
+                LastUri = request.RequestUri;
                 return Task.FromResult(new HttpResponseMessage(status)
                 {
                     Content = new StringContent(body, Encoding.UTF8, "application/json")
@@ -66,6 +71,20 @@ namespace Enterprise.Tests.ApiClientsTests
             var error = Assert.Single(response.Errors);
             Assert.Equal(403, error.ErrorCode);
             Assert.Equal("No access", error.Message);
+        }
+
+        [Fact]
+        public async Task Call_log_dates_reach_the_server_with_their_offset()
+        {
+            var handler = new FixedResponseHandler(HttpStatusCode.OK, "{\"success\":true,\"data\":[]}");
+            IConfiguration configuration = new ConfigurationBuilder()
+                .AddInMemoryCollection(new Dictionary<string, string> { ["jalvanoGatewayUrl"] = "http://127.0.0.1:1" })
+                .Build();
+            var from = new DateTime(2024, 1, 5, 0, 0, 0, DateTimeKind.Local);
+
+            await new LorvaNoCallLogClient(new HttpClient(handler), configuration).GetCallLogs(1, 7, from, from.AddDays(1));
+
+            Assert.Equal(from.ToString("O"), HttpUtility.ParseQueryString(handler.LastUri.Query)["fromDate"]);
         }
     }
 }
