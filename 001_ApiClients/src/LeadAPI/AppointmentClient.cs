@@ -34,11 +34,10 @@ namespace ApiClients.LeadAPI
             string requestUrl = $"{baseUrl}/v1/Appointments/{wlOperatorId}?externalType={(int)externalType}";
             if (filter != null)
             {
-                // The filter is sent as raw JSON in the query string with no URL encoding;
-                // characters such as '&', '#' or '+' in its values would break the query. A null
-                // filter leaves the parameter out.
+                // The filter is sent as URL-escaped JSON in the query string. A null filter leaves
+                // the parameter out.
                 string filterString = JsonSerializer.Serialize(filter);
-                requestUrl = $"{requestUrl}&filter={filterString}";
+                requestUrl = $"{requestUrl}&filter={System.Uri.EscapeDataString(filterString)}";
             }
 
             HttpResponseMessage response = await client.GetAsync(requestUrl);

@@ -34,10 +34,9 @@ namespace ApiClients.SalePricesAPI
             // list.
             if (filter != null)
             {
-                // The filter JSON is put into the query without URL escaping, so braces, quotes
-                // and spaces go through whatever encoding HttpClient's Uri applies.
+                // The filter JSON is URL escaped before it is put into the query.
                 string filterString = System.Text.Json.JsonSerializer.Serialize(filter);
-                requestUrl = $"{requestUrl}?filter={filterString}";
+                requestUrl = $"{requestUrl}?filter={Uri.EscapeDataString(filterString)}";
             }
             var response = await client.GetAsync(requestUrl);
             if (response.StatusCode == HttpStatusCode.Forbidden || response.StatusCode == HttpStatusCode.Unauthorized)
@@ -56,7 +55,7 @@ namespace ApiClients.SalePricesAPI
             {
                 string filterString = System.Text.Json.JsonSerializer.Serialize(filter);
                 // The filter follows currentTime, so it is appended with "&" rather than "?".
-                requestUrl = $"{requestUrl}&filter={filterString}";
+                requestUrl = $"{requestUrl}&filter={Uri.EscapeDataString(filterString)}";
             }
             var response = await client.GetAsync(requestUrl);
             if (response.StatusCode == HttpStatusCode.Forbidden || response.StatusCode == HttpStatusCode.Unauthorized)
