@@ -41,9 +41,9 @@ namespace ApiClients.SalePricesAPI
             if (filter != null)
             {
                 string filterString = System.Text.Json.JsonSerializer.Serialize(filter);
-                // The filter is appended unescaped after the date parameters, so it always uses
+                // The filter is appended URL-escaped after the date parameters, so it always uses
                 // "&".
-                requestUrl = $"{requestUrl}&filter={filterString}";
+                requestUrl = $"{requestUrl}&filter={Uri.EscapeDataString(filterString)}";
             }
             var response = await client.GetAsync(requestUrl);
             if (response.StatusCode == HttpStatusCode.Forbidden || response.StatusCode == HttpStatusCode.Unauthorized)
