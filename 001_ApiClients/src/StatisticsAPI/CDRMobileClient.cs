@@ -42,9 +42,8 @@ namespace ApiClients.StatisticsAPI
             var query = HttpUtility.ParseQueryString(builder.Query);
             query["companyId"] = companyId.ToString();
             query["fromDate"] = fromDate.ToString("yyyy-MM-dd 00:00:00", CultureInfo.InvariantCulture);
-            // The range ends at 23:59:00, unlike the 23:59:59 used elsewhere, so calls in the last
-            // minute of toDate fall outside it.
-            query["toDate"] = toDate.ToString("yyyy-MM-dd 23:59:00", CultureInfo.InvariantCulture);
+            // The range ends at 23:59:59, so calls in the last minute of toDate fall inside it.
+            query["toDate"] = toDate.ToString("yyyy-MM-dd 23:59:59", CultureInfo.InvariantCulture);
             if (!string.IsNullOrWhiteSpace(number))
                 query["number"] = number;
             builder.Query = query.ToString();
@@ -134,7 +133,7 @@ namespace ApiClients.StatisticsAPI
             var query = HttpUtility.ParseQueryString(builder.Query);
             query["companyId"] = companyId.ToString();
             query["fromDate"] = fromDate.ToString("yyyy-MM-dd 00:00:00", CultureInfo.InvariantCulture);
-            query["toDate"] = toDate.ToString("yyyy-MM-dd 23:59:00", CultureInfo.InvariantCulture);
+            query["toDate"] = toDate.ToString("yyyy-MM-dd 23:59:59", CultureInfo.InvariantCulture);
             builder.Query = query.ToString();
             var url = $"{requestUri}?{query}";
             var request = new HttpRequestMessage(HttpMethod.Get, url);
@@ -155,7 +154,7 @@ namespace ApiClients.StatisticsAPI
             var query = HttpUtility.ParseQueryString(builder.Query);
             query["companyId"] = companyId.ToString();
             query["fromDate"] = fromDate.ToString("yyyy-MM-dd 00:00:00", CultureInfo.InvariantCulture);
-            query["toDate"] = toDate.ToString("yyyy-MM-dd 23:59:00", CultureInfo.InvariantCulture);
+            query["toDate"] = toDate.ToString("yyyy-MM-dd 23:59:59", CultureInfo.InvariantCulture);
             if (!string.IsNullOrWhiteSpace(extension))
             {
                 query["extension"] = extension;
