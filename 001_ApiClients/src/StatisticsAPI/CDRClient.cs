@@ -27,9 +27,8 @@ namespace ApiClients.StatisticsAPI
 
         public async Task<ResponseDTO<List<CDRCallDurationReportDTO>>> GetCDRCallDurationReports(int companyId, DateTime dateFrom, DateTime dateTo)
         {
-            // The format string uses the current culture's date separator, and the literal T and
-            // times fix the range to whole days, ending at 23:59:59 of dateTo.
-            var requestUri = $"{baseUrl}/api/CDR/{companyId}/CallDurations/?dateFrom={dateFrom:yyyy-MM-ddT00:00:00}&dateTo={dateTo:yyyy-MM-ddT23:59:59}";
+            // The literal T and times fix the range to whole days, ending at 23:59:59 of dateTo.
+            var requestUri = $"{baseUrl}/api/CDR/{companyId}/CallDurations/?dateFrom={dateFrom:yyyy-MM-dd'T00:00:00'}&dateTo={dateTo:yyyy-MM-dd'T23:59:59'}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -39,7 +38,7 @@ namespace ApiClients.StatisticsAPI
         }
         public async Task<ResponseDTO<List<CDRConcurrentCallReportDTO>>> GetCDRConcurrentCallReports(int companyId, DateTime dateFrom, DateTime dateTo)
         {
-            var requestUri = $"{baseUrl}/api/CDR/{companyId}/ConcurrentCalls/?dateFrom={dateFrom:yyyy-MM-ddT00:00:00}&dateTo={dateTo:yyyy-MM-ddT23:59:59}";
+            var requestUri = $"{baseUrl}/api/CDR/{companyId}/ConcurrentCalls/?dateFrom={dateFrom:yyyy-MM-dd'T00:00:00'}&dateTo={dateTo:yyyy-MM-dd'T23:59:59'}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -50,7 +49,7 @@ namespace ApiClients.StatisticsAPI
 
         public async Task<ResponseDTO<List<CDRInboundCallReportDTO>>> GetCDRInboundCallReports(int companyId, DateTime dateFrom, DateTime dateTo)
         {
-            var requestUri = $"{baseUrl}/api/CDR/{companyId}/InboundCalls/?dateFrom={dateFrom:yyyy-MM-ddT00:00:00}&dateTo={dateTo:yyyy-MM-ddT23:59:59}";
+            var requestUri = $"{baseUrl}/api/CDR/{companyId}/InboundCalls/?dateFrom={dateFrom:yyyy-MM-dd'T00:00:00'}&dateTo={dateTo:yyyy-MM-dd'T23:59:59'}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -61,7 +60,7 @@ namespace ApiClients.StatisticsAPI
 
         public async Task<ResponseDTO<List<CDRMobileCallReportDTO>>> GetCDRMobileCallReports(int companyId, DateTime dateFrom, DateTime dateTo)
         {
-            var requestUri = $"{baseUrl}/api/CDR/{companyId}/MobileCalls/?dateFrom={dateFrom:yyyy-MM-ddT00:00:00}&dateTo={dateTo:yyyy-MM-ddT23:59:59}";
+            var requestUri = $"{baseUrl}/api/CDR/{companyId}/MobileCalls/?dateFrom={dateFrom:yyyy-MM-dd'T00:00:00'}&dateTo={dateTo:yyyy-MM-dd'T23:59:59'}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -72,7 +71,7 @@ namespace ApiClients.StatisticsAPI
 
         public async Task<ResponseDTO<List<CDRTotalAgentDataReportDTO>>> GetCDRTotalAgentDataReports(int companyId, DateTime dateFrom, DateTime dateTo)
         {
-            var requestUri = $"{baseUrl}/api/CDR/{companyId}/TotalAgentData/?dateFrom={dateFrom:yyyy-MM-ddT00:00:00}&dateTo={dateTo:yyyy-MM-ddT23:59:59}";
+            var requestUri = $"{baseUrl}/api/CDR/{companyId}/TotalAgentData/?dateFrom={dateFrom:yyyy-MM-dd'T00:00:00'}&dateTo={dateTo:yyyy-MM-dd'T23:59:59'}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -82,7 +81,7 @@ namespace ApiClients.StatisticsAPI
         }
         public async Task<ResponseDTO<List<CDRNumberOfCallReportDTO>>> GetCDRNumberOfCallReports(int companyId, DateTime dateFrom, DateTime dateTo)
         {
-            var requestUri = $"{baseUrl}/api/CDR/{companyId}/NumberOfCalls/?dateFrom={dateFrom:yyyy-MM-ddT00:00:00}&dateTo={dateTo:yyyy-MM-ddT23:59:59}";
+            var requestUri = $"{baseUrl}/api/CDR/{companyId}/NumberOfCalls/?dateFrom={dateFrom:yyyy-MM-dd'T00:00:00'}&dateTo={dateTo:yyyy-MM-dd'T23:59:59'}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {

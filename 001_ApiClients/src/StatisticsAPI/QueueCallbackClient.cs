@@ -26,9 +26,8 @@ namespace ApiClients.StatisticsAPI
         {
             // Only the date part of each argument is used: fromDate becomes the start of its day
             // and toDate the last second of its day, so 2024-03-05 14:20 to 2024-03-07 09:00 asks
-            // for 2024-03-05T00:00:00 through 2024-03-07T23:59:59. The format uses the current
-            // culture's date separators.
-            string requestUri = $"{baseUrl}/api/v1/QueueCallbacks/{companyId}?fromDate={fromDate:yyyy-MM-ddT00:00:00}&toDate={toDate:yyyy-MM-ddT23:59:59}";
+            // for 2024-03-05T00:00:00 through 2024-03-07T23:59:59.
+            string requestUri = $"{baseUrl}/api/v1/QueueCallbacks/{companyId}?fromDate={fromDate:yyyy-MM-dd'T00:00:00'}&toDate={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             // A failed status never reaches the JSON reader; callers get an ErrorDTO with code 0
             // and a fixed message instead of the server's body.

@@ -89,7 +89,7 @@ namespace ApiClients.StatisticsAPI
         {
             // The time of day in fromDate and toDate is discarded, so a range within one calendar
             // day still covers that entire day.
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/AgentByDay?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/AgentByDay?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -107,7 +107,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueDNDAndPauseReportDTO>>> GetQueueDNDAndPauseReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/DNDAndPause?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/DNDAndPause?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -123,7 +123,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueHourBasedPrWeekdayReportDTO>>> GetQueueHourBasedPrWeekdayReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/HourBasedPrWeekday?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/HourBasedPrWeekday?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -139,7 +139,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueIncomingCallsReportDTO>>> GetQueueIncomingCallsReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/IncomingCalls?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/IncomingCalls?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -155,7 +155,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueIncomingNumbersReportDTO>>> GetQueueIncomingNumbersReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/IncomingNumbers?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/IncomingNumbers?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -172,7 +172,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueMonthlyReportDTO>>> GetQueueMonthlyReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/Monthly?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/Monthly?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -188,7 +188,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueuePeriodReportDTO>>> GetQueuePeriodReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/Period?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/Period?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -204,7 +204,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueUnansweredCallsReportDTO>>> GetQueueUnansweredCallsReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/UnansweredCalls?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/UnansweredCalls?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -221,7 +221,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueUnansweredCallsWithoutFilterReportDTO>>> GetQueueUnansweredCallsWithoutFilterReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/UnansweredCallsWithoutFilter?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/UnansweredCallsWithoutFilter?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {
@@ -237,7 +237,7 @@ namespace ApiClients.StatisticsAPI
         /// </summary>
         public async Task<ResponseDTO<System.Collections.Generic.List<QueueWeekdayReportDTO>>> GetQueueWeekdayReports(int companyId, string extension, int customServiceLevel, DateTime fromDate, DateTime toDate)
         {
-            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/Weekday?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-ddT00:00:00}&dateTo={toDate:yyyy-MM-ddT23:59:59}";
+            string requestUri = $"{baseUrl}/api/v1/QueueReports/{companyId}/Weekday?queue={extension}&customServiceLevel={customServiceLevel}&dateFrom={fromDate:yyyy-MM-dd'T00:00:00'}&dateTo={toDate:yyyy-MM-dd'T23:59:59'}";
             HttpResponseMessage response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {

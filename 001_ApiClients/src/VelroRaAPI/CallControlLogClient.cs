@@ -27,7 +27,7 @@ public class CallControlLogClient : ICallControlLogClient
         // The format strings widen the range to whole days: from becomes midnight and to becomes
         // 23:59:59. So 2024-03-05 14:10 to 2024-03-07 09:00 is sent as 2024-03-05T00:00:00 to
         // 2024-03-07T23:59:59. No offset is sent, so the server applies its own zone.
-        var response = await client.GetAsync($"{baseUrl}/v1/CallControls/{wlOperatorId}/{companyId}?fromDate={fromDate:yyyy-MM-ddT00:00:00}&toDate={toDate:yyyy-MM-ddT23:59:59}");
+        var response = await client.GetAsync($"{baseUrl}/v1/CallControls/{wlOperatorId}/{companyId}?fromDate={fromDate:yyyy-MM-dd'T00:00:00'}&toDate={toDate:yyyy-MM-dd'T23:59:59'}");
         if (response.StatusCode == HttpStatusCode.Unauthorized || response.StatusCode == HttpStatusCode.Forbidden)
         {
             // Only 401 and 403 become an error result. Other failures depend on the body being a

@@ -30,7 +30,7 @@ namespace ApiClients.VelroRaAPI
             // The formats pin the times so that the range covers whole days: fromDate 2024-01-10
             // 15:00 and toDate 2024-01-12 08:00 send 2024-01-10T00:00:00 to 2024-01-12T23:59:59.
             HttpResponseMessage response = await client.GetAsync($"{baseUrl}/" +
-                $"v1/webhookcalls/{wlOperatorId}/{companyId}?fromDate={fromDate:yyyy-MM-ddT00:00:00}&toDate={toDate:yyyy-MM-ddT23:59:59}");
+                $"v1/webhookcalls/{wlOperatorId}/{companyId}?fromDate={fromDate:yyyy-MM-dd'T00:00:00'}&toDate={toDate:yyyy-MM-dd'T23:59:59'}");
 
             if (response.StatusCode == HttpStatusCode.Unauthorized || response.StatusCode == HttpStatusCode.Forbidden)
             {
