@@ -135,13 +135,13 @@ namespace Authentication
             // the current ones.
             Token storedInfo = credentialStore?.GetTokens(token.AccessToken, token.RefreshToken);
 
-            if (!string.IsNullOrWhiteSpace(storedInfo.AccessToken))
+            if (!string.IsNullOrWhiteSpace(storedInfo?.AccessToken))
             {
                 token.AccessToken = storedInfo.AccessToken;
                 SetClaim();
             }
 
-            if (!string.IsNullOrWhiteSpace(storedInfo.RefreshToken))
+            if (!string.IsNullOrWhiteSpace(storedInfo?.RefreshToken))
             {
                 token.RefreshToken = storedInfo.RefreshToken;
             }
@@ -340,7 +340,7 @@ namespace Authentication
         /// </summary>
         public async Task UpdateUserClaims(string audience = null)
         {
-            AuthTokenFunctions.Clear();
+            AuthTokenFunctions?.Clear();
             List<ClaimDTO> claims = await claimClient.GetUserClaims(audience);
             // An error response from the claims endpoint yields an empty list, which removes every
             // function; a non-numeric value throws.
