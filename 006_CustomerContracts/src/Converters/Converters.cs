@@ -28,9 +28,9 @@ namespace CustomerContracts.Converters
         public override List<int> FindMatchingIndexes(string text)
         {
             // Matches against "Name Id" in lower case, so typing a name fragment or an id both
-            // work. The typed text is not lowered here, so upper-case input finds nothing.
+            // work. The typed text is lowered as well, so the match ignores case.
             // Example: "north 12" matches Name "North", Id 12.
-            return base.ComboBox.Items.OfType<CommunicationAreaDTO>().Where(i => (i.Name + " " + i.Id).ToLowerInvariant().Contains(text)).Select(i => this.ComboBox.Items.IndexOf(i)).ToList();
+            return base.ComboBox.Items.OfType<CommunicationAreaDTO>().Where(i => (i.Name + " " + i.Id).ToLowerInvariant().Contains(text.ToLowerInvariant())).Select(i => this.ComboBox.Items.IndexOf(i)).ToList();
         }
     }
 
@@ -49,7 +49,7 @@ namespace CustomerContracts.Converters
         {
             // Same "Name Id" match as FilteringCommunicationArea, applied to CompanyDTO items;
             // items of other types are ignored.
-            return base.ComboBox.Items.OfType<CompanyDTO>().Where(i => (i.Name + " " + i.Id).ToLowerInvariant().Contains(text)).Select(i => this.ComboBox.Items.IndexOf(i)).ToList();
+            return base.ComboBox.Items.OfType<CompanyDTO>().Where(i => (i.Name + " " + i.Id).ToLowerInvariant().Contains(text.ToLowerInvariant())).Select(i => this.ComboBox.Items.IndexOf(i)).ToList();
         }
     }
 
@@ -69,7 +69,7 @@ namespace CustomerContracts.Converters
         {
             // Same "Name Id" match, applied to ServiceCodeDTO items; items of other types are
             // ignored.
-            return base.ComboBox.Items.OfType<ServiceCodeDTO>().Where(i => (i.Name + " " + i.Id).ToLowerInvariant().Contains(text)).Select(i => this.ComboBox.Items.IndexOf(i)).ToList();
+            return base.ComboBox.Items.OfType<ServiceCodeDTO>().Where(i => (i.Name + " " + i.Id).ToLowerInvariant().Contains(text.ToLowerInvariant())).Select(i => this.ComboBox.Items.IndexOf(i)).ToList();
         }
     }
 
