@@ -310,14 +310,15 @@ namespace CustomerContracts.Model
 		[ReadOnly(true)]
 		public string OrderStatus
 		{
-			// Order is dereferenced without a null check, so this getter throws while Order is
-			// unset.
+			// Returns null while Order is unset, like Description.
 			get
             {
 				// Checks run from the latest stage to the earliest: an invoice date wins over
 				// confirmation, and confirmation wins over order date. A dated order without
 				// confirmation reads as "Confirmed", and one with OrderConfirmed set reads as
 				// "Approved".
+				if (Order == null)
+					return null;
 				if (Order.InvoiceDate.HasValue)
 					return Translation.GetTranslation("Invoiced");
 				else if (Order.OrderConfirmed.HasValue)
