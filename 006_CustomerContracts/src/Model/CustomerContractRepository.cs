@@ -158,11 +158,12 @@ namespace CustomerContracts.Model
             HttpResponseMessage response = await this.Client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
                 return await response.Content.ReadFromJsonAsync<ResponseDTO<MemoryStream>>();
-            // The stream is disposed when the using block ends, so the MemoryStream inside the
-            // returned ResponseDTO is already closed. Only ToArray and GetBuffer still work on it.
-            using (MemoryStream stream = new MemoryStream())
+            // The MemoryStream inside the returned ResponseDTO is left open and rewound to the
+            // start. The caller owns it and should dispose it.
+            MemoryStream stream = new MemoryStream();
             {
                 await response.Content.CopyToAsync((Stream) stream);
+                stream.Position = 0;
                 return new ResponseDTO<MemoryStream>(stream);
             }
         }
