@@ -121,13 +121,14 @@ namespace CustomerContracts.Model
         
         protected void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
         {
-            // Once initialized, any notified change, including a change to ObjectState itself,
-            // forces the state to Modified. So setting Added or Deleted on an initialized row ends
-            // up as Modified.
+            // Once initialized, any notified change other than to ObjectState or ObjectStateImage
+            // forces the state to Modified. So setting Added or Deleted on an initialized row keeps
+            // that state.
             if (IsInitialized)
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-                ObjectState = ObjectState.Modified;
+                if (propertyName != nameof(ObjectState) && propertyName != nameof(ObjectStateImage))
+                    ObjectState = ObjectState.Modified;
             }
         }
         public event PropertyChangedEventHandler PropertyChanged;

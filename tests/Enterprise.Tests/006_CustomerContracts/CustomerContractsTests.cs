@@ -89,6 +89,25 @@ namespace Enterprise.Tests.CustomerContractsPart
         }
 
         [Fact]
+        public async Task A_deleted_economic_service_code_is_removed_from_the_service()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contractrating/api/ServiceCodes", new { id = 2, invoiceName = "Calls abroad" });
+            standIn.Seed("/contractrating/api/EconomicServiceCodes/1",
+                new { id = 4, wlOperatorId = 1, serviceCodeId = 2, economicNumber = "1010", serviceCode = new { id = 2, invoiceName = "Calls abroad" } });
+            var errors = new ErrorRecorder();
+            var screen = ContractsSetup.EconomicServiceCodes(standIn, errors);
+            await screen.LoadData();
+
+            screen.EconomicServiceCodes[0].ObjectState = CustomerContracts.Layout.ObjectState.Deleted;
+
+            Assert.True(await screen.SaveData());
+            Assert.Empty(errors.Shown);
+            Assert.Empty(standIn.Stored("/contractrating/api/EconomicServiceCodes"));
+            Assert.Empty(screen.EconomicServiceCodes);
+        }
+
+        [Fact]
         public async Task The_contract_of_an_order_is_found_for_the_offer_system()
         {
             using var standIn = new StandIn();
