@@ -125,13 +125,17 @@ namespace CustomerContracts.Model
                     // Entries are built with the ProductPrice(DTO) constructor. Later adds and
                     // removes change only this collection and not Prices.
                     priceList = new ObservableCollection<ProductPrice>(Prices.Select(p => new ProductPrice(p)));
+                    priceList.CollectionChanged += PriceList_CollectionChanged;
+                    foreach (var price in priceList)
+                    {
+                        price.PropertyChanged += Price_PropertyChanged;
+                    }
                 }
 
                 return priceList;
             }
             // Assigning the same collection again does nothing, so handlers are never attached
-            // twice for it. Only the setter attaches the handlers: the lazily built collection in
-            // the getter gets none.
+            // twice for it. The lazily built collection in the getter gets its handlers there.
             set
             {
                 if (priceList == value)
