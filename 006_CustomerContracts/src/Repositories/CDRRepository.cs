@@ -44,11 +44,11 @@ namespace CustomerContracts.Repositories
                 return await response.Content.ReadFromJsonAsync<ResponseDTO<MemoryStream>>();
             }
 
-            // The stream is disposed when the using block ends, so the stream returned inside the
-            // ResponseDTO is already closed for callers.
-            using(MemoryStream stream = new MemoryStream())
+            // The stream returned inside the ResponseDTO is left open; the caller owns and disposes it.
+            MemoryStream stream = new MemoryStream();
             {
                 await response.Content.CopyToAsync(stream);
+                stream.Position = 0;
                 return new ResponseDTO<MemoryStream>(stream);
             }
         }
