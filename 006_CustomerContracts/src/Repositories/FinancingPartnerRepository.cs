@@ -43,9 +43,8 @@ namespace CustomerContracts.Repositories
         public async Task<ResponseDTO<List<FinancingPartnerSimpleDTO>>> GetFinancingPartnersSimple(int wlOperatorId
             , bool showActive)
         {
-            // Unlike the other calls, this path adds "/v1/" after the base address, and it sends
-            // showSimple=false even though the result is read as the simple DTO list.
-            var response = await client.GetAsync(string.Format("{0}/v1/FinancingPartners/{1}?showSimple=false&showOnlyActive={2}", apiUrl, wlOperatorId, showActive));
+            // Same path as the full list; showSimple=true asks for the simple DTO list.
+            var response = await client.GetAsync(string.Format("{0}FinancingPartners/{1}?showSimple=true&showOnlyActive={2}", apiUrl, wlOperatorId, showActive));
             return await response.Content.ReadFromJsonAsync<ResponseDTO<List<FinancingPartnerSimpleDTO>>>();
         }
 
