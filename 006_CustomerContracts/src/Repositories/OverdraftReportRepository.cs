@@ -88,11 +88,11 @@ namespace CustomerContracts.Repositories
                 return await response.Content.ReadFromJsonAsync<ResponseDTO<MemoryStream>>();
             }
 
-            using var stream = new MemoryStream();
+            var stream = new MemoryStream();
             await response.Content.CopyToAsync(stream);
+            stream.Position = 0;
 
-            // The stream is disposed when the method returns, so the caller receives a closed
-            // MemoryStream; only ToArray or GetBuffer still work on it.
+            // The stream is left open and rewound, so the caller can read it from the start.
             return new ResponseDTO<MemoryStream>(stream);
         }
 
@@ -113,16 +113,16 @@ namespace CustomerContracts.Repositories
                 return await response.Content.ReadFromJsonAsync<ResponseDTO<MemoryStream>>();
             }
 
-            using var stream = new MemoryStream();
+            var stream = new MemoryStream();
             await response.Content.CopyToAsync(stream);
+            stream.Position = 0;
             return new ResponseDTO<MemoryStream>(stream);
         }
 
         public async Task<ResponseDTO<OverdraftReportsDTO>> GetOverdraftStatistics(int wlOperatorId, DateTime startPeriod, DateTime endPeriod)
         {
-            // The dates use the current culture's default format, not yyyy-MM-dd as the other
-            // calls do, so the exact text depends on the machine's locale.
-            var response = await client.GetAsync($"{apiUrl}api/Overdrafts/{wlOperatorId}/?startPeriod={startPeriod}&endPeriod={endPeriod}");
+            // The dates are sent as yyyy-MM-dd, as the other calls do.
+            var response = await client.GetAsync($"{apiUrl}api/Overdrafts/{wlOperatorId}/?startPeriod={startPeriod:yyyy-MM-dd}&endPeriod={endPeriod:yyyy-MM-dd}");
 
             return await response.Content.ReadFromJsonAsync<ResponseDTO<OverdraftReportsDTO>>();
         }
