@@ -263,11 +263,22 @@ namespace CustomerContracts.ViewModels
                 }
 
                 // FileMode.Create overwrites an existing file at the chosen path.
-                using (FileStream file = new FileStream(dialog.FileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                try
                 {
-                    var bytes = response.Data.ToArray();
-                    file.Write(bytes, 0, bytes.Length);
-                    file.Close();
+                    using (FileStream file = new FileStream(dialog.FileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                    {
+                        var bytes = response.Data.ToArray();
+                        file.Write(bytes, 0, bytes.Length);
+                        file.Close();
+                    }
+                }
+                catch (IOException e)
+                {
+                    Dictionary<string, List<Error>> errors = new Dictionary<string, List<Error>>();
+                    errors.Add("Export", new List<Error>() { new Error(e.HResult.ToString(), e.Message) });
+
+                    dialogHandler.ShowErrors(errors);
+                    return;
                 }
 
                 // The saved file is opened with its associated program. If that fails, the error
