@@ -61,6 +61,7 @@ public class FinancingPartnerHistoryViewModel : Screen
         {
             if (filterByColumnName == value) return;
             filterByColumnName = value;
+            Pagination.PageNumber = 1;
             LoadData();
             NotifyOfPropertyChange(() => FilterByColumnName);
         }
@@ -92,6 +93,7 @@ public class FinancingPartnerHistoryViewModel : Screen
         {
             if (selectedColumn == value) return;
             selectedColumn = value;
+            Pagination.PageNumber = 1;
             LoadData();
             NotifyOfPropertyChange(() => SelectedColumn);
         }
