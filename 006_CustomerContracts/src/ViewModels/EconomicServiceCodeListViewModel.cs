@@ -197,14 +197,23 @@ namespace CustomerContracts.ViewModels
                     if (!response.Success)
                     {
                         // Errors are keyed by row Id. Two failing added rows both have Id 0, so
-                        // the second Add throws on the duplicate key.
-                        errors.Add(change.Id.ToString(), response.Errors
-                                 .Select(x => new Error(x.ErrorCode.ToString(), x.Message))
-                                 .ToList());
+                        // their errors share one entry.
+                        var key = change.Id.ToString();
+                        if (!errors.ContainsKey(key))
+                        {
+                            errors.Add(key, new List<Error>());
+                        }
+                        errors[key].AddRange(response.Errors
+                                 .Select(x => new Error(x.ErrorCode.ToString(), x.Message)));
                         continue;
                     }
                     // The returned entity is added in place of the local one, so server-assigned
                     // values such as a new Id are shown.
+                    if (change.ObjectState == ObjectState.Added)
+                    {
+                        change.Id = response.Data.Id;
+                        change.ObjectState = ObjectState.Unchanged;
+                    }
                     newList.Add(response.Data);
                     response = null;
                 }
@@ -245,8 +254,8 @@ namespace CustomerContracts.ViewModels
         }
 
         /// <summary>
-        /// Builds a new unsaved row, defaulting to the first loaded service code. FirstOrDefault
-        /// returns null on an empty list, so with no service codes loaded the Id access throws.
+        /// Builds a new unsaved row, defaulting to the first loaded service code. With no service
+        /// codes loaded the default Id value is used.
         /// </summary>
         public override void HandleNewEvent()
         {
@@ -254,7 +263,7 @@ namespace CustomerContracts.ViewModels
             {
                 Id = 0,
                 WLOperatorId = this.WloperatorId,
-                ServiceCodeId = this.serviceCodes.FirstOrDefault().Id,
+                ServiceCodeId = this.serviceCodes.Select(x => x.Id).FirstOrDefault(),
                 ObjectState = ObjectState.Added
             };
             var title = Translations.Translation.GetTranslation("New Economic Service Code");
