@@ -220,7 +220,7 @@ namespace CustomerContracts.ViewModels
                 var errors = new Dictionary<string, List<Error>>();
 
                 // The list starts with only the unchanged rows, so the Remove below only matters
-                // for rows that were already dropped. A failed row is never re-added here.
+                // for rows that were already dropped. A failed row is added back with its pending state.
                 var newList = this.ExtensionProductTypes.Where(x => x.ObjectState == ObjectState.Unchanged).ToList();
 
                 foreach (var type in modifiedTypes)
@@ -248,11 +248,15 @@ namespace CustomerContracts.ViewModels
 
                     if(!response.Success)
                     {
-                        // Errors are keyed by row Id, so two failing new rows with Id 0 make this
-                        // Add throw on the duplicate key.
-                        errors.Add(type.Id.ToString(), response.Errors
+                        // Errors are keyed by row Id, so failing new rows with Id 0 share one entry.
+                        var rowErrors = response.Errors
                             .Select(x => new Error(x.ErrorCode.ToString(), x.Message))
-                            .ToList());
+                            .ToList();
+                        if (errors.TryGetValue(type.Id.ToString(), out var existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(type.Id.ToString(), rowErrors);
+                        newList.Add(type);
                     }
                     else
                     {
@@ -313,12 +317,13 @@ namespace CustomerContracts.ViewModels
         public void RowDoubleClick(ExtensionProductType extensionProductType)
         {
             var title = Translations.Translation.GetTranslation("Edit for Extension Product Type") + $": {extensionProductType.Id}";
+            var previousState = extensionProductType.ObjectState;
             var result = this.contractDialog.ShowEditExtensionProductType(this.Products, this.ExtensionTypes, title, extensionProductType);
-            // A null result is treated as a cancel. Resetting to Unchanged keeps the row out of
-            // the next save, but any edits already made to the object remain.
+            // A null result is treated as a cancel. Restoring the state from before the dialog keeps
+            // the cancel out of the next save, but any edits already made to the object remain.
             if (result == null || result.Response == System.Windows.Forms.DialogResult.Cancel)
             {
-                extensionProductType.ObjectState = ObjectState.Unchanged;
+                extensionProductType.ObjectState = previousState;
             }
             else
             {
@@ -331,7 +336,7 @@ namespace CustomerContracts.ViewModels
 
         /// <summary>
         /// Defaults the new link to the first extension type and the first product. If either list
-        /// is empty, FirstOrDefault gives null and the Id access throws.
+        /// is empty, that Id is left as 0.
         /// </summary>
         public override void HandleNewEvent()
         {
@@ -340,8 +345,8 @@ namespace CustomerContracts.ViewModels
                 Id = 0,
                 WLOperatorId = this.WloperatorId,
                 ObjectState = ObjectState.Added,
-                ExtensionTypeId = this.ExtensionTypes.FirstOrDefault().Id,
-                ProductId = this.Products.FirstOrDefault().Id
+                ExtensionTypeId = this.ExtensionTypes.FirstOrDefault()?.Id ?? 0,
+                ProductId = this.Products.FirstOrDefault()?.Id ?? 0
             };
             var title = Translations.Translation.GetTranslation("New Extension Product Type");
             var result = this.contractDialog.ShowEditExtensionProductType(this.Products, this.ExtensionTypes,title, extensionProductType);
