@@ -132,9 +132,13 @@ namespace CustomerContracts.ViewModels
                         await this.financingPartnerService.UpdateFinancingPartner(financingPartner);
                     if (!response.Success)
                     {
-                        // The key joins name and id; two failing partners with the same name and
-                        // id would make Add throw.
-                        errors.Add($"{financingPartner.Name} - {financingPartner.Id}", response.Errors);
+                        // The key joins name and id; errors of failing partners with the same name and
+                        // id are collected under one key.
+                        var errorKey = $"{financingPartner.Name} - {financingPartner.Id}";
+                        if (errors.ContainsKey(errorKey))
+                            errors[errorKey].AddRange(response.Errors);
+                        else
+                            errors.Add(errorKey, response.Errors);
                         // Failed partners stay in the list with their state unchanged, so the next
                         // save tries them again.
                         continue;
