@@ -302,7 +302,7 @@ namespace CustomerContracts.ViewModels
                     allReports = response.Data;
                 }
 
-                Reports = new ObservableCollection<FullReport>(allReports);
+                Reports = new ObservableCollection<FullReport>(allReports.Where(x => (SelectedStatus == null || x.Status == SelectedStatus) && (SelectedType == null || x.OverdraftType == SelectedType)));
 
                 var contractResponse = await customerContractsService.GetAllContracts(WloperatorId, null, ContractStatus.Active);
 
@@ -822,7 +822,7 @@ namespace CustomerContracts.ViewModels
 
         /// <summary>
         /// This marks every report currently in Reports and deletes them through SaveData. That
-        /// means only the reports the company filter let through, not necessarily every report of
+        /// means only the reports the company, status and type filters let through, not necessarily every report of
         /// the period.
         /// </summary>
         public async Task DeleteInvoicePeriod()
