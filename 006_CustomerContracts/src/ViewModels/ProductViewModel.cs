@@ -773,9 +773,9 @@ namespace CustomerContracts.ViewModels
         }
 
         /// <summary>
-        /// Rows are never removed from the grid, because the delete is always cancelled. Stored
+        /// The grid's own delete is always cancelled. Stored
         /// prices (with Created set) get a tombstone timestamp that is set only once. New, unsaved
-        /// prices only mark the product dirty and stay in the list.
+        /// prices are removed from the price list and mark the product dirty.
         /// </summary>
         public void DeletePrices(RadGridView sender, GridViewDeletingEventArgs e)
         {
@@ -803,6 +803,7 @@ namespace CustomerContracts.ViewModels
                 }
                 foreach (var item in addedItems)
                 {
+                    Product.PriceList.Remove(item);
                     isdirty = true;
                 }
             }
@@ -884,6 +885,10 @@ namespace CustomerContracts.ViewModels
                 CommunicationArea newArea;
                 if (area.Id == 0)
                 {
+                    if (this.Product.CommunicationObsAreas.Contains(area))
+                    {
+                        continue;
+                    }
                     newArea = mapper.Map<CommunicationArea>(area);
                     if (newArea == null)
                     {
@@ -1080,9 +1085,9 @@ namespace CustomerContracts.ViewModels
                 dialogHandler.ShowErrors(errors);
                 return;
             }
-            // The new template is added to the existing list in place, so no change notification
-            // is raised for Templates.
-            Templates.Add(created.Data);
+            // The new template is added to a new copy of the list, so Templates raises a change
+            // notification.
+            Templates = (Templates ?? new List<CommunicationAreaTemplate>()).Append(created.Data).ToList();
         }
 
         public async void DeleteCommunicationArea(int id)
