@@ -173,8 +173,17 @@ namespace CustomerContracts.ViewModels
                     else if (!response.Success)
                     {
                         // The key is "Id Name". Two failed new templates that share a name both
-                        // have Id 0, so Dictionary.Add throws on the second one.
-                        errors.Add($"{template.Id} {template.Name}", response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList());
+                        // have Id 0, so their errors are gathered under the same key.
+                        var errorKey = $"{template.Id} {template.Name}";
+                        var templateErrors = response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                        {
+                            existingErrors.AddRange(templateErrors);
+                        }
+                        else
+                        {
+                            errors.Add(errorKey, templateErrors);
+                        }
                         updated.Add(template);
                     }
                 }
