@@ -173,10 +173,12 @@ namespace CustomerContracts.ViewModels
 
                         if (!response.Success)
                         {
-                            // Keyed by Id, and every new entry starts with Id 0, so a second
-                            // failed create in one save throws on the duplicate key, as does a
-                            // second failure for any repeated Id.
-                            errors.Add(setting.Id.ToString(), response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList());
+                            // Keyed by Id, and every new entry starts with Id 0, so errors for
+                            // entries sharing an Id are collected under the same key.
+                            string key = setting.Id.ToString();
+                            List<Error> settingErrors = response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList();
+                            if (errors.ContainsKey(key)) errors[key].AddRange(settingErrors);
+                            else errors.Add(key, settingErrors);
                         }
                         else
                         {
@@ -275,7 +277,7 @@ namespace CustomerContracts.ViewModels
             {
                 Id = 0,
                 WLOperatorId = WloperatorId,
-                ProductGroupId = ProductGroups.FirstOrDefault().Id,
+                ProductGroupId = ProductGroups.Select(x => x.Id).FirstOrDefault(),
                 ObjectState = ObjectState.Added
             };
 
