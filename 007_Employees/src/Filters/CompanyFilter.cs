@@ -39,9 +39,9 @@ namespace Employees.Filters
             }
 
             filter = text;
-            // The typed text is used as a regular expression pattern, so characters such as "(" or
-            // "[" take regex meaning, and a malformed pattern throws from the Regex constructor.
-            var regex = new Regex((text), RegexOptions.IgnoreCase);
+            // The typed text is escaped before use as a pattern, so characters such as "(" or
+            // "[" match literally.
+            var regex = new Regex(Regex.Escape(text), RegexOptions.IgnoreCase);
             if (HideIfNoMatch)
             {
                 // Only matching companies stay; earlier match positions come first, e.g. typing
@@ -66,7 +66,7 @@ namespace Employees.Filters
         {
             // Whitespace-only text becomes an empty pattern, which matches every company.
             var filterCompany = string.IsNullOrWhiteSpace(filter) ? "" : filter;
-            var regex = new Regex((filterCompany), RegexOptions.IgnoreCase);
+            var regex = new Regex(Regex.Escape(filterCompany), RegexOptions.IgnoreCase);
             // Ordering here uses the match position in Name rather than NameWithId; a company
             // matching only in its id part gets index -1 from Name and sorts first.
             var fullmatch = ComboBox.Items.OfType<Presentations.Company>()
