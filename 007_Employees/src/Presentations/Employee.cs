@@ -422,7 +422,9 @@ namespace Employees.Presentations
             {
                 if (this.accessLevelId == value) return;
                 this.accessLevelId = value;
+                accessLevelName = null;
                 NotifyPropertyChanged("AccessLevelId");
+                NotifyPropertyChanged("AccessLevelName");
             }
         }
 
@@ -436,8 +438,8 @@ namespace Employees.Presentations
                 if (accessLevelName == null && AccessLevelId != null)
                 {
                     // The name is looked up once and then cached. If AccessLevelsNames is filled
-                    // later, or AccessLevelId changes while a name is cached, the old value stays
-                    // until AccessLevelName is set again.
+                    // later while a name is cached, the old value stays until AccessLevelName is
+                    // set again or AccessLevelId changes.
                     var access = AccessLevelsNames.FirstOrDefault(d => d.Id == AccessLevelId);
                     accessLevelName = access?.Name;
                 }
