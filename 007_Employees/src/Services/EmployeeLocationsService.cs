@@ -53,8 +53,11 @@ namespace Employees.Services
         public async Task<ResponseDTO<List<EmployeeCompanyLocation>>> GetEmployeeLocations(int employeeID, int wlOperatorId)
         {
             var res = await _employeeLocationsClient.GetEmployeeLocations(employeeID, wlOperatorId);
-            // Success is not checked here, so a failed call is mapped from whatever Data holds and
-            // returned without its errors.
+            // A failed call returns its errors without mapping any data.
+            if (!res.Success)
+            {
+                return new ResponseDTO<List<EmployeeCompanyLocation>>(res.Errors);
+            }
             var list = mapper.Map<List<EmployeeCompanyLocation>>(res.Data);
             foreach (var loc in list)
             {
