@@ -98,11 +98,13 @@ namespace Employees.ViewModels.Dialogs
             TryClose(false);
         }
         /// <summary>
-        /// Async void: a failing call here cannot be awaited by the caller and surfaces on the
-        /// dispatcher.
+        /// Async void: the caller cannot await it, so a failing call here is caught and shown in a
+        /// message box.
         /// </summary>
         public async void CopyToWl(RadButton button)
         {
+            try
+            {
             // Only brands with Used set are sent; if none are ticked an empty id list is still
             // passed to the copy call.
             var pickedWl = Wl.Where(x => x.Used).ToList().Select(x => x.Id).ToList();
@@ -137,6 +139,11 @@ namespace Employees.ViewModels.Dialogs
             }
             // Set after the loop, so it is only reached when every awaited call completed.
             _data.copyToWhiteLabel = "Employees have been copied to white labels!";
+            }
+            catch (Exception ex)
+            {
+                System.Windows.MessageBox.Show(ex.Message);
+            }
         }
 
         public DialogResult<CopyToWhiteLabelResults> Show(Presentations.Employee employee)
