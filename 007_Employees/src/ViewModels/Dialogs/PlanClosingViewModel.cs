@@ -93,6 +93,8 @@ namespace Employees.ViewModels.Dialogs
             if (SchedulerClosed != null)
             {
                 var errors = new Dictionary<string, List<WPFDialogs.Presentation.Error>>();
+                try
+                {
                     // The date has just been checked non-null, so the MaxValue fallback is never
                     // used; the remove flag is passed through to the service unchanged.
                     var created = await identityService.CreateEvent(_employee.Id, IdentityService.DTO.Enums.EventType.CLOSE_EMPLOYEE, SchedulerClosed.GetValueOrDefault(DateTime.MaxValue), RemoveEmployee);
@@ -125,6 +127,14 @@ namespace Employees.ViewModels.Dialogs
                     }
 
                     TryClose(false);
+                }
+                catch (Exception ex)
+                {
+                    errors[_employee.Id.ToString()] = new List<WPFDialogs.Presentation.Error> { new WPFDialogs.Presentation.Error() { Message = ex.Message } };
+                    dialogHandler.ShowErrors(errors);
+                    _response = new DialogResult<Event>(System.Windows.Forms.DialogResult.Abort, null);
+                    TryClose(false);
+                }
             }
         }
 
