@@ -252,11 +252,11 @@ namespace Employees.ViewModels.Dialogs
                     emploee.RoleAssignment.AvailableRoles.CanDragDrop = false;
                     emploee.RoleAssignment.AvailableRoles.HideItemsWithoutOwnership = true;
                     emploee.RoleAssignment.AvailableRoles.PropertyChanged += AvailableRoles_PropertyChanged;
-                    await LoadData(employee);
+                    await LoadData(emploee);
                 }
                 else
                 {
-                    UpdateViewData(employee);
+                    UpdateViewData(emploee);
                 }
             }
         }
@@ -354,9 +354,9 @@ namespace Employees.ViewModels.Dialogs
         public bool CanAssign =>
             LinkedID > 0 &&
             RoleListViewModel.SelectedRole != null &&
-            !Employee.RoleAssignment.AssignedRolesStore.Contains(Employee.RoleAssignment.AvailableRoles.SelectedRole) &&
-            !Employee.RoleAssignment.AssignedRolesStore.Where(r => r.ID == Employee.RoleAssignment.AvailableRoles.SelectedRole.ID).Any() &&
-            Employee.RoleAssignment.AvailableRoles.SelectedRole.Ownership &&
+            !Employee.RoleAssignment.AssignedRolesStore.Contains(RoleListViewModel.SelectedRole) &&
+            !Employee.RoleAssignment.AssignedRolesStore.Where(r => r.ID == RoleListViewModel.SelectedRole.ID).Any() &&
+            RoleListViewModel.SelectedRole.Ownership &&
             !LinkedNodeClosed;
         public List<FunctionModel> Functions
         {
@@ -414,19 +414,19 @@ namespace Employees.ViewModels.Dialogs
                 if (!e.RoleAssignment.AssignedRoles.Any())
                     return;
                 // Only the first assigned role ID of each employee is looked up.
-                var role = employee.RoleAssignment.AvailableRoles.Roles.Where(x => x.ID == e.RoleAssignment.AssignedRoles.FirstOrDefault());
+                var role = e.RoleAssignment.AvailableRoles.Roles.Where(x => x.ID == e.RoleAssignment.AssignedRoles.FirstOrDefault());
                 if (role == null || !role.Any())
                     return;
                 foreach (var function in role.First().Functions.Where(x => !e.RoleAssignment.AssignedFunctions.Select(f => f.Name).Contains(x.Name)))
                 {
-                    employee.RoleAssignment.AssignedFunctions.Add(function);
-                    employee.RoleAssignment.AvailableFunctions.Remove(function);
+                    e.RoleAssignment.AssignedFunctions.Add(function);
+                    e.RoleAssignment.AvailableFunctions.Remove(function);
                 }
 
                 e.RoleAssignment.AvailableRoles.SelectedRole = role.First();
                 e.RoleAssignment.AvailableRoles.SelectedRole.State = ModifyState.Added;
 
-                e.RoleAssignment.AssignedRolesStore.Add(employee.RoleAssignment.AvailableRoles.SelectedRole);
+                e.RoleAssignment.AssignedRolesStore.Add(e.RoleAssignment.AvailableRoles.SelectedRole);
 
                 e.RoleAssignment.AssignedRolesVm.SetRoles(CombinedAssignedRoles(e));
                 e.RoleAssignment.AvailableRoles.SetRoles(AvailableRolesNotAssigned);
