@@ -76,7 +76,7 @@ namespace Employees.ViewModels
 
                 employee = value;
                 // Not awaited, so the company lookup finishes after the setter returns and
-                // CompanyName can arrive late or be overwritten by a newer selection.
+                // CompanyName can arrive late.
                 SetEmployeeData();
                 NotifyOfPropertyChange(() => Employee);
             }
@@ -127,13 +127,14 @@ namespace Employees.ViewModels
                 LoadImage(null!);
             }             
            
-            if (Employee != null)
+            var current = Employee;
+            if (current != null)
             {
-                var companyResponse = await companyService.GetCompany(Employee.Company);
+                var companyResponse = await companyService.GetCompany(current.Company);
                 // On a failed response CompanyName keeps its previous value and no error is shown.
                 if (companyResponse.Success)
                 {
-                    Employee.CompanyName = companyResponse.Data.Name;
+                    current.CompanyName = companyResponse.Data.Name;
                 }
             }                   
         }
