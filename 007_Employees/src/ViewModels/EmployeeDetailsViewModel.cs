@@ -574,7 +574,7 @@ namespace Employees.ViewModels
                         // A FollowedTaskGroupId of 0 means no group, so no lookup is made for it.
                         if (tgf.FollowedTaskGroupId != 0)
                         {
-                            tgf.Name = TaskGroups.Where(x=> x.Id == tgf.FollowedTaskGroupId.ToString()).FirstOrDefault().Name;
+                            tgf.Name = TaskGroups.Where(x=> x.Id == tgf.FollowedTaskGroupId.ToString()).FirstOrDefault()?.Name;
                         }
                     }
                     TaskGroupFollowers = new ObservableCollection<TaskGroupFollower>(tgfReponse.Data);
@@ -582,7 +582,7 @@ namespace Employees.ViewModels
                 CommonDTO.ResponseDTO<List<CompanyFollowers>> cfResponse = await companyFollowersService.GetCompanyFollowers(Employee.Id);
                 // The company follower result is used whenever it holds data; its Success flag is
                 // not checked.
-                if (cfResponse.Data.Count() > 0)
+                if (cfResponse.Data?.Count() > 0)
                 {
                     foreach (var cf in cfResponse.Data) {
                         var comps = Companies.Where(x => x.ID == cf.FollowedCompanyId).FirstOrDefault();
@@ -1007,7 +1007,7 @@ namespace Employees.ViewModels
                 }
                 else
                 {
-                    if (AccessTaskSetupSettings) await TaskSettingsSave();
+                    if (AccessTaskSetupSettings && TaskSetups != null) await TaskSettingsSave();
                     if (EmployeeLocations.Count > 0 && AccessCompanyLocation) await LocationSave();
                     Employee.ObjectState = ObjectState.Unchanged;
                     response.Data.ObjectState = ObjectState.Unchanged;
@@ -1100,8 +1100,10 @@ namespace Employees.ViewModels
                         else
                         {
                             afterUpdate.Add(location);
-                            string locactionId = location == null ? Translation.GetTranslation("new location") : location.ID.ToString();
-                            errors.Add(locactionId, response.Errors.Select(e => new Error(e.ErrorCode.ToString(), e.Message)).ToList());
+                            string locactionId = location.ID == 0 ? Translation.GetTranslation("new location") : location.ID.ToString();
+                            List<Error> locationErrors = response.Errors.Select(e => new Error(e.ErrorCode.ToString(), e.Message)).ToList();
+                            if (errors.TryGetValue(locactionId, out List<Error> existingErrors)) existingErrors.AddRange(locationErrors);
+                            else errors.Add(locactionId, locationErrors);
                         }
                     }
                 }
