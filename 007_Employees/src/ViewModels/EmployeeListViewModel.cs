@@ -309,18 +309,28 @@ namespace Employees.ViewModels
                     {
                         employee.ObjectState = ObjectState.Unchanged;
                         employees.Remove(employee);
+                        allEmployees.Remove(employee);
                         if (response.Data != null)
                         {
                             response.Data.ObjectState = ObjectState.Unchanged;
                             Employees.Add(response.Data);
+                            allEmployees.Add(response.Data);
                         }
                     }
                     else
                     {
                         // The error key is the name, or the id if the name is null. Two failures
-                        // with the same key would make Dictionary.Add throw.
+                        // with the same key are listed together under that key.
                         string employeeId = employee == null ? Translation.GetTranslation("new Employee") : employee.Name != null ? employee.Name : employee.Id.ToString();
-                        errors.Add(employeeId, response.Errors.Select(e => new Error(e.ErrorCode.ToString(), Translation.GetTranslation( e.Message))).ToList());
+                        var rowErrors = response.Errors.Select(e => new Error(e.ErrorCode.ToString(), Translation.GetTranslation( e.Message))).ToList();
+                        if (errors.ContainsKey(employeeId))
+                        {
+                            errors[employeeId].AddRange(rowErrors);
+                        }
+                        else
+                        {
+                            errors.Add(employeeId, rowErrors);
+                        }
                     }
                 }
 
