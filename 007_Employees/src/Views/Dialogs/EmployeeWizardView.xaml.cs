@@ -533,10 +533,10 @@ namespace Employees.Views.Dialogs
             }
             viewModel.SelectedEmployees = selectedEmployees;
             LocationListView.SelectedItems.Clear();
-            // Locations are shown only when viewModel.SelectedEmployee has at least one, even
-            // though the loop that follows collects the locations of every employee in
+            // Locations are shown when any employee in SelectedEmployees has at least one, and
+            // the loop that follows collects the locations of every employee in
             // SelectedEmployees.
-            if (viewModel.SelectedEmployee != null && viewModel.SelectedEmployee.CompanyLocations.Any())
+            if (viewModel.SelectedEmployees.Any(e => e.CompanyLocations.Any()))
             {
                 List<CompanyLocation> compLocations = viewModel.SelectedEmployees.SelectMany(e => e.CompanyLocations).ToList();
                 foreach (CompanyLocation loc in compLocations)
