@@ -116,7 +116,16 @@ namespace EventService.Channels.Internals
 
         private void EventConsumer_Received(object sender, BasicDeliverEventArgs e)
         {
-            var ev = eventSerializer.Deserialize(e.Body.ToArray());
+            T ev;
+            try
+            {
+                ev = eventSerializer.Deserialize(e.Body.ToArray());
+            }
+            catch
+            {
+                Channel.BasicAck(e.DeliveryTag, false);
+                return;
+            }
             if (handlers.Any())
             {
                 // Every subscriber shares one event instance and delivery, so an ack by one
