@@ -4,6 +4,7 @@ using Microsoft.Extensions.Logging;
 using RabbitMQ.Client;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Security.Authentication;
@@ -34,7 +35,20 @@ namespace EventService.ConnFactory
             sw.Start();
             // Lazy ensures that concurrent GetOrAdd calls open only one connection per key. Every
             // call still creates a new channel.
-            var res = connections.GetOrAdd(this.configuration.ID + relation.ToString(), key => new Lazy<IConnection>(() => ConnectToRabbit(this.configuration, relation))).Value.CreateModel();
+            var connKey = this.configuration.ID + relation.ToString();
+            var lazy = connections.GetOrAdd(connKey, key => new Lazy<IConnection>(() => ConnectToRabbit(this.configuration, relation)));
+            IConnection conn;
+            try
+            {
+                conn = lazy.Value;
+            }
+            catch
+            {
+                // A failed attempt is dropped so that the next call tries to connect again.
+                ((ICollection<KeyValuePair<string, Lazy<IConnection>>>)connections).Remove(new KeyValuePair<string, Lazy<IConnection>>(connKey, lazy));
+                throw;
+            }
+            var res = conn.CreateModel();
             // The prefetch limit applies per consumer. Convert.ToUInt16 throws OverflowException
             // outside 0 to 65535, and 0 means unlimited.
             res.BasicQos(0, Convert.ToUInt16(this.configuration.PrefetchCount), false);
