@@ -9,7 +9,7 @@ namespace EventService.Pipeline
         public bool Success { get; }
         /// <summary> If true, this message could not be processed right now. Trying again later could solve the issue.<br/>
         /// Use judiciously as this can jam the queue.</summary>
-        public bool Retry { get; }
+        public bool Retry { get; set; }
 
         /// <summary>
         /// Message indicating the response from the processor.
@@ -18,7 +18,7 @@ namespace EventService.Pipeline
         /// But that the pipeline needs other Micro-Services to complete the process.<br/>
         /// Recommended to use <see langword="false"/>, unless this Micro-Service is the last in the pipeline for the message type.</param>
         public Response(bool success = false){
-            // Retry is never set here, so it is always false.
+            // Retry is not set here; assign it to request a later retry.
             Success = success;
         }
     }
