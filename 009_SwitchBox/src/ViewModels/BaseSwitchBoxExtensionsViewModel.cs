@@ -100,6 +100,7 @@ namespace SwitchBox.ViewModels
         public DialogResult<SwitchBoxModel> Show(SwitchBoxModel switchBoxModel, string title, bool changeLeg)
         {
             CanChangeLeg = changeLeg;
+            response = null;
             this.title = title;
             SelectedSwitchBox = switchBoxModel;
             // The leg active at open is recorded so Ok can tell whether the user moved it; with no
@@ -128,8 +129,8 @@ namespace SwitchBox.ViewModels
             // when it returns.
             _windowManager.ShowDialog(this, null, settings);
 
-           // If the window is closed another way, response keeps whatever it held before, which is
-           // null on a first showing.
+           // If the window is closed another way, response keeps the null it was given at the start
+           // of this showing.
            return response;
         }
 
