@@ -27,8 +27,8 @@ namespace SwitchBox.ViewModels
         public override async Task Ok()
         {
             // FailExtension is copied from the failover leg before the change check, so a changed
-            // failover number counts as a change. This expects one extension with IsFailOverLeg
-            // set.
+            // failover number counts as a change. With no extension marked IsFailOverLeg,
+            // FailExtension is left as it is.
             CheckAndSetFailoverExtension();
 
             // With nothing changed the screen closes as a cancel, with no prompt and no save.
@@ -41,9 +41,11 @@ namespace SwitchBox.ViewModels
             var response = MessageBox.Show("Do you want to save your changes?", "Warning", MessageBoxButton.OKCancel, MessageBoxImage.Warning);
             if (response == MessageBoxResult.OK)
             {
-                await SaveData();
-                // The screen closes after saving even when SaveData returns false.
-                base.Ok();
+                // The screen stays open when SaveData returns false.
+                if (await SaveData())
+                    base.Ok();
+                else
+                    MessageBox.Show("An error occured while saving", "Error", MessageBoxButton.OK, MessageBoxImage.Warning);
 
             }
         }
@@ -70,7 +72,7 @@ namespace SwitchBox.ViewModels
         public async Task<bool> SaveData()
         {
             // Read before the save, because RemoveFailOverLegs may drop entries from the list.
-            var activeLeg = SelectedSwitchBox.SwitchBoxExtensions.Where(s => s.IsActiveLeg).FirstOrDefault().Number;
+            var activeLeg = SelectedSwitchBox.SwitchBoxExtensions.Where(s => s.IsActiveLeg).FirstOrDefault()?.Number;
             if (NoNeedToSave)
                 return false;
             try
@@ -108,7 +110,10 @@ namespace SwitchBox.ViewModels
 
         private void CheckAndSetFailoverExtension()
         {
-            var failOverExtension = SelectedSwitchBox.SwitchBoxExtensions.Where(s => s.IsFailOverLeg).FirstOrDefault().GoToExtension;
+            var failOverLeg = SelectedSwitchBox.SwitchBoxExtensions.Where(s => s.IsFailOverLeg).FirstOrDefault();
+            if (failOverLeg is null)
+                return;
+            var failOverExtension = failOverLeg.GoToExtension;
             if (SelectedSwitchBox.FailExtension != failOverExtension)
                 SelectedSwitchBox.FailExtension = failOverExtension;
         }

@@ -120,6 +120,19 @@ namespace Enterprise.Tests.SwitchBoxes
 
             Assert.Equal("You cannot have duplicated numbers. Duplicated numbers: 1 ", Assert.Single(errors.Shown).Message);
         }
+
+        [Fact]
+        public async Task A_changed_box_with_no_active_leg_is_saved_from_the_pbx_editor()
+        {
+            var box = new SwitchBoxModel { Company = 7, Extension = "3901", Name = "Lunch" };
+            box.SwitchBoxExtensions.Add(new SwitchBoxExtensionModel { Number = 1, GoToExtension = "200" });
+            var editor = new SwitchBoxExtensionsPBXViewModel(null, null, null, Service(new HttpClient(), standIn.Configuration), new CountingDialogHandler()) { SelectedSwitchBox = box };
+
+            Assert.True(await editor.SaveData());
+
+            var stored = Assert.Single(standIn.Stored("/communicator/api/CommunicatorDataService/v1/SwitchBox"));
+            Assert.Equal("Lunch", (string)stored["Name"]);
+        }
     }
 
     internal class CountingDialogHandler : WPFDialogs.Interfaces.IDialogHandler
