@@ -329,7 +329,8 @@ namespace SwitchBox.ViewModels
                 if(double.TryParse(activeLeg, out double leg)) 
                 {
                     var activeSwitchBoxExtension = value.SwitchBoxExtensions.FirstOrDefault(s => s.Number == leg);
-                    activeSwitchBoxExtension.IsActiveLeg = true;
+                    if (activeSwitchBoxExtension != null)
+                        activeSwitchBoxExtension.IsActiveLeg = true;
                     value.ActiveLegNum = leg;
                     value.NewLegNum = leg;
                 }
