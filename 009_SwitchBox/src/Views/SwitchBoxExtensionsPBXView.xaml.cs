@@ -48,9 +48,9 @@ namespace SwitchBox.Views
             // detail screen instead.
             e.Cancel = true;
             viewModel.showEmptySwitchBoxExtensionDetailScreen(newSwitchBoxExtensionModel);
-            // Unlike the other extensions view, this one marks the parent box as New when a leg is
-            // added.
-            viewModel.SelectedSwitchBox.ObjectState = ObjectState.New;
+            // The parent box is marked Update when a leg is added, unless it is itself still New.
+            if (viewModel.SelectedSwitchBox.ObjectState != ObjectState.New)
+                viewModel.SelectedSwitchBox.ObjectState = ObjectState.Update;
         }
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
         {
