@@ -68,7 +68,7 @@ namespace DLLUctlNew
 
         public bool Remove( DataRow Value )
         {
-            var tmpArray = from p in ComboBox.Items where p.Value.Equals( Value ) select p;
+            var tmpArray = from p in ComboBox.Items where object.Equals( p.Value, Value ) select p;
             return Remove( tmpArray );
         }
 
