@@ -92,11 +92,12 @@ namespace DLLUctlNew
         }
 
         /// <summary>
-        /// Returns true when at least one item matched, even if Remove left an item in place.
+        /// Returns true when at least one item matched; every matching item is removed.
         /// </summary>
         private bool Remove( IEnumerable<RadListDataItem> RadListDataItemsList )
         {
             bool tmpRemove = false;
+            RadListDataItemsList = RadListDataItemsList.ToList();
             if ( RadListDataItemsList.Count() > 0 )
             {
                 for ( int i = 0, loopTo = RadListDataItemsList.Count()-1; i <= loopTo; i++ )

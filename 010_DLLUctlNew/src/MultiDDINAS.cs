@@ -68,7 +68,7 @@ namespace DLLUctlNew
 
         public bool Remove( DataRow Value )
         {
-            var tmpArray = from p in ComboBox.Items where p.Value.Equals( Value ) select p;
+            var tmpArray = from p in ComboBox.Items where object.Equals( p.Value, Value ) select p;
             return Remove( tmpArray );
         }
 
@@ -92,11 +92,12 @@ namespace DLLUctlNew
         }
 
         /// <summary>
-        /// Returns true when at least one item matched, even if Remove left an item in place.
+        /// Returns true when at least one item matched; every matching item is removed.
         /// </summary>
         private bool Remove( IEnumerable<RadListDataItem> RadListDataItemsList )
         {
             bool tmpRemove = false;
+            RadListDataItemsList = RadListDataItemsList.ToList();
             if ( RadListDataItemsList.Count() > 0 )
             {
                 for ( int i = 0, loopTo = RadListDataItemsList.Count()-1; i <= loopTo; i++ )
