@@ -145,12 +145,17 @@ namespace DLLUctlNew
                         }
                         break;
                     default:
-                        // Foreach has no break after the removal, so finding the selector modifies
-                        // Controls during enumeration and throws.
+                        // Foreach stops right after the removal, so Controls is not enumerated
+                        // further once it has been modified.
                         foreach (System.Windows.Forms.Control itm in this.Controls)
                         {
                             if (itm == _MultiDDI)
+                            {
                                 RemoveMultiDDI(_MultiDDI);
+                                this.Height = this.Height - _MultiDDI.Height - 1;
+                                _MultiDDI = null;
+                                break;
+                            }
                         }
                         break;
                 }
