@@ -126,9 +126,10 @@ public class TeamsPresenceLogListViewModel : CommonListViewModel
     {
         var filteredLogs = new List<PresenceLog>();
 
-        // With no filters the current list is kept as is, not reset to allLogs.
+        // With no filters the list is reset to allLogs, newest first.
         if (!Filters.Any())
         {
+            PresenceLogs = new ObservableCollection<PresenceLog>(allLogs.OrderByDescending(x => x.Created).ToList());
             return;
         }
 

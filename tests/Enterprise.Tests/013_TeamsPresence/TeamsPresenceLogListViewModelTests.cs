@@ -74,6 +74,20 @@ namespace Enterprise.Tests.Teams
         }
 
         [Fact]
+        public async Task Clearing_the_filters_lists_every_change_again()
+        {
+            var screen = Screen();
+            await screen.LoadData();
+            screen.Filters = new Dictionary<string, List<string>> { ["EmployeeId"] = new List<string> { "9" } };
+            screen.FilterData();
+
+            screen.Filters = new Dictionary<string, List<string>>();
+            screen.FilterData();
+
+            Assert.Equal(new[] { 4, 3, 2, 1 }, screen.PresenceLogs.Select(x => x.Id));
+        }
+
+        [Fact]
         public async Task A_refresh_reloads_with_the_dates_it_carries_and_keeps_the_others()
         {
             var events = new EventAggregator();
