@@ -22,20 +22,24 @@ namespace Employees.Filters
         public bool HideIfNoMatch { get; set; }
 
         /// <summary>
-        /// Snapshot of the full item list, taken on the first search; later searches filter this
-        /// copy because ItemsSource is replaced with the filtered result.
+        /// Copy of the full item list, taken again on every search from the bound source, which is
+        /// remembered because ItemsSource is replaced with the filtered result; a newly assigned
+        /// source replaces the remembered one.
         /// </summary>
         List<Presentations.Company> companies = null;
+        private System.Collections.IEnumerable sourceItems = null;
+        private System.Collections.IEnumerable filteredItems = null;
         private string filter = "";
         public override List<int> FindMatchingIndexes(string text)
         {
-            if (companies == null)
+            if (sourceItems == null || !ReferenceEquals(ComboBox.ItemsSource, filteredItems))
             {
-                companies = new List<Presentations.Company>();
-                foreach (var i in ComboBox.ItemsSource)
-                {
-                    companies.Add(i as Presentations.Company);
-                }
+                sourceItems = ComboBox.ItemsSource;
+            }
+            companies = new List<Presentations.Company>();
+            foreach (var i in sourceItems)
+            {
+                companies.Add(i as Presentations.Company);
             }
 
             filter = text;
@@ -46,7 +50,7 @@ namespace Employees.Filters
             {
                 // Only matching companies stay; earlier match positions come first, e.g. typing
                 // "ab" puts "Abc (12)" (index 0) before "Xab (7)" (index 1).
-                ComboBox.ItemsSource = companies
+                ComboBox.ItemsSource = filteredItems = companies
                            .Where(c => regex.Match(c.NameWithId).Success)
                            .OrderBy(c => regex.Match(c.NameWithId).Index)
                            .ThenBy(c => c.NameWithId);
@@ -55,7 +59,7 @@ namespace Employees.Filters
             {
                 // All companies stay, but matches sort ahead of non-matches, then by match
                 // position and name.
-                ComboBox.ItemsSource = companies.OrderByDescending(c => regex.Match(c.NameWithId).Success).ThenBy(c => regex.Match(c.NameWithId).Index).ThenBy(c => c.NameWithId);
+                ComboBox.ItemsSource = filteredItems = companies.OrderByDescending(c => regex.Match(c.NameWithId).Success).ThenBy(c => regex.Match(c.NameWithId).Index).ThenBy(c => c.NameWithId);
             }
             // The base search runs against the ItemsSource just assigned, so the returned indexes
             // refer to the filtered order.

@@ -17,22 +17,26 @@ namespace SIPExtensionSystem.Filters
 
         private List<KeyValuePair<string, string>> keyValuePairs = null;
 
+        private System.Collections.IEnumerable sourceItems = null;
+
+        private System.Collections.IEnumerable filteredItems = null;
+
         public KeyValuePairStringStringFilter()
         {
         }
         public override List<int> FindMatchingIndexes(String text)
         {
-            // The full list is copied from ItemsSource only on the first call, because ItemsSource
-            // is replaced below. Later calls filter this copy and never read the bound source
-            // again.
-            if (keyValuePairs == null)
+            // The bound source is remembered, because ItemsSource is replaced below. Its items are
+            // copied again on every call, and a newly assigned source replaces the remembered one.
+            if (sourceItems == null || !ReferenceEquals(this.ComboBox.ItemsSource, filteredItems))
             {
-                keyValuePairs = new List<KeyValuePair<string, string>>();
-                foreach (var x in this.ComboBox.ItemsSource)
-                {
-                    // Every item must be a KeyValuePair<string, string>, or the cast throws.
-                    keyValuePairs.Add((KeyValuePair<string, string>)x);
-                }
+                sourceItems = this.ComboBox.ItemsSource;
+            }
+            keyValuePairs = new List<KeyValuePair<string, string>>();
+            foreach (var x in sourceItems)
+            {
+                // Every item must be a KeyValuePair<string, string>, or the cast throws.
+                keyValuePairs.Add((KeyValuePair<string, string>)x);
             }
             // Kept because FindFullMatchIndex is given no text.
             Text = text;
@@ -40,7 +44,7 @@ namespace SIPExtensionSystem.Filters
             // This is set before calling base so the base indexes refer to the filtered list. For
             // example, "ab" over "Abc", "xab" and "abd" leaves "Abc" and "abd". A null Value
             // throws here.
-            this.ComboBox.ItemsSource =
+            this.ComboBox.ItemsSource = filteredItems =
                 keyValuePairs
                 .Where(c => ( c.Value as string).StartsWith(text, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(c => c.Value as string);
