@@ -87,6 +87,7 @@ namespace SIPExtensionSystem.Presentation
 					return;
 				_objectState = value;
 				NotifyPropertyChanged();
+				NotifyPropertyChanged(nameof(ObjectStateImage));
 			}
 		}
 
