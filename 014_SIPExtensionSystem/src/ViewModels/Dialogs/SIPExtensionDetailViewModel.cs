@@ -203,7 +203,7 @@ namespace SIPExtensionSystem.ViewModels.Dialogs
 
         /// <summary>
         /// Clears the field directly, bypassing the setter, so no change notification is raised. It
-        /// leaves response unchanged, so Show returns whatever result was last set.
+        /// leaves response unchanged, so Show returns the result set during this showing, or null.
         /// </summary>
         public void DisposeView()
         {
@@ -428,6 +428,8 @@ namespace SIPExtensionSystem.ViewModels.Dialogs
                 GestureKey = Key.S,
                 GestureModifier = ModifierKeys.Control
             };
+
+            response = null;
 
             // ShowDialog is modal, so response has already been set by Ok or Cancel when execution
             // reaches the return statement.

@@ -393,10 +393,10 @@ namespace SIPExtensionSystem.ViewModels.Dialogs
             // the value.
             customer = companyId;
             accountNumber = companyId;
+            response = null;
 
             // Blocks until the window closes; response is whatever Ok or Cancel stored. If the
-            // window is closed another way, response keeps its earlier value, which is null on
-            // first use.
+            // window is closed another way, response keeps the null it was given above.
             windowManager.ShowDialog(this, null, windowDexpandoObject);
             return response;
         }
