@@ -339,7 +339,15 @@ namespace SIPExtensionSystem.ViewModels.Dialogs
         /// </summary>
         public async void Ok()
         {
-            await ApplyChanges();
+            try
+            {
+                await ApplyChanges();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.MessageBox.Show(ex.Message, "Error messages");
+                return;
+            }
             response = new DialogResult<List<SIPExtension>>(DialogResult.OK, SIPExtensions!);            
             TryClose();
         }
