@@ -451,7 +451,7 @@ namespace SIPExtensionSystem.ViewModels
             }
             else
             {
-                sip.AccountNumberName = Companies.FirstOrDefault().name;
+                sip.AccountNumberName = Companies.FirstOrDefault()?.name;
             }
 
             // Phone types use string keys, so "no match" is again the (null, null) default pair.
@@ -541,13 +541,17 @@ namespace SIPExtensionSystem.ViewModels
                     // The local row is replaced by the object the service returns. Deleted rows
                     // are removed and not re-added.
                     SIPExtensions.Remove(change);
+                    allSIPExtensions.Remove(change);
 
                     if (change.ObjectState != ObjectState.Deleted)
                     {
                         sip.ObjectState = ObjectState.Unchanged;
                         SIPExtensions.Add(sip);
+                        allSIPExtensions.Add(sip);
                     }
                 }
+
+                allSIPExtensions = allSIPExtensions.OrderBy(x => decimal.Parse(x.Extension)).ThenBy(x => x.Closed.HasValue && x.Closed.Value.Ticks <= DateTime.Now.Date.Ticks).ToList();
 
                 // Re-added rows were appended at the end, so the list is sorted again with the
                 // same keys used on load.
@@ -659,6 +663,7 @@ namespace SIPExtensionSystem.ViewModels
 
             MapSIPExtension(sip);
             SIPExtensions.Add(sip);
+            allSIPExtensions.Add(sip);
         }
 
         private void SetDefaultValues(SIPExtension value)
@@ -719,7 +724,10 @@ namespace SIPExtensionSystem.ViewModels
 
         public void SIPExtensionSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            this.MapSIPExtension(SelectedSIPExtension);
+            if (SelectedSIPExtension != null)
+            {
+                this.MapSIPExtension(SelectedSIPExtension);
+            }
         }
 
         /// <summary>
@@ -786,7 +794,7 @@ namespace SIPExtensionSystem.ViewModels
                     });
                 }
 
-                SIPExtensions = new ObservableCollection<SIPExtension>(filtered);
+                SIPExtensions = new ObservableCollection<SIPExtension>(filtered.Distinct());
             }
         }
 

@@ -82,7 +82,23 @@ namespace Enterprise.Tests.SipExtensions
 
             screen.Filters = new Dictionary<string, List<string>> { ["EmployeeID"] = new List<string> { "5" }, ["PhoneType"] = new List<string> { "'T46'" } };
             screen.FilterData();
-            Assert.Equal(new[] { "100", "100" }, screen.SIPExtensions.Select(x => x.Extension));
+            Assert.Equal(new[] { "100" }, screen.SIPExtensions.Select(x => x.Extension));
+        }
+
+        [Fact]
+        public async Task A_saved_new_extension_is_still_listed_when_the_filters_are_cleared()
+        {
+            using var standIn = ExtensionSetup.Seeded();
+            var screen = ExtensionSetup.Screen(standIn, new ScriptedExtensionDialog(x => { x.StateId = 1; return System.Windows.Forms.DialogResult.OK; }));
+            await screen.LoadData();
+            screen.ProgramDefinition = new ProgramDefinition();
+            screen.HandleNewEvent();
+
+            Assert.True(await screen.SaveData());
+            screen.Filters = new Dictionary<string, List<string>>();
+            screen.FilterData();
+
+            Assert.Equal(new[] { "9", "10", "100", "101" }, screen.SIPExtensions.Select(x => x.Extension));
         }
     }
 }
