@@ -670,8 +670,9 @@ namespace SIPExtensionSystem.ViewModels
         {
             // The next number is the highest existing extension plus one, but never below
             // ExtensionStartNo. For example, a highest of 105 with a start of 200 gives "200". A
-            // highest of 250 gives "251". An empty list with no start number gives "0".
-            value.Extension = Math.Max((SIPExtensions.Count > 0 ? SIPExtensions.Max(x => decimal.Parse(x.Extension)) + 1 : 0), (!ProgramDefinition.ExtensionStartNo.HasValue ? 0 : ProgramDefinition.ExtensionStartNo.Value)).ToString();
+            // highest of 250 gives "251". An empty list with no start number gives "0". An empty or
+            // non-numeric extension counts as the lowest value.
+            value.Extension = Math.Max((SIPExtensions.Count > 0 ? SIPExtensions.Max(x => decimal.TryParse(x.Extension, out var number) ? number : decimal.MinValue) + 1 : 0), (!ProgramDefinition.ExtensionStartNo.HasValue ? 0 : ProgramDefinition.ExtensionStartNo.Value)).ToString();
             // A 32-character password from a cryptographic random source.
             value.Password = GetUniqueString(32);
             value.NamedCallGroup = "grp1";

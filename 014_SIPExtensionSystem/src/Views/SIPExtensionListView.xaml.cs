@@ -67,8 +67,8 @@ namespace SIPExtensionSystem.Views
                 return;
             }
 
-            // Extension is held as a string but ordered numerically through Decimal.Parse, so "9"
-            // sorts before "10"; an empty or non-numeric extension makes the parse throw.
+            // Extension is held as a string but ordered numerically through ParseExtension, so "9"
+            // sorts before "10"; an empty or non-numeric extension sorts as the lowest value.
             if (e.Column.UniqueName=="Extension")
             {
                 // The states cycle Ascending to None to Descending to Ascending; on the step to
@@ -77,17 +77,17 @@ namespace SIPExtensionSystem.Views
                 if (e.OldSortingState== SortingState.Ascending)
                 {
                     e.NewSortingState= SortingState.None;
-                    _SIPExtensions=_SIPExtensions.OrderBy(sip=>Decimal.Parse(sip.Extension)).ToList();
+                    _SIPExtensions=_SIPExtensions.OrderBy(sip=>ParseExtension(sip.Extension)).ToList();
                 }
                 else if (e.OldSortingState == SortingState.None)
                 {
                     e.NewSortingState = SortingState.Descending;
-                    _SIPExtensions = _SIPExtensions.OrderByDescending(sip => Decimal.Parse(sip.Extension)).ToList();
+                    _SIPExtensions = _SIPExtensions.OrderByDescending(sip => ParseExtension(sip.Extension)).ToList();
                 }
                 else
                 {
                     e.NewSortingState = SortingState.Ascending;
-                    _SIPExtensions = _SIPExtensions.OrderBy(sip => Decimal.Parse(sip.Extension)).ToList();
+                    _SIPExtensions = _SIPExtensions.OrderBy(sip => ParseExtension(sip.Extension)).ToList();
                 }
             }
             else if(e.Column is GridViewDataColumn)
@@ -109,7 +109,7 @@ namespace SIPExtensionSystem.Views
                     // Leaving Descending falls back to ordering by numeric extension, not by the
                     // clicked column.
                     e.NewSortingState = SortingState.Ascending;
-                    _SIPExtensions = _SIPExtensions.OrderBy(sip => Decimal.Parse(sip.Extension)).ToList();
+                    _SIPExtensions = _SIPExtensions.OrderBy(sip => ParseExtension(sip.Extension)).ToList();
                 }
             }  
             else if (e.Column is DynamicComboBoxColumn<SIPExtension, int?>)
@@ -127,7 +127,7 @@ namespace SIPExtensionSystem.Views
                 else
                 {
                     e.NewSortingState = SortingState.Ascending;
-                    _SIPExtensions = _SIPExtensions.OrderBy(sip => Decimal.Parse(sip.Extension)).ToList();
+                    _SIPExtensions = _SIPExtensions.OrderBy(sip => ParseExtension(sip.Extension)).ToList();
                 }
             }     
             
@@ -149,7 +149,7 @@ namespace SIPExtensionSystem.Views
                 else
                 {
                     e.NewSortingState = SortingState.Ascending;
-                    _SIPExtensions = _SIPExtensions.OrderBy(sip => Decimal.Parse(sip.Extension)).ToList();
+                    _SIPExtensions = _SIPExtensions.OrderBy(sip => ParseExtension(sip.Extension)).ToList();
                 }
             }
 
@@ -160,6 +160,10 @@ namespace SIPExtensionSystem.Views
             // The grid's own sort is always cancelled; ordering is done by replacing the view
             // model's collection, so the grid shows the list in the order built above.
             e.Cancel = true;
+        }
+        private static decimal ParseExtension(string extension)
+        {
+            return Decimal.TryParse(extension, out var value) ? value : Decimal.MinValue;
         }
         private void ListGrid_CellValidated(object sender, GridViewCellValidatedEventArgs e)
         {
