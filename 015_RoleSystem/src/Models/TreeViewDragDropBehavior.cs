@@ -73,8 +73,7 @@ namespace RoleSystem.Models
             }
             sourceItem = item?.DataContext;
             destinationItems = this.AssociatedObject.ItemsSource as IList;
-            // Set on the first drag and never reset, so later drops from the list are still
-            // treated as coming from the tree.
+            // Set for each drag from the tree and cleared when that drag completes.
             isTreeSource = true;
         }
 
@@ -86,7 +85,10 @@ namespace RoleSystem.Models
 
         private void OnDragDropCompleted(object sender, DragDropCompletedEventArgs e)
         {
-            if (e.Effects == DragDropEffects.None || !isTreeSource)
+            bool wasTreeSource = isTreeSource;
+            isTreeSource = false;
+            sourceItem = null;
+            if (e.Effects == DragDropEffects.None || !wasTreeSource)
                 return;
 
             var draggedData = DragDropPayloadManager.GetDataFromObject(e.Data, "DraggedData");
