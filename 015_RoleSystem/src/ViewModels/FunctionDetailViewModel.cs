@@ -244,8 +244,8 @@ namespace RoleSystem.ViewModels
       {
         string result = string.Empty;
 
-        // Checks the "ItemName" column, so the binding must use that name and not FunctionName.
-        if (columnName == "ItemName")
+        // Checks the "FunctionName" column, matching the bound name property.
+        if (columnName == "FunctionName")
         {
           if (string.IsNullOrEmpty(FunctionName))
             result = "Please enter a Name";
