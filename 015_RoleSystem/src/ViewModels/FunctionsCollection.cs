@@ -116,6 +116,7 @@ namespace RoleSystem.ViewModels
             // outright rather than marked.
             if ((param as FunctionModel).State == ModifyState.Create && this.SelectedItemHasNoChildrensCreatedBefore(param as FunctionModel))
             {
+                this.RemoveDescendants(param as FunctionModel);
                 this.RemoveItem(param as FunctionModel);
             }
             else
@@ -157,14 +158,21 @@ namespace RoleSystem.ViewModels
                     return false;
                 }
 
-                // The result of the recursive call is discarded, so only direct children decide
-                // the outcome.
-                if (item.Children.Any())
+                // Descendants at every depth decide the outcome.
+                if (item.Children.Any() && !this.SelectedItemHasNoChildrensCreatedBefore(item))
                 {
-                    this.SelectedItemHasNoChildrensCreatedBefore(item);
+                    return false;
                 }
             }
             return true;
+        }
+        private void RemoveDescendants(FunctionModel item)
+        {
+            foreach (FunctionModel child in item.Children.ToList())
+            {
+                this.RemoveDescendants(child);
+                base.Remove(child);
+            }
         }
         protected override void SetItem(int index, FunctionModel item)
         {

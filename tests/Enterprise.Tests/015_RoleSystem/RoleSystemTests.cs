@@ -110,5 +110,20 @@ namespace Enterprise.Tests.Roles
             Assert.Equal(10, detail.NodeMoved);
             Assert.Equal(ModifyState.Changed, invoices.State);
         }
+
+        [Fact]
+        public async Task Removing_a_new_function_also_takes_its_new_subfunctions_out_of_the_list()
+        {
+            var functions = await server.Client(1).LoadFunctionData();
+            var orders = functions.Single(f => f.ID == 10);
+            var added = functions.AddItem(orders);
+            var sub = functions.AddItem(added);
+
+            functions.MarkedItemToRemove(added);
+
+            Assert.DoesNotContain(added, functions);
+            Assert.DoesNotContain(sub, functions);
+            Assert.DoesNotContain(added, orders.Children);
+        }
     }
 }
