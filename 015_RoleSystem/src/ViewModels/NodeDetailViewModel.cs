@@ -39,6 +39,7 @@ namespace RoleSystem.ViewModels
             set
             {
                 item.Name = value;
+                PublishDetailContentChanged = true;
                 NotifyOfPropertyChange(() => PublishDetailContentChanged);
             }
 
