@@ -389,7 +389,7 @@ namespace RoleSystem.ViewModels
         {
             bool expandValue = this.ToExpanded;
             // The expand state is passed by reference because filtering may change it.
-            FilterTree(this.NodeTree, FilterText, ref expandValue);
+            FilterTree(this.NodeList, FilterText, ref expandValue);
             this.ToExpanded = expandValue;
         }
 
@@ -401,6 +401,7 @@ namespace RoleSystem.ViewModels
             //Remove any prior filtering.
             foreach (var model in nodeStore)
             {
+                model.SetOwnerCollection(nodeStore);
                 model.IsRemovedByFilter = false;
                 model.FoundElement = false;
             }
@@ -418,7 +419,7 @@ namespace RoleSystem.ViewModels
             }
             else
             {
-                SetNodes(filteredCollection);
+                this.NodeTree = filteredCollection;
             }
 
             if (string.IsNullOrEmpty(searchText))
@@ -478,6 +479,12 @@ namespace RoleSystem.ViewModels
                 {
                     model.IsRemovedByFilter = true;
                 }
+            }
+
+            // Ancestors of matches are un-hidden after every node has been marked.
+            foreach (var model in nodeStore.Where(m => m.FoundElement))
+            {
+                this.SetParentFilterStatus(model);
             }
         }
 
@@ -587,9 +594,8 @@ namespace RoleSystem.ViewModels
                     }
                 }
             }
-            // Runs the text filter, which rebuilds the tree and applies the company filter as
-            // well.
-            this.ApplyFilter();
+            // Rebuilds the tree from the full list using the flags set above.
+            this.NodeTree = new NodesCollection(this.NodeList.Where(i => i.IsRemovedByFilter == false && i.IsRemovedByCompanyFilter == false));
         }
     }
 }
