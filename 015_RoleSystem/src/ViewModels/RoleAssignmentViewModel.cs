@@ -281,7 +281,8 @@ namespace RoleSystem.ViewModels
             unassignedRoles.Add(AssignedRoles.SelectedRole.ID.Value);
             assignedRoles.Remove(AssignedRoles.SelectedRole.ID.Value);
 
-            foreach (var function in AssignedRoles.SelectedRole.Functions.Where(x => !AvailableFunctions.Select(f => f.Name).Contains(x.Name)))
+            foreach (var function in AssignedRoles.SelectedRole.Functions.Where(x => !AvailableFunctions.Select(f => f.Name).Contains(x.Name)
+                && !AssignedRoles.Roles.Where(r => r != AssignedRoles.SelectedRole).SelectMany(r => r.Functions).Any(f => f.Name == x.Name)).ToList())
             {
                 AssignedFunctions.Remove(function);
                 AvailableFunctions.Add(function);
