@@ -96,6 +96,7 @@ namespace RoleSystem.ViewModels
         {
             Title = title;
             NotifyOfPropertyChange(() => Title);
+            NotifyOfPropertyChange(() => ViewTitle);
         }
 
         public string Title { get; private set; }
