@@ -352,6 +352,8 @@ namespace RoleSystem.ViewModels
         while (nextNodeIDToGoTo > 0)
         {
           currentNode        = currentNode.OwnerCollection.Where(o => o.ID == nextNodeIDToGoTo).FirstOrDefault();
+          if (currentNode == null)
+            break;
 
           rolesOnParents.AddRange(
 
@@ -604,7 +606,7 @@ namespace RoleSystem.ViewModels
       // Clears the opposite list's dragged item so that a removal is not also triggered for the
       // same drag.
       AssignedRoles.DraggedItem = null;
-      if (AvailableRoles.DraggedItem == null)
+      if (AvailableRoles.DraggedItem == null || NodeTree.SelectedItem == null)
         return;
 
       NodeTree.SelectedItem.Roles.Add(AvailableRoles.DraggedItem);
@@ -718,6 +720,7 @@ namespace RoleSystem.ViewModels
       catch (ApiException ax)
       {
         MessageBox.Show("A error occoured. " + ax.UserFriendlyMessage, null, MessageBoxButton.OK, MessageBoxImage.Error);
+        return;
       }
       catch (TokenRefreshFailedException)
       {
@@ -726,12 +729,13 @@ namespace RoleSystem.ViewModels
       catch (Exception)
       {
         MessageBox.Show("A error occoured communicating with the service", null, MessageBoxButton.OK, MessageBoxImage.Error);
+        return;
       }
       finally
       {
         ShowBusyIndicator = false;
       }
-      // Runs after a failed save as well, rebuilding the view from the current NodeStore and
+      // Runs only after a successful save, rebuilding the view from the current NodeStore and
       // resetting HasUncommittedChanges.
       UpdateViewData();
     }
