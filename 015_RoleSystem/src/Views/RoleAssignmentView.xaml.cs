@@ -156,8 +156,8 @@ namespace RoleSystem.Views
             else
             {
                 e.Accepted = item != null &&
-                    (item.Name.ToLower().Contains(AvailableFunctionFilter.Text.ToLower()) || 
-                    item.Description.ToLower().Contains(AvailableFunctionFilter.Text.ToLower()));
+                    ((item.Name ?? "").ToLower().Contains(AvailableFunctionFilter.Text.ToLower()) || 
+                    (item.Description ?? "").ToLower().Contains(AvailableFunctionFilter.Text.ToLower()));
             }
 
             // The role filter narrows further: an item stays only if its ID is among the selected
