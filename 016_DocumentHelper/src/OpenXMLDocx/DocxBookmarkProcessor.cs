@@ -96,6 +96,8 @@ namespace DocumentHelper.OpenXMLDocx
                                 parentTableRow = parentTableRow.Parent;
                             }
 
+                            if (parentTableRow == null || parentTableRow.Parent == null) continue;
+
                             var tableVariable = parentTableRow.Parent;
 
                             while (tableVariable.GetType() != typeof(Table))
@@ -223,7 +225,7 @@ namespace DocumentHelper.OpenXMLDocx
                         var content = bookmarkValue.Substring(s, (e + 6) - s);
                         // A run cannot hold paragraphs, so paragraph boundaries in the fragment
                         // become line breaks.
-                        content = content.Replace("</w:p><w:p>", "<w:br w:type=\"text-wrapping\" />");
+                        content = content.Replace("</w:p><w:p>", "<w:br w:type=\"textWrapping\" />");
                         run.InnerXml = content;
                     }
                 }

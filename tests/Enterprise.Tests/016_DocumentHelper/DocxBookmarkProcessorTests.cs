@@ -61,5 +61,19 @@ namespace Enterprise.Tests.DocumentHelperTests
 
             Assert.Equal(new[] { "head", "a", "b" }, body.Descendants<TableRow>().Select(r => r.InnerText));
         }
+
+        [Fact]
+        public void Table_row_holding_a_bookmark_twice_is_repeated_per_bookmark_row()
+        {
+            // "line_1" and "line_2" both fall under "line".
+            var template = new TableRow(new TableCell(Marked("3", "line_1", "x")), new TableCell(Marked("4", "line_2", "y")));
+            var table = new BookmarkTable();
+            foreach (var value in new[] { "a", "b" })
+                table.BookmarkRows.Add(new BookmarkRow { Bookmarks = { new Bookmark { Name = "line", Value = value } } });
+
+            var body = Fill(new Body(new Table(template)), new DocumentHelper.Document { BookmarkTables = { table } });
+
+            Assert.Equal(new[] { "aa", "bb" }, body.Descendants<TableRow>().Select(r => r.InnerText));
+        }
     }
 }
