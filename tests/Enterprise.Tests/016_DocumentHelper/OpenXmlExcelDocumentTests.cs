@@ -36,5 +36,17 @@ namespace Enterprise.Tests.DocumentHelperTests
             // Decimals are written rounded to two places.
             Assert.Equal(new[] { 2.68m, 10m }, read.Select(l => l.Price));
         }
+
+        [Fact]
+        public void A_cell_of_a_written_sheet_can_be_updated()
+        {
+            var document = new OpenXMLExcelDocument(new OpenXMLExcelDocument().AppendSpreedSheet(Lines, "Lines").GetDocument());
+
+            // Row 1 holds the header, so row 3 is "Cable".
+            document.UpdateCell("Lines", 3, "B", 7);
+
+            var read = new OpenXMLExcelDocument(document.GetDocument()).ReadSpreadsheet<Line>("Lines", true, false).ToList();
+            Assert.Equal(new[] { 2, 7 }, read.Select(l => l.Count));
+        }
     }
 }

@@ -338,7 +338,7 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 				}
 				else if (valueType == typeof(bool) || valueType == typeof(bool?))
 				{
-					cell.CellValue = new CellValue((bool)cellValue ? "True" : "False");
+					cell.CellValue = new CellValue((bool)cellValue ? "1" : "0");
 					cell.DataType = CellValues.Boolean;
 				}
 				else if (valueType == typeof(DateTime) || valueType == typeof(DateTime?))
@@ -370,7 +370,19 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 
 		private Cell GetCell(Worksheet worksheet, string columnName, int rowIndex)
 		{
-			var row = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => r.RowIndex == rowIndex).FirstOrDefault();
+			Row row = null;
+			uint rowNumber = 0;
+			foreach (var r in worksheet.GetFirstChild<SheetData>().Elements<Row>())
+			{
+				// Rows without an index follow the previous row.
+				rowNumber = r.RowIndex != null ? r.RowIndex.Value : rowNumber + 1;
+				if (rowNumber == rowIndex)
+				{
+					row = r;
+					FillMissingReferences(r, rowNumber);
+					break;
+				}
+			}
 
 			if (row == null)
 			{
@@ -407,6 +419,46 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 			}
 
 			return cell;
+		}
+
+		private void FillMissingReferences(Row row, uint rowNumber)
+		{
+			row.RowIndex = rowNumber;
+			var column = 0;
+			foreach (var c in row.Elements<Cell>())
+			{
+				if (c.CellReference == null)
+				{
+					column++;
+					c.CellReference = ColumnName(column) + rowNumber;
+				}
+				else
+				{
+					column = ColumnNumber(c.CellReference.Value);
+				}
+			}
+		}
+
+		private static int ColumnNumber(string reference)
+		{
+			var number = 0;
+			foreach (var ch in reference.Where(char.IsLetter))
+			{
+				number = number * 26 + (char.ToUpperInvariant(ch) - 'A' + 1);
+			}
+			return number;
+		}
+
+		private static string ColumnName(int number)
+		{
+			var name = string.Empty;
+			while (number > 0)
+			{
+				var rem = (number - 1) % 26;
+				name = (char)('A' + rem) + name;
+				number = (number - 1) / 26;
+			}
+			return name;
 		}
 
 		public void Dispose()
