@@ -115,6 +115,11 @@ namespace PersonalAccessTokens.ViewModels.Dialogs
         {
             if (!Editing)
             {
+                if (this.SelectedEmployee is null)
+                {
+                    System.Windows.MessageBox.Show("Please select an employee");
+                    return;
+                }
                 string tokenString = await GenerateToken();
                 if (!string.IsNullOrEmpty(tokenString))
                 {
@@ -283,7 +288,7 @@ namespace PersonalAccessTokens.ViewModels.Dialogs
                 // added list, so it cannot be added twice.
                 foreach (PersonalAccessTokenClaimDTO claim in tokenDTO.Claims)
                 {
-                    AddedFunctions.Add(AvailableFunctions.FirstOrDefault(x => x.ID == claim.RoleFunction));
+                    AddedFunctions.Add(AvailableFunctions.FirstOrDefault(x => x.ID == claim.RoleFunction) ?? new FunctionDTO() { ID = claim.RoleFunction });
                     AvailableFunctions.Remove(AvailableFunctions.FirstOrDefault(x => x.ID == claim.RoleFunction));
                 }
                 // AvailableFunctions is a plain List and raises no change events, so the view is
