@@ -117,7 +117,8 @@ namespace PersonalAccessTokens.Views
 
             // A second DataContext change adds another subscription to the new view model; the old
             // one is never removed.
-            viewModel.PropertyChanged += ViewModel_PropertyChanged;
+            if (viewModel != null)
+                viewModel.PropertyChanged += ViewModel_PropertyChanged;
         }
 
         public override void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
