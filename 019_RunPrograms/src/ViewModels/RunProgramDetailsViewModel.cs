@@ -458,6 +458,10 @@ namespace RunPrograms.ViewModels
                 }
 
             }
+            else
+            {
+                base.TryClose(dialogResult);
+            }
         }
 
         public void AddPrefixText(string value)
@@ -514,9 +518,15 @@ namespace RunPrograms.ViewModels
             if (RunProgram.Choice != ProgramType.RunNTQ && string.IsNullOrWhiteSpace(RunProgram.Uri))
             {
                 if(RunProgram.Choice == ProgramType.RunProgram)
+                {
                     MessageBox.Show("Missing URL", "An URL is missing");
+                    return;
+                }
                 else if(RunProgram.Choice==ProgramType.LaunchUrl)
+                {
                     MessageBox.Show("Missing path", "A path is missing");
+                    return;
+                }
             }
 
             // Location checks run before UpdateEmployees, so cancelling the location prompt leaves
@@ -527,6 +537,8 @@ namespace RunPrograms.ViewModels
             {
                 if (!RunProgram.DTO.Locations.Any(l => l.LocationID == x))
                     RunProgram.DTO.Locations.Add(new RunProgramLocationDTO { LocationID = x, RunProgramID = RunProgram.DTO.ID });
+                else
+                    RunProgram.DTO.Locations.Where(l => l.LocationID == x).ToList().ForEach(l => l.Tombstone = null);
             });
             // Links whose location is no longer ticked are tombstoned rather than removed, so the
             // backend gets the deletion when the whole DTO is saved.
@@ -539,7 +551,7 @@ namespace RunPrograms.ViewModels
             // DTO changes made above are kept in memory even when this returns without saving.
             if (!UpdateEmployees()) return;
 
-            var result = repository?.SaveDTO(RunProgram.DTO);
+            if (repository != null) await repository.SaveDTO(RunProgram.DTO);
             HasUnSavedChanges = false;
 
             // SaveDoneEvent is published whether or not the repository was set.
@@ -581,6 +593,10 @@ namespace RunPrograms.ViewModels
                 if (!RunProgram.DTO.Employees.Any(emp => emp.EmployeeID == x))
                 {   
                     RunProgram.DTO.Employees.Add(new RunProgramEmployeeDTO() { EmployeeID = x, RunProgramID = RunProgram.DTO.ID });
+                }
+                else
+                {
+                    RunProgram.DTO.Employees.Where(emp => emp.EmployeeID == x).ToList().ForEach(emp => emp.Tombstone = null);
                 }
             });
 
