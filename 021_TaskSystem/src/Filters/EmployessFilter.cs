@@ -40,9 +40,9 @@ namespace TaskSystem.Filters
             }
 
             filter = text;
-            // The typed text is used as a regular expression, so characters like "(" or "[" are
-            // treated as pattern syntax.
-            var regex = new Regex(text, RegexOptions.IgnoreCase);
+            // The typed text is escaped before use as a regular expression, so characters like "(" or "[" are
+            // matched literally.
+            var regex = new Regex(Regex.Escape(text), RegexOptions.IgnoreCase);
 
 
             if (HideIfNoMatch)
@@ -72,7 +72,7 @@ namespace TaskSystem.Filters
             // index 0.
             var txt = string.IsNullOrWhiteSpace(filter) ? "" : filter;
             Debug.WriteLine($"FindFullMatchIndex: {txt}");
-            var regex = new Regex(txt, RegexOptions.IgnoreCase);
+            var regex = new Regex(Regex.Escape(txt), RegexOptions.IgnoreCase);
 
             var item = ComboBox.Items.OfType<EmployeeSimpleDTO>()
                 .Where(c => regex.Match(c.Name).Success)
