@@ -45,13 +45,15 @@ namespace TaskSystem.Repositories
         {
             // The file is streamed as multipart form data under the part name "file", carrying
             // only the file name without its directory.
-            Stream stream = File.OpenRead(filePath);
-            MultipartFormDataContent content = new MultipartFormDataContent();
-            content.Add(new StreamContent(stream), "file", Path.GetFileName(filePath));
-            HttpResponseMessage response = await client
-                                        .PostAsync($"{apiUrl}/v1/Attachments/{wlOperatorId}/{taskId}", content);
+            using (Stream stream = File.OpenRead(filePath))
+            using (MultipartFormDataContent content = new MultipartFormDataContent())
+            {
+                content.Add(new StreamContent(stream), "file", Path.GetFileName(filePath));
+                HttpResponseMessage response = await client
+                                            .PostAsync($"{apiUrl}/v1/Attachments/{wlOperatorId}/{taskId}", content);
 
-            return await GetResponse<int>(response);
+                return await GetResponse<int>(response);
+            }
         }
 
         public async Task<ResponseDTO> DeleteAttachment(int wlOperatorId, int attachmentId)
