@@ -292,7 +292,16 @@ namespace TaskSystem.ViewModels.Dialogs
         /// </summary>
         public async void Ok()
         {
-            bool result = await SaveChanges();
+            bool result;
+            try
+            {
+                result = await SaveChanges();
+            }
+            catch (Exception ex)
+            {
+                dialogHandler.ShowErrors("", new Error("ProgramError", ex.Message));
+                return;
+            }
             if(result)
             {
                 response = System.Windows.Forms.DialogResult.OK;
