@@ -638,8 +638,9 @@ namespace TaskSystem.ViewModels
             }
 
             // The new assignee is registered as a follower. This call is not awaited and its
-            // result is not checked.
-            taskFollowerService.CreateFollower(WloperatorId, TaskDetail.Id, TaskDetail.EmployeeId);
+            // result is not checked. For a task not yet saved, SaveTask registers it after the save.
+            if (TaskDetail.Id > 0)
+                taskFollowerService.CreateFollower(WloperatorId, TaskDetail.Id, TaskDetail.EmployeeId);
         }
 
         private async Task LoadDepartments()
@@ -717,6 +718,9 @@ namespace TaskSystem.ViewModels
                 TaskDetail.IsNew = true;
             }
 
+            bool followerPending = TaskDetail.Id == 0 && TaskDetail.EmployeeId != originalEmployeeId
+                && Employees.Any(x => x.Id == TaskDetail.EmployeeId);
+
             // This must run before the comments are collected, so the "assigned" comment is
             // included in this save.
             HandleTaskAssigned();
@@ -756,6 +760,8 @@ namespace TaskSystem.ViewModels
             TaskDetail = response.Data.Task;
             SelectedTaskId = response.Data.Task.Id;
             TaskDetail.ObjectState = ObjectState.Unchanged;
+            if (followerPending)
+                taskFollowerService.CreateFollower(WloperatorId, TaskDetail.Id, TaskDetail.EmployeeId);
             originalEmployeeId = TaskDetail.EmployeeId;
             // The sent comments are swapped for the server's versions, which carry real ids and
             // are marked Unchanged.
@@ -840,7 +846,7 @@ namespace TaskSystem.ViewModels
 
             // Sender precedence is the setup's SenderForTask first, then the task's EmailSentTo,
             // then DefaultSenderForTask.
-            if (!string.IsNullOrWhiteSpace(TaskSetup.SenderForTask))
+            if (!string.IsNullOrWhiteSpace(TaskSetup?.SenderForTask))
             {
                 fromEmail = TaskSetup.SenderForTask;
             }
@@ -898,6 +904,10 @@ namespace TaskSystem.ViewModels
             }
 
 
+            // An inserted comment stays Inserted. Only a loaded comment moves to Modified.
+            comment.ObjectState = comment.ObjectState == ObjectState.Unchanged ?
+                ObjectState.Modified : comment.ObjectState;
+
             // Sending mail saves the whole task at once, so the mail recipient is stored on the
             // comment.
             if (bEmailSend)
@@ -906,10 +916,6 @@ namespace TaskSystem.ViewModels
 
                 await SaveData();
             }
-
-            // An inserted comment stays Inserted. Only a loaded comment moves to Modified.
-            comment.ObjectState = comment.ObjectState == ObjectState.Unchanged ?
-                ObjectState.Modified : comment.ObjectState;
         }
 
         // New comment with selected task employee as "to" employee
