@@ -176,9 +176,15 @@ namespace TaskSystem.ViewModels
                 return;
             }
             ShowBusyIndicator = true;
-            // If GetTaskDetail throws, the next line is skipped and the busy indicator stays on.
-            SelectedTask = await ListViewModel.GetTaskDetail(SelectedTaskId);
-            ShowBusyIndicator = false;
+            // The busy indicator is cleared whether or not GetTaskDetail completes normally.
+            try
+            {
+                SelectedTask = await ListViewModel.GetTaskDetail(SelectedTaskId);
+            }
+            finally
+            {
+                ShowBusyIndicator = false;
+            }
         }
         /// <summary>
         /// Clears the task and unsubscribes before closing, so a ThemeChangedEvent published after
