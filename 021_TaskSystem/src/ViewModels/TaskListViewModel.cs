@@ -643,8 +643,7 @@ namespace TaskSystem.ViewModels
 
         /// <summary>
         /// Removes the given tasks from both Tasks and allTasks when they no longer match the
-        /// filters. An empty status or priority list means no restriction, while the employee list
-        /// is always checked.
+        /// filters. An empty employee, status or priority list means no restriction.
         /// </summary>
         private void CheckFilters(List<int> updatedTaskIds)
         {
@@ -659,10 +658,10 @@ namespace TaskSystem.ViewModels
                 }
 
                 // The company is compared only when a company filter is set.
-                if (!employeeIds.Contains(taskLineSimple.EmployeeID) || 
+                if ((employeeIds.Any() && !employeeIds.Contains(taskLineSimple.EmployeeID)) || 
                     (statusIds.Any() && !statusIds.Contains(taskLineSimple.StatusID)) ||
                     (priorityIds.Any() && !priorityIds.Contains(taskLineSimple.PriorityID)) ||
-                    !employeeIds.Contains(taskLineSimple.EmployeeID) ||
+                    (employeeIds.Any() && !employeeIds.Contains(taskLineSimple.EmployeeID)) ||
                     (searchCompanyId.HasValue && taskLineSimple.Company != searchCompanyId.Value))
                 {
                     Tasks.Remove(taskLineSimple);
