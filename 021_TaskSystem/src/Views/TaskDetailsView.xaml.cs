@@ -257,9 +257,10 @@ namespace TaskSystem.Views
             if (e.NewCellInfo == null)
                 return;
 
-            // The whole row item's ToString is kept, not the cell value, so Copy puts the item's
-            // text on the clipboard.
-            this.copyValue = e.NewCellInfo.Item == null ? string.Empty : e.NewCellInfo.Item.ToString();
+            // The current cell's value is kept, so Copy puts that value's text on the clipboard.
+            var column = e.NewCellInfo.Column as GridViewBoundColumnBase;
+            var value = column == null || e.NewCellInfo.Item == null ? null : column.GetValueForItem(e.NewCellInfo.Item);
+            this.copyValue = value == null ? string.Empty : value.ToString();
         }
 
         private void GridContextMenu_ItemClick(object sender, RadRoutedEventArgs e)

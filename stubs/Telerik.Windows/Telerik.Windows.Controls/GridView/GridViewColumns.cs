@@ -227,6 +227,14 @@ namespace Telerik.Windows.Controls
             set { SetValue(DataFormatStringProperty, value); }
         }
 
+        /// <summary>
+        /// The bound member's value for the item.
+        /// </summary>
+        public object GetValueForItem(object item)
+        {
+            return GetCellValue(item);
+        }
+
         internal override object GetCellValue(object item)
         {
             if (!(DataMemberBinding is Binding binding) || binding.Path == null || item == null)
