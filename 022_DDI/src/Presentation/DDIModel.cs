@@ -85,6 +85,7 @@ namespace DDI.Presentation {
                     return;
                 this.objectState = value;
                 NotifyPropertyChanged(nameof(ObjectState));
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
 
