@@ -180,7 +180,7 @@ public class DDIDetailViewModel : Screen
         else if (element as RadComboBox is RadComboBox comboBox)
         {
             Property = comboBox.Name;
-            NewValue = comboBox.SelectedValue.ToString();
+            NewValue = comboBox.SelectedValue?.ToString();
         }
         else if (element as RadDateTimePicker is RadDateTimePicker dateTimePicker)
         {
