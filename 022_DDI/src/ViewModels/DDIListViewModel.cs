@@ -207,10 +207,21 @@ namespace DDI.ViewModels
                 // can be saved again.
                 if (!c && !u && !d) return true;
 
+                var kept = DDIAllRows.Where(x => (!c && x.ObjectState == ObjectState.Created)
+                    || (!u && x.ObjectState == ObjectState.Modified)
+                    || (!d && x.ObjectState == ObjectState.Deleted)).ToList();
+
                 // Clearing is required here, since LoadDDIData returns early while any rows remain
                 // and would otherwise keep the stale states.
                 DDIAllRows.Clear();
                 await LoadData();
+
+                if (kept.Any())
+                {
+                    DDIAllRows.RemoveAll(x => kept.Any(k => k.ObjectState != ObjectState.Created && k.Id == x.Id));
+                    DDIAllRows.AddRange(kept);
+                    FilterData();
+                }
             }
             catch
             {
@@ -396,9 +407,9 @@ namespace DDI.ViewModels
             if (ddi == null) return;
 
             ObjectManipulator.SetPropertyValue(ddi, column, value);
-            // The row is marked Modified even when it was Created, so a new row that is edited
-            // before saving goes through UpdateRows instead of CreateRows.
-            ddi.ObjectState = ObjectState.Modified;
+            // A row that was Created stays Created, so it still goes through CreateRows.
+            if (ddi.ObjectState != ObjectState.Created)
+                ddi.ObjectState = ObjectState.Modified;
         }
 
         /// <summary>
@@ -498,9 +509,9 @@ namespace DDI.ViewModels
             base.Handle(message);
         }
 
-        public override void Handle(CompanyChangedEvent message)
+        public override async void Handle(CompanyChangedEvent message)
         {
-            // Any pending change triggers the prompt. Yes saves synchronously before switching, No
+            // Any pending change triggers the prompt. Yes saves before switching, No
             // discards the changes, and Cancel keeps the current company's data and skips the base
             // handler.
             if (DDIAllRows.Where(e => e.ObjectState != ObjectState.Unchanged).Any())
@@ -511,7 +522,11 @@ namespace DDI.ViewModels
                 MessageBoxIcon.Question);
 
                 if (response == DialogResult.Yes)
-                    SaveData().Wait();
+                {
+                    await SaveData();
+                    if (DDIAllRows.Any(e => e.ObjectState != ObjectState.Unchanged))
+                        return;
+                }
                 else if (response == DialogResult.Cancel)
                     return;
             }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using DDI.Presentation;
 using ErpService.Contracts.DTO;
 using WpfControls.Layout;
 using Xunit;
@@ -51,6 +53,36 @@ namespace Enterprise.Tests.DDI
             var row = screen.DDIRows.Single(x => x.Id == 1);
             Assert.Equal(("Main line", "Anna", ObjectState.Unchanged), (row.Notes, row.EmployeeName, row.ObjectState));
             Assert.Empty(setup.Errors.Shown);
+        }
+
+        /// <summary>The edit dialog of a new number, answered with OK.</summary>
+        private class NewNumberDialog : global::DDI.Interfaces.IDDIDialog
+        {
+            public Task<global::DDI.DialogResults.DialogResult<global::DDI.DialogResults.MoveDDIResult>> ShowMoveDDI(List<int> ddiIDs, string title = null) => throw new NotSupportedException();
+
+            public Task<global::DDI.DialogResults.DialogResult<DisplayDDI>> ShowEditDDI(DisplayDDI value, string title, Telerik.Windows.Controls.Theme theme)
+            {
+                value.Number = "70200003";
+                return Task.FromResult(new global::DDI.DialogResults.DialogResult<DisplayDDI>(System.Windows.Forms.DialogResult.OK, value));
+            }
+
+            public void ShowDDIHistory(int companyID, int ddiID, string title) => throw new NotSupportedException();
+
+            public global::DDI.DialogResults.DialogResult GroupUpdate(List<DisplayDDI> DDIs, List<global::DDI.Presentation.Company> companies, global::DDI.Interfaces.IDDIService dDIService) => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public async Task A_new_number_edited_before_saving_is_still_to_be_created()
+        {
+            var screen = WithNumbers().List(dialog: new NewNumberDialog());
+            await screen.LoadData();
+            screen.HandleNewEvent();
+            screen.FilterData();
+
+            var added = screen.DDIRows.Single(x => x.Number == "70200003");
+            screen.HandleDetailChanged(added.Id, "Notes", "Reception");
+
+            Assert.Equal(("Reception", ObjectState.Created), (added.Notes, added.ObjectState));
         }
 
         [Fact]

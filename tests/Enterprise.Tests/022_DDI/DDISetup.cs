@@ -79,10 +79,10 @@ namespace Enterprise.Tests.DDI
 
         public HistoryService History => new HistoryService(Client, mapper);
 
-        /// <summary>The dialogs, porting lookups, token manager and anonymous-call client are not used by these jobs.</summary>
-        public DDIListViewModel List(int companyId = 3) =>
+        /// <summary>The porting lookups, token manager and anonymous-call client are not used by these jobs; the dialogs only where given.</summary>
+        public DDIListViewModel List(int companyId = 3, global::DDI.Interfaces.IDDIDialog dialog = null) =>
             new DDIListViewModel(new EventAggregator(), StandIn.Configuration, Errors, new global::DDI.Services.DDIService(Client, mapper),
-                null, null, null, Erp, new EmployeeClient(new HttpClient(), StandIn.Configuration), null, null) { CompanyId = companyId };
+                null, null, dialog, Erp, new EmployeeClient(new HttpClient(), StandIn.Configuration), null, null) { CompanyId = companyId };
 
         /// <summary>A stored property by name in any case.</summary>
         public static string Value(JsonObject item, string name) =>
