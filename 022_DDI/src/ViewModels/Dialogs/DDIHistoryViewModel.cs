@@ -25,7 +25,19 @@ namespace DDI.ViewModels.Dialogs
         private DDIHistory selectedHistory;
         private List<DDIHistory> selectedHistories = new List<DDIHistory>();
         
-        public bool ShowLoadMore { get; set; } = false;
+        private bool showLoadMore = false;
+        public bool ShowLoadMore
+        {
+            get { return showLoadMore; }
+            set
+            {
+                if (showLoadMore == value)
+                    return;
+
+                showLoadMore = value;
+                NotifyOfPropertyChange(() => ShowLoadMore);
+            }
+        }
 
         public DDIHistoryViewModel(IEventAggregator eventAggregator, IConfiguration configuration,
             IDialogHandler dialogHandler, IWindowManager windowManager, IHistoryService historyService)
@@ -169,7 +181,7 @@ namespace DDI.ViewModels.Dialogs
                 }
 
                 // When the last page arrives, pageNumber is left equal to TotalPages and
-                // ShowLoadMore keeps its earlier true value.
+                // ShowLoadMore is cleared.
                 if (response.TotalPages > pageNumber)
                 {
                     ShowLoadMore = true;
@@ -177,6 +189,10 @@ namespace DDI.ViewModels.Dialogs
                     // Continues from the page number the service reports rather than adding to the
                     // local counter, so the next request follows the server's paging.
                     pageNumber = response.PageNumber + 1;
+                }
+                else
+                {
+                    ShowLoadMore = false;
                 }
             }
             finally
