@@ -54,8 +54,8 @@ namespace DDI.ViewModels.Dialogs
         {
             if (SelectedOperator != null)
             {
-                // The list is emptied and refilled in place, so Companies is never reassigned
-                // here.
+                // The list is emptied and refilled in place, then Companies is reassigned to a
+                // copy so the bound view refreshes.
                 if(Companies != null && Companies.Any())
                 {
                     Companies.Clear();
@@ -67,6 +67,7 @@ namespace DDI.ViewModels.Dialogs
                 {
                     Companies.Add(new MinimalCompanyDTO() { ID = company.ID, Name = company.Name });
                 }
+                Companies = new List<MinimalCompanyDTO>(Companies);
             }
         }
 
