@@ -124,9 +124,11 @@ namespace zalmenix.OCH.ViewModels.Transport
         }
 
         /// <summary>
-        /// async void: an exception thrown in the service call is not caught here.
+        /// async void: an exception thrown in the service call is caught here, clears both lists and
+        /// is told to the user.
         /// </summary>
         private async void Lookup() {
+            try {
                 await Task.Run(() => {
                     using (var client = _serviceFactory.CreateWCFService<IPortingQueryService>()) {
                         // Ordered newest first. The query is deferred, so each of the two Where
@@ -138,6 +140,12 @@ namespace zalmenix.OCH.ViewModels.Transport
                         Portabilities = ranges.Where(r => r.Type == "P");
                     }
                 });
+            }
+            catch (Exception ex) {
+                Ranges = null;
+                Portabilities = null;
+                SendNotification($"Der er sket en fejl: {ex.Message}");
+            }
         }
 
         private void Debug() {
