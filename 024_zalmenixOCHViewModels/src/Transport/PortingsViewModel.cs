@@ -348,14 +348,19 @@ namespace zalmenix.OCH.ViewModels.Transport
         }
 
         /// <summary>
-        /// Unlike the other actions it has no error handling and does not refresh the list
-        /// afterwards. RescheduleDate.Value relies on CanPressReschedule having required the date.
+        /// Like the other actions it reports errors and refreshes the list afterwards.
+        /// RescheduleDate.Value relies on CanPressReschedule having required the date.
         /// </summary>
         private void Reschedule() {
             // The wait cursor is restored on dispose, even when the call throws.
             using (new SetWaitCursor()) {
-                using (var client = _serviceFactory.CreateWCFService<IPortingService>()) {
-                    client.Instance.ReschedulePorting(new OperatorUserDTO(CommonInfo.OchOperatorUserId.Value), SelectedPorting.ID, RescheduleDate.Value);
+                try {
+                    using (var client = _serviceFactory.CreateWCFService<IPortingService>()) {
+                        client.Instance.ReschedulePorting(new OperatorUserDTO(CommonInfo.OchOperatorUserId.Value), SelectedPorting.ID, RescheduleDate.Value);
+                    }
+                    Refresh();
+                } catch (Exception ex) {
+                    SendNotification($"Der er sket en fejl: {ex.Message}");
                 }
             }
         }
