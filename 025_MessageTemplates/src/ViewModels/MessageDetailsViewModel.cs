@@ -46,6 +46,8 @@ namespace MessageTemplates.ViewModels
         /// Set false after a save or delete; TryClose only asks about saving while this is true.
         /// </summary>
         public bool HasUnSavedChanges = false;
+
+        private System.Action closeAfterSave;
         public MessageDetailsViewModel(IEventAggregator eventAggregator)
         {
             eventHandler = eventAggregator;
@@ -301,14 +303,15 @@ namespace MessageTemplates.ViewModels
 
         public override void TryClose(bool? dialogResult = null)
         {
-            // With no unsaved changes the base close is never called, and choosing Yes saves
-            // without closing.
+            // With unsaved changes the user is asked first; choosing Yes closes once the save
+            // completes.
             if (HasUnSavedChanges)
             {
                 var answer = MessageBox.Show("There are unsaved changes - Do you want to save?", "Save Changes", MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
 
                 if (answer == MessageBoxResult.Yes)
                 {
+                    closeAfterSave = () => base.TryClose(dialogResult);
                     SaveChanges();
                 }
 
@@ -316,6 +319,10 @@ namespace MessageTemplates.ViewModels
                 {
                     base.TryClose(dialogResult);
                 }
+            }
+            else
+            {
+                base.TryClose(dialogResult);
             }
         }
 
@@ -333,6 +340,8 @@ namespace MessageTemplates.ViewModels
         /// </summary>
         private async void SaveChanges()
         {
+            var close = closeAfterSave;
+            closeAfterSave = null;
             var selectedLocations = locations.Where(l => l.IsSelected).Select(c => c.ID).ToList();
 
             if (!this.IsTextFieldsValid)
@@ -369,12 +378,14 @@ namespace MessageTemplates.ViewModels
             // there leaves those location edits in memory unsaved.
             if (!UpdateEmployees()) return;
 
-            // The save result is not awaited, so SaveDoneEvent can be published before the
-            // repository finishes.
+            // The save is awaited, so SaveDoneEvent is published only after the repository
+            // finishes.
             var result = repository?.SaveDTO(Message.DTO);
+            if (result != null) await result;
             HasUnSavedChanges = false;
 
             await eventHandler.PublishOnUIThreadAsync(new SaveDoneEvent());
+            close?.Invoke();
         }
 
         private bool UpdateEmployees()
@@ -464,8 +475,8 @@ namespace MessageTemplates.ViewModels
         }
 
         /// <summary>
-        /// Locations are appended, not replaced, so a second company change adds to the existing
-        /// list.
+        /// Locations are replaced, so a second company change shows only the new company's
+        /// locations.
         /// </summary>
         public async void Handle(CompanyChangedEvent message)
         {
@@ -475,6 +486,7 @@ namespace MessageTemplates.ViewModels
             companyLocations = location;
 
             List<CompanyLocation> orderedLocations = companyLocations.OrderBy(l => l.Name).ToList();
+            locations.Clear();
 
             orderedLocations.ForEach(l =>
             {
@@ -496,6 +508,7 @@ namespace MessageTemplates.ViewModels
         private async void LoadEmployees(int companyId)
         {
             var allEmployees = await GetEmployees(companyId);
+            employees.Clear();
 
             allEmployees.OrderBy(o => o.Name).ToList().ForEach(alle =>
             {

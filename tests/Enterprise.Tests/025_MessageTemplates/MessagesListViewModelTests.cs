@@ -108,6 +108,24 @@ namespace Enterprise.Tests.MessageTemplates
         }
 
         [Fact]
+        public async Task The_details_offer_only_the_locations_and_employees_of_the_company_changed_to_last()
+        {
+            const string Service = "/communicator/api/CommunicatorDataService/v1/";
+            CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
+            standIn.Seed(Service + "CompanyLocations", new { id = 1, company = 7, name = "Vest" }, new { id = 2, company = 8, name = "Nord" });
+            standIn.Seed(Service + "Employees", new { id = 5, company = 7, name = "Eva" }, new { id = 6, company = 8, name = "Ole" });
+            var details = new MessageDetailsViewModel(new EventAggregator()) { repository = new CommunicatorRepository("eva", "secret", new SignedIn()) };
+
+            details.Handle(new CompanyChangedEvent(7));
+            await Until(() => details.Employees.Any(e => e.ID == 5));
+            details.Handle(new CompanyChangedEvent(8));
+            await Until(() => details.Locations.Any(l => l.ID == 2) && details.Employees.Any(e => e.ID == 6));
+
+            Assert.Equal(new[] { "Nord" }, details.Locations.Select(l => l.Name));
+            Assert.Equal(new[] { "Ole" }, details.Employees.Select(e => e.EmployeeName));
+        }
+
+        [Fact]
         public async Task A_new_template_opens_the_details_as_a_private_template_of_the_company_and_employee()
         {
             var (screen, _, events) = Screen();
