@@ -111,21 +111,32 @@ namespace MessageTemplates.ViewModels
             {
                 ShowBusyIndicator = true;
                 CompanyId = companyId;
-                // The old list is cleared first so stale templates are not shown while the new
-                // ones load.
-                MessageTemplates.Clear();
-
-                var messageTemplates = await repository.GetMessageTemplates(companyId, employeeid);
-
-                var messageTemplateModelList = new List<MessageTemplateModel>();
-
-                messageTemplates.ForEach(item =>
+                try
                 {
-                    messageTemplateModelList.Add(new MessageTemplateModel(item));
-                });
+                    // The old list is cleared first so stale templates are not shown while the new
+                    // ones load.
+                    MessageTemplates.Clear();
 
-                MessageTemplates = new ObservableCollection<MessageTemplateModel>(messageTemplateModelList);
-                ShowBusyIndicator = false;
+                    var messageTemplates = await repository.GetMessageTemplates(companyId, employeeid);
+
+                    var messageTemplateModelList = new List<MessageTemplateModel>();
+
+                    messageTemplates.ForEach(item =>
+                    {
+                        messageTemplateModelList.Add(new MessageTemplateModel(item));
+                    });
+
+                    MessageTemplates = new ObservableCollection<MessageTemplateModel>(messageTemplateModelList);
+                }
+                catch
+                {
+                    CompanyId = 0;
+                    throw;
+                }
+                finally
+                {
+                    ShowBusyIndicator = false;
+                }
             }
         }
 
