@@ -131,8 +131,11 @@ namespace EventManagement.ViewModels
                     if (!response.Success)
                     {
                         // The key joins name and id; two failed new rows with the same name and Id
-                        // 0 make Add throw a duplicate-key error.
-                        errors.Add($"{eventTypeHandle.Name} - {eventTypeHandle.Id}", response.Errors);
+                        // 0 get a numbered suffix so each keeps its own entry.
+                        var errorKey = $"{eventTypeHandle.Name} - {eventTypeHandle.Id}";
+                        var keySuffix = 2;
+                        while (errors.ContainsKey(errorKey)) errorKey = $"{eventTypeHandle.Name} - {eventTypeHandle.Id} ({keySuffix++})";
+                        errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

@@ -33,13 +33,13 @@ namespace Enterprise.Tests.EventManagement
         public void Dispose() => standIn.Dispose();
 
         /// <summary>
-        /// An update the service refuses with its errors: the stand-in answers a refused update
-        /// with a 404, which the service class throws on, not with the 400 and errors it reads.
+        /// An update or create the service refuses with its errors: the stand-in answers a refused
+        /// update with a 404, which the service class throws on, not with the 400 and errors it reads.
         /// </summary>
         private class RefusingService : IEventTypeService
         {
             public Task<ResponseDTO<List<MobileEventTypes>>> GetEventTypes() => throw new NotSupportedException();
-            public Task<ResponseDTO<MobileEventTypes>> CreateEventType(MobileEventTypes e) => throw new NotSupportedException();
+            public Task<ResponseDTO<MobileEventTypes>> CreateEventType(MobileEventTypes e) => UpdateEventType(e);
             public Task<ResponseDTO> DeleteEventType(int id) => throw new NotSupportedException();
 
             public Task<ResponseDTO<MobileEventTypes>> UpdateEventType(MobileEventTypes e) =>
@@ -152,6 +152,20 @@ namespace Enterprise.Tests.EventManagement
             Assert.Same(failing, Assert.Single(vm.EventTypes));
             Assert.Equal(ObjectState.Modified, failing.ObjectState);
             Assert.Equal("Name taken", Assert.Single(dialog.ShownErrors["Taken - 2"]).Message);
+        }
+
+        [Fact]
+        public async Task SaveData_ShowsTheErrorsOfTwoRefusedNewRowsWithTheSameName()
+        {
+            var dialog = new FakeDialog();
+            var vm = ViewModel(dialog, new RefusingService());
+            vm.EventTypes = new ObservableCollection<MobileEventTypes> { Row(0, "Roaming", ObjectState.Added), Row(0, "Roaming", ObjectState.Added) };
+
+            Assert.False(await vm.SaveData());
+
+            Assert.Equal(2, vm.EventTypes.Count);
+            Assert.Equal(2, dialog.ShownErrors.Count);
+            Assert.All(dialog.ShownErrors.Values, errors => Assert.Equal("Name taken", Assert.Single(errors).Message));
         }
 
         [Fact]
