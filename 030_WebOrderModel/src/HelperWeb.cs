@@ -344,8 +344,9 @@ namespace WebOrderModel
             {
                 // Times are then written without a time zone offset, so the receiver reads the
                 // same clock time rather than one shifted to its own zone.
-                if (col.DataType == typeof(DateTime) && col.DateTimeMode != DataSetDateTime.Unspecified)
-                    col.DateTimeMode = DataSetDateTime.UnspecifiedLocal;
+                if (col.DataType == typeof(DateTime) && col.DateTimeMode != DataSetDateTime.Unspecified
+                    && (col.DateTimeMode == DataSetDateTime.UnspecifiedLocal || dt.Rows.Count == 0))
+                    col.DateTimeMode = DataSetDateTime.Unspecified;
             }
         }
     }
