@@ -38,8 +38,9 @@ namespace WebOrderModel
         {
         }
         /// <summary>
-        /// Copies only some fields: MetaData, both phone numbers, LastLogin, Lastedit and
-        /// LastEditUser stay at their defaults.
+        /// Copies only some fields: PostalCode and CompanyLocationID (the database employee has
+        /// neither), MetaData, both phone numbers, LastLogin, Lastedit and LastEditUser stay at
+        /// their defaults.
         /// </summary>
         public Employee(WebOrderDB.EmployeeReal login)
         {
