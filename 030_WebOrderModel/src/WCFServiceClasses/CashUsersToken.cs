@@ -32,7 +32,10 @@ namespace WebOrderModel.WCFServiceClasses
                 {
                     return null;
                 }
-                return Users[HttpContext.Current.Items["token"].ToString()];
+                lock (Users)
+                {
+                    return Users[HttpContext.Current.Items["token"].ToString()];
+                }
             }
             catch (Exception)
             {
@@ -111,11 +114,14 @@ namespace WebOrderModel.WCFServiceClasses
             {
                 return;
             }
-            if (!AccessUsers.ContainsKey(userToken))
+            lock (AccessUsers)
             {
-                AccessUsers.Remove(userToken);
+                if (!AccessUsers.ContainsKey(userToken))
+                {
+                    AccessUsers.Remove(userToken);
+                }
+                AccessUsers.Add(userToken, tmp);
             }
-            AccessUsers.Add(userToken, tmp);
         }
 
         public static string GetIdentityToken()
@@ -139,7 +145,15 @@ namespace WebOrderModel.WCFServiceClasses
             var tokenHandler = new JwtSecurityTokenHandler();
             var validationParameters = GetValidationParameters();
 
-            tokenHandler.ValidateToken(jwtToken, validationParameters, out SecurityToken validatedToken);
+            SecurityToken validatedToken;
+            try
+            {
+                tokenHandler.ValidateToken(jwtToken, validationParameters, out validatedToken);
+            }
+            catch (Exception)
+            {
+                validatedToken = null;
+            }
             if (validatedToken == null)
             {
                 //invalid token
@@ -180,8 +194,7 @@ namespace WebOrderModel.WCFServiceClasses
         }
 
         /// <summary>
-        /// These are shared by all requests without a lock, except inside RemoveExpireds, which
-        /// locks only Users.
+        /// These are shared by all requests, so each is locked wherever it is read or written.
         /// </summary>
         internal static volatile int counter = 0;
         public static Dictionary<string, UserData> Users = new Dictionary<string, UserData>();
@@ -214,7 +227,10 @@ namespace WebOrderModel.WCFServiceClasses
                 // ExpireDate uses local time, matching the DateTime.Now checks elsewhere.
                 u.ExpireDate = DateTime.Now.AddHours(ExpireHours);
 
-                Users.Add(u.Token, u);
+                lock (Users)
+                {
+                    Users.Add(u.Token, u);
+                }
                 // The access user is stored only when this request already carries a valid
                 // "IdentityToken".
                 StoreAccessUser(u.Token);

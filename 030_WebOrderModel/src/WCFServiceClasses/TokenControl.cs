@@ -61,14 +61,22 @@ namespace WebOrderModel.WCFServiceClasses
                 && OperationContext.Current.IncomingMessageHeaders.FindHeader("TokenHeader", "TokenNameSpace") > -1)
             {
                 string userToken = System.Convert.ToString(OperationContext.Current.IncomingMessageHeaders.GetHeader<string>("TokenHeader", "TokenNameSpace"));
-                if (!String.IsNullOrEmpty(userToken) && CashUsersToken.Users.ContainsKey(userToken))
+                UserData userData = null;
+                lock (CashUsersToken.Users)
                 {
-                    var userData = CashUsersToken.Users[userToken];
+                    if (!String.IsNullOrEmpty(userToken))
+                        CashUsersToken.Users.TryGetValue(userToken, out userData);
+                }
+                if (userData != null)
+                {
                     // An expired session is removed here, even if the expiry sweep has not run
                     // yet.
                     if (userData.ExpireDate <= DateTime.Now)
                     {
-                        CashUsersToken.Users.Remove(userToken);
+                        lock (CashUsersToken.Users)
+                        {
+                            CashUsersToken.Users.Remove(userToken);
+                        }
                         CashUsersToken.RemoveExpireds();
                         throw new SecurityException($"Error1: Token has expired! - operationName: {operationName}");
                     }
