@@ -43,6 +43,7 @@ namespace IdentityWPF.Presentations
 
                 objectState = value;
                 NotifyPropertyChanged();
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 

@@ -40,6 +40,7 @@ namespace IdentityWPF.Presentations
 
                 objectState = value;
                 NotifyPropertyChanged();
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 
