@@ -28,9 +28,13 @@ namespace IdentityWPF.Repositories
 
         public async Task<List<ClientSecretFunctionDTO>> GetClientSecretFunctions(int clientSecretId)
         {
-            // Lists the function links of one client secret. The body is read whatever the status
-            // code is.
+            // Lists the function links of one client secret. The body is read only for a success
+            // status code.
             HttpResponseMessage response = await client.GetAsync($"{apiUrl}/api/ClientSecretFunctions/{clientSecretId}");
+            if (!response.IsSuccessStatusCode)
+            {
+                return null;
+            }
 
             return await response.Content.ReadFromJsonAsync<List<ClientSecretFunctionDTO>>();
         }
