@@ -32,7 +32,11 @@ namespace IdentityWPF.Repositories
             // for the reduced shape.
             HttpResponseMessage response = await client.GetAsync($"{apiUrl}/api/ClientSecrets?showSimple=false");
 
-            // The body is read without checking the status code.
+            if (!response.IsSuccessStatusCode)
+            {
+                return null;
+            }
+
             return await response.Content.ReadFromJsonAsync<List<ClientSecretDTO>>();
         }
 
