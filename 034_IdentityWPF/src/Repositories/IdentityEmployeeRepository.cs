@@ -59,12 +59,11 @@ namespace IdentityWPF.Repositories
             }
 
             // Copies the whole export body into memory before returning it.
-            using (var stream = new MemoryStream())
-            {
-                await response.Content.CopyToAsync(stream);
+            var stream = new MemoryStream();
+            await response.Content.CopyToAsync(stream);
+            stream.Position = 0;
 
-                return stream;
-            }
+            return stream;
         }
     }
 }
