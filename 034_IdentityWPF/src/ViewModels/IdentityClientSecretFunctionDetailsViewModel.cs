@@ -171,8 +171,8 @@ namespace IdentityWPF.ViewModels
         }
 
         /// <summary>
-        /// Closes without setting response and clears SelectedValue, so Show returns the earlier
-        /// response while the record reference is dropped.
+        /// Closes without setting response and clears SelectedValue, so Show returns null
+        /// while the record reference is dropped.
         /// </summary>
         public void DisposeView()
         {
@@ -215,9 +215,9 @@ namespace IdentityWPF.ViewModels
             settings.MinWidth = 300;
             // ShowDialog blocks until the window closes, so response holds whatever Ok or Cancel
             // set by the time it is returned.
+            response = null;
             windowManager.ShowDialog(this,null,settings);
-            // If the window is closed without Ok or Cancel, response keeps the value from the
-            // previous call on this instance, or null on the first call.
+            // If the window is closed without Ok or Cancel, response stays null.
             return response;
         }
 
