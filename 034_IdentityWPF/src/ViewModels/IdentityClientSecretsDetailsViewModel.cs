@@ -120,7 +120,7 @@ namespace IdentityWPF.ViewModels
         {
             response = new DialogResult(System.Windows.Forms.DialogResult.Cancel);
             // Closing through the window frame instead of Ok or Cancel leaves response unchanged,
-            // so Show can return the value from an earlier showing, or null on the first.
+            // so Show returns null.
             TryClose();
         }
 
@@ -146,6 +146,7 @@ namespace IdentityWPF.ViewModels
         /// </summary>
         public DialogResult Show(ClientSecret value, string title)
         {
+            response = null;
             SelectedValue = value;
             // Show always starts from the label color for an empty theme name, overriding any
             // color set through TelerikTheme.
