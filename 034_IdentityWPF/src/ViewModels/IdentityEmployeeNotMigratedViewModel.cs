@@ -81,8 +81,8 @@ namespace IdentityWPF.ViewModels
 
 
         /// <summary>
-        /// async void because it is an event handler; an exception here is not returned to any
-        /// caller.
+        /// async void because it is an event handler; an exception in the export is caught here and
+        /// shown to the user.
         /// </summary>
         public override async void Handle(ExportDataEvent message)
         {
@@ -122,6 +122,10 @@ namespace IdentityWPF.ViewModels
                         }
                     }
                     
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Export", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {
