@@ -49,7 +49,15 @@ namespace BulkMailing.Filters
 
             // The text is used as a pattern, not escaped, so characters such as "." act as regex
             // syntax.
-            Regex reg = new Regex(text, RegexOptions.IgnoreCase);
+            Regex reg;
+            try
+            {
+                reg = new Regex(text, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException)
+            {
+                return new List<int>();
+            }
 
             if (HideIfNoMatch)
             {
@@ -73,7 +81,15 @@ namespace BulkMailing.Filters
 
             Debug.WriteLine("FindFullMatchIndex: " + s);
 
-            Regex reg = new Regex(s, RegexOptions.IgnoreCase);
+            Regex reg;
+            try
+            {
+                reg = new Regex(s, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException)
+            {
+                return -1;
+            }
 
 
             // Takes the best match using the same ordering, and returns its index only if the base
