@@ -45,16 +45,24 @@ namespace BulkMailing.ViewModels
 
         ObservableCollection<TaskGroupDTO> taskGroups = new ObservableCollection<TaskGroupDTO>();
         /// <summary>
-        /// async void: an exception from GetTaskGroups is not observed by any caller. The
+        /// async void: an exception from GetTaskGroups is caught here and shown to the user. The
         /// collection is refilled in place, so bindings to TaskGroups stay valid.
         /// </summary>
         protected override async void OnViewLoaded(object view)
         {
             base.OnViewLoaded(view);
-            List<TaskGroupDTO>? taskGroupList = await taskClient.GetTaskGroups();
-            taskGroups.Clear();
-            // A null result leaves the list empty rather than failing.
-            taskGroupList?.ToList().ForEach(x => taskGroups.Add(x));
+            try
+            {
+                List<TaskGroupDTO>? taskGroupList = await taskClient.GetTaskGroups();
+                taskGroups.Clear();
+                // A null result leaves the list empty rather than failing.
+                taskGroupList?.ToList().ForEach(x => taskGroups.Add(x));
+            }
+            catch (Exception ex)
+            {
+                // A failed call leaves the list as it was.
+                System.Windows.MessageBox.Show($"Could not load task groups: {ex.Message}", "Load task groups", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+            }
         }
         
         public string? CampaignName 
@@ -235,8 +243,7 @@ namespace BulkMailing.ViewModels
         public bool ActionSave { get; set; }
 
         /// <summary>
-        /// Only a change to true raises a notification, so setting it to false updates the value
-        /// without refreshing bindings.
+        /// Every assignment raises a notification, so bindings reflect both changed and clean states.
         /// </summary>
         public bool HasChanges 
         { 
@@ -245,10 +252,7 @@ namespace BulkMailing.ViewModels
             set
             {
                 hasChanges = value;
-                if(value)
-                {
-                    NotifyOfPropertyChange(() => HasChanges);
-                }
+                NotifyOfPropertyChange(() => HasChanges);
             }
         }
     }
