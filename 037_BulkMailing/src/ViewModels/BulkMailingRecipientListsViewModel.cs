@@ -201,9 +201,15 @@ namespace BulkMailing.ViewModels
             ShowBusyIndicator = true;
             await LoadCompanies();
             mailingList = await campaignManager.GetBulkMailingList(MailingID);
-            // The list is required to continue; the busy indicator stays on when this throws.
+            // The list is required to continue; when it cannot be fetched the load stops and the
+            // busy indicator is turned off.
             if (mailingList == null)
-                throw new Exception("Something went wrong!");
+            {
+                ShowBusyIndicator = false;
+                HasChanges = false;
+                MessageBox.Show("Something went wrong!", "", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
 
             MailiListName = mailingList.Name;
             Description = mailingList.Description;
@@ -470,11 +476,13 @@ namespace BulkMailing.ViewModels
             // Queued deletions are still in mailingList.Recipients, so they are sent to the
             // create-or-update call as well as to the remove call that follows.
             await campaignManager.CreateOrUpdateMailingRecipients(mailingList.ID, mailingList.Recipients);
-            // recipientsToDelete is never cleared, so entries queued by one save are sent again on
-            // every later save of this screen.
+            // Removed entries are dropped from the list and the queue is cleared after removal.
             if (recipientsToDelete.Count() > 0)
             {
                 await campaignManager.RemoveMailingRecipients(mailingList.ID, recipientsToDelete);
+                foreach (var removed in recipientsToDelete)
+                    mailingList.Recipients.Remove(removed);
+                recipientsToDelete.Clear();
             }
 
             ShowBusyIndicator = false;

@@ -83,6 +83,20 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
+        public async Task A_recipient_taken_off_and_added_back_is_not_removed_again_by_the_next_save()
+        {
+            var erp = ListThree();
+            var screen = await Opened(erp, 3);
+            screen.Recipients.Remove(screen.Recipients.Single(x => x.Name == "Eve"));
+            await screen.Save();
+
+            screen.AddEmails(new List<Recipient> { new Recipient { Name = "Eve", Email = "eve@else.example", CompanyID = 3 } });
+            await screen.Save();
+
+            Assert.Equal("RemoveList:3:eve@else.example", erp.RecipientCalls.Select(x => $"{x.Call}:{x.Id}:{string.Join(",", x.Emails)}").Single());
+        }
+
+        [Fact]
         public async Task A_new_list_is_created_by_the_user_and_its_recipients_go_to_the_id_it_gets()
         {
             var erp = ListThree();
