@@ -298,14 +298,23 @@ namespace BulkMailing.ViewModels
                 CompanyName = x.CompanyName,
                 ContactPersonName = x.Name
             }).ToList();
-            // HasChanges is cleared before the server calls finish, so a save that fails still
-            // leaves the view marked as saved.
-            HasChanges = false;
+            // HasChanges is cleared only after the recipient calls succeed, so a save that fails
+            // leaves the view marked as unsaved.
             int campaignid = await campaignManager.CreateOrUpdateCampaign(bulkEmailCampaign);
-            // Recipients are saved with the CampaignID held before this save, not with the id just
-            // returned; for a new campaign that is still the old value.
-            ResponseResultDTO<bool> resultFromRecipientsSave = await campaignManager.SaveRecipientsToSend(CampaignID, listBulkEmailRecipients);
-            ResponseResultDTO<bool> resultFromRecipientsDeletion = await campaignManager.DeleteSavedUnsentRecipients(CampaignID, listBulkEmailRecipientsToDelete);
+            // A failed campaign save returns 0; the campaign keeps its id and nothing else is sent.
+            if (campaignid <= 0)
+            {
+                MessageBox.Show("The campaign could not be saved.", "Save", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                ShowBusyIndicator = false;
+                return CampaignID;
+            }
+            // Recipients are saved with the id just returned, so a new campaign uses its stored id.
+            ResponseResultDTO<bool> resultFromRecipientsSave = await campaignManager.SaveRecipientsToSend(campaignid, listBulkEmailRecipients);
+            ResponseResultDTO<bool> resultFromRecipientsDeletion = await campaignManager.DeleteSavedUnsentRecipients(campaignid, listBulkEmailRecipientsToDelete);
+            if (resultFromRecipientsSave.Result && resultFromRecipientsDeletion.Result)
+                HasChanges = false;
+            else
+                MessageBox.Show("Recipients could not be saved.", "Save", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
             ShowBusyIndicator = false;
             return campaignid;
@@ -420,7 +429,7 @@ namespace BulkMailing.ViewModels
         ////////EVENTS////////
         public async void Handle(SaveEvent message)
         {
-            await Save();
+            CampaignID = await Save();
             // SaveDoneEvent is published only after Save has finished.
             await eventHandler.PublishOnUIThreadAsync(new SaveDoneEvent(message));
         }

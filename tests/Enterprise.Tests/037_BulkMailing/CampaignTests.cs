@@ -148,6 +148,28 @@ namespace Enterprise.Tests.BulkMail
         }
 
         [Fact]
+        public async Task A_new_campaign_saved_twice_is_created_once_and_keeps_its_recipients_under_its_new_id()
+        {
+            var erp = new ErpActions(standIn);
+            erp.Documents["35/7/da"] = new ERPDocumentDTO { EmailFrom = "info@operator.example", EmailBody = "A" };
+            var events = new EventAggregator();
+            var done = new Recorder<SaveDoneEvent>();
+            events.Subscribe(done);
+            var screen = BulkSetup.Campaign(standIn, erp, events);
+            screen.CampaignID = -1;
+            await BulkSetup.ViewLoaded(screen, () => !screen.ShowBusyIndicator);
+            screen.BulkMailContent.CampaignName = "Autumn";
+
+            screen.Handle(new SaveEvent(false));
+            await BulkSetup.Until(() => done.Received.Count == 1);
+            screen.Handle(new SaveEvent(false));
+            await BulkSetup.Until(() => done.Received.Count == 2);
+
+            Assert.Equal(new[] { 40 }, erp.Campaigns.Keys);
+            Assert.All(erp.RecipientCalls, x => Assert.Equal(40, x.Id));
+        }
+
+        [Fact]
         public async Task Choosing_a_mailing_list_adds_its_entries_except_those_this_campaign_already_reached_at_that_company()
         {
             var erp = CampaignFive(withUnsent: false);
