@@ -125,6 +125,7 @@ namespace BulkMailing.ViewModels
                 HasChanges = true;
 
                 NotifyOfPropertyChange(() => CanAddEmail);
+                NotifyOfPropertyChange(() => TextEmailInputVisible);
 
                 // Uses the new name; a null name loads nothing.
                 LoadMailList(selectedMaillistName, this.CampaignID);
@@ -296,14 +297,21 @@ namespace BulkMailing.ViewModels
 
 
         /// <summary>
-        /// allReciepients stays null until this completes. Being async void, exceptions here reach
-        /// no caller.
+        /// allReciepients stays null until this completes. Being async void, it catches its own
+        /// exceptions and shows them to the user.
         /// </summary>
         private async void LoadData()
         {
-            allReciepients = await campaignManager.GetRecipientLists();
-            var maillists = allReciepients.Select(x => new MailListItem { Name = x.Key }).ToList();
-            maillists.ForEach(x => MailList.Add(x));
+            try
+            {
+                allReciepients = await campaignManager.GetRecipientLists();
+                var maillists = allReciepients.Select(x => new MailListItem { Name = x.Key }).ToList();
+                maillists.ForEach(x => MailList.Add(x));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show($"Could not load mail lists: {ex.Message}", "Load mail lists", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
 
