@@ -94,12 +94,19 @@ namespace BulkMailing.ViewModels
         {
             base.OnViewLoaded(view);
 
-            List<DepartmentDTO> departments = await taskClient.GetDepartments();
-            // Adds to the existing collection rather than replacing it, so a second view load adds
-            // the departments again.
-            departments.ForEach(x => Departments.Add(x));
+            try
+            {
+                List<DepartmentDTO> departments = await taskClient.GetDepartments();
+                // Adds to the existing collection rather than replacing it, so a second view load adds
+                // the departments again.
+                departments?.ForEach(x => Departments.Add(x));
 
-            standardTexts = await erpDocumentClient.GetStandardTexts();
+                standardTexts = await erpDocumentClient.GetStandardTexts();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.MessageBox.Show($"Could not load standard texts: {ex.Message}", "Load standard texts", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+            }
 
             // The filtered list is rebuilt now that standard texts are present.
             NotifyOfPropertyChange(() => StandardTextsFiltered);
