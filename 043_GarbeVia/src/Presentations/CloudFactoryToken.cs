@@ -40,6 +40,7 @@ public class CloudFactoryToken : INotifyPropertyChanged
 
             objectState = value;
             NotifyPropertyChanged();
+            NotifyPropertyChanged(nameof(ObjectStateImage));
         }
     }
 
