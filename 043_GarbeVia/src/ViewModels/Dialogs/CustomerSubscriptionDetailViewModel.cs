@@ -176,9 +176,10 @@ namespace GarbeVia.ViewModels.Dialogs
             okCommand = new SimpleDelegateCommand(x => Ok());
             okCommand.GestureKey = Key.S;
             okCommand.GestureModifier = ModifierKeys.Control;
+            response = null;
             windowManager.ShowDialog(this, null, settings);
             // Stays null if the window closes without Ok or Cancel running, for example from the
-            // title-bar close button. On a later Show it keeps the result of the earlier call.
+            // title-bar close button.
             return response;
         }
     }
