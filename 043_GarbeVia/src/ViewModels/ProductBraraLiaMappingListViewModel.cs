@@ -302,8 +302,8 @@ namespace GarbeVia.ViewModels
                 Dictionary<string, List<ErrorDTO>> errors = new Dictionary<string, List<ErrorDTO>>();
 
                 // Rows are sent one at a time, and a failing row does not stop the rest; its
-                // errors are collected under its Id, so several new rows with Id 0 would clash on
-                // the same key.
+                // errors are collected under its Id, so several new rows with Id 0 share one
+                // key and their errors are combined.
                 foreach (var row in changedRows)
                 {
                     ResponseDTO<ProductCloudFactoryMapping> response;
@@ -325,7 +325,11 @@ namespace GarbeVia.ViewModels
                     {
                         // Failed rows stay in the grid with their state, so the next save sends
                         // them again.
-                        errors.Add($"{row.Id}", response.Errors);
+                        string errorKey = $"{row.Id}";
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
 
