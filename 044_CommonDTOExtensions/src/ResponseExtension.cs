@@ -41,12 +41,25 @@ namespace CommonDTO.Extensions
             {
                 // Uses default options, not serializerOptions, so property names must match the
                 // Exception type's own casing.
-                var exception = JsonSerializer.Deserialize<System.Exception>(strResponse);
+                var exception = ReadException(strResponse);
                 if (exception != null)
                     throw exception;
             }
 
             return res;
+        }
+
+        private static System.Exception ReadException(string json)
+        {
+            var exception = JsonSerializer.Deserialize<System.Exception>(json);
+            if (exception == null)
+                return null;
+            using (var doc = JsonDocument.Parse(json))
+            {
+                return doc.RootElement.TryGetProperty("Message", out var message) && message.ValueKind == JsonValueKind.String
+                    ? new System.Exception(message.GetString())
+                    : exception;
+            }
         }
 
         public static async Task<ResponseDTO<T>> GetResponse<T>(this HttpResponseMessage response, JsonSerializerOptions serializerOptions = null)
@@ -69,7 +82,7 @@ namespace CommonDTO.Extensions
             // is read as an exception.
             if (res == null || (!res.Success && res.Errors == null && res.GroupedErrors == null))
             {
-                var exception = JsonSerializer.Deserialize<System.Exception>(strResponse);
+                var exception = ReadException(strResponse);
                 if (exception != null)
                     throw exception;
             }

@@ -31,5 +31,13 @@ namespace Enterprise.Tests.Responses
             Assert.Single(res.Errors);
             await Assert.ThrowsAsync<HttpRequestException>(() => Reply(HttpStatusCode.InternalServerError, "{}").GetResponse());
         }
+
+        [Fact]
+        public async Task A_failed_reply_without_errors_throws_with_the_servers_message()
+        {
+            var thrown = await Assert.ThrowsAsync<System.Exception>(() => Reply(HttpStatusCode.OK, "{\"Message\":\"Company is closed\",\"success\":false,\"errors\":null,\"groupedErrors\":null}").GetResponse());
+
+            Assert.Equal("Company is closed", thrown.Message);
+        }
     }
 }
