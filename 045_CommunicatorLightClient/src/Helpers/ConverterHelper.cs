@@ -21,10 +21,13 @@ namespace Communicator.Light.Client.Helpers
                 var json = await response.Content.ReadAsStringAsync();
 
                 // The status code is not checked; any body that parses is returned as is.
-                return JsonConvert.DeserializeObject<RestResponse<T>>(json, new JsonSerializerSettings
+                var result = JsonConvert.DeserializeObject<RestResponse<T>>(json, new JsonSerializerSettings
                 {
                     Converters = converters
                 });
+                if (result == null)
+                    throw new JsonSerializationException("Empty response body");
+                return result;
             }
             catch (Exception)
             {

@@ -105,6 +105,18 @@ namespace Enterprise.Tests.CommunicatorLightClient
         }
 
         [Fact]
+        public async Task An_empty_body_becomes_a_failed_response_with_the_status_code()
+        {
+            var handler = new RecordingHandler(HttpStatusCode.ServiceUnavailable, "");
+            var client = new AsteriskClient(new HttpClient(handler), Config("CommunicatorUrl", BaseUrl));
+
+            var response = await client.SetDND(5, "101");
+
+            Assert.False(response.Success);
+            Assert.Equal(503, response.Fault.ErrorStatusCode);
+        }
+
+        [Fact]
         public async Task A_server_fault_is_passed_on_as_sent()
         {
             var handler = new RecordingHandler(HttpStatusCode.BadRequest,
