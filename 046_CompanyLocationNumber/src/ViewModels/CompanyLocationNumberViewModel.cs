@@ -289,6 +289,7 @@ public class CompanyLocationNumberViewModel : CommonListViewModel
         var removed = Changes.Where(x => x.Key == State.Removed).Select(x => x.Value).ToList();
         try
         {
+            ShowBusyIndicator = true;
             // Additions are sent before removals, one awaited call at a time; if a call throws,
             // the earlier calls stay applied and the reload below is skipped, so Changes still
             // lists them.

@@ -100,6 +100,21 @@ namespace Enterprise.Tests.CompanyLocationNumbers
         }
 
         [Fact]
+        public async Task A_second_save_while_the_first_runs_sends_nothing()
+        {
+            var screen = await LoadedScreen();
+            Select(screen, "Vest");
+            screen.SelectedNumbers = new List<string> { "4530" };
+            screen.Add();
+
+            var first = screen.SaveData();
+            Assert.False(await screen.SaveData());
+            Assert.True(await first);
+
+            Assert.Single(standIn.Stored(LocationNumbers));
+        }
+
+        [Fact]
         public async Task A_refused_removal_keeps_the_pending_edits()
         {
             // The service holds no link 2/4520 at its location-number path, so it refuses the delete.
