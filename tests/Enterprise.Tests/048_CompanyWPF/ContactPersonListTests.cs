@@ -155,6 +155,24 @@ namespace Enterprise.Tests.CompanyContacts
         }
 
         [Fact]
+        public async Task A_failed_update_keeps_the_edited_row_for_the_next_save()
+        {
+            Stored(1, "Anna");
+            var screen = NewScreen();
+            await screen.LoadData();
+            var anna = screen.ContactPersons.Single();
+            anna.Email = "anna@example.com";
+            // Someone else removed it meanwhile: the service no longer knows the id.
+            await new ContactPersonRepository(new HttpClient(), standIn.Configuration).DeleteContactPerson(7, 1);
+
+            Assert.False(await screen.SaveData());
+
+            Assert.True(dialogs.Shown.ContainsKey("Update Contact Persons"));
+            Assert.Same(anna, Assert.Single(screen.ContactPersons));
+            Assert.Equal(ObjectState.Modified, anna.ObjectState);
+        }
+
+        [Fact]
         public async Task Without_the_rights_nothing_is_loaded_or_saved()
         {
             Stored(1, "Anna");

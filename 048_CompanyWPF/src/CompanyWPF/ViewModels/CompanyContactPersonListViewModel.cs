@@ -159,9 +159,15 @@ namespace CompanyWPF.ViewModels
                     var response = await contactPersonService.DeleteContactPerson(CompanyId, delete.Id);
                     if (!response.Success)
                     {
-                        // Errors are keyed by name, so two failed deletes with the same Name would
-                        // make Add throw.
-                        errors.Add(delete.Name, response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)).ToList());
+                        // Errors are keyed by name; failed deletes sharing a Name are grouped under
+                        // one key.
+                        var key = delete.Name ?? delete.Id.ToString();
+                        if (!errors.TryGetValue(key, out var deleteErrors))
+                        {
+                            deleteErrors = new List<WPFDialogs.Presentation.Error>();
+                            errors.Add(key, deleteErrors);
+                        }
+                        deleteErrors.AddRange(response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)));
                         // A failed delete keeps its row, still marked Deleted, so the next save
                         // retries it.
                         newList.Add(delete);
@@ -184,18 +190,32 @@ namespace CompanyWPF.ViewModels
                     dialogHandler.ShowErrors(errors);
                 }
                 
-                // Assumes Data is non-null even when a call failed; the service builds failed
-                // responses from errors only.
-                responseCreated.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
-                responseUpdated.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
-                newList.AddRange(responseCreated.Data);
-                newList.AddRange(responseUpdated.Data);
+                // Failed responses carry no Data; their pending rows are kept with their state so
+                // the next save retries them.
+                if (responseCreated.Success)
+                {
+                    responseCreated.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
+                    newList.AddRange(responseCreated.Data);
+                }
+                else
+                {
+                    newList.AddRange(created);
+                }
+                if (responseUpdated.Success)
+                {
+                    responseUpdated.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
+                    newList.AddRange(responseUpdated.Data);
+                }
+                else
+                {
+                    newList.AddRange(updated);
+                }
 
-                // Replacing the collection drops rows whose create or update failed, and the
-                // method still returns true after showing the errors.
+                // Replacing the collection keeps rows whose create or update failed, and the
+                // method returns false after showing the errors.
                 ContactPersons = new ObservableCollection<ContactPerson>(newList);
 
-                return true;
+                return !errors.Any();
 
             }
             finally
