@@ -17,9 +17,11 @@ public class EconomicAccount {
 		public List<EconomicAccountsSummed> AccountsSummed { get; set; }
 		/// <summary>
 		/// AccountType and DebitCredit are public fields, not properties; System.Text.Json skips
-		/// fields unless IncludeFields or JsonInclude is set, so the names on them take no effect
-		/// by default.
+		/// fields unless IncludeFields or JsonInclude is set, so both carry JsonInclude. The service
+		/// sends their values by member name, which the string converter reads.
 		/// </summary>
+		[JsonInclude]
+		[JsonConverter(typeof(JsonStringEnumConverter))]
 		[JsonPropertyName("accountType")]
 		public AccountType AccountType;
 		[JsonPropertyName("barred")]
@@ -30,6 +32,8 @@ public class EconomicAccount {
 		public bool BlockDirectEntries { get; set; }
 		[JsonPropertyName("contraAccount")]
 		public EconomicAccountSelf ContraAccount { get; set; }
+		[JsonInclude]
+		[JsonConverter(typeof(JsonStringEnumConverter))]
 		[JsonPropertyName("debitCredit")]
 		public DebitCredit DebitCredit;
 		[JsonPropertyName("draftBalance")]
