@@ -43,10 +43,10 @@ namespace Economic.ThirdPartyModels.Models
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull), JsonPropertyName("zip")]
         public string Zip { get; set; }
         /// <summary>
-        /// The JSON name is capitalised "City" here, unlike "city" in the other address types, and
+        /// The JSON name is lower-case "city" here, like "city" in the other address types, and
         /// is written exactly as given.
         /// </summary>
-        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull), JsonPropertyName("City")]
+        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull), JsonPropertyName("city")]
         public string City { get; set; }
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull), JsonPropertyName("country")]
         public string Country { get; set; }
