@@ -16,7 +16,9 @@ namespace Economic.ThirdPartyModels.Models
         public EconomicCostTypeSelf CostType { get; set; }
 
         [JsonPropertyName("entryType")]
+        [JsonInclude]
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
+        [JsonConverter(typeof(JsonStringEnumConverter))]
         public EntryType EntryType;
 
         [JsonPropertyName("account")]
