@@ -39,7 +39,17 @@ public class KeyValuePairIntStringFilter : ComboBoxFilteringBehavior
 
         filter = text;
 
-        Regex reg = new Regex(text, RegexOptions.IgnoreCase);
+        Regex reg;
+        try
+        {
+            reg = new Regex(text, RegexOptions.IgnoreCase);
+        }
+        catch (ArgumentException)
+        {
+            // Text that does not parse as a pattern is matched as literal text.
+            filter = Regex.Escape(text);
+            reg = new Regex(filter, RegexOptions.IgnoreCase);
+        }
         // Matches are ranked by match position, then by Value. For example, "an" puts "Anna"
         // (position 0) before "Jan" (position 1). With HideIfNoMatch false, every entry stays in
         // the list, with matches first.
