@@ -48,6 +48,7 @@ public class EmployeeCompany: INotifyPropertyChanged
             }
             objectState = value;
             NotifyPropertyChanged();
+            NotifyPropertyChanged(nameof(ObjectStateImage));
         }
     }
     /// <summary>
