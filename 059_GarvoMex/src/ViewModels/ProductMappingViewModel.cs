@@ -107,7 +107,8 @@ namespace GarvoMex.ViewModels
                 }
 
                 // Mappings still load without operators, but the create and edit dialogs cannot
-                // build their operator list, and HandleNewEvent returns early.
+                // build their operator list, so HandleNewEvent and OpenProductMappingDialog return
+                // early.
                 if (!wlOpsResp.Success)
                     dialogHandler.ShowErrors(Translation.GetTranslation("Couldn't get support data. Editing mappings is impossible without."), wlOpsResp.Errors, title, ErrorTranslations);
                 else
@@ -124,6 +125,12 @@ namespace GarvoMex.ViewModels
         /// </summary>
         public async void OpenProductMappingDialog(ZenranixProductMapping value)
         {
+            if (wlOperators == null)
+            {
+                UpdateView();
+                return;
+            }
+
             var data = mapper.Map<ZenranixProductMapping>(value);
 
             var title = value.ID == 0 ?
@@ -284,7 +291,7 @@ namespace GarvoMex.ViewModels
             ProductMappings = new ObservableCollection<ZenranixProductMapping>(dataToUpdate);
         }
         /// <summary>
-        /// Throws if operators never loaded; the callers rely on LoadData having set wlOperators.
+        /// Throws if operators never loaded; the callers return early when wlOperators is null.
         /// </summary>
         private List<Item> GetWlOpItems() => wlOperators.Select(x => new Item(x.ID, x.Name)).ToList();
     }
