@@ -45,6 +45,11 @@ namespace GarvoMex.Views.Dialogs
         {
             var wlCombo = sender as RadComboBox;
 
+            if (wlCombo.SelectedValue == null)
+            {
+                return;
+            }
+
             int whiteLabelID = (int)wlCombo.SelectedValue;
             
             await ViewModel.LoadProducts(whiteLabelID);
