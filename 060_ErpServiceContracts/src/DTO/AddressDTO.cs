@@ -27,7 +27,7 @@ namespace ErpService.Contracts.DTO
             // string.Equals is ordinal and case-sensitive.
             return KomKod.Equals(other.KomKod) &&
                    VejKod.Equals(other.VejKod) &&
-                   VejAdrNavn.Equals(other.VejAdrNavn) &&
+                   string.Equals(VejAdrNavn, other.VejAdrNavn) &&
                    string.Equals(PostNr, other.PostNr) &&
                    string.Equals(PostDistTxt, other.PostDistTxt);
         }
@@ -36,7 +36,7 @@ namespace ErpService.Contracts.DTO
         {
             int hashKomKod = KomKod.GetHashCode();
             int hashVejKod = VejKod.GetHashCode();
-            int hashVejAdrNavn = VejAdrNavn.GetHashCode();
+            int hashVejAdrNavn = VejAdrNavn == null ? 0 : VejAdrNavn.GetHashCode();
             // A null, empty or whitespace-only PostNr hashes to 0, so these all fall into the same
             // bucket.
             int hashPostNr = string.IsNullOrWhiteSpace(PostNr) ? 0 : PostNr.GetHashCode();

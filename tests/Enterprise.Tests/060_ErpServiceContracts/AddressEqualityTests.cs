@@ -21,5 +21,13 @@ namespace Enterprise.Tests.ErpServiceTests
             Assert.Equal(2, addresses.Count);
             Assert.Equal(2, externals.Count);
         }
+
+        [Fact]
+        public void Addresses_without_a_street_name_count_once_in_a_set()
+        {
+            var addresses = new HashSet<AddressDTO> { Address(null), Address(null), Address("Vestergade") };
+
+            Assert.Equal(2, addresses.Count);
+        }
     }
 }
