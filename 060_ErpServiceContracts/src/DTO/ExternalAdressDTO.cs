@@ -21,23 +21,22 @@ namespace ErpService.Contracts.DTO
             if (ReferenceEquals(this, other))
                 return true;
 
-            // Postnr goes through string.Equals; the other fields call Equals on the instance's
-            // own value.
-            return Kommunekode.Equals(other.Kommunekode) &&
-                   Vejkode.Equals(other.Vejkode) &&
-                   Vejnavn.Equals(other.Vejnavn) &&
+            // Every field goes through string.Equals, so null values compare as values.
+            return string.Equals(Kommunekode, other.Kommunekode) &&
+                   string.Equals(Vejkode, other.Vejkode) &&
+                   string.Equals(Vejnavn, other.Vejnavn) &&
                    string.Equals(Postnr, other.Postnr) &&
-                   Postnrnavn.Equals(other.Postnrnavn);
+                   string.Equals(Postnrnavn, other.Postnrnavn);
         }
 
         public override int GetHashCode()
         {
-            int hashKommunekode = Kommunekode.GetHashCode();
-            int hashVejkode = Vejkode.GetHashCode();
-            int hashVejnavn = Vejnavn.GetHashCode();
-            // Only Postnr is normalised: null, empty or whitespace hashes to 0.
+            int hashKommunekode = Kommunekode == null ? 0 : Kommunekode.GetHashCode();
+            int hashVejkode = Vejkode == null ? 0 : Vejkode.GetHashCode();
+            int hashVejnavn = Vejnavn == null ? 0 : Vejnavn.GetHashCode();
+            // A null field hashes to 0; Postnr also hashes empty or whitespace to 0.
             int hashPostnr = string.IsNullOrWhiteSpace(Postnr) ? 0 : Postnr.GetHashCode();
-            int hashPostnrnavn = Postnrnavn.GetHashCode();
+            int hashPostnrnavn = Postnrnavn == null ? 0 : Postnrnavn.GetHashCode();
 
             // An XOR of the field hashes; equal field hashes cancel each other.
             return hashKommunekode ^ hashVejkode ^ hashVejnavn ^ hashPostnr ^ hashPostnrnavn;

@@ -29,5 +29,13 @@ namespace Enterprise.Tests.ErpServiceTests
 
             Assert.Equal(2, addresses.Count);
         }
+
+        [Fact]
+        public void External_addresses_without_a_street_name_count_once_in_a_set()
+        {
+            var externals = new HashSet<ExternalAdressDTO> { External(null), External(null), External("Vestergade") };
+
+            Assert.Equal(2, externals.Count);
+        }
     }
 }
