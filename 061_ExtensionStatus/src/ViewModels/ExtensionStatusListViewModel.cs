@@ -499,6 +499,11 @@ namespace ExtensionStatus.ViewModels
         public override void ViewLoaded()
         {
             // A new timer is created on each view load with a 60-second interval.
+            if (DispatcherTimer != null)
+            {
+                DispatcherTimer.Stop();
+                DispatcherTimer.Tick -= DispatcherTimer_Tick;
+            }
             DispatcherTimer = new DispatcherTimer();
             DispatcherTimer.Interval = TimeSpan.FromSeconds(60);
             DispatcherTimer.Tick += DispatcherTimer_Tick;
