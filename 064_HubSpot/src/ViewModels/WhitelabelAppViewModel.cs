@@ -281,7 +281,8 @@ namespace HubSpot.ViewModels
 
         /// <summary>
         /// A missing type is added as Inserted. An existing one is marked Modified even when its
-        /// text did not change, so it is sent again. Only the first row of a type is touched.
+        /// text did not change, so it is sent again, unless it was never created on the server,
+        /// in which case it stays Inserted. Only the first row of a type is touched.
         /// </summary>
         private void AddOrUpdateUrl(UrlType type, string url)
         {
@@ -293,7 +294,7 @@ namespace HubSpot.ViewModels
             {
                 var redirect = Urls.Where(x => x.Type == type).FirstOrDefault();
                 redirect.Url = url;
-                redirect.ObjectState = ObjectState.Modified;
+                redirect.ObjectState = redirect.Id == 0 ? ObjectState.Inserted : ObjectState.Modified;
             }
         }
 

@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using Enterprise.Tests.ServicesStandIn;
@@ -21,10 +24,30 @@ namespace Enterprise.Tests.HubSpotTests
 
         public void Dispose() => standIn.Dispose();
 
-        /// <summary>The screen for operator 1 (the settings' WLoperatorID); the app is read by operator id.</summary>
-        private WhitelabelAppViewModel Screen(RecordingDialogHandler dialogs)
+        /// <summary>Refuses the first address create, as a service that is briefly unavailable would; counts the creates.</summary>
+        private class FirstAddressCreateRefused : DelegatingHandler
         {
-            var client = new HttpClient(new ServiceShim().One(Apps + "/"));
+            private bool refused;
+
+            public FirstAddressCreateRefused() : base(new ServiceShim().One(Apps + "/")) { }
+
+            public int Creates { get; private set; }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                if (request.Method == HttpMethod.Post && request.RequestUri.AbsolutePath == AppUrls)
+                    Creates++;
+                if (refused || request.Method != HttpMethod.Post || request.RequestUri.AbsolutePath != AppUrls)
+                    return base.SendAsync(request, cancellationToken);
+                refused = true;
+                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("{\"success\":false,\"errors\":[{\"errorCode\":1,\"message\":\"Busy\"}]}", Encoding.UTF8, "application/json") });
+            }
+        }
+
+        /// <summary>The screen for operator 1 (the settings' WLoperatorID); the app is read by operator id.</summary>
+        private WhitelabelAppViewModel Screen(RecordingDialogHandler dialogs, HttpMessageHandler handler = null)
+        {
+            var client = new HttpClient(handler ?? new ServiceShim().One(Apps + "/"));
             var configuration = standIn.Configuration;
             var mapper = HubSpotSetup.Mapper();
             return new WhitelabelAppViewModel(
@@ -107,6 +130,24 @@ namespace Enterprise.Tests.HubSpotTests
 
             Assert.Equal(new[] { "Install_URL" }, dialogs.Shown.Single());
             Assert.Equal(3, standIn.Stored(AppUrls).Count);
+        }
+
+        [Fact]
+        public async Task An_address_whose_create_failed_is_created_on_the_next_save()
+        {
+            SeedApp((1, 0, "r"), (2, 1, "i"), (3, 2, "s"));
+            var dialogs = new RecordingDialogHandler();
+            var service = new FirstAddressCreateRefused();
+            var screen = Screen(dialogs, service);
+            await screen.LoadData();
+            screen.ErrorUrl = "e";
+
+            Assert.False(await screen.SaveData());
+            Assert.True(await screen.SaveData());
+
+            Assert.Equal(new[] { "Error_URL" }, dialogs.Shown.Single());
+            Assert.Equal(2, service.Creates);
+            Assert.Equal(new[] { "e", "i", "r", "s" }, standIn.Stored(AppUrls).Select(x => x.Single(p => p.Key.ToLower() == "url").Value.ToString()).OrderBy(x => x));
         }
     }
 }
