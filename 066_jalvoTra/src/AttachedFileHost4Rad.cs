@@ -163,7 +163,8 @@ namespace jalvoTra
             // Setting Visible can raise VisibleChanged, which may start a load.
             Visible = true;
             newfile.Fileid = fileid;
-            radListView1.Items.Add(newfile);
+            if (!radListView1.Items.Contains(newfile))
+                radListView1.Items.Add(newfile);
         }
 
         private AttachedFileItem4Rad AddFileToAttachedFiles(int fileid, string filename, DateTime created)
