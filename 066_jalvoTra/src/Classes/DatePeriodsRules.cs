@@ -124,7 +124,7 @@ namespace jalvoTra.Classes
         /// </summary>
         private static bool IsEndDateColumn(int programId, string columnName)
         {
-            return Helper.loginResult.DatePeriods.Where
+            return Helper.loginResult.DatePeriods != null && Helper.loginResult.DatePeriods.Where
                                                 (c => c.jalvoTraID == programId &&
                                                  c.EndDateColumn.IsEquals(columnName))
                                                  .Any();
@@ -242,8 +242,9 @@ namespace jalvoTra.Classes
 
             foreach (DataRow dr in dataSource.Rows)
             {
-                //Do not check deleted rows or same row
-                if (dr.RowState == DataRowState.Deleted || (int)dr["ID"] == (int)drChanges["ID"])
+                //Do not check deleted rows, same row or rows missing a date
+                if (dr.RowState == DataRowState.Deleted || (int)dr["ID"] == (int)drChanges["ID"] ||
+                    dr.IsNull(datePeriod.StartDateColumn) || dr.IsNull(datePeriod.EndDateColumn))
                 {
                     continue;
                 }
