@@ -76,7 +76,7 @@ namespace jalvoTra.Classes
                 }
 
                 GridViewRowInfo activateRow = _dtgGridView.Rows
-                    .Where(r => Convert.ToInt32(r.Cells["ID"].Value) == _lastHighLightId).FirstOrDefault();
+                    .Where(r => !(r.Cells["ID"].Value is DBNull) && Convert.ToInt32(r.Cells["ID"].Value) == _lastHighLightId).FirstOrDefault();
 
                 if (activateRow != null)
                 {
