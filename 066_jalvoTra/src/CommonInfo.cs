@@ -42,6 +42,7 @@ namespace jalvoTra
         }
 
         private BackendService.WCF.DataService.Contracts.IUser _wcfUser;
+        private User _user;
 
         public object getRowValue(string rowColumnName)
         {
@@ -58,10 +59,14 @@ namespace jalvoTra
         {
             get
             {
-                // Each read builds a new User and subscribes it to later language changes.
-                User newUser = new User();
-                Translations.Translation.LanguageChangedEvent += (lang) => newUser.SetLanguage(lang);
-                return newUser;
+                // Created on first read, subscribed once to later language changes, and reused.
+                if (_user == null)
+                {
+                    User newUser = new User();
+                    Translations.Translation.LanguageChangedEvent += (lang) => newUser.SetLanguage(lang);
+                    _user = newUser;
+                }
+                return _user;
             }
         }
 
