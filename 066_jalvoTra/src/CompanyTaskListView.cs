@@ -368,7 +368,7 @@ namespace jalvoTra
     /// </summary>
     public async Task TaskChanged()
     {
-      if (!RadMain.Instance.DetailsWindowOpen)
+      if (!RadMain.Instance.DetailsWindowOpen || detailsBootStrapper?.ViewModel == null)
       {
         return;
       }
