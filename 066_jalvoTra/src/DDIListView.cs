@@ -142,6 +142,10 @@ namespace jalvoTra
             { 
                 return;
             }
+            if (detailsBootStrapper?.ViewModel == null)
+            {
+                return;
+            }
             detailsBootStrapper.ViewModel.SelectedDDIId = ViewModel.SelectedDDI?.Id ?? -1;
             detailsBootStrapper.ViewModel.LoadSeletedDDI();
         }
