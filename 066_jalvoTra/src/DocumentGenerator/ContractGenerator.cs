@@ -7,7 +7,7 @@ namespace jalvoTra.DocumentGenerator
     /// <summary>
     /// Fills a fiber internet contract template. Customer name and addresses come from the Address
     /// argument, the customer CVR from the order's company, and every operator field from the
-    /// company of the order's salesman.
+    /// company of the order's salesman, or of the logged-in user when the order has none.
     /// </summary>
     public class ContractGenerator
     {
@@ -40,6 +40,12 @@ namespace jalvoTra.DocumentGenerator
                 }
             }
             
+            // Falls back to the logged-in user when the order has no salesman or the salesman row
+            // is missing, as the order and delivery note prints do.
+            if (employee == null)
+            {
+                employee = MDIMain.GetDataTable("select * from Employees with (nolock) where [ID] = @userId", "@userId", Helper.loginResult.UserLogin.ID).Rows[0];
+            }
             var operatorCompany = MDIMain.GetDataTable("select * from Companies with (nolock) where [ID] =  " + employee["Company"]).Rows[0];
 
             // The logo depends on both the operator company and the caller's background logo name.
