@@ -104,6 +104,7 @@ namespace jalvoTra.DocumentGenerator
             BookmarkTable uniqueTable = new BookmarkTable { TableName = "UniqueTable" };
             // Both table names must match the table names in the template.
             BookmarkTable tbl = new BookmarkTable { TableName = "DeliveryNote" };
+            var printedProductIds = new HashSet<int>();
             // Loop each delivery line and its details
 
             foreach (var deliveryLine in deliveryNote.Lines)
@@ -119,6 +120,10 @@ namespace jalvoTra.DocumentGenerator
                 row.Bookmarks.Add(new Bookmark { Name = "lineComment", Value = line.GetText("Comment") });
 
                 tbl.BookmarkRows.Add(row);
+
+                // A product's unique ids are listed once, under its first line.
+                if (!printedProductIds.Add(deliveryLine.OrderProductId))
+                    continue;
 
                 // Counts details per delivery line so only the first unique row of each product
                 // shows the product name; e.g. three ids print the name once followed by two blank
