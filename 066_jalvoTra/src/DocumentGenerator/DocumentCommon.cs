@@ -315,9 +315,11 @@ namespace jalvoTra.DocumentGenerator
         {
             try
             {
-                // The bytes are null when the format is unsupported; WriteAllBytes then throws
-                // ArgumentNullException, which the catch below does not handle.
+                // The bytes are null when the format is unsupported; an empty string is then
+                // returned.
                 byte[] fileContents = CreateDocument(document, format);
+                if (fileContents == null)
+                    return "";
                 string outputFilePath = DocumentFileHelper.CreateOutputFilePath(document, format);
                 File.WriteAllBytes(outputFilePath, fileContents);
                 return outputFilePath;
