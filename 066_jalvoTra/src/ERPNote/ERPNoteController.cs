@@ -325,12 +325,17 @@ namespace jalvoTra.ERPNote
 
 
         /// <summary>
-        /// The note must already be cached, or this throws. Category is not copied here.
+        /// Does nothing when the note is not cached.
         /// </summary>
         private void UpdateNote(List<JalvoTraNote> notes, JalvoTraNote note)
         {
             var noteToBeUpdated = notes.Where(n => n.Id == note.Id).FirstOrDefault();
+            if (noteToBeUpdated == null)
+            {
+                return;
+            }
             noteToBeUpdated.Note = note.Note;
+            noteToBeUpdated.Category = note.Category;
             noteToBeUpdated.LastEdit = note.LastEdit;
             noteToBeUpdated.LastEditUser = note.LastEditUser;
         }
@@ -369,9 +374,20 @@ namespace jalvoTra.ERPNote
             {
                 if (nc.Notes != null)
                 {
+                    nc._hasChanged = true;
                     if (noteStatus == DataRowState.Added)
                     {
-                        nc.Notes.Add(note);
+                        if (nc.Notes.Any(n => n.ProgramId == note.ProgramId && n.RecordId == note.RecordId))
+                        {
+                            nc.Notes.Add(note);
+                        }
+                        else
+                        {
+                            foreach (DataRow row in ERPNoteHelper.GetERPNotes(note.ProgramId, note.RecordId).Rows)
+                            {
+                                nc.Notes.Add(GetERPNoteEntityFromRow(row));
+                            }
+                        }
                     }
                     else if (noteStatus == DataRowState.Modified)
                     {
@@ -379,7 +395,7 @@ namespace jalvoTra.ERPNote
                     }
                     else if (noteStatus == DataRowState.Deleted)
                     {
-                        RemoveNote(nc.Notes, note.Id);
+                        nc.Notes.RemoveAll(n => n.Id == note.Id);
                     }
                 }
             }
