@@ -102,11 +102,11 @@ namespace jalvoTra.ERPNote
             ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
             if (toolStripMenuItem != null && SelectedItem != null)
             {
-                // The menu item text is parsed as an ERPNoteColor name, so this relies on the
-                // untranslated text. Once TranlateContextMenu replaces Text with a translated
-                // string, Enum.Parse throws unless the translation equals the enum name.
-                SelectedItem.ImageIndex = (int)Enum.Parse(typeof(ERPNoteColor), toolStripMenuItem.Text);
-                SelectedJalvoTraNote.Category = (int)Enum.Parse(typeof(ERPNoteColor), toolStripMenuItem.Text);
+                // The untranslated ERPNoteColor name is parsed: TranlateContextMenu keeps it in
+                // Tag once Text is translated, and before that Text still holds it.
+                string colorName = (toolStripMenuItem.Tag ?? toolStripMenuItem.Text).ToString();
+                SelectedItem.ImageIndex = (int)Enum.Parse(typeof(ERPNoteColor), colorName);
+                SelectedJalvoTraNote.Category = (int)Enum.Parse(typeof(ERPNoteColor), colorName);
                 // SelectedJalvoTraNote is read again on each use; that is consistent because the
                 // same item stays selected during the handler.
                 DataRow datarow = SetRowModified(SelectedJalvoTraNote.Id);
