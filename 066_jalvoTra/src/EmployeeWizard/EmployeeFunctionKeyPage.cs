@@ -155,7 +155,9 @@ namespace jalvoTra.EmployeeWizard
                 bool isSelectedAll = RadMessageBox.Show(Translation.GetTranslation("You are selecting all users are you sure you want to continue?"), this.Title, MessageBoxButtons.OKCancel, Telerik.WinControls.RadMessageIcon.Info) == System.Windows.Forms.DialogResult.OK;
                 if (!isSelectedAll)
                 {
+                    (sender as RadCheckBox).CheckStateChanged -= _btnCheckAll_CheckStateChanged;
                     (sender as RadCheckBox).Checked = isSelectedAll;
+                    (sender as RadCheckBox).CheckStateChanged += _btnCheckAll_CheckStateChanged;
                     return;
                 }
             }
