@@ -174,7 +174,9 @@ namespace jalvoTra.EmployeeWizard
                 bool isSelectedAll = RadMessageBox.Show(message, title, MessageBoxButtons.OKCancel, Telerik.WinControls.RadMessageIcon.Info) == System.Windows.Forms.DialogResult.OK;
                 if (!isSelectedAll)
                 {
+                    (sender as RadCheckBox).CheckStateChanged -= _btnCheckAll_CheckStateChanged;
                     (sender as RadCheckBox).Checked = isSelectedAll;
+                    (sender as RadCheckBox).CheckStateChanged += _btnCheckAll_CheckStateChanged;
                     return;
                 }
             }
