@@ -485,9 +485,6 @@ namespace jalvoTra.EmployeeWizard
                 if (!(txtLogins.Count > countRow))
                     return;
                 DataRow row = dtEmployeeData.Rows[i];
-                // Sets the table's primary key on Name on each pass. This throws if the table has
-                // no Name column or if Name values repeat.
-                dtEmployeeData.PrimaryKey = new DataColumn[] { dtEmployeeData.Columns["Name"] };
                 // The Login column is read without checking that it exists, unlike the optional
                 // columns below.
                 var login = row["Login"].ToString();
@@ -823,7 +820,7 @@ namespace jalvoTra.EmployeeWizard
                     }
 
                     RadTextBox firstTextBoxWithEmptyExtension = ExtensionTextBoxs
-                                          .Where(txt => string.IsNullOrWhiteSpace(txt.Text)).FirstOrDefault();
+                                          .Where(txt => string.IsNullOrWhiteSpace(txt.Text) && txt.Enabled).FirstOrDefault();
 
                     if (firstTextBoxWithEmptyExtension != null && firstTextBoxWithEmptyExtension.Enabled)
                     {
@@ -905,8 +902,8 @@ namespace jalvoTra.EmployeeWizard
         /// </summary>
         public IEmployeeWizardPage GetNextPage()
         {
-            // IsNoLogin is always published as false, whatever the options control holds.
-            _isNoLogin = false;
+            // IsNoLogin is published from the options control.
+            _isNoLogin = _options.IsNoLogin;
             _fromExtension = _options.FromExtension;
             _fromMobileExtension = _options.FromMobileExtension;
             _fromImport = _options.FromImport;
