@@ -260,9 +260,9 @@ namespace jalvoTra
     /// <param name="message"></param>
     void IHandle<SaveDoneEvent>.Handle(SaveDoneEvent message)
     {
-      // A save with no SaveEvent, or one asking to close on success, closes the screen; otherwise
-      // the ribbon is reset and the list reloads only after the employee wizard saved.
-      if (message.SaveEvent == null || message.SaveEvent.CloseOnSucces)
+      // A save with no SaveEvent, or one from this view model's type asking to close on success,
+      // closes the screen; otherwise the ribbon is reset and the list reloads only after the employee wizard saved.
+      if (message.SaveEvent == null || (message.SaveEvent.CloseOnSucces && message.SaveEvent.ViewModelType == this.ViewModel.GetType()))
       {
         this.Close();
         return;
