@@ -58,7 +58,7 @@ public partial class FrmUpdateMobileAdresses : RadForm
 
     private void RgwEmployees_CellClick(object sender, GridViewCellEventArgs e)
     {
-        if (e.Column.Name == "UpdateAdress")
+        if (e.Column.Name == "UpdateAdress" && e.RowIndex >= 0)
         {
             var c = rgwEmployees.Rows[e.RowIndex].Cells[e.ColumnIndex];
             // The grid disallows row editing, so clicking the check cell is what flips the flag.

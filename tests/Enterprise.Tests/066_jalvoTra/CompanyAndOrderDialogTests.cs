@@ -178,6 +178,32 @@ namespace Enterprise.Tests.JalvoTra
         }
 
         /// <summary>
+        /// A click on the header of FrmUpdateMobileAdresses' tick column ticks no phone, and a click
+        /// on a phone's tick cell still ticks it.
+        /// </summary>
+        [Fact]
+        public void A_click_on_the_header_of_the_phones_tick_column_ticks_no_phone()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var phone = new Mobiles.Contracts.DTOs.MobileDTO { Id = 7971, Company = 7970, MobileNumber = "20797071", Name = "Reception", Address = new Mobiles.Contracts.DTOs.AddressDTO { StreetName = "Old Street", HouseNumber = "4", PostalCode = "8000", DistrictName = "Aarhus" } };
+                using (var dialog = new FrmUpdateMobileAdresses(new List<Mobiles.Contracts.DTOs.MobileDTO> { phone }, "New Street", "9", "8000", "Aarhus"))
+                {
+                    dialog.Show();
+                    var grid = ScreenDriver.Control<RadGridView>(dialog, "rgwEmployees");
+                    // The clicks as the grid hands them on (see the test above): the header's row is the table header row.
+                    void Click(GridViewRowInfo row) => typeof(FrmUpdateMobileAdresses).GetMethod("RgwEmployees_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(dialog, new object[] { grid, new GridViewCellEventArgs(row, grid.Columns["UpdateAdress"], null) });
+                    Click(new GridViewTableHeaderRowInfo(grid.MasterView));
+                    Assert.False((bool)grid.Rows[0].Cells["UpdateAdress"].Value);
+                    Click(grid.Rows[0]);
+                    Assert.True((bool)grid.Rows[0].Cells["UpdateAdress"].Value);
+                    Assert.Empty(driver.Errors);
+                }
+            }
+        }
+
+        /// <summary>
         /// A new order from redeemed contracts (the contract list's "Redeem", through
         /// RadMain.OpenFormHandler to Common.OpenNewOrder): frmChooseOrderType lists the operator's
         /// order types, and the type chosen is the new order's, which is saved with it; cancelling
