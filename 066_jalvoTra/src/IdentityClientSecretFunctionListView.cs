@@ -166,9 +166,12 @@ namespace jalvoTra
                 return;
             }
 
-            // Unlike the load handler, this does not check that the details bootstrapper and its
+            // Like the load handler, this checks that the details bootstrapper and its
             // view model exist.
-            this.detailsBootStrapper.ViewModel.SelectedValue = ViewModel.SelectedClientSecretFunction;
+            if (detailsBootStrapper?.ViewModel != null)
+            {
+                this.detailsBootStrapper.ViewModel.SelectedValue = ViewModel.SelectedClientSecretFunction;
+            }
         }
 
         void Caliburn.Micro.IHandle<Events.SelectionChangedEvent>.Handle(Events.SelectionChangedEvent message)
