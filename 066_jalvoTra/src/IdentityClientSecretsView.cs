@@ -164,7 +164,10 @@ namespace jalvoTra
                 return;
             }
 
-            this.detailsBootStrapper.ViewModel.SelectedValue = ViewModel.SelectedClientSecret;
+            if (detailsBootStrapper?.ViewModel != null)
+            {
+                this.detailsBootStrapper.ViewModel.SelectedValue = ViewModel.SelectedClientSecret;
+            }
         }
 
         void Caliburn.Micro.IHandle<Events.SelectionChangedEvent>.Handle(Events.SelectionChangedEvent message)
