@@ -321,8 +321,8 @@ namespace jalvoTra
         /// <summary>
         /// Waits defaulttimeout seconds, so 60 gives 60000 ms. The calling method name found on the
         /// stack is worked out here, and programId falls back to the current program or -1. If the
-        /// error handler decides the machine was asleep, no retry is made and default(T) is
-        /// returned without an exception.
+        /// error handler decides the machine was asleep, no retry is made and the exception is
+        /// passed on.
         /// </summary>
         public static T ExecuteAction<T>(MyAction<T> func, int defaulttimeout = 60, int programId = -1)
         {
@@ -372,6 +372,8 @@ namespace jalvoTra
                         else
                             throw ex;
                     }
+                    else
+                        throw;
                 }
             });
             task.Start();
