@@ -70,7 +70,7 @@ namespace jalvoTra
 
 		~mdiChild()
 		{
-			Dispose();
+			Dispose(false);
 		}
 		/// <summary>
 		/// Informar se o form foi fechado
@@ -1380,15 +1380,15 @@ namespace jalvoTra
 			if (RadGrid == null)
 				return;
 
+			// With a null argument this is read before the removal below, so the current state is
+			// toggled.
+			bool bEnable = bEnableNullable ?? RadGrid.SummaryRowsTop.Count() <= 0;
+
 			// Remove
 			for (int i = RadGrid.SummaryRowsTop.Count - 1; i >= 0; i--)
 			{
 				RadGrid.SummaryRowsTop.RemoveAt(i);
 			}
-
-			// With a null argument this is read after the removal above, so Count is always 0 and
-			// the summary row is always turned on.
-			bool bEnable = bEnableNullable ?? RadGrid.SummaryRowsTop.Count() <= 0;
 
 			if (bEnable)
 			{
