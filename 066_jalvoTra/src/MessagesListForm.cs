@@ -44,7 +44,7 @@ namespace jalvoTra
                 var parameters = new System.Collections.Generic.Dictionary<string, object>
                 {
                     { FormParameterNames.Message, items.Item1 },
-                    { FormParameterNames.Repository, items.Item2 }
+                    { FormParameterNames.Repository, new CommunicatorRepository(Helper.Username, Helper.Password) }
                 };
 
                 OpenForm(message.ViewModelType, parameters);
@@ -54,7 +54,7 @@ namespace jalvoTra
         public override void OnFormClosed()
         {
             EventSender?.Unsubscribe(this);
-            // The repository is shared with detail forms opened from here, so they lose it once
+            // Detail forms opened from here get their own repository, so they keep working once
             // this list closes.
             repository?.Dispose();
             base.OnFormClosed();
