@@ -89,7 +89,8 @@ namespace jalvoTra.Mobile
         /// <returns></returns>
         public IEnumerable<string> GetAllServiceOperators()
         {
-            var wcfClient = this.ServiceFactory.CreateWCFService<IOperatorInformationService>(WcfUser);
+            using (var wcfClient = this.ServiceFactory.CreateWCFService<IOperatorInformationService>(WcfUser))
+            {
 
             var operatorServiceCacheName = "OPS";
 
@@ -102,6 +103,7 @@ namespace jalvoTra.Mobile
             // Operator names are cached for one hour.
             portingStatusCache.Add(operatorServiceCacheName, operators, DateTime.Now.AddHours(1));
             return operators;
+            }
         }
 
         /// <summary>
