@@ -91,8 +91,11 @@ namespace jalvoTra.OrderFlow
                 // would be appended.
                 dtOrderFlowConditions.Merge(_dtOrderFlowConditions);
 
-                // The SaveFile result is ignored, so a cancelled save dialog still returns true.
-                LocalData.SaveFile(dtOrderFlowConditions);
+                // A cancelled or failed save returns false and keeps the current working copy.
+                if (!LocalData.SaveFile(dtOrderFlowConditions))
+                {
+                    return false;
+                }
 
                 // Change the pointer that current working copy from the new saved local copy.
                 _dtOrderFlowConditions = GetOrderFlowConditions(_productGroupTaskId);
