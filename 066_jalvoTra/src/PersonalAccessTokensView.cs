@@ -79,9 +79,9 @@ namespace jalvoTra
         }
         public void SetLayoutData(string layoutData)
         {
-            // Once the bootstrapper is ready the text is only stored and nothing more happens in
+            // Until the bootstrapper is ready the text is only stored and nothing more happens in
             // this method.
-            if (this.bootStrapperIsReady)
+            if (!this.bootStrapperIsReady)
             {
                 this.layout = layoutData;
                 return;
@@ -91,6 +91,7 @@ namespace jalvoTra
             {
                 byte[] buffer = System.Text.Encoding.UTF8.GetBytes(layoutData);
                 MemoryStream stream = new MemoryStream(buffer);
+                this.ViewModel.SetLayout(stream);
             }
         }
 
