@@ -92,13 +92,23 @@ namespace jalvoTra
         }
 
         /// <summary>
-        /// The queues are reloaded before the report list because the report options depend on the
-        /// current company's settings.
+        /// The report list is reloaded before the queues, with reloads suppressed, because the report
+        /// options depend on the current company's settings. Selecting the first queue then loads once,
+        /// for the new company, as the base's reload does.
         /// </summary>
         public override async void OnCompanyChanged()
         {
-            await LoadQueueControl();
-            LoadReportControl();
+            ViewModel.CompanyId = Helper.CurrentCompany;
+            loadingControls = true;
+            try
+            {
+                LoadReportControl();
+                await LoadQueueControl();
+            }
+            finally
+            {
+                loadingControls = false;
+            }
             base.OnCompanyChanged();
         }
 
