@@ -1636,12 +1636,12 @@ namespace jalvoTra
             if (this.EnableEdit == 0)
             {
 
-                // The dropdown is found by the AccessibleName it shares with its text box, and the
-                // matching row by its "name" column. First throws if either is missing.
-                RadDropDownListElement employeeDropdown = this.comboDropDownList.Where(x => x.AccessibleName == text.AccessibleName).First();
+                // The dropdown is the one that owns this text box, and the matching row is the one
+                // whose "name" column equals the typed text. Text with no match clears the selection.
+                RadDropDownListElement employeeDropdown = this.comboDropDownList.Where(x => x.TextBox.TextBoxItem == text).First();
                 DataView employeeDataView = employeeDropdown.DataSource as DataView;
                 DataTable employeesTable = employeeDataView.ToTable();
-                DataRow employee = employeesTable.AsEnumerable().Where(r => r.Field<string>("name") == employeeDropdown.AccessibleName).First();
+                DataRow employee = employeesTable.AsEnumerable().Where(r => r.Field<string>("name") == text.Text).FirstOrDefault();
                 // The index comes from a ToTable copy of the filtered view, so it matches the
                 // view's item order.
                 employeeDropdown.SelectedIndex = employeesTable.Rows.IndexOf(employee);
@@ -2489,6 +2489,7 @@ namespace jalvoTra
         {
             try
             {
+                this.EnableEdit++;
                 // A program with a WPF view model has OnOpenForm called on every row change.
                 if (program != null && !string.IsNullOrWhiteSpace(program.WpfViewModel))
                 {
@@ -2499,7 +2500,6 @@ namespace jalvoTra
                     }
                 }
 
-                this.EnableEdit++;
                 int count = this.RibbonTabs.Count;
 
                 DataRow selected = null;
