@@ -15,7 +15,7 @@ using RunPrograms.ViewModels;
 namespace jalvoTra
 {
     /// <summary>
-    /// List of communicator programs. It owns the repository that the detail forms share.
+    /// List of communicator programs. It owns its repository; each detail form gets its own.
     /// </summary>
     public class RunProgramsListForm : WpfForm<RunProgramsListViewModel>, IHandle<OpenPageEvent>
     {
@@ -43,15 +43,15 @@ namespace jalvoTra
             {
                 var param = new Dictionary<string, object>();
                 param.Add(FormParameterNames.Message, test.Item1);
-                param.Add(FormParameterNames.Repository, test.Item2);
+                param.Add(FormParameterNames.Repository, new CommunicatorAPIService.CommunicatorRepository(Helper.Username, Helper.Password));
                 this.OpenForm(message.ViewModelType, param);
             }
         }
         public override void OnFormClosed()
         {
             this.EventSender?.Unsubscribe(this);
-            // Disposal happens here because this form owns the repository; detail forms only
-            // borrow it.
+            // Disposal happens here because this form owns the repository; detail forms have
+            // their own.
             repository?.Dispose();
             base.OnFormClosed();
         }

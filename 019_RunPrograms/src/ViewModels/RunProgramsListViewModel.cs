@@ -139,8 +139,8 @@ namespace RunPrograms.ViewModels
         }
 
         /// <summary>
-        /// The repository travels with the rule, so the details screen loads and saves through the
-        /// list form's repository.
+        /// The repository travels with the rule; the hosting form gives the details screen a
+        /// repository of its own.
         /// </summary>
         private Task OpenRunProgramDetails(RunProgramModel runProgram)
         {
