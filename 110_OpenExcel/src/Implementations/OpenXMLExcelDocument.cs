@@ -1126,7 +1126,19 @@ namespace OpenExcel.Implementations
         /// <returns></returns>
         private Cell GetCell(Worksheet worksheet, string columnName, int rowIndex)
         {
-            Row row = worksheet.GetFirstChild<SheetData>().Elements<Row>().Where(r => (uint)r.RowIndex == rowIndex).FirstOrDefault();
+            Row row = null;
+            uint rowNumber = 0;
+            foreach (var r in worksheet.GetFirstChild<SheetData>().Elements<Row>())
+            {
+                // Rows without an index, as this class writes them, follow the previous row.
+                rowNumber = r.RowIndex != null ? r.RowIndex.Value : rowNumber + 1;
+                if (rowNumber == rowIndex)
+                {
+                    row = r;
+                    FillMissingReferences(r, rowNumber);
+                    break;
+                }
+            }
 
             if (row == null)
             {
@@ -1135,8 +1147,7 @@ namespace OpenExcel.Implementations
                 worksheet.GetFirstChild<SheetData>().AppendChild(row);
             }
 
-            // Matching is case-insensitive on the full reference such as "B3". A cell without a
-            // CellReference throws here.
+            // Matching is case-insensitive on the full reference such as "B3".
             Cell cell = row.Elements<Cell>().Where(c => string.Compare(c.CellReference.Value, columnName + rowIndex, true) == 0).FirstOrDefault();
 
             if (cell == null)
@@ -1162,6 +1173,46 @@ namespace OpenExcel.Implementations
             }
 
             return cell;
+        }
+
+        private void FillMissingReferences(Row row, uint rowNumber)
+        {
+            row.RowIndex = rowNumber;
+            var column = 0;
+            foreach (var c in row.Elements<Cell>())
+            {
+                if (c.CellReference == null)
+                {
+                    column++;
+                    c.CellReference = ColumnName(column) + rowNumber;
+                }
+                else
+                {
+                    column = ColumnNumber(c.CellReference.Value);
+                }
+            }
+        }
+
+        private static int ColumnNumber(string reference)
+        {
+            var number = 0;
+            foreach (var ch in reference.Where(char.IsLetter))
+            {
+                number = number * 26 + (char.ToUpperInvariant(ch) - 'A' + 1);
+            }
+            return number;
+        }
+
+        private static string ColumnName(int number)
+        {
+            var name = string.Empty;
+            while (number > 0)
+            {
+                var rem = (number - 1) % 26;
+                name = (char)('A' + rem) + name;
+                number = (number - 1) / 26;
+            }
+            return name;
         }
 
         /// <summary>
