@@ -1404,8 +1404,8 @@ namespace Employees.ViewModels.Dialogs
         /// <summary>
         /// Saves each employee in turn, then links a chosen SIP extension or mobile by matching its
         /// extension text to the saved employee's Extension. Errors are collected per employee name
-        /// and shown together, and the dialog closes only when no employee failed. Duplicate names
-        /// make Dictionary.Add throw, because the same key would be added twice.
+        /// and shown together, and the dialog closes only when no employee failed. Employees that
+        /// share a name have their errors listed together under that name.
         /// </summary>
         public async void SaveData()
         {
@@ -1458,7 +1458,7 @@ namespace Employees.ViewModels.Dialogs
                             var sipResponse = await _sipExtensionServices.UpdateSIPExtension(sip);
                             if (!sipResponse.Success)
                             {
-                                errors.Add(employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), sipResponse.Errors.Select(e => new Error(e.ErrorCode.ToString(), Translations.Translation.GetTranslation(e.Message))).ToList());
+                                AddErrors(errors, employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), sipResponse.Errors.Select(e => new Error(e.ErrorCode.ToString(), Translations.Translation.GetTranslation(e.Message))).ToList());
                             }
                         }
                         else if (MobilCheked)
@@ -1473,13 +1473,13 @@ namespace Employees.ViewModels.Dialogs
 
                             if (!mResponse.Success)
                             {
-                                errors.Add(employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), mResponse.Errors.Select(e => new Error("-1", Translations.Translation.GetTranslation(e.Message))).ToList());
+                                AddErrors(errors, employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), mResponse.Errors.Select(e => new Error("-1", Translations.Translation.GetTranslation(e.Message))).ToList());
                             }
                         }
                     }
                     else
                     {
-                        errors.Add(employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), employeeResponse.Errors.Select(e => new Error(e.Code.ToString(), Translations.Translation.GetTranslation(e.Message))).ToList());
+                        AddErrors(errors, employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), employeeResponse.Errors.Select(e => new Error(e.Code.ToString(), Translations.Translation.GetTranslation(e.Message))).ToList());
                     }
                 }
             }
@@ -1497,6 +1497,14 @@ namespace Employees.ViewModels.Dialogs
                 await eventHandler.PublishOnUIThreadAsync(new SaveDoneEvent(new SaveEvent() { CloseOnSucces = false, ViewModelType = GetType() }));
                 Close();
             }
+        }
+
+        private static void AddErrors(Dictionary<string, List<Error>> errors, string key, List<Error> employeeErrors)
+        {
+            if (errors.TryGetValue(key, out List<Error> existingErrors))
+                existingErrors.AddRange(employeeErrors);
+            else
+                errors.Add(key, employeeErrors);
         }
 
         private async Task<CommonDTO.ResponseDTO<Employee>> SaveEmployee(Employee employee)
@@ -1590,7 +1598,7 @@ namespace Employees.ViewModels.Dialogs
                         // This branch also runs for employees that saved but have NoLogin or an
                         // empty login or e-mail. Their error list may then be empty, yet it still
                         // blocks sending.
-                        errors.Add(employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), response.Errors.Select(e => new Error(e.Code.ToString(), Translations.Translation.GetTranslation(e.Message))).ToList());
+                        AddErrors(errors, employee.Name is not null ? employee.Name : Translations.Translation.GetTranslation("No name"), response.Errors.Select(e => new Error(e.Code.ToString(), Translations.Translation.GetTranslation(e.Message))).ToList());
                     }
                 }
             }
