@@ -114,9 +114,13 @@ namespace Leads.ViewModels
                     }
                     if (!response.Success)
                     {
-                        // The key is "Name - Id". Two failing rows with the same name and id would
-                        // make Add throw and end the save.
-                        errors.Add(string.Format("{0} - {1}", appointmentStatus.Name, appointmentStatus.Id), response.Errors);
+                        // The key is "Name - Id". Two failing rows with the same name and id, such as
+                        // new rows with Id 0, share one entry and their errors are combined.
+                        string errorKey = string.Format("{0} - {1}", appointmentStatus.Name, appointmentStatus.Id);
+                        if (errors.TryGetValue(errorKey, out List<CommonDTO.ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

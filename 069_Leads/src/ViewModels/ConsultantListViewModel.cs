@@ -112,9 +112,13 @@ namespace Leads.ViewModels
                     }
                     if (!response.Success)
                     {
-                        // The key is "EmployeeId - Id". A duplicate key would make Add throw
-                        // partway through the save.
-                        errors.Add(string.Format("{0} - {1}", consultant.EmployeeId, consultant.Id), response.Errors);
+                        // The key is "EmployeeId - Id". Rows sharing a key, such as new rows with Id
+                        // 0 for the same employee, have their errors combined.
+                        string errorKey = string.Format("{0} - {1}", consultant.EmployeeId, consultant.Id);
+                        if (errors.TryGetValue(errorKey, out List<CommonDTO.ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {
