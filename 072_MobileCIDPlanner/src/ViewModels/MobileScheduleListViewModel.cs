@@ -209,9 +209,13 @@ namespace MobileCIDPlanner.ViewModels
 
                     if (!response.Success)
                     {
-                        // Dictionary.Add throws on a duplicate key, so two failing schedules with
-                        // the same Id and Title would end the save with an exception.
-                        groupedErrors.Add($"{change.Id} - {change.Title}", response.Errors);
+                        // Two failing schedules with the same Id and Title, such as new ones with Id
+                        // 0, share one key and their errors are combined.
+                        string errorKey = $"{change.Id} - {change.Title}";
+                        if (groupedErrors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            groupedErrors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            groupedErrors.Add(errorKey, response.Errors);
                     }
                     else
                     {
