@@ -169,7 +169,11 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
 
                 if (!response.Success)
                 {
-                    errors.Add($"{mobileNumberOther.Name} - {mobileNumberOther.Id}", response.Errors);
+                    var errorKey = $"{mobileNumberOther.Name} - {mobileNumberOther.Id}";
+                    if (errors.TryGetValue(errorKey, out var existingErrors))
+                        errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                    else
+                        errors.Add(errorKey, response.Errors);
                 }
                 else
                 {
