@@ -141,9 +141,14 @@ namespace Mobiles.ViewModels
 
                     if (!response.Success)
                     {
-                        // Errors are keyed by SimCardType; a second failure with the same type
-                        // throws on Add.
-                        errors.Add(warning.SimCardType.ToString(), response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.Code.ToString(), x.Message)).ToList());
+                        // Errors are keyed by SimCardType; failures with the same type are combined
+                        // under one key.
+                        string errorKey = warning.SimCardType.ToString();
+                        List<WPFDialogs.Presentation.Error> rowErrors = response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.Code.ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(errorKey, out List<WPFDialogs.Presentation.Error> existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(errorKey, rowErrors);
                         // A failed item is skipped, so it is left out of the rebuilt list and its
                         // edit is lost from view.
                         continue;
