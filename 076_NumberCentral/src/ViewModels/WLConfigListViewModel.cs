@@ -215,9 +215,13 @@ namespace NumberCentral.ViewModels
                     }
                     if (!response.Success)
                     {
-                        // The key is the operator id as text, so two failing rows with the same
-                        // WLOperatorId make Dictionary.Add throw.
-                        errors.Add($"{row.WLOperatorId}", response.Errors);
+                        // The key is the operator id as text, so the errors of failing rows with
+                        // the same WLOperatorId are combined.
+                        var errorKey = $"{row.WLOperatorId}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {
