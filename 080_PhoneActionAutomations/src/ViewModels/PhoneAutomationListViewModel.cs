@@ -135,9 +135,9 @@ namespace PhoneActionAutomations.ViewModels
                 if (!changes.Any()) return true;
 
                 ShowBusyIndicator = true;
-                // Keys include the automation name and id so that each failed item is reported on
-                // its own; the loop carries on after a failure, so one bad item does not stop the
-                // rest.
+                // Keys include the automation name and id, so each failed item is reported on its
+                // own unless it shares both, as new items with Id 0 and one name do; the loop
+                // carries on after a failure, so one bad item does not stop the rest.
                 Dictionary<string, List<ErrorDTO>> errors = new();
                 foreach (PhoneAutomation automation in changes)
                 {
@@ -155,7 +155,11 @@ namespace PhoneActionAutomations.ViewModels
 
                     if (!response.Success)
                     {
-                        errors.Add($"Automation: {automation.Name} ({automation.Id})", response.Errors);
+                        string errorKey = $"Automation: {automation.Name} ({automation.Id})";
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         // A failed item stays in the list with its state unchanged, so the next
                         // save tries it again.
                         continue;
