@@ -299,10 +299,13 @@ namespace VelroRa.ViewModels
 
                     if (!response.Success)
                     {
-                        // The key is the row Id, and Dictionary.Add throws on a duplicate key. New
-                        // rows start with Id 0, so two failing new rows in one save would collide
-                        // here.
-                        errors.Add($"{row.Id}", response.Errors);
+                        // The key is the row Id. New rows start with Id 0, so the errors of
+                        // failing new rows in one save are combined under that key.
+                        var errorKey = $"{row.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
 

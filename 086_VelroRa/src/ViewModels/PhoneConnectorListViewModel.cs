@@ -159,8 +159,12 @@ namespace VelroRa.ViewModels
                     if (!response.Success)
                     {
                         // The Id is the dictionary key. Several failing new rows all have Id 0, so
-                        // the second Add with the same key throws.
-                        errors.Add($"{row.Id}", response.Errors);
+                        // their errors are combined under that key.
+                        var errorKey = $"{row.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

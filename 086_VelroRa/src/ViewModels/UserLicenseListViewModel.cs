@@ -242,9 +242,13 @@ namespace VelroRa.ViewModels
 
                     if (!response.Success)
                     {
-                        // Errors are keyed by row Id. Two failing new rows both have Id 0, and
-                        // Dictionary.Add throws ArgumentException on the second key.
-                        errors.Add($"{row.Id}", response.Errors);
+                        // Errors are keyed by row Id. Failing new rows all have Id 0, so their
+                        // errors are combined under that key.
+                        string errorKey = $"{row.Id}";
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {
