@@ -211,10 +211,14 @@ namespace ReleaseNotesWPF.ViewModels
                     if (!response.Success)
                     {
                         // Keyed by "Id - Version". Two failed inserts that share Id 0 and a
-                        // version would give a duplicate key, and Add throws on that.
-                        errors.Add($"{releaseNote.Id} - {releaseNote.Version}",
-                            response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message))
-                                .ToList());
+                        // version share the key, and their errors are combined.
+                        var errorKey = $"{releaseNote.Id} - {releaseNote.Version}";
+                        var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message))
+                                .ToList();
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(errorKey, rowErrors);
                         // Failed rows stay in the list with their ObjectState unchanged, so a
                         // later save tries them again.
                         continue;

@@ -224,9 +224,14 @@ namespace ReleaseNotesWPF.ViewModels
                     if (!response.Success)
                     {
                         // The key combines Id and SoftwareName. Two failed new items with Id 0 and
-                        // the same software, for example "0 - Foo", produce a duplicate key and
-                        // Dictionary.Add throws.
-                        errors.Add($"{ReleaseWebhook.Id} - {ReleaseWebhook.SoftwareName}", response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList());
+                        // the same software, for example "0 - Foo", share the key and their
+                        // errors are combined.
+                        var errorKey = $"{ReleaseWebhook.Id} - {ReleaseWebhook.SoftwareName}";
+                        var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(errorKey, rowErrors);
                     }
                     else
                     {

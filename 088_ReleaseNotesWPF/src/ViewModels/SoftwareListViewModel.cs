@@ -187,9 +187,14 @@ namespace ReleaseNotesWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        // Several failed new items with Id 0 and the same Name give a duplicate
-                        // key, and Dictionary.Add throws.
-                        errors.Add($"{Software.Id} - {Software.Name}", response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList());
+                        // Several failed new items with Id 0 and the same Name share one key,
+                        // and their errors are combined.
+                        var errorKey = $"{Software.Id} - {Software.Name}";
+                        var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(errorKey, rowErrors);
                     }
                     else
                     {
