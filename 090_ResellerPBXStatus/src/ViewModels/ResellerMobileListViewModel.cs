@@ -178,8 +178,12 @@ namespace ResellerPBXStatus.ViewModels
           if(!response.Success)
           {
             // Error keys combine id and employee name so each failed row is reported separately;
-            // new rows all have id 0 and would share a key if their names also match.
-            errors.Add($"{row.Id}: {row.EmployeeName}", response.Errors);
+            // new rows all have id 0, and those whose names also match share one entry.
+            string errorKey = $"{row.Id}: {row.EmployeeName}";
+            if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+              errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+            else
+              errors.Add(errorKey, response.Errors);
           }
           else
           {
