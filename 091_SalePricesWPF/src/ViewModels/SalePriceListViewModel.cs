@@ -273,8 +273,8 @@ namespace SalePricesWPF.ViewModels
                 ShowBusyIndicator = true;
                 var errors = new Dictionary<string, List<ErrorDTO>>();
                 // Rows are saved one at a time, and a failing row does not stop the rest; its
-                // errors are collected under the row Id. New rows all have Id 0, so a second
-                // failing new row adds a duplicate key and Dictionary.Add throws.
+                // errors are collected under the row Id. New rows all have Id 0, so the errors
+                // of failing new rows are combined under that key.
                 foreach (var row in rows)
                 {
                     ResponseDTO<SalePrice> response;
@@ -296,7 +296,11 @@ namespace SalePricesWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        errors.Add($"{row.Id}", response.Errors);
+                        var errorKey = $"{row.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
 

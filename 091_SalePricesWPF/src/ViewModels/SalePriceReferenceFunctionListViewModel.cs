@@ -220,9 +220,13 @@ namespace SalePricesWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        // Errors are keyed by row Id. New rows all have Id 0, so a second failing
-                        // new row in one save adds a duplicate key and Dictionary.Add throws.
-                        errors.Add(string.Format("{0}", row.Id), response.Errors);
+                        // Errors are keyed by row Id. New rows all have Id 0, so the errors of
+                        // failing new rows in one save are combined under that key.
+                        string errorKey = string.Format("{0}", row.Id);
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

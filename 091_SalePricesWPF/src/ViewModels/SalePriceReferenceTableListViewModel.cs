@@ -167,9 +167,13 @@ namespace SalePricesWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by Id, so several failing new rows, which all have Id 0, would
-                        // collide in Dictionary.Add.
-                        errors.Add(string.Format("{0}", row.Id), response.Errors);
+                        // Keyed by Id, so several failing new rows, which all have Id 0, have
+                        // their errors combined.
+                        string errorKey = string.Format("{0}", row.Id);
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {
