@@ -122,9 +122,14 @@ namespace SetVariables.ViewModels
 
                     foreach (var e in error)
                     {
-                        // Errors are keyed by variable name, so two failing rows with the same
-                        // name make Add throw; the catch then returns false.
-                        errors.Add(e.Data.Name, e.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList());
+                        // Errors are keyed by variable name, so failing rows with the same name
+                        // have their errors combined.
+                        string errorKey = e.Data.Name;
+                        List<Error> rowErrors = e.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(errorKey, out List<Error> existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(errorKey, rowErrors);
                     }
 
                     dialogHandler.ShowErrors(errors, "error");
