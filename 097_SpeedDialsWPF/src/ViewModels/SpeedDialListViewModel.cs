@@ -154,7 +154,11 @@ namespace SpeedDialsWPF.ViewModels
                     // batch.
                     if(response.Success == false)
                     {
-                        errors.Add($"{speedDial.Name} - {speedDial.Id}", response.Errors);
+                        var errorKey = $"{speedDial.Name} - {speedDial.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
                     

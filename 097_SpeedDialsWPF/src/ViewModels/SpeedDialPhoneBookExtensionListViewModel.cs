@@ -235,7 +235,11 @@ namespace SpeedDialsWPF.ViewModels
                         if (!resposne.Success)
                         {
                             // Append error to the error dictionary.
-                            errors.Add($"{ext.Id} - {ext.SIPExtensionName} - {ext.SpeedDialPhoneBookName}", resposne.Errors);
+                            string errorKey = $"{ext.Id} - {ext.SIPExtensionName} - {ext.SpeedDialPhoneBookName}";
+                            if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                                errors[errorKey] = existingErrors.Concat(resposne.Errors).ToList();
+                            else
+                                errors.Add(errorKey, resposne.Errors);
                         }
                         else
                         {

@@ -122,8 +122,8 @@ namespace SpeedDialsWPF.ViewModels
                 {
                     return false;
                 }
-                // Keyed by name and id; two failed books sharing both would make Add throw on the
-                // duplicate key.
+                // Keyed by name and id; failed books sharing both, such as new books with Id 0
+                // and one name, have their errors combined.
                 var errors = new Dictionary<string, List<ErrorDTO>>();
                 foreach (var book in modified)
                 {
@@ -148,7 +148,11 @@ namespace SpeedDialsWPF.ViewModels
                     }
                     if (!resposne.Success)
                     {
-                        errors.Add($"{book.Name} - {book.Id}", resposne.Errors);
+                        var errorKey = $"{book.Name} - {book.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(resposne.Errors).ToList();
+                        else
+                            errors.Add(errorKey, resposne.Errors);
                         // A failed book stays in the list with its state kept, so a later save
                         // retries it; other books still go through.
                         continue;

@@ -218,9 +218,13 @@ namespace SpeedDialsWPF.ViewModels.Dialogs
                     if (!response.Success)
                     {
                         // The key is built from a new entity that has not been read back from the
-                        // response, so its Id part is that of a fresh object. Two failures with
-                        // the same key would make Dictionary.Add throw.
-                        errors.Add($"{bookSip.Id} - {sip.Name} - {book.Name}", response.Errors);
+                        // response, so its Id part is that of a fresh object. Failures with the
+                        // same key have their errors combined.
+                        string errorKey = $"{bookSip.Id} - {sip.Name} - {book.Name}";
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                 }
             }
