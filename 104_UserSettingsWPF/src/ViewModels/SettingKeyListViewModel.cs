@@ -164,9 +164,13 @@ namespace UserSettingsWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        // The key includes the Id because names may repeat; two failures with the
-                        // same name and Id would throw here.
-                        errors.Add($"{setting.Name} - {setting.Id}", response.Errors);
+                        // The key includes the Id because names may repeat; failures with the same
+                        // name and Id, such as new keys with Id 0, are combined.
+                        string errorKey = $"{setting.Name} - {setting.Id}";
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
 

@@ -216,9 +216,13 @@ namespace UserSettingsWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by Id. New rows that share an unassigned Id would make Add throw
-                        // on a duplicate key.
-                        errors.Add($"{setting.Id}", response.Errors);
+                        // Keyed by Id. New rows that share an unassigned Id have their errors
+                        // combined.
+                        var errorKey = $"{setting.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
                     else

@@ -155,9 +155,13 @@ namespace UserSettingsWPF.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by name and Id. Two failing rows with the same pair, such as
-                        // unsaved new rows, would throw on Add.
-                        errors.Add($"{setting.Name} - {setting.Id}", response.Errors);
+                        // Keyed by name and Id. Failing rows with the same pair, such as unsaved
+                        // new rows, have their errors combined.
+                        var errorKey = $"{setting.Name} - {setting.Id}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
                     else
