@@ -205,7 +205,12 @@ namespace WhitelabelsWPF.ViewModels
                     // Failed rows stay in ConfigValues with their ObjectState unchanged, so the
                     // next save retries them. Errors are keyed by value name.
                     if (!response.Success) {
-                        errors.Add(configValue.Name, response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList());
+                        var errorKey = configValue.Name;
+                        var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(errorKey, rowErrors);
                     }
                     else {
                         // On success the local row is removed and, unless it was deleted, replaced
@@ -335,7 +340,11 @@ namespace WhitelabelsWPF.ViewModels
                 foreach (var wlValue in dialogResponse.Data.Value) {
                     var response = await configValueService.CreateWLWebsiteConfigValue(dialogResponse.Data.Key, wlValue);
                     if (!response.Success) {
-                        errors.Add(wlValue.Name, response.Errors);
+                        var errorKey = wlValue.Name;
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                 }
 
