@@ -142,9 +142,13 @@ public class CustomPlaceholderListViewModel : CommonListViewModel
 
                 if (!response.Success)
                 {
-                    // The key is "Id: Name"; two failing rows with the same Id and Name would
-                    // throw on Add.
-                    errors.Add($"{row.Id}: {row.Name}", response.Errors);
+                    // The key is "Id: Name"; failing rows with the same Id and Name, such as new
+                    // rows with Id 0, have their errors combined.
+                    var errorKey = $"{row.Id}: {row.Name}";
+                    if (errors.TryGetValue(errorKey, out var existingErrors))
+                        errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                    else
+                        errors.Add(errorKey, response.Errors);
                 }
                 else
                 {

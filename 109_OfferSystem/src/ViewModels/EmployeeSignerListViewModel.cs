@@ -214,9 +214,13 @@ namespace OfferSystem.ViewModels
                     if (!response.Success)
                     {
                         // The key combines Id and employee name, e.g. "0: Smith". Two new rows for
-                        // the same employee both have Id 0 and give the same key, and
-                        // Dictionary.Add throws on the second one.
-                        errors.Add($"{row.Id}: {row.EmployeeName}", response.Errors);
+                        // the same employee both have Id 0 and give the same key, and their
+                        // errors are combined.
+                        string errorKey = $"{row.Id}: {row.EmployeeName}";
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     }
 

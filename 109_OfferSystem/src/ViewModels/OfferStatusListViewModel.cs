@@ -140,9 +140,13 @@ namespace OfferSystem.ViewModels
                     if (!response.Success)
                     {
                         // Key combines id and name, because every new row has id 0 and id alone
-                        // could repeat; two failures with the same id and name would still make
-                        // Add throw.
-                        errors.Add(string.Format("{0}: {1}", row.Id, row.Name), response.Errors);
+                        // could repeat; failures with the same id and name are still combined
+                        // under one key.
+                        string errorKey = string.Format("{0}: {1}", row.Id, row.Name);
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

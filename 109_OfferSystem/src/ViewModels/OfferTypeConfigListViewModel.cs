@@ -160,8 +160,12 @@ namespace OfferSystem.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by type id and name; Add throws if two failing rows share both.
-                        errors.Add(string.Format("{0}: {1}", row.OfferTypeId, row.OfferTypeName), response.Errors);
+                        // Keyed by type id and name; failing rows that share both are combined.
+                        string errorKey = string.Format("{0}: {1}", row.OfferTypeId, row.OfferTypeName);
+                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

@@ -179,10 +179,13 @@ namespace OfferSystem.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by "Id: Name", so two failing rows with the same id and name make
-                        // Add throw; new rows all have Id 0, so two new rows with the same name
-                        // would collide.
-                        errors.Add($"{row.Id}: {row.Name}", response.Errors);
+                        // Keyed by "Id: Name"; new rows all have Id 0, so the errors of failing
+                        // rows with the same id and name are combined.
+                        var errorKey = $"{row.Id}: {row.Name}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

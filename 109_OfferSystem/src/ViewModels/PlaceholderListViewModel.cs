@@ -179,9 +179,13 @@ namespace OfferSystem.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by "Id: Name"; two failing rows with the same key, such as two new
-                        // rows with Id 0 and the same name, make Add throw.
-                        errors.Add($"{row.Id}: {row.Name}", response.Errors);
+                        // Keyed by "Id: Name"; failing rows with the same key, such as new rows
+                        // with Id 0 and the same name, have their errors combined.
+                        var errorKey = $"{row.Id}: {row.Name}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

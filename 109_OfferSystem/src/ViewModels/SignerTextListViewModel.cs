@@ -216,9 +216,13 @@ namespace OfferSystem.ViewModels
 
                     if (!response.Success)
                     {
-                        // Keyed by "Id: SignerType"; two new rows (Id 0) of the same type that
-                        // both fail make Add throw.
-                        errors.Add($"{row.Id}: {row.SignerType}", response.Errors);
+                        // Keyed by "Id: SignerType"; new rows (Id 0) of the same type that fail
+                        // have their errors combined.
+                        var errorKey = $"{row.Id}: {row.SignerType}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                     }
                     else
                     {

@@ -316,9 +316,13 @@ namespace OfferSystem.ViewModels
                 
                 if (!response.Success)
                 {
-                    // Errors are keyed by group name. Two failing groups with the same name would
-                    // make Dictionary.Add throw and abort the rest of the save.
-                    errors.Add(productGroup.Name, response.Errors);
+                    // Errors are keyed by group name. Failing groups with the same name have
+                    // their errors combined.
+                    string errorKey = productGroup.Name;
+                    if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
+                        errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                    else
+                        errors.Add(errorKey, response.Errors);
                     continue;
                 }
 

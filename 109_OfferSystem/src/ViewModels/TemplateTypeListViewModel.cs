@@ -188,7 +188,11 @@ namespace OfferSystem.ViewModels
 
                     if (!response.Success)
                     {
-                        errors.Add($"{row.Id}: {row.Name}", response.Errors);
+                        var errorKey = $"{row.Id}: {row.Name}";
+                        if (errors.TryGetValue(errorKey, out var existingErrors))
+                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
+                        else
+                            errors.Add(errorKey, response.Errors);
                         continue;
                     };
 
