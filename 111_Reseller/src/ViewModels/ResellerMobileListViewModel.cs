@@ -254,9 +254,13 @@ namespace Reseller.ViewModels
                     else
                     {
                         // Failed rows are grouped under their Msisdn, or under "New Mobile" when
-                        // it is null. Two failed rows with the same title would make Add throw.
+                        // it is null. Failed rows with the same title have their errors combined.
                         var title = mobile.Msisdn == null ? Translation.GetTranslation("New Mobile") : mobile.Msisdn;
-                        errors.Add(title, response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)).ToList());
+                        var rowErrors = response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)).ToList();
+                        if (errors.TryGetValue(title, out var existingErrors))
+                            existingErrors.AddRange(rowErrors);
+                        else
+                            errors.Add(title, rowErrors);
                     }
                 }
                 if (errors.Any())
