@@ -247,7 +247,7 @@ namespace Telerik.WinControls.UI
         public GridViewFilteringRowInfo TableFilteringRow => new GridViewFilteringRowInfo(this);
         public GridViewNewRowInfo TableAddNewRow => new GridViewNewRowInfo(this);
         public GridViewSearchRowInfo TableSearchRow => new GridViewSearchRowInfo(this);
-        public IList<GridViewSummaryRowInfo> SummaryRows => new List<GridViewSummaryRowInfo>();
+        public IList<GridViewSummaryRowInfo> SummaryRows => Grid == null ? new List<GridViewSummaryRowInfo>() : Grid.SummaryRowsTop.Concat(Grid.SummaryRowsBottom).Select(r => new GridViewSummaryRowInfo(this)).ToList();
     }
     #endregion
 
