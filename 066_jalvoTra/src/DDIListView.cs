@@ -138,12 +138,8 @@ namespace jalvoTra
         /// </summary>
         public void ValueChanged()
         {
-            if (!RadMain.Instance.DetailsWindowOpen) 
+            if (!RadMain.Instance.DetailsWindowOpen || detailsBootStrapper?.ViewModel == null) 
             { 
-                return;
-            }
-            if (detailsBootStrapper?.ViewModel == null)
-            {
                 return;
             }
             detailsBootStrapper.ViewModel.SelectedDDIId = ViewModel.SelectedDDI?.Id ?? -1;

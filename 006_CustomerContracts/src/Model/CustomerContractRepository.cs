@@ -161,11 +161,9 @@ namespace CustomerContracts.Model
             // The MemoryStream inside the returned ResponseDTO is left open and rewound to the
             // start. The caller owns it and should dispose it.
             MemoryStream stream = new MemoryStream();
-            {
-                await response.Content.CopyToAsync((Stream) stream);
-                stream.Position = 0;
-                return new ResponseDTO<MemoryStream>(stream);
-            }
+            await response.Content.CopyToAsync((Stream) stream);
+            stream.Position = 0;
+            return new ResponseDTO<MemoryStream>(stream);
         }
         public async Task<ResponseDTO> ImportPrices(int wlOperatorId, string file)
         {

@@ -46,11 +46,9 @@ namespace CustomerContracts.Repositories
 
             // The stream returned inside the ResponseDTO is left open; the caller owns and disposes it.
             MemoryStream stream = new MemoryStream();
-            {
-                await response.Content.CopyToAsync(stream);
-                stream.Position = 0;
-                return new ResponseDTO<MemoryStream>(stream);
-            }
+            await response.Content.CopyToAsync(stream);
+            stream.Position = 0;
+            return new ResponseDTO<MemoryStream>(stream);
         }
     }
 }

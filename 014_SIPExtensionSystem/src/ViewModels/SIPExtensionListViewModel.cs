@@ -350,9 +350,14 @@ namespace SIPExtensionSystem.ViewModels
             // Sort numerically rather than as text, so "100" comes after "99". Every Extension
             // must parse as a decimal or this throws. The second key puts extensions that are
             // still open (false) ahead of ones closed on or before today (true).
-            list = list.OrderBy(x => decimal.Parse(x.Extension)).ThenBy(x => x.Closed.HasValue && x.Closed.Value.Ticks <= DateTime.Now.Date.Ticks).ToList();
+            list = InLoadOrder(list);
 
             this.SIPExtensions = new ObservableCollection<SIPExtension>(list);
+        }
+
+        private static List<SIPExtension> InLoadOrder(IEnumerable<SIPExtension> sips)
+        {
+            return sips.OrderBy(x => decimal.Parse(x.Extension)).ThenBy(x => x.Closed.HasValue && x.Closed.Value.Ticks <= DateTime.Now.Date.Ticks).ToList();
         }
 
         private async Task LoadEmployeeList()
@@ -551,11 +556,11 @@ namespace SIPExtensionSystem.ViewModels
                     }
                 }
 
-                allSIPExtensions = allSIPExtensions.OrderBy(x => decimal.Parse(x.Extension)).ThenBy(x => x.Closed.HasValue && x.Closed.Value.Ticks <= DateTime.Now.Date.Ticks).ToList();
+                allSIPExtensions = InLoadOrder(allSIPExtensions);
 
                 // Re-added rows were appended at the end, so the list is sorted again with the
                 // same keys used on load.
-                var newlist = SIPExtensions.OrderBy(x => decimal.Parse(x.Extension)).ThenBy(x => x.Closed.HasValue && x.Closed.Value.Ticks <= DateTime.Now.Date.Ticks).ToList();
+                var newlist = InLoadOrder(SIPExtensions);
 
                 SIPExtensions = new ObservableCollection<SIPExtension>(newlist);
 

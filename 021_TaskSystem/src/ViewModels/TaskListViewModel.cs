@@ -661,7 +661,6 @@ namespace TaskSystem.ViewModels
                 if ((employeeIds.Any() && !employeeIds.Contains(taskLineSimple.EmployeeID)) || 
                     (statusIds.Any() && !statusIds.Contains(taskLineSimple.StatusID)) ||
                     (priorityIds.Any() && !priorityIds.Contains(taskLineSimple.PriorityID)) ||
-                    (employeeIds.Any() && !employeeIds.Contains(taskLineSimple.EmployeeID)) ||
                     (searchCompanyId.HasValue && taskLineSimple.Company != searchCompanyId.Value))
                 {
                     Tasks.Remove(taskLineSimple);

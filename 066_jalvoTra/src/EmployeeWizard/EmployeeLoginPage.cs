@@ -822,7 +822,7 @@ namespace jalvoTra.EmployeeWizard
                     RadTextBox firstTextBoxWithEmptyExtension = ExtensionTextBoxs
                                           .Where(txt => string.IsNullOrWhiteSpace(txt.Text) && txt.Enabled).FirstOrDefault();
 
-                    if (firstTextBoxWithEmptyExtension != null && firstTextBoxWithEmptyExtension.Enabled)
+                    if (firstTextBoxWithEmptyExtension != null)
                     {
                         _errorProvider.SetError(firstTextBoxWithEmptyExtension, "<" + Translation.GetTranslation("Cannot be empty!") + ">");
                         firstTextBoxWithEmptyExtension.Focus();
