@@ -48,6 +48,14 @@ namespace WCFOrderServiceApi.WCF
                 contextChannel.Close();
                 return result;
             }
+            catch when (contextChannel.State == CommunicationState.Opened)
+            {
+                // The error (a fault from the service, a message that could not be written) left the
+                // channel open: it is closed as after a result. Under Mono an abort also aborts the
+                // channels of the factory, which cancels the other calls in flight.
+                contextChannel.Close();
+                throw;
+            }
             catch
             {
                 // A faulted or failed channel cannot be closed cleanly; the error goes to the caller.
@@ -75,6 +83,8 @@ namespace WCFOrderServiceApi.WCF
                 if (!_factories.TryGetValue(typeof(TChannel), out var factory))
                 {
                     factory = new ChannelFactory<TChannel>(CreateBinding(_endpointAddress.Uri), _endpointAddress);
+                    // Opened here, once: Mono's CreateChannel opens a new factory itself, which fails on a second thread meanwhile.
+                    factory.Open();
                     _factories.Add(typeof(TChannel), factory);
                 }
                 return (ChannelFactory<TChannel>)factory;

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
+using System.Threading.Tasks;
 using OrderService;
 using WCFOrderServiceApi;
 using WebOrderModel;
@@ -101,6 +102,22 @@ namespace Enterprise.Tests.WCFOrderServiceClient
 
             client.TokenLoginZipped(Jwt("anna"), "da", "7", "pc");
             Assert.NotNull(client.GetDataTable("SELECT * FROM Departments", EnumSelectDB.None));
+        }
+
+        /// <summary>The screens query on several threads at once (CompanyDetails, the popup comment): a call that fails meanwhile fails alone.</summary>
+        [Fact]
+        public void A_failed_call_leaves_the_calls_made_meanwhile_on_other_threads_to_finish()
+        {
+            var client = SignedIn();
+
+            var calls = Enumerable.Range(0, 8).Select(i => Task.Run(() =>
+            {
+                if (i % 2 == 0) Assert.NotNull(client.GetDataTable("SELECT * FROM Departments", EnumSelectDB.None));
+                // A table without a name cannot be written into the message.
+                else Assert.Throws<InvalidOperationException>(() => client.SaveTable(new DataTable(), 0, 1));
+            })).ToArray();
+
+            Task.WaitAll(calls);
         }
     }
 }

@@ -54,9 +54,11 @@ namespace Enterprise.Tests.MessageTemplates
             public void Handle(OpenPageEvent message) => Opened = message;
         }
 
+        /// <summary>Waits for the lists the screens fill on the thread pool (read while one is still being filled, they are read again).</summary>
         private static async Task Until(Func<bool> done)
         {
-            for (var i = 0; i < 200 && !done(); i++) await Task.Delay(10);
+            bool Done() { try { return done(); } catch (InvalidOperationException) { return false; } }
+            for (var i = 0; i < 200 && !Done(); i++) await Task.Delay(10);
             Assert.True(done());
         }
 
