@@ -13,6 +13,7 @@ using System.Linq;
 using WpfControls;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Presentation;
+using CommonDTO.Extensions;
 
 namespace CustomerContracts.ViewModels
 {
@@ -199,12 +200,7 @@ namespace CustomerContracts.ViewModels
                         // Errors are keyed by row Id. Two failing added rows both have Id 0, so
                         // their errors share one entry.
                         var key = change.Id.ToString();
-                        if (!errors.ContainsKey(key))
-                        {
-                            errors.Add(key, new List<Error>());
-                        }
-                        errors[key].AddRange(response.Errors
-                                 .Select(x => new Error(x.ErrorCode.ToString(), x.Message)));
+                        errors.AddErrors(key, response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList());
                         continue;
                     }
                     // The returned entity is added in place of the local one, so server-assigned

@@ -15,6 +15,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using WpfControls;
 using WPFDialogs.Presentation;
+using CommonDTO.Extensions;
 
 namespace CustomerContracts.ViewModels
 {
@@ -252,10 +253,7 @@ namespace CustomerContracts.ViewModels
                         var rowErrors = response.Errors
                             .Select(x => new Error(x.ErrorCode.ToString(), x.Message))
                             .ToList();
-                        if (errors.TryGetValue(type.Id.ToString(), out var existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(type.Id.ToString(), rowErrors);
+                        errors.AddErrors(type.Id.ToString(), rowErrors);
                         newList.Add(type);
                     }
                     else

@@ -17,6 +17,7 @@ using CustomerContracts.Services;
 using WPFDialogs.Interfaces;
 using Translation = Translations.Translation;
 using CustomerContracts.Model;
+using CommonDTO.Extensions;
 
 namespace CustomerContracts.ViewModels
 {
@@ -135,10 +136,7 @@ namespace CustomerContracts.ViewModels
                         // The key joins name and id; errors of failing partners with the same name and
                         // id are collected under one key.
                         var errorKey = $"{financingPartner.Name} - {financingPartner.Id}";
-                        if (errors.ContainsKey(errorKey))
-                            errors[errorKey].AddRange(response.Errors);
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         // Failed partners stay in the list with their state unchanged, so the next
                         // save tries them again.
                         continue;

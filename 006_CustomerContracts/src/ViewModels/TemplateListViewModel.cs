@@ -16,6 +16,7 @@ using WpfControls;
 using CommunicationAreaTemplate = CustomerContracts.Model.CommunicationAreaTemplate;
 using static Translations.Translation;
 using CustomerContracts.DTOs;
+using CommonDTO.Extensions;
 
 namespace CustomerContracts.ViewModels
 {
@@ -176,14 +177,7 @@ namespace CustomerContracts.ViewModels
                         // have Id 0, so their errors are gathered under the same key.
                         var errorKey = $"{template.Id} {template.Name}";
                         var templateErrors = response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList();
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                        {
-                            existingErrors.AddRange(templateErrors);
-                        }
-                        else
-                        {
-                            errors.Add(errorKey, templateErrors);
-                        }
+                        errors.AddErrors(errorKey, templateErrors);
                         updated.Add(template);
                     }
                 }

@@ -19,6 +19,7 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
 using WpfControls;
+using CommonDTO.Extensions;
 using ProductGroupDTO = Butterfly.Contracts.DTOs.ProductGroupDTO;
 using DialogResult = System.Windows.Forms.DialogResult;
 
@@ -177,8 +178,7 @@ namespace CustomerContracts.ViewModels
                             // entries sharing an Id are collected under the same key.
                             string key = setting.Id.ToString();
                             List<Error> settingErrors = response.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList();
-                            if (errors.ContainsKey(key)) errors[key].AddRange(settingErrors);
-                            else errors.Add(key, settingErrors);
+                            errors.AddErrors(key, settingErrors);
                         }
                         else
                         {

@@ -40,6 +40,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media.Imaging;
 using ApiClients.IdentityAPI;
+using CommonDTO.Extensions;
 using Point = System.Windows.Point;
 using RadButton = Telerik.Windows.Controls.RadButton;
 using MessageBox = System.Windows.MessageBox;
@@ -1102,8 +1103,7 @@ namespace Employees.ViewModels
                             afterUpdate.Add(location);
                             string locactionId = location.ID == 0 ? Translation.GetTranslation("new location") : location.ID.ToString();
                             List<Error> locationErrors = response.Errors.Select(e => new Error(e.ErrorCode.ToString(), e.Message)).ToList();
-                            if (errors.TryGetValue(locactionId, out List<Error> existingErrors)) existingErrors.AddRange(locationErrors);
-                            else errors.Add(locactionId, locationErrors);
+                            errors.AddErrors(locactionId, locationErrors);
                         }
                     }
                 }

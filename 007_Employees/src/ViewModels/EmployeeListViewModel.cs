@@ -323,14 +323,7 @@ namespace Employees.ViewModels
                         // with the same key are listed together under that key.
                         string employeeId = employee == null ? Translation.GetTranslation("new Employee") : employee.Name != null ? employee.Name : employee.Id.ToString();
                         var rowErrors = response.Errors.Select(e => new Error(e.ErrorCode.ToString(), Translation.GetTranslation( e.Message))).ToList();
-                        if (errors.ContainsKey(employeeId))
-                        {
-                            errors[employeeId].AddRange(rowErrors);
-                        }
-                        else
-                        {
-                            errors.Add(employeeId, rowErrors);
-                        }
+                        errors.AddErrors(employeeId, rowErrors);
                     }
                 }
 

@@ -18,6 +18,7 @@ using static FilterTool.Models.Filter;
 using CloudFactorySystem.Contracts.DTOs;
 using System;
 using ApiClients.CloudFactoryAPI.Interfaces;
+using CommonDTO.Extensions;
 
 namespace GarbeVia.ViewModels
 {
@@ -326,10 +327,7 @@ namespace GarbeVia.ViewModels
                         // Failed rows stay in the grid with their state, so the next save sends
                         // them again.
                         string errorKey = $"{row.Id}";
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
 

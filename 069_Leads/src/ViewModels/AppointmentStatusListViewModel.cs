@@ -15,6 +15,7 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using Events;
 using System;
+using CommonDTO.Extensions;
 
 namespace Leads.ViewModels
 {
@@ -117,10 +118,7 @@ namespace Leads.ViewModels
                         // The key is "Name - Id". Two failing rows with the same name and id, such as
                         // new rows with Id 0, share one entry and their errors are combined.
                         string errorKey = string.Format("{0} - {1}", appointmentStatus.Name, appointmentStatus.Id);
-                        if (errors.TryGetValue(errorKey, out List<CommonDTO.ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

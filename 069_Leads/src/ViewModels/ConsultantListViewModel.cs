@@ -18,6 +18,7 @@ using Events;
 using System;
 using EmployeeService.Contracts.DTOs;
 using System.Windows.Controls;
+using CommonDTO.Extensions;
 
 namespace Leads.ViewModels
 {
@@ -115,10 +116,7 @@ namespace Leads.ViewModels
                         // The key is "EmployeeId - Id". Rows sharing a key, such as new rows with Id
                         // 0 for the same employee, have their errors combined.
                         string errorKey = string.Format("{0} - {1}", consultant.EmployeeId, consultant.Id);
-                        if (errors.TryGetValue(errorKey, out List<CommonDTO.ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -18,6 +18,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Controls;
+using CommonDTO.Extensions;
 using Forms = System.Windows.Forms;
 
 namespace MobileCIDPlanner.ViewModels
@@ -212,10 +213,7 @@ namespace MobileCIDPlanner.ViewModels
                         // Two failing schedules with the same Id and Title, such as new ones with Id
                         // 0, share one key and their errors are combined.
                         string errorKey = $"{change.Id} - {change.Title}";
-                        if (groupedErrors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            groupedErrors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            groupedErrors.Add(errorKey, response.Errors);
+                        groupedErrors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -19,6 +19,7 @@ using WPFDialogs.Images;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace MobileNumberOthersWPF.ViewModels;
 
@@ -170,10 +171,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
                 if (!response.Success)
                 {
                     var errorKey = $"{mobileNumberOther.Name} - {mobileNumberOther.Id}";
-                    if (errors.TryGetValue(errorKey, out var existingErrors))
-                        errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                    else
-                        errors.Add(errorKey, response.Errors);
+                    errors.AddErrors(errorKey, response.Errors);
                 }
                 else
                 {

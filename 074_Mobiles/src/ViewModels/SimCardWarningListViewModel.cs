@@ -9,6 +9,7 @@ using System.Linq;
 using WpfControls;
 using WPFDialogs.Interfaces;
 using System.Collections.ObjectModel;
+using CommonDTO.Extensions;
 
 namespace Mobiles.ViewModels
 {
@@ -145,10 +146,7 @@ namespace Mobiles.ViewModels
                         // under one key.
                         string errorKey = warning.SimCardType.ToString();
                         List<WPFDialogs.Presentation.Error> rowErrors = response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.Code.ToString(), x.Message)).ToList();
-                        if (errors.TryGetValue(errorKey, out List<WPFDialogs.Presentation.Error> existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(errorKey, rowErrors);
+                        errors.AddErrors(errorKey, rowErrors);
                         // A failed item is skipped, so it is left out of the rebuilt list and its
                         // edit is lost from view.
                         continue;

@@ -25,6 +25,7 @@ using System.Windows;
 using ApiClients.WhitelabelAPI;
 using ErpService.Contracts.DTO;
 using Translations;
+using CommonDTO.Extensions;
 
 namespace NumberCentral.ViewModels
 {
@@ -218,10 +219,7 @@ namespace NumberCentral.ViewModels
                         // The key is the operator id as text, so the errors of failing rows with
                         // the same WLOperatorId are combined.
                         var errorKey = $"{row.WLOperatorId}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

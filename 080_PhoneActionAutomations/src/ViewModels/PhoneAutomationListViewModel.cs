@@ -16,6 +16,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Controls;
+using CommonDTO.Extensions;
 
 namespace PhoneActionAutomations.ViewModels
 {
@@ -156,10 +157,7 @@ namespace PhoneActionAutomations.ViewModels
                     if (!response.Success)
                     {
                         string errorKey = $"Automation: {automation.Name} ({automation.Id})";
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         // A failed item stays in the list with its state unchanged, so the next
                         // save tries it again.
                         continue;

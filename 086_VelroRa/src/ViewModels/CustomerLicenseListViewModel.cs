@@ -16,6 +16,7 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace VelroRa.ViewModels
 {
@@ -302,10 +303,7 @@ namespace VelroRa.ViewModels
                         // The key is the row Id. New rows start with Id 0, so the errors of
                         // failing new rows in one save are combined under that key.
                         var errorKey = $"{row.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
 

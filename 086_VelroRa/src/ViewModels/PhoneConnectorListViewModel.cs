@@ -13,6 +13,7 @@ using Presentations = VelroRa.Presentations;
 using WpfControls;
 using WpfControls.Layout;
 using WPFDialogs.Interfaces;
+using CommonDTO.Extensions;
 
 namespace VelroRa.ViewModels
 {
@@ -161,10 +162,7 @@ namespace VelroRa.ViewModels
                         // The Id is the dictionary key. Several failing new rows all have Id 0, so
                         // their errors are combined under that key.
                         var errorKey = $"{row.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

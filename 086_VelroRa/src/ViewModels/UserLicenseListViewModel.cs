@@ -22,6 +22,7 @@ using Caliburn.Micro;
 using VelroRaSystem.Contracts.DTOs;
 using Translations;
 using EmployeeService.Contracts.DTOs;
+using CommonDTO.Extensions;
 
 namespace VelroRa.ViewModels
 {
@@ -245,10 +246,7 @@ namespace VelroRa.ViewModels
                         // Errors are keyed by row Id. Failing new rows all have Id 0, so their
                         // errors are combined under that key.
                         string errorKey = $"{row.Id}";
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -14,6 +14,7 @@ using WpfControls;
 using WpfControls.Layout;
 using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
+using CommonDTO.Extensions;
 
 namespace ReleaseNotesWPF.ViewModels
 {
@@ -215,10 +216,7 @@ namespace ReleaseNotesWPF.ViewModels
                         var errorKey = $"{releaseNote.Id} - {releaseNote.Version}";
                         var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message))
                                 .ToList();
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(errorKey, rowErrors);
+                        errors.AddErrors(errorKey, rowErrors);
                         // Failed rows stay in the list with their ObjectState unchanged, so a
                         // later save tries them again.
                         continue;

@@ -15,6 +15,7 @@ using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 using Error = WPFDialogs.Presentation.Error;
 
 namespace ReleaseNotesWPF.ViewModels
@@ -228,10 +229,7 @@ namespace ReleaseNotesWPF.ViewModels
                         // errors are combined.
                         var errorKey = $"{ReleaseWebhook.Id} - {ReleaseWebhook.SoftwareName}";
                         var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList();
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(errorKey, rowErrors);
+                        errors.AddErrors(errorKey, rowErrors);
                     }
                     else
                     {

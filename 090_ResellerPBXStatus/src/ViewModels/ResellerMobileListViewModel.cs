@@ -17,6 +17,7 @@ using ResellerSystem.Contracts.Enums;
 using ApiClients.EmployeeAPI;
 
 using Translations;
+using CommonDTO.Extensions;
 
 namespace ResellerPBXStatus.ViewModels
 {
@@ -180,10 +181,7 @@ namespace ResellerPBXStatus.ViewModels
             // Error keys combine id and employee name so each failed row is reported separately;
             // new rows all have id 0, and those whose names also match share one entry.
             string errorKey = $"{row.Id}: {row.EmployeeName}";
-            if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-              errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-            else
-              errors.Add(errorKey, response.Errors);
+            errors.AddErrors(errorKey, response.Errors);
           }
           else
           {

@@ -19,6 +19,7 @@ using static System.Windows.MessageBoxButton;
 using static System.Windows.MessageBoxImage;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 using FilterValue = FilterTool.Models.FilterValue;
 
 namespace SalePricesWPF.ViewModels
@@ -297,10 +298,7 @@ namespace SalePricesWPF.ViewModels
                     if (!response.Success)
                     {
                         var errorKey = $"{row.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
 

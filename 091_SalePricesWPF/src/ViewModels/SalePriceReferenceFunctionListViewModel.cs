@@ -20,6 +20,7 @@ using WpfControls.Layout;
 using WPFDialogs;
 using DialogResults = WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
+using CommonDTO.Extensions;
 
 namespace SalePricesWPF.ViewModels
 {
@@ -223,10 +224,7 @@ namespace SalePricesWPF.ViewModels
                         // Errors are keyed by row Id. New rows all have Id 0, so the errors of
                         // failing new rows in one save are combined under that key.
                         string errorKey = string.Format("{0}", row.Id);
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -18,6 +18,7 @@ using WpfControls.Layout;
 using WPFDialogs;
 using DialogResults = WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
+using CommonDTO.Extensions;
 
 namespace SalePricesWPF.ViewModels
 {
@@ -170,10 +171,7 @@ namespace SalePricesWPF.ViewModels
                         // Keyed by Id, so several failing new rows, which all have Id 0, have
                         // their errors combined.
                         string errorKey = string.Format("{0}", row.Id);
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -18,6 +18,7 @@ using Translations;
 using WPFDialogs;
 using WpfControls.Layout;
 using WpfControls;
+using CommonDTO.Extensions;
 using ObjectState = WpfControls.Layout.ObjectState;
 
 namespace SetVariables.ViewModels
@@ -126,10 +127,7 @@ namespace SetVariables.ViewModels
                         // have their errors combined.
                         string errorKey = e.Data.Name;
                         List<Error> rowErrors = e.Errors.Select(x => new Error(x.ErrorCode.ToString(), x.Message)).ToList();
-                        if (errors.TryGetValue(errorKey, out List<Error> existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(errorKey, rowErrors);
+                        errors.AddErrors(errorKey, rowErrors);
                     }
 
                     dialogHandler.ShowErrors(errors, "error");

@@ -17,6 +17,7 @@ using WpfControls.Layout;
 using WPFDialogs.Images;
 using WPFDialogs.Interfaces;
 using Translations;
+using CommonDTO.Extensions;
 
 namespace SpeedDialsWPF.ViewModels
 {
@@ -155,10 +156,7 @@ namespace SpeedDialsWPF.ViewModels
                     if(response.Success == false)
                     {
                         var errorKey = $"{speedDial.Name} - {speedDial.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
                     

@@ -21,6 +21,7 @@ using Translations;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace SpeedDialsWPF.ViewModels
 {
@@ -236,10 +237,7 @@ namespace SpeedDialsWPF.ViewModels
                         {
                             // Append error to the error dictionary.
                             string errorKey = $"{ext.Id} - {ext.SIPExtensionName} - {ext.SpeedDialPhoneBookName}";
-                            if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                                errors[errorKey] = existingErrors.Concat(resposne.Errors).ToList();
-                            else
-                                errors.Add(errorKey, resposne.Errors);
+                            errors.AddErrors(errorKey, resposne.Errors);
                         }
                         else
                         {

@@ -13,6 +13,7 @@ using Caliburn.Micro;
 using SpeedDialsWPF.Interfaces;
 using Events;
 using Translations;
+using CommonDTO.Extensions;
 
 namespace SpeedDialsWPF.ViewModels
 {
@@ -149,10 +150,7 @@ namespace SpeedDialsWPF.ViewModels
                     if (!resposne.Success)
                     {
                         var errorKey = $"{book.Name} - {book.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(resposne.Errors).ToList();
-                        else
-                            errors.Add(errorKey, resposne.Errors);
+                        errors.AddErrors(errorKey, resposne.Errors);
                         // A failed book stays in the list with its state kept, so a later save
                         // retries it; other books still go through.
                         continue;

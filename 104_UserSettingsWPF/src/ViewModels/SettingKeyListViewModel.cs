@@ -17,6 +17,7 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace UserSettingsWPF.ViewModels
 {
@@ -167,10 +168,7 @@ namespace UserSettingsWPF.ViewModels
                         // The key includes the Id because names may repeat; failures with the same
                         // name and Id, such as new keys with Id 0, are combined.
                         string errorKey = $"{setting.Name} - {setting.Id}";
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
 

@@ -13,6 +13,7 @@ using UserSettingsWPF.Interfaces.Services;
 using UserSettingsWPF.Presentations;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace UserSettingsWPF.ViewModels
 {
@@ -219,10 +220,7 @@ namespace UserSettingsWPF.ViewModels
                         // Keyed by Id. New rows that share an unassigned Id have their errors
                         // combined.
                         var errorKey = $"{setting.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
                     else

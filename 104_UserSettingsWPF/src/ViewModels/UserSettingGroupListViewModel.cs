@@ -12,6 +12,7 @@ using UserSettingsWPF.Interfaces.Services;
 using UserSettingsWPF.Presentations;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace UserSettingsWPF.ViewModels
 {
@@ -158,10 +159,7 @@ namespace UserSettingsWPF.ViewModels
                         // Keyed by name and Id. Failing rows with the same pair, such as unsaved
                         // new rows, have their errors combined.
                         var errorKey = $"{setting.Name} - {setting.Id}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
                     else

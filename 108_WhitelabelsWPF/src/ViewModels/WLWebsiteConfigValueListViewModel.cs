@@ -20,6 +20,7 @@ using WPFDialogs.Interfaces;
 using WPFDialogs.Presentation;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 using Error = WPFDialogs.Presentation.Error;
 using DialogResult = System.Windows.Forms.DialogResult;
 
@@ -207,10 +208,7 @@ namespace WhitelabelsWPF.ViewModels
                     if (!response.Success) {
                         var errorKey = configValue.Name;
                         var rowErrors = response.Errors.Select(x => new Error(((ErrorCode)x.ErrorCode).ToString(), x.Message)).ToList();
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(errorKey, rowErrors);
+                        errors.AddErrors(errorKey, rowErrors);
                     }
                     else {
                         // On success the local row is removed and, unless it was deleted, replaced
@@ -341,10 +339,7 @@ namespace WhitelabelsWPF.ViewModels
                     var response = await configValueService.CreateWLWebsiteConfigValue(dialogResponse.Data.Key, wlValue);
                     if (!response.Success) {
                         var errorKey = wlValue.Name;
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                 }
 

@@ -14,6 +14,7 @@ using Translations;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels;
 
@@ -146,10 +147,7 @@ public class ContractRecipientListViewModel : CommonListViewModel
                     // The key is "Id: Name"; failing rows with the same Id and Name, such as new
                     // rows with Id 0, have their errors combined.
                     var errorKey = $"{row.Id}: {row.Name}";
-                    if (errors.TryGetValue(errorKey, out var existingErrors))
-                        errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                    else
-                        errors.Add(errorKey, response.Errors);
+                    errors.AddErrors(errorKey, response.Errors);
                 }
                 else
                 {

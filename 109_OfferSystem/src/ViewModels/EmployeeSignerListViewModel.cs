@@ -26,6 +26,7 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using OfferSystem.Interfaces.Services;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -217,10 +218,7 @@ namespace OfferSystem.ViewModels
                         // the same employee both have Id 0 and give the same key, and their
                         // errors are combined.
                         string errorKey = $"{row.Id}: {row.EmployeeName}";
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     }
 

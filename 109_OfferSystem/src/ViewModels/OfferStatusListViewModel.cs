@@ -14,6 +14,7 @@ using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
 using Caliburn.Micro;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -143,10 +144,7 @@ namespace OfferSystem.ViewModels
                         // could repeat; failures with the same id and name are still combined
                         // under one key.
                         string errorKey = string.Format("{0}: {1}", row.Id, row.Name);
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -16,6 +16,7 @@ using WpfControls;
 using WpfControls.Layout;
 using Caliburn.Micro;
 using static WpfControls.CommonListViewModel;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -162,10 +163,7 @@ namespace OfferSystem.ViewModels
                     {
                         // Keyed by type id and name; failing rows that share both are combined.
                         string errorKey = string.Format("{0}: {1}", row.OfferTypeId, row.OfferTypeName);
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -21,6 +21,7 @@ using WpfControls;
 using WpfControls.Converters;
 using WpfControls.Layout;
 using WPFDialogs.Interfaces;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -182,10 +183,7 @@ namespace OfferSystem.ViewModels
                         // Keyed by "Id: Name"; failing rows with the same key, such as new rows
                         // with Id 0 and the same name, have their errors combined.
                         var errorKey = $"{row.Id}: {row.Name}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -21,6 +21,7 @@ using WpfControls;
 using WpfControls.Converters;
 using WpfControls.Layout;
 using WPFDialogs.Interfaces;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -219,10 +220,7 @@ namespace OfferSystem.ViewModels
                         // Keyed by "Id: SignerType"; new rows (Id 0) of the same type that fail
                         // have their errors combined.
                         var errorKey = $"{row.Id}: {row.SignerType}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                     else
                     {

@@ -23,6 +23,7 @@ using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
 using System.Windows.Forms;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -319,10 +320,7 @@ namespace OfferSystem.ViewModels
                     // Errors are keyed by group name. Failing groups with the same name have
                     // their errors combined.
                     string errorKey = productGroup.Name;
-                    if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                        errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                    else
-                        errors.Add(errorKey, response.Errors);
+                    errors.AddErrors(errorKey, response.Errors);
                     continue;
                 }
 

@@ -13,6 +13,7 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace OfferSystem.ViewModels
 {
@@ -189,10 +190,7 @@ namespace OfferSystem.ViewModels
                     if (!response.Success)
                     {
                         var errorKey = $"{row.Id}: {row.Name}";
-                        if (errors.TryGetValue(errorKey, out var existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                         continue;
                     };
 

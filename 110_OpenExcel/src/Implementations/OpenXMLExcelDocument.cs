@@ -1175,7 +1175,11 @@ namespace OpenExcel.Implementations
             return cell;
         }
 
-        private void FillMissingReferences(Row row, uint rowNumber)
+        /// <summary>
+        /// Gives a row that was written without references (as this class writes rows) its index,
+        /// and its cells their references, so a cell can be found by reference.
+        /// </summary>
+        public static void FillMissingReferences(Row row, uint rowNumber)
         {
             row.RowIndex = rowNumber;
             var column = 0;

@@ -18,6 +18,7 @@ using WPFDialogs.DialogResults;
 using WPFDialogs.Interfaces;
 using WpfControls;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace Reseller.ViewModels
 {
@@ -257,10 +258,7 @@ namespace Reseller.ViewModels
                         // it is null. Failed rows with the same title have their errors combined.
                         var title = mobile.Msisdn == null ? Translation.GetTranslation("New Mobile") : mobile.Msisdn;
                         var rowErrors = response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)).ToList();
-                        if (errors.TryGetValue(title, out var existingErrors))
-                            existingErrors.AddRange(rowErrors);
-                        else
-                            errors.Add(title, rowErrors);
+                        errors.AddErrors(title, rowErrors);
                     }
                 }
                 if (errors.Any())

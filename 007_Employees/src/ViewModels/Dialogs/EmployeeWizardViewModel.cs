@@ -1501,10 +1501,7 @@ namespace Employees.ViewModels.Dialogs
 
         private static void AddErrors(Dictionary<string, List<Error>> errors, string key, List<Error> employeeErrors)
         {
-            if (errors.TryGetValue(key, out List<Error> existingErrors))
-                existingErrors.AddRange(employeeErrors);
-            else
-                errors.Add(key, employeeErrors);
+            errors.AddErrors(key, employeeErrors);
         }
 
         private async Task<CommonDTO.ResponseDTO<Employee>> SaveEmployee(Employee employee)

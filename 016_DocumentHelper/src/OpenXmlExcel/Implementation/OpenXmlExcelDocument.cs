@@ -379,7 +379,7 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 				if (rowNumber == rowIndex)
 				{
 					row = r;
-					FillMissingReferences(r, rowNumber);
+					OpenExcel.Implementations.OpenXMLExcelDocument.FillMissingReferences(r, rowNumber);
 					break;
 				}
 			}
@@ -419,46 +419,6 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 			}
 
 			return cell;
-		}
-
-		private void FillMissingReferences(Row row, uint rowNumber)
-		{
-			row.RowIndex = rowNumber;
-			var column = 0;
-			foreach (var c in row.Elements<Cell>())
-			{
-				if (c.CellReference == null)
-				{
-					column++;
-					c.CellReference = ColumnName(column) + rowNumber;
-				}
-				else
-				{
-					column = ColumnNumber(c.CellReference.Value);
-				}
-			}
-		}
-
-		private static int ColumnNumber(string reference)
-		{
-			var number = 0;
-			foreach (var ch in reference.Where(char.IsLetter))
-			{
-				number = number * 26 + (char.ToUpperInvariant(ch) - 'A' + 1);
-			}
-			return number;
-		}
-
-		private static string ColumnName(int number)
-		{
-			var name = string.Empty;
-			while (number > 0)
-			{
-				var rem = (number - 1) % 26;
-				name = (char)('A' + rem) + name;
-				number = (number - 1) / 26;
-			}
-			return name;
 		}
 
 		public void Dispose()

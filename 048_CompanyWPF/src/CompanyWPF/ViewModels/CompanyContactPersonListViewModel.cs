@@ -15,6 +15,7 @@ using Caliburn.Micro;
 using System.Windows;
 using Authentication;
 using WPFDialogs.Interfaces;
+using CommonDTO.Extensions;
 
 namespace CompanyWPF.ViewModels
 {
@@ -162,12 +163,7 @@ namespace CompanyWPF.ViewModels
                         // Errors are keyed by name; failed deletes sharing a Name are grouped under
                         // one key.
                         var key = delete.Name ?? delete.Id.ToString();
-                        if (!errors.TryGetValue(key, out var deleteErrors))
-                        {
-                            deleteErrors = new List<WPFDialogs.Presentation.Error>();
-                            errors.Add(key, deleteErrors);
-                        }
-                        deleteErrors.AddRange(response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)));
+                        errors.AddErrors(key, response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.ErrorCode.ToString(), x.Message)).ToList());
                         // A failed delete keeps its row, still marked Deleted, so the next save
                         // retries it.
                         newList.Add(delete);

@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using System.Linq;
 using WPFDialogs.Images;
 using WpfControls.Layout;
+using CommonDTO.Extensions;
 
 namespace SpeedDialsWPF.ViewModels.Dialogs
 {
@@ -221,10 +222,7 @@ namespace SpeedDialsWPF.ViewModels.Dialogs
                         // response, so its Id part is that of a fresh object. Failures with the
                         // same key have their errors combined.
                         string errorKey = $"{bookSip.Id} - {sip.Name} - {book.Name}";
-                        if (errors.TryGetValue(errorKey, out List<ErrorDTO> existingErrors))
-                            errors[errorKey] = existingErrors.Concat(response.Errors).ToList();
-                        else
-                            errors.Add(errorKey, response.Errors);
+                        errors.AddErrors(errorKey, response.Errors);
                     }
                 }
             }
