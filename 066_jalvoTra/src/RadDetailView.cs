@@ -311,11 +311,12 @@ namespace jalvoTra
 			{
 				// The id is read before the key is cleared and saved, so the stored file is
 				// deleted only after the row no longer points to it.
-				int attachedfileid = (int)CurrentRow[sKey];
+				int? attachedfileid = CurrentRow.IsNull(sKey) ? (int?)null : (int)CurrentRow[sKey];
 				CurrentRow[sKey] = DBNull.Value;
 				CurrentRow[fieldname] = DBNull.Value;
 				RadProgram.MdiChild.OnSave();
-				Helper.DeleteFile(attachedfileid);
+				if (attachedfileid.HasValue)
+					Helper.DeleteFile(attachedfileid.Value);
 			}
 			else if (CurrentRow.Table.Columns[fieldname].DataType == typeof(byte[]))
 			{
