@@ -621,6 +621,8 @@ namespace jalvoTra
                 if (_Column.ColumnName.ToLower().Equals("colorargb"))
                 {
                     radColorBox = new RadColorBox();
+                    radColorBox.ValueChanged += RadColorBox_ValueChanged;
+                    radColorBox.Enabled = !bReadOnly;
                     ctl = radColorBox;
                 }
                 else
@@ -968,7 +970,7 @@ namespace jalvoTra
 
                 if (IsNullable && "".Equals(radMask.Value.ToString()))
                 {
-                    currow[Column.ColumnName] = null;
+                    currow[Column.ColumnName] = DBNull.Value;
                 }
                 else
                 {
