@@ -159,7 +159,14 @@ namespace jalvoTra.RadFilter
         public override async void OnCompanyChanged(MyjalvoTraSystem program)
         {
             ComboData.IsNullRowSet = false;
-            await SetDataSource();
+            try
+            {
+                await SetDataSource();
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, "Could not reload the filter data after the company changed.");
+            }
         }
     }
 }
