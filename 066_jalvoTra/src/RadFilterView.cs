@@ -72,7 +72,7 @@ namespace jalvoTra
             // A caller-supplied item is used as is unless the API branch above replaced it.
             if (cmb == null)
             {
-                if (combo.SQLName.ToLower().Equals("companies") || combo.SQLName.ToLower().Contains("https://api.erp-vendor.example/companies/v1/searches/@wloperator"))
+                if (combo?.SQLName != null && (combo.SQLName.ToLower().Equals("companies") || combo.SQLName.ToLower().Contains("https://api.erp-vendor.example/companies/v1/searches/@wloperator")))
                     cmb = new RadFilterViewCompanyItem(this.program.ID == 143);
                 else
                     cmb = new RadFilterViewItem();
