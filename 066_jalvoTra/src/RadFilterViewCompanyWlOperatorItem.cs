@@ -159,7 +159,7 @@ namespace jalvoTra
         {
             get
             {
-                return comBoWloperator.SelectedValue == null ? 0 : (int)comBoWloperator.SelectedValue;
+                return comBoWloperator.SelectedValue == null || comBoWloperator.SelectedValue == System.DBNull.Value ? 0 : (int)comBoWloperator.SelectedValue;
             }
         }
         /// <summary>
@@ -413,7 +413,7 @@ namespace jalvoTra
         private List<string> GetCheckedEmployees()
         {
             List<string> values = new List<string>();
-            foreach (RadListDataItem item in checkedComBoEmployee.SelectedItems)
+            foreach (RadListDataItem item in checkedComBoEmployee.CheckedItems)
             {
                 values.Add(item.Value?.ToString());
             }
