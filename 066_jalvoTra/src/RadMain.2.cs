@@ -764,9 +764,9 @@ namespace jalvoTra
             OldLocation = Location;
 
             new Thread(Helper.LoadCacheData) { IsBackground = true }.Start();
-            // Cache data and saved user settings load on background threads after the UI is built,
-            // so the toggles they click already exist.
-            new Thread(LoadSavedUserSettings) { IsBackground = true }.Start();
+            // Cache data loads on a background thread. Saved user settings load on the UI thread
+            // after the UI is built, so the toggles they click already exist.
+            LoadSavedUserSettings();
             LoadWindowPositions();
             CheckShowReleaseNote();
 
