@@ -291,10 +291,10 @@ namespace jalvoTra
                 {
                     String value = key.GetValue(null).ToString();
                     key.Close();
-                    // The stored command must equal the handler path followed by " %1" exactly.
+                    // The stored command must equal the quoted handler path followed by a quoted %1 exactly.
                     // Any other value, including a different install folder, is replaced under
                     // HKCU.
-                    if (value == (filePath + " %1"))
+                    if (value == ("\"" + filePath + "\" \"%1\""))
                     {
                         valueMatches = true;
                     }
@@ -315,7 +315,7 @@ namespace jalvoTra
                     // key2 is reassigned to the subkey here, so only the command key is closed.
                     // The scheme key opened or created above stays open.
                     key2 = key2.CreateSubKey("shell\\open\\command");
-                    key2.SetValue(string.Empty, filePath + " %1");
+                    key2.SetValue(string.Empty, "\"" + filePath + "\" \"%1\"");
                     key2.Close();
                 }
             }
