@@ -71,11 +71,10 @@ namespace jalvoTra
 				{
 					if (ReloadActiveWindowsOnly)
 					{
-						// Both casts assume the current program and this one are hosted in
-						// DocumentWindows; the active-only mode needs Currentprogram set, or this
-						// throws before the null checks below.
-						DocumentTabStrip caller = (DocumentTabStrip)((DocumentWindow)Currentprogram.MdiChild.Parent).DockTabStrip;
-						DocumentTabStrip collection = (DocumentTabStrip)((DocumentWindow)a.MdiChild.Parent).DockTabStrip;
+						// A tab strip is null when there is no current program or a program is not
+						// hosted in a DocumentWindow.
+						DocumentTabStrip caller = (Currentprogram?.MdiChild?.Parent as DocumentWindow)?.DockTabStrip as DocumentTabStrip;
+						DocumentTabStrip collection = (a?.MdiChild?.Parent as DocumentWindow)?.DockTabStrip as DocumentTabStrip;
 
 						if (a != null)
 						{
@@ -86,7 +85,7 @@ namespace jalvoTra
 							// In the same tab strip only the selected program is visible, so only
 							// it reloads now; the others are flagged to reload when they are next
 							// shown.
-							if (caller.Equals(collection)) // same tabstrip
+							if (caller != null && caller.Equals(collection)) // same tabstrip
 							{
 								if (Currentprogram.Equals(a))
 								{
@@ -106,7 +105,7 @@ namespace jalvoTra
 							else //different tabstrips
 							{
 								//will have focus
-								if (collection.ActiveWindow.Equals((DocumentWindow)a.MdiChild.Parent))
+								if (collection == null || collection.ActiveWindow.Equals((DocumentWindow)a.MdiChild.Parent))
 								{
 									a.MdiChild.OnCompanyChanged();
 								}
