@@ -471,17 +471,20 @@ namespace jalvoTra
             {
                 Dock = DockStyle.Fill
             };
-            try
+            if (!justCreateControlls)
             {
-                // Docking errors are ignored on purpose, so a failed dock does not stop the panel
-                // from being set up.
-                radDock1.DockWindow(preCreatedWindow, Telerik.WinControls.UI.Docking.DockPosition.Left);
-            }
-            catch
-            {
-            }
+                try
+                {
+                    // Docking errors are ignored on purpose, so a failed dock does not stop the panel
+                    // from being set up.
+                    radDock1.DockWindow(preCreatedWindow, Telerik.WinControls.UI.Docking.DockPosition.Left);
+                }
+                catch
+                {
+                }
 
-            preCreatedWindow.DockState = Telerik.WinControls.UI.Docking.DockState.AutoHide;
+                preCreatedWindow.DockState = Telerik.WinControls.UI.Docking.DockState.AutoHide;
+            }
             preCreatedWindow.Controls.Add(companyDetail);
             preCreatedWindow.AllowedDockState = Telerik.WinControls.UI.Docking.AllowedDockState.Docked | Telerik.WinControls.UI.Docking.AllowedDockState.TabbedDocument | Telerik.WinControls.UI.Docking.AllowedDockState.AutoHide | Telerik.WinControls.UI.Docking.AllowedDockState.Floating;
 
