@@ -178,8 +178,8 @@ namespace jalvoTra
                 if (!string.IsNullOrWhiteSpace(phonenumber))
                 {
                     formattedpnumber = Helper.GetText(row, "Name").Trim() + " <" + phonenumber + ">";
+                    phonenumbers.Add(new PhoneNumberDetail(phonenumber, formattedpnumber));
                 }
-                phonenumbers.Add(new PhoneNumberDetail(phonenumber, formattedpnumber));
             }
         }
 
@@ -236,6 +236,7 @@ namespace jalvoTra
 
         private void radToggleDetail_Click(object sender, EventArgs e)
         {
+            if (Currentprogram == null) return;
             RadToggleButtonElement btn = (RadToggleButtonElement)sender;
             // Detail positions are 0 right, 1 left, 2 top and 3 bottom. Every branch turns all
             // four toggles off, the clicked one included. An unknown button name still re-applies
