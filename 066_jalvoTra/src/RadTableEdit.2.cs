@@ -159,7 +159,7 @@ namespace jalvoTra
         }
         private void DataSource_TableNewRow(object sender, DataTableNewRowEventArgs e)
         {
-            var table = data.DataSource;
+            var table = e.Row.Table;
             if (table.TableName.Equals("SIPExtensions"))
             {
                 // Each new row in this table gets a random 32-character hex value, made from a
@@ -184,10 +184,12 @@ namespace jalvoTra
             while (temp != null && temp != viewtemp)
             {
                 if (temp.Templates.Count > 0)
+                {
                     temp = temp.Templates[0];
+                    dat = dat.ChildTableEditData;
+                }
                 else
                     temp = null;
-                dat = dat.ChildTableEditData;
             }
             return dat;
         }
@@ -642,6 +644,10 @@ namespace jalvoTra
                     else if (hasNotes)
                     {
                         headerRowCell.Image = jalvoTra.Properties.Resources.ERPNote;
+                    }
+                    else
+                    {
+                        headerRowCell.Image = null;
                     }
                 }
 
