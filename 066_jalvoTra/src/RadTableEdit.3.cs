@@ -587,7 +587,7 @@ namespace jalvoTra
                         {
                             if (parameters[i] != null && search.Equals(parameters[i]))
                             {
-                                val = Convert.ChangeType(parameters[i + i / 2], datarows[0].Table.Columns[formatting.ColumnName].DataType);
+                                val = Convert.ChangeType(parameters[i + parameters.Length / 2], datarows[0].Table.Columns[formatting.ColumnName].DataType);
                                 break;
                             }
                         }

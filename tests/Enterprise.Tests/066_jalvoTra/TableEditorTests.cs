@@ -79,6 +79,53 @@ namespace Enterprise.Tests.JalvoTra
             }
         }
 
+        /// <summary>
+        /// The ribbon's New with a default-value formatting (formatting 1) of the Company column that
+        /// names the default parameter @company: the detail view opens on a new row that holds the
+        /// company worked on.
+        /// </summary>
+        [Fact]
+        public void A_new_row_gets_the_company_that_its_default_value_at_company_names()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                Seed();
+                Helper.company = new elbeLix.Company(7661, "Table Test");
+                var formattings = Helper.loginResult.ColumnFormattings;
+                Helper.loginResult.ColumnFormattings = formattings.Append(new MyjalvoTraColumnFormatting { jalvoTraID = ProgramId, FormattingID = 1, ColumnName = "Company", FormattingValue = "@company" }).ToArray();
+                try
+                {
+                    var main = RadMain.Instance;
+                    typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+                    Assert.True(main.OpenProgram("Gadgets"));
+                    driver.PumpUntil(() => main.Currentprogram?.MdiChild is frmRadTableEdit && !main.Currentprogram.bNewProgram);
+                    var grid = ((frmRadTableEdit)main.Currentprogram.MdiChild).radTableEdit1.RadGridView1;
+                    ScreenDriver.Control<RadButtonElement>(main, "radBtnRefresh").PerformClick();
+                    driver.PumpUntil(() => grid.Rows.Count > 0 && !main.Currentprogram.IsExecuting);
+
+                    object company = null;
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<frmRadDetailView>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        company = dialog.CurrentRow["Company"];
+                        ((Button)dialog.CancelButton).PerformClick();
+                    };
+                    timer.Start();
+                    ScreenDriver.Control<RadButtonElement>(main, "radBtnNew").PerformClick();
+                    timer.Dispose();
+
+                    Assert.Equal(7661, company);
+                }
+                finally
+                {
+                    Helper.loginResult.ColumnFormattings = formattings;
+                }
+            }
+        }
+
         /// <summary>Double-clicks the row, types the name in the detail view and confirms; gives the name the detail view showed.</summary>
         private static string EditName(RadGridView grid, string name)
         {
