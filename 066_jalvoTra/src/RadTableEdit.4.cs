@@ -209,8 +209,9 @@ namespace jalvoTra
             if (ed1 != null)
             {
                 RadBrowseEditorElement element = ed1.EditorElement as RadBrowseEditorElement;
-                // A new handler is attached each time a browse editor starts, so the same element
-                // can end up with several subscriptions.
+                // The handler is removed before it is attached, so a reused element keeps a single
+                // subscription.
+                element.DialogClosed -= new DialogClosedEventHandler(element_DialogClosed);
                 element.DialogClosed += new DialogClosedEventHandler(element_DialogClosed);
             }
             Classes.DatePeriodsRules.ApplyColumnFormatting(e, this.program.ID,false);
