@@ -139,7 +139,7 @@ namespace jalvoTra
                     // may already have existed.
                     macaddresses = cache["macaddresses"] as HashSet<string>;
 
-                    var macAdress = e.Rows[0].Cells["MACadresses"].Value.ToString();
+                    var macAdress = e.Rows[0].Cells["MACadresses"].Value?.ToString() ?? string.Empty;
 
                     // A blank or whitespace-only address is refused with the same duplicate
                     // message. The comparison is exact and case-sensitive, so the same MAC in
