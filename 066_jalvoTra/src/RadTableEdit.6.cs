@@ -126,7 +126,8 @@ namespace jalvoTra
 
 				sErrorMessage = sRuleName + Environment.NewLine + String.Format("{0} : {1}", sErrorMessage, Translation.GetTranslation(result.ErrorMessage));
 				GridViewRowInfo row = dtg.Rows.Where(m => (Int32)m.Cells["ID"].Value == result.RowId).FirstOrDefault();
-				row.ErrorText = sErrorMessage;
+				if (row != null)
+					row.ErrorText = sErrorMessage;
 				errors.Add(sErrorMessage);
 			}
 
@@ -153,7 +154,7 @@ namespace jalvoTra
 						row["FileContent"] = System.Text.Encoding.ASCII.GetBytes("Remove this sound file");
 						row["ToBeDeleted"] = true;
 					}
-					SavedDataset.Tables.Add(temp);
+					SavedDataset.Merge(temp);
 				}
 			});
 
