@@ -281,8 +281,8 @@ namespace jalvoTra
 				double differenceMS = (EndTime - Starttime).TotalMilliseconds;
 				Log.Information(
 				"Finished getting data for {programName} with {programId} at {startTime} to {endTime} with {methodName}. It took {differenceMS}",
-				program.MenuName,
-				program.ID,
+				program?.MenuName,
+				program?.ID,
 				Starttime.ToString("dd/MM/yyyy HH:mm:ss:fff"),
 				EndTime.ToString("dd/MM/yyyy HH:mm:ss:fff"),
 				"RefreshData",
