@@ -167,8 +167,10 @@ namespace jalvoTra
             get
             {
                 // The value is kept separately for each login by adding the user ID to the name.
-                // The getter does not check for a login, unlike the setter, which skips the write
-                // when no user is logged in.
+                // With no user logged in the getter returns the default, and the setter skips the
+                // write.
+                if (Helper.loginResult == null || Helper.loginResult.UserLogin == null)
+                    return false;
                 return (string)this.key.GetValue("ShowOnlyActiveCompanies" + Helper.loginResult.UserLogin.ID.ToString(), "0") == "1";
             }
             set
@@ -183,6 +185,8 @@ namespace jalvoTra
         {
             get
             {
+                if (Helper.loginResult == null || Helper.loginResult.UserLogin == null)
+                    return false;
                 return (string)this.key.GetValue("ShowDetails" + Helper.loginResult.UserLogin.ID.ToString(), "0") == "1";
             }
             set
@@ -197,6 +201,8 @@ namespace jalvoTra
         {
             get
             {
+                if (Helper.loginResult == null || Helper.loginResult.UserLogin == null)
+                    return false;
                 return (string)this.key.GetValue("ShowAllDetails" + Helper.loginResult.UserLogin.ID.ToString(), "0") == "1";
             }
             set
