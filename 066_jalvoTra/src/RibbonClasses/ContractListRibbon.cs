@@ -90,13 +90,13 @@ namespace jalvoTra.RibbonClasses
 
         private async System.Threading.Tasks.Task SetClosedDate()
         {
-            // When ViewProgram is null, awaiting the null task throws a NullReferenceException.
-            await this.ViewProgram?.SetClosedDate();
+            // When ViewProgram is null, a completed task is awaited instead.
+            await (this.ViewProgram?.SetClosedDate() ?? System.Threading.Tasks.Task.CompletedTask);
         }
 
         private async System.Threading.Tasks.Task SetExtensionDate()
         {
-            await this.ViewProgram?.SetExtensionDate();
+            await (this.ViewProgram?.SetExtensionDate() ?? System.Threading.Tasks.Task.CompletedTask);
         }
 
         /// <summary>
