@@ -53,9 +53,8 @@ namespace jalvoTra.RibbonClasses
 
             var msg = result.Success ? "Token is valid" : "Token is invalid";
 
-            // Form.ActiveForm is null when the app has no active window, and this line would then
-            // throw.
-            string title = Form.ActiveForm.Text;
+            // Form.ActiveForm is null when the app has no active window; the title is then empty.
+            string title = Form.ActiveForm?.Text ?? string.Empty;
             Telerik.WinControls.RadMessageBox.Show(Translations.Translation.GetTranslation(msg), title);
         }
     }
