@@ -39,9 +39,18 @@ namespace jalvoTra.RibbonClasses
             if (DisableEvent) return;
             switch (command.Command.Trim())
             {
-                // async void override: an exception from DeleteSchedule here is not caught by any
-                // caller.
-                case "DeleteResetSchedule": await DeleteSchedule(); break;
+                // async void override: no caller observes exceptions, so those from DeleteSchedule
+                // are caught and shown here.
+                case "DeleteResetSchedule":
+                    try
+                    {
+                        await DeleteSchedule();
+                    }
+                    catch (Exception ex)
+                    {
+                        RadMessageBox.Show(ex.Message);
+                    }
+                    break;
             }
         }
         /// <summary>
