@@ -88,9 +88,11 @@ namespace jalvoTra.RibbonClasses
                 var LastExecuteTime = dr.Field<DateTime?>("LastExecuteTime");
                 if(LastExecuteTime.HasValue)
 				{
-                    // LastExecuteTime is treated as local time in the info zone and rewritten as
-                    // UTC; this runs on both load and save.
-                    var converToEurope = TimeZoneInfo.ConvertTimeToUtc(dr.Field<DateTime>("LastExecuteTime"), info);
+                    // LastExecuteTime is shown as local time in the info zone on load and
+                    // rewritten as UTC on save.
+                    var converToEurope = IsSave
+                        ? TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(LastExecuteTime.Value, DateTimeKind.Unspecified), info)
+                        : TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(LastExecuteTime.Value, DateTimeKind.Unspecified), info);
                     dr.SetField("LastExecuteTime", converToEurope);
                 }
 
