@@ -87,9 +87,10 @@ namespace jalvoTra.RibbonClasses
 
         private async void SyncAllContracts()
         {
-            // ViewModel is read again in finally; if the active child changes during the await, it
-            // points at the new child or is null.
-            if (ViewModel == null) return;
+            // The view model is captured before the await, so finally resets the same one even if
+            // the active child changes meanwhile.
+            var viewModel = ViewModel;
+            if (viewModel == null) return;
             try
             {
                 ViewModel.ShowBusyIndicator = true;
@@ -104,14 +105,15 @@ namespace jalvoTra.RibbonClasses
             }
             finally
             {
-                ViewModel.ShowBusyIndicator = false;
+                viewModel.ShowBusyIndicator = false;
                 SetCommandVisibility("SyncAllContracts", true);
             }
         }
 
         private async void SyncContract()
         {
-            if (ViewModel?.SelectedOfferContract == null) return;
+            var viewModel = ViewModel;
+            if (viewModel?.SelectedOfferContract == null) return;
             try
             {
                 ViewModel.ShowBusyIndicator = true;
@@ -126,7 +128,7 @@ namespace jalvoTra.RibbonClasses
             }
             finally
             {
-                ViewModel.ShowBusyIndicator = false;
+                viewModel.ShowBusyIndicator = false;
                 SetCommandVisibility("SyncContract", true);
             }
         }
