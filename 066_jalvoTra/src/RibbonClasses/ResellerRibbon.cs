@@ -113,10 +113,10 @@ namespace jalvoTra.RibbonClasses
             var errors = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Error>>();
             foreach (var file in dialogResponse.Data.FilePaths)
             {
-                // First() throws on an empty file. Header detection only checks whether the first
+                // An empty file is treated as having no header. Header detection only checks whether the first
                 // line contains "Linie" anywhere, case-sensitively.
-                var firstLine = System.IO.File.ReadLines(file).First();
-                bool hasHeader = firstLine.Contains("Linie");
+                var firstLine = System.IO.File.ReadLines(file).FirstOrDefault();
+                bool hasHeader = firstLine != null && firstLine.Contains("Linie");
 
                 // All files are imported into the single period chosen in the dialog.
                 var response = await this.importService.Import(Helper.WLOperatorID, dialogResponse.Data.Period, file, hasHeader);
