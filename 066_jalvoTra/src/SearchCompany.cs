@@ -52,7 +52,7 @@ namespace jalvoTra
             // Closed companies start hidden. The checkbox is shown only to users with AllCompanies
             // access, so other users always search with closed companies excluded.
             excludeClosedCompanies = true;
-            radCheckBoxShowClosed.Checked = excludeClosedCompanies;
+            radCheckBoxShowClosed.Checked = !excludeClosedCompanies;
             radCheckBoxShowClosed.Visible = showFilterClosedCheck;
 
             radCheckBoxAllCompanies.Checked = isAllCompanies;
@@ -266,15 +266,15 @@ namespace jalvoTra
                     program = Helper.loginResult.jalvoTras.FirstOrDefault(p => p.ID == dataRow.Field<int>("ProgramID"));
                 }
 
-                // For program 40 contract, agreement or unique-id hits, a value containing any
-                // non-letter is treated as an order number. Convert.ToInt32 throws if it is not
-                // fully numeric, for example "12A".
-                if (dataRow.Field<int>("ProgramID") == 40 && (dataRow.Field<string>("Table") == "Contract Number" || dataRow.Field<string>("Table") == "AgreementNumber Number" || dataRow.Field<string>("Table") == "UniqueID"))
+                // For program 40 contract, agreement or unique-id hits, a value made only of
+                // digits is treated as an order number. Other values, for example "12A", open
+                // the program list.
+                if (dataRow.Field<int?>("ProgramID") == 40 && (dataRow.Field<string>("Table") == "Contract Number" || dataRow.Field<string>("Table") == "AgreementNumber Number" || dataRow.Field<string>("Table") == "UniqueID"))
                 {
                     var searchdata = dataRow.Field<string>("Data");
                     if (!string.IsNullOrWhiteSpace(searchdata))
                      { 
-                        var shouldBeTask = searchdata.Any(x => !char.IsLetter(x));
+                        var shouldBeTask = searchdata.All(x => char.IsDigit(x));
                         // is a task
                         if (shouldBeTask)
                         {
@@ -300,7 +300,7 @@ namespace jalvoTra
 
                 if (program != null)
                 {
-                    if (dataRow.Field<int>("ProgramID") == 91)
+                    if (dataRow.Field<int?>("ProgramID") == 91)
                     {
                         var searchdata = dataRow.Field<string>("Data");
                         // For program 91, Data such as "TaskId: 123 some text" is cut to "123" and
@@ -314,7 +314,7 @@ namespace jalvoTra
 
                             if (!string.IsNullOrWhiteSpace(searchdata))
                             {
-                                var shouldBeTask = searchdata.Any(x => !char.IsLetter(x));
+                                var shouldBeTask = searchdata.All(x => char.IsDigit(x));
 
                                 // is a task
                                 if (shouldBeTask)
