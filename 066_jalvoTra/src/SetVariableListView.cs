@@ -227,13 +227,13 @@ namespace jalvoTra
             ValueChanged();
         }
 
-        public void ValueChanged()
+        public async void ValueChanged()
         {
             if (!RadMain.Instance.DetailsWindowOpen)
                 return;
 
-            detailsBootStrapper.ViewModel.SelectedSetVariableId = ViewModel.SetVariables.FirstOrDefault().Id;
-            detailsBootStrapper.ViewModel.LoadSeletedSetVariable();
+            detailsBootStrapper.ViewModel.SelectedSetVariableId = ViewModel.SelectedSetVariables?.FirstOrDefault()?.Id ?? 0;
+            await detailsBootStrapper.ViewModel.LoadSeletedSetVariable();
         }
 
         public override Control GetCustomToolWindowContent()
@@ -257,7 +257,7 @@ namespace jalvoTra
             if (detailsBootStrapper?.ViewModel == null || ViewModel.SelectedSetVariables == null)
                 return;
 
-            detailsBootStrapper.ViewModel.SelectedSetVariableId = ViewModel.SelectedSetVariables.FirstOrDefault().Id;
+            detailsBootStrapper.ViewModel.SelectedSetVariableId = ViewModel.SelectedSetVariables.FirstOrDefault()?.Id ?? 0;
         }
 
         public override async void DetailsViewDisplayed()
@@ -276,7 +276,7 @@ namespace jalvoTra
                 return;
 
             // A null first selection loads id 0.
-            detailsBootStrapper.ViewModel.SelectedSetVariableId = ViewModel.SelectedSetVariables.First() != null ? ViewModel.SelectedSetVariables.First().Id : 0;
+            detailsBootStrapper.ViewModel.SelectedSetVariableId = ViewModel.SelectedSetVariables.FirstOrDefault()?.Id ?? 0;
             await detailsBootStrapper.ViewModel.LoadSeletedSetVariable();
         }
 
