@@ -123,7 +123,7 @@ namespace jalvoTra
             RadProgram.DetailsElementHost.Visible = true;
             RadProgram.DetailsElementHost.AutoSize = false;
 
-            if (RadProgram.ToolWindowContent != null)
+            if (RadProgram.ToolWindowContent != null && detailsBootStrapper == null)
             {
                 detailsBootStrapper = new WinformsCaliburnBootstrapper<SpeedDialDetailViewModel>(RadProgram.DetailsElementHost, IOC.diContainer);
                 detailsBootStrapper.DisplayView();
