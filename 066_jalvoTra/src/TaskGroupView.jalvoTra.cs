@@ -267,6 +267,10 @@ namespace jalvoTra
                 {
                     await this.BaseListViewModel.SaveData();
                 }
+                else if (choice == DialogResult.Cancel)
+                {
+                    return;
+                }
             }
             else if (HasChanges && BaseDetailViewModel != null)
             {
@@ -276,6 +280,10 @@ namespace jalvoTra
                 if (choice == DialogResult.Yes)
                 {
                     await this.BaseDetailViewModel.SaveData();
+                }
+                else if (choice == DialogResult.Cancel)
+                {
+                    return;
                 }
             }
 
