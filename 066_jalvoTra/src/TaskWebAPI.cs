@@ -53,7 +53,7 @@ namespace jalvoTra
         private async Task<int> UploadFile(int taskID, string file)
         {
             // FileMode.Open throws if the file was deleted after the lock check.
-            using (Stream stream = new FileStream(file, FileMode.Open))
+            using (Stream stream = new FileStream(file, FileMode.Open, FileAccess.Read))
             {
                 string fileName = Path.GetFileName(file);
 
