@@ -37,6 +37,10 @@ namespace jalvoTra.TfsSync
                     item.MinWidth = 50f;
                 }
             }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(this, ex.Message, Text);
+            }
             finally
             {
                 Enabled = true;
