@@ -239,7 +239,7 @@ namespace jalvoTra.Update
                 newRegistry.SetValue(valueName, (string)migrateFrom.GetValue(valueName, ""));
             }
 
-            string[] subValuenames = migrateFrom.OpenSubKey("Settings").GetValueNames();
+            string[] subValuenames = migrateFrom.OpenSubKey("Settings")?.GetValueNames() ?? Array.Empty<string>();
             foreach (var valueName in subValuenames)
             {
                 newRegistry.CreateSubKey("Settings").SetValue(valueName, (string)migrateFrom.OpenSubKey("Settings").GetValue(valueName, ""));
