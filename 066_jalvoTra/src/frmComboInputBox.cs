@@ -27,6 +27,8 @@ namespace jalvoTra
             get
             {
                 // The cast needs a selected item, because unboxing a null SelectedItem throws.
+                if (cmbBox.SelectedItem == null)
+                    return new KeyValuePair<int, string>(-1, "");
                 return (KeyValuePair<int, string>)cmbBox.SelectedItem;
             }
         }
