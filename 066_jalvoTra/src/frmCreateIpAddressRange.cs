@@ -85,9 +85,8 @@ namespace jalvoTra
                 this.lblTo.Visible =
                 this.txtIpTo.Visible = value;
                 this.txtIpPart1.AccessibilityObject.Value ="";
-                this.txtIpPart2.ForeColor =txtIpPart2.BackColor;
+                this.txtIpPart2.ForeColor =txtIpPart1.ForeColor;
                 this.txtIpPart3.IsAccessible=false;
-                this.txtIpPart4.ResetText();
                 // One assignment chain so all five octet editors always share the same enabled
                 // state.
                 txtIpTo.Enabled = txtIpPart1.Enabled = txtIpPart2.Enabled = txtIpPart3.Enabled = txtIpPart4.Enabled = value;                
