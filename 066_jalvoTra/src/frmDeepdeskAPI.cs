@@ -220,18 +220,25 @@ namespace jalvoTra
             {
                 // The page size here must stay 100 to match the page count computed from
                 // totalRecords.
-                using (HttpResponseMessage response = await client.GetAsync(url + "?limit=100&page=" + i).ConfigureAwait(false))
+                try
                 {
-                    if (response.IsSuccessStatusCode)
+                    using (HttpResponseMessage response = await client.GetAsync(url + "?limit=100&page=" + i).ConfigureAwait(false))
                     {
-                        var myContent = await response.Content.ReadAsAsync<ResponseDTO>();
-                        List<ItemsDTO> deepdeskinfos = myContent.items.Select(x => new ItemsDTO
+                        if (response.IsSuccessStatusCode)
                         {
-                            cust_kundenummer = x.cust_kundenummer,
-                            entity_id = x.entity_id                          
-                        }).ToList();
-                        deepdeskinfoList.AddRange(deepdeskinfos);
+                            var myContent = await response.Content.ReadAsAsync<ResponseDTO>();
+                            List<ItemsDTO> deepdeskinfos = myContent.items.Select(x => new ItemsDTO
+                            {
+                                cust_kundenummer = x.cust_kundenummer,
+                                entity_id = x.entity_id                          
+                            }).ToList();
+                            deepdeskinfoList.AddRange(deepdeskinfos);
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    // The failed page is skipped; the remaining pages are still fetched.
                 }
             }
             SaveDeepdeskInfos(deepdeskinfoList);
