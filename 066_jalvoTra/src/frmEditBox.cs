@@ -118,7 +118,7 @@ namespace jalvoTra
                 {
                     // Matching entries are replaced in place. If any entry does not match, a
                     // further (new HTML, parentComment) pair is appended after the loop. When
-                    // every entry matches, the appended pair is ("", "").
+                    // every entry matches, nothing is appended.
                     if (Enumerable.Any(parentComments))
                     {
                         (string HtmlValue, string PrevHtmlComment) PreviousText = ("", "");
@@ -134,7 +134,10 @@ namespace jalvoTra
                                 PreviousText = (radHtmlEditor1.HtmlValue, parentComment);
                             }
                         }
-                        parentComments.Add((PreviousText));
+                        if (!string.IsNullOrEmpty(PreviousText.PrevHtmlComment))
+                        {
+                            parentComments.Add((PreviousText));
+                        }
                     }
                     else
                     {
@@ -199,7 +202,7 @@ namespace jalvoTra
 
         private bool CloseWindow(object sender, EventArgs e)
         {
-            if (HasChanges && !isreadonly)
+            if (HasChanges && !isreadonly && btnOk.Enabled)
             {
                 // The default button is Cancel, so pressing Enter in the prompt keeps the dialog
                 // open and loses nothing.
@@ -475,7 +478,7 @@ namespace jalvoTra
         private void radHtmlEditor1_KeyDownClicked(PreviewKeyDownEventArgs e)
         {
             if (e == null) { }
-            else if (e.KeyCode == Keys.S && (e.Modifiers & Keys.Control) == Keys.Control)
+            else if (e.KeyCode == Keys.S && (e.Modifiers & Keys.Control) == Keys.Control && btnOk.Enabled)
             {
                 btnOK_Click(null, null);
             }
