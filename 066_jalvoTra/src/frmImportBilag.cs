@@ -87,6 +87,8 @@ namespace jalvoTra
         private async void UploadBilagFile(string fileName )
         {
                         
+            try
+            {
             using (var file = File.OpenRead(fileName))
             {
                 var parameter = new List<ServiceParameter>()
@@ -133,6 +135,17 @@ namespace jalvoTra
                             Translations.Translation.GetTranslation("Error"),
                             MessageBoxButtons.OK, RadMessageIcon.Error);
                     }
+                }));
+            }
+            }
+            catch (Exception ex)
+            {
+                RadMain.Instance.Invoke(new MethodInvoker(() =>
+                {
+                    RadMessageBox.Show(RadMain.Instance,
+                        ex.Message,
+                        Translations.Translation.GetTranslation("Error"),
+                        MessageBoxButtons.OK, RadMessageIcon.Error);
                 }));
             }
         }
