@@ -40,6 +40,8 @@ namespace jalvoTra
             // marshalled through Invoke.
             this.Invoke(new Action(() =>
             {
+                try
+                {
                 var progamPatameters = this.Program.ProgramParameter;
 
                 if (!string.IsNullOrWhiteSpace(progamPatameters))
@@ -68,6 +70,12 @@ namespace jalvoTra
                 {
                     var ea = new ArgumentNullException("Cannot open window: " + this.Program.MenuName + " - 'Program parameters' = null!");
                     Helper.ShowException(ea);
+                }
+                }
+                catch (Exception ex)
+                {
+                    Helper.ShowException(ex);
+                    if (!this.IsDisposed) this.Close();
                 }
             }));                       
 
