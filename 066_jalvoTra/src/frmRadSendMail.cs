@@ -741,7 +741,7 @@ namespace jalvoTra
         private void txtFiles_TextBlockFormatting(object sender, TextBlockFormattingEventArgs e)
         {
             TokenizedBlockWithStatusBullet textblock = e.TextBlock as TokenizedBlockWithStatusBullet;
-            if (dcFiles.Count <= 0)
+            if (textblock == null || !dcFiles.ContainsKey(e.TextBlock.Text))
             {
             }
             else
@@ -766,12 +766,13 @@ namespace jalvoTra
                 for (int i = 0; i < AttachmentList.Count; i++)
                 {
                     Classes.AttachmentParameter att = AttachmentList[i];
-                    // Token text carries a size suffix, so attachments are matched by file-name
-                    // prefix.
-                    if (delItem.StartsWith(att.FileName))
+                    // Token text carries a size suffix, so attachments are matched by file name
+                    // plus formatted size.
+                    if (delItem == att.FileName + " (" + HowManyBytes((byte[])att.FileContent) + ")")
                     {
                         AttachmentList.Remove(att);
                         dcFiles.Remove(dcFiles.Where(p => p.Key == delItem).Select(p => p.Key).First());
+                        break;
                     }
                 }
             }
