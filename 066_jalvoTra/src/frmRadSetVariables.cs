@@ -184,6 +184,8 @@ namespace jalvoTra
             // LastEdit and LastEditUser are set on every save, for new and existing rows alike.
             dr["LastEdit"] = DateTime.UtcNow;
             dr["LastEditUser"] = Helper.Username;
+            if (dr.RowState == DataRowState.Detached)
+                dt.Rows.Add(dr);
             this.refreshMainWindow = true;
 
             // The dataset returned by SaveDataSet replaces the local one.

@@ -181,5 +181,46 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Empty(driver.Messages);
             }
         }
+
+        /// <summary>
+        /// A new set variable (frmRadSetVariables, a program opened by its form name with no row
+        /// chosen): the name and value typed are saved as a new row of the company with Save.
+        /// </summary>
+        [Fact]
+        public void A_new_set_variable_is_saved_for_the_company()
+        {
+            var store = shell.OrderService.OrderService.Store;
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7754, "Set Variable Test");
+                var table = new DataTable("SetVariables");
+                foreach (var column in "Extension Name Value ContentHolder GoToExtension LastEditUser CreatedUser".Split(' ')) table.Columns.Add(column);
+                table.Columns.Add("ID", typeof(int));
+                table.Columns.Add("Company", typeof(int));
+                table.Columns.Add("LastEdit", typeof(DateTime));
+                table.Columns.Add("Created", typeof(DateTime));
+                store.Save(table);
+                Helper.loginResult.jalvoTras = Helper.loginResult.jalvoTras ?? new MyjalvoTraSystem[0];
+                Helper.loginResult.jalvoTraRibbons = Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0];
+                Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+                var main = RadMain.Instance;
+                typeof(RadMain).GetMethod("LoadWindowPositions", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+                var program = new MyjalvoTraSystem { ID = 7754, MenuName = "Set variable", SQLName = "SetVariables", CommandType = (int)EnumCommandTypeId.WindowsForm, FormName = "frmRadSetVariables" };
+                var form = new frmRadSetVariables();
+                main.OpenProgram(program, form, null, null, null);
+                driver.PumpUntil(() => main.Currentprogram?.MdiChild == form && !main.Currentprogram.bNewProgram);
+                var tab = (DockWindow)form.Parent;
+                tab.DockState = DockState.Floating;
+                driver.PumpUntil(() => ScreenDriver.Control<RadButton>(form, "radBtnSave").Visible);
+
+                ScreenDriver.Control<RadTextBox>(form, "radTxtName").Text = "greeting";
+                ScreenDriver.Control<RadTextBoxControl>(form, "radTxtValue").Text = "hello";
+                ScreenDriver.Control<RadButton>(form, "radBtnSave").PerformClick();
+
+                var saved = store.Query("SELECT * FROM SetVariables WHERE Company = @company", new object[] { "@company", 7754 }).Rows.Cast<DataRow>().Single();
+                Assert.Equal(("greeting", "hello"), ((string)saved["Name"], (string)saved["Value"]));
+                if (!tab.IsDisposed) tab.Close();
+            }
+        }
     }
 }
