@@ -1632,7 +1632,7 @@ namespace jalvoTra
                 var dtSenders = MDIMain.GetDataTable("SELECT ID, GroupEmployee, SenderForTask FROM TaskSetups WITH (NOLOCK) WHERE EmployeeID = " + loginid);
                 if (dtSenders != null && dtSenders.Rows.Count > 0)
                 {
-                    if ((bool)dtSenders.Rows[0]["GroupEmployee"] && !string.IsNullOrWhiteSpace((string)dtSenders.Rows[0]["SenderForTask"]))
+                    if ((bool)dtSenders.Rows[0]["GroupEmployee"] && !string.IsNullOrWhiteSpace(dtSenders.Rows[0]["SenderForTask"].ToString()))
                     {
                         sentto = (string)dtSenders.Rows[0]["SenderForTask"];
                     }
