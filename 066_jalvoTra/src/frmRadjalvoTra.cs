@@ -60,6 +60,7 @@ namespace jalvoTra
         void IedImage_ClearImageClick()
         {
             jalvotraRow["Image"] = DBNull.Value;
+            iedImage.Editor.Value = null;
             iedImage.SetImage(null);
             HasChanges = true;
         }
