@@ -754,7 +754,7 @@ namespace jalvoTra
                     index++;
                 }
 
-                RadioGroupLanguage.SelectedIndex = index;
+                RadioGroupLanguage.SelectedIndex = index < RadioGroupLanguage.Properties.Items.Count ? index : -1;
                 PopupChangeLanguage.ShowPopup(new DevExpress.XtraBars.BarManager(), this.PointToClient(Cursor.Position));
             }
         }
@@ -764,6 +764,7 @@ namespace jalvoTra
             // A language change is queued as an Update event against a component built from the
             // source file itself: same ID, extension, sub id and company, with only the language
             // set to the chosen value.
+            if (RadioGroupLanguage.SelectedIndex < 0 || RadioGroupLanguage.SelectedIndex >= RadioGroupLanguage.Properties.Items.Count) return;
             SourceLanguage = RadioGroupLanguage.Properties.Items[RadioGroupLanguage.SelectedIndex].Value.ToString();
             // This replaces the grid-selected target with the built component until the grid focus
             // changes again.
