@@ -312,7 +312,12 @@ namespace jalvoTra
         private async Task ViewSecurityLogs(string mailbox, int company)
         {
             var serviceResult = await voicemailService.GetSecurityLogs(company, mailbox);
-            // Uses Result without checking Success, unlike the other calls.
+            // Checks Success before using Result, like the other calls.
+            if (serviceResult == null || !serviceResult.Success)
+            {
+                ShowFriendlyResultMessage(serviceResult);
+                return;
+            }
             var logs = serviceResult.Result.Select(x => new SecurityLogPresenter(x)).ToList();
             // Opens a separate non-modal window per request.
             frmListDisplay<SecurityLogPresenter> logViewer = new frmListDisplay<SecurityLogPresenter>(logs, "Security log for: " + mailbox, Properties.Resources.StatusSecurityWarning);
