@@ -70,6 +70,11 @@ namespace jalvoTra
 
         private async Task<bool> SaveData()
         {
+            if (whitelabelQuota == null)
+            {
+                return false;
+            }
+
             bool validData = SetData();
             if (!validData)
             {
