@@ -29,8 +29,8 @@ namespace jalvoTra
 
         private void PopulateWidgetParameters(WidgetItem widgetItem)
         {
-            // Rows start at y=30 and step 30 px, while the form grows only 20 px per row. With
-            // three keys the rows sit at 30, 60 and 90, and the form is 60 px taller.
+            // Rows start at y=30 and step 30 px, and the form grows 30 px per row. With
+            // three keys the rows sit at 30, 60 and 90, and the form is 90 px taller.
             int top = 30;
             foreach(var key in widgetItem.Parameters.Keys)
             {
@@ -50,7 +50,7 @@ namespace jalvoTra
                 this.gboxParamerters.Controls.Add(label);
                 this.gboxParamerters.Controls.Add(text);
                 top += 30;
-                this.Height += 20;
+                this.Height += 30;
             }
 
         }
@@ -86,7 +86,7 @@ namespace jalvoTra
                     break;
                 }
                 var label=(RadLabel)txtPara.Tag;
-                json += "\"" + label.Text + "\"" + ":" + "\""+ txtPara.Text+"\"" ;
+                json += "\"" + label.Text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" + ":" + "\""+ txtPara.Text.Replace("\\", "\\\\").Replace("\"", "\\\"")+"\"" ;
                 index++;
                 // Commas go only between entries, never after the last one.
                 if(index< textboxList.Count)
