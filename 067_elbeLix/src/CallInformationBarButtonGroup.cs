@@ -194,6 +194,7 @@ namespace elbeLix
                 col.AutoSizeMode = ListViewBestFitColumnMode.AllCells;
                 col.BestFit();
             }
+            DetailButton.ShowDropDown();
         }
 
         #region INIT - Gui
