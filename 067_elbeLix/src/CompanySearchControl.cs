@@ -142,8 +142,9 @@ namespace elbeLix {
             var vkey = KeyInterop.VirtualKeyFromKey(e.Key);
             // Virtual keys 96 to 105 are the numeric keypad digits and are mapped to the
             // characters '0' to '9'; for example, keypad 7 gives 103 - 96 + 48 = 55, which is '7'.
-            // Any other key code is cast as it is, so letter keys give upper-case letters.
-            char c = (char)((vkey >= 96 && vkey <= 105) ? vkey - 96 + 48 : vkey);
+            // Other key codes up to 105 are cast as they are, so letter keys give upper-case letters;
+            // higher codes such as the function keys give no character.
+            char c = (char)((vkey >= 96 && vkey <= 105) ? vkey - 96 + 48 : (vkey > 105 ? 0 : vkey));
             // Ctrl+A has to be tested before the general Control branch, or that branch would hand
             // it back to the list.
             if (e.KeyboardDevice.Modifiers == System.Windows.Input.ModifierKeys.Control && e.Key == System.Windows.Input.Key.A)
