@@ -43,7 +43,11 @@ namespace elbeLix
             // whenever the bound item reports a change named "Checked".
             if (e.PropertyName == "Checked")
             {
-                Checked = (this.DataBoundItem as RadListDataItem).Selected;
+                RadListDataItem boundItem = this.DataBoundItem as RadListDataItem;
+                if (boundItem != null)
+                {
+                    Checked = boundItem.Selected;
+                }
             }
         }
     }
