@@ -82,11 +82,11 @@ public class DoubleDates : RadRibbonBarButtonGroup
         {
             return FromDateTime;
         }
-        // Only the field is changed; the pickers keep their values, so the caption still shows the
-        // picker dates.
+        // The field and the picker are both changed, so the caption shows the new date.
         set
         {
             FromDateTime = value;
+            ddp.FromDateTimePicker.Value = value;
             this.UpdateSplitText();
         }
     }
@@ -99,6 +99,7 @@ public class DoubleDates : RadRibbonBarButtonGroup
         set
         {
             ToDateTime=value;
+            ddp.ToDateTimePicker.Value = value;
             this.UpdateSplitText();
         }
     }
@@ -292,7 +293,7 @@ public class DoubleDatesPanel : RadPanel
         // calendar.
         picker.Closed -= new RadPopupClosedEventHandler(Picker_Closed);
         RadDateTimePickerBehaviorDirector b = picker.DateTimePickerElement.GetCurrentBehavior();
-        (b as RadDateTimePickerCalendar).Dispose();
+        (b as RadDateTimePickerCalendar).HideDropDown();
         isFocused = false;
         currentPicker = null;
     }
