@@ -136,6 +136,8 @@ namespace elbeLix
        
         public List<Company> Search(string searchterm, int limit=-1)
         {     
+            if (string.IsNullOrWhiteSpace(searchterm))
+                return new List<Company>();
             var luceneQuery = GenerateLuceneQueryFromSearchTerm(searchterm);
             return SearchRaw(luceneQuery, limit);
         }
