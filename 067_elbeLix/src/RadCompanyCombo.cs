@@ -426,7 +426,7 @@ namespace elbeLix
                 if (value == null)
                     SelectedValue = null;
                 else
-                    SelectedValue = ((System.Data.DataRow)SelectedItem2)[ComboCompanySearchControl.ValueMember]; 
+                    SetSelectedItem(value);
             }
         }
         public object SelectedValue

@@ -40,6 +40,19 @@ namespace Enterprise.Tests.ElbeLix
         }
 
         [Fact]
+        public void CompanyComboShowsTheCompanyAssignedAsSelectedItem()
+        {
+            using (var combo = new RadCompanyCombo())
+            {
+                var acme = new Company(5, "Acme");
+                combo.SelectedItem = acme;
+
+                Assert.Same(acme, combo.SelectedItem);
+                Assert.Equal("Acme : 5", combo.Text);
+            }
+        }
+
+        [Fact]
         public void RibbonComboRebindsToTheRefreshedCompanyOrClearsWhenItIsGone()
         {
             var combo = new RibbonCompanyComboBox();
