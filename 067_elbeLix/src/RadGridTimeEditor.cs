@@ -28,6 +28,8 @@ namespace elbeLix {
 					// milliseconds in the TimeSpan are dropped, so 1.02:03:04 shows as 02:03:04.
 					el.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day,
 						time.Hours, time.Minutes, time.Seconds);
+				} else {
+					el.Value = null;
 				}
 			}
 		}
