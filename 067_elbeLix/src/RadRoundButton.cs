@@ -25,7 +25,7 @@ public class RadRoundButton : RadButton
         this.Size = new Size(this.Width + 3, this.Height + 3);
         this.Font = new Font(this.Font, FontStyle.Bold);
         this.Text = "&" + this.Text;
-        base.OnMouseHover(e);
+        base.OnMouseEnter(e);
     }
 
     protected override void OnMouseLeave(EventArgs e)
