@@ -86,12 +86,12 @@ namespace elbeLix {
 
 		#region Utility
 		/// <summary>
-		/// With the pattern's top-level alternation, any entry starting with a scheme, or ending in
-		/// a domain-like tail, matches; the loop stops at the first entry that fails.
+		/// Each whole entry must be a domain-like address with an optional scheme; the loop stops
+		/// at the first entry that fails.
 		/// </summary>
 		private bool IsWebSite(string[] URLs) {
 			foreach (var url in URLs) {
-				string RegexPattern = @"^(http|https|ftp|)\://|[a-zA-Z0-9\-\.]+\.[a-zA-Z](:[a-zA-Z0-9]*)?/?([a-zA-Z0-9\-\._\?\,\'/\\\+&amp;%\$#\=~])*[^\.\,\)\(\s]$";
+				string RegexPattern = @"^((http|https|ftp|)\://)?[a-zA-Z0-9\-\.]+\.[a-zA-Z](:[a-zA-Z0-9]*)?/?([a-zA-Z0-9\-\._\?\,\'/\\\+&amp;%\$#\=~])*[^\.\,\)\(\s]$";
 
 				Regex r = new Regex(RegexPattern, RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
@@ -104,13 +104,13 @@ namespace elbeLix {
 		}
 
 		/// <summary>
-		/// Stops at the first entry that matches, so one valid number among several makes the whole
-		/// text pass.
+		/// Stops at the first entry that fails, so every number must be valid for the whole
+		/// text to pass.
 		/// </summary>
 		private bool IsPhoneNumber(string[] numbers) {
 			foreach (var item in numbers) {
 				invalid = System.Text.RegularExpressions.Regex.Match(item, @"^\+?(\d[\d-. ]+)?(\([\d-. ]+\))?[\d-. ]+\d$", RegexOptions.IgnoreCase).Success;
-				if (invalid) {
+				if (!invalid) {
 					break;
 				}
 			}

@@ -22,12 +22,15 @@ namespace Enterprise.Tests.ElbeLix
         }
 
         [Fact]
-        public void PhoneListIsValidWhenAnyNumberIs()
+        public void PhoneListIsValidOnlyWhenEveryNumberIs()
         {
             using (var box = new RadValidatableTextBox { ValidateType = RadValidatableTextBoxType.Phone })
             {
-                box.Text = "call me;+45 12 34 56 78";
+                box.Text = "+45 12 34 56 78;87654321";
                 Assert.True(box.IsInputValid);
+
+                box.Text = "call me;+45 12 34 56 78";
+                Assert.False(box.IsInputValid);
 
                 box.Text = "call me";
                 Assert.False(box.IsInputValid);
