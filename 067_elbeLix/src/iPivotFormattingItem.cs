@@ -40,7 +40,7 @@ namespace elbeLix
                 TimeSpan ts = TimeSpan.FromMinutes(Convert.ToDouble(data));
                 // hh holds only the hours within a day, so whole days are written in front: 1500
                 // minutes gives "1 d. 01:00:00".
-                if (ts.TotalDays > 1) return string.Format("{0:%d} d. {0:hh\\:mm\\:ss}", ts);
+                if (ts.TotalDays >= 1) return string.Format("{0:%d} d. {0:hh\\:mm\\:ss}", ts);
                 else return string.Format("{0:hh\\:mm\\:ss}", ts);
             }
             if (this.FormattingType == EnumiPivotFormattingItemType.Stk)

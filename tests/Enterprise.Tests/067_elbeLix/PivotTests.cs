@@ -38,6 +38,7 @@ namespace Enterprise.Tests.ElbeLix
             var item = new iPivotFormattingItem { FormattingType = EnumiPivotFormattingItemType.TimeFormatting };
 
             Assert.Equal("1 d. 01:00:00", item.FormatData(1500));
+            Assert.Equal("1 d. 00:00:00", item.FormatData(1440));
             Assert.Equal("02:30:00", item.FormatData(150));
         }
 
