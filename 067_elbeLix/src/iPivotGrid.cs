@@ -354,17 +354,22 @@ namespace elbeLix
 
 
         /// <summary>
-        /// The flag makes handlers attach and axes get added only once per control. A second run
-        /// would add duplicate axes and double every handler.
+        /// The flag makes the checkbox and radio handlers attach and axes get added only once per
+        /// control. A second run would add duplicate axes and double those handlers.
         /// </summary>
         void LoadRadChartSettings()
         {
-            if (IsRadChartSettingsLoaded) return;
+            bool firstLoad = !IsRadChartSettingsLoaded;
             IsRadChartSettingsLoaded = true;
-            this.panelRadChart.Height = this.Height / 2;
+            if (firstLoad) this.panelRadChart.Height = this.Height / 2;
             // Handlers are attached before the controls are synced. They then fire, but only write
             // back the values the provider already holds.
-            LoadEvent();
+            if (firstLoad) LoadEvent();
+            else
+            {
+                this.radPivotTable.ChartDataProvider.UpdateCompleted -= this.ChartDataProvider_UpdateCompleted;
+                this.radPivotTable.ChartDataProvider.UpdateCompleted += this.ChartDataProvider_UpdateCompleted;
+            }
 
 
             this.radChartView1.ChartElement.LegendPosition = LegendPosition.Right;
@@ -398,7 +403,7 @@ namespace elbeLix
             {
                 this.radioAreaSeries.ToggleState = ToggleState.On;
             }
-            SetupAxes();
+            if (firstLoad) SetupAxes();
         }
 
         private void LoadEvent()
@@ -598,6 +603,7 @@ namespace elbeLix
             currentPivotCellElement = rad as PivotCellElement;
             if (e.Button == MouseButtons.Right) return;
             if (currrentPivotGroupElement == null) return;
+            if (radPivotTable.RowGroupDescriptions.Count == 0) return;
             int i = -1;
             foreach (IAggregateDescription agg in radPivotTable.AggregateDescriptions)
             {
@@ -737,6 +743,7 @@ namespace elbeLix
                         Controls.Add(radPivotTable);
                         // Re-attaches handlers and context-menu items to the new grid.
                         InitRadPivotGrid();
+                        radPivotTable.DataSource = datasource;
                     }
                     finally
                     {

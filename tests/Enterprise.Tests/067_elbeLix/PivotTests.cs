@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using elbeLix;
 using Telerik.WinControls.UI;
@@ -40,6 +41,26 @@ namespace Enterprise.Tests.ElbeLix
             Assert.Equal("1 d. 01:00:00", item.FormatData(1500));
             Assert.Equal("1 d. 00:00:00", item.FormatData(1440));
             Assert.Equal("02:30:00", item.FormatData(150));
+        }
+
+        [Fact]
+        public void ALayoutLoadedOntoABoundPivotKeepsItsData()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Company", typeof(string));
+            table.Columns.Add("Minutes", typeof(int));
+            table.Rows.Add("Acme", 90);
+            using (var pivot = new iPivotGrid())
+            {
+                pivot.LoadDefaultPivot(null, table);
+                pivot.DataSource = table;
+                var layout = new MemoryStream();
+                pivot.SaveLayout(layout);
+
+                pivot.LoadDefaultPivot(layout.ToArray(), null);
+
+                Assert.Same(table, pivot.DataSource);
+            }
         }
 
         [Fact]
