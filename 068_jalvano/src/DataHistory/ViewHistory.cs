@@ -338,7 +338,7 @@ SELECT TOP 500
                 WHERE 
                 (
                     d.ColumnName <> 'Password' 
-                    AND d.TableName = @TableName" + colStatement + Filter + ") OR (d.ColumnName <> 'Password' AND d.TableName = @TableName" + colStatement + FilterTableRowID + ")) AS viewHistory " + FilterNULLS;
+                    AND d.TableName = @TableName" + colStatement + Filter + ") OR (d.ColumnName <> 'Password' AND d.TableName = @TableName" + colStatement + FilterTableRowID + ") ORDER BY d.Lastedit DESC) AS viewHistory " + FilterNULLS;
 
             //add identifier here
             parametersValues["@TableName"] = _tableName;
