@@ -105,11 +105,10 @@ namespace jalvano
                 }
                 else
                 {
-                    List<List<DataRowView>> economicHeaders = dtHeader.OfType<DataRowView>().Select((x, i) => new { index = i, value = x }).GroupBy(x => x.index / 15).Select(x => x.Select(v => v.value).ToList()).ToList();
-                    foreach (List<DataRowView> d in economicHeaders)
+                    List<DataRowView> economicHeaders = dtHeader.OfType<DataRowView>().ToList();
+                    foreach (DataRowView d in economicHeaders)
                     {
-                        IEnumerable<Task> economicTasks = d.Select(x => headAction(x));
-                        await Task.WhenAll(economicTasks);
+                        await headAction(d);
                     }
                 }
             }
@@ -140,8 +139,11 @@ namespace jalvano
                 if (bStopped) return;
                 // The row is marked running and announced before the remote call so the progress
                 // view shows it while the request is pending.
-                rowHeader["Status"] = (int)JobStatus.IsRunning;
-                StartJobIdList.Add((int)rowHeader["Id"]);
+                lock (headerLock)
+                {
+                    rowHeader["Status"] = (int)JobStatus.IsRunning;
+                    lock (StartJobIdList) StartJobIdList.Add((int)rowHeader["Id"]);
+                }
                 event_action.Set();
 
                 var dv = new DataView(dtLines, $"Transferred = false and EconomicJobHeaderId = {rowHeader["ID"]}", "EconomicJobHeaderId, Company, Sort", DataViewRowState.CurrentRows);
@@ -154,28 +156,34 @@ namespace jalvano
                 CommonDTO.ResponseDTO<EconomicJobHeaderDTO> restResult = await economicJobClient.CreateEconomicHeader(Helper.WLOperatorID, (int)rowHeader["Company"], (int)rowHeader["Id"]);
                 if (!restResult.Success)
                 {
-                    rowHeader["Status"] = (int)JobStatus.IsError;
-                    ErrorJobIdList.Add((int)rowHeader["Id"]);
-
-                    // Every error the service returns is recorded against the company, and the
-                    // header stays in error status with no totals added.
-                    foreach(var error in restResult.Errors)
+                    lock (headerLock)
                     {
-                        ErrorList.Add($"Company:{(int)rowHeader["Company"]}: Failed with error ({error.Message} : {error.PropertyName})");
-                        Logger.Log.Warning("Error on economic job for header: {rowHeaderId} - {ecomonicJobs} - {companyId} {errorMessage}", rowHeader["ID"].ToString(), true, (int)rowHeader["Company"], error.Message);
+                        rowHeader["Status"] = (int)JobStatus.IsError;
+                        lock (ErrorJobIdList) ErrorJobIdList.Add((int)rowHeader["Id"]);
+
+                        // Every error the service returns is recorded against the company, and the
+                        // header stays in error status with no totals added.
+                        foreach(var error in restResult.Errors)
+                        {
+                            lock (ErrorList) ErrorList.Add($"Company:{(int)rowHeader["Company"]}: Failed with error ({error.Message} : {error.PropertyName})");
+                            Logger.Log.Warning("Error on economic job for header: {rowHeaderId} - {ecomonicJobs} - {companyId} {errorMessage}", rowHeader["ID"].ToString(), true, (int)rowHeader["Company"], error.Message);
+                        }
                     }
                     return;
                 }
 
                 // Fee and total are truncated toward zero to whole units before being added, e.g.
                 // 12.99 adds 12.
-                TotalGbry += Decimal.ToInt32(restResult.Data.Gebyr);
-                TotalAmount += Decimal.ToInt32(restResult.Data.Total);
+                lock (headerLock)
+                {
+                    TotalGbry += Decimal.ToInt32(restResult.Data.Gebyr);
+                    TotalAmount += Decimal.ToInt32(restResult.Data.Total);
 
 
-                rowHeader["Status"] = (int)JobStatus.IsTransferred;
+                    rowHeader["Status"] = (int)JobStatus.IsTransferred;
 
-                EndJobIdList.Add((int)rowHeader["Id"]);
+                    lock (EndJobIdList) EndJobIdList.Add((int)rowHeader["Id"]);
+                }
                 Logger.Log.Information("Economic headAction ended for header: {rowHeaderId} - Took {runTime} ms - {ecomonicJobs}", rowHeader["ID"].ToString(), ms, true);
 
                 event_action.Set();
@@ -185,10 +193,13 @@ namespace jalvano
             {
                 // Any exception marks just this header as failed, so the other headers in the
                 // group keep running.
-                Logger.Log.Warning(ex, "Error on header: {rowHeaderId} for {companyId} with {errorMessage}, {ecomonicJobs}", rowHeader["ID"].ToString(), (int)rowHeader["Company"], ex.Message, true);
-                rowHeader["Status"] = (int)JobStatus.IsError;
-                ErrorJobIdList.Add((int)rowHeader["Id"]);
-                ErrorList.Add($"Company:{(int)rowHeader["Company"]}: threw exception {ex.Message}");
+                lock (headerLock)
+                {
+                    Logger.Log.Warning(ex, "Error on header: {rowHeaderId} for {companyId} with {errorMessage}, {ecomonicJobs}", rowHeader["ID"].ToString(), (int)rowHeader["Company"], ex.Message, true);
+                    rowHeader["Status"] = (int)JobStatus.IsError;
+                    lock (ErrorJobIdList) ErrorJobIdList.Add((int)rowHeader["Id"]);
+                    lock (ErrorList) ErrorList.Add($"Company:{(int)rowHeader["Company"]}: threw exception {ex.Message}");
+                }
             }
             finally
             {
@@ -207,6 +218,7 @@ namespace jalvano
         static AutoResetEvent event_action = null;
         public static List<string> ErrorLists = new List<string>();
         ReaderWriterLockSlim cacheLock = new ReaderWriterLockSlim();
+        private readonly object headerLock = new object();
 
         System.Threading.Thread threadListenerCaller;
 
