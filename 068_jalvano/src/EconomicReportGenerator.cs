@@ -619,16 +619,17 @@ namespace jalvano
 
         private decimal GetLineValue(DataTable dtResult, int sumfromline, string col)
         {
+            decimal val = decimal.Zero;
             foreach (DataRow r in dtResult.Rows)
             {
                 if (!r.IsNull("LineNo") && (int)r["LineNo"] == sumfromline &&
                      !r.IsNull(col)
                 )
                 {
-                    return (decimal)r[col];
+                    val += (decimal)r[col];
                 }
             }
-            return decimal.Zero;
+            return val;
         }
 
         private decimal GetSum(DataTable dtResult, int sumfromline, int toline, string col, DataRow endRow)

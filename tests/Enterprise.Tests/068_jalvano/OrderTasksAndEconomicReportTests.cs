@@ -158,8 +158,8 @@ namespace Enterprise.Tests.Jalvano
             Assert.Equal(110m, profit["February"]);
             Assert.Equal(180m, profit["Sum"]);
             Assert.Equal(140m, profit["Budget"]);
-            // Margin = Profit / Sales (the line's first account) * 100, on the sums.
-            Assert.Equal(72m, Line(result, "Margin")["Sum"]);
+            // Margin = Profit / line 10 (both of its accounts, 280) * 100, on the sums.
+            Assert.Equal(64.2857142857143m, Line(result, "Margin")["Sum"]);
         }
 
         [Fact]
