@@ -51,7 +51,15 @@ namespace jalvano.GroupUpdate
                                : null;
 
             // The save runs as a task. The dialog closes when UpdateTable sets DialogResult.
-            Task.Factory.StartNew(() => this.UpdateTable(ids, start, end, reopen, invoiceComp));
+            Task.Factory.StartNew(() => this.UpdateTable(ids, start, end, reopen, invoiceComp))
+                .ContinueWith(t =>
+                {
+                    if (t.IsFaulted)
+                    {
+                        MessageBox.Show(this, t.Exception.GetBaseException().Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        this.EnableControls(this);
+                    }
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
@@ -99,6 +107,16 @@ namespace jalvano.GroupUpdate
             con.Enabled = false;
         }
 
+        private void EnableControls(Control con)
+        {
+            foreach (Control c in con.Controls)
+            {
+                this.EnableControls(c);
+            }
+
+            con.Enabled = true;
+        }
+
         private void cancelButton_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
@@ -109,7 +127,7 @@ namespace jalvano.GroupUpdate
         /// </summary>
         private void reopenCheckBox_CheckStateChanged(object sender, EventArgs e)
         {
-            if ((sender as CheckBox).Checked)
+            if (this.reopenCheckBox.Checked)
             {
                 this.closedDatePicker.Checked = false;
             }
