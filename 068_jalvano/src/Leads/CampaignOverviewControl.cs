@@ -125,7 +125,7 @@ namespace jalvano.Leads
                                 CustomFormat = "dd-MM-yyyy",
                             };
                             dataGridViewCampaigns.MasterTemplate.ReplaceColumnWithThis("SentDate", sentDateColumn);
-                            column.ReadOnly = typeof(T) == typeof(ViewCampaignDTO);
+                            sentDateColumn.ReadOnly = typeof(T) == typeof(ViewCampaignDTO);
                         }
                         else if (colName.EndsWith("FileName") || colName == "HasChanges" || colName.EndsWith("File") || colName.EndsWith("FileData") || colName == "ID")
                         {
@@ -248,7 +248,14 @@ namespace jalvano.Leads
                 arg.Row.DataBoundItem is T c &&
                 command.Enabled)
             {
-                await DownloadFile(command.ColumnInfo.Name, c);
+                try
+                {
+                    await DownloadFile(command.ColumnInfo.Name, c);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
@@ -260,10 +267,7 @@ namespace jalvano.Leads
 
                 bool uploaded = FileUploaded(campaign, colName);
                 // A link button stays disabled when its file is missing.
-                if(colName.Contains("Link") && !uploaded)
-                {
-                    cell.Enabled = false;
-                }
+                cell.Enabled = !(colName.Contains("Link") && !uploaded);
 
                 cell.CommandButton.Text = uploaded ?
                     "Download" :
