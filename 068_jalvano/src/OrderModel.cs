@@ -439,21 +439,24 @@ namespace jalvano
             // call. If that call fails, the change stays only in the in-memory row until Save.
             rowOrder["OrderStatus"] = 4;
             //Create leasing before inovice to be sure its on the invoice
+            DataTable dtLeasing = null;
             if (Helper.GetBool(rowOrder, "Leasing"))
             {
-                CreateLeasingFinancials();
+                dtLeasing = CreateLeasingFinancials();
             }
             try
             {
                 // Exceptions from the invoice service are shown to the user and turned into false,
                 // so callers only get a bool back.
-                return await CreateInEconomics();
+                if (await CreateInEconomics()) return true;
             }
             catch (Exception ex)
             {
                 Helper.ShowException(ex);
-                return false;
             }
+            // Without an invoice the saved leasing line is removed again, so a retry adds it once.
+            if (dtLeasing != null) { foreach (DataRow r in dtLeasing.Rows) r.Delete(); MDIMain.SaveDataTable(dtLeasing); }
+            return false;
         }
         public void ApproveOrder()
         {
@@ -1017,7 +1020,7 @@ namespace jalvano
             dtFinancial.Rows.Add(rowFinancial);
             return dtFinancial;
         }
-        private void CreateLeasingFinancials()
+        private DataTable CreateLeasingFinancials()
         {
             DataTable dtFinancial = null;
             if (Helper.GetBool(rowOrder, "Leasing") && !string.IsNullOrWhiteSpace(Helper.GetText(rowOrder, "LeasingDuration")))
@@ -1040,8 +1043,8 @@ namespace jalvano
                 rowFinancial["Fee"] = CalculateLeasingPrice(rowOrder).ToString();
                 dtFinancial.Rows.Add(rowFinancial);
             }
-            // The leasing line joins the order DataSet so it is saved together with the order.
-            if (dtFinancial != null) { ds.Tables.Add(dtFinancial); }
+            // The leasing line is saved at once so the invoice created next includes it.
+            return dtFinancial != null ? MDIMain.SaveDataTable(dtFinancial) : null;
         }
 
         private double CalculateLeasingPrice(DataRow orderRow)
@@ -1175,6 +1178,7 @@ namespace jalvano
             deliveryNoteDTO.Lines = new List<DeliveryLineDTO>();
 
             var nonUniqueProductsResponse = await warehouseClient.GetAllNoUniqueProducts(Helper.WLOperatorID);
+            if (!nonUniqueProductsResponse.Success) return;
             // Only lines whose product is among the warehouse's non-unique products are delivered.
             // A null ProductID throws, and an order line appears once per matching product.
             var productsWithOrderId = OrderLines.AsEnumerable()
