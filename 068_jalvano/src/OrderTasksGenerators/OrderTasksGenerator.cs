@@ -631,6 +631,8 @@ namespace jalvano.OrderTasksGenerators
             orderLines.Columns.Add("ProductGroupID", typeof(int));
             foreach (DataRow dr in orderLines.Rows)
             {
+                if (dr.RowState == DataRowState.Deleted)
+                    continue;
                 // First() throws when a ProductID is in no group. Product 0 resolves to
                 // placeholder group 0.
                 dr["ProductGroupID"] = ProductGroups.Values.Where(x => x.Products.Any(y => y.ID == dr.Field<int>("ProductID"))).First().ID;
