@@ -91,7 +91,7 @@ namespace jalvano.OrderTasksGenerators
 
         /// <summary>
         /// Steps specific to the order type come first. If there are none, steps with no order type
-        /// are used. If that also matches nothing, CopyToDataTable throws on the empty set.
+        /// are used. If that also matches nothing, an empty table with the same columns is returned.
         /// </summary>
         private DataTable GetProductGroupTasks(DataTable dtProductGroupTasks, int orderTypeId, string suppressFilter)
         {
@@ -104,7 +104,8 @@ namespace jalvano.OrderTasksGenerators
             else
             {
                 filter = " OrderTypeId is null " + suppressFilter;
-                return dtProductGroupTasks.Select(filter).CopyToDataTable();
+                drs = dtProductGroupTasks.Select(filter);
+                return drs.Length > 0 ? drs.CopyToDataTable() : dtProductGroupTasks.Clone();
             }
         }
 

@@ -40,7 +40,7 @@ namespace Enterprise.Tests.Jalvano
             store.AddRow(table, values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values)));
 
         /// <summary>
-        /// Order type 1 (sale) and 2 (return, ForceOrderFlow) with the steps of product group 10;
+        /// Order type 1 (sale) and 2 (return, ForceOrderFlow) with the steps of product group 10, 3 (service) with none;
         /// the order types and the suppressing group are cached once a process, so seeded once.
         /// </summary>
         private void SeedOrderFlow()
@@ -50,6 +50,7 @@ namespace Enterprise.Tests.Jalvano
             int wlo = Helper.loginResult.System.WLOperatorId;
             Add("OrderTypes", new { ID = 1, Name = "Sale", ForceOrderFlow = false, WLOperatorID = wlo });
             Add("OrderTypes", new { ID = 2, Name = "Return", ForceOrderFlow = true, WLOperatorID = wlo });
+            Add("OrderTypes", new { ID = 3, Name = "Service", ForceOrderFlow = false, WLOperatorID = wlo });
             Add("ProductGroups", new { ID = 10, Name = "Phones", OrderTypeID = 1, IsOpstart = false, SuppressOtherProductGroups = false, WLOperatorId = wlo });
             Add("Products", new { ID = 100, ProductGroupID = 10, WLOperatorId = wlo });
             Add("ProductGroupTasks", new { ID = 1, ProductGroupID = 10, OrderTypeId = 1, Step = 1, Priority = 1, Description = "Deliver phone", DepartmentID = 3, DaysForward = 2, AutoNextStep = false, WLOperatorId = wlo });
@@ -101,6 +102,13 @@ namespace Enterprise.Tests.Jalvano
             Assert.Empty(Generate(502, 1, -1m).Rows);
 
             Assert.Equal(3, Assert.Single(Generate(503, 2, -1m).Rows.Cast<DataRow>())["ProductGroupTaskID"]);
+        }
+
+        [Fact]
+        public void An_order_type_without_steps_gets_no_tasks()
+        {
+            var service = Generate(504, 3, 1m);
+            Assert.True(service == null || service.Rows.Count == 0);
         }
 
         /// <summary>
