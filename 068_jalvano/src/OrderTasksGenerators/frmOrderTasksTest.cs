@@ -189,6 +189,12 @@ namespace jalvano.OrderTasksGenerators
                 comboBoxProductGroup.Focus();
                 return;
             }
+            if (comboBoxProduct.SelectedValue == null)
+            {
+                MessageBox.Show("Please select the product");
+                comboBoxProduct.Focus();
+                return;
+            }
             // The first step is checked before the product grid is bound or touched, so a group
             // with no tasks adds nothing.
             int firstStep = GetFirstStep((int)comboBoxProductGroup.SelectedValue);
@@ -385,6 +391,7 @@ namespace jalvano.OrderTasksGenerators
                 sender = false;
             }
             bool showNextStep = (bool)sender;
+            if (radGridViewCompanyOrderTask.CurrentRow == null) return;
 
 
 
