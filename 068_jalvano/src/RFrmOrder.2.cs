@@ -444,7 +444,7 @@ namespace jalvano
             {
                 // The order's own contract is taken out of the company's active contracts, so it
                 // is not listed twice.
-                contractsOnCompany.RemoveAll(x => x.AgreementNumber.Equals(contractData.AgreementNumber));     
+                contractsOnCompany.RemoveAll(x => x.AgreementNumber != null && x.AgreementNumber.Equals(contractData.AgreementNumber));     
             }
 
             RadDropContractType.DataSource = Enum.GetNames(typeof(ContractType)).Select(x => x = Translations.Translation.GetTranslation(x)).ToList();
