@@ -579,7 +579,8 @@ namespace jalvano
 
         /// <summary>
         /// Turns ds into an unsaved credit order (ID -1) holding the chosen lines with their signs
-        /// flipped. It returns false, leaving ds as it was, when the line picker is cancelled.
+        /// flipped. It returns false, leaving ds as it was, when the line picker is cancelled or a line
+        /// fails to copy.
         /// </summary>
         private bool ReverseOrder()
         {
@@ -656,9 +657,11 @@ namespace jalvano
                 }
                 catch (Exception e)
                 {
-                    // A line that fails to copy or cast is logged and left out; the credit order
-                    // is still built from the rest.
+                    // A line that fails to copy or cast is logged and shown, and the credit order
+                    // is not built; ds is left as it was.
                     jalvoTra.Logger.Log.Debug(e, e.Message);
+                    jalvoTra.Helper.ShowException(e);
+                    return false;
                 }
             }
 
