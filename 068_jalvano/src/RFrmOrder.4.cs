@@ -16,7 +16,7 @@ namespace jalvano
 			string columnName = "";
 			try
 			{
-				if (false)
+				if (e.ColumnIndex >= 0)
 				{
 					columnName = gwOrder.Columns[e.ColumnIndex].FieldName;
 				}
