@@ -552,10 +552,6 @@ namespace jalvano
 
                 e.Row.Cells["Description"].Value = row["Description"];
 
-                // This cast throws a NullReferenceException when no company is selected, even
-                // though companyId is not used below.
-                var companyId = ((elbeLix.Company)rCmbCompany.SelectedItem).Id;
-
                 //get price
                 var price = priceList.Where(x => x.SalespriceReferenceTableReferenceID== productId).FirstOrDefault();
                 // A price-list entry replaces the price, both discounts and their flags, and a
