@@ -77,7 +77,7 @@ namespace jalvano
                     // This direct cast assumes the Discount column holds decimals. Any other boxed
                     // type throws here, and it is not caught.
                     discountValue = (decimal)e.Value;
-                    if (!string.IsNullOrWhiteSpace(gwOrder.CurrentRow.Cells["isPercentageDiscount"].Value.ToString()))
+                    if (!string.IsNullOrWhiteSpace(gwOrder.CurrentRow.Cells["isPercentageDiscount"].Value?.ToString()))
                     {
                         // The flag cell can hold either a Telerik ToggleState or a plain bool,
                         // depending on how the checkbox was set, so both types are handled.
@@ -94,7 +94,7 @@ namespace jalvano
                 }
                 else if (fieldName == "isPercentageDiscount" && e.Value != null && !string.IsNullOrWhiteSpace(e.Value.ToString()))
                 {
-                    if (!string.IsNullOrWhiteSpace(gwOrder.CurrentRow.Cells["Discount"].Value.ToString()))
+                    if (!string.IsNullOrWhiteSpace(gwOrder.CurrentRow.Cells["Discount"].Value?.ToString()))
                     {
                         discountValue = (decimal)gwOrder.CurrentRow.Cells["Discount"].Value;
                         if (e.Value.GetType() == typeof(ToggleState))
@@ -391,12 +391,13 @@ namespace jalvano
                     contractData = response.Data;
 
                     // For a newly created contract, its agreement number is put in front of the
-                    // description, and UpdateData copies it back into the row. That row is not
-                    // saved again within this method.
+                    // description, and UpdateData copies it back into the row. The Orders table is
+                    // then saved again.
                     if (add)
                     {
                         txtDescription.Text = contractData.AgreementNumber + Environment.NewLine + txtDescription.Text;
                         UpdateData();
+                        MDIMain.SaveDataTable(ds.Tables["Orders"]);
                     }
 
                     BindContractData();
@@ -442,15 +443,14 @@ namespace jalvano
 
                     var coSalsMAn = Convert.ToDouble(cosalesmanCom);
                     // When the co-salesman commission is negative and the salesman's is not, the
-                    // negative amount is split 60/40. For example, -100 becomes DBSalesman -60 and
-                    // DBCoSalesman -40, and the salesman's original value is replaced, not added
-                    // to.
+                    // negative amount is split 60/40. For example, -100 adds -60 to DBSalesman and
+                    // leaves DBCoSalesman at -40.
                     if (coSalsMAn < 0 && salesMannCom >= 0)
                     { 
                         double SalesVal = coSalsMAn * 0.6;
                         double co_salsVal = coSalsMAn * 0.4;
                         row["DBCoSalesman"] = co_salsVal;
-                        row["DBSalesman"] = SalesVal;
+                        row["DBSalesman"] = salesMannCom + SalesVal;
                     }
                 }
             }
@@ -609,10 +609,8 @@ namespace jalvano
                         RadMessageBox.Show("Porting task is already closed : " + Translations.Translation.GetTranslation(comment), Translations.Translation.GetTranslation(this.Text), MessageBoxButtons.OK, RadMessageIcon.Info);
                         return;
                     }
-                    // Only the first existing row gets the new ActionDate. The row that is
-                    // imported is the last one whose columns 3 and 4 match the group and the task,
-                    // and it falls back to row 0.
-                    existingrow.Rows[0]["ActionDate"] = qdate;
+                    // The row that is imported gets the new ActionDate. It is the last one whose
+                    // columns 3 and 4 match the group and the task, and it falls back to row 0.
                     int matchindex = 0;
                     for (int a = 0; a < existingrow.Rows.Count; a++)
                     {
@@ -625,6 +623,7 @@ namespace jalvano
                             matchindex = a;
                         }
                     }
+                    existingrow.Rows[matchindex]["ActionDate"] = qdate;
                     dtOrderTasks.ImportRow(existingrow.Rows[matchindex]);
                 }
                 else
