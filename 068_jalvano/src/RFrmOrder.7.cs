@@ -90,6 +90,7 @@ namespace jalvano
             // The company check above guarantees a selection here.
             rowOrder["Company"] = ((Company)rCmbCompany.SelectedItem).Id;
             rowOrder["Leasing"] = chkLeasing.Checked;
+            object previousLeasingDuration = rowOrder["LeasingDuration"];
             // The duration is kept only while leasing is on. Turning leasing off clears it to
             // null.
             if (chkLeasing.Checked && rddlLeasingDuration.SelectedItem != null)
@@ -116,7 +117,7 @@ namespace jalvano
                 }
             }
             //if leasing==false, there was a value in Leasingduration before and this duration is not chosen any more.
-            else if (!chkLeasing.Checked && (rowOrder["LeasingDuration"] != rddlLeasingDuration.SelectedItem && !string.IsNullOrWhiteSpace(rowOrder["LeasingDuration"].ToString())))
+            else if (!chkLeasing.Checked && (previousLeasingDuration != rddlLeasingDuration.SelectedItem && !string.IsNullOrWhiteSpace(previousLeasingDuration.ToString())))
             {
                 radInvoiceCompany.SelectedItem = null;
                 rowOrder["InvoiceCompany"] = DBNull.Value;
@@ -565,7 +566,7 @@ namespace jalvano
                                         
                                         DataRow orderline = dtOrderlines.NewRow();
                                         DataRow productRow = dtProducts.Rows.Find(row["Product"]);
-                                        bool discountPerQuantity = Convert.ToBoolean(row["IsDiscountPerQuantity"] ?? false);
+                                        bool discountPerQuantity = !row.IsNull("IsDiscountPerQuantity") && Convert.ToBoolean(row["IsDiscountPerQuantity"]);
                                         orderline["OrderID"] = rowOrder["Id"];
                                         orderline["ProductID"] = row["Product"];
                                         orderline["Quantity"] = row["Quantity"];
