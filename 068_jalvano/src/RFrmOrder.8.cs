@@ -210,6 +210,7 @@ namespace jalvano
             }
 
             var dtOrderLines = GetOrderLines(selectedNote);
+            var printedBefore = new Dictionary<DataRow, object>();
 
             foreach (var line in selectedNote.Lines)
             {
@@ -237,12 +238,14 @@ namespace jalvano
                 if ((int)quantity < newPrinted)
                 {
                     RadMessageBox.Show(this, Translations.Translation.GetTranslation("DeliveryNoteWaresExceedOrderError"), Translations.Translation.GetTranslation("DeliveryNotePrinted"), MessageBoxButtons.OK, RadMessageIcon.Info);
+                    foreach (var p in printedBefore) p.Key["DeliveryNotePrinted"] = p.Value;
                     return;
                 }
                 
                 // Counters are only written to the in-memory order lines; nothing reaches the
-                // database until OnSave below, and an early return on a later line leaves earlier
-                // lines changed but unsaved.
+                // database until OnSave below, and an early return on a later line puts back the
+                // counters of earlier lines.
+                if (!printedBefore.ContainsKey(newDataRow)) printedBefore[newDataRow] = newDataRow["DeliveryNotePrinted"];
                 newDataRow["DeliveryNotePrinted"] = newPrinted;
 
                 if (isRoskildeEmployee)
@@ -253,9 +256,13 @@ namespace jalvano
             }
 
 
-            // Printing and the warehouse insert below still run when the save fails; only marking
-            // the note printed depends on success.
+            // Printing and the warehouse insert below run only when the save succeeds.
             bool failed = !OnSave();
+            if (failed)
+            {
+                foreach (var p in printedBefore) p.Key["DeliveryNotePrinted"] = p.Value;
+                return;
+            }
 
             // If save is successful, update Delivery Note as printed
             if (!failed) SetDeliveryNoteAsPrinted(selectedNote.Id);
