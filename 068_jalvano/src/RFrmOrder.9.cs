@@ -59,10 +59,10 @@ namespace jalvano
         private void calculateBreakEven()
         {
             var savings = 0m;
-            // An empty savings box counts as zero; any other non-numeric text throws from
-            // decimal.Parse.
-            if (txtSavings.Text != string.Empty) savings = decimal.Parse(txtSavings.Text);
-            var initialCost = decimal.Parse(txtInitialCost.Text);
+            // An empty or non-numeric savings box counts as zero, as does the initial cost box.
+            if (txtSavings.Text != string.Empty) decimal.TryParse(txtSavings.Text, out savings);
+            var initialCost = 0m;
+            decimal.TryParse(txtInitialCost.Text, out initialCost);
             // Zero or negative savings show 0 instead of dividing by zero.
             if (savings > decimal.Zero)
             {
@@ -426,6 +426,11 @@ namespace jalvano
             if (addNounique)
             {
                 var wareHoueseProducts = await warehouseClient.GetAllNoUniqueProducts(Helper.WLOperatorID);
+                if (!wareHoueseProducts.Success || wareHoueseProducts.Data == null)
+                {
+                    RadMessageBox.Show(wareHoueseProducts.Message, Translations.Translation.GetTranslation("Error"), MessageBoxButtons.OK, RadMessageIcon.Error, MessageBoxDefaultButton.Button1);
+                    return;
+                }
                 // Only order lines whose product is a no-unique warehouse product are added, with
                 // their full ordered quantity.
                 var orderProducts = ds.Tables["OrderLines"].AsEnumerable().Join(wareHoueseProducts.Data,
@@ -438,16 +443,21 @@ namespace jalvano
                     deliveryLineDTO.ProductID = item.Field<int>("ProductID");
                     deliveryLineDTO.OrderProductId = item.Field<int>("ProductID");
                     deliveryLineDTO.OrderLineId = item.Field<int>("ID");
-                    // Quantity must be whole; a fractional decimal text makes int.Parse throw.
-                    deliveryLineDTO.Quantity = int.Parse(item.Field<decimal>("Quantity").ToString());
+                    // Quantity is whole; any fractional part is dropped.
+                    deliveryLineDTO.Quantity = (int)item.Field<decimal>("Quantity");
                     deliveryNoteDTO.Lines.Add(deliveryLineDTO);
                 }
             }
 
 
-            await warehouseClient.CreateDeliveryNote(Helper.WLOperatorID, deliveryNoteDTO);
+            var createResponse = await warehouseClient.CreateDeliveryNote(Helper.WLOperatorID, deliveryNoteDTO);
+            if (!createResponse.Success)
+            {
+                RadMessageBox.Show(createResponse.Message, Translations.Translation.GetTranslation("Error"), MessageBoxButtons.OK, RadMessageIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
+            }
 
-            // Wares are cleared only after the create call returns, so a failed call keeps them
+            // Wares are cleared only after the create call succeeds, so a failed call keeps them
             // for another try.
             wares.Clear();
 
@@ -471,7 +481,7 @@ namespace jalvano
         private void radLocationsCombo1_SelectedIndexChanged_1(object sender, Telerik.WinControls.UI.Data.PositionChangedEventArgs e)
         {
             RadDropDownList comboBox = sender as RadDropDownList;
-            LocationDTO item = comboBox.SelectedItem.DataBoundItem as LocationDTO;
+            LocationDTO item = comboBox.SelectedItem?.DataBoundItem as LocationDTO;
 
             // A selection that is not a LocationDTO keeps the previous location id.
             if (item != null) loctaiondId = item.Id;
