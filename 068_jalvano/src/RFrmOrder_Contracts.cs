@@ -297,6 +297,30 @@ namespace jalvano
                 validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Månedlig ydelse kan ikke stå tomt og skal være numerisk")));
             }
 
+            // Empty financing rate and indexing are treated as 0 like the binding period; only
+            // non-numeric text is an error.
+            if (!decimal.TryParse(this.radTextBoxFinancingRate.Text, out decimal financingRate))
+            {
+                if (string.IsNullOrWhiteSpace(radTextBoxFinancingRate.Text))
+                {
+                    radTextBoxFinancingRate.Text = "0";
+                }
+                else {
+                    validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Finansieringsrente skal være numerisk")));
+                }
+            }
+
+            if (!int.TryParse(this.radIndexingTextBox.Text, out int indexing))
+            {
+                if (string.IsNullOrWhiteSpace(radIndexingTextBox.Text))
+                {
+                    radIndexingTextBox.Text = "0";
+                }
+                else {
+                    validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Indeksering skal være numerisk")));
+                }
+            }
+
             // All errors found are shown together under the order id, rather than stopping at the
             // first one.
             if (validationErrors.Any())
@@ -312,8 +336,8 @@ namespace jalvano
 
         /// <summary>
         /// Builds and sends a new contract from the form. Expects ValidateContract to have passed,
-        /// since binding, notice days and monthly fee are parsed without checks. Financing rate and
-        /// indexing are not covered by that validation and must also parse.
+        /// since binding, notice days, monthly fee, financing rate and indexing are parsed without
+        /// checks.
         /// </summary>
         private async Task<CommonDTO.ResponseDTO<CustomerContracts.Model.Contract>> CreateContract()
         {
