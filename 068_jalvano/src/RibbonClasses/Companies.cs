@@ -114,12 +114,19 @@ namespace jalvano.RibbonClasses
             {
                 // The file is written as UTF-8 with a byte order mark, which Excel needs to show
                 // the Danish letters correctly.
-                using (StreamWriter writer = new StreamWriter(SaveFile.FileName, true, Encoding.UTF8))
+                try
+                {
+                using (StreamWriter writer = new StreamWriter(SaveFile.FileName, false, Encoding.UTF8))
                 {
                     // These headers, lower-cased, are the keys CSVToEmployeeCSV looks up. Renaming
                     // one here without changing it there makes every imported line fail.
                     string firstLine = "E-mail;Navn;Lokal Nr.;Mobil Nr.;SIP-enablet;SIP Enhedstype;DID;MAC adresse;Skype aktiveret;Skype-bruger;Skype Nr.;Fælles optaget;Banke På;Send voicemail til Email;Slet voicemail når sendt til email;SMS ved ny voicemail;Efter X sekunder, viderestil til Y;Viderestil ubetinget til Nr;Viderestil til voicemail efter X sekunder;Tillad administration;Tillad Mobil Selvbetjening;Tillad visning af Dashboard;Tillad omstillingsfunktionalitet på dashboard;Tillad Uni-Connect;Afdeling;Kun lokal-kald;Ordernumber;ICC;AbbTybe;PortDate;Firma ID;Donor ICC;";
                     await writer.WriteAsync(firstLine);
+                }
+                }
+                catch (Exception ex)
+                {
+                    RadMessageBox.Show(ex.Message);
                 }
 
             
@@ -220,12 +227,16 @@ namespace jalvano.RibbonClasses
             foreach (var line in lines)
             {
                 var data = line.Split(';');
+                if (data.Length < headers.Length)
+                {
+                    failedLine.Add(lines.IndexOf(line)+2);
+                    continue;
+                }
                 for (int i = 0; i < headers.Length; i++)
                 {
                     // Keys are lower-cased, so header matching ignores case but must otherwise
-                    // equal the template text. A line with fewer fields than the header throws
-                    // here, outside the per-line catch, so the whole import ends in the caller's
-                    // catch.
+                    // equal the template text. A line with fewer fields than the header is
+                    // reported as failed above and skipped.
                     keyValuePairs.Add(headers[i].ToLower(), data[i]);
                 }
                 var csv = CSVToEmployeeCSV(keyValuePairs);
