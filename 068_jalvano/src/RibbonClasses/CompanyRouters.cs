@@ -81,8 +81,13 @@ namespace jalvano.RibbonClasses
                     string appname = string.Empty;
                     foreach (string path in pathList)
                     {
+                        var files = GetAllFiles(programName, path);
+                        if (files.Length == 0)
+                        {
+                            continue;
+                        }
                         possiblepath = path;
-                        allFiles = GetAllFiles(programName, path);
+                        allFiles = files;
                         appname = allFiles[0].FullName;
                         appname = UpdateProgram(appname, programName, path);
                     }
@@ -180,7 +185,7 @@ namespace jalvano.RibbonClasses
                         {
                             if (allFiles.Length > 1)
                             {
-                                if(fileDownloadInfo.FileBytes != null && !FileEquals(fileDownloadInfo.FileBytes, fileInfo.Name))
+                                if(fileDownloadInfo.FileBytes != null && !FileEquals(fileDownloadInfo.FileBytes, fileInfo.FullName))
                                 {
                                     fileInfo.Delete();
                                 }
