@@ -34,13 +34,17 @@ namespace jalvano.RibbonClasses
                     break;
             }
         }
-        private async void SyncLDAPforCompany(int retrycount)
+        private void SyncLDAPforCompany(int retrycount)
+        {
+            RunLdapSync(retrycount, Helper.GetText(SelectedRow, "Token"), Helper.GetText(SelectedRow, "Company_combo"));
+        }
+        private async void RunLdapSync(int retrycount, string token, string company)
         {
             try
             {
-                var res = await ldapService.SyncLDAPforCompany(Helper.GetText(SelectedRow, "Token"));
+                var res = await ldapService.SyncLDAPforCompany(token);
 
-                var caption = $"LDAP sync : {Helper.GetText(SelectedRow, "Company_combo")}";
+                var caption = $"LDAP sync : {company}";
                 var response = Translations.Translation.GetTranslation("Success");
                 if (!res)
                     response = Translations.Translation.GetTranslation("Failed");
@@ -57,7 +61,7 @@ namespace jalvano.RibbonClasses
                 }
                 else
                 {
-                    SyncLDAPforCompany(retrycount);
+                    RunLdapSync(retrycount, token, company);
                 }
             }
             catch (Exception ex)
