@@ -124,7 +124,7 @@ namespace jalvano.RibbonClasses
                 var parametersNames = new List<object>();
                 var parametersValues = new List<object>();
 
-                dtLeads = MDIMain.GetDataTable("select Id,Name as Firmanavn,cvrnr,StreetName as Adresse,PostalCode as Postnr from Leads with (nolock) where  TaskStatusID !=4 AND Tombstone IS NULL");
+                dtLeads = MDIMain.GetDataTable("select Id,Name as Firmanavn,cvrnr,StreetName as Adresse,PostalCode as Postnr from Leads with (nolock) where  TaskStatusID !=4 AND Tombstone IS NULL AND WLOperatorID = @wloperatorid", "@wloperatorid", Helper.loginResult.System.WLOperatorId);
 
                 // Leads are keyed by trimmed CVR number, or by GetRowKey when the CVR is empty. A
                 // later duplicate key replaces the earlier row.
@@ -193,10 +193,11 @@ namespace jalvano.RibbonClasses
                             int id = (int)dra["Id"];
                             var companyCommentsPara = "@commentsPara" + id;
                             var companyIdPara = "@idPara" + id;
+                            if (parametersNames.Contains(companyIdPara)) continue;
                             // The note is added only while Comments has no "Fiber Status :" yet,
                             // so running the import again does not stack notes. Parameter names
                             // carry the lead id, so each lead needs a unique pair of names.
-                            sqlCommands.Add("update Leads set Comments = comments + " + companyCommentsPara + "  where  Id = " + companyIdPara + " AND  Comments not like '%Fiber Status :%' ");
+                            sqlCommands.Add("update Leads set Comments = ISNULL(comments,'') + " + companyCommentsPara + "  where  Id = " + companyIdPara + " AND  ISNULL(Comments,'') not like '%Fiber Status :%' ");
                             parametersNames.Add(companyCommentsPara);
                             parametersNames.Add(companyIdPara);
                             parametersValues.Add(cmd);
@@ -366,14 +367,16 @@ namespace jalvano.RibbonClasses
 
                     DataSet inDs = DocumentHelper.DevEx.ExcelService.GetDataSetFromFile(inFN, true);
 
-                    // Only the first sheet is checked for required columns, but every sheet is
-                    // imported. Like the fiber import, a failed check stops all remaining files.
+                    // The first sheet is checked for required columns; like the fiber import, a
+                    // failed check stops all remaining files. Other sheets lacking the read
+                    // columns are skipped.
                     if (!HaveRequiredFields(inDs.Tables[0], new List<string>() { "Adresse", "Postnr", "Bynavn", "Firmanavn", "CVRnr" }))
                     {
                         break;
                     }
                     foreach (DataTable tb in inDs.Tables)
                     {
+                        if (tb.Rows.Count > 0 && !HaveRequiredFields(tb, new List<string>() { "Adresse", "Postnr", "Bynavn" })) continue;
                         string key = "";
                         string email = "";
                         string phone = string.Empty;
@@ -482,20 +485,16 @@ namespace jalvano.RibbonClasses
                     Translation.GetTranslation(RadProgram.MdiChild.Text), MessageBoxButtons.YesNo, RadMessageIcon.Question) == DialogResult.Yes)
                 {
 
-                    // Commands and parameters are split into batches of 500 by position. Batch i
-                    // of the names lines up with batch i of the commands only while each command
-                    // adds one name; a command that sets both phone and email adds two, so later
-                    // batches can drift.
+                    // Commands are split into batches of 500, and each batch gets the parameters
+                    // that its own commands use.
                     var splitedUpdateSqlCommands = SplitList<string>(sqlCommands);
-                    var splitedParametersNames = SplitList<object>(parametersValues.Keys.ToList());
-                    var splitedParametersValues = SplitList<object>(parametersValues.Values.ToList());
-                    int i = 0;
                     foreach (var updateCmd in splitedUpdateSqlCommands)
                     {
+                        var batchTokens = new HashSet<string>(updateCmd.SelectMany(c => c.Split(' ')));
+                        var batchParameters = parametersValues.Where(p => batchTokens.Contains(p.Key.ToString())).ToList();
                         // The ExecuteNonQuery call takes all parameter names first, then all
                         // values, in one flat array, with a timeout argument of 300.
-                        MDIMain.ExecuteNonQuery(EnumSelectDB.EDBTender, updateCmd.ToArray(), 300, splitedParametersNames.ElementAt(i).Concat(splitedParametersValues.ElementAt(i)).ToArray());
-                        i++;
+                        MDIMain.ExecuteNonQuery(EnumSelectDB.EDBTender, updateCmd.ToArray(), 300, batchParameters.Select(p => p.Key).Concat(batchParameters.Select(p => p.Value)).ToArray());
                     }
                     RadProgram.MdiChild.OnRefresh();
                 }
