@@ -56,6 +56,7 @@ namespace jalvano.RibbonClasses
         {
             base.SetCommandVisibility("StartTask", SelectedRow.IsNull("StartTime"));
             base.SetCommandVisibility("StartFinishTask", SelectedRow.IsNull("EndTime"));
+            base.SetCommandVisibility("ShowNextStep", true);
             // Rows without a product group hide the next step button, and finishing is allowed
             // only for warehouse staff.
             if (Helper.GetInt(SelectedRow, "ProductGroupId") == 0)
