@@ -54,8 +54,8 @@ namespace jalvano.RibbonClasses
 
       if (this.SelectedRow != null)
       {
-        // A DBNull or unparsable IsContract leaves isContract false. SelectedRow is dereferenced
-        // unguarded right after this, so a null row is only covered here.
+        // A DBNull or unparsable IsContract leaves isContract false. With no row, every
+        // row-dependent command keeps its hidden baseline.
         bool.TryParse(this.SelectedRow["IsContract"]?.ToString(), out isContract);
       }
 
@@ -68,7 +68,7 @@ namespace jalvano.RibbonClasses
       this.SetCommandVisibility("confirmation", false);
       this.SetCommandVisibility("delivery", false);
       this.SetCommandVisibility("offer", true);
-      this.SetCommandVisibility("ReCreateTasks", !this.SelectedRow.IsNull("OrderConfirmed") && !isContract);
+      this.SetCommandVisibility("ReCreateTasks", this.SelectedRow != null && !this.SelectedRow.IsNull("OrderConfirmed") && !isContract);
       this.SetCommandVisibility("fibercontract", false);
       this.SetCommandVisibility("delete", false);
       this.SetCommandVisibility("CreateOfferPDF", createOfferButtonsVisibility);
@@ -77,7 +77,7 @@ namespace jalvano.RibbonClasses
       this.SetCommandVisibility("scanuniqueids", true);
       // Label buttons are shown only for an open company and an order that is approved but not yet
       // invoiced.
-      this.EnablePrintLabelButtons(!jalvoTra.Helper.company.isClosed && !this.SelectedRow.IsNull("OrderConfirmed") && this.SelectedRow.IsNull("InvoiceDate"));
+      this.EnablePrintLabelButtons(this.SelectedRow != null && !jalvoTra.Helper.company.isClosed && !this.SelectedRow.IsNull("OrderConfirmed") && this.SelectedRow.IsNull("InvoiceDate"));
 
       // Brings the toggle in line with the process-wide LegacyTelerikMode flag on every row
       // change. The button is hidden on the next line either way, so only the stored state is kept
@@ -98,7 +98,7 @@ namespace jalvano.RibbonClasses
       
       this.SetCommandVisibility("enablelegacyprinter", false);
 
-      if (!jalvoTra.Helper.company.isClosed)
+      if (this.SelectedRow != null && !jalvoTra.Helper.company.isClosed)
       {
         this.SetCommandVisibility("confirmation", !this.SelectedRow.IsNull("OrderConfirmed"));
         this.SetCommandVisibility("delivery", !this.SelectedRow.IsNull("OrderConfirmed"));
@@ -503,8 +503,8 @@ namespace jalvano.RibbonClasses
      
       int orderId = (int)selectedRow["Id"];
       int companyId = (int)selectedRow["Company"];
-      // A DBNull value in IsContract throws here, outside the try block.
-      var isContract = (bool?)selectedRow["IsContract"];
+      // A DBNull value in IsContract gives null here and counts as not a contract.
+      var isContract = selectedRow["IsContract"] as bool?;
       if (isContract.HasValue && isContract.Value)
       {
         var contract = await customerContractsService.GetContract(companyId, orderId);
@@ -666,8 +666,8 @@ namespace jalvano.RibbonClasses
     }
     /// <summary>
     /// Prints the order confirmation. On success it tells the user and stamps the customer's data
-    /// protection date in UTC. On failure it offers a rollback, and on an exception it always rolls
-    /// back.
+    /// protection date in UTC. On failure it offers a rollback, and on an exception while printing it
+    /// always rolls back.
     /// </summary>
     private async Task PrintConfirmationWithRollback(OrderModel orderModel)
     {
@@ -679,7 +679,14 @@ namespace jalvano.RibbonClasses
           RadMessageBox.Show(Translations.Translation.GetTranslation("Confirmation is sent to Customer"),
                       Translations.Translation.GetTranslation("Order"), MessageBoxButtons.OK, RadMessageIcon.Info);
           //Set data protection date on the Customer if the confirmation was printed successfully
-          await this.customerService.SetDataProtectionDate(new ErpService.Contracts.DTO.DataProtectionDateDTO() { CompanyId = orderModel.Company, DataProtectionDate = DateTime.UtcNow });
+          try
+          {
+            await this.customerService.SetDataProtectionDate(new ErpService.Contracts.DTO.DataProtectionDateDTO() { CompanyId = orderModel.Company, DataProtectionDate = DateTime.UtcNow });
+          }
+          catch (Exception ex)
+          {
+            jalvoTra.Helper.ShowException(ex);
+          }
         }
         else
         {
