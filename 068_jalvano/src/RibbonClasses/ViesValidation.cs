@@ -57,8 +57,8 @@ namespace jalvano.RibbonClasses
                     // The command is hidden while the request runs so it cannot be started twice,
                     // and shown again in finally.
                     SetCommandVisibility("ValidateVatNumbers", false);
-                    // The response status is not checked; only exceptions reach the error handler.
-                    await client.PostAsync(endpoint + "ValidateVatNumbers", null);
+                    // An error status is raised as an exception and reaches the error handler.
+                    (await client.PostAsync(endpoint + "ValidateVatNumbers", null)).EnsureSuccessStatusCode();
                     OnRefresh();
                 }
             }
@@ -102,7 +102,7 @@ namespace jalvano.RibbonClasses
                     SetCommandVisibility("ValidateVatNumbers", false);
                     SetCommandVisibility("ImportVatNumbers", false);
 
-                    await client.PostAsync(endpoint + method, content);
+                    (await client.PostAsync(endpoint + method, content)).EnsureSuccessStatusCode();
 
                     OnRefresh();
 
