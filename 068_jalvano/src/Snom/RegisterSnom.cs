@@ -73,12 +73,12 @@ namespace jalvano.Snom
                                      ORDER BY IntSort.Extension";
             dtExtensions = jalvoTra.MDIMain.GetDataTable(sql, "@activeCompany", ActiveCompany);
 
-            // These are hot-desk phones whose Mac fails ISNUMERIC. Merging them after the first
-            // table places them after all the numerically sorted entries.
+            // These are hot-desk phones whose Mac contains a non-digit character. Merging them after
+            // the first table places them after all the numerically sorted entries.
             string sqlText = @"SELECT Mac as Extension, Placement as Name, mac as IpNumber, Phonetypes.PhoneType
                                       FROM HotDeskPhones
                                       JOIN PBXCommon.dbo.Phonetypes ON Phonetypes.ID = PhoneTypeID
-                                      WHERE Mac IS NOT NULL AND Company = @activeCompany and ISNUMERIC(Mac) = 0
+                                      WHERE Mac IS NOT NULL AND Company = @activeCompany and Mac like '%[^0-9]%'
                                       ORDER BY Extension";
             DataTable dt = jalvoTra.MDIMain.GetDataTable(sqlText, "@activeCompany", ActiveCompany);
             // Merge appends these rows by column name. Both queries alias the same four columns,
@@ -193,7 +193,7 @@ namespace jalvano.Snom
                 cmbExtensions.Enabled = false;
                 jalvoTra.Helper.EnabledForm(this, c =>
                 {
-                    if (c is Button && c.Name == "btnStop")
+                    if (c is Button && c.Name != "btnStop")
                         c.Enabled = false;
                 });
             }
@@ -230,12 +230,13 @@ namespace jalvano.Snom
             catch (Exception ex)
             {
                 // This catch block runs on a thread-pool thread, so the text box is touched only
-                // through Invoke. The "Error" tag marks the box so that a later successful attempt
-                // clears the message.
+                // through Invoke. The tag records where the message starts so that a later
+                // successful attempt removes only the message.
                 Invoke(new MethodInvoker(() =>
                 {
-                    txtShowResults.Text = (ex.InnerException != null ? ex.InnerException : ex).Message;
-                    txtShowResults.Tag = "Error";
+                    if (txtShowResults.Tag == null)
+                        txtShowResults.Tag = txtShowResults.TextLength;
+                    txtShowResults.Text = txtShowResults.Text.Substring(0, (int)txtShowResults.Tag) + (ex.InnerException != null ? ex.InnerException : ex).Message + Environment.NewLine;
                 }));
 
                 // snowActionTrying counts attempts for the current action across these recursive
@@ -244,6 +245,10 @@ namespace jalvano.Snom
                 // returns null.
                 if (snowActionTrying == TryingTime | isSnowActionStoped)
                 {
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        txtShowResults.Tag = null;
+                    }));
                     return null;
                 }
                 else
@@ -259,10 +264,10 @@ namespace jalvano.Snom
             {
                 Invoke(new MethodInvoker(() =>
                 {
-                    //if there is an error clear the textbox
+                    //if there is an error remove it from the textbox
                     if (txtShowResults.Tag != null)
                     {
-                        txtShowResults.Clear();
+                        txtShowResults.Text = txtShowResults.Text.Substring(0, (int)txtShowResults.Tag);
                         txtShowResults.Tag = null;
                     }
                 }));
