@@ -21,7 +21,7 @@ namespace jalvano
         {
             Account = account;
             SimulateRate = rate;
-            Sign = 1;
+            Sign = sign;
             
         }
         /// <summary>
