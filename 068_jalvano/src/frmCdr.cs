@@ -112,6 +112,12 @@ namespace jalvano
 
 
 
+                if (dsCDR == null)
+                {
+                    Grid.DataSource = null;
+                    return;
+                }
+
                 var cdrtable = dsCDR.Tables["CDR"].DefaultView;
 
                 if (!string.IsNullOrEmpty(RadMain.Instance.SearchText))
