@@ -206,7 +206,7 @@ namespace jalvano
                 Leads_datetime = leadData.Datetime,
                 Leads_location = leadData.Location,
                 Name = txtName.Text,
-                Selectedsalesman = rCmbSalesMan.SelectedValue.ToString()
+                Selectedsalesman = rCmbSalesMan.SelectedValue?.ToString()
             };
             var emailtemplatebody = jalvoTra.Helper.GetErpDocument(EnumERPDocument.Email_Leads, null);
             if (emailtemplatebody == null)
