@@ -187,7 +187,7 @@ namespace jalvano
             }
             rddlPeriod.DataSource = periodoptions;
 
-            if (docid == EnumERPDocument.ServiceOrder)
+            if (docid == EnumERPDocument.ServiceOrder && periodoptions.Count > 3)
             {
                 // Index 3 is the third LeasingDuration period, because index 0 is the fixed "0
                 // Måneder" entry.
