@@ -17,6 +17,7 @@ namespace jalvano
         protected override void OnLoad(EventArgs e)
         {
             isDate = false;
+            base.OnLoad(e);
             this.btnDateTime = this.RadProgram.GetAdvanceDate(btnDateName);
             this.btnDateTime.FromDateValue = DateTime.UtcNow;
             this.btnDateTime.ToDateValue = DateTime.UtcNow;
