@@ -256,8 +256,8 @@ namespace jalvano
         }
 
         /// <summary>
-        /// Shows only the lines of the selected header. The DataView is built once and only its
-        /// filter changes afterwards, so the column setup runs a single time.
+        /// Shows only the lines of the selected header. The DataView is built once per loaded lines
+        /// table and only its filter changes afterwards, so the column setup runs once per load.
         /// </summary>
         private void radGridViewHeader_CurrentRowChanged(object sender, CurrentRowChangedEventArgs e)
         {
@@ -274,7 +274,7 @@ namespace jalvano
                     return;
 
                 var filter = "EconomicJobHeaderId  = " + currentRow["Id"];
-                if (dvLines == null)
+                if (dvLines == null || dvLines.Table != dataLinesCopy)
                 {
                     dvLines = new DataView(dataLinesCopy);
                     dvLines.RowFilter = filter;
@@ -356,20 +356,29 @@ namespace jalvano
         {
             List<int> startingJobidlist = new List<int>();
  
-           startingJobidlist.AddRange(executer.StartJobIdList);
-            executer.StartJobIdList.Clear();
+            lock (executer.StartJobIdList)
+            {
+                startingJobidlist.AddRange(executer.StartJobIdList);
+                executer.StartJobIdList.Clear();
+            }
  
 
             List<int> endJobidlist = new List<int>();
  
-            endJobidlist.AddRange(executer.EndJobIdList);
-            executer.EndJobIdList.Clear();
+            lock (executer.EndJobIdList)
+            {
+                endJobidlist.AddRange(executer.EndJobIdList);
+                executer.EndJobIdList.Clear();
+            }
  
 
             List<string> errorList = new List<string>();
  
-            errorList.AddRange(executer.ErrorList);
-            executer.ErrorList.Clear();
+            lock (executer.ErrorList)
+            {
+                errorList.AddRange(executer.ErrorList);
+                executer.ErrorList.Clear();
+            }
  
 
             foreach (var startingjobId in startingJobidlist)
@@ -386,8 +395,11 @@ namespace jalvano
             var errorIdList = new List<int>();
 
  
-            errorIdList.AddRange(executer.ErrorJobIdList);
-            executer.ErrorJobIdList.Clear();
+            lock (executer.ErrorJobIdList)
+            {
+                errorIdList.AddRange(executer.ErrorJobIdList);
+                executer.ErrorJobIdList.Clear();
+            }
  
 
             foreach (var startingjobId in errorIdList)
