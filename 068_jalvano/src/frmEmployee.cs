@@ -287,7 +287,7 @@ namespace jalvano
 
             t = MDIMain.GetDataTable("SELECT ID, Name FROM Departments WITH (NOLOCK) WHERE WLOperatorID = " + wlOperatorId);
             // A blank first row lets the user pick no department. UpdateData stores DBNull when
-            // the value is null or -1.
+            // the value is null, DBNull or -1.
             t.Rows.InsertAt(t.NewRow(), 0);
 
             SetComboSource(cmbDepartmentID, t, "Name", "Id");
@@ -808,7 +808,7 @@ namespace jalvano
             EmployeeRow["AllowMinsideAccess"] = chkAllowMinsideAccess.Checked;
 
             // The department value is cast to int, so the combo's values must be ints.
-            if (cmbDepartmentID.SelectedValue != null && (int)(cmbDepartmentID.SelectedValue) != -1)
+            if (cmbDepartmentID.SelectedValue != null && !(cmbDepartmentID.SelectedValue is DBNull) && (int)(cmbDepartmentID.SelectedValue) != -1)
             {
                 EmployeeRow["DepartmentID"] = cmbDepartmentID.SelectedValue;
             }
@@ -1115,6 +1115,7 @@ namespace jalvano
         /// </summary>
         private void rgvLocations_ValueChanging(object sender, ValueChangingEventArgs e)
         {
+            if (e.NewValue == null) { return; }
             foreach (var row in rgvLocations.Rows)
             {
                 if (row.Cells["CompanyLocationID"].Value == null) { continue; }
