@@ -51,7 +51,7 @@ namespace jalvano
                     variables.Add(listView);
                 }
 
-                if (radioBtnHtml.Checked)
+                if (radioBtnHtml.Checked && DtHTMLVariables != null)
                 {
                     foreach (DataRow dataRow in DtHTMLVariables.Rows)
                     {
@@ -552,6 +552,10 @@ namespace jalvano
                 btnInsertVariable.Focusable = false;
                 if (frmVariable.ShowDialog() == DialogResult.OK)
                 {
+                    bool bccFocused = txtBcc.Focused;
+                    bool toFocused = txtTo.Focused;
+                    bool fromFocused = txtFrom.Focused;
+                    bool subjectFocused = txtSubject.Focused;
                     htmlEditor1.FocusHTMLEditor();
                     List<string> checkedItem = frmVariable.CheckedItems;
                     foreach (ListViewDataItem item in frmVariable.ListBox.CheckedItems)
@@ -567,16 +571,18 @@ namespace jalvano
                         }
                     }
                     // Addresses get names joined by ";" with a trailing ";", the subject gets them
-                    // space-separated. Bcc focus writes into txtSubject, not txtBcc.
+                    // space-separated.
                     if (frmVariable.CheckedItems.Count > 0)
                     {
                         string value = string.Join(" ", checkedItem);
                         string subject = string.Join(";", checkedItem) + ";";
-                        if (txtBcc.Focused)
-                            txtSubject.Text = subject;
-                        else if (txtFrom.Focused)
+                        if (bccFocused)
+                            txtBcc.Text = subject;
+                        else if (toFocused)
+                            txtTo.Text = subject;
+                        else if (fromFocused)
                             txtFrom.Text = subject;
-                        else if (txtSubject.Focused)
+                        else if (subjectFocused)
                             txtSubject.Text = value;
                         else
                             htmlEditor1.InsertTextAtCurrentPosition(value);
@@ -730,7 +736,7 @@ namespace jalvano
         /// <summary>
         /// Uses the stored translation when one exists; otherwise adds a new translation row,
         /// seeded with the default subject and body, or with the current subject and an empty body
-        /// when IsEmpty. Requires a non-null translations table when no row is found.
+        /// when IsEmpty. An empty translations table is created when none exists yet.
         /// </summary>
         private void SetTranslations(int recid, string language, bool IsEmpty, string subject, string body, DateTime lastEditDate)
         {
@@ -750,6 +756,12 @@ namespace jalvano
                 {
                     subject = txtSubject.Text;
                     body = string.Empty;
+                }
+                if (ErpDocTranslationsDataTable == null)
+                {
+                    ErpDocTranslationsDataTable = MDIMain.GetDataTable("SELECT * FROM [jalvoTraDocumentTranslations] WITH (NOLOCK) WHERE [RecID] = @recid AND [WLOperatorID] = @wloperatorid",
+                        "@recid", "@wloperatorid", recid, this.wlOperatorID).Clone();
+                    ErpDocTranslationsDataTable.TableName = "jalvoTraDocumentTranslations";
                 }
                 ActiveTranslatedRow = AddNewTranslation(this.wlOperatorID, recid, language, subject, body);
                 subject = Helper.GetText(ActiveTranslatedRow, "Subject");
