@@ -188,6 +188,14 @@ namespace jalvano
         {
             try
             {
+                // Events arrive on the websocket thread and are handled on the UI thread, where the
+                // bound rows and the list are read and changed.
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new Action(() => prepareGrid(info)));
+                    return;
+                }
+
                 // This drops events for another company, left over from a previous subscription,
                 // and events with no attributes.
                 if (company != info.CompanyID || info.Attributes.Count() <= 0) return;
@@ -228,19 +236,13 @@ namespace jalvano
                 if (sip == null)
                     return;
 
-                // New rows are added only through Invoke from a non-UI thread. For existing rows,
-                // the property-change notifications alone update the grid.
+                // New rows are added here on the UI thread. For existing rows, the
+                // property-change notifications alone update the grid.
                 if (this.IsHandleCreated)
                 {
-                    if (this.InvokeRequired)
-                    {
-                        this.dataGridView1.Invoke(new Action(() =>
-                        {
-                            if (isNew)
-                                this.listExtensionStatus.Add(exStatus);
-                            dataGridView1.BestFitColumns();
-                        }));
-                    }
+                    if (isNew)
+                        this.listExtensionStatus.Add(exStatus);
+                    dataGridView1.BestFitColumns();
                 }
 
                 // The first event that gets this far hides the wait icon.
