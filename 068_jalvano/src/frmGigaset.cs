@@ -204,22 +204,23 @@ namespace jalvano
                 if ((bool)result[0])
                 {
                     // The reply looks like "OK:secret"; splitting into at most 2 parts keeps any
-                    // ':' inside the password. A reply without ':' gives a one-element array and
-                    // response_1[1] throws.
+                    // ':' inside the password. The password is read only from an OK reply.
                     string[] response_1 = result[1].ToString().Split(new char[] { ':' }, 2);
 
-                    string password = response_1[1];
                     if (response_1[0] == "OK")
                     {
+                        string password = response_1[1];
                         // The stored Mac is the second element of the checkDevice reply, not the
                         // selected value, so this makes one more service call after registration.
                         var MacAddress = proxy.checkDevice(selectedExtension)[1];
                         DataTable dtMacAddresses = MDIMain.GetDataTable($"SELECT Mac FROM [PBXData].[dbo].[GigasetProvisioningPasswords] WHERE Mac = @Macadress", new object[] { "@Macadress", MacAddress });
 
-                        // A MAC that already has a row keeps its old password; the new one from
-                        // this registration is not written.
+                        // A MAC that already has a row gets the new password from this
+                        // registration written over the old one.
                         if (dtMacAddresses.Rows.Count == 0)
                             MDIMain.ExecuteNonQuery($"INSERT INTO [PBXData].[dbo].[GigasetProvisioningPasswords] (Mac, Password) VALUES(@macAdress, @password)", new object[] { "@macAdress", "@password", MacAddress, password });
+                        else
+                            MDIMain.ExecuteNonQuery($"UPDATE [PBXData].[dbo].[GigasetProvisioningPasswords] SET Password = @password WHERE Mac = @macAdress", new object[] { "@macAdress", "@password", MacAddress, password });
                     }
                 }
             }
@@ -240,14 +241,16 @@ namespace jalvano
                     {
                         string[] response_1 = result[i].ToString().Split(new char[] { ':' }, 2);
 
-                        string password = response_1[1];
                         if (response_1[0] == "OK")
                         {
+                            string password = response_1[1];
                             var MacAddress = proxy.checkDevice(MacAddr[i - 1])[1];
                             DataTable dtMacAddresses = MDIMain.GetDataTable($"SELECT Mac FROM [PBXData].[dbo].[GigasetProvisioningPasswords] WHERE Mac = @Macadress", new object[] { "@Macadress", MacAddress });
 
                             if (dtMacAddresses.Rows.Count == 0)
                                 MDIMain.ExecuteNonQuery($"INSERT INTO [PBXData].[dbo].[GigasetProvisioningPasswords] (Mac, Password) VALUES(@macAdress, @password)", new object[] { "@macAdress", "@password", MacAddress, password });
+                            else
+                                MDIMain.ExecuteNonQuery($"UPDATE [PBXData].[dbo].[GigasetProvisioningPasswords] SET Password = @password WHERE Mac = @macAdress", new object[] { "@macAdress", "@password", MacAddress, password });
                         }
                     }
                 }
