@@ -93,10 +93,17 @@ namespace jalvano
         {
             if (!_formClosed)
             {
-                this.BeginInvoke((MethodInvoker)delegate
+                try
                 {
-                    this.progressBar.Value += step;
-                });
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        this.progressBar.Value += step;
+                    });
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form closed after the check above; nothing left to update.
+                }
             }
         }
 
@@ -246,6 +253,10 @@ namespace jalvano
                             row["CName"] = dr["Name"];
                         }
                         dtDuplicateLeadsList.Add(temp);
+                        // The group's members are taken out of this column's map so that later
+                        // members do not build the same group again.
+                        foreach (DataRow row in temp.Rows)
+                            leadsList[column].Remove((int)row["ID"]);
                     }
                 }
             }
