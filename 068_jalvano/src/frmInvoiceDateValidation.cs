@@ -127,8 +127,8 @@ namespace jalvano
         private List<InvoiceDateItem> GetValidatedInvoiceDates()
         {
             // The WLName and CompanyName aliases must match the names GetInvoiceDates reads. Both
-            // joins are LEFT joins, so a missing company or operator returns a null, which the
-            // string cast rejects.
+            // joins are LEFT joins, so a missing company or operator returns a null, which is
+            // read as a null name.
             var sql = "SELECT w.[Name] as WLName, v.ID, v.Company, c.[Name] AS CompanyName, " +
                 "v.ServiceRowID, v.ServiceType, v.[Description], v.StartDate, v.InvoiceDate, v.ValidationUser, v.ValidationDate " +
                 "FROM PBXData.dbo.InvoiceDateValidations v " +
@@ -194,7 +194,7 @@ namespace jalvano
         /// <summary>
         /// isValidated is true only for history rows, which are the only ones carrying ID,
         /// ValidationUser and ValidationDate; pending rows leave these at their defaults. The
-        /// direct casts throw on a DBNull in any column read.
+        /// direct casts throw on a DBNull in any column read other than the two names.
         /// </summary>
         private List<InvoiceDateItem> GetInvoiceDates(string sql, bool isValidated)
         {
@@ -203,9 +203,9 @@ namespace jalvano
             {
                 var invoiceDatesForRow = new InvoiceDateItem()
                 {
-                    WLName = (string)row["WLName"],
+                    WLName = row["WLName"] as string,
                     Company = (int)row["Company"],
-                    CompanyName = (string)row["CompanyName"],
+                    CompanyName = row["CompanyName"] as string,
                     ServiceRowID = (int)row["ServiceRowID"],
                     ServiceType = (string)row["ServiceType"],
                     Description = (string)row["Description"],
