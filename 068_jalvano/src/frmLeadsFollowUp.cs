@@ -50,6 +50,8 @@ namespace jalvano
             HasChanges = false;
 
             SetComboSource(cmbEmployees, Helper.GetCompanyLogins(), "Name", "Id");
+            // The task goes to the signed-in user unless another employee is chosen.
+            cmbEmployees.SelectedValue = Helper.loginResult.UserLogin.ID;
             FormTranslations.TranslateForm(this);
             await UpdateUIAndFetchData("GetLeads/@wlo/@cutoffDate", GetParameters());
         }
@@ -147,8 +149,13 @@ namespace jalvano
                 Name = txtBoxName.Text,
                 Priority = (comboPriority.SelectedItem as PriorityComboItem).Value,
                 Note = txtBoxNote.Text,
-                EmployeeID = Helper.loginResult.UserLogin.ID,
+                EmployeeID = SelectedOrDefault(cmbEmployees.SelectedValue, Helper.loginResult.UserLogin.ID),
             };
+        }
+
+        private static T SelectedOrDefault<T>(object selected, T fallback)
+        {
+            return selected is T value ? value : fallback;
         }
 
         private async Task UpdateAndRemoveRows(string method)
