@@ -273,6 +273,10 @@ namespace jalvano
                 }
                 ExportTo.Run(filepath);
             }
+            catch (Exception ex)
+            {
+                jalvoTra.Helper.ShowException(ex);
+            }
             finally
             {
                 HideWaitForm();
@@ -480,14 +484,17 @@ namespace jalvano
                     Grid.AllowAutoSizeColumns = true;
                     Grid.Columns["InvoiceAmount"].FormatString = "{0:N2}";
                     // Child template on which the cost is based
-                    cTemp = CreateMobileChildTemplate();
-                    incTemp = CreateIncomingCallChildTemplate();
-                    Grid.Templates.Add(cTemp);
-                    Grid.Templates.Add(incTemp);
+                    if (incTemp == null)
+                    {
+                        cTemp = CreateMobileChildTemplate();
+                        incTemp = CreateIncomingCallChildTemplate();
+                        Grid.Templates.Add(cTemp);
+                        Grid.Templates.Add(incTemp);
 
-                    //Setting child table data provider.
-                    cTemp.HierarchyDataProvider = new GridViewEventDataProvider(cTemp);
-                    incTemp.HierarchyDataProvider = new GridViewEventDataProvider(incTemp);
+                        //Setting child table data provider.
+                        cTemp.HierarchyDataProvider = new GridViewEventDataProvider(cTemp);
+                        incTemp.HierarchyDataProvider = new GridViewEventDataProvider(incTemp);
+                    }
 
                     //Hide specified columns in the master grid
                     var columnNames = Program.HiddenColumns.Split(',');
