@@ -419,7 +419,7 @@ namespace jalvano {
             }
             finally
             {
-                HasChanges = false;
+                if (respons != null && respons.Success) HasChanges = false;
 
                 RefreshGrid();
             }
