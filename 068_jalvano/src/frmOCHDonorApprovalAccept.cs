@@ -53,7 +53,7 @@ namespace jalvano {
 
 		private void SetDatePicker() {
 			// With neither date stored, the default is tomorrow and MinDate stays at its designer
-			// value. Otherwise MinDate is WishDate, so an earlier date cannot be picked.
+			// value. Otherwise MinDate is WishDate when stored, so an earlier date cannot be picked.
 			if (_selectedRow.IsNull("WishDate") && _selectedRow.IsNull("AcceptDate")) {
 				AcceptDatePicker.Value = DateTime.Now.AddDays(1).Date;
 			}
@@ -69,8 +69,10 @@ namespace jalvano {
 				}
 
 				AcceptDatePicker.Value = nextAcceptDate;
-				// This cast needs WishDate to be non-null whenever AcceptDate is set.
-				AcceptDatePicker.MinDate = (DateTime) _selectedRow["WishDate"];
+				// Without a WishDate, MinDate stays at its designer value.
+				if (!_selectedRow.IsNull("WishDate")) {
+					AcceptDatePicker.MinDate = (DateTime) _selectedRow["WishDate"];
+				}
 			}
 		}
 
