@@ -67,7 +67,9 @@ namespace jalvano {
 		/// message should therefore be edited after the reason is chosen.
 		/// </summary>
 		private void RejectReasonDropdown_SelectedIndexChanged(object sender, PositionChangedEventArgs e) {
-			RejectMessageTextbox.Text = RejectReasonDropdown.SelectedItem.Text;
+			if (RejectReasonDropdown.SelectedItem != null) {
+				RejectMessageTextbox.Text = RejectReasonDropdown.SelectedItem.Text;
+			}
 		}
 
 		protected override void Dispose(bool disposing) {
