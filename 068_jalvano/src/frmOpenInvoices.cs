@@ -142,6 +142,8 @@ namespace jalvano
 		private void Grid_CellDoubleClick(object sender, GridViewCellEventArgs e)
 		{
 
+			if (e.RowIndex < 0)
+				return;
 			// Rows tagged Reminder are refused. Any other row is opened by its invoice number.
 			var text = Grid.Rows[e.RowIndex].Cells["EntryType"].Value.ToString();
 			if (text == "Reminder")
