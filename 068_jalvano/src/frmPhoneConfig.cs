@@ -222,8 +222,8 @@ namespace jalvano
                 r["Language"] = DBNull.Value;
             }
             setNulIfBlank(r, "Language");
-            // No blank phone-type row exists, so with nothing selected this writes null.
-            r["PhoneType"] = cmbPhoneType.SelectedValue;
+            // No blank phone-type row exists, so with nothing selected this writes DBNull.
+            r["PhoneType"] = cmbPhoneType.SelectedValue ?? DBNull.Value;
             r["Config"] = textBox1.Text;
             r["Config2"] = txtRazorConfigTemplate.Text;
 
@@ -241,7 +241,7 @@ namespace jalvano
                     where += " AND " + (cmbExtensions.SelectedIndex > 0 ? "Extension = @extension" : "ISNULL(Extension,0)=0");
                     where += " AND " + (cmbLanguage.SelectedIndex > 0 ? "Language = @language " : "ISNULL(Language,'')=''");
                     where += " AND  len(isnull(Config,'')) = 0  and len(isnull(Config2,'')) = 0 ";
-                    var dt = MDIMain.GetDataTable("SELECT * FROM PhoneConfigs WITH (NOLOCK) WHERE " + where, "@company", "@phonetype", "@extension", "@language", this.company, cmbPhoneType.SelectedValue, cmbExtensions.SelectedValue ?? DBNull.Value, cmbLanguage.SelectedValue ?? DBNull.Value);
+                    var dt = MDIMain.GetDataTable("SELECT * FROM PhoneConfigs WITH (NOLOCK) WHERE " + where, "@company", "@phonetype", "@extension", "@language", this.company, cmbPhoneType.SelectedValue ?? DBNull.Value, cmbExtensions.SelectedValue ?? DBNull.Value, cmbLanguage.SelectedValue ?? DBNull.Value);
                     // Only exactly one match is reused; with zero or several matches the freshly
                     // built row is added instead.
                     if (dt.Rows.Count == 1) // we are not going to create new config, but update existing config, as we found a default config
