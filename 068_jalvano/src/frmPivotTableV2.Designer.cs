@@ -57,6 +57,8 @@ namespace jalvano
             }
             
 
+            radDateTimePicker1.Value = DateTime.Now.AddDays(-DateTime.Now.Day).AddDays(1); // first day of the month
+            radDateTimePicker2.Value = DateTime.Now.AddDays(-DateTime.Now.Day).AddMonths(1);
             OnCompanyChanged();
         }
 
@@ -284,7 +286,14 @@ namespace jalvano
             toolStripLabel2.Text = "Waiting for SQL";
             toolStripProgressBar1.Style = ProgressBarStyle.Marquee;
 
-            Task.Factory.StartNew(() => GetDateInternal(CompanyId, FromDate, ToDate));
+            Task.Factory.StartNew(() => GetDateInternal(CompanyId, FromDate, ToDate)).ContinueWith(t =>
+            {
+                jalvoTra.Logger.Log.Debug(t.Exception, t.Exception.Message);
+                toolStripLabel2.Text = t.Exception.GetBaseException().Message;
+                toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
+                radPivotGrid1.Enabled = true;
+                Cursor = Cursors.Default;
+            }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void GetDateInternal(int CompanyId, DateTime FromDate, DateTime ToDate)
@@ -501,7 +510,7 @@ namespace jalvano
 
                 if (checkBox2.Checked)
                 {
-                    ns.Getdata(radDateTimePicker1.Value, radDateTimePicker2.Value, str, lastGroupName);
+                    ns.Getdata(radDateTimePicker1.Value, radDateTimePicker2.Value.AddMonths(1).AddSeconds(-1), str, lastGroupName);
                 }
                 else
                 {
