@@ -26,9 +26,8 @@ namespace jalvano
             double totalSeconds = row.ChildRows.Select(x => x.Cells[averageTime.TotalFieldName]?.Value).Sum(y => y == null || y == DBNull.Value ? 0 : TimeSpan.Parse(y as string).TotalSeconds);
             double totalOccur = row.ChildRows.Select(x => x.Cells[averageTime.TotalOccurFieldName]?.Value).Sum(y => y == null || y == DBNull.Value ? 0 : Convert.ToDouble(y));
 
-            // Returns blank when no time was recorded; with time present but zero occurrences the
-            // division gives Infinity.
-            if (totalSeconds > 0d)
+            // Returns blank when no time was recorded or when there are no occurrences to divide by.
+            if (totalSeconds > 0d && totalOccur > 0d)
             {
                 TimeSpan ts = TimeSpan.FromSeconds(totalSeconds / totalOccur);
                 // Only hours, minutes and seconds are shown, so days are dropped: 90000 seconds
