@@ -28,6 +28,7 @@ namespace jalvano
         private GridViewSummaryRowItem summaryRowItem = null;
         private bool isCmbLoad = true;
         private readonly List<string> dateColumns = new List<string> { "date", "hour" };
+        private bool showIncomingNbr = true;
 
         protected override void OnLoad(EventArgs e)
         {
@@ -259,6 +260,7 @@ namespace jalvano
         private void FillDataInQueueReportsCombo()
         {
             bool bShowIncomingNbr = Helper.ShowIncomingNumbersInStatistics(Helper.company.Id);
+            showIncomingNbr = bShowIncomingNbr;
             rDrpQueueReports.Items.Clear();
             rDrpQueueReports.Items.Add("Daily");
             rDrpQueueReports.Items.Add("Hourly");
@@ -402,6 +404,8 @@ namespace jalvano
             // Report numbers start at 1; SelectedIndex -1 would give 0, which is moved to 1.
             int iReport = rDrpQueueReports.SelectedIndex + 1;
             if (iReport == 0) iReport = 1;
+            // Without the incoming number reports, entries after Monthly map to their full-list numbers.
+            if (!showIncomingNbr && iReport >= 5) iReport = new[] { 6, 7, 9, 11 }[iReport - 5];
             // Report numbers 12 and above move up by one, so number 12 is never sent.
             if (iReport >= 12)
             {
