@@ -107,7 +107,7 @@ namespace jalvano
                 e.CellElement.TextAlignment = System.Drawing.ContentAlignment.MiddleRight;
             }
 
-            using (GridRowHeaderCellElement headerCell = e.CellElement as GridRowHeaderCellElement)
+            GridRowHeaderCellElement headerCell = e.CellElement as GridRowHeaderCellElement;
             {
                 // A row-header cell with no bound item belongs to the summary row. Table header
                 // cells are excluded here, even though they also match the row-header cast.
