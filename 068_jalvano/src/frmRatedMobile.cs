@@ -120,8 +120,10 @@ namespace jalvano
                 this.valueTotalCharge.Text = RatedMobiledataSource.AsEnumerable().Sum(x => Convert.ToDecimal(x["Charge"])).ToString("N2");
                 this.valueTotalInvoiceAmount.Text = RatedMobiledataSource.AsEnumerable().Where(x => x["Invoiceamount"].ToString().Count() > 0).Sum(x => Convert.ToDecimal(x["Invoiceamount"])).ToString("N2");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.Cursor = Cursors.Default;
+                MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
