@@ -72,11 +72,14 @@ namespace jalvano
 
                 // The command columns are added after the first data load, so they come after the
                 // data columns; a later refresh replaces the data source but keeps these columns.
-                GridViewCommandColumn col = new GridViewCommandColumn() { DefaultText = "Download", Name = "Download", UseDefaultText = true };
-                Grid.Columns.Add(col);
+                if (!Grid.Columns.Any(c => c.Name == "Download"))
+                {
+                    GridViewCommandColumn col = new GridViewCommandColumn() { DefaultText = "Download", Name = "Download", UseDefaultText = true };
+                    Grid.Columns.Add(col);
 
-                col = new GridViewCommandColumn() { DefaultText = "Play", Name = "Play", UseDefaultText = true };
-                Grid.Columns.Add(col);
+                    col = new GridViewCommandColumn() { DefaultText = "Play", Name = "Play", UseDefaultText = true };
+                    Grid.Columns.Add(col);
+                }
 
                 BestFitColumns(Grid);
             }
@@ -165,7 +168,7 @@ namespace jalvano
             
                 // Only the Play and Download command columns react; a click in any other cell just
                 // shows and hides the wait form.
-                if(acceptedClicks.Contains(e.Column.Name))
+                if(acceptedClicks.Contains(e.Column.Name) && e.RowIndex >= 0)
                 {
                     RecordingDownloadPurpose purpose = e.Column.Name.Equals("Play")? RecordingDownloadPurpose.LISTEN : RecordingDownloadPurpose.FILEDOWNLOAD;
 
@@ -366,9 +369,9 @@ namespace jalvano
 
                 isDate = true;
 
-                // The handler is added on every successful prompt, so repeated company changes
-                // attach it again and a single click then runs the download or play once per
-                // attachment.
+                // The handler is detached before it is added, so repeated company changes keep a
+                // single attachment.
+                Grid.CellClick -= new GridViewCellEventHandler(Grid_CellClick);
                 Grid.CellClick += new GridViewCellEventHandler(Grid_CellClick);
 
                 // RefreshData is async void and not awaited, so the command columns are added
