@@ -57,7 +57,13 @@ namespace jalvano
             }
 
             // When several products share the EAN, only the first one returned is used.
-            ProductDTO product = response.Data.First();
+            ProductDTO product = response.Data.FirstOrDefault();
+
+            if (product == null)
+            {
+                radLabel1.Text = "No product found.";
+                return;
+            }
 
             CommonDTO.ResponseDTO<OrderProductPriceDTO> priceResponse = await priceClient
                .GetProductPrice(Helper.WLOperatorID, Helper.company.Id, product.Id, DateTime.Now);
