@@ -121,9 +121,13 @@ namespace jalvano
                 foreach (var i in response.Data)
                 {
                     // Reserved wares are not offered here, and each ware adds its product, so one
-                    // product can be listed twice. First throws if the product was not cached.
+                    // product can be listed twice. Products that were not cached are skipped.
                     if (i.Status == Status.AVAILABLE)
-                        products.Add(productDTOs.Where(x => x.Id == i.ProductID).First());
+                    {
+                        var cached = productDTOs.FirstOrDefault(x => x.Id == i.ProductID);
+                        if (cached != null)
+                            products.Add(cached);
+                    }
                 }
                 radProducts.DataSource = products;
                 radProducts.DisplayMember = "name";
@@ -138,7 +142,12 @@ namespace jalvano
 
         private async Task<bool> SetOrderLine(int productId)
         {
-            var product = productDTOs.Where(x => x.Id == productId).First();
+            var product = productDTOs.FirstOrDefault(x => x.Id == productId);
+            if (product == null)
+            {
+                radLabelError.Text = "no products found";
+                return false;
+            }
 
             var priceResponse = await priceClient.GetProductPrice(Helper.WLOperatorID, Helper.company.Id, product.Id, DateTime.Now);
             if (!priceResponse.Success)
@@ -155,6 +164,7 @@ namespace jalvano
             {
                 row[0]["Quantity"] = int.Parse(row[0]["Quantity"].ToString()) + 1;
                 orderWares.Add(wareDTOs.Where(x => x.ProductID == productId).First());
+                addedWares = true;
                 return true;
             }
 
