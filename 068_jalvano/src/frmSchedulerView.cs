@@ -65,7 +65,10 @@ namespace jalvano
                     // operator rather than to the single current company.
                     ds = MDIMain.GetDataset("AppointmentsResources, AppointmentID in (select Id from Appointments with (nolock) where Company in (select Id from companies with (nolock) Where WlOperatorId = @op) )|Resources", "@op", Helper.loginResult.System.WLOperatorId);
 
-                    xfilter = "l.Company in (select Id from companies with (nolock) Where WlOperatorId = @wloperator) ";
+                    if (!string.IsNullOrWhiteSpace(xfilter))
+                        xfilter += " and ";
+
+                    xfilter += "l.Company in (select Id from companies with (nolock) Where WlOperatorId = @wloperator) ";
                 }
                 else
                 {
@@ -76,8 +79,8 @@ namespace jalvano
                     xfilter += "l.Company = @company";
                 }
 
-                // Any filter from RadProgram is dropped in the operator branch, because xfilter is
-                // overwritten there.
+                // Any filter from RadProgram is combined with the company condition in both
+                // branches.
                 if (!string.IsNullOrWhiteSpace(xfilter))
                     xfilter = "where " + xfilter;
 
