@@ -129,7 +129,7 @@ namespace jalvano
             {
                 int OrderlineId = (int)gwOrderLines.Rows[e.RowIndex].Cells["Id"].Value;
                 double quantity = 0;
-                double.TryParse(e.Value.ToString(), out quantity);
+                double.TryParse(Convert.ToString(e.Value), out quantity);
 
                 double originalQuantity = 0;
                 // The first old value seen for each order line Id is kept as its ordered quantity.
@@ -151,16 +151,21 @@ namespace jalvano
                 {
                     // Both checks run, so an entry that is not a number shows both messages before
                     // the edit is cancelled.
-                    if (!double.TryParse(e.Value.ToString(), out quantity) || quantity < 1)
+                    if (!double.TryParse(Convert.ToString(e.Value), out quantity) || quantity < 1)
                     {
                         DialogResult dialogResult = RadMessageBox.Show(Translations.Translation.GetTranslation("Cannot be less than One!"), this.Text, MessageBoxButtons.OK, RadMessageIcon.Error);
                         e.Cancel = true;
                     }
-                    if (!double.TryParse(e.Value.ToString(), out quantity) || quantity > originalQuantity)
+                    if (!double.TryParse(Convert.ToString(e.Value), out quantity) || quantity > originalQuantity)
                     {
                         DialogResult dialogResult = RadMessageBox.Show(Translations.Translation.GetTranslation("Cannot be bigger than Ordered quantity!"), this.Text, MessageBoxButtons.OK, RadMessageIcon.Error);
                         e.Cancel = true;
                     }
+                    if (e.Cancel)
+                        return;
+                    double oldQuantity;
+                    if (!double.TryParse(Convert.ToString(e.OldValue), out oldQuantity) || oldQuantity <= 0)
+                        oldQuantity = originalQuantity;
                     // Percentage discounts do not depend on quantity and are left unchanged. Only
                     // fixed amounts are scaled.
                     bool isPercentageDiscount;
@@ -173,7 +178,7 @@ namespace jalvano
                         {
                             // Example: ordered 4 with a fixed discount of 100, reversing 2 gives
                             // 100 / 4 * 2 = 50.
-                            double newDiscount = (discount / originalQuantity) * quantity;
+                            double newDiscount = (discount / oldQuantity) * quantity;
                             gwOrderLines.Rows[e.RowIndex].Cells["Discount"].Value = newDiscount;
                         }
                     }
@@ -185,7 +190,7 @@ namespace jalvano
                         double.TryParse(gwOrderLines.Rows[e.RowIndex].Cells["MonthlyFeeDiscount"].Value.ToString(), out MonthlyFeeDiscount);
                         if (MonthlyFeeDiscount > 0)
                         {
-                            double newMonthlyFeeDiscount = (MonthlyFeeDiscount / originalQuantity) * quantity;
+                            double newMonthlyFeeDiscount = (MonthlyFeeDiscount / oldQuantity) * quantity;
                             gwOrderLines.Rows[e.RowIndex].Cells["MonthlyFeeDiscount"].Value = newMonthlyFeeDiscount;
                         }
                     }
@@ -203,8 +208,12 @@ namespace jalvano
         /// </summary>
         private void btnReverseOrderOk_Click(object sender, EventArgs e)
         {
-            // The caller's table is cleared before the count check, so an empty selection leaves
-            // it empty while the dialog stays open.
+            // An empty selection leaves the caller's table untouched while the dialog stays open.
+            if (!dtOrderLines.Rows.Cast<DataRow>().Any(r => (bool)r["isReverse"]))
+            {
+                RadMessageBox.Show(Translations.Translation.GetTranslation("Please Select atleast one product to reverse"), this.Text, MessageBoxButtons.OK, RadMessageIcon.Error);
+                return;
+            }
             _dsOrderLines.Tables["Orderlines"].Clear();
             foreach (DataRow dr in dtOrderLines.Rows)
             {
