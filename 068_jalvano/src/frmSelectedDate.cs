@@ -47,6 +47,12 @@ namespace jalvano
 
         void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
+            DateTime[] range = (DateTime[])e.Argument;
+            funct(range[0], range[1]);
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
             dtTo.ValueChanged -= new System.EventHandler(this.ValueChanged);
             dtFrom.ValueChanged -= new System.EventHandler(this.ValueChanged);
 
@@ -57,17 +63,12 @@ namespace jalvano
 
             dtFrom.ValueChanged += new System.EventHandler(this.ValueChanged);
 
-            funct(dtFrom.Value, dtTo.Value);
-        }
-
-        private void btnOk_Click(object sender, EventArgs e)
-        {
             rwbProccess.Visible = true;
             rwbProccess.StartWaiting();
             // Inputs are locked until the worker completes. The waiting bar sits on the same spot
             // as OK.
             dtFrom.Enabled = dtTo.Enabled = btnOk.Enabled = false;
-            bgw.RunWorkerAsync();
+            bgw.RunWorkerAsync(new DateTime[] { dtFrom.Value, dtTo.Value });
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
