@@ -29,12 +29,16 @@ namespace jalvano
             iRadDropDownList1.DataSource = locations;
             iRadDropDownList1.DisplayMember = "Name";
             iRadDropDownList1.ValueMember = "Id";
+            iRadDropDownList1.SelectedValue = locationId;
+            if (iRadDropDownList1.SelectedIndex < 0 && iRadDropDownList1.Items.Count > 0)
+                iRadDropDownList1.SelectedIndex = 0;
         }
 
         private void radButton1_Click(object sender, EventArgs e)
         {
-            // SelectedValue is the location Id through ValueMember, so a selection is required.
-            locationId = int.Parse(iRadDropDownList1.SelectedValue.ToString());
+            // SelectedValue is the location Id through ValueMember; without a selection the passed-in value stays.
+            if (iRadDropDownList1.SelectedValue != null)
+                locationId = int.Parse(iRadDropDownList1.SelectedValue.ToString());
             Close();
         }
     }
