@@ -270,61 +270,91 @@ namespace jalvano
         {
             DateTime dtStart = DateTime.Now;
 
-            string filter = RadProgram?.GetFilters(null);
-            // Fees for all companies are loaded only when the program filter string contains
-            // "showallcompanies", compared case-insensitively. Otherwise only the active company
-            // is loaded.
-            bool showAllCompanies = !string.IsNullOrEmpty(filter) && filter.ToLower().Contains("showallcompanies");
+            try
+            {
+                string filter = RadProgram?.GetFilters(null);
+                // Fees for all companies are loaded only when the program filter string contains
+                // "showallcompanies", compared case-insensitively. Otherwise only the active company
+                // is loaded.
+                bool showAllCompanies = !string.IsNullOrEmpty(filter) && filter.ToLower().Contains("showallcompanies");
 
-            ResponseDTO<List<ServiceFeeLine>> response;
-            if (showAllCompanies)
-            {
-                response = await serviceFeeService.GetServiceFees(jalvoTra.Helper.loginResult.System.WLOperatorId, period);
-            }
-            else
-            {
-                response = await serviceFeeService.GetServiceFees(jalvoTra.Helper.loginResult.System.WLOperatorId, ActiveCompany, period);
-            }
-            
-
-            if (!response.Success)
-            {
-                this.Invoke(new Action(() => 
+                ResponseDTO<List<ServiceFeeLine>> response;
+                if (showAllCompanies)
                 {
-                    dialogHandler.ShowErrors("Load Data", response.Errors);
-                    // On failure the grid is rebound to the previous list. Without a rebind
-                    // UpdateCompleted would not run, and the grid would stay disabled with a wait
-                    // cursor.
+                    response = await serviceFeeService.GetServiceFees(jalvoTra.Helper.loginResult.System.WLOperatorId, period);
+                }
+                else
+                {
+                    response = await serviceFeeService.GetServiceFees(jalvoTra.Helper.loginResult.System.WLOperatorId, ActiveCompany, period);
+                }
+
+
+                if (!response.Success)
+                {
+                    while (!this.IsHandleCreated)
+                    {
+                        System.Threading.Thread.Sleep(100);
+                    }
+                    this.Invoke(new Action(() => 
+                    {
+                        dialogHandler.ShowErrors("Load Data", response.Errors);
+                        // On failure the grid is rebound to the previous list. Without a rebind
+                        // UpdateCompleted would not run, and the grid would stay disabled with a wait
+                        // cursor.
+                        radPivotGrid1.DataSource = ServiceFees;
+
+                        TimeSpan ts2 = DateTime.Now - dtStart;
+                        toolStripLabel2.Text = "Idle after " + (int)ts2.TotalSeconds + " sec.";
+                        toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
+                    }));
+                    return;
+                }
+
+                // A null payload becomes an empty list, so later code can iterate without a null
+                // check.
+                ServiceFees = response.Data ?? new List<ServiceFeeLine>();
+
+                await FormatServiceFees();
+
+                // Invoke throws until the window handle exists. This loop blocks the pool thread in
+                // 100 ms steps until the handle exists, which matters because the first load starts
+                // from the constructor.
+                while (!this.IsHandleCreated)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                this.Invoke(new Action(() =>
+                {
                     radPivotGrid1.DataSource = ServiceFees;
 
-                    TimeSpan ts2 = DateTime.Now - dtStart;
-                    toolStripLabel2.Text = "Idle after " + (int)ts2.TotalSeconds + " sec.";
+                    TimeSpan ts = DateTime.Now - dtStart;
+                    toolStripLabel2.Text = "Idle after " + (int)ts.TotalSeconds + " sec.";
                     toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
                 }));
-                return;
             }
-
-            // A null payload becomes an empty list, so later code can iterate without a null
-            // check.
-            ServiceFees = response.Data ?? new List<ServiceFeeLine>();
-
-            await FormatServiceFees();
-
-            // Invoke throws until the window handle exists. This loop blocks the pool thread in
-            // 100 ms steps until the handle exists, which matters because the first load starts
-            // from the constructor.
-            while (!this.IsHandleCreated)
+            catch (Exception ex)
             {
-                System.Threading.Thread.Sleep(100);
+                try
+                {
+                    // A form closed meanwhile gets no handle, so the wait ends there too.
+                    while (!this.IsHandleCreated && !this.IsDisposed)
+                    {
+                        System.Threading.Thread.Sleep(100);
+                    }
+                    this.Invoke(new Action(() =>
+                    {
+                        MessageBox.Show(this, ex.Message, "Load Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        radPivotGrid1.DataSource = ServiceFees;
+
+                        TimeSpan ts3 = DateTime.Now - dtStart;
+                        toolStripLabel2.Text = "Idle after " + (int)ts3.TotalSeconds + " sec.";
+                        toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
+                    }));
+                }
+                catch (Exception)
+                {
+                }
             }
-            this.Invoke(new Action(() =>
-            {
-                radPivotGrid1.DataSource = ServiceFees;
-
-                TimeSpan ts = DateTime.Now - dtStart;
-                toolStripLabel2.Text = "Idle after " + (int)ts.TotalSeconds + " sec.";
-                toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
-            }));
         }
 
         private async Task FormatServiceFees()
