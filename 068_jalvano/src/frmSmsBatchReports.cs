@@ -35,6 +35,7 @@ namespace jalvano
             var isTheSameDateFilter = IsEquals(lastDateFilterParameters, DateFilterParameters);
             if (lastUsedFilters != filters || !isTheSameDateFilter || toggleState)
             {
+                hExpandRowState.Clear();
                 var dtSMSBatch = GetMasterTableDataSource(filters);
                 BindMasterTableDataSource(dtSMSBatch);
             }
@@ -44,9 +45,10 @@ namespace jalvano
         {
             if (documentFormat == DocumentFormatExt.xlsx)
           {
-                // This sets isErrorOn before the query is built, so from this point on
-                // FilterOnErrors appends "l.Error is null". The export and every later query then
-                // leave out rows that have an error.
+                // This sets isErrorOn before the query is built, so while the export is queried
+                // FilterOnErrors appends "l.Error is null". The export then leaves out rows that
+                // have an error, and the previous value is restored once the data is built.
+                var wasErrorOn = isErrorOn;
                 isErrorOn = true;
                 DataSet ds = null;
                 // When grouping is off, the grid holds single messages and has no Company relation
@@ -65,6 +67,7 @@ namespace jalvano
                 {
                     ds = CreateMasterDetailsDataSet();
                 }
+                isErrorOn = wasErrorOn;
                 // The export columns are the names of every column in every table. Any name that
                 // contains "Company" is then removed, so the id column used by the relation never
                 // reaches the sheet.

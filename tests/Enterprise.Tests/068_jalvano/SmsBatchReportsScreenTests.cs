@@ -149,6 +149,9 @@ namespace Enterprise.Tests.Jalvano
                     Assert.Equal(new[] { "Count", "From", "To", "SentTime", "SalesRate", "Error", "DestinationType" }, messages[0]);
                     // Newest first; the rejected message is not exported.
                     Assert.Equal(new[] { "4520825002", "4520825001" }, messages.Skip(1).Select(r => r[2]));
+                    // The export leaves the screen as it was: the message with an error is listed again.
+                    grouping.IsChecked = true;
+                    driver.PumpUntil(() => Shown().Rows.Count == 3);
                     Assert.Empty(driver.Errors);
                 }
                 finally
