@@ -28,6 +28,7 @@ namespace jalvano
         /// </summary>
         protected override async void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             var pivotGrid = new iPivotGrid();
             pivotGrid.Dock = DockStyle.Fill;
             pivotGrid.Visible = true;
