@@ -168,10 +168,10 @@ namespace jalvano
         }
 
         /// <summary>
-        /// The first selected row is checked to be an EditableDTO before the rest are cast.
+        /// The first row is checked to be an EditableDTO before the rest are cast.
         /// Customer rows loaded by LoadCustomersForTrade therefore never count as unsaved changes.
         /// </summary>
-        public override bool HasChanges => campaignOverview.Campaigns.Any(x => x.HasChanges == true) || (gridSubjectExplorer.SelectedRows.Any() && gridSubjectExplorer.SelectedRows[0].DataBoundItem is EditableDTO && gridSubjectExplorer.SelectedRows.Select(x=>x.DataBoundItem as EditableDTO).Any(X=>X.HasChanges));
+        public override bool HasChanges => campaignOverview.Campaigns.Any(x => x.HasChanges == true) || (gridSubjectExplorer.Rows.Any() && gridSubjectExplorer.Rows[0].DataBoundItem is EditableDTO && gridSubjectExplorer.Rows.Select(x=>x.DataBoundItem as EditableDTO).Any(X=>X.HasChanges));
 
         public override async void OnRefresh(ipoRefreshReason reason)
         {
@@ -200,7 +200,7 @@ namespace jalvano
                     // This query is deferred, so every later use runs the filter again against the
                     // current HasChanges values.
                     var modifiedCampaigns = campaignOverview.Campaigns.Where(x => x.HasChanges == true);
-                    var modifiedSubjects = gridSubjectExplorer.SelectedRows.Select(x => x.DataBoundItem as CampaignLeadDTO).Where(X => X.HasChanges == true).ToList();
+                    var modifiedSubjects = gridSubjectExplorer.Rows.Select(x => x.DataBoundItem as CampaignLeadDTO).Where(X => X != null && X.HasChanges == true).ToList();
 
                     //Change date to noon to avoid timezone issues
                     foreach (var campaign in modifiedCampaigns.Where(c => c.SentDate != null))
@@ -599,7 +599,7 @@ namespace jalvano
                 {
                     // The file stays open until the upload call returns. The campaign list is
                     // reloaded afterwards so the new campaign appears.
-                    using (var stream = new System.IO.FileStream(dialog.FileName, System.IO.FileMode.Open))
+                    using (var stream = new System.IO.FileStream(dialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         parameters.Add(new ServiceParameter("@campaignname", campaignName));
                         var finalFile = await this.campaignService.CallService("GenerateCampaign?CampaignName=@campaignname", parameters, stream);
