@@ -50,6 +50,8 @@ namespace jalvano
             // buttonOkay_Click never runs while dataTable is still null.
             Task.Run(() =>
             {
+                try
+                {
                 var tasks = new Task[] { StartLoadTableTask(), StartLoadCompaniesTask() };
                 Task.WaitAll(tasks);
                 // WaitAll blocks a pool thread, not the UI; control changes must be marshalled
@@ -58,6 +60,11 @@ namespace jalvano
                 {
                     this.buttonOkay.Enabled = true;
                 }));
+                }
+                catch (Exception ex)
+                {
+                    this.Invoke(new Action(() => Helper.ShowException(ex)));
+                }
                 
             });
         }
@@ -168,8 +175,8 @@ namespace jalvano
 
                     if (stateCheckBox.Checked)
                     {
-                        // A selected value of -1 stores DBNull, clearing the state.
-                        dr["StateID"] = (int)stateComboBox.SelectedValue == -1 ? Convert.DBNull : stateComboBox.SelectedValue;
+                        // A selected value of -1 or the empty entry stores DBNull, clearing the state.
+                        dr["StateID"] = !(stateComboBox.SelectedValue is int) || (int)stateComboBox.SelectedValue == -1 ? Convert.DBNull : stateComboBox.SelectedValue;
                     }
 
                     if (radStartDate.NullableValue != null && chkSetStartDate.Checked)
