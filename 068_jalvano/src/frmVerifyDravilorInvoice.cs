@@ -142,9 +142,9 @@ namespace jalvano
 
 			foreach (System.Data.DataRow row in schemaTable.Rows)
 			{
-				// Only schema entries whose name ends in a quote are read, which with this
+				// Only schema entries whose name ends in a quote or a "$" are read, which with this
 				// provider are the worksheet tables; named ranges and other entries are skipped.
-				if (row["TABLE_NAME"].ToString().EndsWith("'"))
+				if (row["TABLE_NAME"].ToString().EndsWith("'") || row["TABLE_NAME"].ToString().EndsWith("$"))
 				{
 					string SQLStr = "SELECT * FROM [" + row["TABLE_NAME"].ToString() + "]";
 					System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(SQLStr, cnn);
