@@ -238,6 +238,7 @@ namespace jalvano
         private void readEMNumbers(string fileNameMerge)
         {
             var lines = File.ReadAllLines(fileNameMerge, Encoding.Default);
+            emNumbers.Clear();
             var mergeCont = new List<string>(lines);
             foreach (var line in lines)
             {
@@ -295,15 +296,15 @@ namespace jalvano
         private void parseAndSaveData(string excelFileName, bool isFiberVerification)
         {
 
-            // The table is truncated before parsing, so a parse failure leaves it empty.
+            // The file is parsed before the table is truncated, so a parse failure leaves it intact.
+            DataTable dt2 = ConvertFileContentToDataSet(excelFileName, isFiberVerification);
+
             if (dt != null)
                 dt.Clear();
 
             string sql;
             sql = "TRUNCATE TABLE SYSAZAInvoiceVerification";
             MDIMain.ExecuteScalar(sql);
-
-            DataTable dt2 = ConvertFileContentToDataSet(excelFileName, isFiberVerification);
 
             // TOP 0 returns no rows but gives an empty table with the target schema to fill and
             // save.
