@@ -142,7 +142,8 @@ namespace jalvano
             {
                 var child = specialNode.Row["ChildTableID"];
                 var obj = lstNodes.Where(p => p.Row["ID"].Equals(child));
-                obj.First().Checked = obj.Any() && IsOtherHaveChild(child);
+                if (obj.Any())
+                    obj.First().Checked = IsOtherHaveChild(child);
             }
 
         }
@@ -536,7 +537,7 @@ namespace jalvano
                     {
                         // Removes saved rows whose program is no longer ticked. For example, saved
                         // programs 5 and 7 with only 5 ticked leaves 7 marked for deletion.
-                        if (!lstContinuityOfOperation.List.Any(p => p.Key["ID"].Equals(row["jalvoTraID"])))
+                        if (!lstContinuityOfOperation.List.Any(p => p.Key.Table.TableName == "jalvotra" && p.Key["ID"].Equals(row["jalvoTraID"])))
                             row.Delete();
                     }
 
