@@ -141,10 +141,11 @@ namespace jalvano
             Image newImage;
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream(bytes))
             {
-                // The stream already holds the bytes from its constructor; this write appends them
-                // again after the original data, and Bitmap reads from the stream's current
-                // position.
+                // The stream already holds the bytes from its constructor; this write leaves the
+                // position at the end, and Bitmap reads from the current position, so it is set
+                // back to the start.
                 ms.Write(bytes, 0, bytes.Length);
+                ms.Position = 0;
                 Bitmap BI = new Bitmap(ms);
                 // The resized copy is returned because a Bitmap needs its source stream to stay
                 // open, and the stream is disposed when the using block ends.
