@@ -29,6 +29,7 @@ namespace Leads.Presentation
                 objectState = value;
 
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         /// <summary>
