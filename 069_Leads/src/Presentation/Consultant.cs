@@ -33,6 +33,7 @@ namespace Leads.Presentation
                     return;
                 this.objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 
@@ -47,8 +48,8 @@ namespace Leads.Presentation
             get
             {
                 string uri = "pack://application:,,,/WpfControls;component/Images/";
-                // This getter raises no event of its own when ObjectState changes; a binding to it
-                // picks up the new image only if something re-reads it.
+                // This getter raises no event of its own; the ObjectState setter announces the
+                // change so a binding to it re-reads the new image.
                 switch (this.ObjectState)
                 {
                     case WpfControls.Layout.ObjectState.Modified:
