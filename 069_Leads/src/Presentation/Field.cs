@@ -32,6 +32,7 @@ namespace Leads.Presentation
                     return;
                 this.objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 
@@ -45,8 +46,8 @@ namespace Leads.Presentation
             get
             {
                 string uri = "pack://application:,,,/WpfControls;component/Images/";
-                // No PropertyChanged is raised for this name when ObjectState changes; bindings
-                // update only when it is read again.
+                // PropertyChanged is raised for this name whenever ObjectState changes, so bindings
+                // refresh together with the state.
                 switch (this.ObjectState)
                 {
                     case WpfControls.Layout.ObjectState.Modified:
