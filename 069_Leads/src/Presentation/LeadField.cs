@@ -30,6 +30,7 @@ namespace Leads.Presentation
 				if (objectState == value) return;
 				objectState = value;
 				NotifyPropertyChanged();
+				NotifyPropertyChanged(nameof(ObjectStateImage));
 			}
 		}
 
