@@ -32,6 +32,7 @@ namespace Leads.Presentation
                 if (objectState == value) return;
                 objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 
