@@ -85,7 +85,7 @@ namespace Leads.Views
                     this.ViewModel.AppointmentStatuses.Remove(m);
                 }
                 // Raising a property change makes bound row styles pick up the new Deleted state.
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(AppointmentStatus.ObjectState));
             });
             e.Cancel = true;
         }
