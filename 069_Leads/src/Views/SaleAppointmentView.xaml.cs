@@ -29,6 +29,7 @@ namespace Leads.Views
             InitializeComponent();
 
             GridView.DataContextChanged += Grid_DataContextChanged;
+            GridView.Loaded += GridView_Loaded;
             AppointmentContextMenu.Opened += AppointmentContextMenu_Opened;
             AppointmentContextMenu.Opening += AppointmentContextMenu_Opening;
             AppointmentContextMenu.ItemClick += AppointmentContextMenu_ItemClick;
@@ -178,6 +179,16 @@ namespace Leads.Views
             }
         }
 
+        private void GridView_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (this.layout != null)
+            {
+                var pending = this.layout;
+                this.layout = null;
+                SetLayout(pending);
+            }
+        }
+
         public virtual System.IO.Stream GetLayout()
         {
             PersistenceManager persistenceManager = new PersistenceManager();
@@ -185,8 +196,8 @@ namespace Leads.Views
         }
 
         /// <summary>
-        /// Before the grid is loaded the stream is only kept in a field; once loaded it is rewound
-        /// to the start before being read.
+        /// Before the grid is loaded the stream is kept and applied when the grid has loaded; once
+        /// loaded it is rewound to the start before being read.
         /// </summary>
         public virtual void SetLayout(System.IO.Stream layoutStream)
         {
