@@ -136,7 +136,7 @@ namespace MobileNumberOthersWPF.Views
 
             // menuItem is null when the clicked source is not a RadMenuItem carrying a
             // ContextMenuItem.
-            switch (menuItem.Id)
+            switch (menuItem?.Id)
             {
                 case "ShowHistory":
                     // False opens the current history, true the old one.
