@@ -82,7 +82,9 @@ namespace Mobiles.Controls
             {
                 // Per-row lists are refetched on every edit; a fixed list is read only on the
                 // first edit.
+                _combo.SelectionChanged -= Combo_SelectionChanged;
                 _combo.ItemsSource = _sourceComboList(item);
+                _combo.SelectionChanged += Combo_SelectionChanged;
             }
         }
 
