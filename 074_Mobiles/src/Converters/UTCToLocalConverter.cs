@@ -23,7 +23,9 @@ namespace Mobiles.Converters
         }
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // No null check here, so clearing a bound value throws on the unboxing cast.
+            // Null passes through as null so clearing a bound value leaves the model value empty.
+            if (value == null)
+                return null;
             DateTime dateTime = (DateTime)value;
             return dateTime.ToUniversalTime();
         }
