@@ -582,9 +582,10 @@ public class MobileRepository : MobileApi, IMobileRepository
 			return await response.Content.ReadFromJsonAsync<ResponseDTO<MemoryStream>>();
 		}
 
-		using var stream = new MemoryStream();
+		var stream = new MemoryStream();
 		// The whole template is buffered in memory before being wrapped in the response.
 		await response.Content.CopyToAsync(stream);
+		stream.Position = 0;
 		return new ResponseDTO<MemoryStream>(stream);
 	}
 
