@@ -50,8 +50,8 @@ namespace Mobiles.Model
 
         public async Task<ResponseDTO> DeleteSimCardWarning(int wlOperatorId, int id)
         {
-            // Only wlOperatorId is placed in the route; the id argument is not sent.
-            var response = await Client.DeleteAsync($"{url}SimCardWarnings/{wlOperatorId}");
+            // Both wlOperatorId and the warning id are placed in the route.
+            var response = await Client.DeleteAsync($"{url}SimCardWarnings/{wlOperatorId}/{id}");
             // The result is read as a list-typed response and returned as the base ResponseDTO.
             return await GetResponse<System.Collections.Generic.List<SimCardWarningDTO>>(response);
         }

@@ -67,5 +67,20 @@ namespace Enterprise.Tests.MobileScreens
             Assert.Equal((40, MobilesObjectState.Unchanged), (shown.WarningAmount, shown.ObjectState));
             Assert.NotEqual(0, shown.Id);
         }
+
+        [Fact]
+        public async Task Deleting_one_warning_keeps_the_other_warnings_of_the_operator()
+        {
+            standIn.Seed(Service + "SimCardWarnings/1",
+                new { id = 3, wlOperatorId = 1, simCardType = (int)SimCardType.Esim, warningAmount = 25 },
+                new { id = 4, wlOperatorId = 1, simCardType = (int)SimCardType.Prepaid, warningAmount = 10 });
+            var screen = WarningList();
+            await screen.LoadData();
+            screen.Warnings.Single(w => w.Id == 3).ObjectState = MobilesObjectState.Deleted;
+
+            await screen.SaveData();
+
+            Assert.Equal(4, (int)Assert.Single(standIn.Stored(Service + "SimCardWarnings"))["id"]);
+        }
     }
 }
