@@ -1861,12 +1861,12 @@ namespace Mobiles.Presentation
             }
         }
         /// <summary>
-        /// datacardNumber is 1-based, and ElementAt throws when fewer data cards exist, so the
-        /// DataCard properties below need that many data cards.
+        /// datacardNumber is 1-based, and null is returned when fewer data cards exist, so the
+        /// DataCard properties below show blank for missing cards.
         /// </summary>
         private MobileCardDTO GetDataCard(int datacardNumber)
         {
-            return AvailableCards.Where(c => c.Type == CardType.DataSharing).ElementAt(datacardNumber - 1);
+            return AvailableCards.Where(c => c.Type == CardType.DataSharing).ElementAtOrDefault(datacardNumber - 1);
         }
 
         [DisplayName("ICC datadelingskort 1")]
@@ -1877,7 +1877,7 @@ namespace Mobiles.Presentation
             {
                 var card = GetDataCard(1);
                 // Cards that are not activated or are closed show as blank.
-                return (card.Activated == null) || (card.Closed != null) ? "" : card.ICC;
+                return (card?.Activated == null) || (card.Closed != null) ? "" : card.ICC;
             }
         }
         [DisplayName("ICC data sharing card 2")]
@@ -1887,7 +1887,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(2);
-                return (card.Activated == null) || (card.Closed != null) ? "" : card.ICC;
+                return (card?.Activated == null) || (card.Closed != null) ? "" : card.ICC;
             }
         }
         [DisplayName("ICC data sharing card 3")]
@@ -1897,7 +1897,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(3);
-                return (card.Activated == null) || (card.Closed != null) ? "" : card.ICC;
+                return (card?.Activated == null) || (card.Closed != null) ? "" : card.ICC;
             }
         }
 
@@ -1918,7 +1918,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(1);
-                return (card.Activated == null) || (card.Closed != null) ? "" : card.MSISDN;
+                return (card?.Activated == null) || (card.Closed != null) ? "" : card.MSISDN;
             }
         }
 
@@ -1928,7 +1928,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(2);
-                return (card.Activated == null) || (card.Closed != null) ? "" : card.MSISDN;
+                return (card?.Activated == null) || (card.Closed != null) ? "" : card.MSISDN;
             }
         }
         [DisplayName("MSISDN data sharing card 3")]
@@ -1937,7 +1937,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(3);
-                return (card.Activated == null) || (card.Closed != null) ? "" : card.MSISDN;
+                return (card?.Activated == null) || (card.Closed != null) ? "" : card.MSISDN;
             }
         }
         [DisplayName("Activated data sharing card 1")]
@@ -1946,7 +1946,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(1);
-                return (card.Activated == null) || (card.Closed != null) ? "" : ((DateTime)card.Activated).ToString("dd-MM-yyyy");
+                return (card?.Activated == null) || (card.Closed != null) ? "" : ((DateTime)card.Activated).ToString("dd-MM-yyyy");
             }
         }
         [DisplayName("Activated data sharing card 2")]
@@ -1955,7 +1955,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(2);
-                return (card.Activated == null) || (card.Closed != null) ? "" : ((DateTime)card.Activated).ToString("dd-MM-yyyy");
+                return (card?.Activated == null) || (card.Closed != null) ? "" : ((DateTime)card.Activated).ToString("dd-MM-yyyy");
             }
         }
         [DisplayName("Activated data sharing card 3")]
@@ -1964,7 +1964,7 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(3);
-                return (card.Activated == null) || (card.Closed != null) ? "" : ((DateTime)card.Activated).ToString("dd-MM-yyyy");
+                return (card?.Activated == null) || (card.Closed != null) ? "" : ((DateTime)card.Activated).ToString("dd-MM-yyyy");
             }
         }
 
@@ -1974,8 +1974,8 @@ namespace Mobiles.Presentation
             get
             {
                 var card = GetDataCard(1);
-                // The null checks here never apply, because GetDataCard throws rather than
-                // returning null.
+                // GetDataCard returns null when the card does not exist, which these null checks
+                // handle.
                 return card?.InvoiceText ?? "";
             }
             set
@@ -2247,7 +2247,7 @@ namespace Mobiles.Presentation
             }
             set
             {
-                if (features == value) return;
+                if (features != null && features == value) return;
                 if (features != null)
                 {
                     features.PropertyChanged -= Features_PropertyChanged;

@@ -82,5 +82,34 @@ namespace Enterprise.Tests.MobileScreens
 
             Assert.Equal(4, (int)Assert.Single(standIn.Stored(Service + "SimCardWarnings"))["id"]);
         }
+
+        [Fact]
+        public async Task A_mobile_without_data_sharing_cards_shows_blank_data_card_columns()
+        {
+            standIn.Seed(Service + "Mobiles/7",
+                new { id = 11, company = 7, mobileNumber = "20304050", name = "Anna", cards = new[] { new { id = 1, type = (int)CardType.Main, msisdn = "20304050", icc = "8945", activated = "2024-01-02T00:00:00" } } });
+            var mapper = new MapperConfiguration(c => c.AddProfile<MobileMappingsConfiguration>()).CreateMapper();
+            var converter = new MobilePresentationConverter(new MobileRepository(new HttpClient(), standIn.Configuration), null,
+                new EventTypeRepository(new HttpClient(), standIn.Configuration), mapper);
+
+            var mobile = Assert.Single(await converter.GetItems(7));
+
+            Assert.Equal(("", "", ""), (mobile.ICCDataCard1, mobile.MSISDNDataCard2, mobile.ActivatedDataCard3));
+        }
+
+        [Fact]
+        public async Task Mobiles_without_features_are_listed_with_the_support_data_loaded()
+        {
+            standIn.Seed(Service + "Mobiles/supportdata", new { companyId = 7, wlSubscriptions = new[] { new { abbType = 1, roamingAllowed = false } } });
+            standIn.Seed(Service + "Mobiles/7", new { id = 11, company = 7, mobileNumber = "20304050", name = "Anna", abbType = 1 });
+            var mapper = new MapperConfiguration(c => c.AddProfile<MobileMappingsConfiguration>()).CreateMapper();
+            var converter = new MobilePresentationConverter(new MobileRepository(new HttpClient(), standIn.Configuration), null,
+                new EventTypeRepository(new HttpClient(), standIn.Configuration), mapper);
+            await converter.GetMobileSupportData(7);
+
+            var mobile = Assert.Single(await converter.GetItems(7));
+
+            Assert.Equal((false, false), (mobile.RoamingAllowed, mobile.Features.DataRoaming));
+        }
     }
 }
