@@ -187,9 +187,9 @@ public class MobileCard : MobileCardDTO, INotifyPropertyChanged
 	{
 		get
 		{
-			// This reads the loaded snapshot, so it throws NullReferenceException on a card made
-			// with the parameterless constructor.
-			if (Type == CardType.MobileVoiceCard && mobileCardData.Created.HasValue)
+			// This reads the loaded snapshot. A card made with the parameterless constructor has
+			// none, so it is not read-only.
+			if (Type == CardType.MobileVoiceCard && mobileCardData != null && mobileCardData.Created.HasValue)
 			{
 				return true;
 			}
@@ -202,7 +202,7 @@ public class MobileCard : MobileCardDTO, INotifyPropertyChanged
 	{
 		get
 		{
-			if (Type == CardType.MobileVoiceCard && mobileCardData.Created.HasValue)
+			if (Type == CardType.MobileVoiceCard && mobileCardData != null && mobileCardData.Created.HasValue)
 			{
 				return true;
 			}
@@ -215,7 +215,7 @@ public class MobileCard : MobileCardDTO, INotifyPropertyChanged
 	{
 		get
 		{
-			if (Type == CardType.MobileVoiceCard && mobileCardData.Created.HasValue)
+			if (Type == CardType.MobileVoiceCard && mobileCardData != null && mobileCardData.Created.HasValue)
 			{
 				return true;
 			}
