@@ -39,6 +39,7 @@ namespace Mobiles.ViewModels.Dialogs
         private GroupUpdateResult _data;
         private List<Mobiles.Presentation.Mobile> _selectedMobiles;
         private int _mobilesCompanyId;
+        private bool _profilesApplied;
 
         private string _imagePath = @"pack://application:,,,/Mobiles;component/Dialogs/Images/";
         private MobileSupportData supportData;
@@ -956,9 +957,23 @@ namespace Mobiles.ViewModels.Dialogs
         private async void SaveMobiles(bool updateServiceProvider)
         {
             ShowBusyIndicator = true;
-            // Profiles are applied first. UpdateProfiles can throw, and in an async void method
-            // that exception is not caught here.
-            UpdateProfiles();
+            // Profiles are applied first and only once, so a retry does not add them again. If
+            // UpdateProfiles throws, the selected mobiles are reset and the save stops.
+            if (!_profilesApplied)
+            {
+                try
+                {
+                    UpdateProfiles();
+                }
+                catch (Exception ex)
+                {
+                    _selectedMobiles.ForEach(m => m.ResetChanges());
+                    ShowBusyIndicator = false;
+                    System.Windows.MessageBox.Show(ex.Message);
+                    return;
+                }
+                _profilesApplied = true;
+            }
             var updatedMobiles = new List<Mobiles.Presentation.Mobile>();
 
             foreach (var mobile in _selectedMobiles)
@@ -1061,6 +1076,7 @@ namespace Mobiles.ViewModels.Dialogs
             if (!Changes.Any() && !updatedMobiles.Any(x => x.ObjectState == MobilesObjectState.Modified))
             {
                 this.TryClose(false);
+                return;
             }
 
             // This call runs for all selected mobiles, including ones whose ObjectState was never
@@ -1114,8 +1130,9 @@ namespace Mobiles.ViewModels.Dialogs
                     SaveMobiles(updateServiceProvider);
                 }
             }
-            else
+            else if (updateResult.Success)
             {
+                _response = DialogResult.OK;
                 this.TryClose(true);
             }
         }
@@ -1335,6 +1352,7 @@ namespace Mobiles.ViewModels.Dialogs
             this._selectedMobiles = mobiles;
             this.SupportData = supportData;
             this._response = DialogResult.Cancel;
+            this._profilesApplied = false;
             this.MobilesRowCountText = Translations.Translation.GetTranslation("Rows") + ": " + mobiles.Count().ToString();
             // Mobile must be set after SupportData. Its setter calls UpdateRoamingAllowed, which
             // does nothing while SupportData is null.
@@ -1477,8 +1495,12 @@ namespace Mobiles.ViewModels.Dialogs
                     int? changeValue = null;
                     if (!string.IsNullOrWhiteSpace(control.Text))
                     {
-                        // Convert.ToInt32 throws on non-numeric text, and nothing here catches it.
-                        changeValue = Convert.ToInt32(control.Text);
+                        // Non-numeric text adds no change entry.
+                        if (!int.TryParse(control.Text, out var parsedTimeout))
+                        {
+                            return;
+                        }
+                        changeValue = parsedTimeout;
                     }
 
                     // An unchanged value returns early so no change entry is added. The same rule
