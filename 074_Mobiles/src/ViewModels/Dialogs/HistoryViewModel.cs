@@ -50,9 +50,10 @@ namespace Mobiles.ViewModels.Dialogs
 
         public void TabItemSelectionChanged(RadTabControl tab)
         {
-            // The cast yields null if the selected item is not a HistoryTabItem, and HistoryData
-            // is then read without a check.
+            // The cast yields null if the selected item is not a HistoryTabItem, and such a
+            // selection is ignored.
             var tabItem = tab.SelectedItem as HistoryTabItem;
+            if (tabItem == null) return;
 
             // Only a tab whose history is still empty is fetched, so reopening a loaded tab does
             // not query again; a table with no history rows is fetched on every visit.
