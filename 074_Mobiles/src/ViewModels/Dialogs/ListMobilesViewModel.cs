@@ -144,6 +144,7 @@ namespace Mobiles.ViewModels.Dialogs
 			// Defaults to Cancel so that closing the window any other way than Ok or Cancel
 			// reports Cancel instead of a previous answer.
 			_response = DialogResult.Cancel;
+			_data = new List<MobileDTO>();
 
 			dynamic settings = new System.Dynamic.ExpandoObject();
 			settings.MinWidth = 200;
