@@ -417,11 +417,15 @@ namespace Mobiles.ViewModels.Dialogs
         }
         /// <summary>
         /// Builds one event per mobile from the shared dialog input, attaches it to each mobile,
-        /// then saves. Only the last event built stays in NewEvent, so the rollback on failure and
-        /// Cancel act on that event alone.
+        /// then saves. Only the last event built stays in NewEvent, so Cancel acts on that event
+        /// alone.
         /// </summary>
         public async void Ok()
         {
+            if (SelectedEventType == null)
+            {
+                return;
+            }
             ShowBusyIndicator = true;
 
             // A task id missing from the company's open tasks is looked up directly. If the lookup
@@ -441,6 +445,7 @@ namespace Mobiles.ViewModels.Dialogs
 
             // Every mobile gets the same event type, date, note and payload, so a payload taken
             // from the first mobile (addon, data card) is applied to all of them.
+            var addedEvents = new List<KeyValuePair<Mobile, MobileEvent>>();
             foreach (Mobile mob in Mobiles)
             {
                 NewEvent = new MobileEvent
@@ -467,7 +472,7 @@ namespace Mobiles.ViewModels.Dialogs
                 {
                     // This checks the addons of the single Mobile set in Show, not of mob. The
                     // early return leaves events already added to earlier mobiles in place.
-                    if (Mobile.SubscriptionAddons.FirstOrDefault() == null)
+                    if (Mobile?.SubscriptionAddons.FirstOrDefault() == null || SelectedAddon == null)
                     {
                         ShowErrorMessageDialog(new List<ErrorDTO>() { new ErrorDTO() { PropertyName = "SubscriptionAddons", Message = Translation.GetTranslation("Choose which addon to remove!") } });
                         ShowBusyIndicator = false;
@@ -489,19 +494,31 @@ namespace Mobiles.ViewModels.Dialogs
                 {
                     // SelectedDataCard comes from ActivDataCards, which Show fills only when
                     // exactly one mobile is passed.
+                    if (SelectedDataCard == null)
+                    {
+                        ShowErrorMessageDialog(new List<ErrorDTO>() { new ErrorDTO() { PropertyName = "ActivDataCards", Message = Translation.GetTranslation("Choose a data card!") } });
+                        ShowBusyIndicator = false;
+                        return;
+                    }
                     NewEvent.DataBlobAsInt = SelectedDataCard.Id;
                 }
                 else if (NewEvent.EventType == MobileEventType.ChangeCallLimitOnMobile)
                 {
                     // A blank or whitespace call limit is stored as null. Any other text must
-                    // parse as an int, or Convert.ToInt32 throws a FormatException.
+                    // parse as an int, or an error is shown.
                     if (string.IsNullOrEmpty(NewCallLimit) || string.IsNullOrWhiteSpace(NewCallLimit))
                     {
                         NewEvent.DataBlobAsInt = null;
                     }
                     else
                     {
-                        NewEvent.DataBlobAsInt = Convert.ToInt32(NewCallLimit);
+                        if (!int.TryParse(NewCallLimit, out int callLimit))
+                        {
+                            ShowErrorMessageDialog(new List<ErrorDTO>() { new ErrorDTO() { PropertyName = "NewCallLimit", Message = Translation.GetTranslation("The call limit must be a number!") } });
+                            ShowBusyIndicator = false;
+                            return;
+                        }
+                        NewEvent.DataBlobAsInt = callLimit;
                     }
 
                 }
@@ -538,6 +555,7 @@ namespace Mobiles.ViewModels.Dialogs
                 }
 
                 mob.AddEvent(NewEvent);
+                addedEvents.Add(new KeyValuePair<Mobile, MobileEvent>(mob, NewEvent));
             }
             // All mobiles are saved together. On failure, grouped errors are shown first, then the
             // flat error list, then a generic message.
@@ -561,10 +579,9 @@ namespace Mobiles.ViewModels.Dialogs
                     System.Windows.MessageBox.Show(Translation.GetTranslation("An error occurred."));
                 }
 
-                // Only the last NewEvent is removed from each mobile. Events built for earlier
-                // mobiles are a different instance per mobile, so they stay attached.
-                foreach (var mob in Mobiles)
-                    mob.RemoveEvent(NewEvent);
+                // Every event built in this call is removed from the mobile it was added to.
+                foreach (var added in addedEvents)
+                    added.Key.RemoveEvent(added.Value);
 
                 ShowBusyIndicator = false;
             }
@@ -582,7 +599,7 @@ namespace Mobiles.ViewModels.Dialogs
         {
             if (NewEvent != null)
             {
-                Mobile.RemoveEvent(NewEvent);
+                Mobile?.RemoveEvent(NewEvent);
             }
             TryClose();
         }
@@ -640,7 +657,7 @@ namespace Mobiles.ViewModels.Dialogs
             {
                 // Reads from the single Mobile set in Show, which is null when more than one
                 // mobile was passed.
-                MobileAddons = Mobile.SubscriptionAddons;
+                MobileAddons = Mobile?.SubscriptionAddons ?? new List<SubscriptionAddonMobileDTO>();
                 if (MobileAddons.Any())
                 {
                     SelectedAddon = MobileAddons.FirstOrDefault();
@@ -651,7 +668,7 @@ namespace Mobiles.ViewModels.Dialogs
                 // The addable packages come from the support data subscription whose AbbType
                 // matches the mobile. If there is no match, the list is empty and the selection is
                 // null.
-                SubscriptionDTO subs = SupportData.WLSubscriptions.Where(x => x.AbbType == Mobile.AbbType)
+                SubscriptionDTO subs = SupportData.WLSubscriptions.Where(x => Mobile != null && x.AbbType == Mobile.AbbType)
                     .FirstOrDefault();
 
                 SubscriptionAddons = subs?.Addons ?? new List<SubscriptionAddonDTO>();
