@@ -503,6 +503,10 @@ namespace Mobiles.ViewModels.Dialogs
                 {
                     errorlist.Add(Translation.GetTranslation("Mobile with number") + ": " + result.Data.MobileNumber + " " + Translation.GetTranslation("could not be moved"), errors);
                 }
+                else if (errorlist.ContainsKey(Translation.GetTranslation("An error occurred.")))
+                {
+                    errorlist[Translation.GetTranslation("An error occurred.")].AddRange(errors);
+                }
                 else
                 {
                     errorlist.Add(Translation.GetTranslation("An error occurred."), errors);
@@ -536,7 +540,7 @@ namespace Mobiles.ViewModels.Dialogs
         /// <summary>
         /// companyId selects the initial open tasks. supportData.Company gives the original
         /// operator, and the first mobile's invoice company preselects SelectedInvoiceCompany.
-        /// mobiles must be non-empty with an Invoice on the first item, or the lookup throws.
+        /// When the first mobile has no Invoice, SelectedInvoiceCompany stays null.
         /// </summary>
         public async Task<DialogResult<MoveMobileResult>> Show(int companyId, List<Mobile> mobiles, MobileSupportData supportData, string title = null, List<KeyValuePair<string, (int, int)>> wlOperators = null)
         {
@@ -544,7 +548,7 @@ namespace Mobiles.ViewModels.Dialogs
             _originalWLOpreatorID = supportData.Company.WLOperatorId;
             selectedMobiles = mobiles;
             MobileMoves = mobiles.Select(x => new MobileMove { MobileId = x.Id, InoviceText = x.InvoiceInvoiceText, MobileNumber = x.MobileNumber, NewICC = null }).ToList();
-            SelectedInvoiceCompany = supportData.WLCompanies.Where(x => x.Id == mobiles.FirstOrDefault().Invoice.InvoiceCompanyId).FirstOrDefault();
+            SelectedInvoiceCompany = supportData.WLCompanies.Where(x => x.Id == mobiles.FirstOrDefault()?.Invoice?.InvoiceCompanyId).FirstOrDefault();
 
             // The list is only created when null, so calling Show twice on the same instance
             // appends the operators again.
@@ -597,14 +601,14 @@ namespace Mobiles.ViewModels.Dialogs
         }
 
         /// <summary>
-        /// Reads selectedMobile, which is never assigned in the shown code, so this throws whenever
-        /// a company is selected.
+        /// Flags a mismatch when any selected mobile has an invoice company other than the
+        /// selected company.
         /// </summary>
         public void SelectedCompanyChanged()
         {
             if (SelectedCompany == null) return;
 
-            if (SelectedCompany.Id != selectedMobile.InvoiceInvoiceCompanyId)
+            if (selectedMobiles != null && selectedMobiles.Any(x => x.InvoiceInvoiceCompanyId != SelectedCompany.Id))
             {
                 invoiceCompanyMismatch = true;
             }
@@ -669,7 +673,7 @@ namespace Mobiles.ViewModels.Dialogs
         {
             // Tasks and orders are refreshed only within the currently loaded operator. This also
             // re-enables options but leaves CanSelectDefaultAddon unchanged.
-            if (SelectedWLOperator.Value.Item1 == SupportData.Company.WLOperatorId)
+            if (!ShowMoveWL || SelectedWLOperator.Value.Item1 == SupportData.Company.WLOperatorId)
             {
                 if (SelectedCompany != null)
                 {
