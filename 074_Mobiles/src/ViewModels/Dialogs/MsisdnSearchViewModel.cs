@@ -44,7 +44,17 @@ namespace Mobiles.ViewModels.Dialogs
             // Empties the current list right away, so stale entries are not shown while the new
             // ones load.
             NumberSeries.Clear();
-            List<NumberSeriesAndReservedDTO> numberSeries = await _mobileService.GetNumberSeriesAndReserved(companyId, networkOperator);
+            List<NumberSeriesAndReservedDTO> numberSeries;
+            try
+            {
+                numberSeries = await _mobileService.GetNumberSeriesAndReserved(companyId, networkOperator);
+            }
+            catch (Exception)
+            {
+                // The list stays empty when the service call fails.
+                System.Windows.MessageBox.Show("Kunne ikke hente nummerserier.", Title, System.Windows.MessageBoxButton.OK);
+                return;
+            }
             // A new collection is assigned so that the NumberSeries setter raises the property
             // change the view binds to.
             NumberSeries = new ObservableCollection<NumberSeriesAndReservedDTO>(numberSeries);
