@@ -229,9 +229,9 @@ namespace Mobiles.ViewModels.Dialogs
             dialogSettings.Icon = new BitmapImage(new System.Uri(_imagePath + "Phone_16x.png"));
             // Blocks until the dialog closes. By then Ok, Cancel or Retry has set _response.
             _windowManager.ShowDialog(this, null, dialogSettings);
-            // Enumerates workItems a second time after the dialog closes, rather than reading
-            // ProgressItems.
-            _data.Items = workItems.ToList();
+            // Reads ProgressItems after the dialog closes, rather than enumerating workItems a
+            // second time.
+            _data.Items = ProgressItems.ToList();
             return new DialogResult<ProgressListResult>(_response, _data);
         }
 
