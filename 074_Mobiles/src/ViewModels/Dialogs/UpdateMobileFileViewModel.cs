@@ -153,6 +153,7 @@ namespace Mobiles.ViewModels.Dialogs
         public DialogResult<UpdateMobileFileTemplateResult> Show(string title, int companyId)
         {
             this.companyId = companyId;
+            response = new DialogResult<UpdateMobileFileTemplateResult>(System.Windows.Forms.DialogResult.Cancel, null);
 
             // Caliburn.Micro applies these settings as properties on the created window.
             dynamic settings = new System.Dynamic.ExpandoObject();
@@ -166,8 +167,8 @@ namespace Mobiles.ViewModels.Dialogs
 
             windowManager.ShowDialog(this, null, settings);
 
-            // The result is set only by Ok or Cancel; closing the window another way leaves it as
-            // whatever the previous call set, or null on first use.
+            // The result is set only by Ok or Cancel; closing the window another way returns the
+            // Cancel result set at the start of this call.
             return response;
         }
 
