@@ -1100,15 +1100,15 @@ namespace Mobiles.ViewModels
         }
 
         /// <summary>
-        /// Returns true, after warning the user, when the porting date is before the year 2000. It
-        /// needs Mobile.Porting to be non-null.
+        /// Returns true, after warning the user, when the porting date is before the year 2000. A
+        /// mobile without a porting passes.
         /// </summary>
         private bool YearValidation(Presentation.Mobile mobile)
         {
 
             var x = (GetView() as DependencyObject);
             var year = 2000;
-            bool portingyearnotValid = mobile.Porting.PortDate.Year < year;
+            bool portingyearnotValid = mobile.Porting != null && mobile.Porting.PortDate.Year < year;
             if (portingyearnotValid)
               MessageBox.Show(Translations.Translation.GetTranslation("The date of potting must be after the year 2000"), "Date Validation", MessageBoxButton.OK, MessageBoxImage.Hand);
             return portingyearnotValid;
@@ -1642,8 +1642,8 @@ namespace Mobiles.ViewModels
             {
                 if (info.Number.NumberStatus == NumberCentral.Contracts.Enums.NumberStatus.Reserved)
                 {
-                    // A null ReserveCompany passes this test and then fails when its ID is read.
-                    string company = info.ReserveCompany != null && !string.IsNullOrWhiteSpace(info.ReserveCompany.Name) ? info.ReserveCompany.Name : info.ReserveCompany.ID.ToString();
+                    // A null ReserveCompany leaves the company text empty.
+                    string company = info.ReserveCompany != null && !string.IsNullOrWhiteSpace(info.ReserveCompany.Name) ? info.ReserveCompany.Name : info.ReserveCompany?.ID.ToString();
                     MessageBoxResult res = MessageBox.Show($"Nummeret er reserveret i firma {company}. \r\nHvis det skal bruges alligevel så tryk OK", "Reserveret", MessageBoxButton.OKCancel, MessageBoxImage.Question);
                     if (res == MessageBoxResult.OK)
                     {
@@ -2175,11 +2175,11 @@ namespace Mobiles.ViewModels
 
             if (!hlrApnResponse.Success || !hssApnResponse.Success || !camelsResponse.Success)
             {
-                // Adds to the first response's error list itself, so that list must not be null
-                // even when only a later call failed.
-                List<ErrorDTO> errors = hlrApnResponse.Errors;
-                errors.AddRange(hssApnResponse.Errors);
-                errors.AddRange(camelsResponse.Errors);
+                // Collects the errors of all three calls into a new list; a missing error list
+                // adds nothing.
+                List<ErrorDTO> errors = new List<ErrorDTO>(hlrApnResponse.Errors ?? new List<ErrorDTO>());
+                errors.AddRange(hssApnResponse.Errors ?? new List<ErrorDTO>());
+                errors.AddRange(camelsResponse.Errors ?? new List<ErrorDTO>());
                 ShowErrorMessageDialog(errors);
                 return;
             }
