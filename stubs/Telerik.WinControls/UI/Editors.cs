@@ -600,6 +600,7 @@ namespace Telerik.WinControls.UI
         public RadButtonElement ClearButton => Calendar.ClearButton;
         public HeaderNavigationMode HeaderNavigationMode { get; set; }
         public void ShowDropDown() { if (owner.view is DateTimePicker p && p.IsHandleCreated) { p.Focus(); SendKeys.Send("%{DOWN}"); } }
+        public void HideDropDown() { }
         public void Dispose() { }
     }
     public enum HeaderNavigationMode { None, Zoom, MonthsAndYears }
