@@ -35,15 +35,15 @@ namespace Leads.Presentation
 				if (objectState == value) return;
 				objectState = value;
 				NotifyPropertyChanged();
+				NotifyPropertyChanged(nameof(ObjectStateImage));
 			}
 		}
 		#endregion
 
 		#region "public string ObjectStateImage"
 		/// <summary>
-		/// Computed column with no setter and no notification of its own. The grid reads it again
-		/// only when something raises PropertyChanged for this name, and NotifyPropertyChanged
-		/// skips it when marking state.
+		/// Computed column with no setter. The ObjectState setter raises PropertyChanged for this
+		/// name so the grid reads it again, and NotifyPropertyChanged skips it when marking state.
 		/// </summary>
 		[Display(Order = 1)]
 		public string ObjectStateImage
