@@ -32,6 +32,7 @@ namespace Leads.Presentation
                 objectState = value;
 
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         /// <summary>
