@@ -111,7 +111,7 @@ namespace Leads.Views
                 {
                     this.ViewModel.Consultantes.Remove(m);
                 }
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(Consultant.ObjectState));
             });
             e.Cancel = true;
         }
