@@ -387,7 +387,7 @@ namespace SIPExtensionSystem.Views
                 }
                 // Raising a change notification lets bindings and the view model react to the new
                 // object state.
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(SIPExtension.ObjectState));
             });
             e.Cancel = true;
         }

@@ -36,6 +36,7 @@ namespace TaskSystem.Views
         {
             this.InitializeComponent();
             this.gridMain.DataContextChanged += GridMain_DataContextChanged;
+            this.listGrid.Loaded += ListGrid_Loaded;
             this.listGrid.CurrentCellInfoChanged += ListGrid_CurrentCellInfoChanged;
             this.listGrid.MouseRightButtonUp += ListGrid_MouseRightButtonUp;
             GridContextMenu.Opened += GridContextMenu_Opened;
@@ -144,6 +145,16 @@ namespace TaskSystem.Views
             Translations.WPF.WPFFormTranslations.Translate(this.gridMain);
         }
 
+        private void ListGrid_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (this.layout != null)
+            {
+                var pending = this.layout;
+                this.layout = null;
+                SetLayout(pending);
+            }
+        }
+
         public Stream GetLayout()
         {
             PersistenceManager manager = new PersistenceManager();
@@ -152,8 +163,8 @@ namespace TaskSystem.Views
 
         public void SetLayout(Stream layoutStream)
         {
-            // Before the grid has loaded, the stream is only kept in the layout field; this method
-            // loads nothing in that case.
+            // Before the grid has loaded, the stream is kept in the layout field and applied once
+            // the grid has loaded.
             if (!listGrid.IsLoaded)
             {
                 this.layout = layoutStream;

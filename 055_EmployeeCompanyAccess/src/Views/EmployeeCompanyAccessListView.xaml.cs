@@ -138,7 +138,7 @@ namespace EmployeeCompanyAccess.Views
                     ViewModel.EmployeeCompanies.Remove(m);
                 }
 
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(EmployeeCompany.ObjectState));
             });
 
             // Cancelling stops the grid from removing the marked rows itself.

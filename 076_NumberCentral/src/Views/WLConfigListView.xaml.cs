@@ -152,7 +152,7 @@ namespace NumberCentral.Views
                     m.ObjectState = ObjectState.Deleted;
                 }
 
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(WLConfig.ObjectState));
             });
             e.Cancel = true;
         }

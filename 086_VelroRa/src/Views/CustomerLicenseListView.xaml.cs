@@ -109,7 +109,7 @@ namespace VelroRa.Views
                     ViewModel.CustomerLicenses.Remove(m);
                 }
 
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(CustomerLicense.ObjectState));
 
             });
 

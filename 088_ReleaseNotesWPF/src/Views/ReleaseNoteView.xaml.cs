@@ -29,6 +29,7 @@ namespace ReleaseNotesWPF.Views
             InitializeComponent();
 
             gridMain.DataContextChanged += GridMain_DataContextChanged;
+            gridMain.Loaded += GridMain_Loaded;
         }
 
         /// <summary>
@@ -83,6 +84,16 @@ namespace ReleaseNotesWPF.Views
         }
 
 
+        private void GridMain_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (this.layout != null)
+            {
+                var pending = this.layout;
+                this.layout = null;
+                SetLayout(pending);
+            }
+        }
+
         /// <summary>
         /// Saves the layout of gridMain and everything inside it through the Telerik persistence
         /// framework.
@@ -94,8 +105,8 @@ namespace ReleaseNotesWPF.Views
         }
 
         /// <summary>
-        /// A layout arriving before gridMain is loaded is only stored in the field and not applied
-        /// here. A null stream is ignored.
+        /// A layout arriving before gridMain is loaded is stored in the field and applied once
+        /// gridMain has loaded. A null stream is ignored.
         /// </summary>
         public void SetLayout(Stream layoutStream)
         {

@@ -79,7 +79,7 @@ namespace SalePricesWPF.Views
                 if (m.Id == 0)
                     ViewModel.SalePriceReferenceTables.Remove(m);
 
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(SalePriceReferenceTable.ObjectState));
             });
 
             // Cancelling keeps the grid from removing saved rows itself, so they stay listed as

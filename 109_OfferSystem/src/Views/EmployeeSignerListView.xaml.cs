@@ -115,7 +115,7 @@ namespace OfferSystem.Views
                 {
                     ViewModel.EmployeeSigners.Remove(m);
                 }
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(EmployeeSigner.ObjectState));
             });
             // Cancelling keeps the grid from removing the rows itself: saved rows stay visible,
             // marked Deleted, so the delete can be sent on save, while unsaved rows (Id 0) were

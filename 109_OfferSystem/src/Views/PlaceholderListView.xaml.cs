@@ -70,7 +70,7 @@ namespace OfferSystem.Views
             {
                 m.ObjectState = ObjectState.Removed;
                 if (m.Id == 0) ViewModel.Placeholders.Remove(m);
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(Presentations.Placeholder.ObjectState));
             });
             // Cancelling stops the grid from removing the rows itself, so marked rows stay
             // visible.

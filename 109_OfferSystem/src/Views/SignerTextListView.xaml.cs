@@ -97,7 +97,7 @@ namespace OfferSystem.Views
             {
                 m.ObjectState = ObjectState.Removed;
                 if (m.Id == 0) ViewModel.SignerTexts.Remove(m);
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(Presentations.SignerText.ObjectState));
             });
             e.Cancel = true;
         }

@@ -95,7 +95,7 @@ namespace OfferSystem.Views
             {
                 m.ObjectState = ObjectState.Removed;
                 if (m.Id == 0) ViewModel.Templates.Remove(m);
-                m.NotifyPropertyChanged(nameof(OnDeletingChangeObjectState));
+                m.NotifyPropertyChanged(nameof(Presentations.Template.ObjectState));
             });
             e.Cancel = true;
         }
