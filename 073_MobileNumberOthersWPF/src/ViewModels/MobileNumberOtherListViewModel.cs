@@ -177,6 +177,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
                 {
                     //Important: Remove the mobilenumber from collection.
                     MobileNumberOthers.Remove(mobileNumberOther);
+                    allMobileNumbers.Remove(mobileNumberOther);
                     if (mobileNumberOther.ObjectState != ObjectState.Deleted) //if is deleted, no need to add it back
                     {
                         // The returned row does not get the shared employee list or the display
@@ -186,6 +187,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
                         response.Data.EmployeeName = mobileNumberOther.EmployeeName;
                         response.Data.ObjectState = ObjectState.None;
                         MobileNumberOthers.Add(response.Data);
+                        allMobileNumbers.Add(response.Data);
                     }
                 }
             }
@@ -288,13 +290,16 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
         else
             newConfig.EmployeeName = null;
         
-        // The row is added only to the visible collection, not to allMobileNumbers.
+        // The row is added to the visible collection and to allMobileNumbers.
         MobileNumberOthers.Add(newConfig);
+        allMobileNumbers.Add(newConfig);
     }
     
     public override void FilterData()
     {
         var filtered = new List<MobileNumberOther>();
+        // New rows deleted before saving were removed from the visible list only.
+        allMobileNumbers.RemoveAll(x => x.Id == 0 && x.ObjectState == ObjectState.Deleted);
         // With no filters the full snapshot is shown again.
         if (Filters.Any() == false)
         {

@@ -68,5 +68,22 @@ namespace Enterprise.Tests.MobileNumberOthers
             Assert.Single(Assert.Single(setup.Errors.Shown)["Reception - 2"]);
             Assert.Contains(screen.MobileNumberOthers, x => x.Id == 2 && x.ObjectState == ObjectState.Deleted);
         }
+
+        [Fact]
+        public async Task A_refresh_that_cannot_reach_the_service_keeps_the_saved_deletion_and_the_unsaved_new_number()
+        {
+            var screen = WithNumbers().List();
+            await screen.LoadData();
+            screen.MobileNumberOthers.Single(x => x.Id == 2).ObjectState = ObjectState.Deleted;
+            Assert.True(await screen.SaveData());
+            setup.Dialog.Edit = x => x.Name = "Spare";
+            screen.HandleNewEvent();
+            setup.StandIn.Host.Stop();
+
+            // The failed reload still rebuilds the list from the rows kept for filtering.
+            await Assert.ThrowsAnyAsync<HttpRequestException>(() => screen.LoadData());
+
+            Assert.Equal(new[] { "Anna's private", "Spare" }, screen.MobileNumberOthers.Select(x => x.Name));
+        }
     }
 }
