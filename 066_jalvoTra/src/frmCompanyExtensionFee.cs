@@ -427,6 +427,7 @@ namespace jalvoTra
             var groupElement = this.pvtgrdExtensionFee.PivotGridElement.ElementTree.GetElementAtPoint(e.Location) as PivotGroupElement;
 
             if (groupElement == null) return;
+            if (this.pvtgrdExtensionFee.RowGroupDescriptions.Count == 0) return;
 
             int aggerateIndex = -1;
             // The loop counter gives the position of the matching aggregate, which

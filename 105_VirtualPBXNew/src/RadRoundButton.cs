@@ -26,7 +26,7 @@ namespace VirtualPBXNew
 			this.Size = new Size((int) (this.Width + 3L), (int) (this.Height + 3L));
 			this.Font = new Font(this.Font, FontStyle.Bold);
 			this.Text = "&" + this.Text;
-			base.OnMouseHover(e);
+			base.OnMouseEnter(e);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
