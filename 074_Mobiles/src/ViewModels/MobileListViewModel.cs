@@ -899,9 +899,9 @@ namespace Mobiles.ViewModels
         {
             var frameworkElement = GetView() as DependencyObject;
             int lowerCapInYears = 2000;
-            // Every mobile must have a porting date in the year 2000 or later. A default DateTime
-            // (year 1) fails the check, and a null Porting throws.
-            bool hasDateBeforeMinYear = Mobiles.Where(e => e.Porting.PortDate.Year < lowerCapInYears).Count() != 0;
+            // Every mobile with a porting must have a porting date in the year 2000 or later. A
+            // default DateTime (year 1) fails the check, and a mobile without a porting passes.
+            bool hasDateBeforeMinYear = Mobiles.Where(e => e.Porting != null && e.Porting.PortDate.Year < lowerCapInYears).Count() != 0;
             if (hasDateBeforeMinYear)
                 global::Mobiles.Dialogs.Dialog.ShowConfirm(
                     frameworkElement,
