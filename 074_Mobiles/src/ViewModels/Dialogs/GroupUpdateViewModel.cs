@@ -994,7 +994,7 @@ namespace Mobiles.ViewModels.Dialogs
                     mobile.Invoice.InvoiceCompanyId = (int)SelectedInvoiceCompanyId;
                     mobile.ObjectState = MobilesObjectState.Modified;
                 }
-                if (StartDate != null)
+                if (StartDate != null && mobile.Porting != null)
                 {
                     mobile.Porting.PortDate = (DateTime)StartDate;
                     mobile.ObjectState = MobilesObjectState.Modified;
