@@ -401,13 +401,17 @@ namespace jalvoTra
 
             if (HasChanges && BaseListViewModel != null)
             {
-                // Cancel and No are treated the same: the change proceeds and unsaved edits are
-                // discarded. Only Yes saves first.
+                // Yes saves first, No discards the unsaved edits, and Cancel keeps them and
+                // stops the change.
                 DialogResult choice = RadMessageBox.Show(this, Translations.Translation.GetTranslation("Save changes ?"), Text, MessageBoxButtons.YesNoCancel, RadMessageIcon.Question);
 
                 if (choice == DialogResult.Yes)
                 {
                     await BaseListViewModel.SaveData();
+                }
+                else if (choice == DialogResult.Cancel)
+                {
+                    return;
                 }
             }
             else
@@ -417,6 +421,10 @@ namespace jalvoTra
                 if (choice == DialogResult.Yes)
                 {
                     await BaseDetailViewModel.SaveData();
+                }
+                else if (choice == DialogResult.Cancel)
+                {
+                    return;
                 }
             }
 
