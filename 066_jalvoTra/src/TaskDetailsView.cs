@@ -116,8 +116,8 @@ namespace jalvoTra
 
         public async override void OnCompanyChanged()
         {
-            // Changes are saved only on Yes; No and Cancel both go on to switch company without
-            // saving.
+            // Changes are saved only on Yes; No goes on to switch company without saving, and
+            // Cancel keeps the changes and stops the switch.
             if (HasChanges && BaseListViewModel != null)
             {
                 DialogResult? choice = Telerik.WinControls.RadMessageBox.Show(this, Translations.Translation.GetTranslation("Save changes ?"), Text, MessageBoxButtons.YesNoCancel, Telerik.WinControls.RadMessageIcon.Question);
@@ -125,6 +125,10 @@ namespace jalvoTra
                 if (choice == DialogResult.Yes)
                 {
                     await BaseListViewModel.SaveData();
+                }
+                else if (choice == DialogResult.Cancel)
+                {
+                    return;
                 }
             }
             else if (HasChanges && BaseDetailViewModel != null)
@@ -134,6 +138,10 @@ namespace jalvoTra
                 if (choice == DialogResult.Yes)
                 {
                     await BaseDetailViewModel.SaveData();
+                }
+                else if (choice == DialogResult.Cancel)
+                {
+                    return;
                 }
             }
 
