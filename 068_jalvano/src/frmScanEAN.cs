@@ -83,7 +83,7 @@ namespace jalvano
             {
                 // The value is parsed from its text form, so both numeric and string columns work.
                 // A quantity of 2 becomes 3.
-                row[0]["Quantity"] = int.Parse(row[0]["Quantity"].ToString()) + 1;
+                row[0]["Quantity"] = Convert.ToDecimal(row[0]["Quantity"]) + 1;
                 // This returns before addedWares is set, so a quantity increase alone does not
                 // count as added wares.
                 return;
