@@ -162,7 +162,7 @@ namespace jalvano
             var row = dtOrderlines.Select(string.Format("ProductID = {0}", product.Id));
             if (row.Length > 0)
             {
-                row[0]["Quantity"] = int.Parse(row[0]["Quantity"].ToString()) + 1;
+                row[0]["Quantity"] = Convert.ToDecimal(row[0]["Quantity"]) + 1;
                 orderWares.Add(wareDTOs.Where(x => x.ProductID == productId).First());
                 addedWares = true;
                 return true;
