@@ -56,9 +56,10 @@ namespace jalvano.OrderTasksGenerators
                 row["OrderTypeID"] = ProductGroups[!row.IsNull("ProductGroupID") ? row.Field<int>("ProductGroupID") : 0].OrderTypeID;
             }
             // CopyToDataTable makes a new table, so the caller's table keeps its original order
-            // and only gains the added OrderTypeID column. It throws InvalidOperationException if
-            // there are no task rows.
-            _productGroupTask = _productGroupTask.AsEnumerable().OrderBy(c => c["Step"]).ThenBy(c => c["Priority"]).ThenBy(c => c["OrderTypeID"]).CopyToDataTable();
+            // and only gains the added OrderTypeID column. With no task rows there is nothing to
+            // sort and the table stays as it is.
+            if (_productGroupTask.Rows.Count > 0)
+                _productGroupTask = _productGroupTask.AsEnumerable().OrderBy(c => c["Step"]).ThenBy(c => c["Priority"]).ThenBy(c => c["OrderTypeID"]).CopyToDataTable();
             _isSuppressOtherProductGroups = taskParameter.IsSuppressOtherProductGroups;
         }
 
