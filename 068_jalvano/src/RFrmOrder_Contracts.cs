@@ -274,18 +274,9 @@ namespace jalvano
         {
             List<CommonDTO.ErrorDTO> validationErrors = new List<CommonDTO.ErrorDTO>();
 
-            // An empty binding period is treated as 0 and written back into the field so later
-            // parsing succeeds; only non-numeric text is an error.
-            if (!int.TryParse(this.radContractBinding.Text, out int binding))
-            {
-                if (string.IsNullOrWhiteSpace(radContractBinding.Text))
-                {
-                    radContractBinding.Text = "0";
-                }
-                else {
-                    validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Bindingsperiode kan ikke stå tomt og skal være numerisk")));
-                }
-            }
+            // An empty binding period, financing rate or indexing is treated as 0; only
+            // non-numeric text is an error.
+            ValidateNumberOrZero(this.radContractBinding, int.TryParse(this.radContractBinding.Text, out _), "Bindingsperiode kan ikke stå tomt og skal være numerisk", validationErrors);
 
             if (!int.TryParse(this.radContractNotificationDays.Text, out int notificationDays))
             {
@@ -297,29 +288,8 @@ namespace jalvano
                 validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Månedlig ydelse kan ikke stå tomt og skal være numerisk")));
             }
 
-            // Empty financing rate and indexing are treated as 0 like the binding period; only
-            // non-numeric text is an error.
-            if (!decimal.TryParse(this.radTextBoxFinancingRate.Text, out decimal financingRate))
-            {
-                if (string.IsNullOrWhiteSpace(radTextBoxFinancingRate.Text))
-                {
-                    radTextBoxFinancingRate.Text = "0";
-                }
-                else {
-                    validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Finansieringsrente skal være numerisk")));
-                }
-            }
-
-            if (!int.TryParse(this.radIndexingTextBox.Text, out int indexing))
-            {
-                if (string.IsNullOrWhiteSpace(radIndexingTextBox.Text))
-                {
-                    radIndexingTextBox.Text = "0";
-                }
-                else {
-                    validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation("Indeksering skal være numerisk")));
-                }
-            }
+            ValidateNumberOrZero(this.radTextBoxFinancingRate, decimal.TryParse(this.radTextBoxFinancingRate.Text, out _), "Finansieringsrente skal være numerisk", validationErrors);
+            ValidateNumberOrZero(this.radIndexingTextBox, int.TryParse(this.radIndexingTextBox.Text, out _), "Indeksering skal være numerisk", validationErrors);
 
             // All errors found are shown together under the order id, rather than stopping at the
             // first one.
@@ -332,6 +302,22 @@ namespace jalvano
             }
             return true;
             
+        }
+
+        /// <summary>
+        /// A field that is not a number is written back as 0 when it is empty, so later parsing
+        /// succeeds; other text adds the error.
+        /// </summary>
+        private static void ValidateNumberOrZero(RadTextBox textBox, bool isNumber, string error, List<CommonDTO.ErrorDTO> validationErrors)
+        {
+            if (isNumber) return;
+            if (string.IsNullOrWhiteSpace(textBox.Text))
+            {
+                textBox.Text = "0";
+            }
+            else {
+                validationErrors.Add(new CommonDTO.ErrorDTO(1001, Translation.GetTranslation(error)));
+            }
         }
 
         /// <summary>
