@@ -270,6 +270,30 @@ namespace jalvano
         {
             DateTime dtStart = DateTime.Now;
 
+            // Shows the error, if any, then binds the grid to the list and shows the time taken.
+            // After a failure that is the previous list: without a rebind UpdateCompleted would
+            // not run, and the grid would stay disabled with a wait cursor.
+            void ShowLoaded(Action showError)
+            {
+                // Invoke throws until the window handle exists. This loop blocks the pool thread in
+                // 100 ms steps until the handle exists, which matters because the first load starts
+                // from the constructor. A form closed meanwhile gets no handle, so the wait ends
+                // there too.
+                while (!this.IsHandleCreated && !this.IsDisposed)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                this.Invoke(new Action(() =>
+                {
+                    showError?.Invoke();
+                    radPivotGrid1.DataSource = ServiceFees;
+
+                    TimeSpan ts = DateTime.Now - dtStart;
+                    toolStripLabel2.Text = "Idle after " + (int)ts.TotalSeconds + " sec.";
+                    toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
+                }));
+            }
+
             try
             {
                 string filter = RadProgram?.GetFilters(null);
@@ -291,22 +315,7 @@ namespace jalvano
 
                 if (!response.Success)
                 {
-                    while (!this.IsHandleCreated)
-                    {
-                        System.Threading.Thread.Sleep(100);
-                    }
-                    this.Invoke(new Action(() => 
-                    {
-                        dialogHandler.ShowErrors("Load Data", response.Errors);
-                        // On failure the grid is rebound to the previous list. Without a rebind
-                        // UpdateCompleted would not run, and the grid would stay disabled with a wait
-                        // cursor.
-                        radPivotGrid1.DataSource = ServiceFees;
-
-                        TimeSpan ts2 = DateTime.Now - dtStart;
-                        toolStripLabel2.Text = "Idle after " + (int)ts2.TotalSeconds + " sec.";
-                        toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
-                    }));
+                    ShowLoaded(() => dialogHandler.ShowErrors("Load Data", response.Errors));
                     return;
                 }
 
@@ -316,40 +325,13 @@ namespace jalvano
 
                 await FormatServiceFees();
 
-                // Invoke throws until the window handle exists. This loop blocks the pool thread in
-                // 100 ms steps until the handle exists, which matters because the first load starts
-                // from the constructor.
-                while (!this.IsHandleCreated)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
-                this.Invoke(new Action(() =>
-                {
-                    radPivotGrid1.DataSource = ServiceFees;
-
-                    TimeSpan ts = DateTime.Now - dtStart;
-                    toolStripLabel2.Text = "Idle after " + (int)ts.TotalSeconds + " sec.";
-                    toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
-                }));
+                ShowLoaded(null);
             }
             catch (Exception ex)
             {
                 try
                 {
-                    // A form closed meanwhile gets no handle, so the wait ends there too.
-                    while (!this.IsHandleCreated && !this.IsDisposed)
-                    {
-                        System.Threading.Thread.Sleep(100);
-                    }
-                    this.Invoke(new Action(() =>
-                    {
-                        MessageBox.Show(this, ex.Message, "Load Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        radPivotGrid1.DataSource = ServiceFees;
-
-                        TimeSpan ts3 = DateTime.Now - dtStart;
-                        toolStripLabel2.Text = "Idle after " + (int)ts3.TotalSeconds + " sec.";
-                        toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
-                    }));
+                    ShowLoaded(() => MessageBox.Show(this, ex.Message, "Load Data", MessageBoxButtons.OK, MessageBoxIcon.Error));
                 }
                 catch (Exception)
                 {
