@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Authentication;
+using CommonDTO.Extensions;
 using Mobiles.Contracts.DTOs;
 using CompanyDTO = Mobiles.Contracts.DTOs.CompanyDTO;
 using Mobiles.Contracts.Enums;
@@ -503,13 +504,9 @@ namespace Mobiles.ViewModels.Dialogs
                 {
                     errorlist.Add(Translation.GetTranslation("Mobile with number") + ": " + result.Data.MobileNumber + " " + Translation.GetTranslation("could not be moved"), errors);
                 }
-                else if (errorlist.ContainsKey(Translation.GetTranslation("An error occurred.")))
-                {
-                    errorlist[Translation.GetTranslation("An error occurred.")].AddRange(errors);
-                }
                 else
                 {
-                    errorlist.Add(Translation.GetTranslation("An error occurred."), errors);
+                    errorlist.AddErrors(Translation.GetTranslation("An error occurred."), errors);
                 }
             }
 
