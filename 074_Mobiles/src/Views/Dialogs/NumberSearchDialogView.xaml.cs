@@ -45,7 +45,10 @@ namespace Mobiles.Views.Dialogs {
     private void rangesGrid_Copied(object? sender, Telerik.Windows.RadRoutedEventArgs e) {
 
       // Replace the grid's formatted clipboard output with the single trimmed value.
-      Clipboard.SetText(this.copyValue);
+      if (this.copyValue != null) {
+        Clipboard.SetText(this.copyValue);
+        this.copyValue = null!;
+      }
 
     }
 
