@@ -54,13 +54,14 @@ namespace Mobiles.Views
         }
 
         /// <summary>
-        /// This handler assumes the new DataContext is a MobileDetailsViewModel; the cast result is
-        /// used without a null check.
+        /// This handler registers the view with the new DataContext when it is a
+        /// MobileDetailsViewModel; any other or null DataContext is skipped.
         /// </summary>
         private void MobileDetailsView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             var viewModel = DataContext as MobileDetailsViewModel;
-            viewModel.TranslateView = this;
+            if (viewModel != null)
+                viewModel.TranslateView = this;
             this.TranslateNow();
         }
 
