@@ -168,6 +168,7 @@ namespace Mobiles.Views
             if (isEditMouseInitiated)
             {
                 e.Cancel = true;
+                dispatcherTimer.Tick -= dispatcherTimer_Tick;
                 dispatcherTimer.Tick += dispatcherTimer_Tick;
                 dispatcherTimer.Interval = new TimeSpan(2_500_000L);
                 dispatcherTimer.Start();
@@ -183,8 +184,8 @@ namespace Mobiles.Views
             // button sets the flag back.
             if (dispatcherTimer.IsEnabled && isDoubleClick)
             {
-                this.mobilesGrid.BeginEdit();
                 isEditMouseInitiated = false;
+                this.mobilesGrid.BeginEdit();
             }
             else
             {
@@ -891,6 +892,12 @@ namespace Mobiles.Views
                 }
             }
 
+            // No sibling was checked but the column is frozen, so it was already on the clicked side.
+            if (freezeSideChecked == "" && this.ClickedHeader.Column.IsFrozen)
+            {
+                freezeSideChecked = item.Id;
+            }
+
             item.IsChecked = true;
 
             return freezeSideChecked;
@@ -918,6 +925,11 @@ namespace Mobiles.Views
 
         private void FreezeColumnsRight(string wasFreezedLeft)
         {
+            if (wasFreezedLeft == "FreezeColumnRight")
+            {
+                return;
+            }
+
             if (!ColumnsIndex.ContainsKey(this.ClickedHeader.Column.Header.ToString()))
             {
                 ColumnsIndex.Add(this.ClickedHeader.Column.Header.ToString(), this.ClickedHeader.Column.DisplayIndex);
@@ -938,6 +950,11 @@ namespace Mobiles.Views
 
         private void FreezeColumnsLeft(string wasFreezedRight)
         {
+            if (wasFreezedRight == "FreezeColumnLeft")
+            {
+                return;
+            }
+
             if (!ColumnsIndex.ContainsKey(this.ClickedHeader.Column.Header.ToString()))
             {
                 ColumnsIndex.Add(this.ClickedHeader.Column.Header.ToString(), this.ClickedHeader.Column.DisplayIndex);
@@ -1019,6 +1036,7 @@ namespace Mobiles.Views
         {
             if (deletingAddon) return;
 
+            e.Cancel = true;
             // With a view model, deletion goes through DeleteSelectedMobiles. Without one, the
             // rows are only marked Deleted.
             if (viewModel != null)
@@ -1030,7 +1048,6 @@ namespace Mobiles.Views
             {
                 e.Items.Cast<MobilesPresentation.Mobile>().ToList().ForEach(m => m.SetObjectState(MobilesPresentation.MobilesObjectState.Deleted));
             }
-            e.Cancel = true;
         }
 
         public override void ExportData(ExportDataFormat format, bool grouping)
@@ -1204,10 +1221,11 @@ namespace Mobiles.Views
                 else if (dataEnd == 0)
                 {
                     dataEnd = g + 1;
+                    idIndex = g;
                 }
 
-                // idIndex stays 0 unless add-ons exist and an "Id" header is found. Every later
-                // row test reads the Id from this column.
+                // idIndex is the first header column unless add-ons exist and an "Id" header is
+                // found. Every later row test reads the Id from this column.
                 if (HasAddons)
                 {
                     if (ColHeader == "Id")
