@@ -24,7 +24,7 @@ namespace Mobiles.Views
             this.ContextMenus = this.GridContextMenu;
             this.GridView = this.listGrid;
             this.ColumnChooser = this.containerColumnChooser;
-            this.TxtFilter = this.TxtFilter;
+            this.TxtFilter = this.txtFilter;
             this.InitializeGrid();
         }
         public SimCardWarningListViewModel ViewModel
@@ -98,7 +98,7 @@ namespace Mobiles.Views
             if (!this.AnyVisibleColumns())
                 this.ColumnChooser.Visibility = Visibility.Visible;
 
-            this.ViewModel.ViewLoaded();
+            this.ViewModel?.ViewLoaded();
         }
 
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
