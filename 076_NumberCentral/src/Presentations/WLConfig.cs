@@ -41,6 +41,7 @@ namespace NumberCentral.Presentations {
                 if (objectState == value) return;
                 objectState = value;
                 this.NotifyPropertyChanged("ObjectState");
+                this.NotifyPropertyChanged("ObjectStateImage");
             }
         }
         
