@@ -55,8 +55,11 @@ namespace NumberCentral.ViewModels.Dialogs
             // Only the individual numbers from LoadData are sent; the number ranges passed to Show
             // are not used.
             List<NumberDTO> numbersToMove = numbers;
-            // SelectedWL is null when the operator list is empty, so this line would throw in that
-            // case.
+            // SelectedWL is null when the operator list is empty; nothing is moved in that case.
+            if (SelectedWL == null)
+            {
+                return;
+            }
             ResponseDTO<List<NumberDTO>> res = await numberClient.MoveNumberWL(numbersToMove, SelectedWL.ID);
 
             if (res.Success)
