@@ -55,6 +55,12 @@ namespace NumberCentral.ViewModels.Dialogs
         // --- 3. LOGIC METHODS ---
         public async void Ok()
         {
+            if (SelectedCompany == null)
+            {
+                System.Windows.MessageBox.Show("Please select a company", "Reserve", MessageBoxButton.OK);
+                return;
+            }
+
             // Set before the server call, so an error that leaves the dialog open and is then
             // closed from the window chrome still reports OK to Show's caller.
             response = DialogResult.OK;
@@ -114,7 +120,7 @@ namespace NumberCentral.ViewModels.Dialogs
                 })
             );
             // A companyID of 0 means no preselected company; an ID not in the loaded list also
-            // leaves SelectedCompany null, which Ok then dereferences.
+            // leaves SelectedCompany null, which Ok then asks the user to choose.
             this.SelectedCompany = companyID == 0 ? null : Companies.Where(x => x.ID == companyID).FirstOrDefault();
             this.Numbers = numbers;
             this.AllNumbers = allNumbers;
