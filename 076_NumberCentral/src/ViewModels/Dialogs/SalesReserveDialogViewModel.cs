@@ -44,11 +44,14 @@ namespace NumberCentral.ViewModels.Dialogs
 
         /// <summary>
         /// Async void because Caliburn.Micro calls it as a view action; nothing awaits it.
-        /// SelectedCompany is dereferenced, so a company must be selected first, or this throws
-        /// inside the void handler.
+        /// SelectedCompany is dereferenced, so nothing is reserved until a company is selected.
         /// </summary>
         public async void Ok()
         {
+            if (this.SelectedCompany == null)
+            {
+                return;
+            }
             var res = await this.numberCentralClient.ReserveNumbers(Numbers, this.SelectedCompany.ID);
             if (res.Success)
             {
