@@ -137,10 +137,10 @@ namespace NumberCentral.ViewModels.Dialogs
             // Properties are set before ShowDialog so the bindings see them when the window opens.
             Range = range;
             Numbers = numbers;
-            // Each bound takes the MSISDN of the first and last entry after sorting, so an empty
-            // list gives a null element here and this line throws.
-            From = numbers.OrderBy(x => x.MSISDN).FirstOrDefault().MSISDN;
-            To = numbers.OrderBy(x => x.MSISDN).LastOrDefault().MSISDN;
+            // Each bound takes the MSISDN of the first and last entry after sorting; an empty
+            // list leaves both bounds null.
+            From = numbers.OrderBy(x => x.MSISDN).FirstOrDefault()?.MSISDN;
+            To = numbers.OrderBy(x => x.MSISDN).LastOrDefault()?.MSISDN;
             AllNumbers = allNumbers;
             // Caliburn.Micro passes the settings of the ExpandoObject on to the window; ShowDialog
             // blocks until Ok or Cancel closes it.
