@@ -35,15 +35,22 @@ namespace NumberCentral.Views.Dialogs
                 return;
             }
 
-            // A missing config or operator Id 0 falls back to 1; AllCompanies must hold key 1, or
-            // the lookup throws.
+            // A missing config or operator Id 0 falls back to 1; an operator with no entry in
+            // AllCompanies gets an empty list.
             int operatorId = ViewModel.SelectedWLConfig?.WLOperatorId ?? 1;
             if (operatorId == 0)
             {
                 operatorId = 1;
             }
 
-            comboBox.ItemsSource = ViewModel.AllCompanies[operatorId].ToList();
+            if (ViewModel.AllCompanies.TryGetValue(operatorId, out var companies))
+            {
+                comboBox.ItemsSource = companies.ToList();
+            }
+            else
+            {
+                comboBox.ItemsSource = Array.Empty<object>();
+            }
         }
 
         /// <summary>
