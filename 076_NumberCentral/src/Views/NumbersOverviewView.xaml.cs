@@ -225,12 +225,12 @@ namespace NumberCentral.Views
         }
 
         /// <summary>
-        /// Reads SelectedStatus.Code before checking for a header, so opening the menu with no
-        /// status selected throws even on a header.
+        /// Reads SelectedStatus.Code before checking for a header; with no status selected the
+        /// row menu is left empty.
         /// </summary>
         public override void GridContextMenu_Opened(object sender, RoutedEventArgs e)
         {
-            int statusCode = viewModel.SelectedStatus.Code;
+            int statusCode = viewModel.SelectedStatus != null ? viewModel.SelectedStatus.Code : 0;
 
             if (ClickedHeader != null)
             {
