@@ -188,13 +188,13 @@ public partial class SalesNumberOverviewView : WPFGridCommonControl
 
         // Status code 6 offers both Reserve and Release; codes 1 and 10 offer only Reserve, code 2
         // only Release, and any other code gives an empty menu.
-        if (viewModel.SelectedStatus.Code == 1 || viewModel.SelectedStatus.Code == 6 ||
-            viewModel.SelectedStatus.Code == 10)
+        if (viewModel.SelectedStatus?.Code == 1 || viewModel.SelectedStatus?.Code == 6 ||
+            viewModel.SelectedStatus?.Code == 10)
         {
             contextMenuItems.Add(rowContextMenuItems.Where(x => x.Id == "Reserve").SingleOrDefault());
         }
 
-        if (viewModel.SelectedStatus.Code == 6 || viewModel.SelectedStatus.Code == 2)
+        if (viewModel.SelectedStatus?.Code == 6 || viewModel.SelectedStatus?.Code == 2)
         {
             contextMenuItems.Add(rowContextMenuItems.Where(x => x.Id == "Release").SingleOrDefault());
         }
