@@ -330,22 +330,24 @@ namespace PhoneActionAutomations.ViewModels
         /// </summary>
         private void FilterExtensions()
         {
-            // A new list is assigned first, so the property raises its change notification before
-            // the items are added; items added later do not notify.
-            EmployeeExtensions = new List<EmployeeExtension>();
+            // The list is filled first and then assigned, so the property raises its change
+            // notification with all items present.
+            var list = new List<EmployeeExtension>();
             var sipDtos = SipExtensions
                 .Where(x => x.EmployeeId.HasValue &&
                             x.EmployeeId.Value == PhoneAutomation.EmployeeId).ToList();
             var phoneDtos = Mobiles.Where(x => x.EmployeeId.HasValue &&
                                                x.EmployeeId.Value == PhoneAutomation.EmployeeId).ToList();
-            sipDtos.ForEach(sip => EmployeeExtensions.Add(new EmployeeExtension()
+            sipDtos.ForEach(sip => list.Add(new EmployeeExtension()
             {
                 EmployeeId = sip.EmployeeId.Value, Number = sip.Extension
             }));
-            phoneDtos.ForEach(mobile => EmployeeExtensions.Add(new EmployeeExtension()
+            phoneDtos.ForEach(mobile => list.Add(new EmployeeExtension()
             {
-                EmployeeId = mobile.EmployeeId.Value, Number = decimal.Parse(mobile.MobileNumber)
+                EmployeeId = mobile.EmployeeId.Value,
+                Number = decimal.Parse(new string(mobile.MobileNumber.Where(c => c >= '0' && c <= '9').ToArray()))
             }));
+            EmployeeExtensions = list;
         }
 
         public void EmployeeChanged()

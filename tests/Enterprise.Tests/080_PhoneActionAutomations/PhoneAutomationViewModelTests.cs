@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -95,6 +96,25 @@ namespace Enterprise.Tests.PhoneActionAutomations
             Assert.Single(vm.Actions);
             Assert.False(vm.HasChanges);
             Assert.Equal(new[] { 201m, 4790000001m }, vm.EmployeeExtensions.Select(x => x.Number));
+        }
+
+        [Fact]
+        public async Task Detail_announces_the_employee_numbers_once_filled_and_reads_a_formatted_mobile_number()
+        {
+            using var standIn = WithAnn();
+            standIn.Seed("/mobiles/api/Mobiles/3", new { id = 1, employeeId = 7, mobileNumber = "+47 900-00 001" });
+            var http = new HttpClient();
+            var vm = new PhoneAutomationDetailViewModel(standIn.Configuration, new EventAggregator(), AutomationSetup.Employees(standIn),
+                new ShownErrors(), AutomationSetup.Service(standIn), new SIPExtensionSystemClient(http, standIn.Configuration),
+                new MobileClient(http, standIn.Configuration)) { CompanyId = 3 };
+            await vm.LoadData();
+            vm.PhoneAutomation.EmployeeId = 7;
+            var announced = new List<decimal[]>();
+            vm.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(vm.EmployeeExtensions)) announced.Add(vm.EmployeeExtensions.Select(x => x.Number).ToArray()); };
+
+            vm.EmployeeChanged();
+
+            Assert.Equal(new[] { 4790000001m }, Assert.Single(announced));
         }
     }
 }
