@@ -6,6 +6,7 @@ using System.Web;
 using System.Xml.Serialization;
 using System.Linq;
 using System.Runtime.Caching;
+using System.Security;
 using PhoneConfig.Models;
 
 namespace PhoneConfig
@@ -84,7 +85,7 @@ namespace PhoneConfig
         public static string GenerateConfig(ISQLProvider sqlprovider, string MAC, string ipnsystem, string UserAgent)
         {
             bool es;
-            return GenerateConfig(sqlprovider, MAC, ipnsystem, UserAgent, SECUREPROVSERVER_PASS, out es);
+            return GenerateConfig(sqlprovider, MAC, ipnsystem, UserAgent, null, out es);
         }
 
         public static string GenerateConfig(ISQLProvider sqlprovider, string MAC, string ipnsystem, string UserAgent, string SecureProvServer, out bool EnforceSecureProvisioning)
@@ -257,6 +258,7 @@ namespace PhoneConfig
                                 if (PhoneType.ToLower() == "m9")
                                 {
                                     p = "<tbook complete=\"true\">" + Environment.NewLine;
+                                    phoneConfigModel.SpeedDials.Clear();
 
                                     int i = 1;
                                     foreach (DataRow row in phoneBookTable.Rows)
@@ -272,8 +274,8 @@ namespace PhoneConfig
                                         phoneConfigModel.SpeedDials.Add(speedDial);
 
                                         p += $"<item context=\"global\" type=\"\" index=\"contact_index({i})\">" + Environment.NewLine;
-                                        p += $"<name>{row["Name"].ToString()}</name>" + Environment.NewLine;
-                                        p += $"<number>{row["Number"].ToString()}</number>" + Environment.NewLine;
+                                        p += $"<name>{SecurityElement.Escape(row["Name"].ToString())}</name>" + Environment.NewLine;
+                                        p += $"<number>{SecurityElement.Escape(row["Number"].ToString())}</number>" + Environment.NewLine;
                                         p += "</item>" + Environment.NewLine;
                                         i++;
                                     }
@@ -283,6 +285,7 @@ namespace PhoneConfig
                                 else if (LimitedPhoneBookXmlSupport.Contains(PhoneType.ToLower()))
                                 {
                                     p = "<tbook complete=\"true\" e=\"2\" version=\"2.0\">" + Environment.NewLine;
+                                    phoneConfigModel.SpeedDials.Clear();
                                     foreach (DataRow row in phoneBookTable.Rows)
                                     {
                                         SpeedDial speedDial = new SpeedDial();
@@ -291,12 +294,13 @@ namespace PhoneConfig
                                         speedDial.IsFavorite = row["IsFavorite"] as bool? ?? false;
                                         speedDial.IsVIP = row["IsVIP"] as bool? ?? false;
                                         speedDial.IsBlocked = row["IsBlocked"] as bool? ?? false;
+                                        speedDial.Index = phoneConfigModel.SpeedDials.Count + 1;
                                         phoneConfigModel.SpeedDials.Add(speedDial);
 
                                         p += $"<contact fav=\"{speedDial.IsFavorite.ToString()}\" vip=\"{speedDial.IsVIP.ToString()}\" blocked=\"{speedDial.IsBlocked.ToString()}\">" + Environment.NewLine;
-                                        p += $"<first_name>{speedDial.Name}</first_name>" + Environment.NewLine;
+                                        p += $"<first_name>{SecurityElement.Escape(speedDial.Name)}</first_name>" + Environment.NewLine;
                                         p += "<numbers>" + Environment.NewLine;
-                                        p += $"<number no=\"{speedDial.Number}\" />" + Environment.NewLine;
+                                        p += $"<number no=\"{SecurityElement.Escape(speedDial.Number)}\" />" + Environment.NewLine;
                                         p += "</numbers>" + Environment.NewLine;
                                         p += "</contact>" + Environment.NewLine;
                                     }
@@ -309,8 +313,8 @@ namespace PhoneConfig
                                     foreach (DataRow row in phoneBookTable.Rows)
                                     {
                                         p += $"<item context=\"active\" type=\"none\" index=\"{i}\">" + Environment.NewLine;
-                                        p += $"<name>{row["Name"].ToString()}</name>" + Environment.NewLine;
-                                        p += $"<number>{row["Number"].ToString()}</number>" + Environment.NewLine;
+                                        p += $"<name>{SecurityElement.Escape(row["Name"].ToString())}</name>" + Environment.NewLine;
+                                        p += $"<number>{SecurityElement.Escape(row["Number"].ToString())}</number>" + Environment.NewLine;
                                         p += "<search></search></item>" + Environment.NewLine;
                                         i++;
                                     }

@@ -102,6 +102,23 @@ namespace Enterprise.Tests.PhoneConfiguration
         }
 
         [Fact]
+        public void PhoneBookContactsAreListedOnceWithTheirMarkupEscaped()
+        {
+            var db = new SqlProviderFake();
+            db.PhoneType("snomd735", "snomD735", false);
+            db.Line("snomD735");
+            db.Table("GetSpeedDialPhoneBook", new[] { "Name", "Number", "IsFavorite", "IsVIP", "IsBlocked" },
+                new[] { typeof(string), typeof(string), typeof(bool), typeof(bool), typeof(bool) },
+                new object[] { "Bo & Co", "5556699", false, false, false });
+            db.Scalar("DefaultPhoneConfigs", "<dials>@Model.SpeedDials.Count</dials>@Model.PhonebookConfig");
+
+            string config = ConfigGenerator.GenerateConfig(db, "000413AABBCE", "test", "snomD735/10.1");
+
+            Assert.StartsWith("<dials>1</dials>", config);
+            Assert.Contains("<first_name>Bo &amp; Co</first_name>", config);
+        }
+
+        [Fact]
         public void FallbackConfigIsFoundByPhoneTypeWhateverItsCase()
         {
             var db = new SqlProviderFake();
