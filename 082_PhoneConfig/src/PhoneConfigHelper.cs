@@ -56,7 +56,7 @@ namespace PhoneConfig
         {
             // Phone type and extension are matched trimmed and case-insensitively here, whereas
             // FindProperConfig compares them exactly.
-            Func<DataRow, bool> iscompRow = row => (int)row["Company"] == company && IsEquals(row["Phonetype"].ToString(), phoneType) &&
+            Func<DataRow, bool> iscompRow = row => !row.IsNull("Company") && (int)row["Company"] == company && IsEquals(row["Phonetype"].ToString(), phoneType) &&
                                                     IsEquals(row["Extension"].ToString(), extension);
 
             DataTable dt = ds.Tables["PhoneConfigs"];
