@@ -36,9 +36,8 @@ namespace PhoneConfig
         private void ParseConfigYealink(PhoneConfigLiteModel ret, string config)
         {
             ret.PhoneSettings = new Dictionary<string, string>();
-            // Only the platform's newline is split on, so LF-only text reaches this loop as a
-            // single line.
-            string[] lines = config.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            // Lines are split on CRLF, LF or CR, whatever the platform's newline is.
+            string[] lines = config.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string line in lines)
             {
                 // Only the first two parts are used, so a value that contains "=" is cut off at
