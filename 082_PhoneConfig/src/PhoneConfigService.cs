@@ -223,11 +223,14 @@ namespace PhoneConfig
         }
 
         /// <summary>
-        /// ConfigID comes from GetOldConfig. A value of 0 or -1 both lead to an insert, with
-        /// Language NULL and Use24HourFormat 1.
+        /// ConfigID comes from GetOldConfig, which runs here when it has not run yet. A value of -1
+        /// leads to an insert, with Language NULL and Use24HourFormat 1.
         /// </summary>
         private void PersistNewConfig(string newconfig, string user)
         {
+            if (ConfigID == 0)
+                GetOldConfig();
+
             if (ConfigID > 0)
             {
                 string sql = $@"UPDATE 
@@ -362,9 +365,8 @@ namespace PhoneConfig
             {
                 c = config.Substring(0, idxt + StartTag.Length);
                 c += value;
-                // Takes the first Endtag anywhere in the string, not the first one after StartTag.
-                // An earlier identical end tag would cut the config wrong.
-                idx = config.IndexOf(Endtag);
+                // Takes the first Endtag after StartTag.
+                idx = config.IndexOf(Endtag, idxt + StartTag.Length);
                 c += config.Substring(idx);
                 config = c;
             }
@@ -713,7 +715,7 @@ namespace PhoneConfig
         {
             List<PhoneFunctionKey> keys = new List<PhoneFunctionKey>();
 
-            string sql = @"SELECT Id,Company,SipExtensionsId,KeyType,KeyActionType,OrderIndex,Label,Number 
+            string sql = @"SELECT Id,Company,SipExtensionsId,KeyType,KeyActionType,OrderIndex,Label,Number,FunctionKeyType 
                             FROM PhoneFunctionKeys 
                             WHERE SIPExtensionsId = @SIPExtensionsId AND Company = @Company ORDER BY KeyType,OrderIndex 
                             ";
@@ -731,6 +733,9 @@ namespace PhoneConfig
                 key.OrderIndex = (int)dr["OrderIndex"];
                 key.Label = dr["Label"].ToString();
                 key.Number = dr["Number"].ToString();
+                string functionType = dr["FunctionKeyType"].ToString();
+                if (!string.IsNullOrEmpty(functionType))
+                    key.FunctionType = (FunctionKeyType)Enum.Parse(typeof(FunctionKeyType), functionType);
 
                 keys.Add(key);
             }
@@ -799,7 +804,7 @@ namespace PhoneConfig
                 // A stored FunctionKeyType that is empty counts as "BLF", so unchanged keys do not
                 // produce spurious updates.
                 if (row["Label"].ToString() != (key.Label ?? "") || row["Number"].ToString() != (key.Number ?? "") ||
-                   (int)row["KeyActionType"] != key.KeyActionType
+                   row["KeyActionType"].ToString() != key.KeyActionType.ToString()
                     || (row["FunctionKeyType"].ToString() == "" ? "BLF" : row["FunctionKeyType"].ToString()) != key.FunctionType.ToString())
                 {
                     row["Label"] = key.Label ?? "";

@@ -50,6 +50,28 @@ namespace Enterprise.Tests.PhoneConfiguration
         }
 
         [Fact]
+        public void TransferKeysReadFromTheDatabaseUpdateTheStoredConfigGivenToCreate()
+        {
+            var service = new PhoneConfigOrderService { ScalarResult = 0 };
+            service.Tables.Add(new KeyValuePair<string, DataTable>("FROM SipExtensions AS se", ExtensionRow("snom370", "snom")));
+            service.Tables.Add(new KeyValuePair<string, DataTable>("SELECT ID, Config FROM PhoneConfigs", PhoneConfigOrderService.Table("PhoneConfigs",
+                new[] { "ID", "Config" }, new[] { typeof(int), typeof(string) }, new object[] { 7, "<functionKeys></functionKeys>" })));
+            service.Tables.Add(new KeyValuePair<string, DataTable>("FROM PhoneFunctionKeys", PhoneConfigOrderService.Table("PhoneFunctionKeys",
+                new[] { "Id", "Company", "SipExtensionsId", "KeyType", "KeyActionType", "OrderIndex", "Label", "Number", "FunctionKeyType" },
+                new[] { typeof(int), typeof(int), typeof(int), typeof(int), typeof(int), typeof(int), typeof(string), typeof(string), typeof(int) },
+                new object[] { 1, 1001, 55, 1, 0, 0, "Desk", "100", 1 })));
+            using (var host = new OrderServiceHost(service))
+            {
+                var pcs = PhoneConfigService.Create(host.Client, null, "<functionKeys></functionKeys>", 201, 1001);
+
+                pcs.UpdateConfig(true, readKeysFromDB: true);
+
+                Assert.Contains(">transfer 100</fkey>", pcs.NewConfig);
+                Assert.StartsWith("UPDATE", ((string)Assert.Single(service.NonQueries)[0]).Trim());
+            }
+        }
+
+        [Fact]
         public void YealinkLineKeysReplaceTheOldKeyLines()
         {
             var service = new PhoneConfigOrderService { ScalarResult = 0 };
