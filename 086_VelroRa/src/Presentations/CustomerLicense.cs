@@ -33,6 +33,7 @@ namespace VelroRa.Presentations
                 if (objectState == value) return;
                 objectState = value;
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         
