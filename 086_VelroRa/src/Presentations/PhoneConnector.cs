@@ -32,6 +32,7 @@ namespace VelroRa.Presentations
                 if (objectState == value) return;
                 objectState = value;
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         
