@@ -29,6 +29,7 @@ namespace VelroRa.Presentations
                 if (this.objectState == value) return;
                 this.objectState = value;
                 this.NotifyPropertyChanged(nameof(this.ObjectState));
+                this.NotifyPropertyChanged(nameof(this.ObjectStateImage));
             }
         }
  
