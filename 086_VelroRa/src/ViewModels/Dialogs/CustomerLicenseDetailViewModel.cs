@@ -249,11 +249,11 @@ namespace VelroRa.ViewModels.Dialogs
 
             // Blocks until the dialog closes. The window manager applies the expando's entries as
             // settings on the window it creates.
+            response = null;
             windowManager.ShowDialog(this, null, window);
 
             // Read only after ShowDialog returns. If the window closes without Ok or Cancel
-            // (title-bar close or DisposeView), response is not set here, so it holds null on a
-            // first use or the result of an earlier Show on this instance.
+            // (title-bar close or DisposeView), response is not set here, so it holds null.
             return response;
         }
         #endregion
