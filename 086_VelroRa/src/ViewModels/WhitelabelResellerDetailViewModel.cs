@@ -154,6 +154,17 @@ namespace VelroRa.ViewModels
                     return false;
                 }
 
+                if (WhitelabelReseller.ObjectState == ObjectState.Deleted)
+                {
+                    ButtonsEnabled = false;
+                    WhitelabelReseller = new WhitelabelReseller
+                    {
+                        WLOperatorId = WloperatorId,
+                        ObjectState = ObjectState.Insert
+                    };
+                    return true;
+                }
+
                 // The server's returned entity replaces the local one and is marked Unchanged so
                 // later checks treat it as saved.
                 response.Data.ObjectState = ObjectState.Unchanged;

@@ -87,13 +87,7 @@ namespace Enterprise.Tests.VelroRa
         [Fact]
         public async Task An_edited_whitelabel_reseller_is_saved_to_the_service()
         {
-            standIn.Seed(Path + "/whitelabelresellers", new { wlOperatorId = 1, resellerId = "r-1", name = "Old name" });
-            var http = new HttpClient();
-            var screen = new WhitelabelResellerDetailViewModel(standIn.Configuration, new EventAggregator(),
-                new WhitelabelResellerService(new WhitelabelResellerClient(http, standIn.Configuration), mapper), errors,
-                new IntegrationClient(http, standIn.Configuration),
-                new PhoneConnectorService(new PhoneConnectorClient(http, standIn.Configuration), mapper));
-            await screen.LoadData();
+            var screen = await ResellerDetail();
             Assert.Equal((ObjectState.Unchanged, true), (screen.WhitelabelReseller.ObjectState, screen.ButtonsEnabled));
 
             screen.WhitelabelReseller.Name = "New name";
@@ -102,6 +96,31 @@ namespace Enterprise.Tests.VelroRa
             Assert.Equal("New name", (string)Assert.Single(standIn.Stored(Path + "/whitelabelresellers"))["name"]);
             Assert.Equal(("New name", ObjectState.Unchanged), (screen.WhitelabelReseller.Name, screen.WhitelabelReseller.ObjectState));
             Assert.Empty(errors.Shown);
+        }
+
+        [Fact]
+        public async Task A_deleted_whitelabel_reseller_leaves_a_new_record_to_fill_in()
+        {
+            var screen = await ResellerDetail();
+
+            screen.WhitelabelReseller.ObjectState = ObjectState.Deleted;
+            Assert.True(await screen.SaveData());
+
+            Assert.Empty(standIn.Stored(Path + "/whitelabelresellers"));
+            Assert.Equal((ObjectState.Insert, 1, false), (screen.WhitelabelReseller.ObjectState, screen.WhitelabelReseller.WLOperatorId, screen.ButtonsEnabled));
+            Assert.Empty(errors.Shown);
+        }
+
+        private async Task<WhitelabelResellerDetailViewModel> ResellerDetail()
+        {
+            standIn.Seed(Path + "/whitelabelresellers", new { wlOperatorId = 1, resellerId = "r-1", name = "Old name" });
+            var http = new HttpClient();
+            var screen = new WhitelabelResellerDetailViewModel(standIn.Configuration, new EventAggregator(),
+                new WhitelabelResellerService(new WhitelabelResellerClient(http, standIn.Configuration), mapper), errors,
+                new IntegrationClient(http, standIn.Configuration),
+                new PhoneConnectorService(new PhoneConnectorClient(http, standIn.Configuration), mapper));
+            await screen.LoadData();
+            return screen;
         }
     }
 }
