@@ -145,8 +145,7 @@ public class SoftwareListDetailViewModel : Screen,
     public void Cancel()
     {
         response = new DialogResult<Software>(System.Windows.Forms.DialogResult.Cancel, SelectedSoftware);
-        // Closing by any other route leaves response unset, so Show returns null, or the result
-        // from an earlier showing.
+        // Closing by any other route leaves response unset, so Show returns null.
         TryClose();
     }
 
@@ -171,6 +170,7 @@ public class SoftwareListDetailViewModel : Screen,
     /// </summary>
     public DialogResult<Software> Show(Software value, Theme telerikTheme, string title)
     {
+        response = null;
         ShowButtons = true;
         SelectedSoftware = value;
         TelerikTheme = telerikTheme;
