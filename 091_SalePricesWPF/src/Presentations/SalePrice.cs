@@ -70,6 +70,7 @@ namespace SalePricesWPF.Presentations
                 // The exempt list in NotifyPropertyChanged keeps this call from turning the state
                 // change itself into Modified.
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
 
