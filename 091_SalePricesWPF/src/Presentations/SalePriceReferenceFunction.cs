@@ -59,6 +59,7 @@ namespace SalePricesWPF.Presentations
                 {
                     this.objectState = value;
                     this.NotifyPropertyChanged("ObjectState");
+                    this.NotifyPropertyChanged("ObjectStateImage");
                 }
             }
         }
