@@ -50,7 +50,7 @@ namespace SalePricesWPF.Presentations
                 {
                     this.data = value;
 
-                    this.NotifyPropertyChanged();
+                    this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
                 }
             }
         }
@@ -73,6 +73,7 @@ namespace SalePricesWPF.Presentations
                     this.objectState = value;
 
                     this.NotifyPropertyChanged();
+                    this.NotifyPropertyChanged(nameof(this.ObjectStateImage));
                 }
             }
         }
