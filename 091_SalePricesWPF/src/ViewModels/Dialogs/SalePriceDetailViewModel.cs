@@ -377,11 +377,13 @@ namespace SalePricesWPF.ViewModels.Dialogs
             };
 
 
+            response = null;
             // Blocks until the window closes; response is read only after that.
             windowManager.ShowDialog(this, null, settings);
 
             // Returns null when the window is closed without Ok or Cancel, for example from the
-            // title bar or through DisposeView, because response is only set by those two methods.
+            // title bar or through DisposeView, because response is cleared before the window
+            // opens and only set by those two methods.
             return response;
         }
 
