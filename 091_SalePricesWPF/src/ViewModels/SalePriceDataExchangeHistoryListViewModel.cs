@@ -46,8 +46,8 @@ namespace SalePricesWPF.ViewModels
         private int searchTableReferenceId;
         private int searchReferenceId;
         /// <summary>
-        /// The default window is the last 14 days up to construction time; it is not refreshed on
-        /// reload.
+        /// The window starts 14 days before construction time; the end date is refreshed on each
+        /// load.
         /// </summary>
         private DateTime fromDate = DateTime.Now.AddDays(-14);
         private DateTime toDate = DateTime.Now;
@@ -154,6 +154,7 @@ namespace SalePricesWPF.ViewModels
                 isLoaded = false;
                 ShowBusyIndicator = true;
                 var filter = GetFilter();
+                toDate = DateTime.Now;
                 var response = await service.GetDataExchangeHistory(WloperatorId, fromDate, toDate, filter);
                 if (!response.Success)
                 {
@@ -324,6 +325,7 @@ namespace SalePricesWPF.ViewModels
             if (searchTableReferenceId == 0)
             {
                 HideFilter?.Invoke(927, true);
+                referenceContentId = 0;
                 return;
             }
 
