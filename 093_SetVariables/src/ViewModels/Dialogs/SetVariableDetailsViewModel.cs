@@ -234,7 +234,7 @@ namespace SetVariables.ViewModels.Dialogs
                     if (rcb != null)
                     {
                         propertyName = rcb.Name;
-                        newValue = rcb.SelectedValue.ToString();
+                        newValue = rcb.SelectedValue?.ToString();
                     }
                     else
                     {
