@@ -222,6 +222,8 @@ namespace SetVariables.ViewModels
                     // grouped with the same shape as save errors.
                     errors.Add(new ResponseDTO<SetVariableDTO>(response.Errors) { Data = setvar });
                 }
+                else
+                    SetVariables.Remove(row);
             }
 
             if (errors.Any())
@@ -268,10 +270,12 @@ namespace SetVariables.ViewModels
                 return;
 
             // The column name picks the property to write, by reflection through
-            // ObjectManipulator; the row is then marked Changed even if the value matches.
+            // ObjectManipulator; a row that is not New is then marked Changed even if the value
+            // matches.
             ObjectManipulator.SetPropertyValue(selectedSetVariable, column, value);
 
-            selectedSetVariable.ObjectState = ObjectState.Changed;
+            if (selectedSetVariable.ObjectState != ObjectState.New)
+                selectedSetVariable.ObjectState = ObjectState.Changed;
         }
 
         public async void RowDoubleClick(SetVariableModel configValue)

@@ -131,6 +131,31 @@ namespace Enterprise.Tests.SetVariables
         }
 
         [Fact]
+        public async Task A_detail_change_on_a_new_row_keeps_it_new()
+        {
+            var screen = await Loaded();
+            screen.HandleNewEvent();
+
+            screen.HandleDetailChanged(0, "Value", "on");
+
+            var row = screen.SetVariables.Last();
+            Assert.Equal(("on", ObjectState.New), (row.Value, row.ObjectState));
+        }
+
+        [Fact]
+        public async Task Deleted_rows_leave_the_list_and_are_not_sent_again()
+        {
+            var screen = await Loaded();
+            screen.SetVariables[0].ObjectState = ObjectState.Deleted;
+
+            await screen.DeleteRows();
+            await screen.DeleteRows();
+
+            Assert.Equal(new[] { "Day" }, screen.SetVariables.Select(x => x.Name));
+            Assert.Empty(errors.Shown);
+        }
+
+        [Fact]
         public async Task Deleting_sends_the_marked_rows_and_reports_refusals()
         {
             var screen = await Loaded();
