@@ -196,7 +196,7 @@ namespace SpeedDialsWPF.ViewModels
                 speedDial.PhoneBooks = PhoneBooks;
                 if (speedDial.SpeedDialPhoneBookId.HasValue)
                 {
-                    var phoneBook = PhoneBooks.Where(x => x.Id == speedDial.SpeedDialPhoneBookId.Value).FirstOrDefault();
+                    var phoneBook = PhoneBooks?.Where(x => x.Id == speedDial.SpeedDialPhoneBookId.Value).FirstOrDefault();
                     speedDial.SpeedDialPhoneBookName = phoneBook?.Name;
                 }
                 // Every loaded entry is marked Unchanged so only later edits count as modified in
