@@ -209,8 +209,7 @@ namespace SpeedDialsWPF.ViewModels
 
 		public void DisposeView()
 		{
-			// Records no response, so Show returns whatever an earlier Ok or Cancel stored, or
-			// null if neither ran.
+			// Records no response, so Show returns null unless Ok or Cancel ran first.
 			SelectedConfigValue = null;
 			TryClose(null);
 		}
@@ -253,9 +252,10 @@ namespace SpeedDialsWPF.ViewModels
 
 
 
+			response = null;
 			this.windowManager.ShowDialog(this, null, settings);
-			// response is not reset at the start of Show. Closing the window from the title bar
-			// returns the previous call's result, or null on first use.
+			// response is cleared before the window opens. Closing the window from the title bar
+			// returns null.
 			return response;
 		}
 	}
