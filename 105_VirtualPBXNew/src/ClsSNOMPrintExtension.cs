@@ -322,7 +322,7 @@ namespace VirtualPBXNew
                 filteredControls = new[] { userControl.Where(v => ((v).Name ?? "") == ("Name_" + (nTxt).Name)).FirstOrDefault() as RadTextBox };
             }
 
-            if (filteredControls.Length > 0)
+            if (filteredControls.Length > 0 && filteredControls[0] != null)
             {
                 if (!String.IsNullOrWhiteSpace((nTxt).Text) && String.IsNullOrWhiteSpace((filteredControls[0] as RadTextBox).Text))
                 {
@@ -383,9 +383,13 @@ namespace VirtualPBXNew
         private String GetPhoneNumberOfUser(String PhoneNumber)
         {
             object name = FindExtensionName(PhoneNumber);
-            if (PhoneNumber.Length == 8  && string.IsNullOrEmpty(Conversions.ToString(name)))
+            if (PhoneNumber.Length == 8  && (string.IsNullOrEmpty(Conversions.ToString(name)) || Conversions.ToString(name) == PhoneNumber))
             {
-                name = MDIMain.ExecuteScalar("SELECT Name FROM NumberNames WITH(NOLOCK) WHERE Number = @Number", "@Number", PhoneNumber);
+                object dbName = MDIMain.ExecuteScalar("SELECT Name FROM NumberNames WITH(NOLOCK) WHERE Number = @Number", "@Number", PhoneNumber);
+                if (!string.IsNullOrEmpty(Convert.ToString(dbName)))
+                {
+                    name = dbName;
+                }
             }
             return Conversions.ToString(name);
         }
@@ -866,7 +870,7 @@ namespace VirtualPBXNew
 
             foreach (DataRow r in _ds.Tables["MobileNumbers"].Rows)
             {
-                if (((r.RowState != DataRowState.Deleted) && (r["Mobile"].ToString() ?? "") == (ext ?? "")) | (r["Extension"].ToString() ?? "") == (ext ?? ""))
+                if ((r.RowState != DataRowState.Deleted) && ((r["Mobile"].ToString() ?? "") == (ext ?? "") | (r["Extension"].ToString() ?? "") == (ext ?? "")))
                 {
                     if (r["InvoiceText"].ToString().Length > 20)
                     {
