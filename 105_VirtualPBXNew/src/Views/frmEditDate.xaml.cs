@@ -157,15 +157,18 @@ namespace VirtualPBXNew.Views
                 }
                 DataRow er = ((DataRowView)row.DataContext).Row;
 
-                var to = (DateTime)er["DateTimeTo"];
-                // Seconds are dropped and written back to the row, so 10:15:42 is stored as
-                // 10:15:00 and the comparisons below use whole minutes.
-                var to2 = RemoveSecondsFromDate((DateTime)er["DateTimeTo"]);
-                er["DateTimeTo"] = to2;
+                if (er["DateTimeTo"] != DBNull.Value && er["DateTimeFrom"] != DBNull.Value)
+                {
+                    var to = (DateTime)er["DateTimeTo"];
+                    // Seconds are dropped and written back to the row, so 10:15:42 is stored as
+                    // 10:15:00 and the comparisons below use whole minutes.
+                    var to2 = RemoveSecondsFromDate((DateTime)er["DateTimeTo"]);
+                    er["DateTimeTo"] = to2;
 
-                var from = (DateTime)er["DateTimeFrom"];
-                var from2 = RemoveSecondsFromDate((DateTime)er["DateTimeFrom"]);
-                er["DateTimeFrom"] = from2;
+                    var from = (DateTime)er["DateTimeFrom"];
+                    var from2 = RemoveSecondsFromDate((DateTime)er["DateTimeFrom"]);
+                    er["DateTimeFrom"] = from2;
+                }
 
 
                 if (er["DateTimeTo"] == DBNull.Value || er["DateTimeFrom"] == DBNull.Value)
@@ -359,8 +362,8 @@ namespace VirtualPBXNew.Views
         private void rgrd_CellEditEnded(object sender, GridViewCellEditEndedEventArgs e)
         {
             DateTime result = new DateTime();
-            // OldData.ToString() throws when OldData is null.
-            var canCastToDateTime = DateTime.TryParse(e.OldData.ToString(), out result);
+            // A null OldData gives an empty string, which does not parse.
+            var canCastToDateTime = DateTime.TryParse(Convert.ToString(e.OldData), out result);
             // Clearing a cell puts the old value back.
             if (e.NewData == null)
             {
