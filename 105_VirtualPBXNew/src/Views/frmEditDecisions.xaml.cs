@@ -125,6 +125,8 @@ namespace VirtualPBXNew.Views
 
             string ErrorMessage = string.Empty;
 
+            rgrd.EnableRowVirtualization = false;
+            rgrd.UpdateLayout();
             IEnumerable<GridViewRow> gridrows = rgrd.ChildrenOfType<GridViewRow>();
 
             int countnull = 0;
