@@ -416,7 +416,7 @@ public abstract partial class VpbxStart : jalvoTra.mdiChild
     internal void SaveSetup_Click(object sender, EventArgs e)
     {
         var ds = Createds();
-        int CmbIndex = 0;
+        int CmbIndex = IsIncomingPanel ? 0 : 1;
         {
             if (File.Exists(Conversions.ToString(SetUpFilename)))
             {
@@ -450,7 +450,7 @@ public abstract partial class VpbxStart : jalvoTra.mdiChild
             {
                 var newRow = ds.Tables[0].NewRow();
                 newRow["Company"] = ActiveCompany;
-                newRow["DDI"] = rCmbDDI.SelectedItem;
+                newRow["DDI"] = rCmbDDI.SelectedItem?.Text;
                 newRow["Panel"] = CmbIndex;
                 newRow["ConnectToPBX"] = rmiConnectToPBX.IsChecked;
                 newRow["Extension"] = item.Extension;
