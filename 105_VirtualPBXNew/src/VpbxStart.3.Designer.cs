@@ -245,6 +245,7 @@ namespace VirtualPBXNew
                     {
                         break;
                     }
+                case "LCR":
                 case "SIPExtensions":
                     {
                         canAdded = true;
@@ -264,6 +265,7 @@ namespace VirtualPBXNew
 
                 default:
                     {
+                        canAdded = false;
                         CheckCallForwardTarget();
                         break;
                     }
@@ -433,7 +435,7 @@ namespace VirtualPBXNew
                 var foundVm = dsIPManager.Tables["MobileNumbers"].Select("Extension = '" + Uctl.Extension + "'");
                 if (foundVm.Count() == 1)
                 {
-                    fromExtension = foundVm[0]["Extension"].ToString();
+                    fromExtension = foundVm[0]["Mobile"].ToString();
                 }
             }
 
