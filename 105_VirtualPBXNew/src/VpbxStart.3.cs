@@ -135,7 +135,7 @@ namespace VirtualPBXNew
 
                             // A target still on the unused panel becomes part of the drawn tree
                             // once a button points at it.
-                            if (PBXCmnp.Parent.Equals(pnlUnused))
+                            if (PBXCmnp.Parent.Equals(pnlUnused) && !CreatedPbxControls.Contains(PBXCmnp))
                                 CreatedPbxControls.Add(PBXCmnp);
                             // The tooltip names the button's own target, or the found component's
                             // extension when the match came through its mobile number or a
@@ -459,7 +459,7 @@ namespace VirtualPBXNew
                 if (pbx.Type == "ICR")
                     but.IsICRButton = true;
                 // Empty or null labels show as Example so the button is never blank.
-                but.Text = Conversions.ToString(Interaction.IIf(lbl is DBNull | string.IsNullOrEmpty(Conversions.ToString(lbl)), "Example", lbl));
+                but.Text = Conversions.ToString(Interaction.IIf(lbl is DBNull || string.IsNullOrEmpty(Conversions.ToString(lbl)), "Example", lbl));
                 but.Name = Conversions.ToString(col);
                 but.AccessibleDescription = Conversions.ToString(Interaction.IIf(Branch["Extension"].Equals(DBNull.Value), "", Branch["Extension"]));
                 // -------------------------------
