@@ -710,9 +710,9 @@ public abstract partial class VpbxStart
             }
             else if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                // The right-click hit test on the unused panel adds the canvas scroll offsets,
-                // unlike the left-click test above.
-                var myCont = CreatedUnusedPbxControls.Where(p => p.Location.X < e.X + HscrlVal & e.X + HscrlVal < p.Location.X + p.Width & e.Y + VscrlVal > p.Location.Y & e.Y + VscrlVal < p.Location.Y + p.Height).FirstOrDefault();
+                // The right-click hit test on the unused panel uses panel coordinates, like the
+                // left-click test above.
+                var myCont = CreatedUnusedPbxControls.Where(p => p.Location.X < e.X & e.X < p.Location.X + p.Width & e.Y > p.Location.Y & e.Y < p.Location.Y + p.Height).FirstOrDefault();
 
                 if (myCont != null)
                 {
