@@ -521,14 +521,14 @@ namespace VirtualPBXNew
 				// position, so each press moves further than the last. The result is clamped to 0
 				// going up and treeMaxTop going down.
 				ScrollUpDownCounter -= 25;
-				int pos = AutoScrollPosition.Y + ScrollUpDownCounter;
+				int pos = -AutoScrollPosition.Y + ScrollUpDownCounter;
 				if (pos < 0) pos = 0;
 				AutoScrollPosition = new System.Drawing.Point(0, pos);
 			}
 			if (e.KeyCode == Keys.Next | e.KeyCode == Keys.Down)
 			{
 				ScrollUpDownCounter += 25;
-				int pos = AutoScrollPosition.Y + ScrollUpDownCounter;
+				int pos = -AutoScrollPosition.Y + ScrollUpDownCounter;
 				if (pos > treeMaxTop) pos = treeMaxTop;
 				AutoScrollPosition = new System.Drawing.Point(0, pos);
 			}
