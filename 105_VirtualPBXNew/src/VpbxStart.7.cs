@@ -189,7 +189,7 @@ namespace VirtualPBXNew
                     }
                     UctlToSet.lblDescriptionBackColor = Color.White;
                     UctlToSet.lblDescriptionForeColor = Color.Black;
-                    DNDQueueMember(UctlToSet, Number, MemberStatus.DND_ON);
+                    DNDQueueMember(UctlToSet, Number, MemberStatus.DND_OFF);
                 }
             }
             // In read-only mode the DND item stays visible with its current check state but cannot
@@ -465,10 +465,13 @@ namespace VirtualPBXNew
                 else
                 if (string.IsNullOrEmpty(e.Number))
                 {
-                    FromExtension.CntxMenu.MenuItems["DUAL"].Checked = false;
-                    FromExtension.CntxMenu.MenuItems["DUAL"].Text = Tr("DUAL");
+                    if ((FromExtension.CntxMenu is not null) && (FromExtension.CntxMenu.MenuItems["DUAL"] != null))
+                    {
+                        FromExtension.CntxMenu.MenuItems["DUAL"].Checked = false;
+                        FromExtension.CntxMenu.MenuItems["DUAL"].Text = Tr("DUAL");
+                        ReadOnlyAccessControl.SetEnableMenuItem(FromExtension.CntxMenu, "DUAL", !ReadOnlyAccessControl.IsReadOnlyAccess());
+                    }
                     FromExtension.DUALtag = null;
-                    ReadOnlyAccessControl.SetEnableMenuItem(FromExtension.CntxMenu, "DUAL", !ReadOnlyAccessControl.IsReadOnlyAccess());
                 }
                 else
                 {
