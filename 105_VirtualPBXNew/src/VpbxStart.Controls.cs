@@ -792,6 +792,8 @@ namespace VirtualPBXNew
                 foreach (PBXButtonNAS button in list)
                 {
                     var parent = button.Parent;
+                    if (parent.Buttons.IndexOf(button) < 0)
+                        continue;
                     PBXComponentNAS newUctl = CreateNextUctlPbx(new DataRow[] { button.Row });
                     int startIndex = parent.Buttons.IndexOf(button);
                     // This removes the chosen button and every button after it except the final
@@ -820,7 +822,10 @@ namespace VirtualPBXNew
             MultiDDINAS multiDDI = (MultiDDINAS)((Control)sender).Parent;
             PBXComponentNAS parentUctl = multiDDI.ParentContainer;
             if (parentUctl.MultiDDI.SelectedItem() == null)
+            {
+                isISoLate = false;
                 return;
+            }
             DataRow row = parentUctl.MultiDDI.GetSelectedRow(Conversions.ToInteger(parentUctl.MultiDDI.SelectedItem().Value));
 
             // If the number being removed is the one the group box shows as its caption, the
