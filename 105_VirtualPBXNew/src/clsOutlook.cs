@@ -27,8 +27,10 @@ namespace VirtualPBXNew
                 opf = ns.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
                 contacts = opf.Items;
 
-                foreach (Microsoft.Office.Interop.Outlook.ContactItem contactItem in contacts)
+                foreach (object item in contacts)
                 {
+                    Microsoft.Office.Interop.Outlook.ContactItem contactItem = item as Microsoft.Office.Interop.Outlook.ContactItem;
+                    if (contactItem == null) continue;
                     curItem = contactItem;
                     DataRow dr;
                     // Each filled phone field becomes its own row, so one contact gives up to
