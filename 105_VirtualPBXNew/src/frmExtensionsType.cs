@@ -482,9 +482,9 @@ namespace VirtualPBXNew
             else
             {
                 // SQL source
-                pExtID = PhoneConfigService.GetExtensionID(jalvoTra.Helper.ZalmenixData, CompanyID, Conversions.ToInteger(Extension));
+                pExtID = PhoneConfigService.GetExtensionID(jalvoTra.Helper.ZalmenixData, CompanyID, Conversions.ToInteger(Ext));
 
-                clsSnom.SetPhoneConfigValues();
+                clsSnom?.SetPhoneConfigValues();
             }
 
             // check if Number of FunctionKeys are valid numbers
