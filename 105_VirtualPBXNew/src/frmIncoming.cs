@@ -692,10 +692,9 @@ namespace VirtualPBXNew
                 if (DDIrow.RowState == DataRowState.Deleted)
                     continue;
 
-                // If this row's routing pair already has a string-type group item, it is skipped.
-                // Combo items made by GroupDDI are not matched here, so a row in a group still
-                // reaches GroupDDI, which adds it to a new group.
-                bool exists = group.Items.Any(p => p.Type == GroupItem.GroupType.String &&
+                // If this row's routing pair already has a string or combo group item, it is skipped,
+                // so each group made by GroupDDI is drawn only once.
+                bool exists = group.Items.Any(p => (p.Type == GroupItem.GroupType.String || p.Type == GroupItem.GroupType.Combo) &&
                                               p.FilterItems["Extension"].Equals(DDIrow["Extension"]) &&
                                               p.FilterItems["UnavailExtension"].Equals(DDIrow["UnavailExtension"]));
 

@@ -206,6 +206,18 @@ namespace Enterprise.Tests.VirtualPBXNew
             }
         }
 
+        /// <summary>Numbers routed to the same extension and fallback are drawn as one block listing them (frmIncoming.MakeDDI).</summary>
+        [Fact]
+        public void Numbers_with_the_same_routing_show_as_one_block()
+        {
+            const int company = 7120;
+            Extension(company, 201, "Reception");
+            foreach (var number in new[] { "70201010", "70202020", "70203030" })
+                Add("DDI", new { ID = 0, Company = company, DDI = number, Extension = 201, UnavailExtension = 301, LocationID = 0, ShowName = "Main", isDefaultTrunk = false });
+            using (var form = Open(company, dialog => false))
+                Assert.Single(Blocks(form, "DDI"));
+        }
+
         /// <summary>
         /// An added extension whose number is an emergency number asks first; No leaves nothing
         /// behind (frmIncoming.rmiExtension_Click).
