@@ -1188,7 +1188,8 @@ namespace VirtualPBXNew
             }
             else
             {
-                var keys = PhoneConfigService.GetCompanyFunctionKeys(jalvoTra.Helper.ZalmenixData, Convert.ToInt32(_Company), _extensionID);
+                var sourceExtensionID = PhoneConfigService.GetExtensionID(jalvoTra.Helper.ZalmenixData, Convert.ToInt32(_Company), (int)Math.Round(extension.Extension));
+                var keys = PhoneConfigService.GetCompanyFunctionKeys(jalvoTra.Helper.ZalmenixData, Convert.ToInt32(_Company), sourceExtensionID);
                 getFunctionKeys(keys);
             }
         }
