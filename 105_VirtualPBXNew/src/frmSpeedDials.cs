@@ -446,9 +446,14 @@ namespace VirtualPBXNew
 
             string XMLText = "<?xml version=\"1.0\"?>" + "<AddressBook>" + "<version>1</version>";
 
-            // Deleted rows are not skipped here, and values go into the XML without escaping.
+            // Deleted rows are skipped here, and values are escaped before going into the XML.
             foreach (DataRow row in this.dt.Rows)
             {
+                if (row.RowState == DataRowState.Deleted)
+                {
+                    continue;
+                }
+
                 XMLText += "<Contact>";
 
                 sValue = Conversions.ToString(row["Name"]);
@@ -456,17 +461,17 @@ namespace VirtualPBXNew
                 // "Ann Lee" and LastName "Berg". With no space, both fields get the full name.
                 int pos = sValue.LastIndexOf(" ");
                 sValue = sValue.Substring(0, (int)Interaction.IIf(pos > 0, pos, sValue.Length));
-                XMLText += "<FirstName>" + sValue + "</FirstName>";
+                XMLText += "<FirstName>" + System.Security.SecurityElement.Escape(sValue) + "</FirstName>";
 
                 sValue = Conversions.ToString(row["Name"]);
                 sValue = sValue.Substring(sValue.LastIndexOf(" ") + 1);
-                XMLText += "<LastName>" + sValue + "</LastName>";
+                XMLText += "<LastName>" + System.Security.SecurityElement.Escape(sValue) + "</LastName>";
 
                 // Only the second of the four Phone slots carries the number. The others are
                 // written empty.
                 XMLText += "<Phone><phonenumber/><accountindex>0</accountindex></Phone>";
 
-                XMLText += "<Phone><phonenumber>" + row["Number"] + "</phonenumber><accountindex>0</accountindex></Phone>";
+                XMLText += "<Phone><phonenumber>" + System.Security.SecurityElement.Escape(row["Number"].ToString()) + "</phonenumber><accountindex>0</accountindex></Phone>";
 
                 XMLText += "<Phone><phonenumber/><accountindex>0</accountindex></Phone>";
                 XMLText += "<Phone><phonenumber/><accountindex>0</accountindex></Phone>";
