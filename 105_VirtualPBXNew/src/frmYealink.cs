@@ -424,7 +424,8 @@ namespace VirtualPBXNew
                     // numkeys And txtname reading
                     for (int i = 1, loopTo = Conversions.ToInteger(Interaction.IIf(RadPageView1.Pages.Contains("tabKeys"), numkeys, lstTseriesTxt.Count)); i <= loopTo; i++)
                     {
-                        // Only the special types produce keys here, typed as BDK. Disabled or
+                        // Special types produce keys typed as BDK; other types keep the type of the
+                        // existing key at that index. Disabled or
                         // blank boxes are dropped, so their keys are left out of the saved list.
                         if(numkeys>0)  // we have keys on general page
                         {
@@ -434,6 +435,17 @@ namespace VirtualPBXNew
                                 RadTextBox txtnum = (RadTextBox)tc[0];
                                 if (!string.IsNullOrWhiteSpace(txtnum.Text) && txtnum.Enabled)
                                 {
+                                    if (!specialTypes.Contains(_PhoneType))
+                                    {
+                                        var oldKey = _phoneConfigService.Keys?.FirstOrDefault(k => k.OrderIndex == i - 1);
+                                        PhoneFunctionKey gk = new PhoneFunctionKey();
+                                        gk.Company = Convert.ToInt32(_Company);
+                                        gk.Type = oldKey != null ? oldKey.Type : KeyType.BDK;
+                                        gk.OrderIndex = i - 1;
+                                        gk.Number = txtnum.Text;
+                                        gk.Label = oldKey != null && oldKey.Label != null ? oldKey.Label : string.Empty;
+                                        Keys.Add(gk);
+                                    }
                                     if (specialTypes.Contains(_PhoneType))
                                     {
                                         PhoneFunctionKey pfk = new PhoneFunctionKey();
