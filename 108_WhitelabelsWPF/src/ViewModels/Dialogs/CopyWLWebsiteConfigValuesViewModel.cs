@@ -147,8 +147,8 @@ public class CopyWLWebsiteConfigValuesViewModel : Screen
         if (!response.Success) return;
 
         WLConfigs = response.Data;
-        // FirstOrDefault yields null for an operator with no websites, and Ok would then throw on
-        // SelectedWLConfig.
+        // FirstOrDefault yields null for an operator with no websites, and Ok then does nothing
+        // until a website is selected.
         SelectedWLConfig = response.Data.FirstOrDefault();
     }
 
@@ -157,6 +157,8 @@ public class CopyWLWebsiteConfigValuesViewModel : Screen
     /// </summary>
     public void Ok()
     {
+        if (SelectedWLConfig == null) return;
+
         // Each source value is cloned rather than reused, so the caller's list stays unchanged.
         foreach (var item in currentWebsiteConfigValues)
         {
