@@ -163,9 +163,8 @@ namespace WhitelabelsWPF.ViewModels
             {
 
                 // A colour without the opaque alpha prefix gets one, so "#12AB34" becomes
-                // "#FF12AB34". A value already starting with "#ff" in any letter case is kept as
-                // it is.
-                if (!SelectedColor.ToLower().StartsWith("#ff"))
+                // "#FF12AB34". A value that already has eight hex digits is kept as it is.
+                if (SelectedColor.Replace("#", "").Length == 6)
                 {
                     SelectedColor = "#FF" + SelectedColor.Replace("#", "");
                 }
@@ -211,6 +210,7 @@ namespace WhitelabelsWPF.ViewModels
             // theme it receives.
             ThemeColor = WpfHelperMethods.GetLabelColor("");
             ShowButtons = true;
+            ShowColorPicker = false;
             if (!string.IsNullOrEmpty(value.Value))
             {
                 
@@ -218,9 +218,8 @@ namespace WhitelabelsWPF.ViewModels
                 if (value.Value.StartsWith("0x"))
                 {
                     ShowColorPicker = true;
-                    // Only the exact prefixes "0xff" and "0xFF" are stripped, so "0xFF12AB34"
-                    // shows as "#12AB34". Ok adds the "#FF" back on confirmation.
-                    SelectedColor = "#" + value.Value.Replace("0xff", "").Replace("0xFF", "");
+                    // The "0x" prefix is swapped for "#", so "0xFF12AB34" shows as "#FF12AB34".
+                    SelectedColor = "#" + value.Value.Substring(2);
                 }
             }
          
