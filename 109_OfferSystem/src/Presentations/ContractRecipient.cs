@@ -31,6 +31,7 @@ public class ContractRecipient : INotifyPropertyChanged
             if (objectState == value) return;
             objectState = value;
             NotifyPropertyChanged("ObjectState");
+            NotifyPropertyChanged("ObjectStateImage");
         }
     }
 
