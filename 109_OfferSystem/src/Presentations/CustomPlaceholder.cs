@@ -28,6 +28,7 @@ public class CustomPlaceholder : INotifyPropertyChanged
             if (objectState == value) return;
             objectState = value;
             NotifyPropertyChanged("ObjectState");
+            NotifyPropertyChanged("ObjectStateImage");
         }
     }
 
