@@ -51,6 +51,7 @@ namespace OfferSystem.Presentations
                 if (ObjectState == value) return;
                 objectState = value;
                 NotifyPropertyChanged(nameof(ObjectState));
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
 
