@@ -21,12 +21,13 @@ namespace OfferSystem.Presentations {
             set
             {
                 // This early return matters: an equal value raises nothing. A changed value
-                // notifies under its own name, which NotifyPropertyChanged ignores, so setting the
-                // state never re-enters this setter.
+                // notifies under its own name and its icon's, which NotifyPropertyChanged ignores, so
+                // setting the state never re-enters this setter.
                 if (objectState == value)
                     return;
                 objectState = value;
                 NotifyPropertyChanged(nameof(ObjectState));
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
