@@ -19,12 +19,13 @@ namespace OfferSystem.Presentations {
             }
             set
             {
-                // An equal value returns early. A new one notifies under the name ObjectState,
-                // which the ignore list excludes, so the setter does not re-enter itself.
+                // An equal value returns early. A new one notifies under the names ObjectState and
+                // ObjectStateImage, which the ignore list excludes, so the setter does not re-enter itself.
                 if (objectState == value)
                     return;
                 objectState = value;
                 NotifyPropertyChanged(nameof(ObjectState));
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
