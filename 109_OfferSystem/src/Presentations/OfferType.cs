@@ -26,6 +26,7 @@ namespace OfferSystem.Presentations {
                     return;
                 objectState = value;
                 NotifyPropertyChanged(nameof(ObjectState));
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
         WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
