@@ -42,6 +42,7 @@ namespace OfferSystem.Presentations
                 // Passes "ObjectState", which is in the ignore list, so this call never re-enters
                 // the Unchanged-to-Modified rule.
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
 
@@ -527,6 +528,7 @@ namespace OfferSystem.Presentations
                 // Passes "ObjectState", which is in the ignore list, so setting the state never
                 // re-triggers the Modified rule.
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
 
@@ -733,6 +735,7 @@ namespace OfferSystem.Presentations
                 // Uses the name "ObjectState", which is excluded below, so this call cannot
                 // recurse.
                 NotifyPropertyChanged();
+                NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
 
