@@ -38,6 +38,7 @@ namespace OfferSystem.Presentations
 
                 objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 
