@@ -31,6 +31,7 @@ namespace OfferSystem.Presentations
 
                 objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
 
