@@ -79,9 +79,10 @@ namespace OfferSystem.Presentations
                 if (objectState != value)
                 {
                     objectState = value;
-                    // The image path is derived from ObjectState but gets no notification of its
-                    // own, so a bound icon refreshes only when the row is re-read.
+                    // The image path is derived from ObjectState, so it is notified here as well
+                    // to refresh a bound icon.
                     NotifyPropertyChanged("ObjectState");
+                    NotifyPropertyChanged("ObjectStateImage");
                 }
             }
         }
