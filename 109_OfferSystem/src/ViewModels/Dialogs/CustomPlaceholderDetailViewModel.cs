@@ -140,8 +140,8 @@ namespace OfferSystem.ViewModels.Dialogs
 
         public void DisposeView()
         {
-            // Clears the field without notification and leaves response as it was, so Show then
-            // returns the result of any earlier Ok or Cancel, or null.
+            // Clears the field without notification and leaves response unset, so Show then
+            // returns null.
             selectedPlaceholder = null;
             this.TryClose();
         }
@@ -176,6 +176,7 @@ namespace OfferSystem.ViewModels.Dialogs
         {
             // Sets the field directly, so no change notification is raised for SelectedPlaceholder
             // before the view binds.
+            response = null;
             selectedPlaceholder = value;
             ShowButtons = true;
             GridColumnOneWidth = 186;
