@@ -197,7 +197,7 @@ namespace OfferSystem.ViewModels.Dialogs
 
         /// <summary>
         /// Clears the selection without notifying and closes without storing a result. Show then
-        /// returns the prior response, or null.
+        /// returns null.
         /// </summary>
         public void DisposeView()
         {
@@ -222,7 +222,7 @@ namespace OfferSystem.ViewModels.Dialogs
         /// <summary>
         /// Blocks in ShowDialog until the window closes and returns whatever Ok or Cancel last
         /// stored. If the window is closed another way, such as the title-bar button, no new result
-        /// is stored, so this returns null or the result of an earlier Show on this instance.
+        /// is stored, so this returns null.
         /// </summary>
         public DialogResult<EmployeeSigner> Show(
             EmployeeSigner value, 
@@ -230,6 +230,7 @@ namespace OfferSystem.ViewModels.Dialogs
             Telerik.Windows.Controls.Theme telerikTheme,
             string title)
         {
+            response = null;
             Employees = employees;
 
             // Set through the field, so no change notification is raised. This works only because
