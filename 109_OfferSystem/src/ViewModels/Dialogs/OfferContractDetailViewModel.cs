@@ -152,8 +152,8 @@ namespace OfferSystem.ViewModels.Dialogs
             settings.MinWidth = 600;
             settings.MinHeight = 600;
             // ShowDialog blocks until the window closes, so response is read only after Ok, Cancel
-            // or the window's own close. A close that bypasses Ok and Cancel leaves response unset
-            // here, so Show returns its earlier value.
+            // or the window's own close. A close that bypasses Ok and Cancel returns Cancel.
+            this.response = new DialogResult(System.Windows.Forms.DialogResult.Cancel);
             windowManager.ShowDialog(this, null, settings);
 
             return response;
