@@ -191,10 +191,11 @@ namespace OfferSystem.ViewModels.Dialogs
             okCommand = new SimpleDelegateCommand(x => Ok()) { GestureKey = Key.S, GestureModifier = ModifierKeys.Control };
 
             // This call blocks until the window closes, and the return value is whatever Ok or
-            // Cancel last stored. If the window closes another way, such as the title bar or
-            // DisposeView, response keeps its previous value, which is null on the first call.
+            // Cancel stored during this call. If the window closes another way, such as the title
+            // bar or DisposeView, a Cancel result is returned.
+            response = null;
             windowManager.ShowDialog(this, null, settings);
-            return response;
+            return response ?? new DialogResult<OfferStatus>(DialogResult.Cancel, this.SelectedOfferStatus);
 
         }
 
