@@ -204,7 +204,8 @@ public bool ShowButtons
          GestureModifier = ModifierKeys.Control
       };
       // ShowDialog blocks until the window closes, so response is read only after Ok or Cancel has
-      // set it; closing any other way leaves it null or holding an earlier result.
+      // set it; closing any other way returns the Cancel result set here.
+      response = new DialogResult<OfferTypeConfig>(DialogResult.Cancel, SelectedOfferTypeConfig);
       windowManager.ShowDialog(this, null, settings);
       return response;
    }
