@@ -188,11 +188,11 @@ namespace OfferSystem.ViewModels.Dialogs
 
         /// <summary>
         /// Blocks until the window closes and returns whatever Ok or Cancel stored. Closing the
-        /// window any other way leaves the response from an earlier call, or null on the first
-        /// call.
+        /// window any other way returns a cancel result.
         /// </summary>
         public DialogResult<SignerText> Show(SignerText value, Theme telerikTheme, string title)
         {
+            response = new DialogResult<SignerText>(DialogResult.Cancel, value);
             // The field is set without a change notification because the view does not exist yet
             // and reads the value when it binds.
             selectedSignerText = value;
