@@ -200,6 +200,7 @@ namespace OfferSystem.ViewModels.Dialogs
     /// </summary>
     public DialogResult<TemplateType> Show(TemplateType value, List<OfferType> offerTypes, Theme telerikTheme, string title)
     {     
+      response = default;
       OfferTypes = offerTypes;
 
       // Sets the field directly, so no change notification is raised for SelectedTemplateType
