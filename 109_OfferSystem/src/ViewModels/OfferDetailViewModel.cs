@@ -802,8 +802,11 @@ namespace OfferSystem.ViewModels
                 productGroups.Add(product.ProductGroupId);
             }
             // The selection is cleared first, so calling this again starts over. Templates cleared
-            // here are not put back into Templates; HandleAvailableTemplates rebuilds that list
-            // when it calls this.
+            // here are put back into Templates before the defaults are picked again.
+            foreach (Template selected in SelectedTemplates)
+            {
+                Templates.Add(selected);
+            }
             SelectedTemplates.Clear();
 
             List<Template> templates = new List<Template>();

@@ -123,6 +123,23 @@ namespace Enterprise.Tests.Offers
 
             Assert.Equal("Cannot download pdf on new offer", Assert.Single(Assert.Single(errors.Shown)));
         }
+
+        [Fact]
+        public void Default_templates_stay_selected_when_picked_again()
+        {
+            var screen = container.Resolve<OfferDetailViewModel>();
+            var template = new Template { Id = 7, TemplateTypeId = 1, IsDefault = true, ProductGroups = new() };
+            screen.Offer = new OfferDetail();
+            screen.Order = new() { OrderLines = new() };
+            screen.TemplateTypes = new() { new TemplateType { Id = 1 } };
+            screen.Templates = new() { template };
+
+            screen.AddDefaultTemplates();
+            screen.AddDefaultTemplates();
+
+            Assert.Equal(new[] { template }, screen.SelectedTemplates);
+            Assert.Empty(screen.Templates);
+        }
     }
 
     /// <summary>Records the messages each error dialog would show.</summary>
