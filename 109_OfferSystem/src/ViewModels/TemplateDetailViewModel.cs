@@ -248,7 +248,13 @@ namespace OfferSystem.ViewModels
             // The stream may have been read before, for example by an earlier save, so it is
             // rewound and FormFile sends the whole content from offset 0. When an existing
             // template is loaded, File comes from the download response. If that download fails,
-            // LoadData returns before File is set, and a later save would hit a null stream here.
+            // LoadData returns before File is set, and a later save reports that no file is set.
+            if (File == null)
+            {
+                dialogHandler.ShowErrors(Translation.GetTranslation("Save Template"), new List<ErrorDTO> { new ErrorDTO(0, "No template file selected") });
+                return false;
+            }
+
             File.Seek(0, SeekOrigin.Begin);
             FormFile formFile = new FormFile(
                 File,    
@@ -280,6 +286,7 @@ namespace OfferSystem.ViewModels
 
             Template = response.Data;
             Template.ObjectState = ObjectState.Unchanged;
+            TemplateId = Template.Id;
 
             return true;
         }
@@ -295,8 +302,8 @@ namespace OfferSystem.ViewModels
             foreach (TemplateProductGroup productGroup in changes)
             {
                 // This runs after SaveTemplate, so for a template that was just created
-                // Template.Id already holds the server id. The TemplateId property stays 0 in that
-                // case, so new rows added before the first save carry 0 until this line.
+                // Template.Id already holds the server id. New rows added before the first save
+                // carry 0 until this line.
                 productGroup.TemplateId = Template.Id;
 
                 ResponseDTO<TemplateProductGroup> response;

@@ -140,6 +140,17 @@ namespace Enterprise.Tests.Offers
             Assert.Equal(new[] { template }, screen.SelectedTemplates);
             Assert.Empty(screen.Templates);
         }
+
+        [Fact]
+        public async Task A_new_template_without_a_file_is_not_saved()
+        {
+            var screen = container.Resolve<TemplateDetailViewModel>();
+            screen.Template = new Template { Name = "Terms", ObjectState = ObjectState.Added };
+
+            Assert.False(await screen.SaveData());
+
+            Assert.Equal("No template file selected", Assert.Single(Assert.Single(errors.Shown)));
+        }
     }
 
     /// <summary>Records the messages each error dialog would show.</summary>
