@@ -234,7 +234,7 @@ namespace OfferSystem.ViewModels
 
                 // The saved file is opened with whatever program the shell associates with its
                 // extension.
-                Process.Start(dialog.FileName);
+                Process.Start(new ProcessStartInfo(dialog.FileName) { UseShellExecute = true });
             }
             finally
             {
