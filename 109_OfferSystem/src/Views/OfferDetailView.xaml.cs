@@ -99,6 +99,10 @@ namespace OfferSystem.Views
 
 		public void OnDragCompleted(object sender, DragDropCompletedEventArgs args)
 		{
+			if (args.Effects == DragDropEffects.None)
+			{
+				return;
+			}
 			object item = DragDropPayloadManager.GetDataFromObject(args.Data, "DragData");
 			((IList)(sender as ListBox).ItemsSource).Remove(item);
 
@@ -172,7 +176,7 @@ namespace OfferSystem.Views
 
 			// If attribute == null it means it was not marked with DisplayAttribute, 
 			// which means it should not show on the grid
-			if (attribute == null || (attribute as DisplayAttribute).Order == 0)
+			if (attribute == null || (attribute as DisplayAttribute).GetOrder() == 0)
 			{
 				e.Column.ClearFilters();
 				e.Column.IsVisible = false;
