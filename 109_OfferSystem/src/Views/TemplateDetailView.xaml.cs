@@ -114,7 +114,7 @@ namespace OfferSystem.Views
             }
             // Properties with no Display attribute, or with Order 0, get hidden columns with their
             // filters cleared and filtering off.
-            if (attribute == null || (attribute as System.ComponentModel.DataAnnotations.DisplayAttribute).Order == 0)
+            if (attribute == null || (attribute as System.ComponentModel.DataAnnotations.DisplayAttribute).GetOrder() == 0)
             {
                 e.Column.ClearFilters();
                 e.Column.IsVisible = false;
