@@ -148,12 +148,21 @@ namespace OpenExcel.Implementations
             }
         }
 
+        private string QuoteField(string value)
+        {
+            if ((!string.IsNullOrEmpty(seperator) && value.Contains(seperator)) || value.Contains("\"") || value.Contains("\r") || value.Contains("\n"))
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
+        }
+
         private Queue<string> GenerateCSVBody()
         {
             Queue<string> rows = new Queue<string>();
             foreach (var row in this.body)
             {
-                var data = this.propertyOrder.Select(x => this.GetValue(row, x));
+                var data = this.propertyOrder.Select(x => this.QuoteField(this.GetValue(row, x)));
                 rows.Enqueue(string.Join(seperator, data));
             }
             return rows;

@@ -107,6 +107,17 @@ namespace Enterprise.Tests.OpenExcel
             Assert.Equal(When, read[0].Date);
         }
 
+        [Fact]
+        public void A_csv_text_with_the_separator_and_quotes_reads_back_whole()
+        {
+            var factory = new DataDocumentFactory();
+            var bytes = factory.CreateCSVDocument<Line>().AddData(new Line { Id = 1, Name = "Hansen; \"Jr\"", Date = When }).GetDocument();
+
+            var read = Assert.Single(factory.OpenCSVDocument<Line>(bytes).ReadDocument(false, false));
+
+            Assert.Equal(("Hansen; \"Jr\"", When), (read.Name, read.Date));
+        }
+
         private static byte[] CsvWithFooterAt(int footerIndex)
         {
             var csv = new DataDocumentFactory().CreateCSVDocument<Line>();
