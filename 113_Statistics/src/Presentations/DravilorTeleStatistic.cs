@@ -9,7 +9,7 @@ namespace Statistics.Presentations
     /// Read-only grid row for one product line; the attributes set column order, width and header,
     /// and each setter raises PropertyChanged only when the value really changes.
     /// </summary>
-    public class DravilorTeleStatistic
+    public class DravilorTeleStatistic : INotifyPropertyChanged
     {
         [Display(Order = 1)]
         [DisplayViewLength(Width = 75)]
