@@ -11,7 +11,7 @@ namespace Statistics.Presentations
     /// Read-only grid row for one mobile call record, with columns ordered from 1 to 10 by the
     /// Display attribute.
     /// </summary>
-    public class MobileCallReport
+    public class MobileCallReport : INotifyPropertyChanged
     {
         /// <summary>
         /// Text columns size to their cells and short values size to the header, so long numbers
