@@ -10,7 +10,7 @@ namespace Statistics.Presentations
     /// Row model for one month of one queue's statistics. Every property is marked read-only for
     /// display, and each setter raises PropertyChanged only when the stored value actually changes.
     /// </summary>
-    public class QueueMonthlyReport
+    public class QueueMonthlyReport : INotifyPropertyChanged
     {
         private DateTime date;
         private double calls;
