@@ -10,7 +10,7 @@ namespace Statistics.Presentations
     /// monthly report except that Exitempty is an int? with a different caption, and the column
     /// orders start one lower.
     /// </summary>
-    public class QueuePeriodReport
+    public class QueuePeriodReport : INotifyPropertyChanged
     {
         private double calls;
         private double answeredCalls;
