@@ -46,8 +46,12 @@ namespace Statistics.Repositories
 
             // The type is sent as its underlying integer, and the dates are written as yyyy-MM-dd.
             HttpResponseMessage response = await client.GetAsync($"{apiUrl}/api/v1/TeleStatistics?teleType={(int)type}&{wlParameters}&startTime={startTime.ToString("yyyy-MM-dd")}&endTime={endTime.ToString("yyyy-MM-dd")}");
-            // The HTTP status is not checked, so the body is read as a ResponseDTO whatever the
-            // status.
+            // A failing status with a JSON body is still read as a ResponseDTO; a failing status
+            // with any other body is returned as a failed ResponseDTO carrying the status code.
+            if (!response.IsSuccessStatusCode && response.Content.Headers.ContentType?.MediaType?.Contains("json") != true)
+            {
+                return new ResponseDTO<List<TeleStatisticDTO>>(new ErrorDTO((int)response.StatusCode, response.ReasonPhrase));
+            }
             return await response.Content.ReadFromJsonAsync<ResponseDTO<List<TeleStatisticDTO>>>();
         }
     }
