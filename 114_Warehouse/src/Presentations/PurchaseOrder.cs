@@ -158,7 +158,7 @@ namespace Warehouse.Presentations
             {
                 ProductID = x.Key,
                 Product = x.Key,
-                AveragePrice = x.Sum(il => il.UnitPrice * il.Quantity) / x.Sum(il => il.Quantity),
+                AveragePrice = x.Sum(il => il.Quantity) == 0 ? 0 : x.Sum(il => il.UnitPrice * il.Quantity) / x.Sum(il => il.Quantity),
                 TotalPrice = x.Sum(il => il.UnitPrice * il.Quantity),
                 InvoicedQuantity = x.Sum(il => il.Quantity),
                 OrderedQuantity = orderedQuantity.GetValueOrDefault(x.Key),

@@ -34,6 +34,17 @@ namespace Enterprise.Tests.Warehouse
         }
 
         [Fact]
+        public async Task AProductWhoseInvoicedQuantityIsZeroStillLoadsWithAnAveragePriceOfZero()
+        {
+            standIn.Seed(PurchaseInvoices, new { id = 5, invoices = new[] { new { invoiceLines = new[] { new { productID = 3, quantity = 0, unitPrice = 4m } } } } });
+
+            var res = await Service().GetPurchaseOrdersWithInvoices(1);
+
+            var line = Assert.Single(Assert.Single(res.Data).InvoiceLines);
+            Assert.Equal((3, 0m), (line.ProductID, line.AveragePrice));
+        }
+
+        [Fact]
         public async Task AnInvoiceAddedToAPurchaseOrderReachesTheService()
         {
             var res = await Service().AddInvoiceToPurchaseOrder(1, new SupplierInvoiceDTO { PurchaseOrderID = 5, InvoiceNumber = "F-1", InvoiceAmount = 12.5m });
