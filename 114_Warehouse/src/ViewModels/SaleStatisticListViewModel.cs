@@ -39,10 +39,12 @@ namespace Warehouse.ViewModels
         public SaleStatisticListViewModel(
             IEventAggregator eventAggregator,
             IConfiguration configuration,
-            IStatisticService statisticService
+            IStatisticService statisticService,
+            IDialogHandler dialogHandler
         ) : base(configuration, eventAggregator)
         {
             this.statisticService = statisticService;
+            this.dialogHandler = dialogHandler;
 
             NotifyOfPropertyChange(() => SaleTransactions);
         }
