@@ -127,12 +127,14 @@ namespace Warehouse.ViewModels
         public TransactionsListViewModel(
             IEventAggregator eventAggregator,
             IConfiguration configuration,
-            IStatisticService statisticService
+            IStatisticService statisticService,
+            IDialogHandler dialogHandler
         ) : base(configuration, eventAggregator)
         {
             NotifyOfPropertyChange(() => Transactions);
 
             this.statisticService = statisticService;
+            this.dialogHandler = dialogHandler;
         }
 
         public override Task HandleRefresh(RefreshReason refreshReason, int companyId, DateTime? fromDate = null, DateTime? toDate = null)
