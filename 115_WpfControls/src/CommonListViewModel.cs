@@ -489,9 +489,10 @@ namespace WpfControls {
 		}
 
 		/// <summary>
-		/// The toggle argument is not used; the view is expanded according to ExpandGroups.
+		/// The requested state is stored in ExpandGroups; the view is expanded according to it.
 		/// </summary>
 		public void HandleExpand(bool toggle) {
+			ExpandGroups = toggle;
 			ExpandView?.SetExpanded(ExpandGroups);
 		}
 

@@ -68,6 +68,16 @@ namespace Enterprise.Tests.ScreenBases
             Assert.True(screen.ShowRowCount);
             Assert.Equal("Rows: 3", textWhenTold);
         }
+
+        [Fact]
+        public void The_expand_toggle_from_the_ribbon_is_kept()
+        {
+            var screen = new RowsListViewModel(events);
+
+            events.PublishOnCurrentThread(new ExpandToggleEvent(true));
+
+            Assert.True(screen.ExpandGroups);
+        }
     }
 
     public class CommonDetailsViewModelTests
