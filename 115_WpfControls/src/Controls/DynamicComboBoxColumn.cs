@@ -115,7 +115,9 @@ namespace WpfControls.Controls
             {
                 if (_sourceComboList != null)
                 {
+                    _combo.SelectionChanged -= Combo_SelectionChanged;
                     _combo.ItemsSource = _sourceComboList(item);
+                    _combo.SelectionChanged += Combo_SelectionChanged;
                 }
             }
         }
