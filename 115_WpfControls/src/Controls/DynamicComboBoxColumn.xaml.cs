@@ -40,6 +40,8 @@ namespace WpfControls.Controls
 
         private void UpdateTransfer(object items)
         {
+            ComboBox.SelectionChanged -= ComboSelectionChanged;
+
             Transfer(items as System.Collections.IList, ComboBox.SelectedItems);
 
             ComboBox.SelectionChanged += ComboSelectionChanged;
