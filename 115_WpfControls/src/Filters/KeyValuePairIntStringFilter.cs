@@ -32,7 +32,7 @@ namespace WpfControls.Filters
             }
 
             filter = text;
-            var regex = new Regex(text, RegexOptions.IgnoreCase);
+            var regex = new Regex(Regex.Escape(text), RegexOptions.IgnoreCase);
             
             if (HideIfNoMatch)
             {
@@ -61,7 +61,7 @@ namespace WpfControls.Filters
             // A whitespace-only filter becomes an empty pattern, which matches every entry at
             // index 0.
             string text = string.IsNullOrWhiteSpace(filter) ? "" : filter;
-            var regex = new Regex(text, RegexOptions.IgnoreCase);
+            var regex = new Regex(Regex.Escape(text), RegexOptions.IgnoreCase);
 
             KeyValuePair<int?, string> firstMatching = (from c in ComboBox.Items.OfType<KeyValuePair<int?, string>>()
                 where regex.Match(c.Value).Success
