@@ -72,6 +72,9 @@ namespace WpfControls {
 				if (propertyEntity != null) {
 					var targetValue = propertyEntity.GetValue(target);
 					var targetPropertyname = propertyName.Substring(dotIndex + 1);
+					if (targetValue == null) {
+						return false;
+					}
 					return IsPropertyEqual(targetValue, targetPropertyname, value);
 				}
 			}
@@ -140,7 +143,7 @@ namespace WpfControls {
 				if (prop.GetSetMethod(true) != null && prop.GetSetMethod(true).IsPrivate) {
 					continue;
 				}
-				if ((prop.GetSetMethod().Attributes & MethodAttributes.Static) != 0) {
+				if (prop.GetSetMethod() == null || (prop.GetSetMethod().Attributes & MethodAttributes.Static) != 0) {
 					continue;
 				}
 				if (!prop.PropertyType.IsAssignableFrom(item.PropertyType)) {
