@@ -391,7 +391,7 @@ namespace WpfControls
                 }
             }
 
-            if (label == null || (label as DisplayAttribute).Order == 0)
+            if (label == null || (label as DisplayAttribute).GetOrder() == 0)
             {
                 HideColumn(e.Column);
             }
@@ -1049,7 +1049,7 @@ namespace WpfControls
 
                     return;
                 }
-                else if (selectedItemIndex < clickeddItemIndex)
+                else if (selectedItemIndex >= 0 && selectedItemIndex < clickeddItemIndex)
                 {
                     GridView.CurrentItem = null;
                     GridView.SelectedItem = null;
@@ -1268,9 +1268,9 @@ namespace WpfControls
             if (e.NewCellInfo == null)
                 return;
 
-            // This stores the column's ToString rather than a cell value;
-            // CopyingCellClipboardContent overwrites it with the real value when a copy happens.
-            copyValue = e.NewCellInfo.Column == null ? string.Empty : e.NewCellInfo.Column.ToString();
+            // This stores the new current cell's trimmed value for the Copy menu item;
+            // CopyingCellClipboardContent also sets it when a copy happens.
+            copyValue = e.NewCellInfo.Item == null ? string.Empty : ((e.NewCellInfo.Column as GridViewBoundColumnBase)?.GetValueForItem(e.NewCellInfo.Item)?.ToString() ?? string.Empty).Trim();
         }
 
         /// <summary>
@@ -1681,9 +1681,9 @@ namespace WpfControls
                 format != ExportDataFormat.Pdf &&
                 format != ExportDataFormat.Csv) return;
 
-            // The enum name in lower case is the file extension: Excel gives "excel", Pdf gives
-            // "pdf", Csv gives "csv".
-            string extenstion = format.ToString().ToLower();
+            // The file extension is "xlsx" for Excel; otherwise the enum name in lower case: Pdf
+            // gives "pdf", Csv gives "csv".
+            string extenstion = format == ExportDataFormat.Excel ? "xlsx" : format.ToString().ToLower();
             string colDelimiter = ";";
 
             var radGrid = GridView;
