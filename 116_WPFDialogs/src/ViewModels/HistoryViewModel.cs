@@ -97,8 +97,8 @@ namespace WPFDialogs.ViewModels
         }
 
         /// <summary>
-        /// Async void: the dialog does not wait for the load, and an exception from the repository
-        /// is not caught here.
+        /// Async void: the dialog does not wait for the load; if the repository call fails, the tab
+        /// stays empty and is requested again on the next reselect.
         /// </summary>
         private async void GetTableHistory(HistoryTabItem tabItem)
         {
@@ -106,8 +106,15 @@ namespace WPFDialogs.ViewModels
             // list, so this check passes for tabs built by InitializeTabItems.
             if (tabItem.HistoryData != null)
             {
-                var tableHistory = await _erpRepository.GetDataHistory(tabItem.TableName, tabItem.RowId);
-                tabItem.HistoryData = tableHistory;
+                try
+                {
+                    var tableHistory = await _erpRepository.GetDataHistory(tabItem.TableName, tabItem.RowId);
+                    tabItem.HistoryData = tableHistory;
+                }
+                catch (Exception)
+                {
+                    // Leave the list empty so selecting the tab again retries the load.
+                }
             }
         }
 
