@@ -275,7 +275,7 @@ namespace OfferSystem.ViewModels
             // The dialog gets a copy of the list. The collection is replaced only on OK, and
             // replacing it also refreshes the row count.
             var result = offerDialogs.ShowTemplateTypeSort(TemplateTypes.ToList(), offerTypes, TelerikTheme, Translations.Translation.GetTranslation("Sort Template Types"));
-            if (result.Response != System.Windows.Forms.DialogResult.OK)
+            if (result is null || result.Response != System.Windows.Forms.DialogResult.OK)
             {
                 return;
             }
