@@ -117,6 +117,7 @@ namespace OfferSystem.ViewModels.Dialogs
 
         public DialogResult<CreateContract> Show(CreateContract contract, string title, Theme theme)
         {
+            response = null;
             Contract = contract;
             // Signers are edited on a copy, so Contract.Signers stays as passed in until Ok;
             // Cancel leaves it untouched. A null contract.Signers throws here.
@@ -132,8 +133,7 @@ namespace OfferSystem.ViewModels.Dialogs
             dialogSettings.MinHeight = 600;
             // Blocks until the window closes; response is set by Ok or Cancel before this returns.
             windowManager.ShowDialog(this, null, dialogSettings);
-            // Closing the window without Ok or Cancel leaves response as set by the previous Show,
-            // or null on first use.
+            // Closing the window without Ok or Cancel leaves response null.
             return response;
         }
     }
