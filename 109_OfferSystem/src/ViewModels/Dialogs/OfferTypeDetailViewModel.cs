@@ -156,6 +156,7 @@ namespace OfferSystem.ViewModels.Dialogs
         {
             // Writes the field directly, so no change notification is raised before the view
             // binds.
+            this.response = null;
             this.selectedOfferType = value;
             this.ShowButtons = true;
             this.GridColumnOneWidth = 186;
@@ -186,7 +187,7 @@ namespace OfferSystem.ViewModels.Dialogs
             this.okCommand.GestureKey = System.Windows.Input.Key.S;
             this.okCommand.GestureModifier = System.Windows.Input.ModifierKeys.Control;
             // Blocks until the window closes; Ok or Cancel sets response first. If the window is
-            // closed another way, response keeps its earlier value, which is null on first use.
+            // closed another way, response stays null.
             windowManager.ShowDialog(this, null, settings);
             return response;
         }
