@@ -226,6 +226,7 @@ public class PlaceholderDetailViewModel : Caliburn.Micro.Screen
     {
         // This writes the field directly, with no change notification, because the view is not
         // attached yet and reads the value when it binds.
+        response = null;
         selectedPlaceholder = value;
         // Buttons are hidden by default and only shown when opened as a dialog through Show.
         ShowButtons = true;
@@ -260,8 +261,7 @@ public class PlaceholderDetailViewModel : Caliburn.Micro.Screen
 
         windowManager.ShowDialog(this, null, settings);
         // ShowDialog blocks until the window closes, so response holds whatever Ok or Cancel
-        // stored. If the window is closed any other way, this returns the value from an earlier
-        // call, or null on the first.
+        // stored. If the window is closed any other way, this returns null.
         return response;
     }
 }
