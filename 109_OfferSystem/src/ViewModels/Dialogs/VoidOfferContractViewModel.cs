@@ -105,6 +105,7 @@ namespace OfferSystem.ViewModels.Dialogs
         /// </summary>
         public DialogResult Show(string title, Theme theme)
         {
+            response = null;
             // Sets the label color for an empty theme name; the theme argument is not used here.
             ThemeColor = WpfHelperMethods.GetLabelColor("");
             dynamic config = new ExpandoObject();
