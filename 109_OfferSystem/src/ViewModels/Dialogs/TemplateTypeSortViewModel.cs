@@ -111,6 +111,7 @@ namespace OfferSystem.ViewModels.Dialogs
 
         public DialogResult<List<TemplateType>> Show(List<TemplateType> templateTypes, List<OfferType> offerTypes, string title, Theme theme)
         {
+            response = null;
             OfferTypes = offerTypes;
             allTemplateTypes = templateTypes;
             // With no offer types this is null, and FilterTemplateType then leaves the list empty.
