@@ -77,7 +77,7 @@ namespace OfferSystem.Views.Dialogs
             }//fi
             // Properties without a Display attribute or with Order 0 are hidden and cannot be
             // filtered, for example internal Id fields.
-            if (atr == null || (atr as System.ComponentModel.DataAnnotations.DisplayAttribute).Order == 0) {
+            if (atr == null || (atr as System.ComponentModel.DataAnnotations.DisplayAttribute).GetOrder() == 0) {
                 e.Column.ClearFilters();
                 e.Column.IsVisible = false;
                 e.Column.IsFilterable = false;
