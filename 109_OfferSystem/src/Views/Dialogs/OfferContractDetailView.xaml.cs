@@ -58,7 +58,7 @@ namespace OfferSystem.Views.Dialogs
             }//fi
             // Columns without a Display attribute or with Order 0 are hidden and their filtering
             // is turned off.
-            if (atr == null || (atr as System.ComponentModel.DataAnnotations.DisplayAttribute).Order == 0)
+            if (atr == null || (atr as System.ComponentModel.DataAnnotations.DisplayAttribute).GetOrder() == 0)
             {
                 e.Column.ClearFilters();
                 e.Column.IsVisible = false;
