@@ -373,25 +373,23 @@ namespace Reseller.ViewModels
             var result = resellerDialog.EditMobile(configValue, Companies, Products, title, TelerikTheme);
             // Only an OK result keeps the dialog's edits. The ObjectState is left as the dialog
             // set it.
-            if (result != null && result.Response == System.Windows.Forms.DialogResult.OK)
+            if (result == null || result.Response != System.Windows.Forms.DialogResult.OK)
             {
-                return;
+                // Cancel or a null result puts back the copy taken before the dialog, together with
+                // the state. The edit dialog changes the row in place, so without this a cancelled
+                // edit would stay in the list and be saved.
+                ObjectManipulator.CopyProperties(originalValue, configValue);
+                configValue.ObjectState = existingState;
             }
 
-            // Cancel or a null result puts back the copy taken before the dialog, together with
-            // the state. The edit dialog changes the row in place, so without this a cancelled
-            // edit would stay in the list and be saved.
-            ObjectManipulator.CopyProperties(originalValue, configValue);
-            configValue.ObjectState = existingState;
-
             // An invoice company id of 0 is treated as none and stored as null, as it is for new
-            // rows. After that the three names are looked up again from the restored ids.
+            // rows. After that the three names are looked up again from the ids.
             if (configValue.InvoiceCompanyId == 0)
             {
                 configValue.InvoiceCompanyId = null;
             }
-            configValue.InvoiceCompanyName = configValue.InvoiceCompanyId.HasValue ? Companies.Where(x => x.Id == configValue.InvoiceCompanyId.Value)?.FirstOrDefault()?.Name : null;
-            configValue.CompanyName = Companies.Where(x => x.Id == configValue.CompanyId)?.FirstOrDefault()?.Name;
+            configValue.InvoiceCompanyName = configValue.InvoiceCompanyId.HasValue ? Companies.Where(x => x.Id == configValue.InvoiceCompanyId.Value)?.FirstOrDefault()?.DisplayName : null;
+            configValue.CompanyName = Companies.Where(x => x.Id == configValue.CompanyId)?.FirstOrDefault()?.DisplayName;
             configValue.ProductName = Products.Where(x => x.Id == configValue.ProductId)?.FirstOrDefault()?.Name;
         }
 

@@ -7,6 +7,7 @@ using AutoMapper;
 using Caliburn.Micro;
 using Enterprise.Tests.ServicesStandIn;
 using CommonDTO;
+using CompanyService.Contracts.DTOs;
 using Microsoft.Extensions.Configuration;
 using Reseller;
 using Reseller.Configurations;
@@ -59,6 +60,20 @@ namespace Enterprise.Tests.ResellerUsage
         }
 
         [Fact]
+        public void An_edit_confirmed_with_ok_gets_the_new_names_and_no_invoice_company()
+        {
+            var screen = new ResellerMobileListViewModel(new EventAggregator(), standIn.Configuration, new UsageErrors(), null, null, new EditMobileDialog(), null)
+            {
+                Companies = new() { new CompanySimpleDTO { Id = 7, Name = "acme", DisplayName = "Acme A/S" } }
+            };
+            var row = new Mobile { CompanyId = 1, CompanyName = "Old" };
+
+            screen.RowDoubleClick(row);
+
+            Assert.Equal(("Acme A/S", (int?)null), (row.CompanyName, row.InvoiceCompanyId));
+        }
+
+        [Fact]
         public void The_module_gives_the_shell_what_it_resolves()
         {
             var builder = new ContainerBuilder();
@@ -76,6 +91,23 @@ namespace Enterprise.Tests.ResellerUsage
             Assert.NotNull(container.Resolve<IResellerDialog>());
             Assert.NotNull(container.Resolve<IInvoiceService>());
         }
+    }
+
+    /// <summary>The edit dialog's user picks company 7 and no invoice company, then OK.</summary>
+    internal class EditMobileDialog : IResellerDialog
+    {
+        public DialogResult<Mobile> EditMobile(Mobile mobile, List<CompanySimpleDTO> companies, List<CashReseller.Contracts.DTOs.ProductDTO> products, string title, Telerik.Windows.Controls.Theme theme)
+        {
+            mobile.CompanyId = 7;
+            mobile.InvoiceCompanyId = 0;
+            return new DialogResult<Mobile>(System.Windows.Forms.DialogResult.OK, mobile);
+        }
+
+        public DialogResult<Reseller.Models.ImportDialogResult> ShowImportCSV(string title) => throw new NotSupportedException();
+        public DialogResult<Reseller.Models.ClearDataDialogResult> ShowClearData(string title) => throw new NotSupportedException();
+        public DialogResult ShowMobileHistory(int mobileId, string title) => throw new NotSupportedException();
+        public DialogResult ShowImportHistory(int importId, string title) => throw new NotSupportedException();
+        public DialogResult<Reseller.Models.InvoiceCompanyDialogResult> ShowInvoiceCompany(DateTime period, string title) => throw new NotSupportedException();
     }
 
     internal class UsageErrors : IDialogHandler
