@@ -407,12 +407,12 @@ namespace SalePricesWPF.ViewModels
                 return;
             }
 
-            // This excludes the edited row itself by Id. The date test here is ValidTo <=
-            // ValidFrom, the opposite of the test in HandleNewEvent.
+            // This excludes the edited row itself by Id. The date test here is ValidTo >=
+            // ValidFrom, the same as the test in HandleNewEvent.
             if (salePrices
                 .Where(x => x.Id != response.Data.Id && x.SalespriceReferenceTableReferenceId == response.Data.SalespriceReferenceTableReferenceId
                     && x.SalespriceReferenceTableId == response.Data.SalespriceReferenceTableId
-                    && (!x.ValidTo.HasValue || x.ValidTo <= response.Data.ValidFrom) &&
+                    && (!x.ValidTo.HasValue || x.ValidTo >= response.Data.ValidFrom) &&
                     (
                         (x.CompanyId == response.Data.CompanyId) || (response.Data.CompanyId == null && x.CompanyGroupId == response.Data.CompanyGroupId)
                     ))
