@@ -49,9 +49,8 @@ namespace SalePricesWPF.Presentations
                 // not marked Modified.
                 if (data == value) return;
                 data = value;
-                // Replacing Data marks an Unchanged row as Modified, because "Data" is not on the
-                // exempt list.
-                NotifyPropertyChanged();
+                // Replacing Data is no edit, so the state is kept; every column is told to refresh.
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
             }
         }
 
