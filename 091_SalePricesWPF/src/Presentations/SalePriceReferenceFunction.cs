@@ -36,15 +36,13 @@ namespace SalePricesWPF.Presentations
         public SalePriceReferenceFunctionDTO Data
         {
             get { return this.data; }
-            // Swapping the DTO does not raise change events for the properties that depend on it,
-            // so bound cells keep showing the old values. It does mark the row Modified, because
-            // "Data" is not in the exclusion list.
+            // Swapping the DTO is no edit, so the state is kept; every column is told to refresh.
             set
             {
                 if (this.data != value)
                 {
                     this.data = value;
-                    this.NotifyPropertyChanged("Data");
+                    this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
                 }
             }
         }
