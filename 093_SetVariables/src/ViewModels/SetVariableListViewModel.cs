@@ -233,7 +233,7 @@ namespace SetVariables.ViewModels
                 foreach (var e in errors)
                 {
                     // Unlike save errors, delete error messages are translated before display.
-                    error.Add(e.Data.Name, e.Errors.Select(x => new Error(x.ErrorCode.ToString(), Translation.GetTranslation(x.Message))).ToList());
+                    error.AddErrors(e.Data.Name, e.Errors.Select(x => new Error(x.ErrorCode.ToString(), Translation.GetTranslation(x.Message))).ToList());
                 }
 
                 dialogHandler.ShowErrors(error, "error");
