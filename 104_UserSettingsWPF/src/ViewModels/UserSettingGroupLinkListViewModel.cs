@@ -292,10 +292,9 @@ namespace UserSettingsWPF.ViewModels
         {
             UserSettingGroupLink newConfig = new UserSettingGroupLink();
             newConfig.ObjectState = ObjectState.New;
-            // FirstOrDefault().Id throws if Groups or Settings is empty, so LoadData must have
-            // filled both before this runs.
-            newConfig.GroupId = Groups.FirstOrDefault().Id;
-            newConfig.SettingId = Settings.FirstOrDefault().Id;
+            // If Groups or Settings is empty, the matching Id keeps its default value.
+            newConfig.GroupId = Groups.Any() ? Groups.First().Id : newConfig.GroupId;
+            newConfig.SettingId = Settings.Any() ? Settings.First().Id : newConfig.SettingId;
 
             var response = settingDialogHandler.ShowEditUserSettingGroupLink(newConfig, Groups, Settings, "New User Setting Group Link", TelerikTheme);
             // Only Cancel discards the new row here, while the edit path accepts only OK. Any

@@ -32,7 +32,7 @@ namespace Enterprise.Tests.UserSettings
                 return new DialogResult<SettingKey>(answer, value);
             }
             public DialogResult<UserSettingGroup> ShowEditUserSettingGroup(UserSettingGroup value, string title, Theme theme) => throw new System.NotSupportedException();
-            public DialogResult<UserSettingGroupLink> ShowEditUserSettingGroupLink(UserSettingGroupLink value, List<UserSettingGroup> groups, List<SettingKey> settingKeys, string title, Theme theme) => throw new System.NotSupportedException();
+            public DialogResult<UserSettingGroupLink> ShowEditUserSettingGroupLink(UserSettingGroupLink value, List<UserSettingGroup> groups, List<SettingKey> settingKeys, string title, Theme theme) => new DialogResult<UserSettingGroupLink>(answer, value);
         }
 
         [Fact]
@@ -111,6 +111,18 @@ namespace Enterprise.Tests.UserSettings
             Assert.Equal(new[] { "Mail", "Phone" }, screen.UserSettingGroupLinks.Select(x => x.GroupName));
             Assert.Equal(new[] { "Ring", null }, screen.UserSettingGroupLinks.Select(x => x.SettingName));
             Assert.All(screen.UserSettingGroupLinks, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
+        }
+
+        [Fact]
+        public void A_new_group_link_can_be_made_before_any_group_or_setting_key_exists()
+        {
+            using var setup = new UserSettingsSetup();
+            var screen = new UserSettingGroupLinkListViewModel(setup.Configuration, new EventAggregator(),
+                setup.LinkService(), new RecordingDialogHandler(), new EditDialog(System.Windows.Forms.DialogResult.OK), setup.SettingKeys(), setup.GroupService());
+
+            screen.HandleNewEvent();
+
+            Assert.Equal(ObjectState.New, Assert.Single(screen.UserSettingGroupLinks).ObjectState);
         }
 
         [Fact]
