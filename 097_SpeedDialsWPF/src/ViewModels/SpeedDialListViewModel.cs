@@ -243,7 +243,7 @@ namespace SpeedDialsWPF.ViewModels
             // PhoneBooks gives a null name.
             if (configValue.SpeedDialPhoneBookId.HasValue)
             {
-                var phoneBook = PhoneBooks.Where(x => x.Id == configValue.SpeedDialPhoneBookId.Value).FirstOrDefault();
+                var phoneBook = PhoneBooks?.Where(x => x.Id == configValue.SpeedDialPhoneBookId.Value).FirstOrDefault();
                 configValue.SpeedDialPhoneBookName = phoneBook?.Name;
             }
             else
