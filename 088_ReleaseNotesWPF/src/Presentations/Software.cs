@@ -40,6 +40,7 @@ namespace ReleaseNotesWPF.Presentations
                 if (this.objectState == value) return;
                 this.objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                NotifyPropertyChanged("ObjectStateImage");
             }
         }
         #endregion
