@@ -250,7 +250,7 @@ namespace VelroRa.ViewModels.Dialogs
         }
 
         /// <summary>
-        /// Closing here sets no response, so Show returns whatever response already held.
+        /// Closing here sets no response, so Show returns null.
         /// </summary>
         public void DisposeView()
         {
@@ -327,7 +327,8 @@ namespace VelroRa.ViewModels.Dialogs
             okCommand.GestureModifier = ModifierKeys.Control;
 
             // The call blocks until the window closes; by then Ok or Cancel has set response,
-            // otherwise the value left from an earlier Show (or null) is returned.
+            // otherwise null is returned.
+            response = null;
             windowManager.ShowDialog(this, settings: acCustomValues);
 
             return response;
