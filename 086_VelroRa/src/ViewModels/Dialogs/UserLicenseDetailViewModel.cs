@@ -328,6 +328,7 @@ namespace VelroRa.ViewModels.Dialogs
 
             // Modal call; execution continues only after the window has closed, by which time Ok
             // or Cancel may have set response.
+            this.response = null;
             this.windowManager.ShowDialog(this, null, settings);
 
             return this.response;
