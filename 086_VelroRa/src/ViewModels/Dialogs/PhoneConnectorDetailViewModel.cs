@@ -165,7 +165,7 @@ namespace VelroRa.ViewModels.Dialogs
 
         /// <summary>
         /// Clears the record without notifying the view and without setting response, so Show
-        /// returns a stored or null result.
+        /// returns null.
         /// </summary>
         public void DisposeView() {
             selectedPhoneConnector = null;
@@ -229,11 +229,11 @@ namespace VelroRa.ViewModels.Dialogs
             okCommand.GestureKey = Key.S;
             okCommand.GestureModifier = ModifierKeys.Control;
 
+            response = null;
             windowManager.ShowDialog(this, null, settings);
 
             // Only Ok and Cancel assign response, so closing the window any other way returns
-            // whatever was stored before: null on a first Show, otherwise the result of an earlier
-            // Show on this instance.
+            // null.
             return response;
         }
     }
