@@ -231,6 +231,7 @@ namespace VelroRa.ViewModels.Dialogs
 
             // Blocks until the dialog closes; response is filled in by Ok or Cancel while this
             // call is still waiting.
+            response = null;
             windowManager.ShowDialog(this, null, showOptions);
 
             // Null when the window closes without Ok or Cancel having run, for example from the
