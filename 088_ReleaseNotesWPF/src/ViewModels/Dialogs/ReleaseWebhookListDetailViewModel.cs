@@ -234,6 +234,7 @@ namespace ReleaseNotesWPF.ViewModels.Dialogs
 
             // ShowDialog blocks here; response holds null if the window closes without Ok or
             // Cancel.
+            response = null;
             windowManager.ShowDialog(this, null, settings);
 
             return response;
