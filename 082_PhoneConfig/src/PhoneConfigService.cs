@@ -205,9 +205,8 @@ namespace PhoneConfig
             string newConfig = "";
 
             List<string> keys = new List<string>();
-            // Splits on Environment.NewLine only. A configuration stored with bare "\n" line
-            // endings stays as one entry, so its key lines are not removed.
-            keys.AddRange(oldconfig.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            // Splits on CRLF, LF or CR, whatever the platform's newline is.
+            keys.AddRange(oldconfig.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries));
 
             keys.RemoveAll(c => c.StartsWith("memorykey."));
             keys.RemoveAll(c => c.StartsWith("linekey."));
