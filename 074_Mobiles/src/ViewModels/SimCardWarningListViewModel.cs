@@ -125,6 +125,7 @@ namespace Mobiles.ViewModels
                 List<SimCardWarning> unchanged = Warnings.Where(x => x.ObjectState == MobilesObjectState.Unchanged).ToList();
 
                 Dictionary<string, List<WPFDialogs.Presentation.Error>> errors = new();
+                List<SimCardWarning> failed = new();
                 foreach (var warning in modified)
                 {
                     var response = new ResponseDTO<Contracts.DTOs.SimCardWarningDTO>();
@@ -147,8 +148,9 @@ namespace Mobiles.ViewModels
                         string errorKey = warning.SimCardType.ToString();
                         List<WPFDialogs.Presentation.Error> rowErrors = response.Errors.Select(x => new WPFDialogs.Presentation.Error(x.Code.ToString(), x.Message)).ToList();
                         errors.AddErrors(errorKey, rowErrors);
-                        // A failed item is skipped, so it is left out of the rebuilt list and its
-                        // edit is lost from view.
+                        // A failed item keeps its state and stays in the rebuilt list, so its
+                        // edit can be retried.
+                        failed.Add(warning);
                         continue;
                     }
 
@@ -159,13 +161,13 @@ namespace Mobiles.ViewModels
                 }
 
                 unchanged.ForEach(x => x.ObjectState = MobilesObjectState.Unchanged);
-                Warnings = new(unchanged);
+                Warnings = new(unchanged.Concat(failed));
 
                 if (errors.Count > 0)
                     dialogHandler.ShowErrors(errors);
 
-                // True is returned even when some items failed; failures appear only in the error
-                // dialog.
+                // True is returned even when some items failed; failures are shown in the error
+                // dialog and stay pending in the list.
                 return true;
 
             }
