@@ -3584,6 +3584,7 @@ namespace Mobiles.Presentation
                 if (objectState == value) return;
                 objectState = value;
                 NotifyPropertyChanged("ObjectState");
+                if (IsInitialized && PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("ObjectStateImage"));
             }
         }
 
