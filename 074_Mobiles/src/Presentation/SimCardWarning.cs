@@ -53,6 +53,7 @@ namespace Mobiles.Presentation
                 if (objectState == value) return;
                 objectState = value;
                 NotifyPropertyChanged();
+                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ObjectStateImage)));
             }
         }
 
