@@ -125,10 +125,9 @@ namespace NumberCentral.ViewModels.Dialogs
             this.Numbers = numbers;
             this.AllNumbers = allNumbers;
             // From and To are the lowest and highest MSISDN in the selection; for numbers 4670,
-            // 4612 and 4655 they become 4612 and 4670. An empty list makes FirstOrDefault return
-            // null and this line throws.
-            this.From = numbers.OrderBy(x => x.MSISDN).FirstOrDefault().MSISDN;
-            this.To = numbers.OrderBy(x => x.MSISDN).LastOrDefault().MSISDN;
+            // 4612 and 4655 they become 4612 and 4670. An empty list leaves both at 0.
+            this.From = numbers.OrderBy(x => x.MSISDN).FirstOrDefault()?.MSISDN ?? 0;
+            this.To = numbers.OrderBy(x => x.MSISDN).LastOrDefault()?.MSISDN ?? 0;
             // Default release is fourteen days from the current local time, including the time of
             // day.
             this.ReleaseDate = DateTime.Now.AddDays(14);
