@@ -92,11 +92,13 @@ namespace OpenExcel.Implementations
             if (data.Count() > 0)
             {
                 WorksheetPart workSheet = AppendSheet(workingDocument.WorkbookPart, spreedSheetName);
-                // A new styles part is added on every append. Cell style indexes 1 to 3 refer to
-                // the cell formats built in CreateStylesheet.
-                var stylePart = workingDocument.WorkbookPart.AddNewPart<WorkbookStylesPart>();
+                // The styles part is added on the first append and reused after that, with its
+                // stylesheet rebuilt. Cell style indexes 1 to 3 refer to the cell formats built in
+                // CreateStylesheet.
+                var stylePart = workingDocument.WorkbookPart.WorkbookStylesPart ?? workingDocument.WorkbookPart.AddNewPart<WorkbookStylesPart>();
                 stylePart.Stylesheet = CreateStylesheet();
                 stylePart.Stylesheet.Save();
+                hasChildProperties = null;
                 AddData(workSheet, data, includeHeader);
 
                 // Column widths are recomputed and a Columns element is inserted into every
@@ -115,6 +117,7 @@ namespace OpenExcel.Implementations
                             // InsertAfter is given the SheetFormatProperties child. Worksheets
                             // created by this class contain only SheetData, so there the reference
                             // element is null.
+                            worksheet.RemoveAllChildren<Columns>();
                             worksheet.InsertAfter(columns, worksheet.GetFirstChild<SheetFormatProperties>());
                         }
                     }
@@ -401,7 +404,7 @@ namespace OpenExcel.Implementations
                     // Prevent a naive cast where the collection element is a heterogenous collection (i.e. List<object>)
                     if(!typeof(IEnumerable<object>).IsAssignableFrom(item.PropertyType) || typeof(IEnumerable<string>).IsAssignableFrom(item.PropertyType))
                     {
-                        var collectionElementValue = (IList)item.GetValue(element);
+                        var collectionElementValue = item.GetValue(element) is IEnumerable enumerable ? (enumerable as IList ?? enumerable.Cast<object>().ToList()) : null;
 
                         if (collectionElementValue != null && collectionElementValue.Count > 0)
                         {
@@ -518,9 +521,8 @@ namespace OpenExcel.Implementations
             {
                 if(skipColumns == 0)
                 {
-                    // hasChildProperties is cached once per document instance from the first
-                    // top-level item it sees. Later calls reuse that answer, even when they pass a
-                    // different type.
+                    // hasChildProperties is cached once per append from the first top-level item
+                    // it sees. Later items in that append reuse that answer.
                     if(!hasChildProperties.HasValue)
                     {
                         hasChildProperties = HasChildProperties(data);
@@ -602,9 +604,8 @@ namespace OpenExcel.Implementations
                             // Prevent a naive cast where the collection element is a heterogenous collection (i.e. List<object>)
                             if(!typeof(IEnumerable<object>).IsAssignableFrom(propInfo.PropertyType) || typeof(IEnumerable<string>).IsAssignableFrom(propInfo.PropertyType))
                             {
-                                // This cast assumes the collection implements IList. A generic
-                                // enumerable that doesn't will throw here.
-                                var collectionElementValue = (IList)propInfo.GetValue(data);
+                                // A collection that doesn't implement IList is copied into a list.
+                                var collectionElementValue = propInfo.GetValue(data) is IEnumerable enumerable ? (enumerable as IList ?? enumerable.Cast<object>().ToList()) : null;
 
                                 if (collectionElementValue == null || collectionElementValue.Count == 0)
                                 {
@@ -1144,7 +1145,8 @@ namespace OpenExcel.Implementations
             {
                 //add missing row.
                 row = new Row { RowIndex = new UInt32Value(Convert.ToUInt32(rowIndex)) };
-                worksheet.GetFirstChild<SheetData>().AppendChild(row);
+                Row refRow = worksheet.GetFirstChild<SheetData>().Elements<Row>().FirstOrDefault(r => r.RowIndex != null && r.RowIndex.Value > rowIndex);
+                worksheet.GetFirstChild<SheetData>().InsertBefore(row, refRow);
             }
 
             // Matching is case-insensitive on the full reference such as "B3".

@@ -84,6 +84,17 @@ namespace Enterprise.Tests.OpenExcel
         }
 
         [Fact]
+        public void Two_sheets_appended_to_one_excel_file_both_read_back()
+        {
+            var bytes = new DataDocumentFactory().CreateExcelDocument().AppendSpreedSheet(Lines(), "A").AppendSpreedSheet(Lines(), "B").GetDocument();
+
+            var doc = new DataDocumentFactory().OpenExcelDocument(bytes);
+
+            Assert.Equal(new[] { "A", "B" }, doc.SpreadsheetNames());
+            Assert.Equal(new[] { 1, 2 }, doc.ReadSpreadsheet<Line>("B", true, false).Select(x => x.Id));
+        }
+
+        [Fact]
         public void Without_a_header_flag_the_first_unparsable_row_is_dropped_as_an_unmarked_header()
         {
             var bytes = new DataDocumentFactory().CreateExcelDocument().AppendSpreedSheet(Lines(), "Lines").GetDocument();
