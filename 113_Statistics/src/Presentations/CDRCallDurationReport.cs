@@ -9,7 +9,7 @@ namespace Statistics.Presentations
     /// One read-only grid row of call counts and average durations per number. Display Order fixes
     /// the column order from 1 to 8, and DisplayName gives the header text.
     /// </summary>
-    public class CDRCallDurationReport
+    public class CDRCallDurationReport : INotifyPropertyChanged
     {
         private int calls;
         private string number;
