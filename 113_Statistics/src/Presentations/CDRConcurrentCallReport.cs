@@ -9,7 +9,7 @@ namespace Statistics.Presentations
     /// <summary>
     /// One read-only grid row holding the number of concurrent calls for a date.
     /// </summary>
-    public class CDRConcurrentCallReport
+    public class CDRConcurrentCallReport : INotifyPropertyChanged
     {
         private int calls;
         private DateTime date;
