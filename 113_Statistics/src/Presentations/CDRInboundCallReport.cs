@@ -8,7 +8,7 @@ namespace Statistics.Presentations
     /// <summary>
     /// One read-only grid row of inbound call counts per number.
     /// </summary>
-    public class CDRInboundCallReport
+    public class CDRInboundCallReport : INotifyPropertyChanged
     {
         private int? calls;
         private string number;
