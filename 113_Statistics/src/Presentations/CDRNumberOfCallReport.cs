@@ -9,7 +9,7 @@ namespace Statistics.Presentations
     /// One read-only grid row of call counts per number, split by direction and outcome, with
     /// Display Order fixing 12 columns from 1 to 12.
     /// </summary>
-    public class CDRNumberOfCallReport
+    public class CDRNumberOfCallReport : INotifyPropertyChanged
     {
         /// <summary>
         /// Every count here is nullable, so a missing value stays blank in the grid and is not
