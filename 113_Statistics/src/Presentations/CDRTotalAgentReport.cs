@@ -9,7 +9,7 @@ namespace Statistics.Presentations
     /// One read-only grid row of per-agent totals. It has the same first 12 columns as
     /// CDRNumberOfCallReport, with DND, pause and talk-time columns added as 13 to 17.
     /// </summary>
-    public class CDRTotalAgentReport
+    public class CDRTotalAgentReport : INotifyPropertyChanged
     {
         private int? calls;
         private string number;
