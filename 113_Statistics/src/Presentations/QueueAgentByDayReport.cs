@@ -11,7 +11,7 @@ namespace Statistics.Presentations
     /// Read-only grid row for one agent on one day in a queue; it has the same columns as
     /// QueueAgentReport, but Name and Agent keep the grid's default width here.
     /// </summary>
-    public class QueueAgentByDayReport
+    public class QueueAgentByDayReport : INotifyPropertyChanged
     {
         /// <summary>
         /// dd-MM-yyyy shows only the date part; any time of day is still stored and still counts in
