@@ -11,7 +11,7 @@ namespace Statistics.Presentations
     /// Read-only grid row for agent totals in a queue; it matches QueueAgentByDayReport except that
     /// Name and Agent are set to Auto width.
     /// </summary>
-    public class QueueAgentReport
+    public class QueueAgentReport : INotifyPropertyChanged
     {
         /// <summary>
         /// Only the date part shows through dd-MM-yyyy, yet the full DateTime is compared, so a
