@@ -10,7 +10,7 @@ namespace Statistics.Presentations
     /// <summary>
     /// Read-only grid row for one queue callback to a customer, with columns ordered from 1 to 5.
     /// </summary>
-    public class QueueCallToCustomer
+    public class QueueCallToCustomer : INotifyPropertyChanged
     {
         /// <summary>
         /// Start time is shown without a format attribute, so the grid's default DateTime format
