@@ -11,7 +11,7 @@ namespace Statistics.Presentations
     /// Row model for one unanswered call: when it happened, the caller's number and name, and how
     /// long they waited, tagged with the queue it belonged to.
     /// </summary>
-    public class QueueUnansweredCallsReport
+    public class QueueUnansweredCallsReport : INotifyPropertyChanged
     {
         private DateTime date;
         private string number;
