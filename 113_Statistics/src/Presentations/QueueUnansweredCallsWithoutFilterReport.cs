@@ -9,11 +9,9 @@ using WpfControls.Helpers;
 namespace Statistics.Presentations
 {
     /// <summary>
-    /// Read-only grid row for an unanswered call with no filter applied. The class raises
-    /// PropertyChanged but does not declare INotifyPropertyChanged, so bindings that look for that
-    /// interface will not subscribe to it.
+    /// Read-only grid row for an unanswered call with no filter applied.
     /// </summary>
-    public class QueueUnansweredCallsWithoutFilterReport
+    public class QueueUnansweredCallsWithoutFilterReport : INotifyPropertyChanged
     {
         #region Private properties
 
