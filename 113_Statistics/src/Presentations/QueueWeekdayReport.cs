@@ -9,11 +9,9 @@ using WpfControls.Helpers;
 namespace Statistics.Presentations
 {
     /// <summary>
-    /// Read-only grid row for one weekday in the queue report. It raises PropertyChanged without
-    /// declaring INotifyPropertyChanged, so bindings that depend on that interface will not see
-    /// changes.
+    /// Read-only grid row for one weekday in the queue report.
     /// </summary>
-    public class QueueWeekdayReport
+    public class QueueWeekdayReport : INotifyPropertyChanged
     {
         #region Private properties
 
