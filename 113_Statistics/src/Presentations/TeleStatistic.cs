@@ -10,7 +10,7 @@ namespace Statistics.Presentations
     /// <summary>
     /// Grid row for one telephony statistic value.
     /// </summary>
-    public class TeleStatistic
+    public class TeleStatistic : INotifyPropertyChanged
     {
         #region Private properties
 
