@@ -48,9 +48,10 @@ namespace Warehouse.ViewModels
         private int? productId = null;
         private bool includeUniqueId = false;
 
-        public PurchaseStatisticListViewModel(IEventAggregator eventAggregator, IConfiguration configuration, IStatisticService statisticService) : base(configuration, eventAggregator)
+        public PurchaseStatisticListViewModel(IEventAggregator eventAggregator, IConfiguration configuration, IStatisticService statisticService, WPFDialogs.Interfaces.IDialogHandler dialogHandler) : base(configuration, eventAggregator)
         {
             this.statisticService = statisticService;
+            this.dialogHandler = dialogHandler;
         }
 
         public override Task HandleRefresh(RefreshReason refreshReason, int companyId, DateTime? fromDate = null, DateTime? toDate = null)
