@@ -144,6 +144,8 @@ namespace VirtualPBXNew.Views
 
             // Deleted rows and rows with an empty date are left out of the overlap check.
             List<DataRow> rows = dt.Rows.OfType<DataRow>().ToList().Where(w => w.RowState != DataRowState.Deleted && !w.IsNull("DateTimeFrom") && !w.IsNull("DateTimeTo")).ToList();
+            rgrd.EnableRowVirtualization = false;
+            rgrd.UpdateLayout();
             IEnumerable<GridViewRow> gridrows = rgrd.ChildrenOfType<GridViewRow>();
 
             int countnull = 0;
