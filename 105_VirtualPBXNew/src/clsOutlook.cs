@@ -63,7 +63,8 @@ namespace VirtualPBXNew
                 // Praktisk talt må + erstattes med 00 og landekode 45 på 00 45 må trimmes af.
                 foreach (DataRow r in ds.Tables["SpeedDials"].Rows)
                 {
-                    // This runs over every row in the table, including rows that were there before
+                    if (r.RowState == DataRowState.Deleted) continue;
+                    // This runs over every undeleted row in the table, including rows that were there before
                     // this call. Example: "+45 (33) 12-34 56" becomes "004533123456" and then
                     // "33123456".
                     r["Number"] = r["Number"].ToString().Replace("+", "00").Replace(" ", "").Replace("(", "").Replace(")", "").Replace("-", "");
