@@ -631,7 +631,7 @@ namespace Mobiles.Views
 
             var attr = propDesc.Attributes[typeof(DisplayAttribute)];
             // Properties without a DisplayAttribute, or with Order 0, start hidden.
-            if (attr == null || (attr as DisplayAttribute).Order == 0)
+            if (attr == null || (attr as DisplayAttribute).GetOrder() == 0)
             {
                 HideColumn(e.Column);
             }
