@@ -314,7 +314,7 @@ namespace DDI.Views
 
 			var attr = propertyDescriptor.Attributes[typeof(System.ComponentModel.DataAnnotations.DisplayAttribute)];
 			// Columns whose property has no Display attribute, or Order 0, start out hidden.
-			if (attr == null || ((System.ComponentModel.DataAnnotations.DisplayAttribute)attr).Order == 0)
+			if (attr == null || ((System.ComponentModel.DataAnnotations.DisplayAttribute)attr).GetOrder() == 0)
 			{
 				HideColumn(e.Column);
 			}
