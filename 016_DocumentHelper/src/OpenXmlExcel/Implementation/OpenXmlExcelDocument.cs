@@ -386,10 +386,10 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 
 			if (row == null)
 			{
-				// A missing row is appended at the end of SheetData without sorting, so a lower
-				// index may come after higher rows.
+				// A missing row goes before the first row with a higher index, so rows stay in order.
 				row = new Row { RowIndex = new UInt32Value(Convert.ToUInt32(rowIndex)) };
-				worksheet.GetFirstChild<SheetData>().AppendChild(row);
+				Row refRow = worksheet.GetFirstChild<SheetData>().Elements<Row>().FirstOrDefault(r => r.RowIndex != null && r.RowIndex.Value > rowIndex);
+				worksheet.GetFirstChild<SheetData>().InsertBefore(row, refRow);
 			}
 
 			// Cell references are matched case-insensitively against columnName plus rowIndex, so
