@@ -404,7 +404,7 @@ namespace OpenExcel.Implementations
                     // Prevent a naive cast where the collection element is a heterogenous collection (i.e. List<object>)
                     if(!typeof(IEnumerable<object>).IsAssignableFrom(item.PropertyType) || typeof(IEnumerable<string>).IsAssignableFrom(item.PropertyType))
                     {
-                        var collectionElementValue = item.GetValue(element) is IEnumerable enumerable ? (enumerable as IList ?? enumerable.Cast<object>().ToList()) : null;
+                        var collectionElementValue = AsList(item.GetValue(element));
 
                         if (collectionElementValue != null && collectionElementValue.Count > 0)
                         {
@@ -604,8 +604,7 @@ namespace OpenExcel.Implementations
                             // Prevent a naive cast where the collection element is a heterogenous collection (i.e. List<object>)
                             if(!typeof(IEnumerable<object>).IsAssignableFrom(propInfo.PropertyType) || typeof(IEnumerable<string>).IsAssignableFrom(propInfo.PropertyType))
                             {
-                                // A collection that doesn't implement IList is copied into a list.
-                                var collectionElementValue = propInfo.GetValue(data) is IEnumerable enumerable ? (enumerable as IList ?? enumerable.Cast<object>().ToList()) : null;
+                                var collectionElementValue = AsList(propInfo.GetValue(data));
 
                                 if (collectionElementValue == null || collectionElementValue.Count == 0)
                                 {
@@ -1197,6 +1196,15 @@ namespace OpenExcel.Implementations
                     column = ColumnNumber(c.CellReference.Value);
                 }
             }
+        }
+
+        /// <summary>
+        /// A collection property's value as a list: a collection that doesn't implement IList is
+        /// copied into one.
+        /// </summary>
+        private static IList AsList(object value)
+        {
+            return value is IEnumerable enumerable ? (enumerable as IList ?? enumerable.Cast<object>().ToList()) : null;
         }
 
         private static int ColumnNumber(string reference)
