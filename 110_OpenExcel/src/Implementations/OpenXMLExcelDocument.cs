@@ -1124,7 +1124,7 @@ namespace OpenExcel.Implementations
         /// <param name="columnName"></param>
         /// <param name="rowIndex"></param>
         /// <returns></returns>
-        private Cell GetCell(Worksheet worksheet, string columnName, int rowIndex)
+        public static Cell GetCell(Worksheet worksheet, string columnName, int rowIndex)
         {
             Row row = null;
             uint rowNumber = 0;

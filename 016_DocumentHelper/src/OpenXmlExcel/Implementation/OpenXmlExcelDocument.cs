@@ -97,7 +97,7 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 			var wsPart = (WorksheetPart)(wbPart.GetPartById(sheet.Id));
 			var worksheet = wsPart.Worksheet;
 
-			var cell = GetCell(worksheet, columnName, rowIndex);
+			var cell = OpenExcel.Implementations.OpenXMLExcelDocument.GetCell(worksheet, columnName, rowIndex);
 
 			cell = CreateOrUpdate(typeof(T), newValue, cell);
 
@@ -368,59 +368,6 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 			return cell;
 		}
 
-		private Cell GetCell(Worksheet worksheet, string columnName, int rowIndex)
-		{
-			Row row = null;
-			uint rowNumber = 0;
-			foreach (var r in worksheet.GetFirstChild<SheetData>().Elements<Row>())
-			{
-				// Rows without an index follow the previous row.
-				rowNumber = r.RowIndex != null ? r.RowIndex.Value : rowNumber + 1;
-				if (rowNumber == rowIndex)
-				{
-					row = r;
-					OpenExcel.Implementations.OpenXMLExcelDocument.FillMissingReferences(r, rowNumber);
-					break;
-				}
-			}
-
-			if (row == null)
-			{
-				// A missing row goes before the first row with a higher index, so rows stay in order.
-				row = new Row { RowIndex = new UInt32Value(Convert.ToUInt32(rowIndex)) };
-				Row refRow = worksheet.GetFirstChild<SheetData>().Elements<Row>().FirstOrDefault(r => r.RowIndex != null && r.RowIndex.Value > rowIndex);
-				worksheet.GetFirstChild<SheetData>().InsertBefore(row, refRow);
-			}
-
-			// Cell references are matched case-insensitively against columnName plus rowIndex, so
-			// "b5" finds an existing "B5".
-			var cell = row.Elements<Cell>().Where(c => string.Compare(c.CellReference.Value, columnName + rowIndex, true) == 0).FirstOrDefault();
-			if (cell == null)
-			{
-				var newCellReference = columnName + rowIndex;
-				Cell refCell = null;
-				foreach (Cell row_cell in row.Elements<Cell>())
-				{
-					// Only references of equal length are compared, so a new "C5" is inserted
-					// before "D5", but an "AA5" never serves as the insertion point for "Z5".
-					if (row_cell.CellReference.Value.Length == newCellReference.Length)
-					{
-						if (string.Compare(row_cell.CellReference.Value, newCellReference, true) > 0)
-						{
-							refCell = row_cell;
-							break;
-						}
-					}
-				}
-
-				cell = new Cell() { CellReference = newCellReference };
-				// A null refCell makes InsertBefore append the cell at the end of the row.
-				row.InsertBefore(cell, refCell);
-			}
-
-			return cell;
-		}
-
 		public void Dispose()
 		{
 			workingStream.Dispose();
@@ -434,7 +381,7 @@ namespace DocumentHelper.OpenXmlExcel.Implementation
 			var wsPart = (WorksheetPart)(wbPart.GetPartById(sheet.Id));
 			var worksheet = wsPart.Worksheet;
 			var stringTable = workingDocument.WorkbookPart.GetPartsOfType<SharedStringTablePart>().FirstOrDefault();
-			var cell = GetCell(worksheet, columnName, rowIndex);
+			var cell = OpenExcel.Implementations.OpenXMLExcelDocument.GetCell(worksheet, columnName, rowIndex);
 
 			var cellValue = GetCellValue(cell, stringTable);
 
