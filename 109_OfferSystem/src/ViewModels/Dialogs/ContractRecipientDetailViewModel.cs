@@ -199,9 +199,9 @@ namespace OfferSystem.ViewModels.Dialogs
 
         public DialogResult<ContractRecipient> Show(ContractRecipient value, Theme telerikTheme, string title)
         {
+            response = null;
             // Set through the field, skipping change notification. The view does not exist until
             // ShowDialog, so it picks up the value when it binds.
-            response = null;
             selectedContractRecipient = value;
             ShowButtons = true;
             // This is wider than the default of 130, which applies when the view model is used

@@ -174,9 +174,9 @@ namespace OfferSystem.ViewModels.Dialogs
 
         public DialogResult<OfferSystem.Presentations.CustomPlaceholder> Show(OfferSystem.Presentations.CustomPlaceholder value, Theme telerikTheme, string title)
         {
+            response = null;
             // Sets the field directly, so no change notification is raised for SelectedPlaceholder
             // before the view binds.
-            response = null;
             selectedPlaceholder = value;
             ShowButtons = true;
             GridColumnOneWidth = 186;

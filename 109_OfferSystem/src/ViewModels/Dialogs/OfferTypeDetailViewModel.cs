@@ -154,9 +154,9 @@ namespace OfferSystem.ViewModels.Dialogs
                                               Theme telerikTheme,
                                               string title)
         {
+            this.response = null;
             // Writes the field directly, so no change notification is raised before the view
             // binds.
-            this.response = null;
             this.selectedOfferType = value;
             this.ShowButtons = true;
             this.GridColumnOneWidth = 186;

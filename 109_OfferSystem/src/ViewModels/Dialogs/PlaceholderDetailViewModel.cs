@@ -224,9 +224,9 @@ public class PlaceholderDetailViewModel : Caliburn.Micro.Screen
 
     public DialogResult<Placeholder> Show(Placeholder value, Telerik.Windows.Controls.Theme telerikTheme, string title)
     {
+        response = null;
         // This writes the field directly, with no change notification, because the view is not
         // attached yet and reads the value when it binds.
-        response = null;
         selectedPlaceholder = value;
         // Buttons are hidden by default and only shown when opened as a dialog through Show.
         ShowButtons = true;
