@@ -107,9 +107,7 @@ namespace Telerik.WinControls
         /// <summary>The menu/strip form of the item (used by menus, status strips and drop-downs).</summary>
         protected internal virtual ToolStripItem CreateToolStripItem()
         {
-            var v = GetView();
-            var host = new ToolStripControlHost(v) { AutoSize = true };
-            return host;
+            return new ToolStripControlHost(GetView()) { AutoSize = true };
         }
 
         protected internal override Control CreateView()

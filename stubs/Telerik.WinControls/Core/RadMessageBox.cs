@@ -114,8 +114,7 @@ namespace Telerik.WinControls
             f.Setup(text, caption, buttons, icon, defaultButton, detailsText);
             f.StartPosition = parent == null ? FormStartPosition.CenterScreen : FormStartPosition.CenterParent;
             var owner = parent as Control;
-            var r = owner != null && owner.IsHandleCreated && !owner.IsDisposed ? f.ShowDialog(parent) : f.ShowDialog();
-            return r;
+            return owner != null && owner.IsHandleCreated && !owner.IsDisposed ? f.ShowDialog(parent) : f.ShowDialog();
         }
     }
 
