@@ -22,16 +22,14 @@ namespace IdentityWPF.Services
         /// </summary>
         public async Task<List<PasswordResetSchedule>> GetResetSchedules(List<int> idList)
         {
-            List<PasswordResetSchedule> res = await this.identityResetRepository.GetPasswordSchedules(idList);
-            return res;
+            return await this.identityResetRepository.GetPasswordSchedules(idList);
         }
 
         public async Task<HttpResponseMessage> DeleteScheduleForSelectedEmployee(List<int> ids)
         {
             // The raw HTTP response is returned, so the caller must check its status to know
             // whether the delete succeeded.
-            HttpResponseMessage res = await this.identityResetRepository.DeleteScheduledReset(ids);
-            return res;
+            return await this.identityResetRepository.DeleteScheduledReset(ids);
         }
     }
 }

@@ -39,10 +39,8 @@ namespace BulkMailing.Filters
         {
             get
             {
-                string tmp = Name;
-
                 // Name "Acme" with ID 7 gives "Acme : 7", so the filter also matches on the ID.
-                return string.Format("{0} : {1}", tmp, ID);
+                return string.Format("{0} : {1}", Name, ID);
             }
         }
     }

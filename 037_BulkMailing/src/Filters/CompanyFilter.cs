@@ -71,8 +71,7 @@ namespace BulkMailing.Filters
                 ComboBox.ItemsSource = companies.OrderByDescending(c => reg.Match(c.DisplayName).Success).ThenBy(c => reg.Match(c.DisplayName).Index).ThenBy(c => c.DisplayName);
 
             }
-            var retval = base.FindMatchingIndexes(text);
-            return retval;
+            return base.FindMatchingIndexes(text);
         }
 
         public override int FindFullMatchIndex(ReadOnlyCollection<int> matchIndexes)
