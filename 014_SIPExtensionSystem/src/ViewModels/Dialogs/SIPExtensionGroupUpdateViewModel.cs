@@ -71,7 +71,7 @@ namespace SIPExtensionSystem.ViewModels.Dialogs
                 telerikTheme = value;
                 if (value != null)
                 {
-                    ThemeColor = WpfHelperMethods.GetLabelColor((string)telerikTheme.ToString()!);
+                    ThemeColor = WpfHelperMethods.GetLabelColor(telerikTheme.ToString()!);
                 }
                 NotifyOfPropertyChange(() => TelerikTheme);
             }
