@@ -17,7 +17,7 @@ namespace RoleSystem.Converters
             if (value == null)
                 return DependencyProperty.UnsetValue;
 
-            if (value is string && string.IsNullOrWhiteSpace((string)(value.ToString())))
+            if (value is string && string.IsNullOrWhiteSpace(value.ToString()))
                 return DependencyProperty.UnsetValue;
 
             return value;
