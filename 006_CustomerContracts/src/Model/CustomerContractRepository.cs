@@ -32,8 +32,7 @@ namespace CustomerContracts.Model
             ResponseDTO<CustomerContractListDTO> result = await this.GetResponse<CustomerContractListDTO>(response);
             if (result.Success)
             {
-                CustomerContractListDTO contracts = result.Data;
-                return contracts;
+                return result.Data;
             }
             // When the service sent errors, only the first message is raised. Otherwise a generic
             // text with the HTTP status code is used, so callers always get some message.
@@ -46,8 +45,7 @@ namespace CustomerContracts.Model
             ResponseDTO<List<Product>> result = await this.GetResponse<List<Product>>(response);
             if (result.Success)
             {
-                List<Product> products = result.Data;
-                return products;
+                return result.Data;
             }
             // Failures here surface as a plain Exception rather than as a ResponseDTO.
             string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get Products.\r\n\r\nStatusCode: {0}", response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
@@ -59,8 +57,7 @@ namespace CustomerContracts.Model
             ResponseDTO<ProductDTO> result = await this.GetResponse<ProductDTO>(response);
             if (result.Success)
             {
-                ProductDTO product= result.Data;
-                return product;
+                return result.Data;
             }
             // The message text is the same as in GetProducts, so callers cannot tell from it which
             // of the two calls failed.
@@ -73,8 +70,7 @@ namespace CustomerContracts.Model
             ResponseDTO<ContractDataDTO> result = await this.GetResponse<ContractDataDTO>(response);
             if (result.Success)
             {
-                ContractDataDTO data = result.Data;
-                return data;
+                return result.Data;
             }
             string error = (result.Errors == null ? 0 : (result.Errors.Any<ErrorDTO>() ? 1 : 0)) == 0 ? string.Format("Failed to get ContractData.\r\n\r\nStatusCode: {0}", response.StatusCode) : result.Errors.First<ErrorDTO>().Message;
             throw new Exception(error);
@@ -238,8 +234,7 @@ namespace CustomerContracts.Model
             uri = QueryHelpers.AddQueryString(uri, parms);
             HttpRequestMessage requst = new HttpRequestMessage(HttpMethod.Delete, uri);
             HttpResponseMessage response = await this.Client.SendAsync(requst);
-            ResponseDTO res = await response.Content.ReadFromJsonAsync<ResponseDTO>();
-            return res;
+            return await response.Content.ReadFromJsonAsync<ResponseDTO>();
         }
     }
 }
