@@ -9,6 +9,7 @@ using ErrorDTO = CommonDTO.ErrorDTO;
 using TaskSetupDTO = TaskService.Contracts.DTOs.TaskSetupDTO;
 using Employees.Dialogs;
 using Employees.Dialogs.DialogResults;
+using Employees.Enums;
 using Employees.Presentations;
 using Employees.Presentations.Dialog;
 using Employees.Services.Interfaces;
@@ -80,19 +81,19 @@ namespace Employees.ViewModels
 
         public bool AccessWLUsers 
         { 
-            get => tokenManager.ValidateEmployeeAccessToFunction(10135); 
+            get => tokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.Identity_Employees_Get); 
         }
         public bool AccessTaskSetup
         {
-            get => tokenManager.ValidateEmployeeAccessToFunction(10217);
+            get => tokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.EmployeeService_Followers_Employee_Get);
         }
         public bool AccessTaskSetupSettings
         {
-            get => tokenManager.ValidateEmployeeAccessToFunction(10405);
+            get => tokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.TaskService_TaskSetup_Other_Edit);
         }
         public bool AccessCompanyLocation
         {
-            get => tokenManager.ValidateEmployeeAccessToFunction(10359);
+            get => tokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.CompanyService_CompanyLocation_Get);
         }
 
         public bool IsGroup
@@ -416,7 +417,7 @@ namespace Employees.ViewModels
             // The role assignment view loads only after LinkedID and the other link values are
             // set, so it queries the right node.
             await roleAssignmentViewModel.OnLoaded();
-            AllowCopyToWL = tokenManager.ValidateEmployeeAccessToFunction(10137) && tokenManager.ValidateEmployeeAccessToFunction(31);
+            AllowCopyToWL = tokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.Identity_Employees_Delete) && tokenManager.ValidateEmployeeAccessToFunction((int)EmployeeFunctions.ipoffice_CrossWhiteLabels);
             if (Employee.Picture != null) LoadImage(Employee.Picture);
             if (AccessCompanyLocation)
             {
