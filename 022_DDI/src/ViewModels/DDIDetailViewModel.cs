@@ -149,7 +149,7 @@ public class DDIDetailViewModel : Screen
     public bool CanUserNotChangeInvoiceDate
     {
         // Without a token manager the field is treated as not changeable.
-        get { return tokenManager==null? true: !tokenManager.ValidateEmployeeAccessToFunction(73); }
+        get { return tokenManager==null? true: !tokenManager.ValidateEmployeeAccessToFunction(EmployeeFunctionality.UserCanChangeDDIInvoiceDate); }
         set { }
     }
 
