@@ -523,22 +523,22 @@ public abstract partial class VpbxStart
                 IsToolTipShown = false;
                 // Both offsets are measured since the last move event; the vertical offset
                 // includes the scroll change, so auto-scrolling and pointer movement add together.
-                var num = e.X - OldX;
-                var num21 = e.Y + VscrlVal - OldY;
+                var deltaX = e.X - OldX;
+                var deltaY = e.Y + VscrlVal - OldY;
                 // A selection moves as a group; otherwise only the focused component moves.
                 if (focusedlist.Count > 0)
                 {
                     foreach (PBXComponentNAS item in focusedlist)
                     {
-                        pntMove.X = item.Location.X + num;
-                        pntMove.Y = item.Location.Y + num21;
+                        pntMove.X = item.Location.X + deltaX;
+                        pntMove.Y = item.Location.Y + deltaY;
                         item.Location = pntMove;
                     }
                 }
                 else if (FocusedComp != null)
                 {
-                    pntMove.X = FocusedComp.Location.X + num;
-                    pntMove.Y = FocusedComp.Location.Y + num21;
+                    pntMove.X = FocusedComp.Location.X + deltaX;
+                    pntMove.Y = FocusedComp.Location.Y + deltaY;
                     FocusedComp.Location = pntMove;
                 }
                 // The reference point is reset after every step, so each move applies only the new
