@@ -517,8 +517,7 @@ namespace VirtualPBXNew
 
             CreatedUnusedPbxControls.RemoveAll(m => m.Type == "SpeedDials");
 
-            bool retRemoveUnusedComponents = true;
-            return retRemoveUnusedComponents;
+            return true;
         }
 
         /// <summary>
@@ -675,8 +674,7 @@ namespace VirtualPBXNew
                 ReTreeForNotInTreeItems(NotTreeItems.Where(p => p.IsTreeComplate == false).ToList(), LocLeft, treeMaxTop);
             }
 
-            bool retReTreeForNotInTreeItems = false;
-            return retReTreeForNotInTreeItems;
+            return false;
         }
 
 

@@ -355,8 +355,7 @@ namespace VirtualPBXNew
 
             // The component is created only after all the tables are filled in, so it sees the
             // full set of buttons and parameters.
-            var tmp = CreatePbxComponent(ds);
-            return tmp;
+            return CreatePbxComponent(ds);
         }
 
         /// <summary>

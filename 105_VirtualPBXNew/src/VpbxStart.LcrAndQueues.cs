@@ -842,8 +842,7 @@ namespace VirtualPBXNew
 
         private List<DLLUctlNew.PBXComponentNAS> GetQueueMembersParentByMember(string memberExtension)
         {
-            List<DLLUctlNew.PBXComponentNAS> queues = CreatedPbxControls.Where(x => x.Type == "Queues")?.ToList();
-            return queues;
+            return CreatedPbxControls.Where(x => x.Type == "Queues")?.ToList();
         }
 
         /// <summary>

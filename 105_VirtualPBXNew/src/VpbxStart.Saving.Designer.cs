@@ -329,8 +329,7 @@ namespace VirtualPBXNew
         {
             int keyIndex = queueStrategiesWithDesc.Values.ToList().FindIndex(p => (p ?? "") == (strategyDesc ?? ""));
 
-            var keyToReturn = queueStrategiesWithDesc.Keys.ElementAtOrDefault(keyIndex);
-            return keyToReturn;
+            return queueStrategiesWithDesc.Keys.ElementAtOrDefault(keyIndex);
         }
 
         private void saveOtherUctl(string table, System.Data.DataSet ds, DLLUctlNew.PBXComponentNAS uctl)

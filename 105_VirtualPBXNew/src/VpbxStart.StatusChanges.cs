@@ -528,8 +528,7 @@ namespace VirtualPBXNew
             xmlRow["Name"] = "Extension";
             xmlRow["Value"] = Number;
             xMac.Tables["Parameters"].Rows.Add(xmlRow);
-            var uctlExternal = CreatePbxComponent(xMac);
-            return uctlExternal;
+            return CreatePbxComponent(xMac);
         }
 
         internal void HandleSwitch(SwitchEventArgs e)

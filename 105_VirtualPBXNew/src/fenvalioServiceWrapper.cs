@@ -48,8 +48,7 @@ namespace VirtualPBXNew
         /// </summary>
         public string GetCompanyEmail(int company)
         {
-            string email = MDIMain.ExecuteScalar(" SELECT TOP 1 email FROM dbo.Companies WHERE ID = @company ", "@Company", company).ToString();
-            return email;
+            return MDIMain.ExecuteScalar(" SELECT TOP 1 email FROM dbo.Companies WHERE ID = @company ", "@Company", company).ToString();
         }
 
         /// <summary>
@@ -57,8 +56,7 @@ namespace VirtualPBXNew
         /// </summary>
         public string GetCompanyName(int company)
         {
-            string name = MDIMain.ExecuteScalar(" SELECT TOP 1 Name FROM dbo.Companies WHERE ID = @company ", "@Company", company).ToString();
-            return name;
+            return MDIMain.ExecuteScalar(" SELECT TOP 1 Name FROM dbo.Companies WHERE ID = @company ", "@Company", company).ToString();
         }
 
         public string GetCompanyGuidID(int CompanyID)

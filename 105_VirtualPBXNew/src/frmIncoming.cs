@@ -1059,8 +1059,7 @@ namespace VirtualPBXNew
             row["Name"] = "Name";
             row["Value"] = SpeedDialRow["Name"];
             DataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(DataSet);
-            return ctrl;
+            return CreatePbxComponent(DataSet);
         }
         /// <summary>
         /// Only single DDI blocks get Make Call and Copy Number; multi blocks build their own menu
@@ -1253,8 +1252,7 @@ namespace VirtualPBXNew
             row["Name"] = "FromName";
             row["Value"] = FaxesRow["FromName"];
             dataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateGetPhoneControl(DataRow getPhoneRow)
         {
@@ -1270,8 +1268,7 @@ namespace VirtualPBXNew
             row["Name"] = "EmailAddress";
             row["Value"] = getPhoneRow["EmailAddress"];
             dataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateQueueCallBackControl(DataRow QueueCallBackRow)
         {
@@ -1287,8 +1284,7 @@ namespace VirtualPBXNew
             row["Name"] = "Name";
             row["Value"] = QueueCallBackRow["Name"];
             DataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(DataSet);
-            return ctrl;
+            return CreatePbxComponent(DataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateMeetMeControl(DataRow MeetmeRow)
         {
@@ -1311,8 +1307,7 @@ namespace VirtualPBXNew
             row["Name"] = "UseStaticRoom";
             row["Value"] = MeetmeRow["UseStaticRoom"];
             DataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(DataSet);
-            return ctrl;
+            return CreatePbxComponent(DataSet);
         }
         /// <summary>
         /// Buttons are busy, unavailable and DND, each writing back to its own column.
@@ -1765,8 +1760,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "CallExtension";
             row["Extension"] = CallBackRow["CallExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateDISAControl(DataRow DISARow)
         {
@@ -1782,8 +1776,7 @@ namespace VirtualPBXNew
             row["Name"] = "Password";
             row["Value"] = DISARow["Password"];
             dataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         /// <summary>
         /// The voicemail access block's extension is the row's extension with a leading "*".
@@ -1796,8 +1789,7 @@ namespace VirtualPBXNew
             row["Type"] = "Voicemail";
             row["Extension"] = "*" + VoiceMailsRow["Extension"];
             dataSet.Tables["Properties"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         /// <summary>
         /// The member item is added hidden; members are linked by code from the PageGroupMembers
@@ -1870,8 +1862,7 @@ namespace VirtualPBXNew
             row["Name"] = "deleteVoicemail";
             row["Value"] = VoicemailsRow["deleteVoicemail"];
             dataSet.Tables["Parameters"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateSayNumbersControl(DataRow SayNumbersRow)
         {
@@ -1905,8 +1896,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GoToExtension";
             row["Extension"] = SayNumbersRow["GoToExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateAnnouncementsControl(DataRow AnnouncementsRow)
         {
@@ -1934,8 +1924,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GoToExtension";
             row["Extension"] = AnnouncementsRow["GotoExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateReadNumbersControl(DataRow ReadNumbersRow)
         {
@@ -1963,8 +1952,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GoToExtension";
             row["Extension"] = ReadNumbersRow["GoToExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateURLcallsControl(DataRow URLcallsRow)
         {
@@ -1998,8 +1986,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GoToExtension";
             row["Extension"] = URLcallsRow["GoToExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateSetVariablesControl(DataRow SetVariablesRow)
         {
@@ -2035,8 +2022,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GoToExtension";
             row["Extension"] = SetVariablesRow["GoToExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
 
         }
 
@@ -2254,8 +2240,7 @@ namespace VirtualPBXNew
             row["Value"] = CalendarsRow["Password"];
             dataSet.Tables["Parameters"].Rows.Add(row);
 
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
 
 
         }
@@ -2285,8 +2270,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GotoExtension";
             row["Extension"] = MohRow["GotoExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         public DLLUctlNew.PBXComponentNAS CreateRingtonecontrol(DataRow RingtoneRow)
         {
@@ -2315,8 +2299,7 @@ namespace VirtualPBXNew
             row["ColumnName"] = "GotoExtension";
             row["Extension"] = RingtoneRow["GotoExtension"];
             dataSet.Tables["Buttons"].Rows.Add(row);
-            var ctrl = CreatePbxComponent(dataSet);
-            return ctrl;
+            return CreatePbxComponent(dataSet);
         }
         /// <summary>
         /// An opening hour is a date-style block that fails over through OutsideHoursExtension.

@@ -161,15 +161,11 @@ namespace VirtualPBXNew.Views
 
                 if (er["DateTimeTo"] != DBNull.Value && er["DateTimeFrom"] != DBNull.Value)
                 {
-                    var to = (DateTime)er["DateTimeTo"];
                     // Seconds are dropped and written back to the row, so 10:15:42 is stored as
                     // 10:15:00 and the comparisons below use whole minutes.
-                    var to2 = RemoveSecondsFromDate((DateTime)er["DateTimeTo"]);
-                    er["DateTimeTo"] = to2;
+                    er["DateTimeTo"] = RemoveSecondsFromDate((DateTime)er["DateTimeTo"]);
 
-                    var from = (DateTime)er["DateTimeFrom"];
-                    var from2 = RemoveSecondsFromDate((DateTime)er["DateTimeFrom"]);
-                    er["DateTimeFrom"] = from2;
+                    er["DateTimeFrom"] = RemoveSecondsFromDate((DateTime)er["DateTimeFrom"]);
                 }
 
 
@@ -237,8 +233,7 @@ namespace VirtualPBXNew.Views
         /// </summary>
         private DateTime RemoveSecondsFromDate(DateTime date)
         {
-            DateTime newDate = new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0);
-            return newDate;
+            return new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0);
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
