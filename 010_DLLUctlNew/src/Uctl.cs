@@ -234,8 +234,7 @@ namespace DLLUctlNew
                 }
 
             }
-            var OrderedButtons = Buttons.OrderBy(obj => obj.Top).ToList();
-            return OrderedButtons;
+            return Buttons.OrderBy(obj => obj.Top).ToList();
         }
         private string _Extension;
         public string Extension
