@@ -529,8 +529,7 @@ namespace PhoneConfig
                     }
                 }
             }
-            string newEt800Line = sb.ToString();
-            return newEt800Line;
+            return sb.ToString();
         }
 
         /// <summary>
