@@ -1,11 +1,16 @@
+using System;
+
 namespace SelnoNex.Contracts.DTOs
 {
     /// <summary>
-    /// Generic form of EventDTO adding a typed payload, so one base type can carry every event kind
-    /// alongside CompanyId, Group and EventType.
+    /// Untyped event envelope; CompanyId and Group decide which company's clients and which group
+    /// receive it.
     /// </summary>
-    public class EventDTO<T> : EventDTO
+    public class EventDTO
     {
-        public virtual T Data { get; set; }
+        public virtual int CompanyId { get; set; }
+        public virtual string Group { get; set; }
+        public virtual string EventType { get; set; }
+        public virtual DateTime Timestamp { get; set; }
     }
 }
