@@ -775,7 +775,7 @@ namespace Mobiles.Presentation
                 {
                     return
                         Profiles
-                        .Where(pm => (object)pm.Profile != null)
+                        .Where(pm => pm.Profile != null)
                         .Where(pm => pm.StartDate.Date <= DateTime.UtcNow.Date)
                         .Where(pm => (pm.EndDate == null || pm.EndDate.Value.Date > DateTime.UtcNow.Date))
                         .Where(pm => (pm.Profile.Closed == null || pm.Profile.Closed.Value.Date > DateTime.UtcNow.Date))

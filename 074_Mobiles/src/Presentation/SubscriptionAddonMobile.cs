@@ -197,7 +197,7 @@ namespace Mobiles.Presentation
                 return;
             var propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             // A change to ObjectState itself never marks the item Modified, and Added or Deleted
             // states are not overwritten.
             if (!(propertyName != "ObjectState") || this.ObjectState != MobilesObjectState.Unchanged)

@@ -385,7 +385,7 @@ namespace Mobiles.ViewModels
             }
             if (mobile.InvoiceOrderId != null)
             {
-                if (!o.Contains((int)mobile.InvoiceOrderId.Value))
+                if (!o.Contains(mobile.InvoiceOrderId.Value))
                 {
                     o.Insert(0, mobile.Invoice.OrderId);
                 }
