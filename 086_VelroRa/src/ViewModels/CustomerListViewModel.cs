@@ -11,6 +11,7 @@ using Authentication;
 using Microsoft.Extensions.Configuration;
 using VelroRa.Interfaces;
 using VelroRa.Interfaces.Services;
+using VelroRaSystem.Contracts.Enums;
 using Presentations = VelroRa.Presentations;
 using Translations;
 using WpfControls;
@@ -113,7 +114,7 @@ namespace VelroRa.ViewModels
 
                 // Both conditions must hold. With ShowAllCompanies set but the access check
                 // failing, only the current company's own customer record is loaded.
-                if (ShowAllCompanies && tokenManager.ValidateEmployeeAccessToFunction(10997))
+                if (ShowAllCompanies && tokenManager.ValidateEmployeeAccessToFunction((int)IdentityFunction.VelroRa_Customers_Get_Other))
                 {
                     var response = await service.GetCustomers(WloperatorId);
                     if (!response.Success)
