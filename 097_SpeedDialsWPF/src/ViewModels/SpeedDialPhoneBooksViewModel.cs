@@ -183,15 +183,15 @@ namespace SpeedDialsWPF.ViewModels
         {
             // A snapshot taken before the dialog edits the row in place, so a cancel can restore
             // it.
-            var object1 = new SpeedDialPhoneBook();
+            var backup = new SpeedDialPhoneBook();
             var originState = configValue.ObjectState;
-            ObjectManipulator.CopyProperties(configValue, object1);
+            ObjectManipulator.CopyProperties(configValue, backup);
             var result = dialDialogHandler.ShowEditPhoneBook(configValue, $"Edit: {configValue.Id}", TelerikTheme);
             // Any outcome other than OK, including no result, counts as cancel: values and
             // ObjectState are both restored.
             if (result == null || result.Response != System.Windows.Forms.DialogResult.OK)
             {
-                ObjectManipulator.CopyProperties(object1, configValue);
+                ObjectManipulator.CopyProperties(backup, configValue);
                 configValue.ObjectState = originState;
                 return;
             }
