@@ -1327,8 +1327,7 @@ namespace Mobiles.ViewModels
             var temp = supportData.WLSubscriptions.Where(s => s.AbbType == abbType).SelectMany(s => s.Addons).ToList();
             // Keeps addons whose Closed is null or false. Addons marked closed are left out of
             // what the new subscription permits.
-            var x = temp.Where(sa => sa.Addon.Closed == null || (sa.Addon.Closed != null && sa.Addon.Closed == false)).Select(sa => sa.Addon).ToList();
-            return x;
+            return temp.Where(sa => sa.Addon.Closed == null || (sa.Addon.Closed != null && sa.Addon.Closed == false)).Select(sa => sa.Addon).ToList();
         }
 
         Dictionary<Mobiles.Presentation.Mobile, bool> checkSpeedStopMessageHasBeenShown = new Dictionary<Mobiles.Presentation.Mobile, bool>();
