@@ -7,7 +7,7 @@ namespace CompanyService.Contracts.Enums
     {
         /// <summary>
         /// The user may only work within its own whitelabel in the number central.
-        /// The id the identity server uses for it is not known from the code; 0 matches no issued function.
+        /// 0 matches no issued function, so no token carries it.
         /// </summary>
         public const int NUMBER_CENTRAL_WHITELABEL_ONLY_USER = 0;
     }
