@@ -1318,8 +1318,6 @@ namespace Mobiles.ViewModels
             // acts only when the dropdown closes.
             oldSubscription = e.RemovedItems.Count > 0 ? e.RemovedItems[0] as SubscriptionDTO : null;
             newSubscription = e.AddedItems.Count > 0 ? e.AddedItems[0] as SubscriptionDTO : null;
-
-            var temp = e.Source;
         }
 
         private List<AddonDTO> GetAddons(int abbType)
