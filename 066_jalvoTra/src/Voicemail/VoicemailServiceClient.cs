@@ -27,7 +27,7 @@ namespace jalvoTra.Voicemail
         public VoicemailServiceClient(HttpClient httpClient, string voicemailUrl = null)
         {
             this.httpClient = httpClient;
-            // The "VoicemailUrl" setting, where the settings give one (this machine's stand-in).
+            // The "VoicemailUrl" setting, where the settings give one, replaces the default address.
             if (!string.IsNullOrEmpty(voicemailUrl)) url = voicemailUrl;
         }
 
