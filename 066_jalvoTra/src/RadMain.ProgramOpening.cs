@@ -507,7 +507,7 @@ namespace jalvoTra
                         // Program 1399 starts its employee filter with no companies checked.
                         if (widget.Control is jalvoTra.RadFilter.RadFilterViewEmployeeItem && program.ID == 1399)
                         {
-                            ((jalvoTra.RadFilter.RadFilterViewEmployeeItem)(object)widget.Control).AdvanceCompanyComBo.CheckhedValues = string.Empty;
+                            ((jalvoTra.RadFilter.RadFilterViewEmployeeItem)widget.Control).AdvanceCompanyComBo.CheckhedValues = string.Empty;
                         }
                         await filterview.AddFilters(null, null, program.ID, widget.Control as IRadFilterViewItem);
                     }
