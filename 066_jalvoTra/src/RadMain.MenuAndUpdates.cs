@@ -196,12 +196,10 @@ namespace jalvoTra
                 SELECT CAST(COUNT(*) AS BIT) 
                 FROM companies with (nolock) 
                 WHERE ID = @CompanyId AND ISNULL(PopupComment, '') <> ''";
-            bool hide = false;
+            bool hasPopupComment = false;
             var result = Helper.ExecuteScalar(sql, "CompanyId", Helper.company?.Id ?? 0);
-            // Despite its name, true here means the company has a popup comment and the button is
-            // shown.
-            hide = result != null && (bool)result;
-            radButtonPopupComment.Visibility = hide ? ElementVisibility.Visible : ElementVisibility.Collapsed;
+            hasPopupComment = result != null && (bool)result;
+            radButtonPopupComment.Visibility = hasPopupComment ? ElementVisibility.Visible : ElementVisibility.Collapsed;
         }
 
         private void RadServerLabel_Click(object sender, EventArgs e)

@@ -626,11 +626,10 @@ namespace jalvoTra
         private void RadGridView1_CustomFiltering(object sender, GridViewCustomFilteringEventArgs e)
         {
             string search = RadProgram.Search.ToLower();
-            // Despite its name, haveSearch is true when the search is empty, and then every row
-            // stays visible.
-            bool haveSearch = String.IsNullOrEmpty(search);
+            // With an empty search every row stays visible.
+            bool searchIsEmpty = String.IsNullOrEmpty(search);
 
-            e.Visible = haveSearch;
+            e.Visible = searchIsEmpty;
 
             foreach (GridViewCellInfo cell in e.Row.Cells)
             {
@@ -643,7 +642,7 @@ namespace jalvoTra
                     svalue = Convert.ToString(value);
                 }
                 bool lf = false;
-                if (!haveSearch)
+                if (!searchIsEmpty)
                 {
                     // Wraps the term in % so it matches anywhere in the cell, unless the user
                     // already typed a wildcard.

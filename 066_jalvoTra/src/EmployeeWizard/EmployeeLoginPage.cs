@@ -1521,20 +1521,20 @@ namespace jalvoTra.EmployeeWizard
         {
             ReArrangeThePositions();
             // The check box Name holds the zero-based row index assigned in ContentArea.
-            int aa = Int32.Parse(selectedCheckBox.Name);
+            int rowIndex = Int32.Parse(selectedCheckBox.Name);
             bool isSelectededCheckBoxChecked = selectedCheckBox.Checked;
-            NameTextBoxs[aa].Visible = true;
+            NameTextBoxs[rowIndex].Visible = true;
             EmailTextBoxs[Int32.Parse(selectedCheckBox.Name)].Visible = true;
 
-            LoginTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            ExtensionTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            PhoneTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            PrivatePhoneTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            PrivateMobileTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            TitleTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            AccessLevelTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            LocationTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
-            AccessRightTextBoxs[aa].Enabled = !isSelectededCheckBoxChecked;
+            LoginTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            ExtensionTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            PhoneTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            PrivatePhoneTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            PrivateMobileTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            TitleTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            AccessLevelTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            LocationTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
+            AccessRightTextBoxs[rowIndex].Enabled = !isSelectededCheckBoxChecked;
         }
 
         /// <summary>
