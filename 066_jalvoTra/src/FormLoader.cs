@@ -64,8 +64,7 @@ namespace jalvoTra
 		private static Type GetTypeFromString(string assemblyname, string defaultNamespace, string controlname)
 		{
 			Assembly a = GetAssembly(assemblyname);
-			Type myType = a.GetType($"{defaultNamespace}.{controlname}");
-            return myType;
+			return a.GetType($"{defaultNamespace}.{controlname}");
         }
 
 		private static Assembly GetAssembly(string assemblyname)

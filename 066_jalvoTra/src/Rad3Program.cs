@@ -96,8 +96,7 @@ namespace jalvoTra
             {
                 // A stored procedure counts as offline-searchable unless it takes an "@allwords"
                 // parameter, compared case-insensitively.
-                bool returnVal = IsStoredProcedure && !sqlparameters.Any(p => p.ParameterName.ToLower() == "@allwords");
-                return returnVal;
+                return IsStoredProcedure && !sqlparameters.Any(p => p.ParameterName.ToLower() == "@allwords");
             }
         }
 

@@ -63,8 +63,7 @@ namespace jalvoTra
                 // name "Grid" read "12Grid"; requires a completed login.
                 var key = (Helper.loginResult.System.WLOperatorId.ToString() + name).Trim();
                 // An unset value comes back as an empty string.
-                string val = registry.GetValue(key, "");
-                return val;
+                return registry.GetValue(key, "");
             }
         }
 

@@ -76,8 +76,7 @@ namespace jalvoTra
 
         private async Task<TaskDTO> GetOldTask(int taskId)
         {
-            TaskDTO res = await taskClient.GetTaskById(taskId);
-            return res;
+            return await taskClient.GetTaskById(taskId);
         }
 
         /// <summary>

@@ -44,8 +44,7 @@ namespace jalvoTra
             #endregion
 
             // The tag is used as a regex pattern, so any regex metacharacters in it take effect.
-            string newText = Regex.Replace(text, tag, replacetext, RegexOptions.IgnoreCase);
-            return newText;
+            return Regex.Replace(text, tag, replacetext, RegexOptions.IgnoreCase);
         }
 
         public static bool ContainsTag(this string text, string tag)

@@ -1186,8 +1186,7 @@ namespace jalvoTra
                 string login = dataRow.Field<string>("Login");
                 if (string.IsNullOrEmpty(login))
                 {
-                    string Name = dataRow.Field<string>("Name");
-                    return Name;
+                    return dataRow.Field<string>("Name");
                 }
                 else
                 {

@@ -229,8 +229,7 @@ namespace jalvoTra {
 
         private DataTable GetListOfPivots()
         {
-            DataTable st = MDIMain.GetDataTable("select Id, isnull(Name,CreatedUser) Name from DefaultSetups with (nolock) where jalvoTraId = @program and WLOperatorId = @op order by Name ", "@program", "@op", RadProgram.program.ID, Helper.loginResult.System.WLOperatorId);
-            return st;
+            return MDIMain.GetDataTable("select Id, isnull(Name,CreatedUser) Name from DefaultSetups with (nolock) where jalvoTraId = @program and WLOperatorId = @op order by Name ", "@program", "@op", RadProgram.program.ID, Helper.loginResult.System.WLOperatorId);
         }
 
         public void SavePivotLayout()

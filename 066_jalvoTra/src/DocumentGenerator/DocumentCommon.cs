@@ -191,8 +191,7 @@ namespace jalvoTra.DocumentGenerator
 
             if (fileID != -1)
             {
-                byte[] byteArray = GetLogoBytes(fileID, Helper.loginResult.System.WLOperatorId);
-                return byteArray;
+                return GetLogoBytes(fileID, Helper.loginResult.System.WLOperatorId);
             }
             else
                 return null;

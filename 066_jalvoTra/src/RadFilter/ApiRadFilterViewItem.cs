@@ -152,8 +152,7 @@ namespace jalvoTra.RadFilter
 
         public override List<object> GetCheckedValues()
         {
-            List<object> values = GetRawValues();
-            return values;
+            return GetRawValues();
         }
 
         public override async void OnCompanyChanged(MyjalvoTraSystem program)

@@ -136,8 +136,7 @@ namespace jalvoTra.RadFilter
         private DataTable GetEmployeeDataTable()
         {
             var sqlStr = $"SELECT ID,Name,Closed FROM Employees WITH (NOLOCK) WHERE Company = {Helper.loginResult.UserLogin.Company} ORDER BY Name ASC ";
-            var dtt = MDIMain.GetDataTable(sqlStr);
-            return dtt;
+            return MDIMain.GetDataTable(sqlStr);
         }
         private void RadCheckedDropDownList1_ItemCheckedChanged(object sender, RadCheckedListDataItemEventArgs e)
         {
