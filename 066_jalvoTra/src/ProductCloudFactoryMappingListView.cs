@@ -132,7 +132,7 @@ namespace jalvoTra
         void Caliburn.Micro.IHandle<Events.SaveDoneEvent>.Handle( Events.SaveDoneEvent e )
         {
             // Clears the base flag. The overridden getter still reports changes while any mapping
-            // is not UnChanged.
+            // is not Unchanged.
             HasChanges = false;
             // A save without save details is treated the same as a save that should close the
             // form.
@@ -151,8 +151,8 @@ namespace jalvoTra
             get
             {
                 // Computed from the rows rather than stored: the form has unsaved changes while
-                // any mapping is in a state other than UnChanged.
-                return ViewModel != null && ViewModel.ProductCloudFactoryMappings.Any( x => x.ObjectState != ObjectState.UnChanged );
+                // any mapping is in a state other than Unchanged.
+                return ViewModel != null && ViewModel.ProductCloudFactoryMappings.Any( x => x.ObjectState != ObjectState.Unchanged );
             }
             set { base.HasChanges = value; }
         }

@@ -463,7 +463,7 @@ namespace jalvoTra
 
             // An updated row keeps the detail's object state; otherwise the row is reset to
             // Unchanged, so changing IsFollowing alone does not mark it as changed.
-            var updateState = task.ObjectState == WpfControls.Layout.ObjectState.Updated ? ViewModel.TaskDetail.ObjectState : WpfControls.Layout.ObjectState.Unchanged;
+            var updateState = task.ObjectState == WpfControls.Layout.ObjectState.Modified ? ViewModel.TaskDetail.ObjectState : WpfControls.Layout.ObjectState.Unchanged;
             task.IsFollowing = isFollowing;
             task.ObjectState = updateState;
             RadProgram.ribclass.OnSelectedRowChanged();

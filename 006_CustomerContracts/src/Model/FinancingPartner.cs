@@ -9,7 +9,7 @@ namespace CustomerContracts.Model
 {
     /// <summary>
     /// Grid row for a financing partner that tracks its own edit state: any notified change to a
-    /// data property while the state is UnChanged flips it to Modified.
+    /// data property while the state is Unchanged flips it to Modified.
     /// </summary>
     public class FinancingPartner: INotifyPropertyChanged
     {
@@ -74,10 +74,10 @@ namespace CustomerContracts.Model
         }
 
         /// <summary>
-        /// Declared here rather than with the other fields; starts as UnChanged so the first
+        /// Declared here rather than with the other fields; starts as Unchanged so the first
         /// property change marks the row Modified.
         /// </summary>
-        private ObjectState objectState = ObjectState.UnChanged;
+        private ObjectState objectState = ObjectState.Unchanged;
         #endregion
 
         [Display(Order = 2)]
@@ -262,10 +262,10 @@ namespace CustomerContracts.Model
                 "ObjectStateImage"
             };
 
-            // Only moves UnChanged to Modified, so an Added or Deleted row keeps its state.
+            // Only moves Unchanged to Modified, so an Added or Deleted row keeps its state.
             // Setting ObjectState here re-enters this method with "ObjectState", which is in omit,
             // so there is no loop.
-            if (!omit.Contains(propertyName) && ObjectState == ObjectState.UnChanged)
+            if (!omit.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             {
                 ObjectState = ObjectState.Modified;
             }

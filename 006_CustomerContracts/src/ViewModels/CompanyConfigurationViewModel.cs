@@ -81,7 +81,7 @@ namespace CustomerContracts.ViewModels
                     // succeeds, and is true otherwise.
                     Configuration = new CompanyConfiguration()
                     {
-                        ObjectState = ObjectState.Create,
+                        ObjectState = ObjectState.Added,
                         CompanyId = CompanyId,
                         ShowContractDetails = whitelabelResponse.Success ? whitelabelResponse.Data.ShowContractDetails : true,
                         AttachOverDraftReport = true
@@ -116,7 +116,7 @@ namespace CustomerContracts.ViewModels
                 {
                     return true;
                 }
-                else if (Configuration.ObjectState == ObjectState.Create)
+                else if (Configuration.ObjectState == ObjectState.Added)
                 {
                     response = await service.CreateCompanyConfiguration(CompanyId, Configuration);
                 }
@@ -134,7 +134,7 @@ namespace CustomerContracts.ViewModels
 
                 // After a save in the Delete state, the screen closes and the response data is not
                 // loaded.
-                if (Configuration.ObjectState == ObjectState.Delete)
+                if (Configuration.ObjectState == ObjectState.Deleted)
                 {
                     CloseProgram();
                     return true;

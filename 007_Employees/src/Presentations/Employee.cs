@@ -20,7 +20,7 @@ namespace Employees.Presentations
     /// <summary>
     /// Editable employee record that tracks its own change state and reports validation errors to
     /// bindings through INotifyDataErrorInfo. Any property change not on the ignore list in
-    /// NotifyPropertyChanged moves the state from Unmodified to Modified.
+    /// NotifyPropertyChanged moves the state from Unchanged to Modified.
     /// </summary>
     public class Employee : INotifyPropertyChanged,INotifyDataErrorInfo
     {
@@ -64,12 +64,12 @@ namespace Employees.Presentations
             errorViewModel.ErrorsChanged += ErrorViewModel_ErrorsChanged;
             // These defaults go through the setters, so a freshly built Employee already reports
             // ObjectState Modified. Code that loads a record has to set ObjectState back
-            // afterwards if the record should start Unmodified.
+            // afterwards if the record should start Unchanged.
             IsActive = true;
             SynchronizeCalendar = true;
         }
 
-        private ObjectState objectState = ObjectState.Unmodified;
+        private ObjectState objectState = ObjectState.Unchanged;
         [Display(AutoGenerateField = false)]
         public ObjectState ObjectState
         {
@@ -104,7 +104,7 @@ namespace Employees.Presentations
                     case ObjectState.Deleted:
                         return _location + "Deleted.png";
                     default:
-                        // Unmodified, and any other state, shows no icon.
+                        // Unchanged, and any other state, shows no icon.
                         return null;
                 }
             }
@@ -638,7 +638,7 @@ namespace Employees.Presentations
                 this.errorViewModel.AddError("Name", Translations.Translation.GetTranslation("Name is required"));
             }
             // Because "HasErrors" is not on the ignore list, each validation run also moves an
-            // Unmodified record to Modified.
+            // Unchanged record to Modified.
             NotifyPropertyChanged("HasErrors");
         }
 
@@ -726,7 +726,7 @@ namespace Employees.Presentations
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
         /// Raises the event first, then updates the change state. The state is only ever raised
-        /// from Unmodified to Modified, and the names in the list never trigger that.
+        /// from Unchanged to Modified, and the names in the list never trigger that.
         /// </summary>
         protected void NotifyPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
         {
@@ -743,7 +743,7 @@ namespace Employees.Presentations
                 nameof(AccessLevelsNames),
                 nameof(AccessLevelName)
             };
-            if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unmodified)
+            if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
                 ObjectState = ObjectState.Modified;
 
             // The first real edit of an added record clears FreshlyAdded. Its ObjectState stays

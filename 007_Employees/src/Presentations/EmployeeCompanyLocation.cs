@@ -11,7 +11,7 @@ namespace Employees.Presentations;
 /// </summary>
 public class EmployeeCompanyLocation : INotifyPropertyChanged
 {
-    private ObjectState objectState = ObjectState.Unmodified;
+    private ObjectState objectState = ObjectState.Unchanged;
     [Display(AutoGenerateField = false)]
     public ObjectState ObjectState
     {
@@ -120,7 +120,7 @@ public class EmployeeCompanyLocation : INotifyPropertyChanged
 
     public event PropertyChangedEventHandler PropertyChanged;
     /// <summary>
-    /// A change to any property except ObjectState marks an Unmodified record as Modified. Added
+    /// A change to any property except ObjectState marks an Unchanged record as Modified. Added
     /// and Deleted are left as they are.
     /// </summary>
     protected void NotifyPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
@@ -134,7 +134,7 @@ public class EmployeeCompanyLocation : INotifyPropertyChanged
             nameof(ObjectState),
             "ObjectStateImage"
         };
-        if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unmodified)
+        if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             ObjectState = ObjectState.Modified;
     }        
 }

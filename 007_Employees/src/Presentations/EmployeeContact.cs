@@ -11,7 +11,7 @@ namespace Employees.Presentations;
 /// </summary>
 public class EmployeeContact : INotifyPropertyChanged
 {
-    private ObjectState objectState = ObjectState.Unmodified;
+    private ObjectState objectState = ObjectState.Unchanged;
     [Display(AutoGenerateField = false)]
     public ObjectState ObjectState
     {
@@ -146,7 +146,7 @@ public class EmployeeContact : INotifyPropertyChanged
     }
     public event PropertyChangedEventHandler PropertyChanged;
     /// <summary>
-    /// Any change except to ObjectState moves Unmodified to Modified. Added and Deleted stay, so a
+    /// Any change except to ObjectState moves Unchanged to Modified. Added and Deleted stay, so a
     /// new or removed contact is not turned into an update.
     /// </summary>
     protected void NotifyPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
@@ -158,7 +158,7 @@ public class EmployeeContact : INotifyPropertyChanged
             nameof(ObjectState),
             "ObjectStateImage"
         };
-        if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unmodified)
+        if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             ObjectState = ObjectState.Modified;
     }
 

@@ -13,7 +13,7 @@ namespace Employees.Presentations;
 /// </summary>
 public class EmployeeInformation : INotifyPropertyChanged
 {
-    private ObjectState objectState = ObjectState.Unmodified;
+    private ObjectState objectState = ObjectState.Unchanged;
     [Display(AutoGenerateField = false)]
     public ObjectState ObjectState
     {
@@ -118,9 +118,9 @@ public class EmployeeInformation : INotifyPropertyChanged
             nameof(ObjectState),
             "ObjectStateImage"
         };
-        // The same rule as the other models: only the first change from Unmodified has any effect
+        // The same rule as the other models: only the first change from Unchanged has any effect
         // on the state.
-        if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unmodified)
+        if (!ignoreedProps.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             ObjectState = ObjectState.Modified;
     }
 }

@@ -105,7 +105,7 @@ namespace Employees.Services
         }
 
         /// <summary>
-        /// Every returned employee is marked Original so the screen starts with no pending changes.
+        /// Every returned employee is marked Unchanged so the screen starts with no pending changes.
         /// NoLogin is derived from the login because the backend only sends the login.
         /// </summary>
         public async Task<ResponseDTO<List<Employee>>> GetEmployees(int companyID, bool showClosed)
@@ -124,7 +124,7 @@ namespace Employees.Services
                 // An employee whose login is null, empty or whitespace only counts as having no
                 // login.
                 employee.NoLogin = string.IsNullOrWhiteSpace(employee.Login);
-	            employee.ObjectState = ObjectState.Original;
+	            employee.ObjectState = ObjectState.Unchanged;
             }
 
             return new ResponseDTO<List<Employee>>(employees);
@@ -141,7 +141,7 @@ namespace Employees.Services
             // same flags.
             var employee = mapper.Map<Employee>(request.Data);
             employee.NoLogin = string.IsNullOrWhiteSpace(employee.Login);
-            employee.ObjectState = ObjectState.Original;
+            employee.ObjectState = ObjectState.Unchanged;
             return new ResponseDTO<Employee>(employee);
         }
 

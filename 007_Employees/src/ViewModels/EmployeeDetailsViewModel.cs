@@ -427,7 +427,7 @@ namespace Employees.ViewModels
             }
             // A new employee gets FreshlyAdded set when the view opens, so HasChanges does not
             // report the untouched new record as a change.
-            if (Employee.ObjectState == ObjectState.New) Employee.FreshlyAdded = true;
+            if (Employee.ObjectState == ObjectState.Added) Employee.FreshlyAdded = true;
         }
 
         /// <summary>
@@ -783,7 +783,7 @@ namespace Employees.ViewModels
         /// </summary>
         public void NewCompanyLocation()
         {
-            var loc = new EmployeeCompanyLocation() { EmployeeId = _employee.Id, WlOperatorId = WloperatorId, ObjectState = ObjectState.New };
+            var loc = new EmployeeCompanyLocation() { EmployeeId = _employee.Id, WlOperatorId = WloperatorId, ObjectState = ObjectState.Added };
 
             EmployeeLocations.Insert(0, loc);
         }
@@ -898,11 +898,11 @@ namespace Employees.ViewModels
         public override bool HasChanges()
         {
             bool hasChanges = EmployeeLocations.Any(l => l.ObjectState != ObjectState.Unchanged);
-            if ((Employee.ObjectState == ObjectState.New && !Employee.FreshlyAdded))
+            if ((Employee.ObjectState == ObjectState.Added && !Employee.FreshlyAdded))
             {
                 hasChanges = true;
             }
-            if ((Employee.ObjectState != ObjectState.New && Employee.ObjectState != ObjectState.Unchanged))
+            if ((Employee.ObjectState != ObjectState.Added && Employee.ObjectState != ObjectState.Unchanged))
             {
                 hasChanges = true;
             }
@@ -964,7 +964,7 @@ namespace Employees.ViewModels
                 Dictionary<string, List<Error>> errors = new Dictionary<string, List<Error>>();
 
                 CommonDTO.ResponseDTO<Employee> response;
-                if (Employee.ObjectState == ObjectState.New)
+                if (Employee.ObjectState == ObjectState.Added)
                 {
                     response = await employeeServices.CreateEmployee(Employee.Company, Employee);
                     if (response.Success)
@@ -1046,7 +1046,7 @@ namespace Employees.ViewModels
             List<EmployeeCompanyLocation> locations = EmployeeLocations.ToList();
             foreach (EmployeeCompanyLocation location in locations)
             {
-                if (location.CompanyLocationId == 0 && location.ObjectState == ObjectState.New) continue;
+                if (location.CompanyLocationId == 0 && location.ObjectState == ObjectState.Added) continue;
                 // Rows added before the employee had an id get the id and company now.
                 if (!(location.EmployeeId > 0))
                 {
@@ -1067,7 +1067,7 @@ namespace Employees.ViewModels
                     }
                     else if (location.CompanyLocationId != 0)
                     {
-                        if (location.ObjectState == ObjectState.New)
+                        if (location.ObjectState == ObjectState.Added)
                         {
                             // The chosen CompanyLocation object is attached to the row before it
                             // is created.

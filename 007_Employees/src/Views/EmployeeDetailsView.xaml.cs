@@ -306,7 +306,7 @@ namespace Employees.Views
 
                 // New rows are dropped outright; saved rows are re-added marked Deleted, so the
                 // filter hides them until save.
-                if (location.ObjectState != ObjectState.New)
+                if (location.ObjectState != ObjectState.Added)
                 {
                     location.ObjectState = ObjectState.Deleted;
                     viewModel.EmployeeLocations.Add(location);

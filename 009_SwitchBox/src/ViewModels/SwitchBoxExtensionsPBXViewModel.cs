@@ -54,7 +54,7 @@ namespace SwitchBox.ViewModels
         /// Failover legs are left out of the per-extension check; their change reaches
         /// SelectedSwitchBox.FailExtension instead.
         /// </summary>
-        private bool IsDataChanged => SelectedSwitchBox.ObjectState != WpfControls.Layout.ObjectState.Retrieved || SelectedSwitchBox.SwitchBoxExtensions.Any(y => y.ObjectState != WpfControls.Layout.ObjectState.Retrieved && !y.IsFailOverLeg);
+        private bool IsDataChanged => SelectedSwitchBox.ObjectState != WpfControls.Layout.ObjectState.Unchanged || SelectedSwitchBox.SwitchBoxExtensions.Any(y => y.ObjectState != WpfControls.Layout.ObjectState.Unchanged && !y.IsFailOverLeg);
 
         private bool IsLegChanged()
         {
@@ -85,9 +85,9 @@ namespace SwitchBox.ViewModels
                     if (!result)
                         return false;
 
-                    // Marking the switch box Saved makes IsDataChanged false again if the save
+                    // Marking the switch box Unchanged makes IsDataChanged false again if the save
                     // runs a second time.
-                    SelectedSwitchBox.ObjectState = WpfControls.Layout.ObjectState.Saved;
+                    SelectedSwitchBox.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                 }
 
                 // Checked after the save step, comparing CurrentLeg with the extension marked
@@ -95,7 +95,7 @@ namespace SwitchBox.ViewModels
                 if (IsLegChanged())
                 {
                     await _switchBoxService.SetSwitchBoxLeg(SelectedSwitchBox.Company, SelectedSwitchBox.Extension, activeLeg.ToString());
-                    SelectedSwitchBox.ObjectState = WpfControls.Layout.ObjectState.Saved;
+                    SelectedSwitchBox.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                 }
 
                 return true;

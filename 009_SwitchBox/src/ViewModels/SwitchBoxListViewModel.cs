@@ -149,7 +149,7 @@ namespace SwitchBox.ViewModels
             {
                 Extension = tempExtStart.ToString(),
                 Company = CompanyId,
-                ObjectState = ObjectState.New
+                ObjectState = ObjectState.Added
             };
 
             var dialogresult = _switchBoxDialog.ShowSwitchBoxDetailDialog(switchbox, Translation.GetTranslation("New SwitchBox") ?? "", true);

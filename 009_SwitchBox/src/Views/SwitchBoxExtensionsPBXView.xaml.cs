@@ -34,7 +34,7 @@ namespace SwitchBox.Views
             SwitchBoxExtensionModel newSwitchBoxExtensionModel = new SwitchBoxExtensionModel()
             {
                 IsActiveLeg = false,
-                ObjectState = ObjectState.New,
+                ObjectState = ObjectState.Added,
                 SwitchBoxID = viewModel.SelectedSwitchBox.Id,
                 Created = DateTime.UtcNow,
                 LastEdit = DateTime.UtcNow,
@@ -49,8 +49,8 @@ namespace SwitchBox.Views
             e.Cancel = true;
             viewModel.showEmptySwitchBoxExtensionDetailScreen(newSwitchBoxExtensionModel);
             // The parent box is marked Update when a leg is added, unless it is itself still New.
-            if (viewModel.SelectedSwitchBox.ObjectState != ObjectState.New)
-                viewModel.SelectedSwitchBox.ObjectState = ObjectState.Update;
+            if (viewModel.SelectedSwitchBox.ObjectState != ObjectState.Added)
+                viewModel.SelectedSwitchBox.ObjectState = ObjectState.Modified;
         }
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
         {
@@ -71,7 +71,7 @@ namespace SwitchBox.Views
                     // The leg is removed from the parent collection and the box is marked Update
                     // so the removal is saved with it.
                     viewModel.SelectedSwitchBox.SwitchBoxExtensions.Remove(e.Items.First() as SwitchBoxExtensionModel);               
-                    viewModel.SelectedSwitchBox.ObjectState = ObjectState.Update;
+                    viewModel.SelectedSwitchBox.ObjectState = ObjectState.Modified;
                 }
                 else
                     e.Cancel = true;

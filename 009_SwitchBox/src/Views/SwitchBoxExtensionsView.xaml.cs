@@ -33,7 +33,7 @@ namespace SwitchBox.Views
             SwitchBoxExtensionModel newSwitchBoxExtensionModel = new SwitchBoxExtensionModel()
             {
                 IsActiveLeg = false,
-                ObjectState = ObjectState.New,
+                ObjectState = ObjectState.Added,
                 SwitchBoxID = viewModel.SelectedSwitchBox.Id,
                 Created = DateTime.UtcNow,
                 LastEdit = DateTime.UtcNow,
@@ -66,7 +66,7 @@ namespace SwitchBox.Views
                 {
                     viewModel.SelectedSwitchBox.SwitchBoxExtensions.Remove(e.Items.First() as SwitchBoxExtensionModel);               
                     // Marking the box Update makes the removed leg part of the next save.
-                    viewModel.SelectedSwitchBox.ObjectState = ObjectState.Update;
+                    viewModel.SelectedSwitchBox.ObjectState = ObjectState.Modified;
                 }
                 else
                     e.Cancel = true;

@@ -93,7 +93,7 @@ namespace SIPExtensionSystem.Presentation
 
 		/// <summary>
 		/// This is the first grid column. It gives a pack URI to an image in the WpfControls
-		/// assembly for the Modified, Added and Deleted states. For NoChange and any other value it
+		/// assembly for the Modified, Added and Deleted states. For Unchanged and any other value it
 		/// returns null, which leaves the cell with no image.
 		/// </summary>
 		[Display(Order = 1)]
@@ -110,10 +110,10 @@ namespace SIPExtensionSystem.Presentation
 		#region Notify property changed
 
 		/// <summary>
-		/// Records start as NoChange. The first field change made through a setter moves a record
+		/// Records start as Unchanged. The first field change made through a setter moves a record
 		/// to Modified.
 		/// </summary>
-		ObjectState _objectState = ObjectState.NoChange;
+		ObjectState _objectState = ObjectState.Unchanged;
 
 		/// <summary>
 		/// ReadOnly(true) stops editing in the grid only. Code can still set Id, and doing so marks
@@ -822,7 +822,7 @@ namespace SIPExtensionSystem.Presentation
 
 		/// <summary>
 		/// Every setter in this class calls this after storing a new value. It raises
-		/// PropertyChanged first and then, if the record is still NoChange, moves it to Modified.
+		/// PropertyChanged first and then, if the record is still Unchanged, moves it to Modified.
 		/// Setting a field to the value it already holds returns early in its setter and never gets
 		/// here, so a no-op assignment leaves the record unmodified.
 		/// </summary>
@@ -834,11 +834,11 @@ namespace SIPExtensionSystem.Presentation
 
 			// The names in this list are exempt so that changing the state itself cannot mark the
 			// record as modified. ObjectState is exempt because NotifyPropertyChanged runs inside
-			// its own setter. Only records in NoChange move to Modified, so an Added or Deleted
+			// its own setter. Only records in Unchanged move to Modified, so an Added or Deleted
 			// record keeps its state when a field is edited. Because this test runs on every field
 			// change, a record filled in through these setters right after creation becomes
-			// Modified unless ObjectState is set back to NoChange afterwards.
-			if (!new List<string>(new[] { "ObjectState", "IsExpanded", "ObjectStateImage" }).Contains(propertyName) && ObjectState == ObjectState.NoChange)
+			// Modified unless ObjectState is set back to Unchanged afterwards.
+			if (!new List<string>(new[] { "ObjectState", "IsExpanded", "ObjectStateImage" }).Contains(propertyName) && ObjectState == ObjectState.Unchanged)
 			{
 				// This assignment re-enters NotifyPropertyChanged with "ObjectState". That call is
 				// exempt by the list above, so the recursion stops after one level.

@@ -530,7 +530,7 @@ namespace SIPExtensionSystem.ViewModels
                 {
                     SIPExtension sip = null;
 
-                    if (change.ObjectState == ObjectState.New)
+                    if (change.ObjectState == ObjectState.Added)
                     {
                         sip = await sipExtensionService.CreateSIPExtension(change);
                     }
@@ -656,7 +656,7 @@ namespace SIPExtensionSystem.ViewModels
 
             SetDefaultValues(sip);
             // Marked New so that SaveData calls CreateSIPExtension for it.
-            sip.ObjectState = ObjectState.New;
+            sip.ObjectState = ObjectState.Added;
 
             var response = sipExtensionDialog.ShowSIPExtensionDetailDialog(sip, SIPExtensionStates, Companies, Employees, Mobiles, PhoneTypes, TelerikTheme, Translation.GetTranslation("New SIPExtension") ?? "");
 

@@ -341,7 +341,7 @@ namespace TaskSystem.Presentation
             // as they are.
             if (!new List<string>() { "ObjectState", "IsExpanded", "ObjectStateImage" }.Contains(propertyName) && 
                 this.ObjectState == ObjectState.Unchanged)
-                this.ObjectState = ObjectState.Changed;
+                this.ObjectState = ObjectState.Modified;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

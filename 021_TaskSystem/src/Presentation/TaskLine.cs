@@ -13,10 +13,10 @@ namespace TaskSystem.Presentation
     public class TaskLine : INotifyPropertyChanged
     {
 		/// <summary>
-		/// Starts as NotModified, so a fresh instance counts as unchanged until a setter is called
+		/// Starts as Unchanged, so a fresh instance counts as unchanged until a setter is called
 		/// with a different value.
 		/// </summary>
-		private ObjectState objectState = ObjectState.NotModified;
+		private ObjectState objectState = ObjectState.Unchanged;
 		public ObjectState ObjectState
 		{
 			get { return objectState; }
@@ -262,7 +262,7 @@ namespace TaskSystem.Presentation
 
 		public event PropertyChangedEventHandler PropertyChanged;
 		/// <summary>
-		/// Raises PropertyChanged and then moves the state from NotModified to Modified; an Added
+		/// Raises PropertyChanged and then moves the state from Unchanged to Modified; an Added
 		/// or Deleted state is left as it is.
 		/// </summary>
 		protected void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
@@ -281,9 +281,9 @@ namespace TaskSystem.Presentation
 				"ObjectStateImage"
 			};
 
-			// Only a NotModified record is promoted, so each later edit leaves the state
+			// Only an Unchanged record is promoted, so each later edit leaves the state
 			// unchanged.
-			if (!exceptProperties.Contains(propertyName) && ObjectState == ObjectState.NotModified)
+			if (!exceptProperties.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
 			{
 				ObjectState = ObjectState.Modified;
 			}

@@ -18,7 +18,7 @@ namespace TaskSystem.Presentation
     /// </summary>
     public class TaskLineSimple : INotifyPropertyChanged
     {
-		private ObjectState objectState = ObjectState.NotModified;
+		private ObjectState objectState = ObjectState.Unchanged;
 		[Display(AutoGenerateField = false)]
 		public ObjectState ObjectState
 		{
@@ -50,7 +50,7 @@ namespace TaskSystem.Presentation
 			}
         }
 		/// <summary>
-		/// Maps ObjectState to an icon path; NotModified and any other state fall through to null.
+		/// Maps ObjectState to an icon path; Unchanged and any other state fall through to null.
 		/// </summary>
 		[Display(Order = 2)]
 		public string ObjectStateImage
@@ -462,7 +462,7 @@ namespace TaskSystem.Presentation
 		/// <summary>
 		/// While true, NotifyPropertyChanged returns at once: there is no PropertyChanged event and
 		/// no Modified marking. It starts true, so setters called during construction or mapping
-		/// leave the row NotModified until something sets it to false.
+		/// leave the row Unchanged until something sets it to false.
 		/// </summary>
 		public bool isMapping = true;
 		protected void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
@@ -489,7 +489,7 @@ namespace TaskSystem.Presentation
 				nameof(IsCompanyTask)
 			};
 
-			if (!exceptProperties.Contains(propertyName) && ObjectState == ObjectState.NotModified)
+			if (!exceptProperties.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
 			{
 				ObjectState = ObjectState.Modified;
 			}

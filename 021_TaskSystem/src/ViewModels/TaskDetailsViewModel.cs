@@ -436,7 +436,7 @@ namespace TaskSystem.ViewModels
                     TaskDetail = new TaskLine()
                     {
                         Id = 0,
-                        ObjectState = ObjectState.Inserted,
+                        ObjectState = ObjectState.Added,
                         WLOperatorId = WloperatorId,
                         PriorityId = (int)TaskPriority.Normal, //3
                         TaskGroupId = defaultTaskGroupId,
@@ -523,7 +523,7 @@ namespace TaskSystem.ViewModels
             }
 
             // If new, default show insert comment text.
-            if (TaskDetail.ObjectState == ObjectState.Inserted)
+            if (TaskDetail.ObjectState == ObjectState.Added)
             {
                 ShowInsertText = true;
                 EnableInsertTextButton = false;
@@ -602,7 +602,7 @@ namespace TaskSystem.ViewModels
 
             // The newest unsaved comment is reused, so a reassignment adds at most one extra
             // comment. Only its SentTo is redirected.
-            var newComment = Comments.Where(x => x.ObjectState == ObjectState.Inserted)
+            var newComment = Comments.Where(x => x.ObjectState == ObjectState.Added)
                     .OrderByDescending(x => x.Created)
                     .FirstOrDefault();
 
@@ -622,7 +622,7 @@ namespace TaskSystem.ViewModels
                     Id = newCommentIds,
                     WLOperatorId = WloperatorId,
                     TaskId = TaskDetail.Id,
-                    ObjectState = ObjectState.Inserted,
+                    ObjectState = ObjectState.Added,
                     Comment = "The task is assigned",
                     CommentText = "The task is assigned",
                     SentTo = string.IsNullOrWhiteSpace(taskEmployee.Login) ? taskEmployee.Name : taskEmployee.Login,
@@ -731,7 +731,7 @@ namespace TaskSystem.ViewModels
                 TaskDetail.Description = string.Empty;
             }
 
-            var newComments = Comments.Where(x => x.ObjectState == ObjectState.Inserted).ToList();
+            var newComments = Comments.Where(x => x.ObjectState == ObjectState.Added).ToList();
 
             // Temporary negative ids are sent as 0, which the server treats as new rows.
             newComments.ForEach(comment => comment.Id = 0);
@@ -794,7 +794,7 @@ namespace TaskSystem.ViewModels
             {
                 Id = newCommentIds, WLOperatorId = WloperatorId,
                 TaskId = SelectedTaskId,
-                ObjectState = ObjectState.Inserted,
+                ObjectState = ObjectState.Added,
                 Comment = string.Empty,
                 CommentText = string.Empty,
                 CreatedUser = tokenManager.GetUsername(),
@@ -810,7 +810,7 @@ namespace TaskSystem.ViewModels
             {
                 Id = newCommentIds, WLOperatorId = WloperatorId,
                 TaskId = SelectedTaskId,
-                ObjectState = ObjectState.Inserted,
+                ObjectState = ObjectState.Added,
                 Comment = string.Empty,
                 CommentText = string.Empty,
                 EmailTo = parentTaskItem.EmailFrom,
@@ -825,7 +825,7 @@ namespace TaskSystem.ViewModels
         {
             // A brand-new task is saved before the comment dialog opens, so the subject can carry
             // a real task id.
-            if(TaskDetail.ObjectState == ObjectState.Inserted && TaskDetail.Id == 0)
+            if(TaskDetail.ObjectState == ObjectState.Added && TaskDetail.Id == 0)
             {
                 await SaveData(); 
             }
@@ -898,13 +898,13 @@ namespace TaskSystem.ViewModels
 
             // Comments from NewComment are not in the list until their text is accepted, and an
             // existing id is never added twice.
-            if (comment.ObjectState == ObjectState.Inserted && !Comments.Any(x => x.Id == comment.Id))
+            if (comment.ObjectState == ObjectState.Added && !Comments.Any(x => x.Id == comment.Id))
             {
                 Comments.Add(comment);
             }
 
 
-            // An inserted comment stays Inserted. Only a loaded comment moves to Modified.
+            // An inserted comment stays Added. Only a loaded comment moves to Modified.
             comment.ObjectState = comment.ObjectState == ObjectState.Unchanged ?
                 ObjectState.Modified : comment.ObjectState;
 
@@ -1097,7 +1097,7 @@ namespace TaskSystem.ViewModels
                 Id = newCommentIds,
                 WLOperatorId = WloperatorId,
                 TaskId = TaskDetail.Id,
-                ObjectState = ObjectState.Inserted,
+                ObjectState = ObjectState.Added,
                 Comment = "Forespørgsel til task " + OriginalTaskId.ToString(),
                 CommentText = "Forespørgsel til task " + OriginalTaskId.ToString(),
                 RequestTaskId = OriginalTaskId,
@@ -1128,7 +1128,7 @@ namespace TaskSystem.ViewModels
                 Id = newCommentIds,
                 WLOperatorId = WloperatorId,
                 TaskId = OriginalTaskId,
-                ObjectState = ObjectState.Inserted,
+                ObjectState = ObjectState.Added,
                 Comment = "Forespørgsel sendt. Task " + TaskDetail.Id.ToString(),
                 CommentText = "Forespørgsel sendt. Task " + TaskDetail.Id.ToString(),
                 RequestTaskId = TaskDetail.Id
@@ -1310,7 +1310,7 @@ namespace TaskSystem.ViewModels
         {
             // Attachments need a server task id, so a new task is saved first. If that save fails,
             // nothing is uploaded.
-            if (TaskDetail.ObjectState == ObjectState.Inserted)
+            if (TaskDetail.ObjectState == ObjectState.Added)
             {
                 bool saved = await SaveData();
                 if (!saved)

@@ -483,7 +483,7 @@ namespace TaskSystem.ViewModels
                 task.isMapping = false;
                 ObjectManipulator.CopyProperties(newSlineTask, task);
                 // Refreshed rows count as unedited after a reload.
-                task.ObjectState = ObjectState.Cleaned;
+                task.ObjectState = ObjectState.Unchanged;
 
                 // Removing and re-adding raises collection notifications so the grid redraws rows
                 // that were changed in place. As a side effect, every matched row moves to the end
@@ -584,10 +584,10 @@ namespace TaskSystem.ViewModels
                     response.Data.Task.HasAttachment = task.HasAttachment;
 
                     // The cached task is swapped for the server copy, and the copy is marked
-                    // Cleaned so HasChanges no longer counts it.
+                    // Unchanged so HasChanges no longer counts it.
                     allTasks.Remove(task);
                     allTasks.Add(response.Data.Task);
-                    response.Data.Task.ObjectState = ObjectState.Cleaned;
+                    response.Data.Task.ObjectState = ObjectState.Unchanged;
 
                     TaskLineSimple simpleTask = Tasks.Where(x => x.Id == task.Id).FirstOrDefault();
                     if (simpleTask == null)
@@ -612,7 +612,7 @@ namespace TaskSystem.ViewModels
                         simpleTask.CompanyName = Companies.Where(x => x.Id == simpleTask.Company).FirstOrDefault().Name;
                     }
 
-                    simpleTask.ObjectState = ObjectState.Cleaned;
+                    simpleTask.ObjectState = ObjectState.Unchanged;
 
                     // The replaced row is appended, so a saved row moves to the end of the list.
                     Tasks.Add(simpleTask);
@@ -1022,7 +1022,7 @@ namespace TaskSystem.ViewModels
 
                 task = response.Data;
                 // Freshly fetched tasks start unmodified so they are not saved until edited.
-                task.ObjectState = ObjectState.Cleaned;
+                task.ObjectState = ObjectState.Unchanged;
                 allTasks.Add(task);
             }
 

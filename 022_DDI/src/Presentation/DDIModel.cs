@@ -801,7 +801,7 @@ namespace DDI.Presentation {
             List<string> excludeProperties = new List<string>() { "ObjectState", "IsExpanded", "ObjectStateImage" };
             // Only None moves to Modified. Later edits on a Modified row change nothing here, and
             // the ObjectState setter returns early anyway when the value is the same.
-            if (!excludeProperties.Contains(propertyName) && this.ObjectState == ObjectState.None) {
+            if (!excludeProperties.Contains(propertyName) && this.ObjectState == ObjectState.Unchanged) {
                 this.ObjectState = ObjectState.Modified;
             }
         }
@@ -874,7 +874,7 @@ namespace DDI.Presentation {
         /// <summary>
         /// New rows start as None, so the first real edit makes them Modified.
         /// </summary>
-        private ObjectState objectState = ObjectState.None;
+        private ObjectState objectState = ObjectState.Unchanged;
     }
 
     public class CompanyLocation {

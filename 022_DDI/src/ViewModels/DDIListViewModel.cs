@@ -207,7 +207,7 @@ namespace DDI.ViewModels
                 // can be saved again.
                 if (!c && !u && !d) return true;
 
-                var kept = DDIAllRows.Where(x => (!c && x.ObjectState == ObjectState.Created)
+                var kept = DDIAllRows.Where(x => (!c && x.ObjectState == ObjectState.Added)
                     || (!u && x.ObjectState == ObjectState.Modified)
                     || (!d && x.ObjectState == ObjectState.Deleted)).ToList();
 
@@ -218,7 +218,7 @@ namespace DDI.ViewModels
 
                 if (kept.Any())
                 {
-                    DDIAllRows.RemoveAll(x => kept.Any(k => k.ObjectState != ObjectState.Created && k.Id == x.Id));
+                    DDIAllRows.RemoveAll(x => kept.Any(k => k.ObjectState != ObjectState.Added && k.Id == x.Id));
                     DDIAllRows.AddRange(kept);
                     FilterData();
                 }
@@ -237,7 +237,7 @@ namespace DDI.ViewModels
 
         private async Task<bool> CreateRows()
         {
-            var rows = DDIAllRows.Where(x => x.ObjectState == ObjectState.Created).ToList();
+            var rows = DDIAllRows.Where(x => x.ObjectState == ObjectState.Added).ToList();
             if (!rows.Any()) return false;
 
             var response = await DDIService.CreateRows(rows);
@@ -407,8 +407,8 @@ namespace DDI.ViewModels
             if (ddi == null) return;
 
             ObjectManipulator.SetPropertyValue(ddi, column, value);
-            // A row that was Created stays Created, so it still goes through CreateRows.
-            if (ddi.ObjectState != ObjectState.Created)
+            // A row that was Added stays Added, so it still goes through CreateRows.
+            if (ddi.ObjectState != ObjectState.Added)
                 ddi.ObjectState = ObjectState.Modified;
         }
 
@@ -541,9 +541,9 @@ namespace DDI.ViewModels
         {
             // The new row carries the lookup lists the edit dialog uses to fill its choices. It is
             // added to DDIAllRows only when the dialog returns a non-null, non-Cancel result, and
-            // it stays Created until the next save.
+            // it stays Added until the next save.
             var newConfig = new DisplayDDI {
-                ObjectState = ObjectState.Created,
+                ObjectState = ObjectState.Added,
                 Company = CompanyId,
                 Employees = this.Employees,
                 Companies = Companies,

@@ -154,7 +154,7 @@ namespace SIPExtensionStates.ViewModels
                 foreach (SIPExtensionState change in changes)
                 {
                     SIPExtensionState saveResult = null;
-                    if (change.ObjectState == ObjectState.New)
+                    if (change.ObjectState == ObjectState.Added)
                     {
                         saveResult = await this.sipExtensionStatesService.CreateSIPExtensionState(change);
                     }
@@ -209,7 +209,7 @@ namespace SIPExtensionStates.ViewModels
         {
             SIPExtensionState value = new SIPExtensionState();
             SetDefaultValues(value);
-            value.ObjectState = ObjectState.New;
+            value.ObjectState = ObjectState.Added;
             DialogResult<SIPExtensionState> addResult = this.sipExtensionStatesDialog.ShowSIPExtensionStatesDetailDialog(value, WloperatorId, TelerikTheme, Translations.Translation.GetTranslation("New SIPExtensionState") ?? "");
             // Unlike editing, any response other than Cancel adds the new row.
             if(addResult != null && addResult.Response != DialogResult.Cancel)

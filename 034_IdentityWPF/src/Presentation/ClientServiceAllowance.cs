@@ -39,7 +39,7 @@ namespace IdentityWPF.Presentation
             this.lastEditUser = lastEditUser;
             this.lastEdit = lastEdit;
             // The row starts as None after loading, so only later user edits flag it.
-            this.objectState = WpfControls.Layout.ObjectState.None;
+            this.objectState = WpfControls.Layout.ObjectState.Unchanged;
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace IdentityWPF.Presentation
             }
         }
 
-        private WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.None;
+        private WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
         [Display(AutoGenerateField = false)]
         public WpfControls.Layout.ObjectState ObjectState
         {
@@ -192,7 +192,7 @@ namespace IdentityWPF.Presentation
 
             // Only None is promoted, so a row already Added or Deleted keeps that state when it is
             // edited further.
-            if (!notifyProperties.Contains(propertyName) && ObjectState == WpfControls.Layout.ObjectState.None)
+            if (!notifyProperties.Contains(propertyName) && ObjectState == WpfControls.Layout.ObjectState.Unchanged)
             {
                 ObjectState = WpfControls.Layout.ObjectState.Modified;
             }

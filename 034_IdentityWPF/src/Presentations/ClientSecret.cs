@@ -25,7 +25,7 @@ namespace IdentityWPF.Presentations
         private DateTime? lastEdit;
         private string lastEditUser;
 
-        private ObjectState objectState = ObjectState.None;
+        private ObjectState objectState = ObjectState.Unchanged;
         /// <summary>
         /// Get the current Object state
         /// </summary>
@@ -282,7 +282,7 @@ namespace IdentityWPF.Presentations
             var notifyProperties = new List<string>(new[] { "ObjectState", "IsExpanded", "ObjectStateImage" });
             // Added and Deleted are never overwritten by later edits. ObjectState is on the ignore
             // list, so the assignment below does not re-enter this path as an edit.
-            if (!notifyProperties.Contains(propertyName) && ObjectState == ObjectState.None)
+            if (!notifyProperties.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             {
                 ObjectState = ObjectState.Modified;
             }

@@ -25,7 +25,7 @@ namespace IdentityWPF.Presentations
         private DateTime? lastEdit;
         private string lastEditUser;
 
-        private ObjectState objectState = ObjectState.None;
+        private ObjectState objectState = ObjectState.Unchanged;
         [Display(AutoGenerateField = false)]
         public ObjectState ObjectState
         {
@@ -235,7 +235,7 @@ namespace IdentityWPF.Presentations
             }
 
             var notifyProperties = new List<string>(new[] { "ObjectState", "IsExpanded", "ObjectStateImage" });
-            if (!notifyProperties.Contains(propertyName) && ObjectState == ObjectState.None)
+            if (!notifyProperties.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             {
                 ObjectState = ObjectState.Modified;
             }

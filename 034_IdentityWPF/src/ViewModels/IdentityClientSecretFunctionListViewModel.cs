@@ -141,7 +141,7 @@ namespace IdentityWPF.ViewModels
                     var response = await secretFunctionService.GetClientSecretFunctions(selectedClientSecretId);
                     // Rows straight from the service count as unchanged, so SaveData does not send
                     // them back.
-                    response.ForEach(x => x.ObjectState = ObjectState.Unmodified);
+                    response.ForEach(x => x.ObjectState = ObjectState.Unchanged);
                     ClientSecretFunctions = new ObservableCollection<Presentations.ClientSecretFunction>(response);
                     MapFunctions();
                 }
@@ -167,7 +167,7 @@ namespace IdentityWPF.ViewModels
             {
                 function.ClientSecretName = ClientSecrets.Where(x => x.Id == function.ClientSecretId).FirstOrDefault()?.Name;
                 function.FunctionName = Functions.Where(x => x.ID == function.FunctionId).FirstOrDefault()?.Name;
-                function.ObjectState = ObjectState.Unmodified;
+                function.ObjectState = ObjectState.Unchanged;
             }
         }
 
@@ -198,7 +198,7 @@ namespace IdentityWPF.ViewModels
             if (ShowBusyIndicator) return false;
             // The changes are copied into a list first because the loop below removes and adds
             // rows in ClientSecretFunctions.
-            var changes = ClientSecretFunctions.Where(x => x.ObjectState != ObjectState.Unmodified).ToList();
+            var changes = ClientSecretFunctions.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
             if (!changes.Any()) return false;
 
             try
@@ -232,7 +232,7 @@ namespace IdentityWPF.ViewModels
                     {
                         secret.ClientSecretName = ClientSecrets.Where(x => x.Id == secret.ClientSecretId).FirstOrDefault()?.Name;
                         secret.FunctionName = Functions.Where(x => x.ID == secret.FunctionId).FirstOrDefault()?.Name;
-                        secret.ObjectState = ObjectState.Unmodified;
+                        secret.ObjectState = ObjectState.Unchanged;
                         ClientSecretFunctions.Add(secret);
                     }
                 }

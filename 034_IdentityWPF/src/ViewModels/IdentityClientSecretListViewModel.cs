@@ -131,7 +131,7 @@ namespace IdentityWPF.ViewModels
             // only by that screen.
             if (e.ViewModelType != null && e.ViewModelType != GetType()) return;
             // These async void calls are not awaited. They run at the same time and MapItems runs
-            // straight after, which can mark rows Unmodified before their save has read them.
+            // straight after, which can mark rows Unchanged before their save has read them.
             HandleCreateClient();
             HandleUpdateClient();
             HandleDeleteClient();
@@ -171,7 +171,7 @@ namespace IdentityWPF.ViewModels
                     {
 
 
-                        CreatedClientsRespons.ObjectState = ObjectState.Unmodified;
+                        CreatedClientsRespons.ObjectState = ObjectState.Unchanged;
                         // The saved row takes the place of the unsaved one, which has ID 0. A
                         // fresh blank row is then added to keep an entry line at the bottom.
                         clientServiceAllowances.Remove(
@@ -206,7 +206,7 @@ namespace IdentityWPF.ViewModels
                     {
                         foreach (var csa in UpdatedClientsRespons)
                         {
-                            csa.ObjectState = ObjectState.Unmodified;
+                            csa.ObjectState = ObjectState.Unchanged;
                         }
                     }
 
@@ -271,7 +271,7 @@ namespace IdentityWPF.ViewModels
             {
                 item.ClientSecretName = ClientSecrets.Where(x => x.Secret == item.ClientSecret).FirstOrDefault()?.Name;
                 // Every row, including the blank entry row, is marked unchanged.
-                item.ObjectState = ObjectState.Unmodified;
+                item.ObjectState = ObjectState.Unchanged;
             }
         }
 

@@ -86,7 +86,7 @@ namespace IdentityWPF.Views
             // enumeration.
             e.Items.Cast<Presentations.ClientSecret>().ToList().ForEach(m =>
             {
-                m.ObjectState = WpfControls.Layout.ObjectState.Delete;
+                m.ObjectState = WpfControls.Layout.ObjectState.Deleted;
                 if (m.Id == 0)
                 {
                     ViewModel.ClientSecrets.Remove(m);

@@ -12,7 +12,7 @@ namespace GarbeVia.Presentations;
 
 /// <summary>
 /// Grid row for a distributor token that tracks its own edit state; any change to a visible
-/// property flips an Unmodified row to Modified so the grid can collect pending saves.
+/// property flips an Unchanged row to Modified so the grid can collect pending saves.
 /// </summary>
 public class CloudFactoryToken : INotifyPropertyChanged
 {
@@ -27,7 +27,7 @@ public class CloudFactoryToken : INotifyPropertyChanged
     private string createdUser;
     private DateTime lastEdit;
     private string lastEditUser;
-    private ObjectState objectState = ObjectState.Unmodified;
+    private ObjectState objectState = ObjectState.Unchanged;
 
     [Display(AutoGenerateField = false)]
     public ObjectState ObjectState
@@ -46,7 +46,7 @@ public class CloudFactoryToken : INotifyPropertyChanged
 
     /// <summary>
     /// Derived from ObjectState and has no setter, so it raises no change notice of its own;
-    /// Unmodified yields null and shows no icon.
+    /// Unchanged yields null and shows no icon.
     /// </summary>
     [Display(Order = 1)]
     public string ObjectStateImage
@@ -258,9 +258,9 @@ public class CloudFactoryToken : INotifyPropertyChanged
         // others are view state only. A property renamed here without updating the list would
         // start dirtying rows.
         List<string> skipStates = new() { "ObjectState", "IsExpanded", "ObjectStateImage" };
-        // Only Unmodified moves to Modified; Added and Deleted rows keep their state, so a newly
+        // Only Unchanged moves to Modified; Added and Deleted rows keep their state, so a newly
         // added token being filled in still saves as an insert.
-        if (!skipStates.Contains(propertyName) && ObjectState == ObjectState.Unmodified)
+        if (!skipStates.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
         {
             ObjectState = ObjectState.Modified;
         }

@@ -247,11 +247,11 @@ namespace EmployeeCompanyAccess.ViewModels
                 {
                     EmployeeCompany value = null;
 
-					if (change.ObjectState == ObjectState.New)
+					if (change.ObjectState == ObjectState.Added)
                     {
                         value = await companyService.CreateEmployeeCompany(change);
                     }
-                    else if (change.ObjectState == ObjectState.Delete)
+                    else if (change.ObjectState == ObjectState.Deleted)
                     {
                         await companyService.DeleteEmployeeCompany(change.Company, change.Id);
                     }
@@ -264,7 +264,7 @@ namespace EmployeeCompanyAccess.ViewModels
                     // entry in its place, so the row picks up values the server set.
                     EmployeeCompanies.Remove(change);
 
-					if (change.ObjectState != ObjectState.Delete)
+					if (change.ObjectState != ObjectState.Deleted)
 					{
 						value.ObjectState = ObjectState.Unchanged;
 
@@ -317,7 +317,7 @@ namespace EmployeeCompanyAccess.ViewModels
 		{
 			var value = new EmployeeCompany();
             value.Company = CompanyId;
-            value.ObjectState = ObjectState.New;
+            value.ObjectState = ObjectState.Added;
             var dialogResult = employeeCompanyAccessDialog.ShowEmployeeCompanyAccessDetailDialog(value, Companies, Employees, TelerikTheme, Translation.GetTranslation("New EmployeeCompany") ?? "");
             // Only an explicit Cancel discards the new entry. Any other response adds it.
             if (dialogResult == null || dialogResult.Response == System.Windows.Forms.DialogResult.Cancel)

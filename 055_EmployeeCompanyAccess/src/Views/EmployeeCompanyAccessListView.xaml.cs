@@ -132,7 +132,7 @@ namespace EmployeeCompanyAccess.Views
                 .ToList()
                 .ForEach(m => 
             {
-                m.ObjectState = WpfControls.Layout.ObjectState.Delete;
+                m.ObjectState = WpfControls.Layout.ObjectState.Deleted;
                 if (m.Id == 0)
                 {
                     ViewModel.EmployeeCompanies.Remove(m);

@@ -35,7 +35,7 @@ namespace GarvoMex.Presentations
         /// None means unchanged since load. Any property change notification from other properties
         /// turns it into Modified.
         /// </summary>
-        private ObjectState objectState = ObjectState.None;
+        private ObjectState objectState = ObjectState.Unchanged;
         [Display(AutoGenerateField=false)]
         public ObjectState ObjectState
         {
@@ -185,7 +185,7 @@ namespace GarvoMex.Presentations
             // Modified. A new state-like property needs adding here too.
             var properties = new List<string>() { "ObjectState", "IsExpanded", "ObjectStateImage" };
             // Only None moves to Modified, so an Error state is kept until it is reset explicitly.
-            if (!properties.Contains(propertyName) && ObjectState == ObjectState.None)
+            if (!properties.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             {
                 ObjectState = ObjectState.Modified;
             }

@@ -26,7 +26,7 @@ namespace GarvoMex.ViewModels
 {
     /// <summary>
     /// Product-to-operator mappings. Rows with ID 0 are unsaved mappings kept only in the local
-    /// list, marked EMPTY_MAPPING after a failed save.
+    /// list, marked Error after a failed save.
     /// </summary>
     public class ProductMappingViewModel : CommonListViewModel
     {
@@ -174,16 +174,16 @@ namespace GarvoMex.ViewModels
 
             if (!res.Success)
             {
-                // A failed update marks the row EMPTY_MAPPING, which sorts it to the top of the
+                // A failed update marks the row Error, which sorts it to the top of the
                 // grid.
-                data.ObjectState = Layout.ObjectState.EMPTY_MAPPING;
+                data.ObjectState = Layout.ObjectState.Error;
                 dialogHandler.ShowErrors(Translation.GetTranslation("Message"), res.Errors, "Failed to save", ErrorTranslations);
             }
             else
             {
                 // The state is set on the returned object, not on the row in the list; the list
                 // keeps its own instance.
-                res.Data.ObjectState = Layout.ObjectState.ACTIVE_MAPPING;
+                res.Data.ObjectState = Layout.ObjectState.Unchanged;
             }
             UpdateView();
         }
@@ -218,11 +218,11 @@ namespace GarvoMex.ViewModels
 
             if (!res.Success)
             {
-                // A row already marked EMPTY_MAPPING is in the list, so it is not added twice on a
+                // A row already marked Error is in the list, so it is not added twice on a
                 // repeated failure.
-                if (data.ObjectState != Layout.ObjectState.EMPTY_MAPPING) // Add erronous but edited mapping to list
+                if (data.ObjectState != Layout.ObjectState.Error) // Add erronous but edited mapping to list
                 {
-                    data.ObjectState = Layout.ObjectState.EMPTY_MAPPING;
+                    data.ObjectState = Layout.ObjectState.Error;
                     productMappingsData.Add(data);
                 }
 
@@ -231,7 +231,7 @@ namespace GarvoMex.ViewModels
             }
             else
             {
-                res.Data.ObjectState = Layout.ObjectState.ACTIVE_MAPPING;
+                res.Data.ObjectState = Layout.ObjectState.Unchanged;
                 productMappingsData.Add(res.Data);
             }
             UpdateView();
@@ -285,7 +285,7 @@ namespace GarvoMex.ViewModels
             // filter. Failed rows are listed first, then the rest by ID, e.g. IDs [0 (failed), 3,
             // 7].
             var dataToUpdate = productMappingsData.Where(x => (!wlOpFilter.HasValue || x.WlOperatorID == wlOpFilter.Value || wlOpFilter == 0) || x.ID == 0)
-                .OrderByDescending(x => x.ObjectState == Layout.ObjectState.EMPTY_MAPPING)
+                .OrderByDescending(x => x.ObjectState == Layout.ObjectState.Error)
                 .ThenBy(x => x.ID)
                 .ToList();
             ProductMappings = new ObservableCollection<ZenranixProductMapping>(dataToUpdate);

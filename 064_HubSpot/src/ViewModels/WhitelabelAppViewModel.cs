@@ -117,7 +117,7 @@ namespace HubSpot.ViewModels
 
         /// <summary>
         /// A failed GetApp is taken to mean the operator has no app yet. A blank App with Id 0 and
-        /// state Inserted is built so SaveData will create it rather than update it.
+        /// state Added is built so SaveData will create it rather than update it.
         /// </summary>
         public override async Task LoadData()
         {
@@ -140,7 +140,7 @@ namespace HubSpot.ViewModels
                 }
                 else
                 {
-                    App = new App { Id = 0, WLOperatorId = WloperatorId, ObjectState = ObjectState.Inserted };
+                    App = new App { Id = 0, WLOperatorId = WloperatorId, ObjectState = ObjectState.Added };
                 }
             }
             finally
@@ -168,9 +168,9 @@ namespace HubSpot.ViewModels
                 ShowBusyIndicator = true;
                 ResponseDTO<App> response;
 
-                // Inserted is set only by LoadData for a missing app. Every other state goes to
+                // Added is set only by LoadData for a missing app. Every other state goes to
                 // UpdateApp.
-                if (App.ObjectState == ObjectState.Inserted)
+                if (App.ObjectState == ObjectState.Added)
                 {
                     response = await appService.CreateApp(App);
                 }
@@ -254,7 +254,7 @@ namespace HubSpot.ViewModels
             foreach (var url in Urls.ToList())
             {
                 ResponseDTO<AppUrl> response;
-                if (url.ObjectState == ObjectState.Inserted)
+                if (url.ObjectState == ObjectState.Added)
                 {
                     response = await appUrlService.CreateAppUrl(url);
                 }
@@ -280,21 +280,21 @@ namespace HubSpot.ViewModels
         }
 
         /// <summary>
-        /// A missing type is added as Inserted. An existing one is marked Modified even when its
+        /// A missing type is added in the Added state. An existing one is marked Modified even when its
         /// text did not change, so it is sent again, unless it was never created on the server,
-        /// in which case it stays Inserted. Only the first row of a type is touched.
+        /// in which case it stays Added. Only the first row of a type is touched.
         /// </summary>
         private void AddOrUpdateUrl(UrlType type, string url)
         {
             if (Urls.Any(x => x.Type == type) == false)
             {
-                Urls.Add(new AppUrl { Id = 0, AppId = App.Id, Type = type, ObjectState = ObjectState.Inserted, Url = url });
+                Urls.Add(new AppUrl { Id = 0, AppId = App.Id, Type = type, ObjectState = ObjectState.Added, Url = url });
             }
             else
             {
                 var redirect = Urls.Where(x => x.Type == type).FirstOrDefault();
                 redirect.Url = url;
-                redirect.ObjectState = redirect.Id == 0 ? ObjectState.Inserted : ObjectState.Modified;
+                redirect.ObjectState = redirect.Id == 0 ? ObjectState.Added : ObjectState.Modified;
             }
         }
 

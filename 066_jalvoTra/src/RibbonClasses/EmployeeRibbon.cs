@@ -91,7 +91,7 @@ using WpfControls.Layout;
                     {
                         // Any selected employee with unsaved changes blocks the reset for the
                         // whole selection, not just that employee.
-                        if (SelectedEmployees.Any(x => x.ObjectState != ObjectState.Loaded))
+                        if (SelectedEmployees.Any(x => x.ObjectState != ObjectState.Unchanged))
                         {
                             dialogHandler.ShowErrors(Translation.GetTranslation("Employees"), new Error() { Message = Translation.GetTranslation("Save changes before changing password") });
                             return;

@@ -2,7 +2,7 @@ using System.ComponentModel;
 namespace Leads.Presentation
 {
     /// <summary>
-    /// Editable consultant row that tracks its own edit state: Unmodified until any tracked
+    /// Editable consultant row that tracks its own edit state: Unchanged until any tracked
     /// property changes, then Modified. Added and Deleted are set from outside and kept.
     /// </summary>
     public class Consultant : INotifyPropertyChanged
@@ -18,11 +18,11 @@ namespace Leads.Presentation
         private string lastEditUser;
 
         /// <summary>
-        /// Rows start Unmodified, so filling a new instance through the setters switches it to
+        /// Rows start Unchanged, so filling a new instance through the setters switches it to
         /// Modified at once; reset ObjectState afterwards if a freshly loaded row must look
         /// untouched.
         /// </summary>
-        private WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        private WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
         [System.ComponentModel.DataAnnotations.Display(AutoGenerateField = false)]
         public WpfControls.Layout.ObjectState ObjectState
         {
@@ -39,7 +39,7 @@ namespace Leads.Presentation
 
         /// <summary>
         /// Returns a pack URI into the WpfControls assembly for Modified, Added or Deleted, e.g.
-        /// Added gives ".../Images/Added.png". Unmodified and any other state give null, so no icon
+        /// Added gives ".../Images/Added.png". Unchanged and any other state give null, so no icon
         /// is drawn.
         /// </summary>
         [System.ComponentModel.DataAnnotations.Display(Order = 1)]
@@ -216,9 +216,9 @@ namespace Leads.Presentation
             // The list is rebuilt on every call; names must match the strings the setters pass
             // exactly.
             System.Collections.Generic.List<string> items = new System.Collections.Generic.List<string> { "ObjectState", "IsExpanded", "ObjectStateImage" };
-            // Only Unmodified is promoted, so an Added or Deleted row keeps that state when a
+            // Only Unchanged is promoted, so an Added or Deleted row keeps that state when a
             // property is edited afterwards.
-            if (!items.Contains(propertyName) && this.ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+            if (!items.Contains(propertyName) && this.ObjectState == WpfControls.Layout.ObjectState.Unchanged)
             {
                 this.ObjectState = WpfControls.Layout.ObjectState.Modified;
             }

@@ -3,7 +3,7 @@ namespace Leads.Presentation
 {
     /// <summary>
     /// Editable custom-field row with the same edit-state tracking as Consultant: any tracked
-    /// change turns Unmodified into Modified, while Added and Deleted are kept.
+    /// change turns Unchanged into Modified, while Added and Deleted are kept.
     /// </summary>
     public class Field : INotifyPropertyChanged
     {
@@ -18,10 +18,10 @@ namespace Leads.Presentation
         private string lastEditUser;
 
         /// <summary>
-        /// Starts Unmodified, so populating the row through its setters marks it Modified straight
+        /// Starts Unchanged, so populating the row through its setters marks it Modified straight
         /// away; reset ObjectState after loading if the row should look untouched.
         /// </summary>
-        private WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        private WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
         [System.ComponentModel.DataAnnotations.Display(AutoGenerateField = false)]
         public WpfControls.Layout.ObjectState ObjectState
         {
@@ -38,7 +38,7 @@ namespace Leads.Presentation
 
         /// <summary>
         /// Pack URI of the state icon in WpfControls, e.g. Deleted gives ".../Images/Deleted.png";
-        /// Unmodified returns null so the cell stays empty.
+        /// Unchanged returns null so the cell stays empty.
         /// </summary>
         [System.ComponentModel.DataAnnotations.Display(Order = 1)]
         public string ObjectStateImage
@@ -214,9 +214,9 @@ namespace Leads.Presentation
             // The names are plain strings; a property added to this list must be spelled exactly
             // as its setter passes it.
             System.Collections.Generic.List<string> items = new System.Collections.Generic.List<string> { "ObjectState", "IsExpanded", "ObjectStateImage" };
-            // Only Unmodified becomes Modified, so Added and Deleted rows keep their state through
+            // Only Unchanged becomes Modified, so Added and Deleted rows keep their state through
             // later edits.
-            if (!items.Contains(propertyName) && this.ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+            if (!items.Contains(propertyName) && this.ObjectState == WpfControls.Layout.ObjectState.Unchanged)
             {
                 this.ObjectState = WpfControls.Layout.ObjectState.Modified;
             }

@@ -13,7 +13,7 @@ namespace Leads.Presentation
 	/// <summary>
 	/// Grid row model for one lead. Every change to a tracked property raises PropertyChanged and
 	/// marks the lead as Modified if it was Unchanged, so the grid can show which rows need saving.
-	/// Created and Deleted are never overwritten by an edit.
+	/// Added and Deleted are never overwritten by an edit.
 	/// </summary>
 	public class Lead : INotifyPropertyChanged
 	{
@@ -56,7 +56,7 @@ namespace Leads.Presentation
 				switch (ObjectState)
 				{
 					case ObjectState.Modified: return path + "Modified.png";
-					case ObjectState.Created: return path + "Added.png";
+					case ObjectState.Added: return path + "Added.png";
 					case ObjectState.Deleted: return path + "Deleted.png";
 					// Unchanged, and any state not listed, gives null, which leaves the icon cell
 					// empty rather than pointing to a missing image.

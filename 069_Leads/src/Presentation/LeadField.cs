@@ -46,7 +46,7 @@ namespace Leads.Presentation
 				switch (ObjectState)
 				{
 					case ObjectState.Modified: return path + "Modified.png";
-					case ObjectState.Created: return path + "Added.png";
+					case ObjectState.Added: return path + "Added.png";
 					case ObjectState.Deleted: return path + "Deleted.png";
 					default: return null;
 				}
@@ -234,7 +234,7 @@ namespace Leads.Presentation
 		#region "public void NotifyPropertyChanged"
 		/// <summary>
 		/// Same marking rule as in Lead: every name outside the exempt list moves Unchanged to
-		/// Modified, and Created or Deleted stay as they are.
+		/// Modified, and Added or Deleted stay as they are.
 		/// </summary>
 		public void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
 		{

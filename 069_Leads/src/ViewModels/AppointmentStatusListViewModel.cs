@@ -88,7 +88,7 @@ namespace Leads.ViewModels
                 ShowBusyIndicator = true;
                 // ToList takes a snapshot first, because the loop below removes and adds items in
                 // AppointmentStatuses, which would break enumeration over the live collection.
-                var changedAppointmentStatuses = AppointmentStatuses.Where<AppointmentStatus>(x => x.ObjectState != ObjectState.None).ToList<AppointmentStatus>();
+                var changedAppointmentStatuses = AppointmentStatuses.Where<AppointmentStatus>(x => x.ObjectState != ObjectState.Unchanged).ToList<AppointmentStatus>();
                 if (!changedAppointmentStatuses.Any())
                 {
                     return true;
@@ -128,7 +128,7 @@ namespace Leads.ViewModels
                         AppointmentStatuses.Remove(appointmentStatus);
                         if (response.Data != null)
                         {
-                            response.Data.ObjectState = ObjectState.None;
+                            response.Data.ObjectState = ObjectState.Unchanged;
                             AppointmentStatuses.Add(response.Data);
                         }
                     }
@@ -182,7 +182,7 @@ namespace Leads.ViewModels
         {
             foreach (AppointmentStatus appointmentStatus in AppointmentStatuses)
             {
-                appointmentStatus.ObjectState = ObjectState.None;
+                appointmentStatus.ObjectState = ObjectState.Unchanged;
             }
         }
         /// <summary>

@@ -86,7 +86,7 @@ namespace Leads.ViewModels
                 ShowBusyIndicator = true;
                 // This snapshot is needed because the loop replaces items in Consultantes while it
                 // runs.
-                var changedConsultantes = Consultantes.Where<Consultant>(x => x.ObjectState != ObjectState.None).ToList<Consultant>();
+                var changedConsultantes = Consultantes.Where<Consultant>(x => x.ObjectState != ObjectState.Unchanged).ToList<Consultant>();
                 if (!changedConsultantes.Any())
                 {
                     return true;
@@ -128,7 +128,7 @@ namespace Leads.ViewModels
                             // Mapping runs before ObjectState is reset, so the name is filled in
                             // without the row looking edited.
                             MapConsultant(response.Data);
-                            response.Data.ObjectState = ObjectState.None;
+                            response.Data.ObjectState = ObjectState.Unchanged;
                             Consultantes.Add(response.Data);
                         }
                     }
@@ -197,7 +197,7 @@ namespace Leads.ViewModels
             foreach (Consultant consultant in Consultantes)
             {
                 MapConsultant(consultant);
-                consultant.ObjectState = ObjectState.None;
+                consultant.ObjectState = ObjectState.Unchanged;
             }
         }
         public override void SetRowCountText()

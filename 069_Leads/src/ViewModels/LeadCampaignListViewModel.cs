@@ -61,7 +61,7 @@ namespace Leads.ViewModels
                 }
                 // States are reset on the service's list before it is wrapped, so no row starts
                 // out looking changed.
-                response.Data.ForEach(x => x.ObjectState = ObjectState.None);
+                response.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
                 Campaigns = new ObservableCollection<Campaign>(response.Data);
             }
             finally

@@ -186,7 +186,7 @@ namespace Leads.ViewModels
                 }
                 // Fields are marked unchanged right after loading so that later saves send only
                 // fields the user edits.
-                fieldResponse.Data.ForEach(x => x.ObjectState = ObjectState.NoChange);
+                fieldResponse.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
 
                 // Fields whose FieldType is neither MASTER_DATA nor RESULT_DATA land in neither
                 // list and are never shown or saved.
@@ -212,7 +212,7 @@ namespace Leads.ViewModels
             }
             // Setting CampaignName may mark the lead as changed, so the state is reset afterwards;
             // otherwise the first save would resend an unedited lead.
-            Lead.ObjectState = ObjectState.NoChange;
+            Lead.ObjectState = ObjectState.Unchanged;
             
             // The single lead is wrapped in a collection so it can be bound to a list control.
             LeadDetails = new ObservableCollection<Lead> { Lead };
@@ -245,7 +245,7 @@ namespace Leads.ViewModels
         {
             // Only a changed lead is sent; an unchanged one counts as saved so that field saving
             // still runs.
-            if (LeadDetails.First().ObjectState == ObjectState.NoChange)
+            if (LeadDetails.First().ObjectState == ObjectState.Unchanged)
                 return true;
                 
             ResponseDTO<List<Lead>> response = await service.UpdateLeads(WloperatorId, new List<Lead>
@@ -267,7 +267,7 @@ namespace Leads.ViewModels
             // that instance keep working.
             LeadDetails.First().UpdateProperties(response.Data.First());
             LeadDetails.First().CampaignName = campaignName;
-            LeadDetails.First().ObjectState = ObjectState.NoChange;
+            LeadDetails.First().ObjectState = ObjectState.Unchanged;
 
             return true;
         }
@@ -302,13 +302,13 @@ namespace Leads.ViewModels
                     continue;
                 
                 field.UpdateProperties(updatedField);
-                field.ObjectState = ObjectState.NoChange;
+                field.ObjectState = ObjectState.Unchanged;
             }
 
             // Assigning the field lists may mark the lead as changed, so both the lead and the
             // shown item are reset to unchanged.
-            Lead.ObjectState = ObjectState.NoChange;
-            LeadDetails.First().ObjectState = ObjectState.NoChange;
+            Lead.ObjectState = ObjectState.Unchanged;
+            LeadDetails.First().ObjectState = ObjectState.Unchanged;
             return true;
         }
 

@@ -117,8 +117,8 @@ namespace Leads.ViewModels
                     return;
                 }
 
-                // Loaded fields start as Original so only rows edited afterwards count as changed.
-                response.Data.ForEach(x => x.ObjectState = WpfControls.Layout.ObjectState.Original);
+                // Loaded fields start as Unchanged so only rows edited afterwards count as changed.
+                response.Data.ForEach(x => x.ObjectState = WpfControls.Layout.ObjectState.Unchanged);
                 Fields = new ObservableCollection<Field>(response.Data);
             }
             finally

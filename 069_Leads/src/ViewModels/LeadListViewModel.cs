@@ -160,7 +160,7 @@ namespace Leads.ViewModels
 
                 Leads = new ObservableCollection<Lead>(response.Data);
 
-                // MapLeads sets Original last, after filling the derived fields, so those values
+                // MapLeads sets Unchanged last, after filling the derived fields, so those values
                 // are not taken as user edits.
                 MapLeads();
 
@@ -200,7 +200,7 @@ namespace Leads.ViewModels
             {
                 ShowBusyIndicator = true;
 
-                var changedLeads = Leads.Where(x => x.ObjectState == WpfControls.Layout.ObjectState.Changed).ToList();
+                var changedLeads = Leads.Where(x => x.ObjectState == WpfControls.Layout.ObjectState.Modified).ToList();
                 if (!changedLeads.Any())
                     return true;
 
@@ -221,7 +221,7 @@ namespace Leads.ViewModels
                     // The campaign name is looked up again because the update may have changed
                     // CampaignId.
                     lead.CampaignName = campaigns.Where(x => x.ExternalId == lead.CampaignId).FirstOrDefault()?.Name;
-                    lead.ObjectState = WpfControls.Layout.ObjectState.Original;
+                    lead.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                 }
                 return true;
             }
@@ -240,7 +240,7 @@ namespace Leads.ViewModels
                 // on the next line.
                 lead.CompanyId = companies.Where(x => x.CVR == lead.CVR && x.IsActive).FirstOrDefault()?.Id ?? 0;
                 lead.IsActiveCustomer = lead.CompanyId > 0;
-                lead.ObjectState = WpfControls.Layout.ObjectState.Original;
+                lead.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
             }
 
         }

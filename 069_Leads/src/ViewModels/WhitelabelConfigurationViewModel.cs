@@ -69,7 +69,7 @@ namespace Leads.ViewModels
                     TenantConfig = new WhitelabelTenant()
                     {
                         WLOperatorId = WloperatorId,
-                        ObjectState = ObjectState.New
+                        ObjectState = ObjectState.Added
                     };
 
                     return;
@@ -104,7 +104,7 @@ namespace Leads.ViewModels
                 }
 
                 ResponseDTO<WhitelabelTenant> response;
-                if(TenantConfig.ObjectState == ObjectState.New)
+                if(TenantConfig.ObjectState == ObjectState.Added)
                 {
                     response = await service.CreateWhitelabelTenant(TenantConfig);
                 }

@@ -162,7 +162,7 @@ namespace MobileCIDPlanner.ViewModels
 
                 // Set last, because the property assignments above may mark the schedule as
                 // changed.
-                schedule.ObjectState = ObjectState.Unmodified;
+                schedule.ObjectState = ObjectState.Unchanged;
             }
         }
 
@@ -172,7 +172,7 @@ namespace MobileCIDPlanner.ViewModels
             {
                 // Snapshot taken with ToList, because the loop removes and adds items in
                 // MobileSchedules while iterating.
-                List<MobileSchedule> changes = MobileSchedules.Where(x => x.ObjectState != ObjectState.Unmodified).ToList();
+                List<MobileSchedule> changes = MobileSchedules.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
 
                 if (!changes.Any())
                 {
@@ -232,7 +232,7 @@ namespace MobileCIDPlanner.ViewModels
                                 response.Data.StartTimeFormatted = startTime;
                             }
 
-                            response.Data.ObjectState = ObjectState.Unmodified;
+                            response.Data.ObjectState = ObjectState.Unchanged;
 
                             MobileSchedules.Add(response.Data);
                         }                        

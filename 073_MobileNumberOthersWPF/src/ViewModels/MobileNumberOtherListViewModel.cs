@@ -142,7 +142,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
             ShowBusyIndicator = true;
             // Only rows in the current MobileNumberOthers are checked. When a filter is active,
             // changed rows that are filtered out are not sent.
-            var modified = MobileNumberOthers.Where(x => x.ObjectState != ObjectState.None).ToList();
+            var modified = MobileNumberOthers.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
             if (!modified.Any())
                 return false;
 
@@ -185,7 +185,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
                         // is set to None so the row is not saved again.
                         response.Data.Employees = Employees;
                         response.Data.EmployeeName = mobileNumberOther.EmployeeName;
-                        response.Data.ObjectState = ObjectState.None;
+                        response.Data.ObjectState = ObjectState.Unchanged;
                         MobileNumberOthers.Add(response.Data);
                         allMobileNumbers.Add(response.Data);
                     }
@@ -348,7 +348,7 @@ public class MobileNumberOtherListViewModel : CommonListViewModel
             mobileNumber.Employees = Employees;
             if(mobileNumber.EmployeeId is not null)
                 mobileNumber.EmployeeName = Employees.Where(x => x.Id == mobileNumber.EmployeeId).FirstOrDefault()?.Name;
-            mobileNumber.ObjectState = ObjectState.None;
+            mobileNumber.ObjectState = ObjectState.Unchanged;
         }
     }
 

@@ -143,7 +143,7 @@ namespace NumberCentral.Views
         {
             e.Items.Cast<WLConfig>().ToList().ForEach(m =>
             {
-                if (m.ObjectState == ObjectState.New)
+                if (m.ObjectState == ObjectState.Added)
                 {
                     ViewModel.WLConfigs.Remove(m);
                 }

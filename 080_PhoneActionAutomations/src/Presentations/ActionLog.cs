@@ -29,7 +29,7 @@ namespace PhoneActionAutomations.Presentations
                 switch (ObjectState)
                 {
                     case ObjectState.Modified: return basePath + "Modified.png";
-                    case ObjectState.New: return basePath + "Added.png";
+                    case ObjectState.Added: return basePath + "Added.png";
                     case ObjectState.Deleted: return basePath + "Deleted.png";
                     // Unchanged rows, and any other state, show no icon.
                     default:

@@ -222,7 +222,7 @@ namespace PhoneActionAutomations.ViewModels
                     PhoneAutomation = new PhoneAutomation()
                     {
                         CompanyId = CompanyId,
-                        ObjectState = ObjectState.Created,
+                        ObjectState = ObjectState.Added,
                         CallDirection = CallDirection.Any,
                         CallDirectionName = CallDirection.Any.ToString(),
                         StartType = StartType.CALL_START,
@@ -278,8 +278,8 @@ namespace PhoneActionAutomations.ViewModels
                 PhoneAutomation.Actions = Actions.ToList();
                 PhoneAutomation.Extensions = Extensions.ToList();
                 ResponseDTO<PhoneAutomation> response;
-                // A Created automation is inserted, and any other state is sent as an update.
-                if (PhoneAutomation.ObjectState == ObjectState.Created)
+                // An Added automation is inserted, and any other state is sent as an update.
+                if (PhoneAutomation.ObjectState == ObjectState.Added)
                 {
                     response = await service.CreatePhoneAutomation(PhoneAutomation);
                 }
@@ -357,21 +357,21 @@ namespace PhoneActionAutomations.ViewModels
 
         public void AddExtension()
         {
-            // New extensions carry id 0 and Created. They are linked to the automation's current
+            // New extensions carry id 0 and Added. They are linked to the automation's current
             // Id, which is still the unsaved value while the automation is new.
             Extensions.Add(new PhoneAutomationExtension()
             {
-                ObjectState = ObjectState.Created, Id = 0, PhoneAutomationId = PhoneAutomation.Id
+                ObjectState = ObjectState.Added, Id = 0, PhoneAutomationId = PhoneAutomation.Id
             });
         }
 
         public void AddAction()
         {
-            // New actions start with id 0 and the Created state, so HasChanges sees them and the
+            // New actions start with id 0 and the Added state, so HasChanges sees them and the
             // save sends them as new.
             Actions.Add(new PhoneAutomationAction()
             {
-                ObjectState = ObjectState.Created, Id = 0
+                ObjectState = ObjectState.Added, Id = 0
             });
         }
 
@@ -380,7 +380,7 @@ namespace PhoneActionAutomations.ViewModels
             get
             {
                 // The automation itself counts as changed unless it is Unchanged, which covers
-                // both new records (Created) and edits that set another state.
+                // both new records (Added) and edits that set another state.
                 var result = PhoneAutomation.ObjectState != ObjectState.Unchanged;
                 if (Extensions.Any(x => x.ObjectState != ObjectState.Unchanged) ||
                     Actions.Any(x => x.ObjectState != ObjectState.Unchanged))

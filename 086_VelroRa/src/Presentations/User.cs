@@ -47,7 +47,7 @@ namespace VelroRa.Presentations
                 string imageString = @"pack://application:,,,/WpfControls;component/Images/";
                 switch (ObjectState)
                 {
-                    case ObjectState.Changed:
+                    case ObjectState.Modified:
                         return imageString + @"Modified.png";
                     case ObjectState.Added:
                         return imageString + @"Added.png";
@@ -290,7 +290,7 @@ namespace VelroRa.Presentations
 			// removed row keeps its icon.
 			if (!skippedProperties.Contains(propertyName) && this.ObjectState == ObjectState.Unchanged)
 			{
-				this.ObjectState = ObjectState.Changed;
+				this.ObjectState = ObjectState.Modified;
 			}
 		}
 	}

@@ -44,7 +44,7 @@ namespace VelroRa.Presentations
                 string imageString = @"pack://application:,,,/WpfControls;component/Images/";
                 switch (ObjectState)
                 {
-                    case ObjectState.Changed:
+                    case ObjectState.Modified:
                         return imageString + @"Modified.png";
                     case ObjectState.Added:
                         return imageString + @"Added.png";
@@ -296,7 +296,7 @@ namespace VelroRa.Presentations
 			// through later edits.
 			if (!skippedProperties.Contains(propertyName) && this.ObjectState == ObjectState.Unchanged)
 			{
-				this.ObjectState = ObjectState.Changed;
+				this.ObjectState = ObjectState.Modified;
 			}
 		}
 	}

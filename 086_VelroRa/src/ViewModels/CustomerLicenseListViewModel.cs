@@ -281,7 +281,7 @@ namespace VelroRa.ViewModels
                 {
                     ResponseDTO<CustomerLicense> response;
 
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreateCustomerLicenese(row.WLOperatorId, row.CompanyId, row);
                     }
@@ -346,7 +346,7 @@ namespace VelroRa.ViewModels
                 WLOperatorId = WloperatorId,
                 CompanyId = CompanyId,
                 StartDate = DateTime.Now,
-                ObjectState = ObjectState.New,
+                ObjectState = ObjectState.Added,
             };
             
             var response = dialogs.ShowCustomerLicenseDetail(newCustomerLicense, Customers, CancellationCategories, TelerikTheme, Translations.Translation.GetTranslation("New Customer License"));

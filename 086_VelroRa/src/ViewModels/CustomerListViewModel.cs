@@ -123,10 +123,10 @@ namespace VelroRa.ViewModels
                         return;
                     }
 
-                    // Loaded rows are marked Clean so they don't count as pending changes.
+                    // Loaded rows are marked Unchanged so they don't count as pending changes.
                     response.Data.ForEach(customer =>
                     {
-                        customer.ObjectState = ObjectState.Clean;
+                        customer.ObjectState = ObjectState.Unchanged;
                     });
 
                     Customers = new ObservableCollection<Presentations.Customer>(response.Data);
@@ -144,7 +144,7 @@ namespace VelroRa.ViewModels
                         return;
                     }
 
-                    response.Data.ObjectState = ObjectState.Clean;
+                    response.Data.ObjectState = ObjectState.Unchanged;
 
                     Customers = new ObservableCollection<Presentations.Customer>(new List<Presentations.Customer> { response.Data });
                 }
@@ -192,7 +192,7 @@ namespace VelroRa.ViewModels
                     dialogHandler.ShowErrors(Translation.GetTranslation("Create Customer"), response.Errors);
                     return;
                 }
-                response.Data.ObjectState = ObjectState.Clean;
+                response.Data.ObjectState = ObjectState.Unchanged;
                 Customers.Add(response.Data);
             }
             finally
@@ -222,7 +222,7 @@ namespace VelroRa.ViewModels
                 // Remove must run before Add, while SelectedCustomer still refers to the old row.
                 Customers.Remove(SelectedCustomer);
 
-                response.Data.ObjectState = ObjectState.Clean;
+                response.Data.ObjectState = ObjectState.Unchanged;
                 Customers.Add(response.Data);
             }
             finally
@@ -256,7 +256,7 @@ namespace VelroRa.ViewModels
                 // The row is updated in place only after the service succeeds, so on failure it
                 // still shows the previous Closed value.
                 SelectedCustomer.Closed = closeDate;
-                SelectedCustomer.ObjectState = ObjectState.Clean;
+                SelectedCustomer.ObjectState = ObjectState.Unchanged;
             }
             finally
             {
@@ -287,7 +287,7 @@ namespace VelroRa.ViewModels
                     return;
                 }
                 SelectedCustomer.Closed = null;
-                SelectedCustomer.ObjectState = ObjectState.Clean;
+                SelectedCustomer.ObjectState = ObjectState.Unchanged;
             }
             finally
             {

@@ -96,7 +96,7 @@ namespace VelroRa.ViewModels
 
                 response.Data.ForEach(license =>
                 {
-                    license.ObjectState = ObjectState.Clean;
+                    license.ObjectState = ObjectState.Unchanged;
                 });
 
                 PhoneConnectors = new ObservableCollection<Presentations.PhoneConnector>(response.Data);
@@ -114,7 +114,7 @@ namespace VelroRa.ViewModels
             }
         }
         /// <summary>
-        /// Sends each non-Clean row to create, delete or update according to its state, and
+        /// Sends each non-Unchanged row to create, delete or update according to its state, and
         /// collects failures keyed by row Id. Returns true when nothing changed or every call
         /// succeeded.
         /// </summary>
@@ -122,7 +122,7 @@ namespace VelroRa.ViewModels
         {
             try
             {
-                var changedRows = PhoneConnectors.Where(x => x.ObjectState != ObjectState.Clean).ToList();
+                var changedRows = PhoneConnectors.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
 
                 // With no pending changes there are no service calls and the busy indicator is
                 // never shown.
@@ -140,7 +140,7 @@ namespace VelroRa.ViewModels
                 foreach (var row in changedRows)
                 {
                     ResponseDTO<Presentations.PhoneConnector> response;
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreatePhoneConnector(row);
                     }
@@ -166,12 +166,12 @@ namespace VelroRa.ViewModels
                     }
                     else
                     {
-                        // The edited row is swapped for the service's returned copy marked Clean,
+                        // The edited row is swapped for the service's returned copy marked Unchanged,
                         // which is appended at the end of the list.
                         PhoneConnectors.Remove(row);
                         if (response.Data != null)
                         {
-                            response.Data.ObjectState = ObjectState.Clean;
+                            response.Data.ObjectState = ObjectState.Unchanged;
                             PhoneConnectors.Add(response.Data);
                         }
                     }
@@ -200,7 +200,7 @@ namespace VelroRa.ViewModels
             var phoneConnector = new Presentations.PhoneConnector()
             {
                 Id = 0,
-                ObjectState = ObjectState.New
+                ObjectState = ObjectState.Added
             };
             var dialogResult = dialogs.ShowPhoneConnectorDetail(phoneConnector, TelerikTheme, Translation.GetTranslation("New Phone Connector"));
             if (dialogResult == null || dialogResult.Response != System.Windows.Forms.DialogResult.OK) return;

@@ -226,10 +226,10 @@ namespace VelroRa.ViewModels
                 foreach (UserLicense row in changedRows)
                 {
                     ResponseDTO<UserLicense> response;
-                    // Created rows go to create, Deleted to delete, and any other non-Unchanged
+                    // Added rows go to create, Deleted to delete, and any other non-Unchanged
                     // state goes to update. A delete is addressed only by operator, company and
                     // employee, not by the row's Id.
-                    if (row.ObjectState == ObjectState.Created)
+                    if (row.ObjectState == ObjectState.Added)
                         response = await service.CreateUserLicense(row.WLOperatorId, row.CompanyId, row.EmployeeId, row);
                     else if (row.ObjectState == ObjectState.Deleted)
                     {
@@ -297,7 +297,7 @@ namespace VelroRa.ViewModels
                 WLOperatorId = this.WloperatorId,
                 CompanyId = CompanyId,
                 StartDate = DateTime.Now,
-                ObjectState = ObjectState.Created
+                ObjectState = ObjectState.Added
             };
 
             DialogResult<UserLicense> response = dialogs.ShowUserLicenseDetail(row, Users, CancellationCategories, TelerikTheme, Translation.GetTranslation("New User License"));
@@ -314,7 +314,7 @@ namespace VelroRa.ViewModels
 
         /// <summary>
         /// The dialog edits the row in place, so a snapshot is taken first. On cancel the snapshot
-        /// is copied back and the earlier ObjectState is restored explicitly, which keeps a Created
+        /// is copied back and the earlier ObjectState is restored explicitly, which keeps an Added
         /// row from being sent as an update.
         /// </summary>
         public void OpenUserLicense(UserLicense value)

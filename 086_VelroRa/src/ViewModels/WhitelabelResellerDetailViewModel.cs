@@ -105,7 +105,7 @@ namespace VelroRa.ViewModels
                     WhitelabelReseller = new WhitelabelReseller
                     {
                         WLOperatorId = WloperatorId,
-                        ObjectState = ObjectState.Insert
+                        ObjectState = ObjectState.Added
                     };
                     return;
                 }
@@ -136,7 +136,7 @@ namespace VelroRa.ViewModels
                 ShowBusyIndicator = true;
 
                 ResponseDTO<WhitelabelReseller> response;
-                if (WhitelabelReseller.ObjectState == ObjectState.Insert)
+                if (WhitelabelReseller.ObjectState == ObjectState.Added)
                     response = await service.CreateWhitelabelReseller(WloperatorId, WhitelabelReseller);
                 else if (WhitelabelReseller.ObjectState == ObjectState.Deleted)
                 {
@@ -160,7 +160,7 @@ namespace VelroRa.ViewModels
                     WhitelabelReseller = new WhitelabelReseller
                     {
                         WLOperatorId = WloperatorId,
-                        ObjectState = ObjectState.Insert
+                        ObjectState = ObjectState.Added
                     };
                     return true;
                 }

@@ -75,7 +75,7 @@ namespace ReleaseNotesWPF.Presentations
                 {
                     case ObjectState.Modified:
                         return path + "Modified.png";
-                    case ObjectState.New:
+                    case ObjectState.Added:
                         return path + "Added.png";
                     case ObjectState.Deleted:
                         return path + "Deleted.png";

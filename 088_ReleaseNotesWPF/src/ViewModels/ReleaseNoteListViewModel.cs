@@ -171,7 +171,7 @@ namespace ReleaseNotesWPF.ViewModels
                 // A note whose SoftwareId matches no product gets a null name rather than an
                 // error.
                 releaseNote.SoftwareName = Softwares.Where(x => x.Id == releaseNote.SoftwareId).FirstOrDefault()?.Name;    
-                releaseNote.ObjectState = ObjectState.None;
+                releaseNote.ObjectState = ObjectState.Unchanged;
             }
         }
 
@@ -181,7 +181,7 @@ namespace ReleaseNotesWPF.ViewModels
             {
                 // The changes are copied into a list first, because the loop below removes items
                 // from ReleaseNotes and adds new ones.
-                var changes = ReleaseNotes.Where(x => x.ObjectState != ObjectState.None).ToList();
+                var changes = ReleaseNotes.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
 
                 if (!changes.Any())
                 {
@@ -229,7 +229,7 @@ namespace ReleaseNotesWPF.ViewModels
                     if (updatedReleseNote != null)
                     {
                         updatedReleseNote.SoftwareName = Softwares.Where(x => x.Id == updatedReleseNote.SoftwareId).FirstOrDefault()?.Name;    
-                        updatedReleseNote.ObjectState = ObjectState.None;
+                        updatedReleseNote.ObjectState = ObjectState.Unchanged;
                         ReleaseNotes.Add(updatedReleseNote);
                     }
                 }
@@ -268,7 +268,7 @@ namespace ReleaseNotesWPF.ViewModels
 
         private async Task<ResponseDTO<ReleaseNote>> CreateOrUpdate(ReleaseNote releaseNote)
         {
-            if (releaseNote.ObjectState == ObjectState.Insert)
+            if (releaseNote.ObjectState == ObjectState.Added)
             {
                return await releaseNoteService.CreateReleaseNote(releaseNote);
             } 

@@ -116,7 +116,7 @@ namespace ReleaseNotesWPF.ViewModels
                     {
                         Id = 0,
                         SoftwareId = Softwares.FirstOrDefault()?.Id ?? 0,
-                        ObjectState = ObjectState.Insert,
+                        ObjectState = ObjectState.Added,
                         IsDraft = true,
                         Released = null!
                     };
@@ -174,7 +174,7 @@ namespace ReleaseNotesWPF.ViewModels
 
             // The state comes from the Id alone: a note with an Id is treated as unchanged until
             // it is edited.
-            ReleaseNote.ObjectState = ReleaseNote.Id == 0 ? ObjectState.Insert : ObjectState.None;
+            ReleaseNote.ObjectState = ReleaseNote.Id == 0 ? ObjectState.Added : ObjectState.Unchanged;
         }
 
         public override async Task<bool> SaveData()
@@ -182,7 +182,7 @@ namespace ReleaseNotesWPF.ViewModels
             try
             {
                 // No changes means nothing to send, so this counts as a successful save.
-                if (ReleaseNote.ObjectState == ObjectState.None)
+                if (ReleaseNote.ObjectState == ObjectState.Unchanged)
                 {
                     return true;
                 }
@@ -191,7 +191,7 @@ namespace ReleaseNotesWPF.ViewModels
 
                 ResponseDTO<ReleaseNote> response;
 
-                if (ReleaseNote.ObjectState == ObjectState.Insert)
+                if (ReleaseNote.ObjectState == ObjectState.Added)
                 {
                     response = await releaseNoteService.CreateReleaseNote(ReleaseNote);
                 }
@@ -259,7 +259,7 @@ namespace ReleaseNotesWPF.ViewModels
                     return false;
                 }
 
-                return ReleaseNote.ObjectState != ObjectState.None;
+                return ReleaseNote.ObjectState != ObjectState.Unchanged;
             }
         }
     }

@@ -306,7 +306,7 @@ namespace SalePricesWPF.Presentations
             {
                 // Only None is promoted, and that happens after listeners have already seen the
                 // change to the field itself.
-                if (this.ObjectState == ObjectState.None)
+                if (this.ObjectState == ObjectState.Unchanged)
                 {
                     this.ObjectState = ObjectState.Modified;
                 }

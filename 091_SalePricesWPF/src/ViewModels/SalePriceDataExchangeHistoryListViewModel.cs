@@ -178,7 +178,7 @@ namespace SalePricesWPF.ViewModels
                     MapRow(row);
 
                     // Loaded rows start unchanged.
-                    row.ObjectState = ObjectState.None;
+                    row.ObjectState = ObjectState.Unchanged;
                 });
 
                 SalePriceDataExchangeHistories = new ObservableCollection<SalePriceDataExchangeHistory>(response.Data);

@@ -279,7 +279,7 @@ namespace SalePricesWPF.ViewModels
                 foreach (var row in rows)
                 {
                     ResponseDTO<SalePrice> response;
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await this.service.CreateSalePrice(WloperatorId, row);
                     }
@@ -361,7 +361,7 @@ namespace SalePricesWPF.ViewModels
                 Id = 0,
                 WLOperatorId = WloperatorId,
                 ValidFrom = DateTime.UtcNow,
-                ObjectState = ObjectState.New
+                ObjectState = ObjectState.Added
             };
             var response = dialog.ShowSalePriceDetail(row, SupportData, TelerikTheme, Translations.Translation.GetTranslation("New Sale Price"));
             if (response == null || response.Response != System.Windows.Forms.DialogResult.OK)

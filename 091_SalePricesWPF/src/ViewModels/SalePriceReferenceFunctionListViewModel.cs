@@ -159,7 +159,7 @@ namespace SalePricesWPF.ViewModels
                 {
                     reference.IdentityFunctionName = Functions.Where(x => x.ID == reference.IdentityFunction).FirstOrDefault()?.Name;
                     reference.ReferenceName = SalePriceReferenceTables.Where(x => x.Id == reference.ReferenceId).FirstOrDefault()?.TableName;
-                    reference.ObjectState = ObjectState.ViewOnly;
+                    reference.ObjectState = ObjectState.Unchanged;
                 });
 
                 SalePriceReferenceFunctions =
@@ -180,9 +180,9 @@ namespace SalePricesWPF.ViewModels
         {
             try
             {
-                // Every row not in ViewOnly is pending: New, Deleted or edited. Rows loaded or
-                // saved successfully are always reset to ViewOnly, so they are never resent.
-                List<SalePriceReferenceFunction> modifiedRows = SalePriceReferenceFunctions.Where(x => x.ObjectState != ObjectState.ViewOnly).ToList();
+                // Every row not Unchanged is pending: Added, Deleted or edited. Rows loaded or
+                // saved successfully are always reset to Unchanged, so they are never resent.
+                List<SalePriceReferenceFunction> modifiedRows = SalePriceReferenceFunctions.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
 
                 // Nothing pending counts as a successful save, so no busy indicator is shown and
                 // no call is made.
@@ -201,7 +201,7 @@ namespace SalePricesWPF.ViewModels
                 {
                     ResponseDTO<SalePriceReferenceFunction> response;
 
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreateSalePriceReferenceFunction(row);
                     }
@@ -239,7 +239,7 @@ namespace SalePricesWPF.ViewModels
                             // again; an id with no match gives a null name.
                             response.Data.IdentityFunctionName = Functions.Where(x => x.ID == response.Data.IdentityFunction).FirstOrDefault()?.Name;
                             response.Data.ReferenceName = SalePriceReferenceTables.Where(x => x.Id == response.Data.ReferenceId).FirstOrDefault()?.TableName;
-                            response.Data.ObjectState = ObjectState.ViewOnly;
+                            response.Data.ObjectState = ObjectState.Unchanged;
                             SalePriceReferenceFunctions.Add(response.Data);
                         }
                     }
@@ -261,7 +261,7 @@ namespace SalePricesWPF.ViewModels
         public override void HandleNewEvent()
         {
             // Id 0 marks a row not yet stored; it stays New until SaveData creates it.
-            SalePriceReferenceFunction salePriceReferenceFunction = new() { Id = 0, ObjectState = ObjectState.New };
+            SalePriceReferenceFunction salePriceReferenceFunction = new() { Id = 0, ObjectState = ObjectState.Added };
             DialogResults.DialogResult<SalePriceReferenceFunction> response = dialog.ShowSalePriceReferenceFunctionDetail(salePriceReferenceFunction, SalePriceReferenceTables, Functions, TelerikTheme, Translation.GetTranslation("New Sale Price Reference Function"));
             if (response is null || response.Response != System.Windows.Forms.DialogResult.OK)
                 return;

@@ -110,7 +110,7 @@ namespace SalePricesWPF.ViewModels
 
                 salePriceReferenceTablesReponse.Data.ForEach(x =>
                 {
-                    x.ObjectState = ObjectState.ViewOnly;
+                    x.ObjectState = ObjectState.Unchanged;
                 });
 
                 SalePriceReferenceTables =
@@ -131,9 +131,9 @@ namespace SalePricesWPF.ViewModels
         {
             try
             {
-                // Any row that is not ViewOnly is New, Deleted or edited, and is sent to the
+                // Any row that is not Unchanged is Added, Deleted or edited, and is sent to the
                 // service.
-                List<SalePriceReferenceTable> modifiedRows = SalePriceReferenceTables.Where(x => x.ObjectState != ObjectState.ViewOnly).ToList();
+                List<SalePriceReferenceTable> modifiedRows = SalePriceReferenceTables.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
 
                 // With no pending rows there is nothing to send, and the save reports success.
                 if (modifiedRows.Count == 0)
@@ -150,7 +150,7 @@ namespace SalePricesWPF.ViewModels
                 {
                     ResponseDTO<SalePriceReferenceTable> response;
 
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreateSalePriceReferenceTable(row);
                     }
@@ -182,7 +182,7 @@ namespace SalePricesWPF.ViewModels
 
                         if (response.Data is not null)
                         {
-                            response.Data.ObjectState = ObjectState.ViewOnly;
+                            response.Data.ObjectState = ObjectState.Unchanged;
                             SalePriceReferenceTables.Add(response.Data);
                         }
                     }
@@ -204,7 +204,7 @@ namespace SalePricesWPF.ViewModels
         public override void HandleNewEvent()
         {
             // Id 0 together with the New state marks a row that SaveData will create.
-            SalePriceReferenceTable salePriceReferenceTable = new() { Id = 0, ObjectState = ObjectState.New };
+            SalePriceReferenceTable salePriceReferenceTable = new() { Id = 0, ObjectState = ObjectState.Added };
             DialogResults.DialogResult<SalePriceReferenceTable> response = dialog.ShowSalePriceReferenceTableDetail(salePriceReferenceTable, TelerikTheme, Translation.GetTranslation("New Sale Price Reference"));
             if (response is null || response.Response != System.Windows.Forms.DialogResult.OK)
                 return;

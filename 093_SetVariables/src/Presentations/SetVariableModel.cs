@@ -189,9 +189,9 @@ namespace SetVariables.Presentations
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
             // ObjectState is exempt, or setting it would come back here.
-            if (propertyName != nameof(ObjectState) && ObjectState == ObjectState.Default)
+            if (propertyName != nameof(ObjectState) && ObjectState == ObjectState.Unchanged)
             {
-                ObjectState = ObjectState.Changed;
+                ObjectState = ObjectState.Modified;
             }
         }
     }

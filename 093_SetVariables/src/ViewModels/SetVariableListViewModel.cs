@@ -99,7 +99,7 @@ namespace SetVariables.ViewModels
 
             // Mapped rows start out unmarked; setting Default keeps them out of the Changed, New
             // and Deleted filters used when saving.
-            content.ForEach(x => x.ObjectState = ObjectState.Default);
+            content.ForEach(x => x.ObjectState = ObjectState.Unchanged);
             SetVariables = new ObservableCollection<SetVariableModel>(content);
             ShowBusyIndicator = false;
         }
@@ -153,7 +153,7 @@ namespace SetVariables.ViewModels
         private async Task<List<ResponseDTO<SetVariableDTO>>> UpdateRows()
         {
             List<ResponseDTO<SetVariableDTO>> errors = new List<ResponseDTO<SetVariableDTO>>();
-            List<SetVariableModel> rows = SetVariables.Where(x => x.ObjectState == ObjectState.Changed).ToList();
+            List<SetVariableModel> rows = SetVariables.Where(x => x.ObjectState == ObjectState.Modified).ToList();
 
             if (rows.Count <= 0)
                 return errors;
@@ -179,7 +179,7 @@ namespace SetVariables.ViewModels
         private async Task<List<ResponseDTO<SetVariableDTO>>> CreateRows()
         {
             List<ResponseDTO<SetVariableDTO>> errors = new List<ResponseDTO<SetVariableDTO>>();
-            List<SetVariableModel> rows = SetVariables.Where(x => x.ObjectState == ObjectState.New).ToList();
+            List<SetVariableModel> rows = SetVariables.Where(x => x.ObjectState == ObjectState.Added).ToList();
 
             if (rows.Count <= 0)
                 return errors;
@@ -274,8 +274,8 @@ namespace SetVariables.ViewModels
             // matches.
             ObjectManipulator.SetPropertyValue(selectedSetVariable, column, value);
 
-            if (selectedSetVariable.ObjectState != ObjectState.New)
-                selectedSetVariable.ObjectState = ObjectState.Changed;
+            if (selectedSetVariable.ObjectState != ObjectState.Added)
+                selectedSetVariable.ObjectState = ObjectState.Modified;
         }
 
         public async void RowDoubleClick(SetVariableModel configValue)
@@ -304,7 +304,7 @@ namespace SetVariables.ViewModels
         public override async void HandleNewEvent() //This must be an async void for CM to work...
         {
             SetVariableModel newConfig = new SetVariableModel();
-            newConfig.ObjectState = ObjectState.New;
+            newConfig.ObjectState = ObjectState.Added;
             newConfig.CompanyId = CompanyId;
             // The next extension is one past the current highest, but never below
             // ExtensionStartNo; with no rows and no start number it is 0. Example: highest 120 and

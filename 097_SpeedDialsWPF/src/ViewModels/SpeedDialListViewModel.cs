@@ -135,7 +135,7 @@ namespace SpeedDialsWPF.ViewModels
                 foreach (var speedDial in modified)
                 {
                     ResponseDTO<SpeedDial> response;
-                    if (speedDial.ObjectState == ObjectState.New)
+                    if (speedDial.ObjectState == ObjectState.Added)
                     {
                         response = await speedDialService.CreateSpeedDial(speedDial);
                     }
@@ -271,7 +271,7 @@ namespace SpeedDialsWPF.ViewModels
 
         public override void HandleNewEvent()
         {
-            var newConfig = new SpeedDial { ObjectState = ObjectState.New, Company = CompanyId, PhoneBooks = PhoneBooks };
+            var newConfig = new SpeedDial { ObjectState = ObjectState.Added, Company = CompanyId, PhoneBooks = PhoneBooks };
             // The new extension is one above the highest in use, but not below the configured
             // start. With a highest of 105 and a start of 200 it is 200. With a highest of 250 it
             // is 251. With an empty list and no start it is 0.

@@ -110,7 +110,7 @@ namespace UserSettingsWPF.ViewModels
 
                 // Loaded keys start unmodified, so SaveData only sends what the user changes after
                 // this load.
-                response.Data.ForEach(x => x.ObjectState = ObjectState.None);
+                response.Data.ForEach(x => x.ObjectState = ObjectState.Unchanged);
                 SettingKeys = new ObservableCollection<UserSettings.SettingKey>(response.Data);
             }
             finally
@@ -139,7 +139,7 @@ namespace UserSettingsWPF.ViewModels
                 ShowBusyIndicator = true;
                 // Only keys whose state is New, Deleted or changed are sent; untouched keys never
                 // reach the service.
-                List<UserSettings.SettingKey> modified = SettingKeys.Where(x => x.ObjectState != ObjectState.None).ToList();
+                List<UserSettings.SettingKey> modified = SettingKeys.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
                 // With nothing to save this returns false, the same value as a failed save, so
                 // callers can't tell the two apart.
                 if (!modified.Any()) return false;
@@ -150,7 +150,7 @@ namespace UserSettingsWPF.ViewModels
                 foreach (SettingKey setting in modified)
                 {
                     ResponseDTO<SettingKey> response;
-                    if (setting.ObjectState == ObjectState.New)
+                    if (setting.ObjectState == ObjectState.Added)
                         response = await settingService.CreateSettingKey(setting);
                     else if (setting.ObjectState == ObjectState.Deleted)
                     {
@@ -179,7 +179,7 @@ namespace UserSettingsWPF.ViewModels
                     {
                         // The returned key is marked unmodified so the next save does not send it
                         // again.
-                        response.Data.ObjectState = ObjectState.None;
+                        response.Data.ObjectState = ObjectState.Unchanged;
                         SettingKeys.Add(response.Data);
                     }
                     
@@ -228,7 +228,7 @@ namespace UserSettingsWPF.ViewModels
         {
             // The key is added to the list only after the dialog is confirmed; a closed dialog
             // with no result counts as cancel.
-            SettingKey setting = new SettingKey {ObjectState = ObjectState.New};
+            SettingKey setting = new SettingKey {ObjectState = ObjectState.Added};
              DialogResult<SettingKey> response = settingDialogHandler.ShowEditSettingKey(setting, "New User Setting", TelerikTheme);
             if (response == null || response.Response == System.Windows.Forms.DialogResult.Cancel) return;
             SettingKeys.Add(setting);

@@ -199,7 +199,7 @@ namespace UserSettingsWPF.ViewModels
                 foreach (var setting in modified)
                 {
                     ResponseDTO<UserSettingGroupLink> response;
-                    if (setting.ObjectState == ObjectState.New)
+                    if (setting.ObjectState == ObjectState.Added)
                     {
                         response = await linkService.CreateGroupLink(setting).ConfigureAwait(true);
                     }
@@ -291,7 +291,7 @@ namespace UserSettingsWPF.ViewModels
         public override void HandleNewEvent()
         {
             UserSettingGroupLink newConfig = new UserSettingGroupLink();
-            newConfig.ObjectState = ObjectState.New;
+            newConfig.ObjectState = ObjectState.Added;
             // If Groups or Settings is empty, the matching Id keeps its default value.
             newConfig.GroupId = Groups.Any() ? Groups.First().Id : newConfig.GroupId;
             newConfig.SettingId = Settings.Any() ? Settings.First().Id : newConfig.SettingId;

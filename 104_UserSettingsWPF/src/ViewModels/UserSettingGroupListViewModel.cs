@@ -138,7 +138,7 @@ namespace UserSettingsWPF.ViewModels
                 foreach (var setting in modified)
                 {
                     ResponseDTO<UserSettingGroup> response;
-                    if (setting.ObjectState == ObjectState.New)
+                    if (setting.ObjectState == ObjectState.Added)
                     {
                         response = await settingService.CreateGroup(setting).ConfigureAwait(true);
                     }
@@ -209,7 +209,7 @@ namespace UserSettingsWPF.ViewModels
         public override void HandleNewEvent()
         {
             UserSettingGroup newConfig = new UserSettingGroup();
-            newConfig.ObjectState = ObjectState.New;
+            newConfig.ObjectState = ObjectState.Added;
             var response = settingDialogHandler.ShowEditUserSettingGroup(newConfig, "New User Setting", TelerikTheme);
 
             // Only an explicit Cancel or a null response skips the add, so any other dialog result

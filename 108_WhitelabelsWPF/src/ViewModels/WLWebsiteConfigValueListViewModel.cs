@@ -172,9 +172,9 @@ namespace WhitelabelsWPF.ViewModels
             if (ShowBusyIndicator)
                 return false;
 
-            // Only rows the user has touched are sent. Loaded rows are marked Pristine in
+            // Only rows the user has touched are sent. Loaded rows are marked Unchanged in
             // MapColumns, so an unchanged grid saves nothing and returns false.
-            var changes = ConfigValues.Where(x => x.ObjectState != ObjectState.Pristine).ToList();
+            var changes = ConfigValues.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
             if (!changes.Any())
                 return false;
 
@@ -186,7 +186,7 @@ namespace WhitelabelsWPF.ViewModels
                 foreach (var configValue in changes) {
 
                     ResponseDTO<WLWebsiteConfigValue> response;
-                    if (configValue.ObjectState == ObjectState.New)
+                    if (configValue.ObjectState == ObjectState.Added)
                         response = await configValueService.CreateWLWebsiteConfigValue(WloperatorId, configValue);
                     else if (configValue.ObjectState == ObjectState.Deleted) {
                         var deleteResponse = await configValueService.DeleteWLWebsiteConfigValue(WloperatorId, configValue.WLWebsiteConfigId, configValue.Id);
@@ -218,9 +218,9 @@ namespace WhitelabelsWPF.ViewModels
                         ConfigValues.Remove(configValue);
                         if (configValue.ObjectState != ObjectState.Deleted) {
                             response.Data.WLWebsiteConfigName = WLConfigs.Where(x => x.Id == response.Data.WLWebsiteConfigId).FirstOrDefault()?.Subdomain;
-                            // The replacement row is marked Pristine so later saves skip it until
+                            // The replacement row is marked Unchanged so later saves skip it until
                             // it is edited again.
-                            response.Data.ObjectState = ObjectState.Pristine;
+                            response.Data.ObjectState = ObjectState.Unchanged;
                             ConfigValues.Add(response.Data);
                         }
                     }
@@ -254,8 +254,8 @@ namespace WhitelabelsWPF.ViewModels
             foreach (var value in this.ConfigValues)
             {
                 value.WLWebsiteConfigName = this.WLConfigs.Where(x => x.Id == value.WLWebsiteConfigId).FirstOrDefault()?.Subdomain;
-                // Freshly loaded values start Pristine so SaveData ignores them.
-                value.ObjectState = ObjectState.Pristine;
+                // Freshly loaded values start Unchanged so SaveData ignores them.
+                value.ObjectState = ObjectState.Unchanged;
             }
         }
 
@@ -295,7 +295,7 @@ namespace WhitelabelsWPF.ViewModels
             var ws = new WLWebsiteConfigValue();
             // The New state makes SaveData create this row rather than update it. The row defaults
             // to the config currently selected in the filter.
-            ws.ObjectState = ObjectState.New;
+            ws.ObjectState = ObjectState.Added;
             ws.WLWebsiteConfigId = SelectedWLWebsiteConfigId;
             ws.WLWebsiteConfigName = WLConfigs.Where(x => x.Id == SelectedWLWebsiteConfigId).FirstOrDefault()?.Subdomain;
 

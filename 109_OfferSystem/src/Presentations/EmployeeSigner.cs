@@ -60,7 +60,7 @@ namespace OfferSystem.Presentations
                 {
                     case ObjectState.Modified:
                         return iconBaseUrl + "Modified.png";
-                    case ObjectState.New:
+                    case ObjectState.Added:
                         return iconBaseUrl + "Added.png";
                     case ObjectState.Deleted:
                         return iconBaseUrl + "Deleted.png";

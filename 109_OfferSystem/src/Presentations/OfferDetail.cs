@@ -11,15 +11,15 @@ using WpfControls.Layout;
 namespace OfferSystem.Presentations
 {
     /// <summary>
-    /// Offer row with change tracking. Any notified property change moves a NewOrUnmodified offer
+    /// Offer row with change tracking. Any notified property change moves an Unchanged offer
     /// to Modified, which drives the status icon column.
     /// </summary>
     public class OfferDetail : INotifyPropertyChanged
     {
         /// <summary>
-        /// Starts as NewOrUnmodified, so a freshly constructed offer shows no status icon.
+        /// Starts as Unchanged, so a freshly constructed offer shows no status icon.
         /// </summary>
-        private ObjectState objectState = ObjectState.NewOrUnmodified;
+        private ObjectState objectState = ObjectState.Unchanged;
         [Display(AutoGenerateField = false)]
         public ObjectState ObjectState
         {
@@ -50,11 +50,11 @@ namespace OfferSystem.Presentations
                 {
                     case ObjectState.Modified:
                         return baseUrl + "Modified.png";
-                    case ObjectState.New:
+                    case ObjectState.Added:
                         return baseUrl + "Added.png";
                     case ObjectState.Deleted:
                         return baseUrl + "Deleted.png";
-                    // NewOrUnmodified, and any other value, returns null so the cell stays empty.
+                    // Unchanged, and any other value, returns null so the cell stays empty.
                     default:
                         return null;
                 }
@@ -556,9 +556,9 @@ namespace OfferSystem.Presentations
             // population, counts as an edit.
             if (!exceptions.Contains(propertyName))
             {
-                // Only NewOrUnmodified moves to Modified. New and Deleted stay as they are, and
+                // Only Unchanged moves to Modified. Added and Deleted stay as they are, and
                 // Modified stays Modified.
-                if (this.ObjectState == ObjectState.NewOrUnmodified)
+                if (this.ObjectState == ObjectState.Unchanged)
                 {
                     this.ObjectState = ObjectState.Modified;
                 }

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 namespace OfferSystem.Presentations {
     /// <summary>
     /// Grid-bound offer product line. Every property setter raises PropertyChanged and, through
-    /// NotifyPropertyChanged, moves the record from Unmodified to Modified, so the edit icon
+    /// NotifyPropertyChanged, moves the record from Unchanged to Modified, so the edit icon
     /// follows user edits.
     /// </summary>
     public class OfferProductLine : INotifyPropertyChanged
@@ -30,10 +30,10 @@ namespace OfferSystem.Presentations {
                 NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
-        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
 
         /// <summary>
-        /// Icon path for the row state. Unmodified, and any state not listed, returns null so no
+        /// Icon path for the row state. Unchanged, and any state not listed, returns null so no
         /// icon is shown.
         /// </summary>
         [Display(Order = 1)]
@@ -490,10 +490,10 @@ namespace OfferSystem.Presentations {
 
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// Every change raises PropertyChanged first, then flips Unmodified to Modified. Handlers
+        /// Every change raises PropertyChanged first, then flips Unchanged to Modified. Handlers
         /// therefore still see the old state, and a second notification for ObjectState follows.
         /// Added and Deleted are never overwritten here. Filling a fresh object (e.g. Id 0 to 5)
-        /// also marks it Modified, so a loader must set ObjectState back to Unmodified afterwards.
+        /// also marks it Modified, so a loader must set ObjectState back to Unchanged afterwards.
         /// </summary>
         public void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
         {
@@ -506,9 +506,9 @@ namespace OfferSystem.Presentations {
                 nameof(WpfControls.Layout.IExpandData.IsExpanded),
                 nameof(ObjectStateImage)
             };
-            // Only Unmodified is promoted; a record already Added stays Added after further edits.
+            // Only Unchanged is promoted; a record already Added stays Added after further edits.
             if (!ignores.Contains(propertyName))
-                if (ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+                if (ObjectState == WpfControls.Layout.ObjectState.Unchanged)
                     ObjectState = WpfControls.Layout.ObjectState.Modified;
         }
     }

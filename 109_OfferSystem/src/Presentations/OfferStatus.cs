@@ -29,10 +29,10 @@ namespace OfferSystem.Presentations {
                 NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
-        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
 
         /// <summary>
-        /// Null for Unmodified or any unlisted state leaves the icon cell empty.
+        /// Null for Unchanged or any unlisted state leaves the icon cell empty.
         /// </summary>
         [Display(Order = 1)]
         public string ObjectStateImage
@@ -150,7 +150,7 @@ namespace OfferSystem.Presentations {
 
         /// <summary>
         /// Audit fields are read-only in the grid, but setting them in code still marks the record
-        /// Modified when it was Unmodified.
+        /// Modified when it was Unchanged.
         /// </summary>
         [WpfControls.Attributes.DisplayViewLength()]
         [DisplayName("Created")]
@@ -249,9 +249,9 @@ namespace OfferSystem.Presentations {
                 nameof(WpfControls.Layout.IExpandData.IsExpanded),
                 nameof(ObjectStateImage)
             };
-            // Only Unmodified moves to Modified; Added and Deleted are kept.
+            // Only Unchanged moves to Modified; Added and Deleted are kept.
             if (!ignores.Contains(propertyName))
-                if (ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+                if (ObjectState == WpfControls.Layout.ObjectState.Unchanged)
                     ObjectState = WpfControls.Layout.ObjectState.Modified;
         }
     }

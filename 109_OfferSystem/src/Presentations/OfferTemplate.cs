@@ -28,10 +28,10 @@ namespace OfferSystem.Presentations {
                 NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
-        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
 
         /// <summary>
-        /// Null when the state has no matching icon, e.g. Unmodified.
+        /// Null when the state has no matching icon, e.g. Unchanged.
         /// </summary>
         [Display(Order = 1)]
         public string ObjectStateImage
@@ -145,7 +145,7 @@ namespace OfferSystem.Presentations {
 
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// Notify first, then promote Unmodified to Modified; the names in the list never mark the
+        /// Notify first, then promote Unchanged to Modified; the names in the list never mark the
         /// record.
         /// </summary>
         public void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
@@ -158,7 +158,7 @@ namespace OfferSystem.Presentations {
             };
             // Added records keep their state when edited further.
             if (!ignores.Contains(propertyName))
-                if (ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+                if (ObjectState == WpfControls.Layout.ObjectState.Unchanged)
                     ObjectState = WpfControls.Layout.ObjectState.Modified;
         }
     }

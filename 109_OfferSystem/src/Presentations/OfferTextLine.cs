@@ -28,7 +28,7 @@ namespace OfferSystem.Presentations {
                 NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
-        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
 
         /// <summary>
         /// Icon for Modified, Added or Deleted; null otherwise.
@@ -189,7 +189,7 @@ namespace OfferSystem.Presentations {
 
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// Raises the change, then marks the line Modified if it was Unmodified; it skips the
+        /// Raises the change, then marks the line Modified if it was Unchanged; it skips the
         /// state, the icon and IsExpanded.
         /// </summary>
         public void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
@@ -202,7 +202,7 @@ namespace OfferSystem.Presentations {
             };
             // Added and Deleted lines are left as they are.
             if (!ignores.Contains(propertyName))
-                if (ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+                if (ObjectState == WpfControls.Layout.ObjectState.Unchanged)
                     ObjectState = WpfControls.Layout.ObjectState.Modified;
         }
     }

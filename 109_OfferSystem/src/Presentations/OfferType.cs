@@ -29,11 +29,11 @@ namespace OfferSystem.Presentations {
                 NotifyPropertyChanged(nameof(ObjectStateImage));
             }
         }
-        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unmodified;
+        WpfControls.Layout.ObjectState objectState = WpfControls.Layout.ObjectState.Unchanged;
 
         /// <summary>
         /// Order 1 places the state icon first among the ordered columns; null hides the icon for
-        /// Unmodified.
+        /// Unchanged.
         /// </summary>
         [Display(Order = 1)]
         public string ObjectStateImage
@@ -228,9 +228,9 @@ namespace OfferSystem.Presentations {
                 nameof(WpfControls.Layout.IExpandData.IsExpanded),
                 nameof(ObjectStateImage)
             };
-            // Only Unmodified is promoted, so Added and Deleted survive later edits.
+            // Only Unchanged is promoted, so Added and Deleted survive later edits.
             if (!ignores.Contains(propertyName))
-                if (ObjectState == WpfControls.Layout.ObjectState.Unmodified)
+                if (ObjectState == WpfControls.Layout.ObjectState.Unchanged)
                     ObjectState = WpfControls.Layout.ObjectState.Modified;
         }
     }

@@ -13,7 +13,7 @@ using System.Runtime.CompilerServices;
 namespace OfferSystem.Presentations
 {
     /// <summary>
-    /// Editable template record for grids. Any change to a non-skipped property moves an Unmodified
+    /// Editable template record for grids. Any change to a non-skipped property moves an Unchanged
     /// record to Modified; New and Deleted records keep their state.
     /// </summary>
     public class Template : INotifyPropertyChanged
@@ -45,7 +45,7 @@ namespace OfferSystem.Presentations
         [Display(Order = 1)]
         public string ObjectStateImage
         {
-            // Gives the status icon as a pack URI into the WpfControls assembly. Unmodified and
+            // Gives the status icon as a pack URI into the WpfControls assembly. Unchanged and
             // any other state return null, so no icon is shown.
             get
             {
@@ -53,7 +53,7 @@ namespace OfferSystem.Presentations
                 switch (ObjectState)
                 {
                     case ObjectState.Modified: return path + "Modified.png";
-                    case ObjectState.New: return path + "Added.png";
+                    case ObjectState.Added: return path + "Added.png";
                     case ObjectState.Deleted: return path + "Deleted.png";
                     default: return null;
                 }
@@ -405,13 +405,13 @@ namespace OfferSystem.Presentations
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
-            // ObjectState must stay in this list. Otherwise setting ObjectState to Unmodified
+            // ObjectState must stay in this list. Otherwise setting ObjectState to Unchanged
             // would be flipped straight back to Modified by its own notice.
             var skip = new List<string>() { "ObjectState", "IsExpanded", "ObjectStateImage" };
 
-            // Only Unmodified moves to Modified, so New and Deleted survive later edits.
+            // Only Unchanged moves to Modified, so Added and Deleted survive later edits.
             if (!skip.Contains(propertyName) &&
-                ObjectState == ObjectState.Unmodified)
+                ObjectState == ObjectState.Unchanged)
                 ObjectState = ObjectState.Modified;
         }
 
@@ -419,9 +419,9 @@ namespace OfferSystem.Presentations
 
 
         /// <summary>
-        /// A fresh instance starts Unmodified, so it shows no status icon until changed.
+        /// A fresh instance starts Unchanged, so it shows no status icon until changed.
         /// </summary>
-        private ObjectState objectState = ObjectState.Unmodified;
+        private ObjectState objectState = ObjectState.Unchanged;
         private int id;
         private int wlOperatorId;
         private int fileId;

@@ -14,7 +14,7 @@ namespace OfferSystem.Presentations
 {
     /// <summary>
     /// Product group link for one template. LockTemplate is its only column editable in the grid.
-    /// Any change to a non-skipped property marks an Unmodified record Modified.
+    /// Any change to a non-skipped property marks an Unchanged record Modified.
     /// </summary>
     public class TemplateProductGroup : INotifyPropertyChanged
     {
@@ -41,14 +41,14 @@ namespace OfferSystem.Presentations
         [Display(Order = 1)]
         public string ObjectStateImage
         {
-            // Unmodified and any state not listed give null, meaning no icon.
+            // Unchanged and any state not listed give null, meaning no icon.
             get
             {
                 var path = "pack://application:,,,/WpfControls;component/Images/";
                 switch (ObjectState)
                 {
                     case ObjectState.Modified: return path + "Modified.png";
-                    case ObjectState.New: return path + "Added.png";
+                    case ObjectState.Added: return path + "Added.png";
                     case ObjectState.Deleted: return path + "Deleted.png";
                     default: return null;
                 }
@@ -219,24 +219,24 @@ namespace OfferSystem.Presentations
 
         /// <summary>
         /// Raises the notice before the state check. Setting any non-skipped property on an
-        /// Unmodified row, including during loading, turns it Modified.
+        /// Unchanged row, including during loading, turns it Modified.
         /// </summary>
         public void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
             // The ObjectState and ObjectStateImage entries keep state and icon notices from
-            // re-marking the row. Without them, resetting to Unmodified would not hold.
+            // re-marking the row. Without them, resetting to Unchanged would not hold.
             var skip = new List<string>() { "ObjectState", "IsExpanded", "ObjectStateImage" };
 
             if (!skip.Contains(propertyName) &&
-                ObjectState == ObjectState.Unmodified)
+                ObjectState == ObjectState.Unchanged)
                 ObjectState = ObjectState.Modified;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        private ObjectState objectState = ObjectState.Unmodified;
+        private ObjectState objectState = ObjectState.Unchanged;
         private int id;
         private int templateId;
         private int productGroupId;

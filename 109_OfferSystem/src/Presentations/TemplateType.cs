@@ -14,7 +14,7 @@ namespace OfferSystem.Presentations
 {
     /// <summary>
     /// Template type record. Name and Description are editable in the grid. Any change to a
-    /// non-skipped property marks an Unmodified record Modified, while New and Deleted stay as they
+    /// non-skipped property marks an Unchanged record Modified, while Added and Deleted stay as they
     /// are.
     /// </summary>
     public class TemplateType : INotifyPropertyChanged
@@ -38,7 +38,7 @@ namespace OfferSystem.Presentations
         [Display(Order = 1)]
         public string ObjectStateImage
         {
-            // Gives the status icon as a pack URI into WpfControls. Unmodified and any state not
+            // Gives the status icon as a pack URI into WpfControls. Unchanged and any state not
             // listed return null, meaning no icon.
             get
             {
@@ -46,7 +46,7 @@ namespace OfferSystem.Presentations
                 switch (ObjectState)
                 {
                     case ObjectState.Modified: return path + "Modified.png";
-                    case ObjectState.New: return path + "Added.png";
+                    case ObjectState.Added: return path + "Added.png";
                     case ObjectState.Deleted: return path + "Deleted.png";
                     default: return null;
                 }
@@ -270,13 +270,13 @@ namespace OfferSystem.Presentations
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
-            // ObjectState must stay in this list. Otherwise setting it to Unmodified would trigger
+            // ObjectState must stay in this list. Otherwise setting it to Unchanged would trigger
             // its own notice and flip it back to Modified.
             var skip = new List<string>() { "ObjectState", "IsExpanded", "ObjectStateImage" };
 
-            // Only Unmodified moves to Modified, so New and Deleted are kept through later edits.
+            // Only Unchanged moves to Modified, so Added and Deleted are kept through later edits.
             if (!skip.Contains(propertyName) &&
-                ObjectState == ObjectState.Unmodified)
+                ObjectState == ObjectState.Unchanged)
                 ObjectState = ObjectState.Modified;
         }
 
@@ -284,9 +284,9 @@ namespace OfferSystem.Presentations
 
 
         /// <summary>
-        /// A new instance starts Unmodified and therefore shows no icon.
+        /// A new instance starts Unchanged and therefore shows no icon.
         /// </summary>
-        private ObjectState objectState = ObjectState.Unmodified;
+        private ObjectState objectState = ObjectState.Unchanged;
         private int wlOperatorId;
         private int id;
         private string name;

@@ -35,10 +35,10 @@ namespace OfferSystem.Presentations
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// Starts Untouched. Any later notified change other than the excluded names moves it to
-        /// Modified, and only from Untouched, so New and Deleted are never overwritten by an edit.
+        /// Starts Unchanged. Any later notified change other than the excluded names moves it to
+        /// Modified, and only from Unchanged, so Added and Deleted are never overwritten by an edit.
         /// </summary>
-        private ObjectState objectState = ObjectState.Untouched;
+        private ObjectState objectState = ObjectState.Unchanged;
 
         public void NotifyPropertyChanged(
             [CallerMemberName] string propertyName = "")
@@ -59,9 +59,9 @@ namespace OfferSystem.Presentations
                 };
 
             // Setting a property to its current value never gets here, because every setter
-            // compares first, so reassigning the same value leaves the row Untouched.
+            // compares first, so reassigning the same value leaves the row Unchanged.
             if (!excludedProperties.Contains(propertyName) &&
-                    ObjectState == ObjectState.Untouched)
+                    ObjectState == ObjectState.Unchanged)
             {
                 ObjectState = ObjectState.Modified;
             }
@@ -100,13 +100,13 @@ namespace OfferSystem.Presentations
                     case ObjectState.Modified:
                         return uriStart + "Modified.png";
 
-                    case ObjectState.New:
+                    case ObjectState.Added:
                         return uriStart + "Added.png";
 
                     case ObjectState.Deleted:
                         return uriStart + "Deleted.png";
 
-                    // Untouched, and any other state, shows no icon.
+                    // Unchanged, and any other state, shows no icon.
                     default:
                         return null;
                 }

@@ -126,7 +126,7 @@ public class ContractRecipientListViewModel : CommonListViewModel
             {
                 ResponseDTO<ContractRecipient> response;
 
-                if (row.ObjectState == ObjectState.New)
+                if (row.ObjectState == ObjectState.Added)
                 {
                     response = await service.CreateContractRecipient(row);
                 }
@@ -186,7 +186,7 @@ public class ContractRecipientListViewModel : CommonListViewModel
         {
             Id = 0,
             WLOperatorId = WloperatorId,
-            ObjectState = ObjectState.New,
+            ObjectState = ObjectState.Added,
         };
         var returnValue = offerDialogs.ShowContractRecipientDetail(newContractRecipient, TelerikTheme, Translation.GetTranslation("New Contract Recipient"));
         // A cancelled or closed dialog adds nothing.

@@ -125,7 +125,7 @@ public class CustomPlaceholderListViewModel : CommonListViewModel
             {
                 ResponseDTO<CustomPlaceholder> response;
 
-                if (row.ObjectState == ObjectState.New)
+                if (row.ObjectState == ObjectState.Added)
                 {
                     response = await service.CreateCustomPlaceholder(row);
                 }
@@ -185,7 +185,7 @@ public class CustomPlaceholderListViewModel : CommonListViewModel
         {
             Id = 0,
             WLOperatorId = WloperatorId,
-            ObjectState = ObjectState.New,
+            ObjectState = ObjectState.Added,
         };
         var returnValue = offerDialogs.ShowCustomPlaceholderDetail(newCustomPlaceholder, TelerikTheme, Translation.GetTranslation("New Custom Placeholder"));
         // A cancelled or closed dialog adds nothing.

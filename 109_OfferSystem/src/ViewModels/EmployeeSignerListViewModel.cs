@@ -192,7 +192,7 @@ namespace OfferSystem.ViewModels
                 {
                     ResponseDTO<EmployeeSigner> response;
 
-                    if(row.ObjectState == ObjectState.New)
+                    if(row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreateEmployeeSigner(row.WLOperatorId, row);
                     }
@@ -254,7 +254,7 @@ namespace OfferSystem.ViewModels
             // comes back from SaveData.
             newEmployeeSigner.Id = 0;
             newEmployeeSigner.WLOperatorId = WloperatorId;
-            newEmployeeSigner.ObjectState = ObjectState.New;
+            newEmployeeSigner.ObjectState = ObjectState.Added;
             var result = offerDialogs.ShowEmployeeSignerDetail(newEmployeeSigner, Employees, TelerikTheme, Translation.GetTranslation("New Employee Signer"));
             if (result == null || result.Response != System.Windows.Forms.DialogResult.OK)
             {

@@ -459,7 +459,7 @@ namespace OfferSystem.ViewModels
                     Offer = response.Data;
                     // The offer as loaded has no unsaved changes. The send and contract actions
                     // check this state.
-                    Offer.ObjectState = ObjectState.None;
+                    Offer.ObjectState = ObjectState.Unchanged;
 
                     ResponseDTO<List<OfferContract>> contractResponse = 
                         await contractService.GetOfferContracts(WloperatorId, CompanyId, OfferId);
@@ -623,7 +623,7 @@ namespace OfferSystem.ViewModels
 
                 Offer = response.Data;
                 OfferId = response.Data.Id;
-                Offer.ObjectState = ObjectState.None;
+                Offer.ObjectState = ObjectState.Unchanged;
                 // LoadData shows and hides the busy indicator itself, so the indicator turns off
                 // before this method's finally runs.
                 await LoadData();
@@ -841,9 +841,9 @@ namespace OfferSystem.ViewModels
 
             // A saved offer whose selection changed is flagged so that the send and contract
             // actions demand a save first. A new offer keeps its Added state.
-            if (Offer.ObjectState == ObjectState.None)
+            if (Offer.ObjectState == ObjectState.Unchanged)
             {
-                Offer.ObjectState = ObjectState.UpdatedFromState;
+                Offer.ObjectState = ObjectState.Modified;
             }
         }
 
@@ -990,9 +990,9 @@ namespace OfferSystem.ViewModels
             Templates.Add(originalTemplate);
             SelectedTemplates.Remove(SelectedTemplateItem);
 
-            if (Offer.ObjectState == ObjectState.None)
+            if (Offer.ObjectState == ObjectState.Unchanged)
             {
-                Offer.ObjectState = ObjectState.UpdatedFromState;
+                Offer.ObjectState = ObjectState.Modified;
             }
         }
 
@@ -1049,9 +1049,9 @@ namespace OfferSystem.ViewModels
             SelectedTemplates.Add(originalTemplate);
             Templates.Remove(SelectedAvailableTemplateItem);
 
-            if (Offer.ObjectState == ObjectState.None)
+            if (Offer.ObjectState == ObjectState.Unchanged)
             {
-                Offer.ObjectState = ObjectState.UpdatedFromState;
+                Offer.ObjectState = ObjectState.Modified;
             }
         }
 
@@ -1064,7 +1064,7 @@ namespace OfferSystem.ViewModels
         {
             if (SendOffer == null) return;
 
-            if (Offer.ObjectState != ObjectState.None)
+            if (Offer.ObjectState != ObjectState.Unchanged)
             {
                 dialogHandler.ShowErrors(
                     Translation.GetTranslation("Send Offer"),
@@ -1153,7 +1153,7 @@ namespace OfferSystem.ViewModels
                 // Mirrors the status written to the server, so the local offer does not look
                 // modified.
                 Offer.OfferStatusId = 2;
-                Offer.ObjectState = ObjectState.None;
+                Offer.ObjectState = ObjectState.Unchanged;
             }
             finally
             {
@@ -1211,7 +1211,7 @@ namespace OfferSystem.ViewModels
         {
             if (!EnableCreateContract || CompanyInformation == null || HasSignedContract) return;
 
-            if (Offer.ObjectState != ObjectState.None)
+            if (Offer.ObjectState != ObjectState.Unchanged)
             {
                 dialogHandler.ShowErrors(
                     Translation.GetTranslation("Create Offer Contract"),

@@ -122,7 +122,7 @@ namespace OfferSystem.ViewModels
                 foreach (OfferStatus row in changedRows)
                 {
                     ResponseDTO<OfferStatus> response = null;
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreateOfferStatus(row);
                     }
@@ -182,7 +182,7 @@ namespace OfferSystem.ViewModels
             OfferStatus offerStatus = new OfferStatus()
             {
                 Id = 0,
-                ObjectState = ObjectState.New,               
+                ObjectState = ObjectState.Added,               
             };
 
             var response = offerDialogs.ShowOfferStatusDetail(offerStatus, TelerikTheme, Translation.GetTranslation("New Offer Status"));

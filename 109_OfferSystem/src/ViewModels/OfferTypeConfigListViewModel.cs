@@ -199,7 +199,7 @@ namespace OfferSystem.ViewModels
             OfferTypeConfig element = new OfferTypeConfig()
             {
                 WLOperatorId = WloperatorId,
-                ObjectState = ObjectState.New,
+                ObjectState = ObjectState.Added,
             };
 
             var response = offerDialogs.ShowOfferTypeConfigDetail(element, OfferTypes, TelerikTheme, Translation.GetTranslation("New Offer Type Config"));

@@ -127,7 +127,7 @@ namespace OfferSystem.ViewModels
 
                 // Setting the ObjectState so the UI looks better - When grouping the grid it shows new rows for now reason if we don't set the ObjectState
                 response.Data
-                    .ForEach(x => x.ObjectState = WpfControls.Layout.ObjectState.None);
+                    .ForEach(x => x.ObjectState = WpfControls.Layout.ObjectState.Unchanged);
 
                 OfferTypes = new ObservableCollection<OfferType>(response.Data);
             }
@@ -145,7 +145,7 @@ namespace OfferSystem.ViewModels
             {
                 // Only rows marked New, Deleted or changed are sent; rows loaded from the service
                 // start as None, so an untouched list saves nothing.
-                var changedRows = OfferTypes.Where(x => x.ObjectState != WpfControls.Layout.ObjectState.None).ToList();
+                var changedRows = OfferTypes.Where(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged).ToList();
 
                 // With nothing to save this returns true before the busy indicator is shown.
                 if (changedRows.Count == 0)
@@ -161,7 +161,7 @@ namespace OfferSystem.ViewModels
                 {
                     ResponseDTO<OfferType> response;
 
-                    if (row.ObjectState == WpfControls.Layout.ObjectState.New)
+                    if (row.ObjectState == WpfControls.Layout.ObjectState.Added)
                     {
                         response = await service.CreateOfferType(row);
                     }
@@ -194,7 +194,7 @@ namespace OfferSystem.ViewModels
                         // save does not send it again.
                         if (response.Data != null)
                         {
-                            response.Data.ObjectState = WpfControls.Layout.ObjectState.None;
+                            response.Data.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                             OfferTypes.Add(response.Data);
                         }
                     }
@@ -227,7 +227,7 @@ namespace OfferSystem.ViewModels
             var newOfferType = new OfferType()
             {
                 Id = 0,
-                ObjectState = WpfControls.Layout.ObjectState.New,
+                ObjectState = WpfControls.Layout.ObjectState.Added,
             };
 
             var offerTypeResult = offerDialogs.ShowOfferTypeDetail(newOfferType, TelerikTheme, Translation.GetTranslation("New Type Status"));

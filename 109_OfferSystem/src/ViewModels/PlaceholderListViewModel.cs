@@ -128,7 +128,7 @@ namespace OfferSystem.ViewModels
 
                 // Setting the ObjectState so the UI looks better - When grouping the grid it shows new rows for now reason if we don't set the ObjectState
                 response.Data
-                    .ForEach(x => x.ObjectState = WpfControls.Layout.ObjectState.None);
+                    .ForEach(x => x.ObjectState = WpfControls.Layout.ObjectState.Unchanged);
 
                 Placeholders = new ObservableCollection<Placeholder>(response.Data);
             }
@@ -146,7 +146,7 @@ namespace OfferSystem.ViewModels
             {
                 // Rows loaded from the service are set to None, so only rows marked New, Deleted
                 // or changed reach the service.
-                var changedRows = Placeholders.Where(x => x.ObjectState != WpfControls.Layout.ObjectState.None).ToList();
+                var changedRows = Placeholders.Where(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged).ToList();
 
                 // Returns true at once when nothing changed, without showing the busy indicator.
                 if (changedRows.Count == 0)
@@ -162,7 +162,7 @@ namespace OfferSystem.ViewModels
                 {
                     ResponseDTO<Placeholder> response;
 
-                    if (row.ObjectState == WpfControls.Layout.ObjectState.New)
+                    if (row.ObjectState == WpfControls.Layout.ObjectState.Added)
                     {
                         response = await service.CreatePlaceholder(row);
                     }
@@ -192,7 +192,7 @@ namespace OfferSystem.ViewModels
 
                         if (response.Data != null)
                         {
-                            response.Data.ObjectState = WpfControls.Layout.ObjectState.None;
+                            response.Data.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                             Placeholders.Add(response.Data);
                         }
                     }
@@ -225,7 +225,7 @@ namespace OfferSystem.ViewModels
             var newPlaceholder = new Placeholder()
             {
                 Id = 0,
-                ObjectState = WpfControls.Layout.ObjectState.New,
+                ObjectState = WpfControls.Layout.ObjectState.Added,
             };
 
             var placeholderResult = offerDialogs.ShowPlaceholderDetail(newPlaceholder, TelerikTheme, Translation.GetTranslation("New Placeholder"));

@@ -163,7 +163,7 @@ namespace OfferSystem.ViewModels
                 // Setting the ObjectState so the UI looks better - When grouping the grid it shows new rows for now reason if we don't set the ObjectState
                 response.Data
                     .ForEach(signer => {
-                        signer.ObjectState = WpfControls.Layout.ObjectState.None;
+                        signer.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                     });
 
                 SignerTexts = new ObservableCollection<SignerText>(response.Data);
@@ -181,7 +181,7 @@ namespace OfferSystem.ViewModels
             try
             {
                 // Only rows not marked None are saved; loaded rows are reset to None first.
-                var changedRows = SignerTexts.Where(x => x.ObjectState != WpfControls.Layout.ObjectState.None).ToList();
+                var changedRows = SignerTexts.Where(x => x.ObjectState != WpfControls.Layout.ObjectState.Unchanged).ToList();
 
                 // Returns true without showing the busy indicator when nothing changed.
                 if (changedRows.Count == 0)
@@ -197,7 +197,7 @@ namespace OfferSystem.ViewModels
                 {
                     ResponseDTO<SignerText> response;
 
-                    if (row.ObjectState == WpfControls.Layout.ObjectState.New)
+                    if (row.ObjectState == WpfControls.Layout.ObjectState.Added)
                     {
                         // Each call passes the row's own WLOperatorId, not the screen's current
                         // one, so a row keeps the operator it was loaded or created with.
@@ -229,7 +229,7 @@ namespace OfferSystem.ViewModels
 
                         if (response.Data != null)
                         {
-                            response.Data.ObjectState = WpfControls.Layout.ObjectState.None;
+                            response.Data.ObjectState = WpfControls.Layout.ObjectState.Unchanged;
                             SignerTexts.Add(response.Data);
                         }
                     }
@@ -264,7 +264,7 @@ namespace OfferSystem.ViewModels
             {
                 Id = 0,
                 WLOperatorId = WloperatorId,
-                ObjectState = WpfControls.Layout.ObjectState.New,
+                ObjectState = WpfControls.Layout.ObjectState.Added,
             };
 
             var signerResult = offerDialogs.ShowSignerTextDetail(newSignerText, TelerikTheme, Translation.GetTranslation("New Signer Text"));

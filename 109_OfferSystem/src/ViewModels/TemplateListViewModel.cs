@@ -123,7 +123,7 @@ namespace OfferSystem.ViewModels
                     template.TemplateTypeName = templateTypeResponse.Data.Where(x => x.Id == template.TemplateTypeId).FirstOrDefault()?.Name;
                     // Rows start in Edit state so that SaveData treats them as unchanged until
                     // someone marks them Delete.
-                    template.ObjectState = ObjectState.Edit;
+                    template.ObjectState = ObjectState.Unchanged;
                 });
 
                 Templates = new ObservableCollection<Template>(response.Data);
@@ -144,7 +144,7 @@ namespace OfferSystem.ViewModels
             try
             {
                 ShowBusyIndicator = true;
-                var deleted = Templates.Where(x => x.ObjectState == ObjectState.Delete).ToList();
+                var deleted = Templates.Where(x => x.ObjectState == ObjectState.Deleted).ToList();
 
                 if (deleted.Count == 0)
                 {

@@ -136,7 +136,7 @@ namespace OfferSystem.ViewModels
                     // Each row's offer type name is filled in from the loaded offer types; an
                     // unknown id leaves it null.
                     type.OfferTypeName = OfferTypes.Where(x => x.Id == type.OfferTypeId).FirstOrDefault()?.Name;
-                    type.ObjectState = ObjectState.Edit;
+                    type.ObjectState = ObjectState.Unchanged;
                 });
 
                 // Rows are shown by SortBy, which counts positions within each offer type.
@@ -158,12 +158,12 @@ namespace OfferSystem.ViewModels
             try
             {
                 // Returning here keeps the busy indicator from flashing when nothing changed.
-                var changedAmount = TemplateTypes.Where(x => x.ObjectState != ObjectState.Edit).Count();
+                var changedAmount = TemplateTypes.Where(x => x.ObjectState != ObjectState.Unchanged).Count();
                 if (changedAmount == 0)
                 {
                     return true;
                 }
-                var changedRows = TemplateTypes.Where(x => x.ObjectState != ObjectState.Edit).ToList();
+                var changedRows = TemplateTypes.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
 
                 ShowBusyIndicator = true;
                 
@@ -171,11 +171,11 @@ namespace OfferSystem.ViewModels
                 foreach (var row in changedRows)
                 {
                     ResponseDTO<TemplateType> response;
-                    if (row.ObjectState == ObjectState.New)
+                    if (row.ObjectState == ObjectState.Added)
                     {
                         response = await service.CreateTemplateType(row.WLOperatorId, row);
                     }
-                    else if (row.ObjectState == ObjectState.Delete)
+                    else if (row.ObjectState == ObjectState.Deleted)
                     {
                         var deleted = await service.DeleteTemplateType(row.WLOperatorId, row.Id);
                         // The delete call returns a different response type, so it is wrapped as a
@@ -204,7 +204,7 @@ namespace OfferSystem.ViewModels
                         // The server copy has no offer type name, so it takes the one already
                         // shown on the row.
                         response.Data.OfferTypeName = row.OfferTypeName;
-                        response.Data.ObjectState = ObjectState.Edit;
+                        response.Data.ObjectState = ObjectState.Unchanged;
                         TemplateTypes.Add(response.Data);
                     }
                 }
@@ -239,7 +239,7 @@ namespace OfferSystem.ViewModels
 
         public override void HandleNewEvent()
         {
-            var newTemplateType = new TemplateType { Id = 0, WLOperatorId = WloperatorId, ObjectState = ObjectState.New };
+            var newTemplateType = new TemplateType { Id = 0, WLOperatorId = WloperatorId, ObjectState = ObjectState.Added };
             var result = offerDialogs.ShowTemplateTypeDetail(newTemplateType, OfferTypes, TelerikTheme, Translations.Translation.GetTranslation("New Template Type"));
             if (result is null || result.Response != System.Windows.Forms.DialogResult.OK)
                 return;

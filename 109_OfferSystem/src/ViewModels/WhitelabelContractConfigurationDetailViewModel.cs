@@ -90,12 +90,12 @@ namespace OfferSystem.ViewModels
                     WhitelabelContractConfig = new WhitelabelContractConfig
                     {
                         WLOperatorId = WloperatorId,
-                        ObjectState = ObjectState.New
+                        ObjectState = ObjectState.Added
                     };
                 }
                 else
                 {
-                    response.Data.ObjectState = ObjectState.Edit;
+                    response.Data.ObjectState = ObjectState.Unchanged;
                     WhitelabelContractConfig = response.Data;
                 }
 
@@ -124,14 +124,14 @@ namespace OfferSystem.ViewModels
             {
                 // Edit means unchanged, so nothing is sent. Any state other than New is saved as
                 // an update.
-                if(WhitelabelContractConfig.ObjectState == ObjectState.Edit)
+                if(WhitelabelContractConfig.ObjectState == ObjectState.Unchanged)
                 {
                     return true;
                 }
 
                 ShowBusyIndicator = true;
                 ResponseDTO<WhitelabelContractConfig> respnose;
-                if(WhitelabelContractConfig.ObjectState == ObjectState.New)
+                if(WhitelabelContractConfig.ObjectState == ObjectState.Added)
                 {
                     respnose = await service.CreateWhitelabelContractConfig(WhitelabelContractConfig);
                 }
@@ -147,7 +147,7 @@ namespace OfferSystem.ViewModels
                 }
                 // The server's copy becomes the current one, and it is set to Edit so that saving
                 // again without changes does nothing.
-                respnose.Data.ObjectState = ObjectState.Edit;
+                respnose.Data.ObjectState = ObjectState.Unchanged;
                 WhitelabelContractConfig = respnose.Data;
                 return true;
             }

@@ -107,7 +107,7 @@ namespace OfferSystem.Views
             e.Items.Cast<OfferTypeConfig>().ToList().ForEach(m => {
                 // Rows never saved are dropped outright; saved rows stay in the grid marked
                 // Deleted so removal can happen later.
-                if (m.ObjectState == WpfControls.Layout.ObjectState.New)
+                if (m.ObjectState == WpfControls.Layout.ObjectState.Added)
                 {
                     ViewModel.OfferTypeConfigs.Remove(m);
                 }

@@ -61,14 +61,14 @@ namespace OfferSystem.Views
         }
 
         /// <summary>
-        /// Persisted rows are only marked Removed so a later save can delete them. Unsaved rows (Id
+        /// Persisted rows are only marked Deleted so a later save can delete them. Unsaved rows (Id
         /// 0) are also taken out of the collection at once.
         /// </summary>
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
         {
             e.Items.Cast<Presentations.Placeholder>().ToList().ForEach(m =>
             {
-                m.ObjectState = ObjectState.Removed;
+                m.ObjectState = ObjectState.Deleted;
                 if (m.Id == 0) ViewModel.Placeholders.Remove(m);
                 m.NotifyPropertyChanged(nameof(Presentations.Placeholder.ObjectState));
             });

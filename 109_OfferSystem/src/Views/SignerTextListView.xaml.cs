@@ -88,14 +88,14 @@ namespace OfferSystem.Views
             base.AutoGeneratingColumn(sender, e);
         }
         /// <summary>
-        /// Persisted rows are only marked Removed; unsaved rows (Id 0) are also taken out of
+        /// Persisted rows are only marked Deleted; unsaved rows (Id 0) are also taken out of
         /// SignerTexts. The grid's own delete is cancelled.
         /// </summary>
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
         {
             e.Items.Cast<Presentations.SignerText>().ToList().ForEach(m =>
             {
-                m.ObjectState = ObjectState.Removed;
+                m.ObjectState = ObjectState.Deleted;
                 if (m.Id == 0) ViewModel.SignerTexts.Remove(m);
                 m.NotifyPropertyChanged(nameof(Presentations.SignerText.ObjectState));
             });

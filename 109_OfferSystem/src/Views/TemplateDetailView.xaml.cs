@@ -46,7 +46,7 @@ namespace OfferSystem.Views
         }
         /// <summary>
         /// Unlike the list views, unsaved rows (Id 0) are only removed from the collection and
-        /// never marked Removed. ProductGroupRemoved is called for every row, with Id 0 for unsaved
+        /// never marked Deleted. ProductGroupRemoved is called for every row, with Id 0 for unsaved
         /// ones.
         /// </summary>
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
@@ -54,11 +54,11 @@ namespace OfferSystem.Views
             e.Items.Cast<TemplateProductGroup>().ToList().ForEach(m =>
             {
                 if (m.Id == 0) ViewModel.SelectedProductGroups.Remove(m);
-                else m.ObjectState = ObjectState.Removed;
+                else m.ObjectState = ObjectState.Deleted;
                 ViewModel.ProductGroupRemoved(m.Id);
             });
             // Cancelled so the grid does not remove persisted rows that are now only marked
-            // Removed.
+            // Deleted.
             e.Cancel = true;
         }
         public void AutoGeneratingColumn(object sender, GridViewAutoGeneratingColumnEventArgs e)

@@ -86,14 +86,14 @@ namespace OfferSystem.Views
             }
         }
         /// <summary>
-        /// Persisted rows are only marked Removed; unsaved rows (Id 0) are also taken out of
+        /// Persisted rows are only marked Deleted; unsaved rows (Id 0) are also taken out of
         /// Templates. The grid's own delete is cancelled.
         /// </summary>
         private void OnDeletingChangeObjectState(object sender, GridViewDeletingEventArgs e)
         {
             e.Items.Cast<Presentations.Template>().ToList().ForEach(m =>
             {
-                m.ObjectState = ObjectState.Removed;
+                m.ObjectState = ObjectState.Deleted;
                 if (m.Id == 0) ViewModel.Templates.Remove(m);
                 m.NotifyPropertyChanged(nameof(Presentations.Template.ObjectState));
             });

@@ -56,7 +56,7 @@ namespace OfferSystem.Views {
             // Rows are not removed by the grid; they are marked Delete so the save step can remove
             // them from storage.
             e.Items.Cast<TemplateType>().ToList().ForEach(m => {
-                m.ObjectState = WpfControls.Layout.ObjectState.Delete;
+                m.ObjectState = WpfControls.Layout.ObjectState.Deleted;
                 // An Id of 0 means the row was never saved, so it is simply dropped from the
                 // collection.
                 if (m.Id == 0)

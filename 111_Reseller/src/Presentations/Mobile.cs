@@ -16,7 +16,7 @@ namespace Reseller.Presentations
         /// <summary>
         /// Starts as None; the first tracked property change after loading turns it into Modified.
         /// </summary>
-        ObjectState objectState = ObjectState.None;
+        ObjectState objectState = ObjectState.Unchanged;
 
         string objectStateImage;
 
@@ -487,7 +487,7 @@ namespace Reseller.Presentations
 
             // Only a record in state None is promoted, so a state of Added or Deleted is never
             // overwritten by a later edit.
-            if (!dontChangeObjectState.Contains(propertyName) && ObjectState == ObjectState.None)
+            if (!dontChangeObjectState.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             {
                 // This assignment calls NotifyPropertyChanged again with "ObjectState", which is
                 // on the exclusion list, so the recursion stops after one extra pass.

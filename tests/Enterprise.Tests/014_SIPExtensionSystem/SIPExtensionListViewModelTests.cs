@@ -37,7 +37,7 @@ namespace Enterprise.Tests.SipExtensions
             screen.SIPExtensions[2].Name = "Front desk";
             screen.SIPExtensions[2].ObjectState = ObjectState.Modified;
             screen.SIPExtensions[0].ObjectState = ObjectState.Deleted;
-            screen.SIPExtensions.Add(new SIPExtension { Company = 7, Extension = "11", StateId = 1, AccountNumber = -1, Night = true, ObjectState = ObjectState.New });
+            screen.SIPExtensions.Add(new SIPExtension { Company = 7, Extension = "11", StateId = 1, AccountNumber = -1, Night = true, ObjectState = ObjectState.Added });
 
             Assert.True(await screen.SaveData());
 
@@ -64,7 +64,7 @@ namespace Enterprise.Tests.SipExtensions
 
             var added = screen.SIPExtensions.Skip(3).ToList();
             Assert.Equal(new[] { "101", "500" }, added.Select(x => x.Extension));
-            Assert.All(added, x => Assert.Equal((ObjectState.New, 7, -1), (x.ObjectState, x.Company, x.AccountNumber)));
+            Assert.All(added, x => Assert.Equal((ObjectState.Added, 7, -1), (x.ObjectState, x.Company, x.AccountNumber)));
             Assert.Matches("^[a-f0-9]{32}$", added[0].Password);
             Assert.NotEqual(added[0].Password, added[1].Password);
         }

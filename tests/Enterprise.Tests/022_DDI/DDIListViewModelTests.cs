@@ -82,7 +82,7 @@ namespace Enterprise.Tests.DDI
             var added = screen.DDIRows.Single(x => x.Number == "70200003");
             screen.HandleDetailChanged(added.Id, "Notes", "Reception");
 
-            Assert.Equal(("Reception", ObjectState.Created), (added.Notes, added.ObjectState));
+            Assert.Equal(("Reception", ObjectState.Added), (added.Notes, added.ObjectState));
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace Enterprise.Tests.SipStates
             await screen.LoadData();
             screen.SIPExtensionStates[0].Description = "Aktiv 2";
             screen.SIPExtensionStates[1].ObjectState = ObjectState.Deleted;
-            screen.SIPExtensionStates.Add(new SIPExtensionState { WLOperatorId = 3, Description = "Ny", ObjectState = ObjectState.New });
+            screen.SIPExtensionStates.Add(new SIPExtensionState { WLOperatorId = 3, Description = "Ny", ObjectState = ObjectState.Added });
 
             Assert.True(await screen.SaveData());
 
@@ -107,7 +107,7 @@ namespace Enterprise.Tests.SipStates
             var added = Assert.Single(screen.SIPExtensionStates);
             Assert.Equal(3, added.WLOperatorId);
             Assert.Equal(false, added.ForceWLInvoice);
-            Assert.Equal(ObjectState.New, added.ObjectState);
+            Assert.Equal(ObjectState.Added, added.ObjectState);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace Enterprise.Tests.IdentityWPF
             await screen.LoadData();
 
             Assert.Equal(new[] { ("App", "Read"), ("App", (string)null) }, screen.ClientSecretFunctions.Select(x => (x.ClientSecretName, x.FunctionName)));
-            Assert.All(screen.ClientSecretFunctions, x => Assert.Equal(ObjectState.Unmodified, x.ObjectState));
+            Assert.All(screen.ClientSecretFunctions, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
         }
 
         [Fact]
@@ -69,7 +69,7 @@ namespace Enterprise.Tests.IdentityWPF
             var stored = Assert.Single(standIn.Stored("/identity/api/ClientSecretFunctions"));
             Assert.Equal(("3", "7"), (stored["ClientSecretId"].ToString(), stored["FunctionId"].ToString()));
             var saved = Assert.Single(screen.ClientSecretFunctions);
-            Assert.Equal(("1", ObjectState.Unmodified, "App", "Read"), (saved.Id.ToString(), saved.ObjectState, saved.ClientSecretName, saved.FunctionName));
+            Assert.Equal(("1", ObjectState.Unchanged, "App", "Read"), (saved.Id.ToString(), saved.ObjectState, saved.ClientSecretName, saved.FunctionName));
             Assert.Equal("1", stored["Id"].ToString());
         }
     }

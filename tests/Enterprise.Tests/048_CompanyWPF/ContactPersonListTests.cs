@@ -184,7 +184,7 @@ namespace Enterprise.Tests.CompanyContacts
             Assert.False(await screen.SaveData());
 
             Assert.Equal(new[] { "Anna" }, Kept().Keys);
-            Assert.Equal(ObjectState.New, Assert.Single(screen.ContactPersons).ObjectState);
+            Assert.Equal(ObjectState.Added, Assert.Single(screen.ContactPersons).ObjectState);
         }
 
         [Fact]

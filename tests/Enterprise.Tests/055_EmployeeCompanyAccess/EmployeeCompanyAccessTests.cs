@@ -49,7 +49,7 @@ namespace Enterprise.Tests.EmployeeCompanyAccess
         {
             var screen = await Loaded();
             screen.EmployeeCompanies[0].EmployeeCompanyId = 9;
-            screen.EmployeeCompanies[1].ObjectState = ObjectState.Delete;
+            screen.EmployeeCompanies[1].ObjectState = ObjectState.Deleted;
             dialog.Edit = x => { x.EmployeeCompanyId = 5; x.EmployeeId = 10; };
             screen.HandleNewEvent();
 
@@ -92,7 +92,7 @@ namespace Enterprise.Tests.EmployeeCompanyAccess
         {
             var loaded = new EmployeeCompany { Id = 1 };
             loaded.ObjectState = ObjectState.Unchanged;
-            var added = new EmployeeCompany { ObjectState = ObjectState.New };
+            var added = new EmployeeCompany { ObjectState = ObjectState.Added };
 
             loaded.EmployeeId = 4;
             added.EmployeeId = 4;

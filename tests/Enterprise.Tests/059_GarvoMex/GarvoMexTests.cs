@@ -148,7 +148,7 @@ namespace Enterprise.Tests.GarvoMex
 
             screen.HandleNewEvent();
 
-            Assert.Equal(new[] { (0, Layout.ObjectState.EMPTY_MAPPING), (7, Layout.ObjectState.None) }, screen.ProductMappings.Select(x => (x.ID, x.ObjectState)));
+            Assert.Equal(new[] { (0, Layout.ObjectState.Error), (7, Layout.ObjectState.Unchanged) }, screen.ProductMappings.Select(x => (x.ID, x.ObjectState)));
             Assert.Equal("Mapping already exists", errors.Shown.Single().Errors.Single().Message);
             Assert.Equal(new[] { "Op one", "Op two" }, dialog.Operators.Select(x => x.Name));
         }

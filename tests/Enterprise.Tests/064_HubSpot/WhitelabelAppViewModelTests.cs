@@ -86,7 +86,7 @@ namespace Enterprise.Tests.HubSpotTests
             var screen = Screen(new RecordingDialogHandler());
 
             await screen.LoadData();
-            Assert.Equal(ObjectState.Inserted, screen.App.ObjectState);
+            Assert.Equal(ObjectState.Added, screen.App.ObjectState);
             screen.App.AppId = 77;
             screen.App.ClientId = "c";
             screen.App.ClientSecret = "s";

@@ -64,7 +64,7 @@ namespace Enterprise.Tests.VelroRa
             await screen.LoadData();
 
             var row = Assert.Single(screen.Customers);
-            Assert.Equal((42, "Acme", ObjectState.Clean), (row.CompanyId, row.Name, row.ObjectState));
+            Assert.Equal((42, "Acme", ObjectState.Unchanged), (row.CompanyId, row.Name, row.ObjectState));
             Assert.Empty(errors.Shown);
         }
 
@@ -107,7 +107,7 @@ namespace Enterprise.Tests.VelroRa
             Assert.True(await screen.SaveData());
 
             Assert.Empty(standIn.Stored(Path + "/whitelabelresellers"));
-            Assert.Equal((ObjectState.Insert, 1, false), (screen.WhitelabelReseller.ObjectState, screen.WhitelabelReseller.WLOperatorId, screen.ButtonsEnabled));
+            Assert.Equal((ObjectState.Added, 1, false), (screen.WhitelabelReseller.ObjectState, screen.WhitelabelReseller.WLOperatorId, screen.ButtonsEnabled));
             Assert.Empty(errors.Shown);
         }
 

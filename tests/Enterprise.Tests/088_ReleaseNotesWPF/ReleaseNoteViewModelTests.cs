@@ -22,7 +22,7 @@ namespace Enterprise.Tests.ReleaseNotes
             await screen.LoadData();
 
             Assert.Equal(new[] { "Mobile", null }, screen.ReleaseNotes.Select(x => x.SoftwareName));
-            Assert.All(screen.ReleaseNotes, x => Assert.Equal(ObjectState.None, x.ObjectState));
+            Assert.All(screen.ReleaseNotes, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
             Assert.False(screen.IsFirstLoad);
         }
 
@@ -39,7 +39,7 @@ namespace Enterprise.Tests.ReleaseNotes
             Assert.True(await screen.SaveData());
 
             var saved = Assert.Single(screen.ReleaseNotes);
-            Assert.Equal(("1.4", "Desk", ObjectState.None), (saved.Version, saved.SoftwareName, saved.ObjectState));
+            Assert.Equal(("1.4", "Desk", ObjectState.Unchanged), (saved.Version, saved.SoftwareName, saved.ObjectState));
             var stored = Assert.Single(setup.StandIn.Stored(ReleaseSetup.Notes));
             Assert.Equal(("6", "1.4"), (stored["Id"].ToString(), stored["Version"].ToString()));
         }

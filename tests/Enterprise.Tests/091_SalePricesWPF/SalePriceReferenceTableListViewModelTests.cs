@@ -72,7 +72,7 @@ namespace Enterprise.Tests.SalePrices
             var screen = await Loaded();
 
             Assert.Equal(new[] { (1, "Products"), (2, "Services") }, screen.SalePriceReferenceTables.Select(x => (x.Id, x.TableName)));
-            Assert.All(screen.SalePriceReferenceTables, x => Assert.Equal(ObjectState.ViewOnly, x.ObjectState));
+            Assert.All(screen.SalePriceReferenceTables, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
         }
 
         [Fact]
@@ -82,14 +82,14 @@ namespace Enterprise.Tests.SalePrices
             screen.SalePriceReferenceTables[0].TableName = "Goods";
             screen.SalePriceReferenceTables[0].ObjectState = ObjectState.Modified;
             screen.SalePriceReferenceTables[1].ObjectState = ObjectState.Deleted;
-            screen.SalePriceReferenceTables.Add(new SalePriceReferenceTable { TableName = "Fees", ObjectState = ObjectState.New });
+            screen.SalePriceReferenceTables.Add(new SalePriceReferenceTable { TableName = "Fees", ObjectState = ObjectState.Added });
 
             Assert.True(await screen.SaveData());
 
             var stored = standIn.Stored(Tables).Select(x => (int.Parse(x["id"].ToJsonString()), (string)x["tableName"])).ToList();
             Assert.Equal(new[] { "Goods", "Fees" }, stored.Select(x => x.Item2));
             Assert.Equal(stored, screen.SalePriceReferenceTables.Select(x => (x.Id, x.TableName)));
-            Assert.All(screen.SalePriceReferenceTables, x => Assert.Equal(ObjectState.ViewOnly, x.ObjectState));
+            Assert.All(screen.SalePriceReferenceTables, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
             Assert.Empty(errors.Shown);
         }
 

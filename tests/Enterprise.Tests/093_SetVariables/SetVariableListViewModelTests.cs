@@ -57,7 +57,7 @@ namespace Enterprise.Tests.SetVariables
             var screen = await Loaded();
 
             Assert.Equal(new[] { (1, "Night", 200m), (2, "Day", 201m) }, screen.SetVariables.Select(x => (x.Id, x.Name, x.Extension)));
-            Assert.All(screen.SetVariables, x => Assert.Equal(ObjectState.Default, x.ObjectState));
+            Assert.All(screen.SetVariables, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
         }
 
         [Fact]
@@ -73,7 +73,7 @@ namespace Enterprise.Tests.SetVariables
             Assert.Equal("on", Stored("Value", "Night"));
             Assert.Equal("3", Stored("CompanyId", "Holiday"));
             Assert.Equal(new[] { "Night", "Day", "Holiday" }, screen.SetVariables.Select(x => x.Name));
-            Assert.All(screen.SetVariables, x => Assert.Equal(ObjectState.Default, x.ObjectState));
+            Assert.All(screen.SetVariables, x => Assert.Equal(ObjectState.Unchanged, x.ObjectState));
         }
 
         [Fact]
@@ -87,7 +87,7 @@ namespace Enterprise.Tests.SetVariables
 
             var shown = Assert.Single(errors.Shown);
             Assert.Equal("404", Assert.Single(shown["Day"]).Code);
-            Assert.Equal(ObjectState.Changed, screen.SetVariables[1].ObjectState);
+            Assert.Equal(ObjectState.Modified, screen.SetVariables[1].ObjectState);
         }
 
         [Fact]
@@ -103,7 +103,7 @@ namespace Enterprise.Tests.SetVariables
             dialog.Answer = FormsResult.OK;
             screen.HandleNewEvent();
             var added = screen.SetVariables.Last();
-            Assert.Equal((29100m, 3, ObjectState.New), (added.Extension, added.CompanyId, added.ObjectState));
+            Assert.Equal((29100m, 3, ObjectState.Added), (added.Extension, added.CompanyId, added.ObjectState));
         }
 
         [Fact]
@@ -116,7 +116,7 @@ namespace Enterprise.Tests.SetVariables
 
             screen.RowDoubleClick(row);
 
-            Assert.Equal(("Night", ObjectState.Default), (row.Name, row.ObjectState));
+            Assert.Equal(("Night", ObjectState.Unchanged), (row.Name, row.ObjectState));
         }
 
         [Fact]
@@ -127,7 +127,7 @@ namespace Enterprise.Tests.SetVariables
             screen.HandleDetailChanged(2, "GoToExtension", " 400 ");
 
             var row = screen.SetVariables[1];
-            Assert.Equal(("400", ObjectState.Changed), (row.GoToExtension, row.ObjectState));
+            Assert.Equal(("400", ObjectState.Modified), (row.GoToExtension, row.ObjectState));
         }
 
         [Fact]
@@ -139,7 +139,7 @@ namespace Enterprise.Tests.SetVariables
             screen.HandleDetailChanged(0, "Value", "on");
 
             var row = screen.SetVariables.Last();
-            Assert.Equal(("on", ObjectState.New), (row.Value, row.ObjectState));
+            Assert.Equal(("on", ObjectState.Added), (row.Value, row.ObjectState));
         }
 
         [Fact]

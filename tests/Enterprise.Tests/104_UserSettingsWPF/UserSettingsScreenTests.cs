@@ -76,7 +76,7 @@ namespace Enterprise.Tests.UserSettings
             setup.StandIn.Seed(UserSettingsSetup.Groups, new { id = 5, name = "Phone" });
             var dialogs = new RecordingDialogHandler();
             var screen = new UserSettingGroupListViewModel(setup.Configuration, new EventAggregator(), setup.GroupService(), dialogs, null);
-            var created = new UserSettingGroup { Name = "New", ObjectState = ObjectState.New };
+            var created = new UserSettingGroup { Name = "New", ObjectState = ObjectState.Added };
             var deleted = new UserSettingGroup { Id = 5, Name = "Phone", ObjectState = ObjectState.Deleted };
             // Not kept by the service: its update is refused.
             var changed = new UserSettingGroup { Id = 16, Name = "Mail", ObjectState = ObjectState.Modified };
@@ -122,7 +122,7 @@ namespace Enterprise.Tests.UserSettings
 
             screen.HandleNewEvent();
 
-            Assert.Equal(ObjectState.New, Assert.Single(screen.UserSettingGroupLinks).ObjectState);
+            Assert.Equal(ObjectState.Added, Assert.Single(screen.UserSettingGroupLinks).ObjectState);
         }
 
         [Fact]

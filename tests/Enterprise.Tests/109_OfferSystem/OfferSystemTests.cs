@@ -89,7 +89,7 @@ namespace Enterprise.Tests.Offers
         public async Task A_new_status_is_saved_at_the_service()
         {
             var screen = container.Resolve<OfferStatusListViewModel>();
-            screen.OfferStatuses.Add(new OfferStatus { Name = "Lost", Description = "No deal", ObjectState = ObjectState.New });
+            screen.OfferStatuses.Add(new OfferStatus { Name = "Lost", Description = "No deal", ObjectState = ObjectState.Added });
 
             Assert.True(await screen.SaveData());
 

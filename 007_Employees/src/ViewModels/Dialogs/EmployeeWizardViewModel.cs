@@ -829,7 +829,7 @@ namespace Employees.ViewModels.Dialogs
         }
 
         /// <summary>
-        /// Grows or shrinks the list to match the number typed. New rows start as Created with
+        /// Grows or shrinks the list to match the number typed. New rows start as Added with
         /// access level 3 and the current NoLoginAll value. Shrinking drops rows from the end, so
         /// entered data in those rows is lost. Text that does not parse leaves the list unchanged.
         /// </summary>
@@ -847,7 +847,7 @@ namespace Employees.ViewModels.Dialogs
                             var employeeInit = new Employee()
                             {
                                 AccessLevelId = 3,
-                                ObjectState = ObjectState.Created,
+                                ObjectState = ObjectState.Added,
                                 AccessLevels = AccessLevels,
                                 NoLogin = NoLoginAll,
                             };
@@ -1514,7 +1514,7 @@ namespace Employees.ViewModels.Dialogs
             {
                 // The new id is copied onto the local employee because the location, role and
                 // function calls below all key on it.
-                employeeResponse.Data.ObjectState = ObjectState.Unmodified;
+                employeeResponse.Data.ObjectState = ObjectState.Unchanged;
                 employee.Id = employeeResponse.Data.Id;
                 foreach (CompanyLocation companyLocation in employee.CompanyLocations)
                 {
@@ -1546,15 +1546,15 @@ namespace Employees.ViewModels.Dialogs
                     }
                 }
 
-                // Marking the employee Unmodified lets SendEmail skip it on a later pass and lets
+                // Marking the employee Unchanged lets SendEmail skip it on a later pass and lets
                 // CanClose close without asking.
-                employee.ObjectState = ObjectState.Unmodified;
+                employee.ObjectState = ObjectState.Unchanged;
             }
             return employeeResponse;
         }
 
         /// <summary>
-        /// Saves any employee still Created or Dirty and then schedules login mails for those that
+        /// Saves any employee still Added or Modified and then schedules login mails for those that
         /// have a login and an e-mail. If any employee fails or lacks those fields, no mail is sent
         /// at all.
         /// </summary>
@@ -1574,9 +1574,9 @@ namespace Employees.ViewModels.Dialogs
 
             foreach (var employee in Employees)
             {
-                // Employees already saved by SaveData are Unmodified, so they are neither re-saved
+                // Employees already saved by SaveData are Unchanged, so they are neither re-saved
                 // nor given a mail here.
-                if (employee.ObjectState.Equals(ObjectState.Created) || employee.ObjectState.Equals(ObjectState.Dirty))
+                if (employee.ObjectState.Equals(ObjectState.Added) || employee.ObjectState.Equals(ObjectState.Modified))
                 {
                     var response = await SaveEmployee(employee);
 
@@ -1624,12 +1624,12 @@ namespace Employees.ViewModels.Dialogs
             set;
         }
         /// <summary>
-        /// Closes at once when every employee is Unmodified. Otherwise the AllowClose callback
+        /// Closes at once when every employee is Unchanged. Otherwise the AllowClose callback
         /// decides, and the role event handlers are detached only on the paths that actually close.
         /// </summary>
         public override void CanClose(Action<bool> callback)
         {
-            if (Employees.All(e => e.ObjectState == ObjectState.Unmodified))
+            if (Employees.All(e => e.ObjectState == ObjectState.Unchanged))
             {
                 callback(true);
             }

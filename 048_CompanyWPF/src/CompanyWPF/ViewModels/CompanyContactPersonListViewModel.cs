@@ -144,7 +144,7 @@ namespace CompanyWPF.ViewModels
             {
                 ShowBusyIndicator = true;
 
-                var created = ContactPersons.Where(x => x.ObjectState == ObjectState.New).ToList();
+                var created = ContactPersons.Where(x => x.ObjectState == ObjectState.Added).ToList();
                 var updated = ContactPersons.Where(x => x.ObjectState == ObjectState.Modified).ToList();
                 var removed = ContactPersons.Where(x => x.ObjectState == ObjectState.Deleted).ToList();
                 var errors = new Dictionary<string, List<WPFDialogs.Presentation.Error>>();
@@ -228,7 +228,7 @@ namespace CompanyWPF.ViewModels
             ContactPersons.Add(new Presentation.ContactPerson()
             {
                 Id = 0,
-                ObjectState = ObjectState.New,
+                ObjectState = ObjectState.Added,
                 CompanyId = CompanyId
             });
         }

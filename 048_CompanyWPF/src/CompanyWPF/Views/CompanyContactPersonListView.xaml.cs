@@ -110,7 +110,7 @@ namespace CompanyWPF.Views
             ViewModel.ContactPersons.Add(new Presentation.ContactPerson()
             {
                 Id = 0,
-                ObjectState = WpfControls.Layout.ObjectState.New,
+                ObjectState = WpfControls.Layout.ObjectState.Added,
                 CompanyId = this.ViewModel.CompanyId
             });
             

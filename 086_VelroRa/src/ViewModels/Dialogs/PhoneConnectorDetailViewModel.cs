@@ -202,7 +202,7 @@ namespace VelroRa.ViewModels.Dialogs
             ShowButtons = true;
             GridColumnOneWidth = 186;
             // The person can be chosen only for a new record. Existing records keep their person.
-            CanSelectUser = value.ObjectState == WpfControls.Layout.ObjectState.New;
+            CanSelectUser = value.ObjectState == WpfControls.Layout.ObjectState.Added;
             // The TelerikTheme setter derives ThemeColor from the theme, but the next line runs
             // afterwards, so the final colour is always the one for an empty theme name.
             TelerikTheme = telerikTheme;

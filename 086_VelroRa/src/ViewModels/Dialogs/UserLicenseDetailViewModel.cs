@@ -301,7 +301,7 @@ namespace VelroRa.ViewModels.Dialogs
             this.GridColumnOneWidth = 186;
             this.Users = users;
             this.CancellationCategories = cancellationCategories;
-            this.CanSelectUser = value.ObjectState == ObjectState.New;
+            this.CanSelectUser = value.ObjectState == ObjectState.Added;
             this.TelerikTheme = telerikTheme;
             // Runs after TelerikTheme has been set, so it overwrites the colour the theme setter
             // chose and always leaves the colour for an empty theme name.
