@@ -49,7 +49,7 @@ namespace Enterprise.Tests.Jalvano
         /// <summary>
         /// Makes the form as FormLoader does for a program's FormName and shows it as a window of
         /// its own (as Common.OpenOrder does without a main window): under Mono the main window's
-        /// load does not finish, so RadMain.OpenForm can't dock it (reported).
+        /// load does not finish, so RadMain.OpenForm can't dock it.
         /// </summary>
         private TForm Open<TForm>(int programId, string menuName, DataRow row = null) where TForm : mdiChild
         {
@@ -260,7 +260,7 @@ namespace Enterprise.Tests.Jalvano
             OrderTasksAndEconomicReportTests.SaveOrderTasksColumns(store);
             Add("Orderlines", new { ID = 7078, OrderID = 7075, ProductID = 7076, Description = "Desk phone", Quantity = 2m, Price = 100m, Discount = 0m, isPercentageDiscount = false, MonthlyFee = 0m, MonthlyFeeDiscount = 0m, isPercentageMonthlyFeeDiscount = false, CommunicationAreaId = 0, Sort = 1, DBSalesman = 0.0, DBCoSalesman = 0.0, LastEdit = DateTime.Today });
 
-            // The sign-in's empty column formattings arrive as null through protobuf (stand-in gap, reported).
+            // The sign-in's empty column formattings arrive as null through protobuf.
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
             var form = Open<jalvano.RFrmOrder>(6804, "Order", store.Query("SELECT * FROM Orders WHERE ID = 7075", null).Rows[0]);
             var grid = Find<Telerik.WinControls.UI.RadGridView>(form, "gwOrder");
@@ -387,7 +387,7 @@ namespace Enterprise.Tests.Jalvano
             shell.StandIn.Seed("/office/MarketingService/v1/Leads/GetCustomerInformation", new { companyID = 7090, validCompany = true, tradeCode = "107100", isOutboundCustomer = true });
             shell.StandIn.Seed("/office/Companies/v1/CompanyTransfer/" + wlo, new { wlOperatorID = wlo, companyID = 7090, transfer = false });
             shell.StandIn.Seed("/economic/api/Company/" + wlo + "/7090", new { companyId = 7090 });
-            var system = Helper.loginResult.System.ipnordicSystemData; // the stand-in's sign-in gives no ShowServerField (reported)
+            var system = Helper.loginResult.System.ipnordicSystemData; // the stand-in's sign-in gives no ShowServerField
             if (!system.Columns.Contains("ShowServerField")) system.Columns.Add("ShowServerField", typeof(bool)).DefaultValue = false;
             system.Rows[0]["ShowServerField"] = false;
             Helper.CurrentEmployeeFunctions.Add(EmployeeFunctions.ShowEconomicCustomerWin); // the right to save customers to e-conomic
