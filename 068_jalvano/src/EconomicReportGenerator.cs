@@ -345,7 +345,7 @@ namespace jalvano
                             {
                                 avgcost = avgcost * decimal.MinusOne;
                             }
-                            row.SetCostByRatio((decimal)avgcost);
+                            row.SetCostByRatio(avgcost);
                             if (!isTurnPrefix)
                             {
                                 avgcost = avgcost * decimal.MinusOne;
@@ -360,7 +360,7 @@ namespace jalvano
                                 avgcost = avgcost * decimal.MinusOne;
                             }
 
-                            decimal monthlyVal = (decimal)periodData.getMonthValue(totime, account);
+                            decimal monthlyVal = periodData.getMonthValue(totime, account);
                             row.setByAverage(avgcost,
                                 monthlyVal
                                 );

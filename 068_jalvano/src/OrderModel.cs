@@ -1130,7 +1130,7 @@ namespace jalvano
             decimal leasingAmount = Helper.GetDecimal(rowsetup, "Leasing36");
 
             //d) Beregnet pris i dkk
-            double monthlyFee = totalPrice * ((double)((double)leasingAmount / 100.0) / (double)leasingDuration * 36.0);
+            double monthlyFee = totalPrice * (((double)leasingAmount / 100.0) / (double)leasingDuration * 36.0);
 
             return monthlyFee;
 

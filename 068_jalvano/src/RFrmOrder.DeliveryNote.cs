@@ -433,7 +433,7 @@ namespace jalvano
         /// </summary>
         private void SetColumnFieldsEditProperty(Object productid)
         {
-            if (productid != (object)DBNull.Value)
+            if (productid != DBNull.Value)
             {
                 if (productid != null)
                 {

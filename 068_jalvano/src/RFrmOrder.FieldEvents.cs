@@ -176,7 +176,7 @@ namespace jalvano
             // The end date is inclusive, so one day is added before counting months; start plus N
             // months lands on the day after the last contract day.
             inputDate = inputDate.Value.AddDays(1);
-            DateTime startDate = (DateTime)radContractStartDate.Value;
+            DateTime startDate = radContractStartDate.Value;
 
             // Counts calendar-month boundaries between start and the day after the chosen end,
             // ignoring day of month. For example, start Jan 15 and end date Jan 14 of the next

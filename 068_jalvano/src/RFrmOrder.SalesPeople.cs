@@ -183,7 +183,7 @@ namespace jalvano
 
         private void GetSalesmanInformation(iRadDropDownList salesmancombo, out int salesmanID, out int salesCompanyID)
         {
-            object salesmanString = ((RadDropDownList)salesmancombo).SelectedValue;
+            object salesmanString = salesmancombo.SelectedValue;
 
             if (salesmanString == null)
             {

@@ -204,7 +204,7 @@ namespace jalvano
                         Helper.AddEmptyRow(newRows, newArray);
                     }
                     MDIMain.SaveDataTable(newRows);
-                    ((AlneDor.Common.UserControls.ipOfficeUserControl)tag.table).OnRefresh();
+                    tag.table.OnRefresh();
                 }
                 
             }
@@ -320,7 +320,7 @@ namespace jalvano
             // them back through GetMultiTag.
             menu.Tag = new MultiTag(table, tag);
             menu.Text = Translation.GetTranslation(text);
-            ((RadButtonItem)menu).Image = image;
+            menu.Image = image;
             menu.Click += handler;
             // The separator is added before the item, so it sits above it in the menu.
             if (bAddSeparator) e.ContextMenu.Items.Add(new Telerik.WinControls.UI.RadMenuSeparatorItem());

@@ -25,7 +25,7 @@ namespace jalvano
             this.btnDateTime.FromDateValue = DateTime.UtcNow;
             this.btnDateTime.ToDateValue = DateTime.UtcNow;
             this.StatusStripItems();
-            Telerik.WinControls.Layouts.StackLayoutPanel cCageKeyCombo = (Telerik.WinControls.Layouts.StackLayoutPanel)this.RadProgram.GetRadItem("ReportCombo").Parent as Telerik.WinControls.Layouts.StackLayoutPanel;
+            Telerik.WinControls.Layouts.StackLayoutPanel cCageKeyCombo = (Telerik.WinControls.Layouts.StackLayoutPanel)this.RadProgram.GetRadItem("ReportCombo").Parent;
             cCageKeyCombo.Children.Clear();
             rDrpCDRReports = new Telerik.WinControls.UI.RadDropDownListElement();
             rDrpCDRReports.Items.Clear();

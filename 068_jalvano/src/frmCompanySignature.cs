@@ -125,11 +125,11 @@ namespace jalvano
             {
                 this.SignatureRow = this.SignatureDataTable.NewRow();
                 
-                this.SignatureRow["WLOperatorId"] = (object)Helper.loginResult.System.WLOperatorId;
-                this.SignatureRow["Company"] = (object)Helper.company.Id;
+                this.SignatureRow["WLOperatorId"] = Helper.loginResult.System.WLOperatorId;
+                this.SignatureRow["Company"] = Helper.company.Id;
                 
-                this.SignatureRow["SignatureText"] = (object)"<html><p>insert text here</p></html>";
-                this.SignatureRow["IsHtml"] = (object)1;
+                this.SignatureRow["SignatureText"] = "<html><p>insert text here</p></html>";
+                this.SignatureRow["IsHtml"] = 1;
                 this.rbtnHtml.CheckState = System.Windows.Forms.CheckState.Checked;
             }
             else
@@ -217,14 +217,14 @@ namespace jalvano
                 this.SignatureRow["SignatureType"] = this.cmbSignaturetype.SelectedValue;
                 // IsHtml is written from the radio state, which decides whether HtmlValue or the
                 // trimmed plain text is stored below.
-                this.SignatureRow["IsHtml"] = (object)this.rbtnHtml.IsChecked;
+                this.SignatureRow["IsHtml"] = this.rbtnHtml.IsChecked;
                 if (this.rbtnHtml.IsChecked == true)
                 {
-                    this.SignatureRow["SignatureText"] = (object)this.devHtmlEditorSignaturetext.HtmlValue;
+                    this.SignatureRow["SignatureText"] = this.devHtmlEditorSignaturetext.HtmlValue;
                 }
                 else
                 {
-                    this.SignatureRow["SignatureText"] = (object)this.devHtmlEditorSignaturetext.Text.Trim();
+                    this.SignatureRow["SignatureText"] = this.devHtmlEditorSignaturetext.Text.Trim();
                 }
                 flag = true;
             }

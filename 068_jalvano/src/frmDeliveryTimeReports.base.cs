@@ -45,7 +45,7 @@ namespace jalvano
             // The statistics client is resolved from the Autofac container when the form is
             // constructed, so the container must be registered before any statistics form is
             // created.
-            client = Autofac.ResolutionExtensions.Resolve<ICDRMobileClient>((IComponentContext)IOC.diContainer);
+            client = Autofac.ResolutionExtensions.Resolve<ICDRMobileClient>(IOC.diContainer);
 
             radTableEdit1.AutoRefreshOnLoad = false;
             this.radTableEdit1.AllowFullRowCopy = true;

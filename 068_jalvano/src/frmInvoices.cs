@@ -144,10 +144,10 @@ namespace jalvano
                 // Newest invoices are listed first.
                 Grid.SortDescriptors.Add(descriptor);
 
-                ((Telerik.WinControls.UI.GridViewDataColumn)(this.Grid.Columns["Date"])).HeaderText = "Date";
-                ((Telerik.WinControls.UI.GridViewDataColumn)(this.Grid.Columns["Invoicenumber"])).HeaderText = "Invoicenumber";
-                ((Telerik.WinControls.UI.GridViewDataColumn)(this.Grid.Columns["GrossAmount"])).HeaderText = "GrossAmount";
-                ((Telerik.WinControls.UI.GridViewDataColumn)(this.Grid.Columns["Name"])).HeaderText = "Name";
+                this.Grid.Columns["Date"].HeaderText = "Date";
+                this.Grid.Columns["Invoicenumber"].HeaderText = "Invoicenumber";
+                this.Grid.Columns["GrossAmount"].HeaderText = "GrossAmount";
+                this.Grid.Columns["Name"].HeaderText = "Name";
                 BestFitColumns(Grid);
             }
             finally

@@ -272,7 +272,7 @@ namespace jalvano
                 // 100, and is sent as the page size.
                 var result = await this.GetLeadsWithNoCVR((int)this.numericUpDown1.Value, this.txtPostalCode.Text);
                 this.dataGridViewLeads.DataSource =
-                    new BindingSource { DataSource = (List<LegacyLeadDTO>)result };
+                    new BindingSource { DataSource = result };
 
                 foreach (var column in dataGridViewLeads.Columns)
                 {

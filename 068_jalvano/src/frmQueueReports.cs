@@ -40,7 +40,7 @@ namespace jalvano
             btnDateTime.ToDateValue = DateTime.UtcNow;
 
             //Костыль, так переделал, что он работал, т.к. не хотел ставить по-другому
-            Telerik.WinControls.Layouts.StackLayoutPanel panel = (Telerik.WinControls.Layouts.StackLayoutPanel)((RadElement)this.RadProgram.GetRadItem("Combo")).Parent;
+            Telerik.WinControls.Layouts.StackLayoutPanel panel = (Telerik.WinControls.Layouts.StackLayoutPanel)this.RadProgram.GetRadItem("Combo").Parent;
             // The ribbon's combo panel is emptied and rebuilt with the two dropdowns and the
             // service level spinner in this order.
             panel.Children.Clear();

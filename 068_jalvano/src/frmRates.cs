@@ -25,7 +25,7 @@ namespace jalvano
                 // Only the first table of the result is shown, and it must contain a SalesRate
                 // column.
                 Grid.DataSource = ds.Tables[0].DefaultView;
-                ((GridViewColumn)Grid.Columns["SalesRate"]).TextAlignment = System.Drawing.ContentAlignment.MiddleRight;
+                Grid.Columns["SalesRate"].TextAlignment = System.Drawing.ContentAlignment.MiddleRight;
                 BestFitColumns(Grid);                
             }
         }       

@@ -453,7 +453,7 @@ namespace jalvano
         {
             for (int i = 0; i < NodeList.Count; i++)
             {
-                RadTreeNode subNodeItem = NodeList[i] as RadTreeNode;
+                RadTreeNode subNodeItem = NodeList[i];
                 subNodeItem.Checked = IsChecked;
                 NodeCheckedStateChange(subNodeItem.Nodes, IsChecked);
             }

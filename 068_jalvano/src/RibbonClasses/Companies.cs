@@ -68,7 +68,7 @@ namespace jalvano.RibbonClasses
 
             if (command.Command == "FindByAccountNo")
             {
-                string AccountNo = jalvoTra.frmInputBox.ShowInputForm(Translations.Translation.GetTranslation("Find By AccountNo"), Translations.Translation.GetTranslation("AccountNo"), "", false) as string;
+                string AccountNo = jalvoTra.frmInputBox.ShowInputForm(Translations.Translation.GetTranslation("Find By AccountNo"), Translations.Translation.GetTranslation("AccountNo"), "", false);
                 int accNo = 0;
                 // Non-numeric input does nothing. The value is an int, so only digits reach the
                 // query text.

@@ -108,9 +108,9 @@ namespace jalvano.RibbonClasses
 
                 //Set color.
                 if (drOrder.IsNull("Invoicedate") == false)
-                    ((Telerik.WinControls.VisualElement)this.buttons["invoice"]).ForeColor = System.Drawing.Color.Red;
+                    this.buttons["invoice"].ForeColor = System.Drawing.Color.Red;
                 else
-                    ((Telerik.WinControls.VisualElement)this.buttons["invoice"]).ResetValue(Telerik.WinControls.VisualElement.ForeColorProperty, ValueResetFlags.Local);
+                    this.buttons["invoice"].ResetValue(Telerik.WinControls.VisualElement.ForeColorProperty, ValueResetFlags.Local);
             }
         }
         private bool IsStartTimeIsSet()
@@ -155,7 +155,7 @@ namespace jalvano.RibbonClasses
             frm.companyname = drException["Name"].ToString();
             frm.ResourceId = this.resourceid;
             frm.address = string.Format("{0} {1}, {2} {3}", drException["Street"], drException["HouseNumber"], drException["PostalCode"], drException["DistrictName"]);
-            frm.Owner = (System.Windows.Forms.Form)base.RadProgram.MdiChild;
+            frm.Owner = base.RadProgram.MdiChild;
             frm.ShowDialog();
 
         }

@@ -399,7 +399,7 @@ namespace jalvano.RibbonClasses
     /// </summary>
     private bool IsOrderChangedByOtherUser()
     {
-      if (this.SelectedRow != null && (object)this.RadProgram.MdiChild.RadGrid != null)
+      if (this.SelectedRow != null && this.RadProgram.MdiChild.RadGrid != null)
       {
         DataTable sourceTable = this.RadProgram.MdiChild.RadGrid.DataSource as DataTable;
         if (sourceTable == null) return false;
