@@ -1161,7 +1161,7 @@ namespace jalvano
             DeliveryNoteDTO deliveryNoteDTO = new();
             deliveryNoteDTO.OrderId = int.Parse(rowOrder["Id"].ToString());
             deliveryNoteDTO.WLOperatorId = Helper.WLOperatorID;
-            deliveryNoteDTO.GeneratedIpnOrder = true;
+            deliveryNoteDTO.GeneratedTalderexOrder = true;
 
             // The location is asked for once and kept in the public field for later calls. If the
             // dialog closes without a choice, locationId stays 0 and the note is still sent.

@@ -392,7 +392,7 @@ namespace jalvano
             var deliveryNoteDTO = new DeliveryNoteDTO();
             deliveryNoteDTO.OrderId = int.Parse(rowOrder["Id"].ToString());
             deliveryNoteDTO.WLOperatorId = Helper.WLOperatorID;
-            deliveryNoteDTO.GeneratedIpnOrder = true;
+            deliveryNoteDTO.GeneratedTalderexOrder = true;
             // Scanned wares set the location from the first ware; with none, the location combo
             // must hold a value or the parse fails.
             if (wares.Count > 0)

@@ -308,8 +308,8 @@ namespace jalvano
         {
             var locations = await warehouseClient.GetLocations(Helper.WLOperatorID);
             radLocationsCombo1.DataSource = locations.Data;
-            radLocationsCombo1.DisplayMember = nameof(LocationDTO.name);
-            radLocationsCombo1.ValueMember = nameof(LocationDTO.id);
+            radLocationsCombo1.DisplayMember = nameof(LocationDTO.Name);
+            radLocationsCombo1.ValueMember = nameof(LocationDTO.Id);
 
             // The storage location is only looked up from a delivery note once the order is
             // confirmed. The first delivery note decides it.

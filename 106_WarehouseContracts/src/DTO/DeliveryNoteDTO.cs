@@ -34,7 +34,6 @@ namespace Warehouse.Contracts.DTO
         /// </summary>
         public DeliveryNoteType Type { get; set; }
         public bool GeneratedTalderexOrder { get; set; }
-        public bool GeneratedIpnOrder { get => GeneratedTalderexOrder; set => GeneratedTalderexOrder = value; }
 
         public List<DeliveryLineDTO> Lines { get; set; }
         public List<DeliveryDetailDTO> Details { get; set; }  
