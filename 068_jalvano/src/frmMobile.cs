@@ -234,7 +234,7 @@ namespace jalvano
             {
                 var fileType = documentFormat == DocumentFormatExt.CSV
                     ? Enums.FileType.CSV
-                    : Enums.FileType.Excel;
+                    : Enums.FileType.EXCEL;
                 // The year comes from the drop-down text and the month from its index plus 1, the
                 // same as in the grid query.
                 var year = int.Parse(drpYear.SelectedItem.Text);

@@ -6,7 +6,6 @@ namespace FileGenerators.Enums
     public enum FileType
     {
         EXCEL = 0,
-        CSV = 1,
-        Excel = EXCEL
+        CSV = 1
     }
 }
