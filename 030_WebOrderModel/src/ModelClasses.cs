@@ -25,8 +25,7 @@ namespace WebOrderModel
     }
 
     /// <summary>
-    /// The numbers are stored values. The programs' ribbon code names them Filters, Group, Sort,
-    /// Command and SQLCommands.
+    /// The numbers are stored values.
     /// </summary>
     public enum EnumColumntypes : int
     {
@@ -35,11 +34,7 @@ namespace WebOrderModel
         Sorting = 3,
         Command = 4,
         Class = 5,
-        SQLCommand = 6,
-        Filters = Filter,
-        Group = Grouping,
-        Sort = Sorting,
-        SQLCommands = SQLCommand
+        SQLCommand = 6
     }
 
     /// <summary>

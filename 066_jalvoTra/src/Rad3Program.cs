@@ -487,7 +487,7 @@ namespace jalvoTra
                     // A group whose first ribbon is Sort gets no RadRibbonBarGroup, because its
                     // entries only become A-Z and Z-A menu items. In that case group stays null,
                     // and the ribbon types further down must not rely on it.
-                    if (g.Ribbons[0].ColumnType != EnumColumntypes.Sort)
+                    if (g.Ribbons[0].ColumnType != EnumColumntypes.Sorting)
                     {
                         group = new RadRibbonBarGroup();
                         group.Orientation = g.Ribbons[0].IsHorizontal ? Orientation.Horizontal : Orientation.Vertical;
@@ -508,7 +508,7 @@ namespace jalvoTra
                     {
                         // Detail windows never show Group, Filters or Sort ribbons. Those act on
                         // the main grid.
-                        if (!MainProgram && (ribbon.ColumnType == EnumColumntypes.Group || ribbon.ColumnType == EnumColumntypes.Filters || ribbon.ColumnType == EnumColumntypes.Sort))
+                        if (!MainProgram && (ribbon.ColumnType == EnumColumntypes.Grouping || ribbon.ColumnType == EnumColumntypes.Filter || ribbon.ColumnType == EnumColumntypes.Sorting))
                         {
                             continue;
                         }
@@ -520,7 +520,7 @@ namespace jalvoTra
                                 continue;
                             }
 
-                            if (ribbon.ColumnType == EnumColumntypes.Sort)
+                            if (ribbon.ColumnType == EnumColumntypes.Sorting)
                             {
                                 // Each sort ribbon yields two menu items that share the same Tag,
                                 // one for ascending and one for descending. Both lists stay
@@ -1022,7 +1022,7 @@ namespace jalvoTra
                 {
                     OnCommand(ribbon);
                 }
-                else if (ribbon.ColumnType == EnumColumntypes.Filters)
+                else if (ribbon.ColumnType == EnumColumntypes.Filter)
                 {
                     MdiChild.OnRefresh(ipoRefreshReason.ByProgram, sender.FromDateValue, sender.ToDateValue);
                 }
@@ -1187,7 +1187,7 @@ namespace jalvoTra
             {
                 OnCommand(ribbon);
             }
-            if (ribbon.ColumnType == EnumColumntypes.Filters)
+            if (ribbon.ColumnType == EnumColumntypes.Filter)
             {
                 MdiChild.OnRefresh(ipoRefreshReason.ByProgram);
             }
@@ -1209,7 +1209,7 @@ namespace jalvoTra
                 {
                     // A SQL command runs only when the toggle is switched on. Command and Filter
                     // ribbons react to both on and off.
-                    if (ribbon.ColumnType == EnumColumntypes.SQLCommands)
+                    if (ribbon.ColumnType == EnumColumntypes.SQLCommand)
                     {
                         ExecuteSQLCommand((RadItem)comp, ribbon);
                     }
@@ -1218,7 +1218,7 @@ namespace jalvoTra
                 {
                     OnCommand(ribbon);
                 }
-                if (ribbon.ColumnType == EnumColumntypes.Filters)
+                if (ribbon.ColumnType == EnumColumntypes.Filter)
                 {
                     MdiChild.OnRefresh(ipoRefreshReason.ByProgram);
                 }
@@ -1248,15 +1248,15 @@ namespace jalvoTra
 
         private void AddRadioButton(MyjalvoTraRibbon ribbon)
         {
-            if (ribbon.ColumnType == EnumColumntypes.Group ||
-                ribbon.ColumnType == EnumColumntypes.Filters)
+            if (ribbon.ColumnType == EnumColumntypes.Grouping ||
+                ribbon.ColumnType == EnumColumntypes.Filter)
             {
                 // The first radio button of a group is an untagged default, "All" for filters and
                 // "None" for groups. It starts checked, and being untagged means it adds no filter
                 // and no grouping.
                 if (group.Items.Count == 0)
                 {
-                    RadToggleButtonElement dock = CreateNewRadioButton(group, ribbon.ColumnType == EnumColumntypes.Filters ? "All" : "None", ribbon.GetImage(), null, ribbon.IsHorizontal);
+                    RadToggleButtonElement dock = CreateNewRadioButton(group, ribbon.ColumnType == EnumColumntypes.Filter ? "All" : "None", ribbon.GetImage(), null, ribbon.IsHorizontal);
                     dock.IsChecked = true;
                 }
                 RadRadioButtonElement btn = CreateNewRadioButton(group, ribbon.Name, ribbon.GetImage(), ribbon, ribbon.IsHorizontal);
@@ -1265,12 +1265,12 @@ namespace jalvoTra
                 if (opensesion != null)
                     btn.IsChecked = true;
 
-                if (ribbon.ColumnType == EnumColumntypes.Filters)
+                if (ribbon.ColumnType == EnumColumntypes.Filter)
                 {
                     btn.ToggleStateChanged += new StateChangedEventHandler(this.btn_FilterChanged);
                     EventHandlers.Add(btn);
                 }
-                else if (ribbon.ColumnType == EnumColumntypes.Group)
+                else if (ribbon.ColumnType == EnumColumntypes.Grouping)
                 {
                     btn.ToggleStateChanged += new StateChangedEventHandler(this.btn_GroupsChanged);
                     EventHandlers.Add(btn);
@@ -1307,14 +1307,14 @@ namespace jalvoTra
                 else
                     group.Items.Add(currentdropdownelement);
 
-                if (ribbon.ColumnType == EnumColumntypes.Filters)
+                if (ribbon.ColumnType == EnumColumntypes.Filter)
                 {
                     currentdropdownelement.Text = "All";
                     // The untagged "All" or "None" entry starts checked. It adds no condition
                     // because AddFilter and AddGroups ignore items with a null Tag.
                     CreateMenu(currentdropdownelement, "All", ribbon.GetImage(), null, new System.EventHandler(this.menuFilter_Clicked)).IsChecked = true;
                 }
-                else if (ribbon.ColumnType == EnumColumntypes.Group)
+                else if (ribbon.ColumnType == EnumColumntypes.Grouping)
                 {
                     currentdropdownelement.Text = "None";
                     CreateMenu(currentdropdownelement, "None", ribbon.GetImage(), null, new System.EventHandler(this.menuGroupChanged_Clicked)).IsChecked = true;
@@ -1330,11 +1330,11 @@ namespace jalvoTra
 
             RadMenuItem item = null;
 
-            if (ribbon.ColumnType == EnumColumntypes.Filters)
+            if (ribbon.ColumnType == EnumColumntypes.Filter)
             {
                 item = CreateMenu(currentdropdownelement, ribbon.Name, ribbon.GetImage(), ribbon, new System.EventHandler(this.menuFilter_Clicked));
             }
-            else if (ribbon.ColumnType == EnumColumntypes.Group)
+            else if (ribbon.ColumnType == EnumColumntypes.Grouping)
                 item = CreateMenu(currentdropdownelement, ribbon.Name, ribbon.GetImage(), ribbon, new System.EventHandler(this.menuGroupChanged_Clicked));
             else
                 item = CreateMenu(currentdropdownelement, ribbon.Name, ribbon.GetImage(), ribbon, new System.EventHandler(this.btn_Click));
@@ -1342,7 +1342,7 @@ namespace jalvoTra
             if (this.ribclass != null && ribbon.ColumnType == EnumColumntypes.Command)
                 this.ribclass.AddSplitButtonMenuItem(ribbon.Command, item, currentdropdownelement);
 
-            if (ribbon.ColumnType == EnumColumntypes.Group || ribbon.ColumnType == EnumColumntypes.Filters)
+            if (ribbon.ColumnType == EnumColumntypes.Grouping || ribbon.ColumnType == EnumColumntypes.Filter)
             {
                 var opensesion = RibbonFilters.Where(w => w.Identity == ribbon.GroupName + "_" + ribbon.Name).FirstOrDefault();
                 // A saved filter or group selection is restored by checking that entry and
@@ -1379,7 +1379,7 @@ namespace jalvoTra
                 // row names a target program.
                 item.Visibility = ElementVisibility.Hidden;
             }
-            if (ribbon.ColumnType == EnumColumntypes.Command || ribbon.ColumnType == EnumColumntypes.SQLCommands)
+            if (ribbon.ColumnType == EnumColumntypes.Command || ribbon.ColumnType == EnumColumntypes.SQLCommand)
                 commandList.Add(item);
 
             if (ribbon.IsHorizontal)
@@ -1797,7 +1797,7 @@ namespace jalvoTra
             {
                 OnCommand(ribbon);
             }
-            else if (ribbon.ColumnType == EnumColumntypes.SQLCommands)
+            else if (ribbon.ColumnType == EnumColumntypes.SQLCommand)
             {
                 ExecuteSQLCommand(comp, ribbon);
             }
@@ -1972,7 +1972,7 @@ namespace jalvoTra
             }
             else if (ribbon != null && MdiChild.SelectedRow!=null)
             {
-                if (ribbon.ColumnType == EnumColumntypes.SQLCommands)
+                if (ribbon.ColumnType == EnumColumntypes.SQLCommand)
                 {
                     // A negative Id disables SQL commands. The cast requires the Id column to hold
                     // an int.
@@ -2447,7 +2447,7 @@ namespace jalvoTra
             {
                 if (sb != null)
                 {
-                    if (ribbon.ColumnType == EnumColumntypes.Filters)
+                    if (ribbon.ColumnType == EnumColumntypes.Filter)
                     {
                         if (sb.Length > 0)
                             sb.Append(" and ");
@@ -3007,7 +3007,7 @@ namespace jalvoTra
         {
             MyjalvoTraRibbon ribbon = item.Tag as MyjalvoTraRibbon;
 
-            if (ribbon != null && IsChecked(item) && ribbon.ColumnType == EnumColumntypes.Filters && !string.IsNullOrWhiteSpace(ribbon.Command))
+            if (ribbon != null && IsChecked(item) && ribbon.ColumnType == EnumColumntypes.Filter && !string.IsNullOrWhiteSpace(ribbon.Command))
             {
                 foreach (Match m in regexparam.Matches(ribbon.Command))
                 {

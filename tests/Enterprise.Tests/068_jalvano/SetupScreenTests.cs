@@ -296,7 +296,7 @@ namespace Enterprise.Tests.Jalvano
             Add("jalvoTra", new { ID = 7263, MenuName = "Granted Program", MenuID = 7262, MenuPosition = 1, Image = (byte[])null, ChildTableID = (int?)null });
             Add("jalvoTra", new { ID = 7264, MenuName = "New Program", MenuID = 7262, MenuPosition = 2, Image = (byte[])null, ChildTableID = (int?)null });
             Add("WLOperator_ERPPrograms", new { ID = 0, WLOperatorID = 7261, jalvoTraID = 7263 });
-            var copy = new MyjalvoTraRibbon { ERPID = 7261, Name = "Copy Operator", Command = "Copy Operator", GroupName = "Operator", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
+            var copy = new MyjalvoTraRibbon { ERPID = 7261, Name = "Copy Operator", Command = "Copy Operator", GroupName = "Operator", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filter };
 
             using (var driver = new ScreenDriver(shell))
             {

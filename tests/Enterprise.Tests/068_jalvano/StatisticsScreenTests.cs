@@ -84,7 +84,7 @@ namespace Enterprise.Tests.Jalvano
                 new { Company = 7241, CallTime = At(-3), Duration = 45 },
                 new { Company = 7242, CallTime = At(0), Duration = 600 });
             Helper.company = new elbeLix.Company(7241, "Report Test");
-            var reportCombo = new MyjalvoTraRibbon { ERPID = 7241, Name = "ReportCombo", Command = "ReportCombo", GroupName = "Report", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
+            var reportCombo = new MyjalvoTraRibbon { ERPID = 7241, Name = "ReportCombo", Command = "ReportCombo", GroupName = "Report", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filter };
 
             using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
@@ -189,7 +189,7 @@ namespace Enterprise.Tests.Jalvano
                 new { Company = 7281, CallTime = Now, Queue = "500", Answered = false },
                 new { Company = 7281, CallTime = Now, Queue = "501", Answered = true });
             Helper.company = new elbeLix.Company(7281, "Queue Report Test");
-            var combo = new MyjalvoTraRibbon { ERPID = 7281, Name = "Combo", Command = "Combo", GroupName = "Queue", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filters };
+            var combo = new MyjalvoTraRibbon { ERPID = 7281, Name = "Combo", Command = "Combo", GroupName = "Queue", RibbonType = EnumRibonTypes.Button, ERPColumnType = (int)EnumColumntypes.Filter };
 
             using (var driver = new ScreenDriver(shell, synchronousCalls: true))
             {
