@@ -3,9 +3,7 @@ using System;
 namespace WebOrderModel
 {
     /// <summary>
-    /// These values are stored as ints, so existing numbers must not change. The programs' ribbon
-    /// code also names some values differently (AdvanceDateTimeElement, ...); those names are the
-    /// same values.
+    /// These values are stored as ints, so existing numbers must not change.
     /// </summary>
     public enum EnumRibonTypes : int
     {
@@ -18,8 +16,6 @@ namespace WebOrderModel
         AdvanceSearchButton = 7,
         AdvanceDateTime = 8,
         AdvanceDateTimeRange = 9,
-        AdvanceDateTimeElement = AdvanceDateTime,
-        AdvanceDateTimeElementWithDateTimeRange = AdvanceDateTimeRange,
         DropDownButton_Radion = 10,
         DateTimeNew = 11
     }

@@ -563,8 +563,8 @@ namespace jalvoTra
                                         break;
                                     case EnumRibonTypes.DateTimeNew: AddDateTimeNew(ribbon); break;
                                     case EnumRibonTypes.AdvanceSearchButton: AddAdvanceSearchButton(ribbon); break;
-                                    case EnumRibonTypes.AdvanceDateTimeElement: AddAdvanceDateTimeElement(ribbon); break;
-                                    case EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange: AddAdvanceDateTimeElement(ribbon, true); break;
+                                    case EnumRibonTypes.AdvanceDateTime: AddAdvanceDateTimeElement(ribbon); break;
+                                    case EnumRibonTypes.AdvanceDateTimeRange: AddAdvanceDateTimeElement(ribbon, true); break;
                                 }
                             }
                         }

@@ -93,7 +93,7 @@ namespace Enterprise.Tests.Jalvano
             Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
             var ribbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId);
             if (datePanel)
-                ribbons = ribbons.Append(new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filter });
+                ribbons = ribbons.Append(new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filter });
             Helper.loginResult.jalvoTraRibbons = ribbons.Concat(buttons).ToArray();
             DanishTimeZone();
             ProgramConfiguration();

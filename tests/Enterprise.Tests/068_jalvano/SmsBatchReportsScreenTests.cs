@@ -49,7 +49,7 @@ namespace Enterprise.Tests.Jalvano
             MyjalvoTraRibbon Toggle(string name) => new MyjalvoTraRibbon { ERPID = programId, Name = name, Command = name, GroupName = "SMS", RibbonType = EnumRibonTypes.ToggleButton, ERPColumnType = (int)EnumColumntypes.Command };
             Helper.loginResult.jalvoTraRibbons = (Helper.loginResult.jalvoTraRibbons ?? new MyjalvoTraRibbon[0]).Where(r => r.ERPID != programId).Concat(new[]
             {
-                new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeElementWithDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filter },
+                new MyjalvoTraRibbon { ERPID = programId, Name = "from-to-datetime", Command = "from-to-datetime", GroupName = "Period", RibbonType = EnumRibonTypes.AdvanceDateTimeRange, ERPColumnType = (int)EnumColumntypes.Filter },
                 Toggle("ErrorOnOff"), Toggle("GroupingOnOff"),
             }).ToArray();
             var form = (jalvano.frmSmsBatchReports)FormLoader.CreateObject(typeof(jalvano.OpenFormHandler).Assembly, "frmSmsBatchReports");
