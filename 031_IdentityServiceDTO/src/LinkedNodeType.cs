@@ -10,7 +10,6 @@ namespace IdentityService.DTO
         Whitelabel = 2,
         Company = 3,
         Department = 4,
-        Employee = 5,
-        employee = Employee
+        Employee = 5
     }
 }

@@ -200,7 +200,7 @@ namespace jalvano
                 // The role view is told the employee is closed only when the Closed column is set,
                 // whatever that date is.
                 ViewModel.LinkedNodeClosed = !EmployeeRow.IsNull("Closed");
-                ViewModel.LinkedNodeType = LinkedNodeType.employee;
+                ViewModel.LinkedNodeType = LinkedNodeType.Employee;
                 ViewModel.FunctionClaims = tokenManager.AuthTokenFunctions;
             }
 
