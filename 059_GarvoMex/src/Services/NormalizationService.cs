@@ -21,7 +21,7 @@ namespace GarvoMex.Services
         {
             // Only sales batches have a normalize call. Any other type reports success without
             // contacting the server, so callers can treat every batch the same way.
-            if(billingType == BillingType.Sales)
+            if(billingType == BillingType.SALE)
                 return await client.NormalizeSalesData(batchId);
             return new ResponseDTO(true);
         }
