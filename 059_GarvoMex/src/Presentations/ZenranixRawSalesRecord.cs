@@ -46,7 +46,7 @@ namespace GarvoMex.Presentations
         /// the record's enum, not the NormalizationResult string column, so the two can disagree.
         /// </summary>
         [Display(AutoGenerateField = false)]
-        public bool FailedToNormalized => this.data.NormalizationResult == TaldeFen.Enums.NormalizationResult.FAIL;
+        public bool FailedToNormalized => this.data.NormalizationResult == TaldeFen.Enums.NormalizationResult.Failed;
 
         /// <summary>
         /// Order 1 puts the outcome first so failed lines can be spotted without scrolling across

@@ -155,10 +155,10 @@ namespace GarvoMex.ViewModels
         {
             normalizationResultTranslations = new Dictionary<NormalizationResult, String>
             {
-                { NormalizationResult.NOT_APPLICABLE, Translation.GetTranslation("Not Applicable")},
-                { NormalizationResult.OK, Translation.GetTranslation("Success")},
-                { NormalizationResult.FAILED, Translation.GetTranslation("Failed")},
-                { NormalizationResult.PENDING, Translation.GetTranslation("Pending")},
+                { NormalizationResult.NotApplicable, Translation.GetTranslation("Not Applicable")},
+                { NormalizationResult.Success, Translation.GetTranslation("Success")},
+                { NormalizationResult.Failed, Translation.GetTranslation("Failed")},
+                { NormalizationResult.Pending, Translation.GetTranslation("Pending")},
             };
         }
         private void TranslateCells(List<ZenranixRawSalesRecord> data)
