@@ -2,7 +2,6 @@ namespace jalvoTra
 {
     /// <summary>
     /// A task's PriorityID (table Tasks); the same numbers as TaskService.Contracts.Enums.TaskPriorities.
-    /// Medium is the task form's name for Normal.
     /// </summary>
     public enum TaskPriorities : int
     {
@@ -10,7 +9,6 @@ namespace jalvoTra
         High = 2,
         Normal = 3,
         Soon = 4,
-        OneTime = 5,
-        Medium = Normal
+        OneTime = 5
     }
 }

@@ -1403,7 +1403,7 @@ namespace jalvoTra
             else
             {
                 Currentrow = tasktable.NewRow();
-                Currentrow["PriorityID"] = (int)TaskPriorities.Medium;
+                Currentrow["PriorityID"] = (int)TaskPriorities.Normal;
                 Currentrow["TaskGroupID"] = dtTaskSetups.Rows[0]["DefaultTaskGroupId"];
                 Currentrow["StatusID"] = (int)TaskStatusNames.Untouched;
                 Currentrow["EmployeeID"] = Helper.loginResult.UserLogin.ID;
