@@ -170,7 +170,7 @@ namespace jalvano
                 // shows and hides the wait form.
                 if(acceptedClicks.Contains(e.Column.Name) && e.RowIndex >= 0)
                 {
-                    RecordingDownloadPurpose purpose = e.Column.Name.Equals("Play")? RecordingDownloadPurpose.LISTEN : RecordingDownloadPurpose.FILEDOWNLOAD;
+                    RecordingDownloadPurpose purpose = e.Column.Name.Equals("Play")? RecordingDownloadPurpose.LISTEN_MP3 : RecordingDownloadPurpose.DOWNLOAD_MP3;
 
                     string privateIP = GetLocalIPAddress();
                     string publicIP = await GetExternalIpAddress();

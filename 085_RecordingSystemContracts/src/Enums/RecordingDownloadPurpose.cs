@@ -6,8 +6,6 @@ namespace RecordingSystem.Contracts.Enums
     public enum RecordingDownloadPurpose
     {
         DOWNLOAD_MP3,
-        LISTEN_MP3,
-        LISTEN = LISTEN_MP3,
-        FILEDOWNLOAD = DOWNLOAD_MP3
+        LISTEN_MP3
     }
 }
