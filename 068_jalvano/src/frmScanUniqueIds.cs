@@ -99,13 +99,13 @@ namespace jalvano
                 return false;
             }
 
-            // Only available or reserved wares from this scan are kept for SetOrderLine.
+            // Only in-stock or reserved wares from this scan are kept for SetOrderLine.
             wareDTOs.Clear();
-            wareDTOs.AddRange(response.Data.Where(x => x.Status == Status.AVAILABLE || x.Status == Status.RESERVED));
+            wareDTOs.AddRange(response.Data.Where(x => x.Status == Status.INSTOCK || x.Status == Status.RESERVED));
 
             if (response.Data.Count == 1)
             {
-                if (response.Data[0].Status != Status.AVAILABLE && response.Data[0].Status != Status.RESERVED)
+                if (response.Data[0].Status != Status.INSTOCK && response.Data[0].Status != Status.RESERVED)
                 {
                     radLabelError.Text = "no products in stock";
                     return false;
@@ -122,7 +122,7 @@ namespace jalvano
                 {
                     // Reserved wares are not offered here, and each ware adds its product, so one
                     // product can be listed twice. Products that were not cached are skipped.
-                    if (i.Status == Status.AVAILABLE)
+                    if (i.Status == Status.INSTOCK)
                     {
                         var cached = productDTOs.FirstOrDefault(x => x.Id == i.ProductID);
                         if (cached != null)

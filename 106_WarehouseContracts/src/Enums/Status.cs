@@ -15,7 +15,6 @@ namespace Warehouse.Contracts.Enums
         MISSING       = 4,
         RETURN        = 5,
         REMOVED       = 6,
-        RESERVED      = 7,
-        AVAILABLE     = INSTOCK
+        RESERVED      = 7
     }
 }
