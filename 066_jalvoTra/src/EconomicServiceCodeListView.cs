@@ -9,7 +9,6 @@ using Events;
 using WpfControls;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using Events;
 
 namespace jalvoTra
 {
