@@ -839,14 +839,13 @@ namespace Mobiles.ViewModels.Dialogs
             // Stops before any other check when the start date is before the year 2000.
             if (yearValidation()) return;
 
-            // Despite its name, this is true when any selected mobile already has VoLTE on.
-            bool anyNonVolte = _selectedMobiles.Where(e => e.Features.Volte == true).Any();
+            bool anyVolte = _selectedMobiles.Where(e => e.Features.Volte == true).Any();
             bool isVolte = Mobile.Features.Volte && Changes.Any(x => x.Name == "Volte");
 
             // Switching CallWaiting off is refused when VoLTE is involved: either a selected
             // mobile already has VoLTE, or VoLTE is not being turned on in this same change. If
             // VoLTE is being changed, the block applies only when it ends up on.
-            if (Changes.Any(x => x.Name == "CallWaiting") && Mobile.Features.CallWaiting == false && (anyNonVolte || !isVolte) && (Changes.Any(x => x.Name == "Volte") == false || Mobile.Features.Volte == true))
+            if (Changes.Any(x => x.Name == "CallWaiting") && Mobile.Features.CallWaiting == false && (anyVolte || !isVolte) && (Changes.Any(x => x.Name == "Volte") == false || Mobile.Features.Volte == true))
             {
                 var message = Translations.Translation.GetTranslation("You cannot turn off \"Call Waiting\" on Volte mobiles \nOne or more selected mobiles have Volte activated");
                 var title = "";
@@ -1211,27 +1210,24 @@ namespace Mobiles.ViewModels.Dialogs
                         // AT THE SAME TIME AS THE NEW profile's startdate (or has no end date)
                         var tmpProfilesBefore = mobile.Profiles.Where(x => !(x.EndDate < profile.StartDate));
 
-                        // Despite the names, tmpDateAfter holds the existing profiles that start
-                        // before the new one and are still open on its start date, and
-                        // tmpDateBefore holds those starting on or after it.
-                        var tmpDateAfter = tmpProfilesBefore.Where(x => x.StartDate < profile.StartDate); 
+                        var profilesStartingBefore = tmpProfilesBefore.Where(x => x.StartDate < profile.StartDate); 
 
-                        var tmpDateBefore = tmpProfilesBefore.Where(x => x.StartDate >= profile.StartDate);
+                        var profilesStartingFrom = tmpProfilesBefore.Where(x => x.StartDate >= profile.StartDate);
 
                         // A profile cannot be put in front of an existing one that starts on the
                         // same day or later, and only one earlier open profile can be cut short.
                         // Either case throws and stops the whole save.
-                        if (tmpDateBefore.Any() || tmpDateAfter.Count() > 1)
+                        if (profilesStartingFrom.Any() || profilesStartingBefore.Count() > 1)
                         {
                             throw new Exception("Could not apply profile on mobile " + mobile.MobileNumber);
                         }
 
                         // Exactly one profile was found that can end directly in this profile
-                        if (tmpDateAfter.Count() == 1)
+                        if (profilesStartingBefore.Count() == 1)
                         {
                             // Example: a new profile starting 10 March ends the single overlapping
                             // earlier profile on 9 March, so the two never overlap.
-                            tmpDateAfter.First().EndDate = profile.StartDate.Value.AddDays(-1);
+                            profilesStartingBefore.First().EndDate = profile.StartDate.Value.AddDays(-1);
                         }
 
                         ProfileMobile newProfile = new ProfileMobile() { StartDate = profile.StartDate.Value, EndDate = profile.EndDate, Profile = profile.Profile, ProfileId = profile.Profile.Id, MSISDN = mobile.MobileNumber };
@@ -1252,18 +1248,18 @@ namespace Mobiles.ViewModels.Dialogs
                         // AT THE SAME TIME AS THE NEW profile's enddate (or has no end date)
                         var tmpProfilesBefore = mobile.Profiles.Where(x => !(x.EndDate < profile.EndDate));
 
-                        var tmpDateAfter = tmpProfilesBefore.Where(x => x.StartDate < profile.EndDate);
+                        var profilesStartingBefore = tmpProfilesBefore.Where(x => x.StartDate < profile.EndDate);
 
-                        var tmpDateBefore = tmpProfilesBefore.Where(x => x.StartDate >= profile.EndDate);
+                        var profilesStartingFrom = tmpProfilesBefore.Where(x => x.StartDate >= profile.EndDate);
 
-                        if (tmpDateBefore.Any() || tmpDateAfter.Count() > 1)
+                        if (profilesStartingFrom.Any() || profilesStartingBefore.Count() > 1)
                         {
                             throw new Exception("Could not apply profile which starts after new enddate on mobile " + mobile.MobileNumber);
                         }
 
-                        if (tmpDateAfter.Count() == 1)
+                        if (profilesStartingBefore.Count() == 1)
                         {
-                            tmpDateAfter.First().EndDate = profile.EndDate.Value;
+                            profilesStartingBefore.First().EndDate = profile.EndDate.Value;
                         }
 
                     }

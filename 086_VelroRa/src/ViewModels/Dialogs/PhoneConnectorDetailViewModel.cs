@@ -29,7 +29,7 @@ namespace VelroRa.ViewModels.Dialogs
         private string themeColor = WpfHelperMethods.GetLabelColor("");
         private int gridColumnOneWidth = 130;
         private bool showButtons = false;
-        private bool UserReadOnly = true;
+        private bool canSelectUser = true;
 
         public PhoneConnectorDetailViewModel(IEventAggregator eventAggregator, IWindowManager windowManager)
         {
@@ -132,17 +132,16 @@ namespace VelroRa.ViewModels.Dialogs
         }
 
         /// <summary>
-        /// Backed by UserReadOnly, where true means the user may pick a person, despite the field's
-        /// name.
+        /// True when the user may pick a person.
         /// </summary>
         public bool CanSelectUser
         {
-            get { return UserReadOnly; }
+            get { return canSelectUser; }
             set
             {
-                if (value == UserReadOnly) { return; }
+                if (value == canSelectUser) { return; }
 
-                UserReadOnly = value;
+                canSelectUser = value;
                 NotifyOfPropertyChange(() => CanSelectUser);
             }
         }

@@ -60,10 +60,7 @@ namespace VelroRa.ViewModels.Dialogs
 
         private bool showButtons = false;
 
-        /// <summary>
-        /// Backs CanSelectUser; despite the name, true means the user can be picked.
-        /// </summary>
-        private bool UserReadOnly = true;
+        private bool canSelectUser = true;
 
         #endregion fields
 
@@ -212,18 +209,18 @@ namespace VelroRa.ViewModels.Dialogs
         }
 
         /// <summary>
-        /// True only for a licence whose ObjectState is New, so the user of an existing licence
+        /// True only for a licence whose ObjectState is Added, so the user of an existing licence
         /// cannot be changed.
         /// </summary>
         public bool CanSelectUser
         {
-            get { return this.UserReadOnly; }
+            get { return this.canSelectUser; }
             set
             {
-                if (value == this.UserReadOnly)
+                if (value == this.canSelectUser)
                     return;
 
-                this.UserReadOnly = value;
+                this.canSelectUser = value;
                 NotifyOfPropertyChange(() => CanSelectUser);
             }
         }
