@@ -339,7 +339,7 @@ namespace VelroRa.ViewModels
         public override void HandleNewEvent()
         {
             // The new licence is created for the current operator and company, starting now. It
-            // stays in state New until SaveData creates it on the server.
+            // stays in state Added until SaveData creates it on the server.
             var newCustomerLicense = new CustomerLicense()
             {
                 Id = 0,

@@ -192,7 +192,7 @@ namespace VelroRa.ViewModels
         }
 
         /// <summary>
-        /// A new connector starts with Id 0 and state New. It is added to the list only when the
+        /// A new connector starts with Id 0 and state Added. It is added to the list only when the
         /// dialog returns OK, and it is saved later by SaveData.
         /// </summary>
         public override void HandleNewEvent()

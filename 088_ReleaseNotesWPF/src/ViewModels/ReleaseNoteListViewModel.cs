@@ -137,7 +137,7 @@ namespace ReleaseNotesWPF.ViewModels
                 }
 
                 // ReleaseNotes is replaced before MapReleaseNotes runs, because mapping walks the
-                // new collection and resets each ObjectState to None.
+                // new collection and resets each ObjectState to Unchanged.
                 ReleaseNotes = new ObservableCollection<ReleaseNote>(response.Data);
                 MapReleaseNotes();
                 

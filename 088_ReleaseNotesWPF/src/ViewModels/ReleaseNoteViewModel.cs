@@ -207,7 +207,7 @@ namespace ReleaseNotesWPF.ViewModels
                 }
 
                 // The server's copy replaces the local note, so a newly inserted note gets its Id,
-                // and MapReleaseNote then sets its state to None.
+                // and MapReleaseNote then sets its state to Unchanged.
                 ReleaseNote = response.Data;
                 MapReleaseNote();
 

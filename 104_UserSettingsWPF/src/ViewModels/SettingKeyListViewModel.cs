@@ -137,7 +137,7 @@ namespace UserSettingsWPF.ViewModels
             try
             {
                 ShowBusyIndicator = true;
-                // Only keys whose state is New, Deleted or changed are sent; untouched keys never
+                // Only keys whose state is Added, Deleted or changed are sent; untouched keys never
                 // reach the service.
                 List<UserSettings.SettingKey> modified = SettingKeys.Where(x => x.ObjectState != ObjectState.Unchanged).ToList();
                 // With nothing to save this returns false, the same value as a failed save, so

@@ -181,7 +181,7 @@ public class ContractRecipientListViewModel : CommonListViewModel
 
     public override void HandleNewEvent()
     {
-        // Id 0 with state New makes SaveData call Create for this row.
+        // Id 0 with state Added makes SaveData call Create for this row.
         var newContractRecipient = new ContractRecipient
         {
             Id = 0,

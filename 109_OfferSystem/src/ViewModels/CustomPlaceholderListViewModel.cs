@@ -180,7 +180,7 @@ public class CustomPlaceholderListViewModel : CommonListViewModel
 
     public override void HandleNewEvent()
     {
-        // Id 0 with state New makes SaveData call Create for this row.
+        // Id 0 with state Added makes SaveData call Create for this row.
         var newCustomPlaceholder = new CustomPlaceholder
         {
             Id = 0,

@@ -175,7 +175,7 @@ namespace OfferSystem.ViewModels
         }
 
         /// <summary>
-        /// Id 0 with state New makes SaveData call CreateOfferStatus for this row.
+        /// Id 0 with state Added makes SaveData call CreateOfferStatus for this row.
         /// </summary>
         public override void HandleNewEvent()
         {

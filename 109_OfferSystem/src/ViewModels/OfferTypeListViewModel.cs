@@ -223,7 +223,7 @@ namespace OfferSystem.ViewModels
         //Methods
         public override void HandleNewEvent()
         {
-            // Id 0 with state New sends this row to CreateOfferType on save.
+            // Id 0 with state Added sends this row to CreateOfferType on save.
             var newOfferType = new OfferType()
             {
                 Id = 0,

@@ -221,7 +221,7 @@ namespace OfferSystem.ViewModels
         //Methods
         public override void HandleNewEvent()
         {
-            // Id 0 with state New sends this row to CreatePlaceholder on save.
+            // Id 0 with state Added sends this row to CreatePlaceholder on save.
             var newPlaceholder = new Placeholder()
             {
                 Id = 0,

@@ -258,7 +258,7 @@ namespace OfferSystem.ViewModels
         //Methods
         public override void HandleNewEvent()
         {
-            // Id 0 with state New sends this row to CreateSignerText on save; it takes the current
+            // Id 0 with state Added sends this row to CreateSignerText on save; it takes the current
             // WloperatorId.
             var newSignerText = new SignerText()
             {

@@ -61,7 +61,7 @@ namespace Reseller.Presentations
         }
 
         /// <summary>
-        /// Holds a pack URI for the state icon, or null when the state is None; it is reset on
+        /// Holds a pack URI for the state icon, or null when the state is Unchanged; it is reset on
         /// every notification.
         /// </summary>
         [System.ComponentModel.DataAnnotations.Display(Order = 1)]
@@ -485,7 +485,7 @@ namespace Reseller.Presentations
                    "InvoiceCompanyName"
             };
 
-            // Only a record in state None is promoted, so a state of Added or Deleted is never
+            // Only a record in state Unchanged is promoted, so a state of Added or Deleted is never
             // overwritten by a later edit.
             if (!dontChangeObjectState.Contains(propertyName) && ObjectState == ObjectState.Unchanged)
             {
