@@ -21,12 +21,23 @@ namespace CustomerContracts.Model
         public OverdraftSummedLine() {}
 
         /// <summary>
-        /// Stores the DTO reference without copying any of its values into the properties, so all
-        /// properties keep their defaults until set.
+        /// Stores the DTO reference and copies its values into the properties; MissingInEconomic,
+        /// which the DTO does not hold, keeps its default.
         /// </summary>
         public OverdraftSummedLine(OverdraftSummedLineDTO dto) 
         {
             this.dto = dto;
+            id = dto.Id;
+            overdraftReportId = dto.OverdraftReportId;
+            invoiceText = dto.InvoiceText;
+            invoiceAmount = dto.InvoiceAmount;
+            usage = dto.Usage;
+            amount = Convert.ToInt32(dto.Amount);
+            type = dto.Type;
+            amountType = dto.AmountType;
+            economicProductId = dto.EconomicProductId;
+            markedAsDeleted = dto.MarkedAsDeleted;
+            creationType = dto.CreationType;
         }
 
         private int id;
