@@ -490,13 +490,16 @@ namespace CustomerContracts.ViewModels
             else if (message.ColumnName == "ContractStatus")
             {
 
-                // Quotes are stripped before parsing; an unparseable or missing value leaves
-                // SearchStatus unchanged, and the new status takes effect only on the next
-                // LoadData.
+                // Quotes are stripped before parsing; an unparseable or missing value clears
+                // SearchStatus, and the new status takes effect only on the next LoadData.
                 var value = message.Values.FirstOrDefault()?.Replace("'", "") ?? "";
                 if (Enum.TryParse<ContractStatus>(value, true, out ContractStatus newStatus))
                 {
                     SearchStatus = newStatus;
+                }
+                else
+                {
+                    SearchStatus = null;
                 }
             }
         }
