@@ -1,8 +1,14 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Caliburn.Micro;
+using ContractRating.Contracts.DTOs;
+using ContractRating.Contracts.Enums;
 using CustomerContracts.Model;
 using CustomerContracts.Services;
+using CustomerContracts.ViewModels;
+using Events;
 using Enterprise.Tests.ServicesStandIn;
 using WpfControls.Layout;
 using Xunit;
@@ -119,6 +125,29 @@ namespace Enterprise.Tests.CustomerContractsPart
 
             Assert.Equal("K-9", contract.ContractNumber);
             Assert.Equal(9, contract.OrderId);
+        }
+
+        [Fact]
+        public void A_summed_line_built_from_a_loaded_line_shows_its_values()
+        {
+            var line = new OverdraftSummedLine(new OverdraftSummedLineDTO { Id = 3, InvoiceText = "Calls abroad", InvoiceAmount = 12.5m, Usage = 120, AmountType = AmountType.MIN });
+
+            Assert.Equal(3, line.Id);
+            Assert.Equal("Calls abroad", line.InvoiceText);
+            Assert.Equal(12.5m, line.InvoiceAmount);
+            Assert.Equal("120 min.", line.UsageText);
+        }
+
+        [Fact]
+        public void Removing_the_status_filter_clears_the_status_the_contracts_are_fetched_with()
+        {
+            var screen = new ContractListViewModel(null, null, new EventAggregator(), null, null, null, new ErrorRecorder());
+
+            screen.Handle(new FilteringEvent("ContractStatus", new List<string> { "'Active'" }));
+            Assert.Equal(CustomerContracts.Contracts.Enums.ContractStatus.Active, screen.SearchStatus);
+
+            screen.Handle(new FilteringEvent("ContractStatus", new List<string>()));
+            Assert.Null(screen.SearchStatus);
         }
     }
 }
