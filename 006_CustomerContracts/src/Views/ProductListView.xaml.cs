@@ -338,9 +338,12 @@ namespace CustomerContracts.Views
                     continue;
                 }
 
+                // The id is read from the first header column unless the Id header is found
+                // below, so rows are found even when no product has details to export.
                 if (firstDataColumn == 0)
                 {
                     firstDataColumn = i + 1;
+                    idColumnIndex = i;
                 }
 
                 if (hasProducts && header == "Id")
