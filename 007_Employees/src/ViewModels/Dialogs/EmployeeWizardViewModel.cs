@@ -269,13 +269,13 @@ namespace Employees.ViewModels.Dialogs
         }
 
         /// <summary>
-        /// Adds the selected role to SelectedSummaryEmployee along with any functions it lacks. The
-        /// guard checks SelectedEmployee but the work uses SelectedSummaryEmployee, which may be
-        /// null. Assigning the same role twice does nothing.
+        /// Adds the selected role to SelectedSummaryEmployee along with any functions it lacks. With
+        /// no summary employee or no role selected it does nothing. Assigning the same role twice
+        /// does nothing.
         /// </summary>
         public void Assign()
         {
-            if (SelectedEmployee != null && RoleListViewModelEdit.SelectedRole != null)
+            if (SelectedSummaryEmployee != null && RoleListViewModelEdit.SelectedRole != null)
             {
                 RoleModel role = RoleListViewModelEdit.SelectedRole;
                 if (SelectedSummaryEmployee.RoleAssignment.AssignedRoles.Contains((int)role.ID))
