@@ -43,13 +43,15 @@ namespace ApiClients.CalendarAPI
         }
         /// <summary>
         /// Every parameter is escaped and sent even when empty, so the service receives empty
-        /// strings, never absent keys; username is sent as calendarEmail.
+        /// strings, never absent keys; username is sent as calendarEmail. The password goes in the
+        /// "Password" header, not the query string, so it is not written to URL logs.
         /// </summary>
         public async Task<ResponseDTO> ValidateCalendar(CalendarType calendarType, string userEmail, string url = null, string username = null, string password = null, string tenantId = null)
         {
-            var requestURI = $"{gatewayURL}{servicePath}{validateCalendarPath}?calendarType={(int)calendarType}&userEmail={Uri.EscapeDataString(userEmail ?? string.Empty)}&url={Uri.EscapeDataString(url ?? string.Empty)}&calendarEmail={Uri.EscapeDataString(username ?? string.Empty)}&password={Uri.EscapeDataString(password ?? string.Empty)}&tenantId={Uri.EscapeDataString(tenantId ?? string.Empty)}";
+            var requestURI = $"{gatewayURL}{servicePath}{validateCalendarPath}?calendarType={(int)calendarType}&userEmail={Uri.EscapeDataString(userEmail ?? string.Empty)}&url={Uri.EscapeDataString(url ?? string.Empty)}&calendarEmail={Uri.EscapeDataString(username ?? string.Empty)}&tenantId={Uri.EscapeDataString(tenantId ?? string.Empty)}";
 
             var request = new HttpRequestMessage(HttpMethod.Get, requestURI);
+            request.Headers.Add("Password", Uri.EscapeDataString(password ?? string.Empty));
 
             var response = await httpClient.SendAsync(request);
             if (response?.Content?.Headers?.ContentType?.MediaType == "application/json")

@@ -6,16 +6,19 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
+using ApiClients.CalendarAPI;
 using ApiClients.CallAPI;
 using ApiClients.ResellerStatusAPI;
+using CalendarService.Contracts.Enums;
 using Microsoft.Extensions.Configuration;
 using Xunit;
 
 namespace Enterprise.Tests.ApiClientsTests
 {
     /// <summary>
-    /// HelperMethods.ProcessResponseDTO, reached through CallClient.GetActiveCalls, against a
-    /// handler in the test that answers every request with one fixed response.
+    /// HelperMethods.ProcessResponseDTO, reached through CallClient.GetActiveCalls, and the requests
+    /// of the part's other clients, against a handler in the test that answers every request with
+    /// one fixed response (or, for routes, against the REST stand-in).
     /// </summary>
     public class HelperMethodsTests
     {
@@ -32,9 +35,12 @@ namespace Enterprise.Tests.ApiClientsTests
 
             public Uri LastUri { get; private set; }
 
+            public HttpRequestMessage LastRequest { get; private set; }
+
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
                 LastUri = request.RequestUri;
+                LastRequest = request;
                 return Task.FromResult(new HttpResponseMessage(status)
                 {
                     Content = new StringContent(body, Encoding.UTF8, "application/json")
@@ -44,11 +50,12 @@ namespace Enterprise.Tests.ApiClientsTests
 
         private static CallClient Client(HttpStatusCode status, string body)
         {
-            IConfiguration configuration = new ConfigurationBuilder()
-                .AddInMemoryCollection(new Dictionary<string, string> { ["jalvanoGatewayUrl"] = "http://127.0.0.1:1" })
-                .Build();
-            return new CallClient(new HttpClient(new FixedResponseHandler(status, body)), configuration);
+            return new CallClient(new HttpClient(new FixedResponseHandler(status, body)), Configuration());
         }
+
+        private static IConfiguration Configuration() => new ConfigurationBuilder()
+            .AddInMemoryCollection(new Dictionary<string, string> { ["jalvanoGatewayUrl"] = "http://127.0.0.1:1", ["OrderUrl"] = "http://127.0.0.1:1", ["StatisticsURL"] = "http://127.0.0.1:1" })
+            .Build();
 
         [Fact]
         public async Task A_failed_response_throws_its_errors_and_grouped_errors_as_one_message()
@@ -86,5 +93,19 @@ namespace Enterprise.Tests.ApiClientsTests
 
             Assert.Equal(from.ToString("O"), HttpUtility.ParseQueryString(handler.LastUri.Query)["fromDate"]);
         }
+
+        [Fact]
+        public async Task A_calendar_password_is_sent_in_a_header_and_not_in_the_url()
+        {
+            var handler = new FixedResponseHandler(HttpStatusCode.OK, "{\"success\":true}");
+
+            var response = await new CalendarClient(new HttpClient(handler), Configuration())
+                .ValidateCalendar(CalendarType.Exchange2010, "anna@example.com", "https://mail.example.com", "anna", "Secret42");
+
+            Assert.True(response.Success);
+            Assert.DoesNotContain("Secret42", handler.LastUri.ToString());
+            Assert.Equal("Secret42", Assert.Single(handler.LastRequest.Headers.GetValues("Password")));
+        }
+
     }
 }
