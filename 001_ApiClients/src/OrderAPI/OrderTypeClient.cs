@@ -3,6 +3,7 @@ using Butterfly.Contracts.DTOs;
 using CommonDTO;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
@@ -33,6 +34,14 @@ namespace ApiClients.OrderAPI
 
             var response = await httpClient.SendAsync(message);
 
+            // 401 and 403 are turned into a local error response, as in OrderClient, since their
+            // body may not be a ResponseDTO.
+            if (response.StatusCode == HttpStatusCode.Unauthorized ||
+                response.StatusCode == HttpStatusCode.Forbidden)
+            {
+                return new ResponseDTO<List<OrderTypeDTO>>(new ErrorDTO((int)response.StatusCode, "You do not have access to get order types"));
+            }
+
             return await response.Content.ReadFromJsonAsync<ResponseDTO<List<OrderTypeDTO>>>();
         }
 
@@ -43,6 +52,12 @@ namespace ApiClients.OrderAPI
             var message = new HttpRequestMessage(HttpMethod.Get, requestUri);
 
             var response = await httpClient.SendAsync(message);
+
+            if (response.StatusCode == HttpStatusCode.Unauthorized ||
+                response.StatusCode == HttpStatusCode.Forbidden)
+            {
+                return new ResponseDTO<OrderTypeDTO>(new ErrorDTO((int)response.StatusCode, "You do not have access to get order type"));
+            }
 
             return await response.Content.ReadFromJsonAsync<ResponseDTO<OrderTypeDTO>>();
         }
@@ -65,6 +80,12 @@ namespace ApiClients.OrderAPI
             message.Content = byteContent;
 
             var response = await httpClient.SendAsync(message);
+
+            if (response.StatusCode == HttpStatusCode.Unauthorized ||
+                response.StatusCode == HttpStatusCode.Forbidden)
+            {
+                return new ResponseDTO<OrderTypeDTO>(new ErrorDTO((int)response.StatusCode, "You do not have access to create order type"));
+            }
 
                 return  await response.Content.ReadFromJsonAsync<ResponseDTO<OrderTypeDTO>>();
 
@@ -89,6 +110,12 @@ namespace ApiClients.OrderAPI
 
             var response = await httpClient.SendAsync(message);
 
+            if (response.StatusCode == HttpStatusCode.Unauthorized ||
+                response.StatusCode == HttpStatusCode.Forbidden)
+            {
+                return new ResponseDTO<OrderTypeDTO>(new ErrorDTO((int)response.StatusCode, "You do not have access to update order type"));
+            }
+
                 return await response.Content.ReadFromJsonAsync<ResponseDTO<OrderTypeDTO>>();
 
 
@@ -104,6 +131,12 @@ namespace ApiClients.OrderAPI
             var message = new HttpRequestMessage(HttpMethod.Delete, requestUri);
 
             var response = await httpClient.SendAsync(message);
+
+            if (response.StatusCode == HttpStatusCode.Unauthorized ||
+                response.StatusCode == HttpStatusCode.Forbidden)
+            {
+                return new ResponseDTO(new ErrorDTO((int)response.StatusCode, "You do not have access to delete order type"));
+            }
 
                 return await response.Content.ReadFromJsonAsync<ResponseDTO>();
         }

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Web;
 using ApiClients.CalendarAPI;
 using ApiClients.CallAPI;
+using ApiClients.OrderAPI;
 using ApiClients.ResellerStatusAPI;
 using CalendarService.Contracts.Enums;
 using Microsoft.Extensions.Configuration;
@@ -105,6 +106,17 @@ namespace Enterprise.Tests.ApiClientsTests
             Assert.True(response.Success);
             Assert.DoesNotContain("Secret42", handler.LastUri.ToString());
             Assert.Equal("Secret42", Assert.Single(handler.LastRequest.Headers.GetValues("Password")));
+        }
+
+        [Fact]
+        public async Task A_forbidden_order_types_call_comes_back_as_a_no_access_error()
+        {
+            var client = new OrderTypeClient(new HttpClient(new FixedResponseHandler(HttpStatusCode.Forbidden, "not json")), Configuration());
+
+            var response = await client.GetOrderTypes(1);
+
+            Assert.False(response.Success);
+            Assert.Equal(403, Assert.Single(response.Errors).ErrorCode);
         }
 
     }
