@@ -76,9 +76,9 @@ namespace ApiClients.ReleaseNotesAPI
 
         public async Task<List<ReleaseNoteDTO>> GetReleaseNotes(int softwareId)
         {
-            // The same path shape as GetReleaseNote, but it holds a software id here and a release
-            // id there, so the server must tell the two apart.
-            var requestUri = $"{erpUrl}/api/ReleaseNotes/{softwareId}";
+            // The software id goes in the query of the collection route; the path "/{id}" is the
+            // route of a single note by its release id (GetReleaseNote).
+            var requestUri = $"{erpUrl}/api/ReleaseNotes?softwareId={softwareId}";
 
             var response = await httpClient.GetAsync(requestUri);
 

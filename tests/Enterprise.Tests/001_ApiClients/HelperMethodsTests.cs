@@ -9,8 +9,10 @@ using System.Web;
 using ApiClients.CalendarAPI;
 using ApiClients.CallAPI;
 using ApiClients.OrderAPI;
+using ApiClients.ReleaseNotesAPI;
 using ApiClients.ResellerStatusAPI;
 using CalendarService.Contracts.Enums;
+using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
 using Xunit;
 
@@ -119,5 +121,17 @@ namespace Enterprise.Tests.ApiClientsTests
             Assert.Equal(403, Assert.Single(response.Errors).ErrorCode);
         }
 
+        [Fact]
+        public async Task The_release_notes_of_a_software_are_its_own_not_the_note_with_its_id()
+        {
+            using (var standIn = new StandIn())
+            {
+                standIn.Seed("/erp/api/ReleaseNotes", new { id = 2, softwareID = 5, programVersion = "1.2", description = "Fixes" });
+                var client = new ReleaseNotesClient(new HttpClient(), standIn.Configuration);
+
+                Assert.Empty(await client.GetReleaseNotes(2));
+                Assert.Equal(2, Assert.Single(await client.GetReleaseNotes(5)).Id);
+            }
+        }
     }
 }
