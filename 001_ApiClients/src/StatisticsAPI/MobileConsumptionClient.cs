@@ -26,10 +26,10 @@ namespace ApiClients.StatisticsAPI
 
         public async Task<ResponseDTO<List<MobileConsumptionLineDTO>>> GetMobileConsumptions(int companyId, string mobileNumber, DateTime fromDate, DateTime toDate)
         {
-            // The mobile number is inserted without encoding, so a leading '+' would be read as a
-            // space by the server. Dates are sent without a time part.
+            // The mobile number is escaped, so a leading '+' reaches the server as '+', not as a
+            // space. Dates are sent without a time part.
             var requestUri =
-                $"{baseUrl}/api/v1/MobileConsumptions/{companyId}?mobileNumber={mobileNumber}&fromDate={fromDate:yyyy-MM-dd}&toDate={toDate:yyyy-MM-dd}";
+                $"{baseUrl}/api/v1/MobileConsumptions/{companyId}?mobileNumber={Uri.EscapeDataString(mobileNumber ?? string.Empty)}&fromDate={fromDate:yyyy-MM-dd}&toDate={toDate:yyyy-MM-dd}";
             var response = await client.GetAsync(requestUri);
             if (!response.IsSuccessStatusCode)
             {

@@ -11,6 +11,7 @@ using ApiClients.CallAPI;
 using ApiClients.OrderAPI;
 using ApiClients.ReleaseNotesAPI;
 using ApiClients.ResellerStatusAPI;
+using ApiClients.StatisticsAPI;
 using CalendarService.Contracts.Enums;
 using Enterprise.Tests.ServicesStandIn;
 using Microsoft.Extensions.Configuration;
@@ -95,6 +96,17 @@ namespace Enterprise.Tests.ApiClientsTests
             await new LorvaNoCallLogClient(new HttpClient(handler), configuration).GetCallLogs(1, 7, from, from.AddDays(1));
 
             Assert.Equal(from.ToString("O"), HttpUtility.ParseQueryString(handler.LastUri.Query)["fromDate"]);
+        }
+
+        [Fact]
+        public async Task A_mobile_number_with_a_plus_reaches_the_server_as_written()
+        {
+            var handler = new FixedResponseHandler(HttpStatusCode.OK, "{\"success\":true,\"data\":[]}");
+            var from = new DateTime(2024, 1, 5);
+
+            await new MobileConsumptionClient(new HttpClient(handler), Configuration()).GetMobileConsumptions(7, "+4512345678", from, from.AddDays(1));
+
+            Assert.Equal("+4512345678", HttpUtility.ParseQueryString(handler.LastUri.Query)["mobileNumber"]);
         }
 
         [Fact]
