@@ -167,13 +167,13 @@ namespace EventManagement.Views
                 }
             });
 
+            // The grid's own removal is always cancelled because the collection is updated through
+            // SaveData instead; it is set before the await, while the grid still reads it.
+            e.Cancel = true;
+
             // Rows with an Id stay in the collection as Deleted; SaveData removes them from
             // EventTypes once the service confirms.
             await MainViewModel.SaveData();
-
-            // The grid's own removal is always cancelled because the collection is updated through
-            // SaveData instead.
-            e.Cancel = true;
         }
     }
 }
