@@ -21,7 +21,8 @@ namespace RoleSystem.Models
 {
     /// <summary>
     /// Behavior for tree drag and drop. It remembers the source and destination lists between drag
-    /// events and reports drops with the function hovered over as the new parent.
+    /// events and reports drops with the new parent (the function hovered over, or its parent for a
+    /// drop before or after it) and the place among that parent's children.
     /// </summary>
     public class TreeViewDragDropBehavior : Behavior<ItemsControl>
     {
@@ -114,10 +115,12 @@ namespace RoleSystem.Models
                     // The index is clamped to 0..Count; for example, DropIndex 7 on a list of 5
                     // becomes 5 and -1 becomes 0.
                     var dropIndex = dropIndicationDetails.DropIndex >= destinationItems.Count ? destinationItems.Count : dropIndicationDetails.DropIndex < 0 ? 0 : dropIndicationDetails.DropIndex;
-                    // The hovered item is cast to FunctionModel, so dropping over an item of
-                    // another type throws.
-                    FunctionModel newParent = (FunctionModel)dropIndicationDetails.CurrentDraggedOverItem;
-                    var dropParameter = new DragDropParameter() { DraggedItem = draggedItem, DraggedItemParent = newParent, ItemsSource = this.AssociatedObject.ItemsSource };
+                    // Inside makes the hovered item the new parent; Before and After make the
+                    // hovered item's parent the new parent (none at the top level), with the node
+                    // placed at dropIndex among its children. The parent is cast to FunctionModel,
+                    // so an item of another type throws.
+                    FunctionModel newParent = (FunctionModel)(dropIndicationDetails.CurrentDropPosition == DropPosition.Inside ? dropIndicationDetails.CurrentDraggedOverItem : parentItem?.ParentItem?.Item);
+                    var dropParameter = new DragDropParameter() { DraggedItem = draggedItem, DraggedItemParent = newParent, DropIndex = dropIndex, ItemsSource = this.AssociatedObject.ItemsSource };
                     if (this.DropCommand != null && this.DropCommand.CanExecute(dropParameter))
                     {
                         this.DropCommand.Execute(dropParameter);

@@ -1,5 +1,6 @@
 using Caliburn.Micro;
 using RoleSystem.Models;
+using System;
 using System.Linq;
 
 namespace RoleSystem.ViewModels
@@ -23,14 +24,16 @@ namespace RoleSystem.ViewModels
                     // Only an UnModified node becomes Changed, and any other state is kept.
                     if (functionModel.State == ModifyState.UnModified)
                         functionModel.State = ModifyState.Changed;
-                    MoveNodeToNewParent(functionModel, (FunctionModel)c.DraggedItemParent);
+                    MoveNodeToNewParent(functionModel, (FunctionModel)c.DraggedItemParent, c.DropIndex);
                     // No property has this name here. The notification only signals
                     // PropertyChanged listeners that the tree was edited.
                     NotifyOfPropertyChange("PublishDetailContentChanged");
                 }
             }, c =>
             {
-                return true;
+                // A drop before or after a top-level function has no parent to move the node
+                // under, so it is not carried out.
+                return c.DraggedItemParent != null;
             });
         }
 
@@ -101,8 +104,12 @@ namespace RoleSystem.ViewModels
         /// </summary>
         /// <param name="nodeToMove">The node/child/leaf to move</param>
         /// <param name="targetParentNode">The Destination/new Parent for the moved node"</param>
-        public void MoveNodeToNewParent(FunctionModel nodeToMove, FunctionModel targetParentNode)
+        /// <param name="index">Place among the target's children, counted with the node where it is now; by default the end</param>
+        public void MoveNodeToNewParent(FunctionModel nodeToMove, FunctionModel targetParentNode, int index = int.MaxValue)
         {
+            // Taking the node out first shifts a later place under the same parent down by one.
+            int currentIndex = targetParentNode.Children.IndexOf(nodeToMove);
+            if (currentIndex >= 0 && currentIndex < index) index--;
             // The current parent is looked up only among the items enumerated from NodeTree. If
             // none matches ParentID, the node itself must be one of those items, or nothing is
             // moved.
@@ -114,7 +121,7 @@ namespace RoleSystem.ViewModels
                 // The node leaves NodeTree before it joins the target, so it is never listed in
                 // both places.
                 NodeTree.RemoveItem(nodeToMove);
-                targetParentNode.Children.Add(nodeToMove);
+                targetParentNode.Children.Insert(Math.Min(index, targetParentNode.Children.Count), nodeToMove);
 
                 // ParentID must follow the move so that a later lookup by ParentID finds the new
                 // parent.
@@ -125,7 +132,7 @@ namespace RoleSystem.ViewModels
             {
 
                 functionModel.Children.Remove(nodeToMove);
-                targetParentNode.Children.Add(nodeToMove);
+                targetParentNode.Children.Insert(Math.Min(index, targetParentNode.Children.Count), nodeToMove);
 
                 nodeToMove.ParentID = targetParentNode.ID;
                 SelectedItem = nodeToMove;

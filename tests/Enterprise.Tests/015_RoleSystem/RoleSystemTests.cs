@@ -96,6 +96,27 @@ namespace Enterprise.Tests.Roles
         }
 
         [Fact]
+        public async Task Dropping_a_function_after_a_sibling_puts_it_there_under_their_parent()
+        {
+            var functions = await server.Client(1).LoadFunctionData();
+            var all = functions.Single(f => f.ID == 1);
+            var orders = functions.Single(f => f.ID == 10);
+            var invoices = functions.Single(f => f.ID == 11);
+            all.Children.Add(orders);
+            all.Children.Add(invoices);
+            var added = functions.AddItem(all);
+            var tree = new FunctionTreeViewModel { NodeTree = functions };
+
+            // After Invoices: its parent and the place after it, counted with Orders still first.
+            tree.DropCommand.Execute(new DragDropParameter { DraggedItem = orders, DraggedItemParent = all, DropIndex = 2 });
+
+            Assert.Equal(new[] { invoices, orders, added }, all.Children);
+            Assert.Equal(1, orders.ParentID);
+            // Beside a top-level function there is no parent to move under.
+            Assert.False(tree.DropCommand.CanExecute(new DragDropParameter { DraggedItem = invoices }));
+        }
+
+        [Fact]
         public async Task A_function_cannot_be_moved_under_itself_or_its_own_subfunctions()
         {
             var functions = await server.Client(1).LoadFunctionData();
