@@ -93,18 +93,19 @@ namespace GarvoMex.ViewModels
 
         public override void Translate()
         {
-            // A null or empty result leaves RawCdrs unchanged, so the grid keeps showing the
-            // previous range.
+            // An empty result has nothing to translate, but it still replaces RawCdrs, so the grid
+            // does not keep showing the previous range; only null leaves RawCdrs unchanged.
             if (rawCdrData != null && rawCdrData.Count > 0)
             {
                 SetTranslations();
 
                 TranslateCells(rawCdrData);
-
-                // Assigning a new collection raises the change notification, so the grid rebinds
-                // in one step instead of per item.
-                RawCdrs = new ObservableCollection<ZenranixRawCDR>(rawCdrData);
             }
+
+            // Assigning a new collection raises the change notification, so the grid rebinds
+            // in one step instead of per item.
+            if (rawCdrData != null)
+                RawCdrs = new ObservableCollection<ZenranixRawCDR>(rawCdrData);
 
             base.Translate();
         }

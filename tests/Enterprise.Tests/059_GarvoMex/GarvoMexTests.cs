@@ -111,6 +111,12 @@ namespace Enterprise.Tests.GarvoMex
             Assert.Equal("cdrs 2024-03-01 2024-03-31", store.Calls.Single());
             Assert.Equal(new[] { "NormalizationResult.Failed", "UNKNOWN" }, screen.RawCdrs.Select(x => x.NormalizationResult));
             Assert.True(screen.RawCdrs[0].FailedToNormalized);
+
+            // A range with no records empties the grid instead of keeping the previous range's.
+            store.Cdrs.Clear();
+            await screen.HandleRefresh(Events.Enums.RefreshReason.ButtonClicked, 0, new DateTime(2024, 4, 1), new DateTime(2024, 4, 30));
+
+            Assert.Empty(screen.RawCdrs);
         }
 
         [Fact]
