@@ -129,9 +129,10 @@ namespace elbeLix {
 			}
 
 			switch (this.ValidateType) {
-				// With no validation type, the result is false, so the box shows invalid colours
-				// for any non-empty text.
+				// With no validation type, any non-blank text is valid; blank text is left to
+				// CanNullable.
 				case RadValidatableTextBoxType.None:
+					flag = !string.IsNullOrWhiteSpace(str);
 					break;
 				case RadValidatableTextBoxType.Email:
 					flag = this.IsValidEmail(strArrays);

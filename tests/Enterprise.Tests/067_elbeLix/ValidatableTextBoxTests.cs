@@ -51,6 +51,17 @@ namespace Enterprise.Tests.ElbeLix
         }
 
         [Fact]
+        public void BoxWithoutValidationTypeTakesAnyTextWithNormalColours()
+        {
+            using (var box = new RadValidatableTextBox())
+            {
+                box.Text = "Anything at all";
+                Assert.True(box.IsInputValid);
+                Assert.Equal(Color.White, box.TextBoxElement.BackColor);
+            }
+        }
+
+        [Fact]
         public void BlankTextIsValidOnlyWhenTheBoxMayBeEmpty()
         {
             using (var box = new RadValidatableTextBox { ValidateType = RadValidatableTextBoxType.Email })
