@@ -417,10 +417,11 @@ namespace jalvano
                 deliveryLineDTO.ProductID = ware.ProductID;
                 deliveryLineDTO.OrderProductId = ware.ProductID;
                 deliveryLineDTO.OrderLineId = int.Parse(dtOrderlines.Select($"ProductID = {ware.ProductID}").First()["Id"].ToString());;
-                // Quantity is the count of scanned wares for the product, and one line is added
-                // per ware, so a product scanned three times yields three lines of quantity 3.
+                // Quantity is the count of scanned wares for the product, and only the product's
+                // first ware adds a line, so a product scanned three times yields one line of quantity 3.
                 deliveryLineDTO.Quantity = wares.Where(x => x.ProductID == ware.ProductID).Count();
-                deliveryNoteDTO.Lines.Add(deliveryLineDTO);
+                if (!deliveryNoteDTO.Lines.Any(x => x.ProductID == ware.ProductID))
+                    deliveryNoteDTO.Lines.Add(deliveryLineDTO);
             }
 
             if (addNounique)

@@ -282,6 +282,38 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>
+        /// The delivery note the order screen makes of its scanned wares: a product scanned three
+        /// times is delivered as one line of three units.
+        /// </summary>
+        [Fact]
+        public void Scanned_wares_of_one_product_make_one_delivery_line_of_their_count()
+        {
+            Helper.company = new elbeLix.Company(7091, "Delivery Test");
+            (Helper.companies ??= new List<elbeLix.Company>()).Add(Helper.company);
+            Add("Companies", new { ID = 7091, Name = "Delivery Test", Email = "delivery@test.dk", WLOperatorID = 1, CompanyID = 1 });
+            store.AddRow("Products", new Dictionary<string, object> { ["ID"] = 7093, ["Name"] = "Headset", ["Obsolete"] = false, ["SoldByCompany"] = null, ["CreateFinancials"] = false });
+            store.AddRow("OrderTypes", new Dictionary<string, object> { ["ID"] = 7094, ["Name"] = "Sale", ["WLOperatorID"] = 1, ["OrderWizardHeadID"] = null });
+            AddOrder(("ID", 7092), ("Company", 7091), ("OrderTypeId", 7094), ("OrderStatus", 1), ("LastEdit", DateTime.Today));
+            OrderTasksAndEconomicReportTests.SaveOrderTasksColumns(store);
+            Add("Orderlines", new { ID = 7095, OrderID = 7092, ProductID = 7093, Description = "Headset", Quantity = 3m, Price = 100m, Discount = 0m, isPercentageDiscount = false, MonthlyFee = 0m, MonthlyFeeDiscount = 0m, isPercentageMonthlyFeeDiscount = false, CommunicationAreaId = 0, Sort = 1, DBSalesman = 0.0, DBCoSalesman = 0.0, LastEdit = DateTime.Today });
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0];
+            var form = Open<jalvano.RFrmOrder>(6804, "Order", store.Query("SELECT * FROM Orders WHERE ID = 7092", null).Rows[0]);
+
+            form.wares.AddRange(new[] { "1", "2", "3" }.Select(n => new global::Warehouse.Contracts.DTO.WareDTO { UniqueID = "IMEI709" + n, ProductID = 7093, LocationID = 1 }));
+            form.ShouldCreateDeliveryNote = true;
+            Answering(() => { form.CreateNewDeliveryNote(false); return 0; });
+            for (int i = 0; i < 200 && form.wares.Count > 0; i++) Pump(); // the wares are cleared once the note is made
+
+            var note = Assert.Single(shell.StandIn.Stored("/warehouse/api/office/DeliveryNotes/CreateDeliveryNote"), n => (int)n["OrderId"] == 7092);
+            Assert.Equal(3, note["Details"].AsArray().Count);
+            var line = Assert.Single(note["Lines"].AsArray());
+            Assert.Equal(3, (int)line["Quantity"]);
+            Assert.Equal(7095, (int)line["OrderLineId"]);
+            form.Close();
+            form.Dispose();
+        }
+
+        /// <summary>
         /// A company's signature (frmCompanySignature, opened on its row): its text and type show;
         /// a type typed that is not in the list is refused, one picked from the list is saved with
         /// the edited text.
