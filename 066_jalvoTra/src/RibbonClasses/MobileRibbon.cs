@@ -392,7 +392,7 @@ namespace jalvoTra.RibbonClasses
                     }
                     else
                     {
-                        SetCommandVisibility("ProcessEventQueue", true);
+                        SetCommandVisibility("ProcessEventQueue", false, true);
                     }
                     // The flag is set only on full success. If any check throws, the catch hides
                     // the porting and event commands, and the whole check is retried on the next
