@@ -13,7 +13,7 @@ namespace jalvoTra.Dialogs
     public class FrmMessageBox : RadForm
     {
         private bool _modal;
-        private Action _closed;
+        private Action<DialogResult> _closed;
         private RadButton BtnOk;
         private RadLabel LblHeader;
         private RadLabel LblMessage;
@@ -31,7 +31,7 @@ namespace jalvoTra.Dialogs
 
         private void FrmMessageBox_FormClosed(object sender, FormClosedEventArgs e)
         {
-            _closed?.Invoke();
+            _closed?.Invoke(DialogResult);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace jalvoTra.Dialogs
             FontStyle messagefontstyle = FontStyle.Regular,
             Form owner = null,
             bool modal = true,
-            Action closeCallback = null
+            Action<DialogResult> closeCallback = null
         )
         {
             var msgbox = GetMessageBox(
@@ -93,7 +93,7 @@ namespace jalvoTra.Dialogs
             FontStyle messagefontstyle = FontStyle.Regular,
             Form owner = null,
             bool modal = true,
-            Action closeCallback = null
+            Action<DialogResult> closeCallback = null
         )
         {
             var msgbox = new FrmMessageBox();

@@ -16,8 +16,9 @@ namespace Enterprise.Tests.JalvoTra
     /// <summary>
     /// The company card's offer to move the company's phones to its new address
     /// (FrmUpdateMobileAdresses), the choice of an order type for a new order (frmChooseOrderType),
-    /// the department's standard texts of a new task (uAddDepartmentDefaultText) and the main
-    /// window's company lookup (CompanyDetails), opened as the program opens them, on the stand-ins.
+    /// the department's standard texts of a new task (uAddDepartmentDefaultText), the main
+    /// window's company lookup (CompanyDetails) and the yes/no box (FrmMessageBox), opened as the
+    /// program opens them, on the stand-ins.
     /// </summary>
     [Collection("Shell")]
     public class CompanyAndOrderDialogTests
@@ -419,6 +420,28 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Empty(phones.Controls);
                 Assert.Empty(driver.Messages);
                 pane.DockState = DockState.AutoHide;
+            }
+        }
+
+        /// <summary>
+        /// The yes/no box (FrmMessageBox, as the company card asks about its marketing questions)
+        /// shown without waiting: the button clicked reaches the close callback.
+        /// </summary>
+        [Fact]
+        public void A_yes_no_box_not_waited_for_hands_the_answer_clicked_to_its_callback()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var answers = new List<DialogResult>();
+                foreach (var button in new[] { "BtnYes", "BtnNo" })
+                {
+                    jalvoTra.Dialogs.FrmMessageBox.ShowYesNoBox("Marketing", "Go to the marketing tab?", "Company", modal: false, closeCallback: answers.Add);
+                    var box = Application.OpenForms.OfType<jalvoTra.Dialogs.FrmMessageBox>().Single(f => f.Visible);
+                    ScreenDriver.Control<RadButton>(box, button).PerformClick();
+                    driver.PumpUntil(() => !box.Visible);
+                }
+
+                Assert.Equal(new[] { DialogResult.Yes, DialogResult.No }, answers.ToArray());
             }
         }
     }
