@@ -30,9 +30,7 @@ namespace jalvoTra.DocumentGenerator
             DataRow myCompany = MDIMain.GetDataTable(@"select * from Companies with (nolock) where ID =  " + (int)employeeRow["Company"]).Rows[0];
             DataRow myTaskCompany = MDIMain.GetDataTable(@"select * from Companies with (nolock) where ID =  " + (int)taskRow["Company"]).Rows[0];
             DataRow priorityRow = MDIMain.GetDataTable(@"select * from TaskPriorities with (nolock) where ID =  " + (int)taskRow["PriorityID"]).Rows[0];
-            // The task group is looked up by the priority row's ID, not by a group field on the
-            // task.
-            DataRow taskGroupRow = MDIMain.GetDataTable(@"select * from TaskGroups with (nolock) where ID =  " + (int)priorityRow["ID"]).Rows[0];
+            DataRow taskGroupRow = MDIMain.GetDataTable(@"select * from TaskGroups with (nolock) where ID =  " + (int)taskRow["TaskGroupID"]).Rows[0];
 
             var document = DocumentCommon.CreateDocumentFromRecId(recID);
             // The logo and the "my" bookmarks come from the responsible employee's company; the

@@ -14,8 +14,9 @@ namespace Enterprise.Tests.JalvoTra
     /// <summary>
     /// Documents made as PDF from the print job's Word template (jalvoTraDocuments by print job,
     /// its file in jalvoTraAttachedFiles) in the order service stand-in: the order print
-    /// (OrderGenerator through Helper, as the order's print command calls it) and a mobile's
-    /// welcome letter (WelcomeLetter, as the mobiles' ribbon prints it).
+    /// (OrderGenerator through Helper, as the order's print command calls it), a task sheet
+    /// (TaskGenerator through Helper) and a mobile's welcome letter (WelcomeLetter, as the
+    /// mobiles' ribbon prints it).
     /// </summary>
     [Collection("Shell")]
     public class DocumentPrintTests
@@ -119,6 +120,30 @@ namespace Enterprise.Tests.JalvoTra
                     "mycompanyname: Print Seller A/S", "loginname: Sofie Salesman", "totalproducts: 2,500.00", "totalmonthly: 198.00" })
                     Assert.Contains(value, text);
                 Assert.Matches(@"Router X200\s+2\s+2,500\.00", text);
+            }
+        }
+
+        [Fact]
+        public void The_task_sheet_shows_the_tasks_own_group()
+        {
+            using (new ScreenDriver(shell))
+            {
+                Seed();
+                int wlo = Helper.loginResult.System.WLOperatorId;
+                // Task 9503 of Sofie (employee 9503; the stand-in reads the task's join to its employee
+                // by the task's ID alone), of priority 9521 and group 9522; a group has the priority's ID too.
+                Add("TaskPriorities", new Dictionary<string, object> { ["ID"] = 9521, ["Name"] = "Urgent" });
+                Add("TaskGroups", new Dictionary<string, object> { ["ID"] = 9521, ["Name"] = "Sales", ["WLOperatorID"] = wlo });
+                Add("TaskGroups", new Dictionary<string, object> { ["ID"] = 9522, ["Name"] = "Support", ["WLOperatorID"] = wlo });
+                store.Save(new System.Data.DataTable("TaskItems") { Columns = { "Comment", "SentTo", { "Lastedit", typeof(DateTime) }, "LasteditUser", { "TaskID", typeof(int) } } });
+                Add("Tasks", new Dictionary<string, object> { ["ID"] = 9503, ["Company"] = 9501, ["EmployeeID"] = 9503, ["PriorityID"] = 9521, ["TaskGroupID"] = 9522, ["Name"] = "Move the router", ["Description"] = "Move it" });
+                Add("jalvoTraAttachedFiles", new Dictionary<string, object> { ["ID"] = 9524, ["FileName"] = "task.docx", ["FileNameBytes"] = Template(new[] { "TaskID", "priority", "taskgroup" }, new[] { "lineComment" }) });
+                Add("jalvoTraDocuments", new Dictionary<string, object> { ["ID"] = 9525, ["RecId"] = (int)EnumERPDocument.Task, ["WLOperatorID"] = wlo, ["Name"] = "Task print", ["Document_ERPAttachedFileID"] = 9524 });
+
+                string text = PdfText(Helper.GenerateErpDocFromTemplateAndShowPrintOptions((int)EnumERPDocument.Task, "Tasks", 9503));
+
+                foreach (var value in new[] { "TaskID: 9503", "priority: Urgent", "taskgroup: Support" })
+                    Assert.Contains(value, text);
             }
         }
 
