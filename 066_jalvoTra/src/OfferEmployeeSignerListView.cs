@@ -177,9 +177,9 @@ public class OfferEmployeeSignerListView : WpfForm<EmployeeSignerListViewModel>,
         if (detailsBootStrapper?.ViewModel != null)
         {
             detailsBootStrapper.ViewModel.ShowBusyIndicator = true;
+            detailsBootStrapper.ViewModel.Employees = ViewModel.Employees;
             detailsBootStrapper.ViewModel.SelectedEmployeeSigner = ViewModel.SelectedEmployeeSigner;
             detailsBootStrapper.ViewModel.ShowBusyIndicator = false;
-            detailsBootStrapper.ViewModel.Employees = ViewModel.Employees;
         }
     }
 
