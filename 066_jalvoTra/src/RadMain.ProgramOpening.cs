@@ -36,12 +36,12 @@ namespace jalvoTra
             try
             {
                 sw.Start();
-                // Drawing is suspended for the whole switch and resumed in the inner finally;
-                // layout is resumed in the outer finally so it is also released on exceptions.
-                this.SuspendDrawing();
                 if (program != null)
                 {
                     this.TopMost = false;
+                    // Drawing is suspended for the whole switch and resumed in the inner finally;
+                    // layout is resumed in the outer finally so it is also released on exceptions.
+                    this.SuspendDrawing();
                     this.SuspendLayout();
                     Rad3Program radprogram;
                     try
