@@ -126,9 +126,9 @@ namespace jalvoTra.EmployeeWizard
                 return;
             }
             IEmployeeWizardPage newPage = e.SelectedPage.Tag as IEmployeeWizardPage;
-            // Validates the page being entered, not the one being left. Pressing Back skips
-            // validation. A failure clears currentPage, so Next and Back do nothing until a page
-            // change succeeds.
+            // Validates the page being left: e.SelectedPage is still the current page, and
+            // e.NextPage the one being entered. Pressing Back skips validation. A failure clears
+            // currentPage, so Next and Back do nothing until a page change succeeds.
             if (!radWizard1.BackButton.IsPressed && newPage != null && !newPage.IsInputValid())
             {
                 currentPage = null;
