@@ -1064,8 +1064,8 @@ namespace jalvoTra.RibbonClasses
                     }
                 }
 
-                // The bookmarks read the card's SIM data directly. A mobile with no suitable
-                // primary card reaches this with a null card.
+                // A mobile with no suitable primary card reaches this with a null card, and its
+                // card and SIM bookmarks are then empty.
                 var bookmarks = GetMobileBookMarkValues(mobile, mobileCard, mobileCompany, salesmanCompany, mobileSubscription);
 
                 welcomeLetter.PrintInternal(mobile, mobileCompany, mobileSubscription, documentId, printLetter,bookmarkValues: bookmarks, sendEmail: sendEmail);
@@ -1638,11 +1638,11 @@ namespace jalvoTra.RibbonClasses
             r["<%CompanyContactGreeting%>"] = mobile.Invoice.InvoiceText;
             r["<%CompanyMobileNumber%>"] = mobile.MobileNumber;
             r["<%CompanySIMNumber%>"] = mobileCard != null && mobileCard.ICC != null ? mobileCard.ICC : "";
-            r["<%PINCode%>"] = mobileCard.SimCard.PIN1;
-            r["<%PUKCode%>"] = mobileCard.SimCard.PUK1;
-            r["<%PINCode2%>"] = mobileCard.SimCard.PIN2;
-            r["<%PUKCode2%>"] = mobileCard.SimCard.PUK2;
-            r["<%ICCCode%>"] = mobileCard.SimCard.ICC;
+            r["<%PINCode%>"] = mobileCard?.SimCard != null ? mobileCard.SimCard.PIN1 : "";
+            r["<%PUKCode%>"] = mobileCard?.SimCard != null ? mobileCard.SimCard.PUK1 : "";
+            r["<%PINCode2%>"] = mobileCard?.SimCard != null ? mobileCard.SimCard.PIN2 : "";
+            r["<%PUKCode2%>"] = mobileCard?.SimCard != null ? mobileCard.SimCard.PUK2 : "";
+            r["<%ICCCode%>"] = mobileCard?.SimCard != null ? mobileCard.SimCard.ICC : "";
             r["<%OperatorContact%>"] = Helper.loginResult.UserLogin.Name;
             r["<%FooterOperatorName%>"] = salesmanCompany.Name;
             r["<%FooterOperatorStreet%>"] = salesmanCompany.Street;
