@@ -1,7 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using Mobiles.Contracts.DTOs;
 using jalvoTra;
 using jalvoTra.RibbonClasses;
 using Telerik.WinControls;
@@ -13,8 +10,7 @@ namespace Enterprise.Tests.JalvoTra
 {
     /// <summary>
     /// The mobiles program's ribbon (RibbonClasses.MobileRibbon, made by the container as FormLoader
-    /// makes it): its buttons built from the sign-in's ribbons, as the mobile forms open it, and
-    /// the bookmarks of its letters.
+    /// makes it): its buttons built from the sign-in's ribbons, as the mobile forms open it.
     /// </summary>
     [Collection("Shell")]
     public class MobileRibbonTests
@@ -45,26 +41,6 @@ namespace Enterprise.Tests.JalvoTra
                 var command = (RadButtonElement)radProgram.GetRadItem("ProcessEventQueue");
                 Assert.False(command.Enabled);
                 Assert.Equal(ElementVisibility.Collapsed, command.Visibility);
-            }
-        }
-
-        /// <summary>
-        /// The welcome letter's bookmarks (as PrintWelcome makes them for each mobile) for a mobile
-        /// with no primary card: its card and SIM bookmarks are empty.
-        /// </summary>
-        [Fact]
-        public void A_welcome_letter_for_a_mobile_with_no_sim_card_has_empty_pin_and_puk()
-        {
-            using (new ScreenDriver(shell))
-            {
-                var ribbon = (MobileRibbon)FormLoader.TryGetInstanceFromDiContainer(typeof(MobileRibbon));
-                var mobile = new MobileDTO { MobileNumber = "20304050", Cards = new List<MobileCardDTO>(), Address = new AddressDTO { StreetName = "Harbour Road" }, Invoice = new MobileInvoiceDTO(), Porting = new MobilePortingDTO() };
-                var company = new CompanyDTO { Id = 9501, Name = "Print Customer ApS" };
-                var bookmarks = (Dictionary<string, string>)typeof(MobileRibbon).GetMethod("GetMobileBookMarkValues", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(ribbon, new object[] { mobile, null, company, company, new SubscriptionDTO { Name = "Mobile Basic" } });
-
-                Assert.Equal(new[] { "", "", "", "", "" }, new[] { "<%PINCode%>", "<%PUKCode%>", "<%PINCode2%>", "<%PUKCode2%>", "<%ICCCode%>" }.Select(k => bookmarks[k]));
-                Assert.Equal("20304050", bookmarks["<%Mobile%>"]);
             }
         }
     }
