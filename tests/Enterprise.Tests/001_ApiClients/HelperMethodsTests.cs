@@ -37,13 +37,12 @@ namespace Enterprise.Tests.ApiClientsTests
                 this.body = body;
             }
 
-            public Uri LastUri { get; private set; }
-
             public HttpRequestMessage LastRequest { get; private set; }
+
+            public Uri LastUri => LastRequest.RequestUri;
 
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
-                LastUri = request.RequestUri;
                 LastRequest = request;
                 return Task.FromResult(new HttpResponseMessage(status)
                 {
