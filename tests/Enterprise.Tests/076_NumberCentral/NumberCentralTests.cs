@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 using ApiClients.CompanyServiceAPI;
 using ApiClients.NumberCentralAPI;
@@ -17,6 +21,7 @@ using NumberCentral.HelperMethods;
 using NumberCentral.Presentations;
 using NumberCentral.Services;
 using NumberCentral.ViewModels;
+using NumberCentral.ViewModels.Dialogs;
 using WpfControls.Layout;
 using WPFDialogs.DialogResults;
 using WPFDialogs.Images;
@@ -98,6 +103,35 @@ namespace Enterprise.Tests.NumberCentral
 
             Assert.Equal(new[] { "100-102", "200-200" }, ranges.Select(r => r.Range.RangeFrom + "-" + r.Range.RangeTo));
         }
+
+        [Fact]
+        public async Task The_sales_reserve_sends_the_chosen_release_date_with_the_numbers()
+        {
+            var server = new RefusedReserve();
+            var dialog = new SalesReserveDialogViewModel(1, new NumberCentralClient(new HttpClient(server), standIn.Configuration), null, null, new WLConfigErrors())
+            {
+                Numbers = new List<NumberDTO> { new NumberDTO { MSISDN = 100 } },
+                SelectedCompany = new CompanyDTO { ID = 3 },
+                ReleaseDate = new DateTime(2031, 5, 4)
+            };
+
+            dialog.Ok();
+
+            var sent = JsonSerializer.Deserialize<List<NumberDTO>>(await server.Body.Task);
+            Assert.Equal(new DateTime(2031, 5, 4), Assert.Single(sent).ReservedReleaseDate);
+        }
+    }
+
+    /// <summary>Keeps the body of the reserve request and refuses it (a success would show a message box).</summary>
+    internal class RefusedReserve : HttpMessageHandler
+    {
+        public TaskCompletionSource<string> Body { get; } = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            Body.TrySetResult(await request.Content.ReadAsStringAsync());
+            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("{\"success\":false,\"errors\":[]}", Encoding.UTF8, "application/json") };
+        }
     }
 
     internal class WLConfigErrors : IDialogHandler
@@ -105,7 +139,7 @@ namespace Enterprise.Tests.NumberCentral
         public List<string> Shown { get; } = new List<string>();
         public DialogResult<ErrorsResult> ShowErrors(Dictionary<string, List<ErrorDTO>> errors, string title = null, Dictionary<int, string> translations = null) { Shown.AddRange(errors.Keys); return null; }
         public DialogResult<ErrorsResult> ShowErrors(string message, List<ErrorDTO> errors, string title = null, Dictionary<int, string> translations = null) { Shown.Add(message); return null; }
-        public DialogResult<ErrorsResult> ShowErrors(Dictionary<string, List<WPFDialogs.Presentation.Error>> errors, string title = null) => throw new NotSupportedException();
+        public DialogResult<ErrorsResult> ShowErrors(Dictionary<string, List<WPFDialogs.Presentation.Error>> errors, string title = null) { Shown.AddRange(errors.Keys); return null; }
         public DialogResult<ErrorsResult> ShowErrors(string message, WPFDialogs.Presentation.Error error, string title = null) => throw new NotSupportedException();
         public DialogResult<HistoryResult> ShowHistoryDialog(int id, string tableName, string title = null, DialogImage icon = DialogImage.Default) => throw new NotSupportedException();
         public DialogResult<HistoryResult> ShowHistoryDialog(List<KeyValuePair<string, int>> tableAndRowIds, string title = null, DialogImage icon = DialogImage.Default) => throw new NotSupportedException();

@@ -52,6 +52,10 @@ namespace NumberCentral.ViewModels.Dialogs
             {
                 return;
             }
+            foreach (var number in Numbers)
+            {
+                number.ReservedReleaseDate = this.ReleaseDate;
+            }
             var res = await this.numberCentralClient.ReserveNumbers(Numbers, this.SelectedCompany.ID);
             if (res.Success)
             {
