@@ -26,10 +26,11 @@ namespace SetVariables
         /// <summary>
         /// Dependencies are kept here and passed to each dialog view model created below.
         /// </summary>
-        public SetVariableDialogHandler(IMapper mapper, ISetVariableAPIClient client, IEventAggregator eventAggregator, IWindowManager windowManager, ITokenManager tokenManager)
+        public SetVariableDialogHandler(IMapper mapper, ISetVariableAPIClient client, IConfiguration configuration, IEventAggregator eventAggregator, IWindowManager windowManager, ITokenManager tokenManager)
         {
             this.mapper = mapper;
             this.client = client;
+            this.configuration = configuration;
             this.eventAggregator = eventAggregator;
             this.windowManager = windowManager;
             this.tokenManager = tokenManager;

@@ -213,5 +213,24 @@ namespace Enterprise.Tests.SetVariables
             Assert.IsType<SetVariableDialogHandler>(container.Resolve<ISetVariableDialog>());
             SetVariableSetup.Mapper().ConfigurationProvider.AssertConfigurationIsValid();
         }
+
+        [Fact]
+        public void The_history_dialog_is_given_the_configuration()
+        {
+            var windows = new KeptWindows();
+            var builder = new ContainerBuilder();
+            new SetVariableConfiguration().RegisterIoC(builder);
+            builder.RegisterInstance(new SetvariableAPIClient(new HttpClient(), standIn.Configuration)).As<ISetVariableAPIClient>();
+            builder.RegisterInstance(windows).As<IWindowManager>();
+            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
+            builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
+            builder.RegisterInstance(new TokenManager(null, new Token(), null, null, new ConfigurationBuilder().Build())).As<ITokenManager>();
+            builder.RegisterInstance(SetVariableSetup.Mapper());
+            using var container = builder.Build();
+
+            container.Resolve<ISetVariableDialog>().ShowSetVariableHistory(3, 2, "SetVariableHistory");
+
+            Assert.Same(standIn.Configuration, Assert.IsType<SetVariableHistoryViewModel>(Assert.Single(windows.Shown)).Configuration);
+        }
     }
 }
