@@ -78,9 +78,7 @@ namespace SpeedDialsWPF.Repositories
 
         public async Task<PagedResponseDTO<List<SpeedDialPhoneBookExtensionHistoryDTO>>> GetHistories(int companyId, int phoneBookExtensionId, PaginationFilter filter)
         {
-            // The filter is not placed in the query string. Paging is whatever the gateway returns
-            // by default.
-            var response = await client.GetAsync($"{apiUrl}/v1/SpeedDialPhoneBookExtensions/{companyId}/{phoneBookExtensionId}/History");
+            var response = await client.GetAsync($"{apiUrl}/v1/SpeedDialPhoneBookExtensions/{companyId}/{phoneBookExtensionId}/History?pageNumber={filter.PageNumber}&pageSize={filter.PageSize}");
             return await response.Content.ReadFromJsonAsync<PagedResponseDTO<List<SpeedDialPhoneBookExtensionHistoryDTO>>>();
         }
 

@@ -142,5 +142,17 @@ namespace Enterprise.Tests.SpeedDials
             var row = Assert.Single(page.Data);
             Assert.Equal(("Number", "555", "999"), (row.ColumnName, row.OldValue, row.NewValue));
         }
+
+        [Fact]
+        public async Task Extension_history_is_read_at_the_page_asked_for()
+        {
+            setup.StandIn.Seed(SpeedDialSetup.Contact + "/SpeedDialPhoneBookExtensions/3/5/History",
+                new { id = 1, columnName = "SIPExtensionId", oldValue = "8", newValue = "9" },
+                new { id = 2, columnName = "SpeedDialPhoneBookId", oldValue = "6", newValue = "7" });
+
+            var page = await setup.Extensions.GetHistories(3, 5, new PaginationFilter(2, 1));
+
+            Assert.Equal("SpeedDialPhoneBookId", Assert.Single(page.Data).ColumnName);
+        }
     }
 }
