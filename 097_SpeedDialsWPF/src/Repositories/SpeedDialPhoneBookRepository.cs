@@ -79,8 +79,8 @@ namespace SpeedDialsWPF.Repositories
 
         public async Task<PagedResponseDTO<List<SpeedDialPhoneBookHistoryDTO>>> GetHistories(int companyId, int phoneBookId, PaginationFilter filter)
         {
-            // The paging filter is not sent. Page metadata comes from the gateway's response.
-            var response = await client.GetAsync($"{apiUrl}/v1/SpeedDialPhoneBooks/{companyId}/{phoneBookId}/History");
+            // Page metadata comes from the gateway's response.
+            var response = await client.GetAsync($"{apiUrl}/v1/SpeedDialPhoneBooks/{companyId}/{phoneBookId}/History?pageNumber={filter.PageNumber}&pageSize={filter.PageSize}");
             return await response.Content.ReadFromJsonAsync<PagedResponseDTO<List<SpeedDialPhoneBookHistoryDTO>>>();
         }
     }

@@ -77,8 +77,8 @@ namespace SpeedDialsWPF.Repositories
 
         public async Task<PagedResponseDTO<List<SpeedDialHistoryDTO>>> GetHistories(int companyId, int speedDialId, PaginationFilter filter)
         {
-            // History is fetched per speed dial. The filter argument is not added to the request.
-            var response = await client.GetAsync($"{apiUrl}/v1/SpeedDials/{companyId}/{speedDialId}/History");
+            // History is fetched per speed dial.
+            var response = await client.GetAsync($"{apiUrl}/v1/SpeedDials/{companyId}/{speedDialId}/History?pageNumber={filter.PageNumber}&pageSize={filter.PageSize}");
             return await response.Content.ReadFromJsonAsync<PagedResponseDTO<List<SpeedDialHistoryDTO>>>();
         }
     }

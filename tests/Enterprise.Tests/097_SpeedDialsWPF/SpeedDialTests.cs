@@ -129,8 +129,7 @@ namespace Enterprise.Tests.SpeedDials
             Assert.Equal(("Sales", "Desk", ObjectState.Unchanged), (ext.SpeedDialPhoneBookName, ext.SIPExtensionName, ext.ObjectState));
         }
 
-        /// <remarks>The repository sends no paging (its filter is not put on the request), so the
-        /// stand-in answers every history row of the speed dial.</remarks>
+        /// <remarks>The one history row of the speed dial fits on the first page asked for.</remarks>
         [Fact]
         public async Task History_rows_of_the_speed_dial_come_back_mapped()
         {
