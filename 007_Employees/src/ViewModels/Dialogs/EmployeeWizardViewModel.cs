@@ -1116,9 +1116,9 @@ namespace Employees.ViewModels.Dialogs
 
                 OnImportEmployeeData?.Invoke(employeeData);
 
-                // Extra spreadsheet rows beyond the employee count are ignored. Every row must
-                // carry an AccessLevel value that parses as an int, otherwise int.Parse throws.
-                // That value is added as a role id.
+                // Extra spreadsheet rows beyond the employee count are ignored. Only Login, Name,
+                // Extension and Email are required; a missing optional column leaves its field
+                // empty. An AccessLevel value that parses as an int is added as a role id.
                 foreach (DataRow row in employeeData.Rows)
                 {
                     if (i >= Employees.Count)
@@ -1130,11 +1130,14 @@ namespace Employees.ViewModels.Dialogs
                     Employees[i].Name = row["Name"].ToString();
                     Employees[i].Extension = row["Extension"].ToString();
                     Employees[i].EmailAddress = row["Email"].ToString();
-                    Employees[i].JobTitle = row["Title"].ToString();
-                    Employees[i].Phone = row["Phone"].ToString();
-                    Employees[i].PrivatePhone = row["PrivatePhone"].ToString();
-                    Employees[i].PrivateMobile = row["PrivateMobile"].ToString();
-                    Employees[i].RoleAssignment.AssignedRoles.Add(int.Parse(row["AccessLevel"].ToString()));
+                    Employees[i].JobTitle = employeeData.Columns.Contains("Title") ? row["Title"].ToString() : "";
+                    Employees[i].Phone = employeeData.Columns.Contains("Phone") ? row["Phone"].ToString() : "";
+                    Employees[i].PrivatePhone = employeeData.Columns.Contains("PrivatePhone") ? row["PrivatePhone"].ToString() : "";
+                    Employees[i].PrivateMobile = employeeData.Columns.Contains("PrivateMobile") ? row["PrivateMobile"].ToString() : "";
+                    if (employeeData.Columns.Contains("AccessLevel") && int.TryParse(row["AccessLevel"].ToString(), out int accessLevel))
+                    {
+                        Employees[i].RoleAssignment.AssignedRoles.Add(accessLevel);
+                    }
                     i++;
                 }
                 // Employees.First() throws if the number of employees is zero.
