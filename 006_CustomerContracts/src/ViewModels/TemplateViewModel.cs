@@ -16,6 +16,7 @@ using WPFDialogs.Presentation;
 using CommunicationAreaTemplate = CustomerContracts.Model.CommunicationAreaTemplate;
 using static Translations.Translation;
 using System.Windows.Controls;
+using WpfControls.Converters;
 
 namespace CustomerContracts.ViewModels
 {
@@ -201,8 +202,8 @@ namespace CustomerContracts.ViewModels
         }
 
         /// <summary>
-        /// Creates or updates according to ObjectState. On success the template is replaced by the
-        /// server copy, so the instance held by the list is no longer this one.
+        /// Creates or updates according to ObjectState. On success the server copy's values are
+        /// copied into the template, so the instance held by the list gets its Id and state too.
         /// </summary>
         public async Task<bool> SaveData()
         {
@@ -227,7 +228,7 @@ namespace CustomerContracts.ViewModels
                     dialogHandler.ShowErrors(errors);
                     return false;
                 }
-                Template = response.Data;
+                Template.FillBaseProperties(response.Data);
                 Template.ObjectState = ObjectState.Unchanged;
                 return true;
             }

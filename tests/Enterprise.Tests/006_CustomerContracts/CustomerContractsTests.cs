@@ -6,6 +6,7 @@ using Caliburn.Micro;
 using ContractRating.Contracts.DTOs;
 using ContractRating.Contracts.Enums;
 using CustomerContracts.Model;
+using CustomerContracts.Repositories;
 using CustomerContracts.Services;
 using CustomerContracts.ViewModels;
 using Events;
@@ -74,6 +75,24 @@ namespace Enterprise.Tests.CustomerContractsPart
 
             Assert.False(await screen.SaveData());
             Assert.Equal("Nordbank", (string)Assert.Single(standIn.Stored("/contracts/api/FinancingPartners"))["name"]);
+        }
+
+        [Fact]
+        public async Task A_new_template_saved_in_its_editor_is_not_created_again_by_the_list()
+        {
+            using var standIn = new StandIn();
+            var events = new EventAggregator();
+            var service = new TemplateService(new TemplateRepository(new HttpClient(), standIn.Configuration));
+            var list = new TemplateListViewModel(standIn.Configuration, events, service, null, new ErrorRecorder());
+            var template = new CommunicationAreaTemplate { WLOperatorId = 1, Name = "Nordic", ObjectState = CustomerContracts.Layout.ObjectState.Added };
+            list.Templates.Add(template);
+            var editor = new TemplateViewModel(events, standIn.Configuration, service, new ErrorRecorder()) { Template = template };
+
+            Assert.True(await editor.SaveData());
+            await list.SaveData();
+
+            var stored = Assert.Single(standIn.Stored("/contracts/api/Templates"));
+            Assert.Equal((long)stored["Id"], Assert.Single(list.Templates).Id);
         }
 
         [Fact]
