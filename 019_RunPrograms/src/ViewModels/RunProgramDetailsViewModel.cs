@@ -631,8 +631,8 @@ namespace RunPrograms.ViewModels
         }
 
         /// <summary>
-        /// Runs when the company changes. It fills Locations and then Employees by appending, with
-        /// ticks set from the current RunProgram. RunProgram must therefore be set before this
+        /// Runs when the company changes. It refills Locations and then Employees with the new
+        /// company's, ticks set from the current RunProgram. RunProgram must therefore be set before this
         /// event, because LoadEmployees reads RunProgram.DTO without a null check.
         /// </summary>
         public async void Handle(CompanyChangedEvent runProgram)
@@ -643,6 +643,7 @@ namespace RunPrograms.ViewModels
             // Locations are listed in name order. A location is ticked when its ID is in
             // SelectedCompanyLocationIds.
             var orderedLocations = companyLocations.OrderBy(l => l.Name).ToList();
+            locations.Clear();
             orderedLocations.ForEach(l =>
             {
                 var selectedLocations = new SelectableLocation<CompanyLocationPresenter>(new CompanyLocationPresenter(l));
@@ -662,6 +663,7 @@ namespace RunPrograms.ViewModels
         private async void LoadEmployees(int companyId)
         {
             var allEmployees = await GetEmployees(companyId);
+            employees.Clear();
             allEmployees.OrderBy(o => o.Name).ToList().ForEach(alle =>
             {
                 var selectable = new SelectableEmployee<EmployeePresenter>(new EmployeePresenter(alle));

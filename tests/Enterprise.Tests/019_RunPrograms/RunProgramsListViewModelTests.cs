@@ -102,6 +102,24 @@ namespace Enterprise.Tests.RunPrograms
         }
 
         [Fact]
+        public async Task A_second_company_change_shows_only_the_new_companys_locations_and_employees()
+        {
+            CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
+            standIn.Seed("/communicator/api/CommunicatorDataService/v1/CompanyLocations", new { id = 1, name = "Aarhus", company = 7 }, new { id = 2, name = "Odense", company = 8 });
+            standIn.Seed("/communicator/api/CommunicatorDataService/v1/Employees", new { id = 3, name = "Eva", company = 7 }, new { id = 4, name = "Ole", company = 8 });
+            using var repository = new CommunicatorRepository("eva", "secret");
+            var details = new RunProgramDetailsViewModel(new EventAggregator(), null) { repository = repository, RunProgram = new RunProgramModel(new RunProgramDTO { CompanyID = 7 }) };
+
+            details.Handle(new CompanyChangedEvent(7));
+            await Until(() => details.Employees.Count == 1);
+            details.Handle(new CompanyChangedEvent(8));
+            await Until(() => details.Employees.Any(e => e.ID == 4));
+
+            Assert.Equal("Odense", Assert.Single(details.Locations).Name);
+            Assert.Equal("Ole", Assert.Single(details.Employees).EmployeeName);
+        }
+
+        [Fact]
         public async Task Saving_a_rule_sends_it_with_its_tombstoned_links_to_the_service()
         {
             CommunicatorRepository.ServiceUrl = standIn.Configuration["CommunicatorUrl"];
