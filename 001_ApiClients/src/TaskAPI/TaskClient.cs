@@ -110,14 +110,14 @@ namespace ApiClients.TaskAPI
         public async Task<int> AddTaskComment(TaskItemDTO taskItem)
         {
             var content = new StringContent(JsonConvert.SerializeObject(taskItem), Encoding.UTF8, "application/json");
-            // Posts the comment to the same NewTask endpoint as NewTask and reads the new ID from
-            // the returned task envelope.
-            var response = await httpClient.PostAsync($"{erpUrl}/api/Task/NewTask", content);
+            // Posts the comment to the task service's comment endpoint and reads the new ID from
+            // the returned comment envelope.
+            var response = await httpClient.PostAsync($"{erpUrl}/api/Task/AddTaskComment", content);
 
             if (response.IsSuccessStatusCode)
             {
-                var t = await response.Content.ReadFromJsonAsync<ErpResponseDTO<TaskDTO>>();
-                return t.Value.ID;
+                var t = await response.Content.ReadFromJsonAsync<ErpResponseDTO<TaskItemDTO>>();
+                return t.Value.Id;
             }
             throw new HttpRequestException($"{response.ReasonPhrase} - StatusCode - {(int)response.StatusCode}");
         }

@@ -12,8 +12,10 @@ using ApiClients.OrderAPI;
 using ApiClients.ReleaseNotesAPI;
 using ApiClients.ResellerStatusAPI;
 using ApiClients.StatisticsAPI;
+using ApiClients.TaskAPI;
 using CalendarService.Contracts.Enums;
 using Enterprise.Tests.ServicesStandIn;
+using ErpService.Contracts.DTO;
 using Microsoft.Extensions.Configuration;
 using Xunit;
 
@@ -143,6 +145,20 @@ namespace Enterprise.Tests.ApiClientsTests
                 Assert.Empty(await client.GetReleaseNotes(2));
                 Assert.Equal(2, Assert.Single(await client.GetReleaseNotes(5)).Id);
             }
+        }
+
+        [Fact]
+        public async Task A_task_comment_is_posted_as_a_comment_and_not_as_a_new_task()
+        {
+            var handler = new FixedResponseHandler(HttpStatusCode.OK, "{\"success\":true,\"value\":{\"id\":12,\"taskId\":4}}");
+            IConfiguration configuration = new ConfigurationBuilder()
+                .AddInMemoryCollection(new Dictionary<string, string> { ["ErpURL"] = "http://127.0.0.1:1/erp" })
+                .Build();
+
+            int id = await new TaskClient(new HttpClient(handler), configuration).AddTaskComment(new TaskItemDTO { TaskId = 4, Comment = "Called back" });
+
+            Assert.Equal(12, id);
+            Assert.Equal("/erp/api/Task/AddTaskComment", handler.LastUri.AbsolutePath);
         }
     }
 }
