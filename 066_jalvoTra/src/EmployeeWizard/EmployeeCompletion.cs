@@ -146,10 +146,22 @@ namespace jalvoTra.EmployeeWizard
                     }
                 }
             }
-            // The flag is set before SaveDataSet runs, so if that call throws, later OnSave or
-            // e-mail clicks will not try to save again.
+            DataSet ds;
+            try
+            {
+                ds = MDIMain.SaveDataSet((int)WCFServiceClasses.EnumSelectDB.prolocdtmConnectionString, dsEmployees);
+            }
+            catch
+            {
+                // Nothing was stored: the function and location rows added above are taken out
+                // again, as the next OnSave or e-mail click adds them anew.
+                dsEmployees.Tables["Functions_Employee"].RejectChanges();
+                dsEmployees.Tables["Employee_CompanyLocations"].RejectChanges();
+                throw;
+            }
+            // The flag is set once SaveDataSet has stored the employees, so later OnSave or
+            // e-mail clicks will not save them again; a failed save leaves it unset.
             savedThisSession = true;
-            var ds = MDIMain.SaveDataSet((int)WCFServiceClasses.EnumSelectDB.prolocdtmConnectionString, dsEmployees);
             var empRows = ds.Tables["Employees"].Rows.Cast<DataRow>().ToList();
             var extensionUpdate = new List<string>();
             foreach (var item in employeeData)
