@@ -276,11 +276,9 @@ using WpfControls.Layout;
                 {
                     employeeCSV.SkypeNumber = int.Parse(keyValuePairs["skype nr."].ToString());
                 }
-                // The "banke på" value is written to SkypeNumber, so when both columns are filled
-                // it overwrites "skype nr.".
                 if (!string.IsNullOrEmpty(keyValuePairs["banke på"].ToString()))
                 {
-                    employeeCSV.SkypeNumber = int.Parse(keyValuePairs["banke på"].ToString());
+                    employeeCSV.Knock = int.Parse(keyValuePairs["banke på"].ToString());
                 }
                 if (!string.IsNullOrEmpty(keyValuePairs["abbtybe"].ToString()))
                 {

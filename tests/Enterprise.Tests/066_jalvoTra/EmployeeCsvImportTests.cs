@@ -31,16 +31,20 @@ namespace Enterprise.Tests.JalvoTra
         /// department "Salg" (5); waits for "Done" or the import's own error box (Mono's, closed).
         /// Returns what was sent to the employee service and the error boxes' texts.
         /// </summary>
-        internal static (List<JsonObject> Sent, List<string> Errors) Import(ShellFixture shell, ScreenDriver driver, RibbonClass ribbon, int company, params (string Name, string Department, string OrderNumber, string Company)[] employees)
-        {
-            const string header = "E-mail;Navn;Lokal Nr.;Mobil Nr.;SIP-enablet;SIP Enhedstype;DID;MAC adresse;Skype aktiveret;Skype-bruger;Skype Nr.;Fælles optaget;Banke På;Send voicemail til Email;Slet voicemail når sendt til email;SMS ved ny voicemail;Efter X sekunder, viderestil til Y;Viderestil ubetinget til Nr;Viderestil til voicemail efter X sekunder;Tillad administration;Tillad Mobil Selvbetjening;Tillad visning af Dashboard;Tillad omstillingsfunktionalitet på dashboard;Tillad Uni-Connect;Afdeling;Kun lokal-kald;Ordernumber;ICC;AbbTybe;PortDate;Firma ID;Donor ICC;";
-            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "employees" + company)).FullName, "employees" + company + ".csv");
-            File.WriteAllLines(file, new[] { header }.Concat(employees.Select(e =>
+        internal static (List<JsonObject> Sent, List<string> Errors) Import(ShellFixture shell, ScreenDriver driver, RibbonClass ribbon, int company, params (string Name, string Department, string OrderNumber, string Company)[] employees) =>
+            Import(shell, driver, ribbon, company, employees.Select(e =>
             {
                 var cells = new string[32];
                 (cells[1], cells[24], cells[26], cells[30]) = (e.Name, e.Department, e.OrderNumber, e.Company);
-                return string.Join(";", cells) + ";";
-            })));
+                return cells;
+            }).ToArray());
+
+        /// <summary>The same, with each line's 32 cells in the template's column order.</summary>
+        internal static (List<JsonObject> Sent, List<string> Errors) Import(ShellFixture shell, ScreenDriver driver, RibbonClass ribbon, int company, params string[][] lines)
+        {
+            const string header = "E-mail;Navn;Lokal Nr.;Mobil Nr.;SIP-enablet;SIP Enhedstype;DID;MAC adresse;Skype aktiveret;Skype-bruger;Skype Nr.;Fælles optaget;Banke På;Send voicemail til Email;Slet voicemail når sendt til email;SMS ved ny voicemail;Efter X sekunder, viderestil til Y;Viderestil ubetinget til Nr;Viderestil til voicemail efter X sekunder;Tillad administration;Tillad Mobil Selvbetjening;Tillad visning af Dashboard;Tillad omstillingsfunktionalitet på dashboard;Tillad Uni-Connect;Afdeling;Kun lokal-kald;Ordernumber;ICC;AbbTybe;PortDate;Firma ID;Donor ICC;";
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "employees" + company)).FullName, "employees" + company + ".csv");
+            File.WriteAllLines(file, new[] { header }.Concat(lines.Select(cells => string.Join(";", cells) + ";")));
             shell.StandIn.Seed("/erp/api/Department/GetDepartments/" + Helper.WLOperatorID, new { id = 5, name = "Salg", wlOperatorID = Helper.WLOperatorID });
             int before = shell.StandIn.Stored(Sent).Count;
             var errors = new List<string>();
@@ -80,6 +84,25 @@ namespace Enterprise.Tests.JalvoTra
                 Assert.Equal(new[] { $"failed to read lines at these numbers{Environment.NewLine}4,{Environment.NewLine}", "Done" }, driver.Messages);
                 Assert.Equal(new[] { ("Ole Hansen", 7071, (int?)5, 0), ("Eva Berg", 7072, null, 17) },
                     sent.Select(e => ((string)e["Name"], (int)e["CompanyID"], (int?)e["DepartamentID"], (int)e["OrderNumber"])));
+            }
+        }
+
+        /// <summary>
+        /// A line with both a Skype number ("Skype Nr.") and a call-waiting value ("Banke På"):
+        /// each is sent in its own field.
+        /// </summary>
+        [Fact]
+        public void A_lines_skype_number_and_call_waiting_are_sent_each_in_its_own_field()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var ribbon = (RibbonClass)FormLoader.TryGetInstanceFromDiContainer(typeof(EmployeeRibbon));
+                var cells = new string[32];
+                (cells[1], cells[10], cells[12]) = ("Ole Hansen", "4512", "1");
+                var (sent, errors) = Import(shell, driver, ribbon, 7079, cells);
+
+                Assert.Empty(errors);
+                Assert.Equal((4512, 1), ((int)sent.Single()["SkypeNumber"], (int)sent.Single()["Knock"]));
             }
         }
     }
