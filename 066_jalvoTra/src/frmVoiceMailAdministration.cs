@@ -98,35 +98,48 @@ namespace jalvoTra
 
         public override bool OnSave()
         {
-            // Not awaited: the method returns true while updates are still running, and exceptions
-            // from them are not observed here. ToList snapshots the changed rows before the
-            // refresh rebinds the grid.
+            // Not awaited: the method returns true while updates are still running; a failed
+            // update is shown by UpdateMobiles when it fails. ToList snapshots the changed rows
+            // before the refresh rebinds the grid.
             UpdateMobiles(ChangedMailboxes.ToList(), Helper.company.Id);
             return true;
         }
 
         /// <summary>
         /// Sends one call per changed mailbox in order; the flag is cleared only after its call
-        /// returns, so a throw stops the loop and leaves later rows marked changed.
+        /// succeeds, so a failed call or a throw is shown, stops the loop and leaves this and later
+        /// rows marked changed.
         /// </summary>
         private async Task UpdateMobiles(List<MailboxPresenter> inboxesChanged, int company)
         {
-            foreach (var changedInbox in inboxesChanged)
+            try
             {
-                var dto = new MailboxOptionsDTO()
+                foreach (var changedInbox in inboxesChanged)
                 {
-                    NewMessageSMS = changedInbox.NewMessagesSMS,
-                    NewMessagesEmail = changedInbox.NewMessagesEmail,
-                    MissedCallSMS = changedInbox.MissedCallsSMS,
-                    UserEmail = changedInbox.Email
-                };
+                    var dto = new MailboxOptionsDTO()
+                    {
+                        NewMessageSMS = changedInbox.NewMessagesSMS,
+                        NewMessagesEmail = changedInbox.NewMessagesEmail,
+                        MissedCallSMS = changedInbox.MissedCallsSMS,
+                        UserEmail = changedInbox.Email
+                    };
 
-                await voicemailService.UpdateSettings(company, changedInbox.Mailbox, dto);
-                changedInbox.HasChanges = false;
+                    var result = await voicemailService.UpdateSettings(company, changedInbox.Mailbox, dto);
+                    if (!result.Success)
+                    {
+                        ShowFriendlyResultMessage(result);
+                        return;
+                    }
+                    changedInbox.HasChanges = false;
+                }
+
+                // Reloads once after all updates so the grid shows server state.
+                await FetchDataAndUpdateUI();
             }
-
-            // Reloads once after all updates so the grid shows server state.
-            await FetchDataAndUpdateUI();
+            catch (Exception ex)
+            {
+                Helper.ShowException(ex);
+            }
         }
 
         private async Task<IEnumerable<MailboxPresenter>> FetchMailboxes(int company)

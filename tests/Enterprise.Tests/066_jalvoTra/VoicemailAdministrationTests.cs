@@ -48,5 +48,41 @@ namespace Enterprise.Tests.JalvoTra
                 }
             }
         }
+
+        /// <summary>
+        /// A save while the voicemail service can't be reached: the failure is shown, and the
+        /// mailbox stays marked as changed.
+        /// </summary>
+        [Fact]
+        public void A_save_the_service_cannot_be_reached_for_is_shown_and_the_mailbox_stays_changed()
+        {
+            shell.StandIn.Seed(Service + "GetMailboxes",
+                new { company = 7064, mailboxID = "401", name = "Support", email = "support@example.org", newMessageSMS = false });
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(7064, "Voicemail Test");
+                using (var form = new frmVoiceMailAdministration())
+                {
+                    var grid = ScreenDriver.Control<RadGridView>(form, "radgridviewVoicemails");
+                    form.Show();
+                    driver.PumpUntil(() => grid.Rows.Count > 0);
+                    ((MailboxPresenter)grid.Rows.Single().DataBoundItem).NewMessagesSMS = true;
+
+                    shell.StandIn.Host.Stop();
+                    try
+                    {
+                        form.OnSave();
+                        driver.PumpUntil(() => driver.Errors.Any());
+                    }
+                    finally
+                    {
+                        shell.StandIn.Host.Start(shell.StandIn.Host.Port);
+                    }
+
+                    Assert.Single(driver.Errors);
+                    Assert.True(form.HasChanges);
+                }
+            }
+        }
     }
 }
