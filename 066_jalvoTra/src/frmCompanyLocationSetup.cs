@@ -78,9 +78,10 @@ namespace jalvoTra
         }
         public override bool OnSave()
         {
-            // Cleared before saving, so a failed save still leaves the form marked as unchanged.
-            HasChanges = false;
             AsyncHelper.RunSync(() => service.SaveSetup(Helper.CurrentCompany, CurrentSetup));
+            // Cleared only once the save has gone through, so a failed save (which throws) leaves
+            // the form marked as changed.
+            HasChanges = false;
             Close();
             return true;
         }

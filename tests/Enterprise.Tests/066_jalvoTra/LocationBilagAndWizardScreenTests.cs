@@ -134,6 +134,42 @@ namespace Enterprise.Tests.JalvoTra
             }
         }
 
+        /// <summary>
+        /// A save of the location numbers while the service can't be reached fails, and the form
+        /// stays open with its changes still marked.
+        /// </summary>
+        [Fact]
+        public void A_location_save_the_service_cannot_be_reached_for_leaves_the_changes_marked()
+        {
+            shell.StandIn.Seed(LocationNumbers,
+                new { company = 8156, locations = new[] { new { id = 8157, name = "Vejle", availableNumbers = new string[0] } }, allAvailableNumbers = new[] { "70208156" } });
+            using (var driver = new ScreenDriver(shell))
+            {
+                Helper.company = new elbeLix.Company(8156, "Location Test");
+                var form = Open<frmCompanyLocationSetup>(8156, "Location numbers");
+                var numbers = ScreenDriver.Control<ListBox>(form, "listBoxAllNumbers");
+                driver.PumpUntil(() => numbers.Items.Count == 1);
+                numbers.SetSelected(0, true);
+                ScreenDriver.Control<Button>(form, "btnAdd").PerformClick();
+
+                shell.StandIn.Host.Stop();
+                try
+                {
+                    Assert.ThrowsAny<Exception>(() => form.OnSave());
+                }
+                finally
+                {
+                    shell.StandIn.Host.Start(shell.StandIn.Host.Port);
+                }
+
+                Assert.True(form.HasChanges);
+                Assert.False(form.IsDisposed);
+                form.OnRefresh(ipoRefreshReason.ByRefreshClick);
+                Assert.Equal(new[] { "You have unsaved changes, are you sure you want to continue?" }, driver.Messages);
+                form.Close();
+            }
+        }
+
         private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>Saves one row to the order service stand-in's table, with the columns named ("Name:int" for a number).</summary>
