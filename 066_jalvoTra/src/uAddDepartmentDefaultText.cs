@@ -62,9 +62,9 @@ namespace jalvoTra
 
         private void cmbDepartment_SelectedIndexChanged(object sender, Telerik.WinControls.UI.Data.PositionChangedEventArgs e)
         {
-            // The filter is built as text, e.g. department 7 gives "DepartmentID = 7"; a null
-            // selection leaves "DepartmentID = ", which is not a valid filter.
-            dtTaskMailDefaults.DefaultView.RowFilter = "DepartmentID = " + (cmbDepartment.SelectedValue)?.ToString();
+            // The filter is built as text, e.g. department 7 gives "DepartmentID = 7"; no selection
+            // filters on 0, no department, so no texts are listed.
+            dtTaskMailDefaults.DefaultView.RowFilter = "DepartmentID = " + (cmbDepartment.SelectedValue ?? 0).ToString();
 
 
             cmbTaskMailDefaults.DisplayMember = "MailSubject";

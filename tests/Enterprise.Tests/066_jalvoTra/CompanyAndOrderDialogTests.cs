@@ -293,9 +293,10 @@ namespace Enterprise.Tests.JalvoTra
         /// <summary>
         /// A new task for a company (as the main window's Ctrl+F11 opens one for the caller's
         /// company): its department's standard texts (uAddDepartmentDefaultText) start at the
-        /// user's department; a text of another department chosen and inserted becomes the
-        /// description, its tags filled in, and is saved with the task. Inserting again over the
-        /// description asks first, and No adds the text after it.
+        /// user's department, and with no department chosen none are listed; a text of another
+        /// department chosen and inserted becomes the description, its tags filled in, and is
+        /// saved with the task. Inserting again over the description asks first, and No adds the
+        /// text after it.
         /// </summary>
         [Fact]
         public void A_departments_standard_text_inserted_in_a_new_task_is_saved_with_it()
@@ -347,6 +348,10 @@ namespace Enterprise.Tests.JalvoTra
                 driver.PumpUntil(() => Equals(department.SelectedValue, 7971) && name.Enabled);
                 Assert.True(texts.Visible);
                 Assert.Equal(new[] { "Welcome" }, standard.Items.Select(i => i.Text));
+
+                // No department chosen (as when a name no department has is typed): no texts.
+                department.SelectedIndex = -1;
+                Assert.Empty(standard.Items);
 
                 department.SelectedValue = 7972;
                 Assert.Equal(new[] { "Offer" }, standard.Items.Select(i => i.Text));
