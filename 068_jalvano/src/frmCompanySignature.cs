@@ -254,9 +254,9 @@ namespace jalvano
                 this.ErrProvider.SetError(this.cmbSignaturetype, Translations.Translation.GetTranslation("<Signaturetype not valid, select from the list!>"));
                 flag = false;
             }
-            // A failed validation keeps HasChanges true so the edits are not treated as saved; a
-            // passing one clears it before the save is attempted.
-            this.HasChanges = !flag;
+            // A failed validation sets HasChanges so the edits are not treated as saved; a
+            // passing one leaves it to OnSave, which clears it once the save succeeds.
+            this.HasChanges = this.HasChanges || !flag;
             return flag;
         }
 
