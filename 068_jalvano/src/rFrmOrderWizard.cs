@@ -442,8 +442,9 @@ namespace jalvano
                                 priceResponse.Data.Price, page["Number"], "", 
                                 priceResponse.Data.Discount ?? 0, 
                                 priceResponse.Data.IsPercentageDiscount ?? false,
-                                (priceResponse.Data.IsPercentageMonthlyFeeDiscount ?? false),
                                 priceResponse.Data.MonthlyFee ?? 0,
+                                priceResponse.Data.MonthlyFeeDiscount ?? 0,
+                                (priceResponse.Data.IsPercentageMonthlyFeeDiscount ?? false),
                                 Convert.ToBoolean(page["IsDiscountPerQuantity"])
                             );
                         }

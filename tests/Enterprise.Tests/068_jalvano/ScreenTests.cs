@@ -349,6 +349,41 @@ namespace Enterprise.Tests.Jalvano
             Assert.True(form.IsDisposed);
         }
 
+        /// <summary>The order wizard (rFrmOrderWizard, as the order screen opens it) moved to its first step, once that step's answers are made.</summary>
+        private jalvano.rFrmOrderWizard WizardAtFirstStep(ScreenDriver driver, int head)
+        {
+            Helper.loginResult.ColumnFormattings = Helper.loginResult.ColumnFormattings ?? new MyjalvoTraColumnFormatting[0]; // as the order tests above
+            var wizard = new jalvano.rFrmOrderWizard { OrderWizardId = head, ParentErpId = 6804 };
+            wizard.Show();
+            wizard.radWizard1.NextButton.PerformClick();
+            driver.PumpUntil(() => wizard.hPages.ContainsKey(0));
+            return wizard;
+        }
+
+        /// <summary>
+        /// The order wizard's product step takes the product's sale price from the price service:
+        /// its monthly fee, fee discount and their flags go into their own columns.
+        /// </summary>
+        [Fact]
+        public void An_order_wizard_product_step_keeps_the_priced_fee_and_discounts_in_their_columns()
+        {
+            Helper.company = new elbeLix.Company(8640, "Wizard Test");
+            store.AddRow("Products", new Dictionary<string, object> { ["ID"] = 8641, ["Name"] = "Router", ["Description"] = "Router", ["ProductGroupID"] = 8642, ["SoldByCompany"] = null, ["WLOperatorID"] = Helper.loginResult.System.WLOperatorId, ["Obsolete"] = false });
+            Add("OrderWizard", new { ID = 8643, OrderWizardHeadsID = 8644, OrderBy = 1, Name = "Router", Question = "Which router?", ProductID = 8641, ProductGroupID = 8642, Number = 2, IsDiscountPerQuantity = true, WLOperatorID = Helper.loginResult.System.WLOperatorId });
+            Add("OrderWizardDefaultAnswers", new { ID = 8645, OrderWizardID = 8643, Answer = "Standard" });
+            shell.StandIn.Seed("/office/saleprices/v1/Prices/" + Helper.WLOperatorID + "/8640/Products",
+                new { id = 8641, salespriceReferenceTableReferenceID = 8641, price = 90m, discount = 5m, isPercentageDiscount = true, monthlyFee = 49m, monthlyFeeDiscount = 10m, isPercentageMonthlyFeeDiscount = false });
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var wizard = WizardAtFirstStep(driver, 8644);
+                var line = Assert.Single(wizard.hPages[0].Rows.Cast<DataRow>());
+                Assert.Equal(new object[] { 8641, 90m, 2, 5m, true, 49m, 10m, false, true },
+                    new[] { "Product", "Price", "Quantity", "Discount", "IsPercentageDiscount", "MonthlyFee", "MonthlyFeeDiscount", "IsPercentageMonthlyFeeDiscount", "IsDiscountPerQuantity" }.Select(c => line[c]));
+                wizard.Close();
+            }
+        }
+
         /// <summary>
         /// The mobile usage pivot (frmPivotTableV2): the company's invoiced mobile lines are
         /// grouped by subscription or usage, company, number and service code with their sales
