@@ -456,6 +456,7 @@ namespace jalvano
                                9999999, page["Number"], "",
                                page["Discount"],
                                page["IsPercentageDiscount"],
+                               DBNull.Value,
                                (page["MonthlyFeeDiscount"]),
                                (page["IsPercentageMonthlyFeeDiscount"]),
                                Convert.ToBoolean(page["IsDiscountPerQuantity"]));

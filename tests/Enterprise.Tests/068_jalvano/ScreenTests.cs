@@ -385,6 +385,29 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>
+        /// A product step whose product has no sale price takes its discounts from the wizard's
+        /// step: the fee discount and its flag go into their own columns, the monthly fee stays empty.
+        /// </summary>
+        [Fact]
+        public void An_order_wizard_step_without_a_sale_price_keeps_the_steps_discounts_in_their_columns()
+        {
+            Helper.company = new elbeLix.Company(8650, "Wizard Test");
+            store.AddRow("Products", new Dictionary<string, object> { ["ID"] = 8651, ["Name"] = "Switch", ["Description"] = "Switch", ["ProductGroupID"] = 8652, ["SoldByCompany"] = null, ["WLOperatorID"] = Helper.loginResult.System.WLOperatorId, ["Obsolete"] = false });
+            Add("OrderWizard", new { ID = 8653, OrderWizardHeadsID = 8654, OrderBy = 1, Name = "Switch", Question = "Which switch?", ProductID = 8651, ProductGroupID = 8652, Number = 3, IsDiscountPerQuantity = true, Discount = 5m, IsPercentageDiscount = true, MonthlyFeeDiscount = 10m, IsPercentageMonthlyFeeDiscount = false, WLOperatorID = Helper.loginResult.System.WLOperatorId });
+            Add("OrderWizardDefaultAnswers", new { ID = 8655, OrderWizardID = 8653, Answer = "Standard" });
+            shell.StandIn.Seed("/office/saleprices/v1/Prices/" + Helper.WLOperatorID + "/8650/Products", new { id = 8659, salespriceReferenceTableReferenceID = 8659, price = 1m }); // another product's price
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var wizard = WizardAtFirstStep(driver, 8654);
+                var line = Assert.Single(wizard.hPages[0].Rows.Cast<DataRow>());
+                Assert.Equal(new object[] { 8651, 3, 5m, true, DBNull.Value, 10m, false, true },
+                    new[] { "Product", "Quantity", "Discount", "IsPercentageDiscount", "MonthlyFee", "MonthlyFeeDiscount", "IsPercentageMonthlyFeeDiscount", "IsDiscountPerQuantity" }.Select(c => line[c]));
+                wizard.Close();
+            }
+        }
+
+        /// <summary>
         /// The mobile usage pivot (frmPivotTableV2): the company's invoiced mobile lines are
         /// grouped by subscription or usage, company, number and service code with their sales
         /// and cost sums; a from-period set after the to-period takes the to-period along.
