@@ -129,12 +129,12 @@ namespace jalvano
             }
             else
             {
-                // With no inventory data, the stock figures are 0 and the available stock is the
-                // delivery note count alone.
+                // With no inventory data, the stock figures are 0 and the available stock is 0
+                // less the delivery notes printed.
                 row["e-conomic lagerværdi"] = 0;
                 row["e-conomic beholdning"] = 0;
                 row["e-conomic ordrer"] = 0;
-                row["Disponibel beholdning"] = deliveryNotePrinted;
+                row["Disponibel beholdning"] = -deliveryNotePrinted;
             }
         }
 

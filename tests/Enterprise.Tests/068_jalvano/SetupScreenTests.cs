@@ -250,6 +250,27 @@ namespace Enterprise.Tests.Jalvano
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// The stock check for a product the accounting system knows without inventory figures:
+        /// nothing is in stock, so the delivery notes printed leave less than none at hand.
+        /// </summary>
+        [Fact]
+        public void The_stock_check_takes_the_printed_delivery_notes_from_a_product_without_inventory()
+        {
+            Add("CreateStockReport", new { ID = 0, EconomicID = "8660", IpoProductDescription = "Cable 8660", IpoCostPrice = 5m, IpoDeliveryNotePrintedCount = 2, RenleniaOrderCount = 0m, VeldetiaOrderCount = 0m, CylaniaOrderCount = 0m, CylelorOrderCount = 0m, CalveRenOrderCount = 0m, ZalmenixOrderCount = 0m });
+            shell.StandIn.Seed("/economic/api/Product/GetProducts/" + Helper.WLOperatorID, new { productNumber = "8660", name = "Cable", costPrice = 4m, self = "" });
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = Open<jalvano.frmStockCheck>(driver, "Stock check");
+                var pivot = form.Controls.OfType<elbeLix.iPivotGrid>().Single();
+                driver.PumpUntil(() => pivot.DataSource != null);
+                var row = ((DataTable)pivot.DataSource).Rows.Cast<DataRow>().Single(r => (string)r["e-conomic varenummer"] == "8660");
+                Assert.Equal(("ipo+economic", -2m), ((string)row["System"], (decimal)row["Disponibel beholdning"]));
+                form.Close();
+            }
+        }
         /// <summary>
         /// A phone model's default configuration (frmPhoneConfig, a program with no parameter,
         /// opened on the configuration's row): its model, language and configuration show, with
