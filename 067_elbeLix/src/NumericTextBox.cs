@@ -379,10 +379,10 @@ namespace elbeLix
             if (string.IsNullOrEmpty(this.Text)) isValid = true;
 
             // Whenever the current text holds exactly one leading sign, the character loop below
-            // lets every character through.
+            // lets that sign through besides the digits.
             bool isAddSubtractKeyPressed = this.IsAddSubtractCharAllowed();
             foreach (char c in this.Text)
-                if (!char.IsDigit(c) && !isAddSubtractKeyPressed)
+                if (!char.IsDigit(c) && !(isAddSubtractKeyPressed && (c == '-' || c == '+')))
                 {
                     isValid = true;
                     break;

@@ -38,6 +38,16 @@ namespace Enterprise.Tests.ElbeLix
         }
 
         [Fact]
+        public void NumericBoxRefusesLettersAfterAnAllowedSign()
+        {
+            using (var box = new iNumericTextBox { AllowAddSubtractKey = true })
+            {
+                box.Text = "-5a";
+                Assert.Equal(string.Empty, box.Text);
+            }
+        }
+
+        [Fact]
         public void AdvanceSearchHandsOverTrimmedTextPerColumnWhenSearchIsPressed()
         {
             var button = new RadAdvanceSearchButtonElement(new[] { "Name", "Phone" });
