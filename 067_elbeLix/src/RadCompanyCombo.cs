@@ -435,8 +435,10 @@ namespace elbeLix
             {
                 if (SelectedItem == null)
                     return null;
-                // Only DataRow and DataRowView items yield a value. Any other item, such as a
-                // Company object, gives null.
+                // A Company yields its Id, DataRow and DataRowView items their ValueMember column.
+                // Any other item gives null.
+                if (SelectedItem is Company)
+                    return ((Company)SelectedItem).Id;
                 if (SelectedItem is System.Data.DataRowView)
                     return ((System.Data.DataRowView)SelectedItem)[ComboCompanySearchControl.ValueMember];
                 if (SelectedItem is System.Data.DataRow)
@@ -447,7 +449,8 @@ namespace elbeLix
             {
                 if (value != null)
                 {
-                    SetSelectedItem(value);
+                    // A key selects the company with that Id; a key no company has clears the selection.
+                    SetSelectedItem(Companies.FirstOrDefault(c => c.Id == Convert.ToInt32(value)));
                 }
                 else
                     SetSelectedItem(null);

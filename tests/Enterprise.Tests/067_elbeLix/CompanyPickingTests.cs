@@ -53,6 +53,21 @@ namespace Enterprise.Tests.ElbeLix
         }
 
         [Fact]
+        public void CompanyComboSelectsTheCompanyOfTheKeyAssignedAsSelectedValue()
+        {
+            using (var combo = new RadCompanyCombo())
+            {
+                var beta = new Company(6, "Beta");
+                combo.DropDownControl = new CompanySearchControl { Companies = new List<Company> { new Company(5, "Acme"), beta }, customcombo = combo };
+                combo.SelectedValue = 6;
+
+                Assert.Same(beta, combo.SelectedItem);
+                Assert.Equal("Beta : 6", combo.Text);
+                Assert.Equal(6, combo.SelectedValue);
+            }
+        }
+
+        [Fact]
         public void RibbonComboRebindsToTheRefreshedCompanyOrClearsWhenItIsGone()
         {
             var combo = new RibbonCompanyComboBox();
