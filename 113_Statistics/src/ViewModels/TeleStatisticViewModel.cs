@@ -250,7 +250,10 @@ namespace Statistics.ViewModels
                         wlOperators.Add(6);
                     }
 
-                    var response = await statisticService.GetTeleStatistics(statisticTab, wlOperators, FromDate, ToDate);
+                    // The tab is taken before the call, so rows that arrive after the user has moved
+                    // to another tab still go into the tab they were fetched for.
+                    var tab = statisticTab;
+                    var response = await statisticService.GetTeleStatistics(tab, wlOperators, FromDate, ToDate);
 
                     // On failure the tab stays empty and no error is shown here. Because the tab
                     // is empty, the next visit tries again.
@@ -259,17 +262,17 @@ namespace Statistics.ViewModels
                         return;
                     }
 
-                    if (statisticTab == TeleStatisticType.FIXNET)
+                    if (tab == TeleStatisticType.FIXNET)
                     {
                         // Assigning a new collection rather than adding to the old one raises a
                         // single property change, so the grid rebinds once.
                         FixnetStatistics = new ObservableCollection<TeleStatistic>(response.Data);
                     }
-                    else if (statisticTab == TeleStatisticType.MOBILE)
+                    else if (tab == TeleStatisticType.MOBILE)
                     {
                         MobileStatistics = new ObservableCollection<TeleStatistic>(response.Data);
                     }
-                    else if (statisticTab == TeleStatisticType.BROADBAND)
+                    else if (tab == TeleStatisticType.BROADBAND)
                     {
                         // Broadband rows come back as TeleStatistic and are mapped to
                         // DravilorTeleStatistic for the broadband grid.

@@ -20,6 +20,7 @@ using Statistics.Repositories;
 using Statistics.Services;
 using Statistics.ViewModels;
 using Telerik.WinControls.UI.Data;
+using Telerik.Windows.Controls;
 using WPFDialogs.Interfaces;
 using Xunit;
 
@@ -126,6 +127,22 @@ namespace Enterprise.Tests.Statistics
             var row = Assert.Single(screen.FixnetStatistics);
             Assert.Equal(("Calls", "Fixnet", 12.5m), (row.Name, row.ProductName, row.Amount));
             Assert.StartsWith("GET /statistics/api/v1/TeleStatistics?teleType=0&wlOperators=1&wlOperators=6&startTime=2024-01-02&endTime=2024-01-31", Assert.Single(requests.Lines()));
+        }
+
+        [Fact]
+        public async Task Tele_statistics_fetched_for_a_tab_go_into_that_tab_when_the_user_has_moved_on()
+        {
+            standIn.Seed(StatisticsSetup.Statistics + "/v1/TeleStatistics",
+                new { teleType = 0, name = "Calls", productName = "Fixnet", amount = 1m }, new { teleType = 1, name = "Calls", productName = "Mobile", amount = 2m });
+            var service = new TeleStatisticService(new TeleStatisticRepository(new HttpClient(), Settings), StatisticsSetup.Mapper());
+            var screen = new TeleStatisticViewModel(Settings, new EventAggregator(), service, StatisticsSetup.Mapper());
+
+            screen.Handle(new RefreshEvent(false, 7, RefreshReason.ButtonClicked, From, To));
+            screen.ChangedTab(new RadTabControl { ItemsSource = new[] { "Fixnet", "Mobile", "Broadband" }, SelectedIndex = 1 }, EventArgs.Empty);
+            for (int i = 0; i < 100 && !(screen.FixnetStatistics.Any() && screen.MobileStatistics.Any()); i++) await Task.Delay(50);
+
+            Assert.Equal("Fixnet", Assert.Single(screen.FixnetStatistics).ProductName);
+            Assert.Equal("Mobile", Assert.Single(screen.MobileStatistics).ProductName);
         }
 
         [Fact]
