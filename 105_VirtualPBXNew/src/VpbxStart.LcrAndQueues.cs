@@ -591,17 +591,10 @@ namespace VirtualPBXNew
         {
             if (activePanel == null)
                 return;
-
-            IsCompanyChange = true;
-
-            // The websocket subscription is dropped before the early return below, so choosing the
-            // already active company still leaves it unsubscribed.
-            if (websocket != null)
-            {
-                websocket.Unsubscribe(new List<int>() { ActiveCompany }.ToArray());
-            }
             if (saveTyp == ActionType.CompanyChange && ActiveCompany == Helper.company.Id)
                 return;
+
+            IsCompanyChange = true;
 
             reachableMobileExecuted = false;
 
@@ -617,6 +610,13 @@ namespace VirtualPBXNew
                     IsCompanyChange = false;
                     return;
                 }
+            }
+
+            // The websocket subscription of the shown company is dropped only once the board is
+            // reloaded, so choosing the already active company or cancelling keeps it.
+            if (websocket != null)
+            {
+                websocket.Unsubscribe(new List<int>() { ActiveCompany }.ToArray());
             }
 
             if (saveTyp == ActionType.CompanyChange)

@@ -5,8 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DLLUctlNew;
+using Enterprise.Tests.CommunicatorLightClient;
 using Enterprise.Tests.JalvoTra;
 using jalvoTra;
+using Newtonsoft.Json.Linq;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using VirtualPBXNew;
@@ -26,11 +28,13 @@ namespace Enterprise.Tests.VirtualPBXNew
     {
         private const int ProgramId = 7105;
         private static bool tablesSeeded;
+        private readonly ShellFixture shell;
         private readonly OrderService.TableStore store;
         private readonly List<string> messages = new List<string>();
 
         public PbxDesignerScreenTests(ShellFixture shell)
         {
+            this.shell = shell;
             store = shell.OrderService.OrderService.Store;
             if (Helper.loginResult?.UserLogin == null)
             {
@@ -238,6 +242,51 @@ namespace Enterprise.Tests.VirtualPBXNew
 
                 Assert.StartsWith("Extension : 112", Assert.Single(messages));
                 Assert.Equal(new[] { "111" }, Blocks(form, "SIPExtensions").Select(b => b.Extension));
+            }
+        }
+
+        /// <summary>
+        /// The designer's live events come over the phone service's websocket (here a server of
+        /// the test's own). Choosing the company the designer already shows keeps its subscription:
+        /// the next refresh drops and renews it, and nothing was dropped before.
+        /// </summary>
+        [Fact]
+        public void Choosing_the_company_already_shown_keeps_its_live_events()
+        {
+            const int company = 7121;
+            Extension(company, 201, "Reception");
+            var configuration = shell.StandIn.Configuration;
+            var address = configuration["AsteriskWebSocketUrl"];
+            using (var server = new TestSocketServer())
+            {
+                configuration["AsteriskWebSocketUrl"] = server.Url;
+                try
+                {
+                    using (var form = Open(company, dialog => false))
+                    {
+                        var accepted = server.Accepted;
+                        for (int i = 0; i < 100 && !accepted.IsCompleted; i++) Pump();
+                        Pump();
+                        var functions = new List<string>();
+                        string Receive()
+                        {
+                            var message = TestSocketServer.Receive(accepted.Result.Socket);
+                            for (int i = 0; i < 100 && !message.IsCompleted; i++) Pump();
+                            return (string)JObject.Parse(message.Result)["Function"];
+                        }
+
+                        form.OnCompanyChanged();
+                        form.OnRefresh(ipoRefreshReason.ByRefreshClick);
+                        do functions.Add(Receive()); while (functions.Last() != "SubscribeWithCompany");
+
+                        Assert.Equal(new[] { "UnSubscribeWithCompany", "UnSubscribeWithCompany", "SubscribeWithCompany" }, functions);
+                        Assert.Empty(messages);
+                    }
+                }
+                finally
+                {
+                    configuration["AsteriskWebSocketUrl"] = address;
+                }
             }
         }
     }
