@@ -120,8 +120,7 @@ namespace PhoneConfig
         }
 
         /// <summary>
-        /// Load failures are swallowed, so the table may still be missing afterwards and the loop
-        /// in FindProperConfig would then fail on it.
+        /// A load failure is passed on to the caller, as the table is then still missing.
         /// </summary>
         private static void FillPhoneConfigs(DataSet ds, string language, int company)
         {
@@ -131,7 +130,7 @@ namespace PhoneConfig
                     DataTable dt = GetPhoneConfigData2(language, company);
                     ds.Merge(dt);
                 }
-                catch { }
+                catch { throw; }
         }
 
         /// <summary>

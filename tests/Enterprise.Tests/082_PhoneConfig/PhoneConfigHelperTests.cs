@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.ServiceModel;
 using JavaScriptValidation;
 using JavaScriptValidation.Domain;
 using PhoneConfig;
@@ -40,6 +41,15 @@ namespace Enterprise.Tests.PhoneConfiguration
                 Assert.Equal("NEW", PhoneConfigHelper.FindProperConfig(host.Client, ds, "202", "da", 1001, "snom370"));
                 Assert.Equal("Ringer3", ds.Tables["PhoneConfigs"].Rows[1]["Ringer"]);
             }
+        }
+
+        [Fact]
+        public void AConfigLoadThatFailsReachesTheCallerAsTheServicesError()
+        {
+            var host = new OrderServiceHost(new PhoneConfigOrderService());
+            host.Dispose();
+
+            Assert.ThrowsAny<CommunicationException>(() => PhoneConfigHelper.FindProperConfig(host.Client, new DataSet(), "202", "da", 1001, "snom370"));
         }
 
         [Fact]
