@@ -17,28 +17,33 @@ namespace SIPExtensionSystem.Filters
 
         private List<KeyValuePair<int?, string>> keyValuePairs = null;
 
+        private System.Collections.IEnumerable sourceItems = null;
+
+        private System.Collections.IEnumerable filteredItems = null;
+
         public KeyValuePairIntStringFilter()
         {
         }
         public override List<int> FindMatchingIndexes(String text)
         {
-            // The full list is copied from ItemsSource only on the first call, because ItemsSource
-            // is replaced below. Later calls filter this copy.
-            if (keyValuePairs == null)
+            // The bound source is remembered, because ItemsSource is replaced below. Its items are
+            // copied again on every call, and a newly assigned source replaces the remembered one.
+            if (sourceItems == null || !ReferenceEquals(this.ComboBox.ItemsSource, filteredItems))
             {
-                keyValuePairs = new List<KeyValuePair<int?, string>>();
-                foreach (var x in this.ComboBox.ItemsSource)
-                {
-                    // Every item must be a KeyValuePair<int?, string>, or the cast throws.
-                    keyValuePairs.Add((KeyValuePair<int?, string>)x);
-                }
+                sourceItems = this.ComboBox.ItemsSource;
+            }
+            keyValuePairs = new List<KeyValuePair<int?, string>>();
+            foreach (var x in sourceItems)
+            {
+                // Every item must be a KeyValuePair<int?, string>, or the cast throws.
+                keyValuePairs.Add((KeyValuePair<int?, string>)x);
             }
             // Kept because FindFullMatchIndex is given no text.
             Text = text;
 
             // This is set before calling base so the base indexes refer to the filtered, sorted
             // list. A null Value throws here.
-            this.ComboBox.ItemsSource =
+            this.ComboBox.ItemsSource = filteredItems =
                 keyValuePairs
                 .Where(c => (c.Value as string).StartsWith(text, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(c => c.Value as string);
