@@ -18,25 +18,32 @@ namespace SIPExtensionSystem.Filters
 
         private List<Company> companies = null;
 
+        private System.Collections.IEnumerable sourceItems = null;
+
+        private System.Collections.IEnumerable filteredItems = null;
+
         public CompanyFilter()
         {
         }
         public override List<int> FindMatchingIndexes(String text)
         {
-            if (companies == null)
+            // The bound source is remembered, because ItemsSource is replaced below. Its items are
+            // copied again on every call, and a newly assigned source replaces the remembered one.
+            if (sourceItems == null || !ReferenceEquals(this.ComboBox.ItemsSource, filteredItems))
             {
-                companies = new List<Company>();
-                foreach (var x in this.ComboBox.ItemsSource)
-                {
-                    // Items that are not a Company are stored as null and make the filter below
-                    // throw.
-                    companies.Add(x as Company);
-                }
+                sourceItems = this.ComboBox.ItemsSource;
+            }
+            companies = new List<Company>();
+            foreach (var x in sourceItems)
+            {
+                // Items that are not a Company are stored as null and make the filter below
+                // throw.
+                companies.Add(x as Company);
             }
             Text = text;
 
             // This is set before calling base so the base indexes refer to the filtered list.
-            this.ComboBox.ItemsSource =
+            this.ComboBox.ItemsSource = filteredItems =
                 companies
                 .Where(c => c.DisplayString.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
                 .OrderBy(c => c.DisplayString);
