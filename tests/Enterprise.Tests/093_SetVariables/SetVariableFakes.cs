@@ -68,20 +68,6 @@ namespace Enterprise.Tests.SetVariables
         public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null) => throw new NotSupportedException();
     }
 
-    /// <summary>A window manager that keeps the models it is asked to show as dialogs and shows none.</summary>
-    internal class KeptWindows : IWindowManager
-    {
-        public List<object> Shown { get; } = new();
-
-        public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
-        {
-            Shown.Add(rootModel);
-            return true;
-        }
-
-        public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null) => throw new NotSupportedException();
-    }
-
     internal static class SetVariableSetup
     {
         public const string Path = "/setvariable/api/v1/SetVariable";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -6,6 +7,7 @@ using Authentication;
 using Autofac;
 using Caliburn.Micro;
 using Enterprise.Tests.ServicesStandIn;
+using Enterprise.Tests.Whitelabels;
 using Microsoft.Extensions.Configuration;
 using SetVariables;
 using SetVariables.Configurations;
@@ -217,11 +219,11 @@ namespace Enterprise.Tests.SetVariables
         [Fact]
         public void The_history_dialog_is_given_the_configuration()
         {
-            var windows = new KeptWindows();
+            var shown = new List<object>();
             var builder = new ContainerBuilder();
             new SetVariableConfiguration().RegisterIoC(builder);
             builder.RegisterInstance(new SetvariableAPIClient(new HttpClient(), standIn.Configuration)).As<ISetVariableAPIClient>();
-            builder.RegisterInstance(windows).As<IWindowManager>();
+            builder.RegisterInstance(new WLWindow(shown.Add)).As<IWindowManager>();
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterInstance(standIn.Configuration).As<IConfiguration>();
             builder.RegisterInstance(new TokenManager(null, new Token(), null, null, new ConfigurationBuilder().Build())).As<ITokenManager>();
@@ -230,7 +232,7 @@ namespace Enterprise.Tests.SetVariables
 
             container.Resolve<ISetVariableDialog>().ShowSetVariableHistory(3, 2, "SetVariableHistory");
 
-            Assert.Same(standIn.Configuration, Assert.IsType<SetVariableHistoryViewModel>(Assert.Single(windows.Shown)).Configuration);
+            Assert.Same(standIn.Configuration, Assert.IsType<SetVariableHistoryViewModel>(Assert.Single(shown)).Configuration);
         }
     }
 }
