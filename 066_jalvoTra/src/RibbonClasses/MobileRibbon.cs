@@ -1267,6 +1267,7 @@ namespace jalvoTra.RibbonClasses
             }
             finally
             {
+                viewModel.UpdatingData = false;
                 PublishEvent(new RefreshEvent(true, Helper.CurrentCompany));
             }
         }
