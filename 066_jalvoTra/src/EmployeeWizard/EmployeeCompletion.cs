@@ -166,9 +166,10 @@ namespace jalvoTra.EmployeeWizard
             var extensionUpdate = new List<string>();
             foreach (var item in employeeData)
             {
-                // Saved rows are matched back by Login, not by the local Id from BindData. Entries
-                // whose Login finds no saved row get no extension or role update.
-                var empData = empRows.FirstOrDefault(e => e["Login"].ToString().IsEquals(item.Login));
+                // Saved rows come back in the order BindData added them, one per entry, so entry i
+                // is matched to saved row i; neither the local Id from BindData nor the Login (blank
+                // for no-login employees, editable in the grid) identifies the saved row.
+                var empData = empRows.ElementAtOrDefault(employeeData.IndexOf(item));
                 if (empData != null)
                 {
                     int empId = (int)empData["ID"];
