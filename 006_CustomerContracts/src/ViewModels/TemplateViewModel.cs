@@ -247,12 +247,16 @@ namespace CustomerContracts.ViewModels
         }
 
         /// <summary>
-        /// The template's ObjectState is not changed here, so clearing an Unchanged template's
-        /// zones does not mark it Modified.
+        /// As with a single zone, an Unchanged template is marked Modified, but an Added one keeps
+        /// Added so that it is still created.
         /// </summary>
         public void ClearZones(object source, System.EventArgs events)
         {
             Template.Zones.RemoveAll(x => true);
+            if (Template.ObjectState == ObjectState.Unchanged)
+            {
+                Template.ObjectState = ObjectState.Modified;
+            }
             UpdateSelectedZones();
         }
 

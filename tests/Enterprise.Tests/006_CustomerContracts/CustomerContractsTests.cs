@@ -96,6 +96,25 @@ namespace Enterprise.Tests.CustomerContractsPart
         }
 
         [Fact]
+        public async Task Clearing_the_zones_of_a_stored_template_is_saved_by_the_list()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/contracts/api/Templates/1", new { id = 7, wlOperatorId = 1, name = "Nordic", zones = new[] { new { countryCodeId = 45 } } });
+            var events = new EventAggregator();
+            var service = new TemplateService(new TemplateRepository(new HttpClient(), standIn.Configuration));
+            var list = new TemplateListViewModel(standIn.Configuration, events, service, null, new ErrorRecorder());
+            var template = (await service.GetTemplates(1)).Data.Single();
+            template.ObjectState = CustomerContracts.Layout.ObjectState.Unchanged; // as the list's load marks what it fetched
+            list.Templates.Add(template);
+            var editor = new TemplateViewModel(events, standIn.Configuration, service, new ErrorRecorder()) { Template = template };
+
+            editor.ClearZones(null, null);
+            Assert.True(await list.SaveData());
+
+            Assert.Equal("[]", Assert.Single(standIn.Stored("/contracts/api/Templates"))["Zones"]?.ToJsonString());
+        }
+
+        [Fact]
         public async Task The_economic_service_code_list_shows_the_codes_with_their_service_code_name()
         {
             using var standIn = new StandIn();
