@@ -115,6 +115,19 @@ namespace Enterprise.Tests.CustomerContractsPart
         }
 
         [Fact]
+        public void The_product_group_picked_for_a_new_summary_setting_is_put_on_the_setting()
+        {
+            var setting = new WLSummarySetting { WLOperatorId = 1, ProductGroupId = 2, ObjectState = CustomerContracts.Layout.ObjectState.Added };
+            var dialog = new CustomerContracts.ViewModels.Dialogs.WLSummaryViewModel(null) { Setting = setting };
+
+            dialog.SelectedProductGroup = new Butterfly.Contracts.DTOs.ProductGroupDTO { Id = 5, Name = "Mobile" };
+            dialog.ProductGroupSelectionChanged(null, null);
+
+            Assert.Equal(5, setting.ProductGroupId);
+            Assert.Equal(CustomerContracts.Layout.ObjectState.Added, setting.ObjectState);
+        }
+
+        [Fact]
         public async Task The_economic_service_code_list_shows_the_codes_with_their_service_code_name()
         {
             using var standIn = new StandIn();

@@ -56,18 +56,17 @@ public  class WLSummaryViewModel : Screen
 
     /// <summary>
     /// Writes the chosen group into the setting and marks it Modified. Settings in the Added state
-    /// keep that state and do not take the new id here, so a new setting still needs to be saved as
-    /// an insert.
+    /// take the new id but keep that state, so a new setting is still saved as an insert.
     /// </summary>
     public void ProductGroupSelectionChanged(RadComboBox combobox, System.Windows.Controls.SelectionChangedEventArgs e)
     {
         if (SelectedProductGroup == null)
             return;
 
+        Setting.ProductGroupId = SelectedProductGroup.Id;
         if (Setting.ObjectState == ObjectState.Added)
             return;
 
-        Setting.ProductGroupId = SelectedProductGroup.Id;
         Setting.ObjectState = ObjectState.Modified;
 
     }
