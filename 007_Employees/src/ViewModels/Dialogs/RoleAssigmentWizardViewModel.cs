@@ -589,10 +589,12 @@ namespace Employees.ViewModels.Dialogs
         public async Task SaveIdentityRoles(Employee e)
         {
             // The node is looked up by the employee's Id instead of LinkedID. The assigned and
-            // unassigned ID lists are then sent for that node in a single update.
+            // unassigned ID lists are then sent for that node in a single update. An employee
+            // without a node keeps no roles, as LoadData shows it, so nothing is sent.
             NodeStore = await roleApiClient.LoadNodesWithRoles(e.Id, LinkedNodeType, e.RoleAssignment.AvailableRolesStore);
             NodeModel currentNode = NodeStore.Where(x => x.NodeTypeID == (int)LinkedNodeType && x.LinkedID == e.Id).FirstOrDefault();
-            await roleApiClient.UpdateAssignedRolesOnNode(currentNode.ID, e.RoleAssignment.AssignedRoles, e.RoleAssignment.UnassignedRoles);
+            if (currentNode != null)
+                await roleApiClient.UpdateAssignedRolesOnNode(currentNode.ID, e.RoleAssignment.AssignedRoles, e.RoleAssignment.UnassignedRoles);
         }
 
         public async void Handle(SaveEvent message)
