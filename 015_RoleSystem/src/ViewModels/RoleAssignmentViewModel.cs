@@ -316,7 +316,9 @@ namespace RoleSystem.ViewModels
                 {
                     if (HasUncommittedChanges)
                     {
-                        if (NodeStore.Count == 0)
+                        // The store is read again when it holds no node of this one's own, as when the
+                        // host's save has only just made that node.
+                        if (!NodeStore.Any(x => x.NodeTypeID == (int)LinkedNodeType && x.LinkedID == LinkedID))
                         {
                             await LoadData();
                         }
