@@ -130,6 +130,8 @@ namespace IdentityWPF.ViewModels
             // A SaveEvent with no view model type goes to every screen; one with a type is handled
             // only by that screen.
             if (e.ViewModelType != null && e.ViewModelType != GetType()) return;
+            // Before the first load has finished there are no rows to save.
+            if (clientServiceAllowances == null) return;
             // These async void calls are not awaited. They run at the same time and MapItems runs
             // straight after, which can mark rows Unchanged before their save has read them.
             HandleCreateClient();
@@ -260,7 +262,7 @@ namespace IdentityWPF.ViewModels
         private async Task RefreshIdentityClients()
         {
             // Clearing first empties the grid at once. The reload then swaps in a new collection.
-            clientServiceAllowances.Clear();
+            clientServiceAllowances?.Clear();
             await GetIdentityClientSecret();
         }
         #endregion

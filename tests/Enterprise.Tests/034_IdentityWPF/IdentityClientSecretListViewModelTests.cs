@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using Enterprise.Tests.ServicesStandIn;
+using Events;
 using IdentityWPF.Repositories;
 using IdentityWPF.Services;
 using IdentityWPF.ViewModels;
@@ -33,6 +34,26 @@ namespace Enterprise.Tests.IdentityWPF
 
             Assert.Equal(new[] { ("s1", "App"), ("s2", null), (null, null) },
                 screen.ClientServiceAllowances.Select(x => (x.ClientSecret, x.ClientSecretName)));
+        }
+
+        [Fact]
+        public async Task A_refresh_before_the_grid_has_loaded_loads_the_allowances()
+        {
+            using var standIn = new StandIn();
+            standIn.Seed("/identity/api/IdentityClient/GetClientSecrets", new { id = 1, clientSecret = "s1", service = "Mail" });
+            var configuration = standIn.Configuration;
+            var http = new HttpClient();
+            var repository = new ClientSecretAllowanceRepository(http, configuration);
+            var events = new EventAggregator();
+            var screen = new IdentityClientSecretListViewModel(new ClientServiceAllowanceService(repository), events, repository,
+                new ClientSecretService(new ClientSecretRepository(http, configuration), IdentitySetup.Mapper()));
+
+            events.PublishOnCurrentThread(new RefreshEvent(true, 0));
+            var clock = Stopwatch.StartNew();
+            while (screen.UpdatingData && clock.ElapsedMilliseconds < 5000)
+                await Task.Delay(10);
+
+            Assert.Equal(new[] { "s1", null }, screen.ClientServiceAllowances.Select(x => x.ClientSecret));
         }
     }
 }
