@@ -26,8 +26,11 @@ namespace EconomicWPF.Repositories
             // productSearch=0 only if All is the first member.
             string url = $"{apiUrl}Product/ProductsCompared/wl/{wlOperatorId}?productSearch={(int)search}";
 
-            // The status code is not checked; the body is read as a ResponseDTO either way.
+            // A failed status is answered as an error with its code, since its body need not be a
+            // ResponseDTO (or JSON at all); otherwise the body is read as a ResponseDTO.
             var response = await this.client.GetAsync(url);
+            if (!response.IsSuccessStatusCode)
+                return new ResponseDTO<System.Collections.Generic.List<ProductDTO>>(new ErrorDTO((int)response.StatusCode, response.ReasonPhrase));
             return await response.Content.ReadFromJsonAsync<ResponseDTO<System.Collections.Generic.List<ProductDTO>>>();
         }
 

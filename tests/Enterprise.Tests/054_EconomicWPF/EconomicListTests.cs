@@ -63,6 +63,13 @@ namespace Enterprise.Tests.Economic
             public DialogResult<HistoryResult> ShowHistoryDialog(int id, List<string> tableNames, string title = null, Uri iconUri = null) => null;
         }
 
+        /// <summary>A gateway in front of the service that answers every request with a failed status and no body.</summary>
+        private class FailedGateway : HttpMessageHandler
+        {
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+                Task.FromResult(new HttpResponseMessage(HttpStatusCode.BadGateway) { Content = new StringContent("") });
+        }
+
         private const string ProductsPath = "/economic/api/Product/ProductsCompared/wl/3";
 
         private readonly StandIn standIn = new StandIn(new Dictionary<string, string> { ["WLoperatorID"] = "3" });
@@ -77,9 +84,9 @@ namespace Enterprise.Tests.Economic
 
         public void Dispose() => standIn.Dispose();
 
-        private EconomicProductListViewModel ProductScreen()
+        private EconomicProductListViewModel ProductScreen(HttpMessageHandler handler = null)
         {
-            var service = new ProductService(new ProductRepository(new HttpClient(), standIn.Configuration), mapper);
+            var service = new ProductService(new ProductRepository(handler == null ? new HttpClient() : new HttpClient(handler), standIn.Configuration), mapper);
             return new EconomicProductListViewModel(standIn.Configuration, new EventAggregator(), service, dialogs);
         }
 
@@ -103,6 +110,17 @@ namespace Enterprise.Tests.Economic
             var row = Assert.Single(screen.Products);
             Assert.Equal(("Mobile", 99.5m, "Telephony", ObjectState.Unchanged), (row.Name, row.Price, row.ProductGroupName, row.ObjectState));
             Assert.False(screen.ShowBusyIndicator);
+        }
+
+        [Fact]
+        public async Task A_failed_status_without_a_body_shows_the_loading_error()
+        {
+            var screen = ProductScreen(new FailedGateway());
+
+            await screen.LoadData();
+
+            Assert.Equal("502", Assert.Single(dialogs.Shown["Loading"]).Code);
+            Assert.Empty(screen.Products);
         }
 
         [Fact]
