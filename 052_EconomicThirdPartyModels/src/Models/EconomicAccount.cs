@@ -37,7 +37,7 @@ public class EconomicAccount {
 		[JsonPropertyName("debitCredit")]
 		public DebitCredit DebitCredit;
 		[JsonPropertyName("draftBalance")]
-		public int DraftBalance { get; set; }
+		public double DraftBalance { get; set; }
 		[JsonPropertyName("name")]
 		public string Name { get; set; }
 		[JsonPropertyName("self")]
