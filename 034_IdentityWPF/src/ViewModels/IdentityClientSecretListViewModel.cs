@@ -125,23 +125,23 @@ namespace IdentityWPF.ViewModels
         }
         #endregion
 
-        public void Handle(SaveEvent e)
+        public async void Handle(SaveEvent e)
         {
             // A SaveEvent with no view model type goes to every screen; one with a type is handled
             // only by that screen.
             if (e.ViewModelType != null && e.ViewModelType != GetType()) return;
             // Before the first load has finished there are no rows to save.
             if (clientServiceAllowances == null) return;
-            // These async void calls are not awaited. They run at the same time and MapItems runs
-            // straight after, which can mark rows Unchanged before their save has read them.
-            HandleCreateClient();
-            HandleUpdateClient();
-            HandleDeleteClient();
+            // One after the other, the deletes before the update, whose reload replaces the rows
+            // the others read; MapItems runs once all are done.
+            await HandleCreateClient();
+            await HandleDeleteClient();
+            await HandleUpdateClient();
             MapItems();
         }
 
         #region CRUD
-        private async void HandleCreateClient()
+        private async Task HandleCreateClient()
         {
             try
             {
@@ -190,7 +190,7 @@ namespace IdentityWPF.ViewModels
 
         }
 
-        private async void HandleUpdateClient()
+        private async Task HandleUpdateClient()
         {
             try
             {
@@ -223,7 +223,7 @@ namespace IdentityWPF.ViewModels
             }
         }
 
-        private async void HandleDeleteClient()
+        private async Task HandleDeleteClient()
         {
             try
             {
