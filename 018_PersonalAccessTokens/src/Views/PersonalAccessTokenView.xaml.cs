@@ -126,11 +126,7 @@ namespace PersonalAccessTokens.Views
 
             if (e.PropertyName == "SearchText")
             {
-                // An empty or blank search leaves the grid as it is rather than clearing the
-                // current search.
-                if (string.IsNullOrWhiteSpace(viewModel.SearchText))
-                    return;
-
+                // An empty or blank search clears the current search (ApplySearchByText does so).
                 ApplySearchByText(viewModel.SearchText);
             }
         }
