@@ -309,7 +309,7 @@ namespace jalvano.RibbonClasses
                     }
                     if (!string.IsNullOrEmpty(keyValuePairs["banke på"].ToString()))
                     {
-                        employeeCSVImport.SkypeNumber = int.Parse(keyValuePairs["banke på"].ToString());
+                        employeeCSVImport.Knock = int.Parse(keyValuePairs["banke på"].ToString());
                     }
 
 

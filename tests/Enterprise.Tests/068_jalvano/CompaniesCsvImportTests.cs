@@ -38,5 +38,24 @@ namespace Enterprise.Tests.Jalvano
                     sent.Select(e => ((string)e["Name"], (int)e["CompanyID"], (int?)e["DepartamentID"], (int)e["OrderNumber"])));
             }
         }
+
+        /// <summary>
+        /// A line with both a Skype number ("Skype Nr.") and a call-waiting value ("Banke På"):
+        /// each is sent in its own field.
+        /// </summary>
+        [Fact]
+        public void A_lines_skype_number_and_call_waiting_are_sent_each_in_its_own_field()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var ribbon = (RibbonClass)FormLoader.CreateObject(typeof(jalvano.OpenFormHandler).Assembly, "RibbonClasses.Companies");
+                var cells = new string[32];
+                (cells[1], cells[10], cells[12]) = ("Bo Lund", "4512", "1");
+                var (sent, errors) = EmployeeCsvImportTests.Import(shell, driver, ribbon, 7086, cells);
+
+                Assert.Empty(errors);
+                Assert.Equal((4512, 1), ((int)sent.Single()["SkypeNumber"], (int)sent.Single()["Knock"]));
+            }
+        }
     }
 }
