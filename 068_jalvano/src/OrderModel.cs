@@ -1173,6 +1173,7 @@ namespace jalvano
                 frm.ShowDialog();
                 locationId = frm.locationId;
             }
+            deliveryNoteDTO.LocationId = locationId;
 
             deliveryNoteDTO.Details = new List<DeliveryDetailDTO>();
             deliveryNoteDTO.Lines = new List<DeliveryLineDTO>();

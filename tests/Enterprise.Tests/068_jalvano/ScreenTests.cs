@@ -314,6 +314,35 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>
+        /// The order list's Confirm command (the Orders ribbon on the selected order) on an order
+        /// that makes a delivery note: the warehouse location the user picks in the dialog is the
+        /// note's location.
+        /// </summary>
+        [Fact]
+        public void Confirming_an_order_sends_its_delivery_note_from_the_location_picked()
+        {
+            shell.StandIn.Seed("/warehouse/api/office/Location", new { id = 7096, name = "Store 7096" }, new { id = 7097, name = "Van 7097" });
+            AddOrder(("ID", 7098), ("Company", 7070), ("OrderTypeId", 1), ("ShouldCreateDeliveryNote", true));
+            Add("Orderlines", new { ID = 7099, OrderID = 7098, ProductID = 7093, Quantity = 1m, Price = 100m, Discount = 0m, isPercentageDiscount = false, MonthlyFee = 0m, MonthlyFeeDiscount = 0m, isPercentageMonthlyFeeDiscount = false });
+            var list = new mdiChild();
+            var orders = new jalvano.RibbonClasses.Orders
+            {
+                RadProgram = new Rad3Program { program = new MyjalvoTraSystem { ID = 6803, MenuName = "Orders" }, MdiChild = list },
+                SelectedRow = store.Query("SELECT * FROM Orders WHERE ID = 7098", null).Rows[0],
+            };
+            inDialog = dialog =>
+            {
+                Find<Telerik.WinControls.UI.RadDropDownList>(dialog, "iRadDropDownList1").SelectedIndex = 1; // the van
+                Find<Telerik.WinControls.UI.RadButton>(dialog, "radButton1").PerformClick();
+            };
+            List<System.Text.Json.Nodes.JsonObject> Notes() => shell.StandIn.Stored("/warehouse/api/office/DeliveryNotes/CreateDeliveryNote").Where(n => (int)n["OrderId"] == 7098).ToList();
+            Answering(() => { orders.OnCommand(new MyjalvoTraRibbon { Name = "Confirm", Command = "confirm" }); for (int i = 0; i < 200 && Notes().Count == 0; i++) Pump(); return 0; });
+            list.Dispose();
+
+            Assert.Equal(7097, (int)Assert.Single(Notes())["LocationId"]);
+        }
+
+        /// <summary>
         /// A company's signature (frmCompanySignature, opened on its row): its text and type show;
         /// a type typed that is not in the list is refused, one picked from the list is saved with
         /// the edited text.
