@@ -30,8 +30,7 @@ namespace jalvano
     public partial class frmCompany : jalvoTra.mdiChild
     {
         /// <summary>
-        /// The trade dropdown must hold a TradeDTO. With no selection the cast yields null and
-        /// reading TradeCode throws.
+        /// The trade dropdown holds a TradeDTO. With no selection no trade code is sent.
         /// </summary>
         private async Task UpdateCustomerInformation(int companyid)
         {
@@ -42,7 +41,7 @@ namespace jalvano
                 OriginalContactMethod = marketingResult.OriginalContactMethod,
                 IsOutboundCustomer = outBoundCheckBox.Checked,
                 ReasonToSwitchProvider = marketingResult.ReasonToSwitchProvider,
-                TradeCode = (tradeCodeDropDown.SelectedValue as TradeDTO).TradeCode
+                TradeCode = (tradeCodeDropDown.SelectedValue as TradeDTO)?.TradeCode
             };
             // One timestamp is shared by every contact method and switch reason row in this
             // update.

@@ -478,7 +478,8 @@ namespace Enterprise.Tests.Jalvano
         /// <summary>
         /// The company card (frmCompany, opened on the company's row): it shows the company and
         /// its trade from the marketing service; an invalid email is refused, and the edited
-        /// contact is saved and its marketing information sent.
+        /// contact is saved and its marketing information sent (with no trade code once the trade
+        /// code is cleared).
         /// </summary>
         [Fact]
         public void The_company_card_shows_the_company_refuses_an_invalid_email_and_saves_the_contact()
@@ -536,6 +537,13 @@ namespace Enterprise.Tests.Jalvano
                     var marketing = Assert.Single(shell.StandIn.Stored("/office/MarketingService/v1/Leads/UpdateCustomerInformation"), i => (int)i["CompanyID"] == 7090);
                     Assert.Equal(("999999", true), ((string)marketing["TradeCode"], (bool)marketing["IsOutboundCustomer"]));
                     Assert.True(form.IsDisposed); // the card closes once saved
+
+                    // Opened again and saved with the trade code cleared: it is saved, with no trade code sent.
+                    form = Open<jalvano.frmCompany>(6807, "Company", store.Query("SELECT * FROM Companies WHERE ID = 7090", null).Rows[0]);
+                    driver.PumpUntil(() => ScreenDriver.Control<bool>(form, "finishedLoading"));
+                    Find<Telerik.WinControls.UI.RadDropDownList>(form, "tradeCodeDropDown").SelectedIndex = -1;
+                    Assert.True(Answering(() => form.OnSave()));
+                    Assert.Null((string)shell.StandIn.Stored("/office/MarketingService/v1/Leads/UpdateCustomerInformation").Last(i => (int)i["CompanyID"] == 7090)["TradeCode"]);
                 }
             }
             finally { Helper.CurrentEmployeeFunctions.Remove(EmployeeFunctions.ShowEconomicCustomerWin); }
