@@ -9,7 +9,8 @@ using TranslationsWinForm;
 namespace jalvano
 {
     /// <summary>
-    /// Date range picker. OK passes the chosen From/To to funct, then the dialog closes.
+    /// Date range picker. OK passes the chosen From/To to funct, then the dialog closes; an error
+    /// funct throws is shown first.
     /// </summary>
     public class frmSelectedDate : RadForm
     {
@@ -42,6 +43,7 @@ namespace jalvano
 
             rwbProccess.Visible = false;
             rwbProccess.StopWaiting();
+            jalvoTra.Helper.ShowException(e.Error);
             this.Close();
         }
 

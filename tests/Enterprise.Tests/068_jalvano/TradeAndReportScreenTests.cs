@@ -200,5 +200,22 @@ namespace Enterprise.Tests.Jalvano
                 }
             }
         }
+
+        /// <summary>
+        /// The date range picker (frmSelectedDate): OK runs the work given on the chosen period;
+        /// work that fails has its error shown before the picker closes.
+        /// </summary>
+        [Fact]
+        public void The_date_range_picker_shows_the_error_of_work_that_fails()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = new jalvano.frmSelectedDate { funct = (from, to) => throw new InvalidOperationException("No report for 7087") };
+                form.Show();
+                ScreenDriver.Control<RadButton>(form, "btnOk").PerformClick();
+                driver.PumpUntil(() => form.IsDisposed);
+                Assert.Equal(new[] { "No report for 7087" }, driver.Errors.Select(e => e.Message));
+            }
+        }
     }
 }
