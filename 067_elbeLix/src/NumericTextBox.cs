@@ -431,7 +431,7 @@ namespace elbeLix
 
             // Only the numeric-keypad plus and minus keys are looked at here.
             bool isAddSubtractKey = (e.KeyCode == Keys.Add) || (e.KeyCode == Keys.Subtract);
-            bool isAddSubtractCharAllowed = this.IsAddSubtractCharAllowed(isAddSubtractKey);
+            bool isAddSubtractCharAllowed = isAddSubtractKey && this.IsAddSubtractCharAllowed(isAddSubtractKey);
 
             if (!isNumeric && !allowedSequence && !isNavigation && !isAddSubtractCharAllowed)
             {

@@ -47,6 +47,23 @@ namespace Enterprise.Tests.ElbeLix
             }
         }
 
+        /// <summary>A letter key pressed in a box holding a signed number (sent to its window with xdotool, as a user types it) is refused.</summary>
+        [Fact]
+        public void NumericBoxRefusesALetterKeyAfterASignedNumber()
+        {
+            using (var form = new System.Windows.Forms.Form())
+            using (var box = new iNumericTextBox { AllowAddSubtractKey = true, Text = "-5" })
+            {
+                form.Controls.Add(box);
+                form.Show();
+                box.TextBoxElement.Children.OfType<RadTextBoxItem>().Single().HostedControl.Focus();
+                var key = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", "key --window " + form.Handle + " a") { UseShellExecute = false });
+                for (int i = 0; i < 10 || !key.HasExited; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+                Assert.Equal("-5", box.Text);
+            }
+        }
+
         [Fact]
         public void AdvanceSearchHandsOverTrimmedTextPerColumnWhenSearchIsPressed()
         {
