@@ -490,8 +490,12 @@ public abstract partial class VpbxStart : jalvoTra.mdiChild
 
     public override void OnCompanyChanged()
     {
-        cmbDDIIndex = -1;
-        cmbCompanyLocationIndex = -1;
+        // The board stays as it is for the company already shown, and so do its filters.
+        if (ActiveCompany != jalvoTra.Helper.company.Id)
+        {
+            cmbDDIIndex = -1;
+            cmbCompanyLocationIndex = -1;
+        }
         CompanyChange(ActionType.CompanyChange);
     }
     public override void OnRefresh(jalvoTra.ipoRefreshReason reason)

@@ -289,5 +289,33 @@ namespace Enterprise.Tests.VirtualPBXNew
                 }
             }
         }
+
+        /// <summary>
+        /// A number picked in the ribbon's DDI filter stays picked, with the board filtered by it,
+        /// when the company already shown is chosen again and the board is then refreshed.
+        /// </summary>
+        [Fact]
+        public void The_DDI_filter_stays_after_choosing_the_company_already_shown_and_refreshing()
+        {
+            const int company = 7122;
+            Extension(company, 201, "Reception");
+            Extension(company, 202, "Sales");
+            Add("DDI", new { ID = 0, Company = company, DDI = "70300001", Extension = 201, UnavailExtension = 301, LocationID = 0, ShowName = "Main", isDefaultTrunk = false });
+            Add("DDI", new { ID = 0, Company = company, DDI = "70300002", Extension = 202, UnavailExtension = 302, LocationID = 0, ShowName = "Main", isDefaultTrunk = false });
+            using (var form = Open(company, dialog => false))
+            {
+                // The DDI filter is the first drop-down the designer adds beside the ribbon's PBX buttons.
+                var ddiFilter = form.RadProgram.GetRadItem("Extension").Parent.Children.OfType<RadDropDownListElement>().First();
+                ddiFilter.SelectedIndex = 2;
+                Pump();
+
+                form.OnCompanyChanged();
+                form.OnRefresh(ipoRefreshReason.ByRefreshClick);
+                Pump();
+
+                Assert.Equal("70300002", ddiFilter.SelectedItem?.Text);
+                Assert.Equal(new[] { "70300002" }, Blocks(form, "DDI").Select(b => b.Extension));
+            }
+        }
     }
 }
