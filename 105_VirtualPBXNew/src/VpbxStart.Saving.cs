@@ -367,7 +367,7 @@ namespace VirtualPBXNew
                         {
                             Workrow[0][dr["ColumnName"].ToString()] = btn.AccessibleDescription + "00001";
                         }
-                        else if (Conversions.ToBoolean(Operators.OrObject(((System.Linq.Enumerable.Count(Workrow) > 0) && Operators.ConditionalCompareObjectEqual(dr["ColumnName"], btn.Name, false)), btn.Name.Equals("BUD"))))
+                        else if ((System.Linq.Enumerable.Count(Workrow) > 0) && Conversions.ToBoolean(Operators.OrObject(Operators.ConditionalCompareObjectEqual(dr["ColumnName"], btn.Name, false), btn.Name.Equals("BUD"))))
                         {
                             if (uctl.Type == "DDI" && uctl.ComponentType == DLLUctlNew.ComponentType.MultiDDI)
                             {
