@@ -239,7 +239,10 @@ namespace jalvano
             base.IsSaving = true;
             bool flag = this.UpdateDataTables();
             base.IsSaving = false;
-            base.Close();
+            if (flag)
+            {
+                base.Close();
+            }
 
             return flag;
         }

@@ -135,6 +135,22 @@ namespace Enterprise.Tests.Jalvano
             Assert.True(form.IsDisposed); // the form closes once saved
         }
 
+        /// <summary>A company router refused for its empty description stays open with the typed MAC address, and saves once described.</summary>
+        [Fact]
+        public void A_company_router_refused_on_save_stays_open_with_its_edits()
+        {
+            Helper.company = new elbeLix.Company(7069, "Routers Test");
+            var form = Open<jalvano.frmCompanyRouters>(6801, "Company Routers");
+            Find<Control>(form, "rtxtMacAddress").Text = "AA:BB:CC:00:00:69";
+            Assert.False(Answering(() => form.OnSave()));
+            Assert.False(form.IsDisposed);
+            Assert.Equal("AA:BB:CC:00:00:69", Find<Control>(form, "rtxtMacAddress").Text);
+
+            Find<Control>(form, "rtxtDescription").Text = "Office";
+            Assert.True(Answering(() => form.OnSave()));
+            Assert.True(form.IsDisposed);
+        }
+
         /// <summary>
         /// A usage profile's limits (frmProfiles, opened on the profile's row): its open limits
         /// show in the grid, an edited limit is saved and reads back; a closed profile's limits
