@@ -434,7 +434,7 @@ namespace jalvano
 
             // The Cerillion checks apply only for operator 8 with economic system 74; all messages
             // are collected so the user sees every problem at once.
-            if (jalvoTra.Helper.WLOperatorID == 8)
+            if (jalvoTra.Helper.WLOperatorID == 8 && cmbEconomic.SelectedValue != null)
             {
                 int selectedEconomicSystem = (int)cmbEconomic.SelectedValue;
                 if (selectedEconomicSystem == 74)

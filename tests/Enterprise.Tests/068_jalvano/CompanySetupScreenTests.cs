@@ -33,7 +33,7 @@ namespace Enterprise.Tests.Jalvano
         private DataRow Company(int id) => store.Query("SELECT * FROM Companies WHERE ID = @id", new object[] { "@id", id }).Rows[0];
 
         /// <summary>Saves the company's row with the columns the setup reads and writes, typed as the database has them.</summary>
-        private void SaveCompany(int id, string name, int economicSystem)
+        private void SaveCompany(int id, string name, int? economicSystem)
         {
             var companies = new DataTable("Companies");
             foreach (var c in "ID WLOperatorID SubscriptionContractID DiscountID CallPricelistID CallRatesNational_PriceListID CallSalesRatesInternational_PriceListID ParentCompany CallLimit NumberOfLines OutSystemType EconomicSystemID DefaultDepartmentID".Split(' ')) companies.Columns.Add(c, typeof(int));
@@ -41,9 +41,22 @@ namespace Enterprise.Tests.Jalvano
             companies.Columns.Add("Closed", typeof(DateTime));
             foreach (var c in "Name Email TZ WebInterfaceKey AgentXMLLink OutSystemUser OutSystemPass OutSystemRemoteEnd ExternalCompanyId".Split(' ')) companies.Columns.Add(c);
             var row = companies.Rows.Add();
-            foreach (var (column, value) in new (string, object)[] { ("ID", id), ("WLOperatorID", Helper.loginResult.System.WLOperatorId), ("Name", name), ("Email", "setup@test.dk"), ("TZ", "Europe/Copenhagen"), ("CallLimit", 300), ("NumberOfLines", 4), ("OutSystemType", 0), ("EconomicSystemID", economicSystem), ("isActive", false), ("NoOutgoing", false), ("WebInterfaceKey", "key-" + id) })
+            foreach (var (column, value) in new (string, object)[] { ("ID", id), ("WLOperatorID", Helper.loginResult.System.WLOperatorId), ("Name", name), ("Email", "setup@test.dk"), ("TZ", "Europe/Copenhagen"), ("CallLimit", 300), ("NumberOfLines", 4), ("OutSystemType", 0), ("EconomicSystemID", (object)economicSystem ?? DBNull.Value), ("isActive", false), ("NoOutgoing", false), ("WebInterfaceKey", "key-" + id) })
                 row[column] = value;
             store.Save(companies);
+        }
+
+        /// <summary>The operator's row, and the companies' SMS settings and SMS price lists (none yet: the setup makes a company's rows).</summary>
+        private void SaveSetupTables(int wlo)
+        {
+            if (store.Query("SELECT * FROM WLOperators WHERE ID = @id", new object[] { "@id", wlo }).Rows.Count == 0) Add("WLOperators", new { ID = wlo, Name = "Own Operator", CompanyHierarchyEnabled = false });
+            var smsLimits = new DataTable("SMSLimits");
+            foreach (var c in "ID Company".Split(' ')) smsLimits.Columns.Add(c, typeof(int));
+            smsLimits.Columns.Add("AllowUrl", typeof(bool));
+            store.Save(smsLimits);
+            var priceLists = new DataTable("CompanyPriceLists");
+            foreach (var c in "ID CompanyID PriceListID".Split(' ')) priceLists.Columns.Add(c, typeof(int));
+            store.Save(priceLists);
         }
 
         /// <summary>
@@ -80,22 +93,13 @@ namespace Enterprise.Tests.Jalvano
             {
                 int wlo = Helper.loginResult.System.WLOperatorId;
                 if (store.Query("SELECT * FROM EconomicSystems WHERE ID = 8002", null).Rows.Count == 0) Add("EconomicSystems", new { ID = 8002, Name = "Setup Economics" });
-                if (store.Query("SELECT * FROM WLOperators WHERE ID = @id", new object[] { "@id", wlo }).Rows.Count == 0) Add("WLOperators", new { ID = wlo, Name = "Own Operator", CompanyHierarchyEnabled = false });
+                SaveSetupTables(wlo);
                 Add("Departments", new { ID = 8003, Name = "Setup Department", WLOperatorID = wlo });
                 // The price lists, contracts and discounts the setup's lists offer.
                 foreach (var table in new[] { "SubscriptionContracts", "CallPricelist", "CallRatesNational_PriceList", "CallSalesRatesInternational_PriceList" })
                     Add(table, new { ID = 0, Name = "Setup " + table, WLOperatorID = wlo });
                 Add("Discounts", new { ID = 0, Name = "Setup discount", WLOperatorID = wlo, DiscountPCT = 10 });
                 Add("PriceLists", new { ID = 0, Name = "Setup SMS prices", WLOperatorID = wlo, Type = 1 });
-                // The company's SMS settings, none yet: the setup makes its row.
-                var smsLimits = new DataTable("SMSLimits");
-                foreach (var c in "ID Company".Split(' ')) smsLimits.Columns.Add(c, typeof(int));
-                smsLimits.Columns.Add("AllowUrl", typeof(bool));
-                store.Save(smsLimits);
-                // Its SMS price list, none yet.
-                var priceLists = new DataTable("CompanyPriceLists");
-                foreach (var c in "ID CompanyID PriceListID".Split(' ')) priceLists.Columns.Add(c, typeof(int));
-                store.Save(priceLists);
                 SaveCompany(8004, "Setup Test", 8002);
                 Helper.company = new elbeLix.Company(8004, "Setup Test");
                 Helper.CurrentEmployeeFunctions.Add(EmployeeFunctions.CompanyManagement);
@@ -135,6 +139,25 @@ namespace Enterprise.Tests.Jalvano
                     Assert.True(form.IsDisposed); // the setup closes once saved
                 }
                 finally { Helper.CurrentEmployeeFunctions.Remove(EmployeeFunctions.CompanyManagement); Application.Idle -= idle; }
+            }
+        }
+
+        /// <summary>Under operator 8, a company stored without an economic system is refused on save with the reason, not a crash.</summary>
+        [Fact]
+        public void Operator_8_saving_a_company_without_an_economic_system_is_refused_with_the_reason()
+        {
+            using (var driver = new ScreenDriver(shell))
+            {
+                int configured = Helper.WLOperatorID;
+                SaveSetupTables(Helper.loginResult.System.WLOperatorId);
+                SaveCompany(8010, "Setup Operator 8", null);
+                Helper.company = new elbeLix.Company(8010, "Setup Operator 8");
+                var form = Open(driver, 8010);
+                Helper.WLOperatorID = 8;
+                try { Assert.False(form.OnSave()); }
+                finally { Helper.WLOperatorID = configured; }
+                Assert.Equal(new[] { "Economic System cannot be empty!" }, driver.Messages);
+                form.Close();
             }
         }
     }
