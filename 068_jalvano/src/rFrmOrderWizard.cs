@@ -335,7 +335,8 @@ namespace jalvano
             var row = wizardPages.Rows[pageno];
 
             // The mandatory check runs only on forward moves from a real step. Backward moves and
-            // the move back from the finished state skip it.
+            // the move back from the finished state skip it. An unanswered mandatory step keeps
+            // the wizard on that step with the warning in its title.
             if (prevpageno > -1 && pageno > prevpageno)
             {
                 // Blank or DBNull values count as not mandatory. DBNull gives an empty string
@@ -352,11 +353,12 @@ namespace jalvano
                         if ((txtDescription.Visible && txtDescription.Text.Trim() == "") ||
                             (rgwWizard.Visible && rgwWizard.Columns.Count > 0 && rgwWizard.Rows.Count() == 0))
                         {
-                            SetDefaultAnswersVisibility(row);
+                            SetDefaultAnswersVisibility(wizardPages.Rows[prevpageno]);
 
                             radTextBox1.TextBoxElement.TextBoxItem.ForeColor = Color.Red;
                             radWizard1.SelectedPage.Title = wizardPages.Rows[prevpageno]["Name"].ToString()
                                                             + " (" + Translations.Translation.GetTranslation("* This step is required") + ")";
+                            return;
                         }
                     }
                 }

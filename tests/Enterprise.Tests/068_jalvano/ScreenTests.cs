@@ -452,6 +452,29 @@ namespace Enterprise.Tests.Jalvano
             }
         }
 
+        /// <summary>A mandatory text step left empty keeps the wizard on it with the warning; once answered, Next moves on.</summary>
+        [Fact]
+        public void An_order_wizard_mandatory_step_left_empty_keeps_the_wizard_on_it()
+        {
+            Helper.company = new elbeLix.Company(8660, "Wizard Test");
+            Add("OrderWizard", new { ID = 8661, OrderWizardHeadsID = 8664, OrderBy = 1, Name = "Address", Question = "Where?", ProductID = (int?)null, IsMandatory = true, WLOperatorID = Helper.loginResult.System.WLOperatorId });
+            Add("OrderWizard", new { ID = 8662, OrderWizardHeadsID = 8664, OrderBy = 2, Name = "Notes", Question = "Notes?", ProductID = (int?)null, IsMandatory = false, WLOperatorID = Helper.loginResult.System.WLOperatorId });
+
+            using (var driver = new ScreenDriver(shell))
+            {
+                var wizard = WizardAtFirstStep(driver, 8664);
+                wizard.radWizard1.NextButton.PerformClick();
+                Assert.Equal("1 / 2", wizard.radWizard1.HelpButton.Text);
+                Assert.StartsWith("Address (", wizard.radWizard1.SelectedPage.Title);
+
+                Find<Control>(wizard, "txtDescription").Text = "Main street 1";
+                wizard.radWizard1.NextButton.PerformClick();
+                Assert.Equal(("2 / 2", "Notes"), (wizard.radWizard1.HelpButton.Text, wizard.radWizard1.SelectedPage.Title));
+                Assert.Equal("Main street 1", wizard.hPages[0].Rows[0]["Comment"]);
+                wizard.Close();
+            }
+        }
+
         /// <summary>
         /// The mobile usage pivot (frmPivotTableV2): the company's invoiced mobile lines are
         /// grouped by subscription or usage, company, number and service code with their sales
