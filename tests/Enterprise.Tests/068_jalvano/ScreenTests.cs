@@ -525,8 +525,8 @@ namespace Enterprise.Tests.Jalvano
         {
             if (store.Query("SELECT * FROM Employees WHERE ID = @id", new object[] { "@id", Helper.loginResult.UserLogin.ID }).Rows.Count == 0)
             {
-                // The user's employee row under the ID the stand-in's sign-in gives (it gives none: 0).
-                var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = 1 });
+                // The user's employee row under the ID the stand-in's sign-in gives (it gives none: 0), in the user's company as every employee is.
+                var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = 1, ["Company"] = Helper.loginResult.UserLogin.Company });
                 store.Execute("UPDATE Employees SET ID = @login WHERE ID = @id", new object[] { "@login", Helper.loginResult.UserLogin.ID, "@id", employee["ID"] });
             }
             // The sign-in cached the user's department before the row was there: it is read again.
