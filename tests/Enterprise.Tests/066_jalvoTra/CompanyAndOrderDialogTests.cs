@@ -54,7 +54,7 @@ namespace Enterprise.Tests.JalvoTra
             int login = Helper.loginResult.UserLogin.ID;
             if (store.Query("SELECT * FROM Employees WHERE ID = @id", new object[] { "@id", login }).Rows.Count == 0)
             {
-                var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = departmentId });
+                var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = departmentId, ["Company"] = Helper.loginResult.UserLogin.Company });
                 store.Execute("UPDATE Employees SET ID = @login WHERE ID = @id", new object[] { "@login", login, "@id", employee["ID"] });
             }
             else store.Execute("UPDATE Employees SET DepartmentID = @department WHERE ID = @login", new object[] { "@department", departmentId, "@login", login });

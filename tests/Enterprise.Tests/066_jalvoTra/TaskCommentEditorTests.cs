@@ -33,8 +33,8 @@ namespace Enterprise.Tests.JalvoTra
             if (department > 0) return;
             int wlo = Helper.loginResult.System.WLOperatorId;
             department = Convert.ToInt32(store.AddRow("Departments", new Dictionary<string, object> { ["ID"] = 0, ["Name"] = "Support", ["WLOperatorID"] = wlo })["ID"]);
-            // The user's employee row under the ID the stand-in's sign-in gives (it gives none: 0).
-            var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = department });
+            // The user's employee row under the ID the stand-in's sign-in gives (it gives none: 0), in the user's company as every employee is.
+            var employee = store.AddRow("Employees", new Dictionary<string, object> { ["ID"] = 0, ["DepartmentID"] = department, ["Company"] = Helper.loginResult.UserLogin.Company });
             store.Execute("UPDATE Employees SET ID = @login WHERE ID = @id", new object[] { "@login", Helper.loginResult.UserLogin.ID, "@id", employee["ID"] });
             store.AddRow("TaskMailDefaults", new Dictionary<string, object>
             {
