@@ -20,17 +20,11 @@ namespace Enterprise.Tests.IdentityWPF
             using var standIn = new StandIn();
             standIn.Seed("/identity/api/ClientSecrets", new { id = 1, name = "App", secret = "s1" });
             standIn.Seed("/identity/api/IdentityClient/GetClientSecrets", new { id = 2, clientSecret = "s2", service = "Sms" }, new { id = 1, clientSecret = "s1", service = "Mail" });
-            var configuration = standIn.Configuration;
-            var http = new HttpClient();
-            var repository = new ClientSecretAllowanceRepository(http, configuration);
-            var screen = new IdentityClientSecretListViewModel(new ClientServiceAllowanceService(repository), new EventAggregator(), repository,
-                new ClientSecretService(new ClientSecretRepository(http, configuration), IdentitySetup.Mapper()));
+            var screen = Screen(standIn, new EventAggregator());
 
             // The first read starts the load without waiting for it (a read while it is still null starts another).
             _ = screen.ClientServiceAllowances;
-            var clock = Stopwatch.StartNew();
-            while (screen.UpdatingData && clock.ElapsedMilliseconds < 5000)
-                await Task.Delay(10);
+            await Loaded(screen);
 
             Assert.Equal(new[] { ("s1", "App"), ("s2", null), (null, null) },
                 screen.ClientServiceAllowances.Select(x => (x.ClientSecret, x.ClientSecretName)));
@@ -41,19 +35,30 @@ namespace Enterprise.Tests.IdentityWPF
         {
             using var standIn = new StandIn();
             standIn.Seed("/identity/api/IdentityClient/GetClientSecrets", new { id = 1, clientSecret = "s1", service = "Mail" });
-            var configuration = standIn.Configuration;
-            var http = new HttpClient();
-            var repository = new ClientSecretAllowanceRepository(http, configuration);
             var events = new EventAggregator();
-            var screen = new IdentityClientSecretListViewModel(new ClientServiceAllowanceService(repository), events, repository,
-                new ClientSecretService(new ClientSecretRepository(http, configuration), IdentitySetup.Mapper()));
+            var screen = Screen(standIn, events);
 
             events.PublishOnCurrentThread(new RefreshEvent(true, 0));
+            await Loaded(screen);
+
+            Assert.Equal(new[] { "s1", null }, screen.ClientServiceAllowances.Select(x => x.ClientSecret));
+        }
+
+        /// <summary>The allowance screen on the stand-in's identity service, as the program builds it.</summary>
+        private static IdentityClientSecretListViewModel Screen(StandIn standIn, IEventAggregator events)
+        {
+            var http = new HttpClient();
+            var repository = new ClientSecretAllowanceRepository(http, standIn.Configuration);
+            return new IdentityClientSecretListViewModel(new ClientServiceAllowanceService(repository), events, repository,
+                new ClientSecretService(new ClientSecretRepository(http, standIn.Configuration), IdentitySetup.Mapper()));
+        }
+
+        /// <summary>The load is started without being awaited; this waits until it has finished.</summary>
+        private static async Task Loaded(IdentityClientSecretListViewModel screen)
+        {
             var clock = Stopwatch.StartNew();
             while (screen.UpdatingData && clock.ElapsedMilliseconds < 5000)
                 await Task.Delay(10);
-
-            Assert.Equal(new[] { "s1", null }, screen.ClientServiceAllowances.Select(x => x.ClientSecret));
         }
     }
 }
