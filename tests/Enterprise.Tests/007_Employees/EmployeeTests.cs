@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json.Nodes;
@@ -8,16 +9,20 @@ using Employees.Configurations;
 using Employees.Presentations;
 using Employees.Repositories;
 using Employees.Services;
+using Employees.ViewModels.Dialogs;
+using Enterprise.Tests.Roles;
 using Enterprise.Tests.ServicesStandIn;
 using Mobiles.Contracts.DTOs;
+using RoleSystem;
+using RoleSystem.ViewModels;
 using Xunit;
 
 namespace Enterprise.Tests.Employees
 {
     /// <summary>
-    /// The employee screens' services and clients against the local service stand-in. The screens
-    /// themselves (list, detail, wizard) and the Employee presentation model can't be built under
-    /// Mono: Employee holds RoleSystem's RoleModel, whose brush needs WPF's PresentationCore.
+    /// The employee screens' services and clients against the local service stand-in, and the
+    /// wizard's view model loading from it. The screens' views (list, detail, wizard) are WPF and
+    /// can't be built under Mono.
     /// </summary>
     public class EmployeeTests : IDisposable
     {
@@ -88,6 +93,29 @@ namespace Enterprise.Tests.Employees
 
             Assert.Equal(4, saved.Data.EmployeeId);
             Assert.Equal(4, (int)Value(Assert.Single(standIn.Stored("/mobiles/api/Mobiles")), "employeeId"));
+        }
+
+        [Fact]
+        public async Task Loading_the_wizard_tells_its_view_the_free_sip_extensions_mobiles_and_other_numbers()
+        {
+            standIn.Seed("/identity/api/role/RolesAndFunctions", new { roles = new object[0], functions = new object[0] });
+            var events = new global::Caliburn.Micro.EventAggregator();
+            var wizard = new EmployeeWizardViewModel(standIn.Configuration, null, events, null, null,
+                new CompanyServiceService(new CompanyRepositories(http, standIn.Configuration), mapper), new global::Employees.Services.EmployeeService(new EmployeeClient(http, standIn.Configuration), mapper),
+                new SipExtensionServices(new SipExtensionClient(http, standIn.Configuration)), new MobilService(new MobileRepositories(http, standIn.Configuration)),
+                new ContactServices(new ContactRepositories(http, standIn.Configuration)), null, null, null, null,
+                new RoleAssigmentWizardViewModel(new RoleListViewModel(), new RoleListViewModel(), new RoleListViewModel(), null, events),
+                new RoleApiClient(http, new RightsManager(new FunctionClaims(new int[0])), standIn.Configuration));
+            var told = new List<string>();
+            wizard.PropertyChanged += (s, e) => told.Add(e.PropertyName);
+
+            wizard.EmployeeSettings_Loaded(null, null);
+            for (int i = 0; i < 200 && !told.Contains("AccessLevels"); i++)
+                await Task.Delay(50);
+
+            Assert.Contains("SIPExtensions", told);
+            Assert.Contains("Mobiles", told);
+            Assert.Contains("MobilesOthers", told);
         }
     }
 }

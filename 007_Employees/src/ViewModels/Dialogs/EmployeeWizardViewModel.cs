@@ -696,7 +696,7 @@ namespace Employees.ViewModels.Dialogs
 
                 sIPExtensions = value;
 
-                NotifyOfPropertyChange(() => sIPExtensions);
+                NotifyOfPropertyChange(() => SIPExtensions);
             }
         }
         public List<MobileDTO> Mobiles
@@ -711,7 +711,7 @@ namespace Employees.ViewModels.Dialogs
 
                 mobiles = value;
 
-                NotifyOfPropertyChange(() => mobiles);
+                NotifyOfPropertyChange(() => Mobiles);
             }
         }
         public List<MobileNumberOtherDTO> MobilesOthers
@@ -726,7 +726,7 @@ namespace Employees.ViewModels.Dialogs
 
                 mobilesOthers = value;
 
-                NotifyOfPropertyChange(() => mobilesOthers);
+                NotifyOfPropertyChange(() => MobilesOthers);
             }
         }
         public ObservableCollection<EmployeeFunction> EmployeeFunctions
