@@ -1239,8 +1239,8 @@ namespace Employees.ViewModels.Dialogs
             CommonDTO.ResponseDTO<CompanyDTO> company = await _companyService.GetCompany(companyId);
             if (toPDF == false)
             {
-                string csvFilter = "Csv File (*.csv)|*.csv |";
-                string excelFilter = "Excel Workbook (*.xlsx)|*.xlsx |";
+                string csvFilter = "Csv File (*.csv)|*.csv";
+                string excelFilter = "Excel Workbook (*.xlsx)|*.xlsx";
                 sfd.Filter = csvFilter + "|" + excelFilter;
                 sfd.DefaultExt = ".xlsx";
             }
@@ -1305,7 +1305,11 @@ namespace Employees.ViewModels.Dialogs
             }
             if (toPDF == false)
             {
-                ExcelService.DataTableToCSV(dt, sfd.FileName, true, true);
+                // The format follows the chosen file's extension: CSV for .csv, else a workbook.
+                if (Path.GetExtension(sfd.FileName).ToLower().Contains("csv"))
+                    ExcelService.DataTableToCSV(dt, sfd.FileName, true, true);
+                else
+                    ExcelService.ConvertDataSetToExcel("Employee wizard", new DataSet { Tables = { dt } }, sfd.FileName, true, default(string));
                 System.Diagnostics.Process.Start(sfd.FileName);
             }
             else
