@@ -283,12 +283,13 @@ namespace jalvano
             {
                 if ((bool)result[0])
                 {
-                    // This loop runs over every MAC sent, not over the per-device answers, so
-                    // every row is deleted once result[0] is true.
-                    for (int i = 0; i < MacAddr.Length; i++)
+                    // Index 0 is the success flag, so per-device answers start at 1; only a
+                    // device answered "OK" was deregistered and loses its row.
+                    for (int i = 1; i < result.Length; i++)
                     {
-                        string MacAddress = MacAddr[i].ToString().Split(new char[] { '-' }, 2)[0];
-                        MDIMain.ExecuteNonQuery($"Delete [PBXData].[dbo].[GigasetProvisioningPasswords] Where Mac = @Macadress", new object[] { "@Macadress", MacAddress });
+                        string MacAddress = MacAddr[i - 1].ToString().Split(new char[] { '-' }, 2)[0];
+                        if (result[i].ToString() == "OK")
+                            MDIMain.ExecuteNonQuery($"Delete [PBXData].[dbo].[GigasetProvisioningPasswords] Where Mac = @Macadress", new object[] { "@Macadress", MacAddress });
                     }
                 }
             }

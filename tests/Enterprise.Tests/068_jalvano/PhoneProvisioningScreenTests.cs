@@ -76,6 +76,32 @@ namespace Enterprise.Tests.Jalvano
         }
 
         /// <summary>
+        /// Gigaset, all phones deregistered: the password of a phone the server answers "OK" is
+        /// deleted, that of a phone it could not deregister (not registered with it) is kept.
+        /// </summary>
+        [Fact]
+        public void Deregistering_all_gigaset_phones_keeps_the_password_of_a_phone_not_deregistered()
+        {
+            Add("PhoneTypes", new { ID = 0, PhoneType = "GigasetN510-7302", Producer = "gigaset" });
+            foreach (var n in new[] { "01", "02" })
+                Add("SIPExtensions", new { ID = 0, Company = 7302, Extension = "2" + n, IPNumber = "7C2F807302" + n, IPNumberFull = "7C2F807302" + n + "-1", PhoneType = "GigasetN510-7302" });
+            Helper.company = new elbeLix.Company(7302, "Gigaset All Test");
+            using (var driver = new ScreenDriver(shell))
+            {
+                var form = InvoiceAndMobileScreenTests.OpenForm(shell, driver, "frmGigaset", 7302);
+                ScreenDriver.Control<ComboBox>(form, "cmbExtensions").SelectedValue = "7C2F80730201-1";
+                Click(form, "btnRegister");
+                Add("GigasetProvisioningPasswords", new { Mac = "7C2F80730202", Password = "kept" }); // the server no longer has it
+                Click(form, "btnAllDereg");
+                Assert.Equal(new[] { "True", "OK", "The MAC address is not registered.", "End" }, Output(form));
+                Assert.Empty(store.Query("SELECT * FROM GigasetProvisioningPasswords WHERE Mac = '7C2F80730201'", null).Rows);
+                Assert.Equal("kept", Assert.Single(store.Query("SELECT * FROM GigasetProvisioningPasswords WHERE Mac = '7C2F80730202'", null).Rows.Cast<DataRow>())["Password"]);
+                Assert.Empty(driver.Errors);
+                form.Close();
+            }
+        }
+
+        /// <summary>
         /// Snom (RegisterSnom): registering an extension's phone registers its MAC with the
         /// provisioning URL for its phone type (an m9 the IPv4 host's), which a check then shows.
         /// </summary>
