@@ -416,11 +416,11 @@ namespace jalvano.RibbonClasses
                             bool bName = hCompanyList.ContainsKey(dr["Name"].ToString().ToLower()) && (string.IsNullOrWhiteSpace(phone) || !hCompanyList.ContainsKey(phone.ToLower()));
                             string addressKey = dr["Name"].ToString().ToLower() + dr["PostalCode"].ToString().ToLower() + dr["StreetName"].ToString().ToLower() + dr["City"].ToString().ToLower();
 
-                            // Precedence: & binds tighter than &&, and the || is grouped, so a row
-                            // is added when it has no known CVR key, or when both the address key
-                            // and bName hold; every case must also pass the name filter. bName
-                            // needs the name to be known and the phone to be empty or unknown.
-                            if ((!bKey || !hCompanyList.ContainsKey(addressKey) & bName) && !IsFiltered(leadsFilterList, dr["Name"].ToString().ToLower()))
+                            // A row is added only when its address key is unknown and it has no
+                            // known CVR key or bName holds; every case must also pass the name
+                            // filter. bName needs the name to be known and the phone to be empty
+                            // or unknown.
+                            if (((!bKey || bName) & !hCompanyList.ContainsKey(addressKey)) && !IsFiltered(leadsFilterList, dr["Name"].ToString().ToLower()))
                             {
                                 myRowsCount++;
                                 // The new row's keys are registered as "Leads_0", so a later row

@@ -34,7 +34,7 @@ namespace Enterprise.Tests.Jalvano
         /// program's rows are the table saved for it, with those other tests saved), and waits for
         /// the rows given.
         /// </summary>
-        private static Rad3Program OpenList(ScreenDriver driver, int programId, DataTable rows)
+        internal static Rad3Program OpenList(ScreenDriver driver, int programId, DataTable rows)
         {
             var list = new WebOrderModel.MyjalvoTraSystem { ID = programId, MenuName = rows.TableName + " " + programId, MenuPosition = 1, CommandType = (int)EnumCommandTypeId.Table, SQLName = rows.TableName };
             Helper.loginResult.jalvoTras = (Helper.loginResult.jalvoTras ?? new WebOrderModel.MyjalvoTraSystem[0]).Where(p => p.ID != programId).Append(list).ToArray();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.JalvoTra;
@@ -198,6 +199,43 @@ namespace Enterprise.Tests.Jalvano
                     form.Close();
                     list.Dispose();
                 }
+            }
+        }
+
+        /// <summary>
+        /// The leads import (the Leads ribbon's ImportData command on the leads list: a file picked,
+        /// checked against customers and leads, no campaign): of rows without a CVR number, one whose
+        /// name and address a lead has is not imported, nor one repeating a row imported before it.
+        /// </summary>
+        [Fact]
+        public void The_leads_import_skips_rows_without_cvr_whose_name_and_address_are_known()
+        {
+            Helper.company = new elbeLix.Company(7880, "Leads Import Test");
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "leads7880")).FullName, "leads7880.csv");
+            File.WriteAllLines(file, new[] { "Firmanavn;CVRnr;Adresse;Postnr;Bynavn", "Bakery 7880;;Road 1;7880;Town", "Florist 7881;;Road 2;7881;Town", "Florist 7881;;Road 2;7881;Town" });
+            using (var driver = new ScreenDriver(shell))
+            using (var dialogs = new Timer { Interval = 50 })
+            using (ScreenDriver.AnswerFileDialogs(Path.GetDirectoryName(file), Path.GetFileName(file)))
+            {
+                var leads = new DataTable("Leads"); // the operator's lead, in the columns the import fills
+                foreach (var c in new[] { "ID", "Company", "WLOperatorID", "TaskStatusID", "TaskPrioritiesID", "LeadCampaignID", "NumberCalls" }) leads.Columns.Add(c, typeof(int));
+                foreach (var c in new[] { "Name", "CVRnr", "Phone", "Email", "PostalCode", "StreetName", "City", "ContactPerson", "Comments" }) leads.Columns.Add(c);
+                leads.Columns.Add("Tombstone", typeof(DateTime));
+                leads.Rows.Add(0, 7880, Helper.loginResult.System.WLOperatorId, 1, 3, null, null, "Bakery 7880", null, null, null, "7880", "Road 1", "Town");
+                var program = EconomicsAndTaskScreenTests.OpenList(driver, 7880, leads);
+                // The import options and the campaign asked, both left as offered.
+                dialogs.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f is jalvano.frmLeadImportOptions || f is frmChooseOrderType)).ToList()
+                    .ForEach(f => (f is frmChooseOrderType ? ScreenDriver.Control<RadButton>(f, "btnOk") : f.AcceptButton).PerformClick());
+                dialogs.Start();
+                var ribbon = (jalvoTra.RibbonClasses.RibbonClass)Activator.CreateInstance(typeof(jalvano.OpenFormHandler).Assembly.GetType("jalvano.RibbonClasses.Leads"), true);
+                ribbon.RadProgram = program;
+                ribbon.OnCommand(new MyjalvoTraRibbon { Name = "ImportData", Command = "ImportData" });
+                driver.PumpUntil(() => !program.IsExecuting);
+                program.MdiChild.Close();
+                // The new leads removed: imported with no company, which the leads list's other cases read.
+                Assert.Equal(1, store.Execute("DELETE FROM Leads WHERE Name = 'Florist 7881'", null));
+                Assert.Equal(new[] { "1 of 3 rows are imported" }, driver.Messages);
+                Assert.Empty(driver.Errors);
             }
         }
 
