@@ -108,9 +108,10 @@ namespace Enterprise.Tests.Employees
                 new RoleApiClient(http, new RightsManager(new FunctionClaims(new int[0])), standIn.Configuration));
             var told = new List<string>();
             wizard.PropertyChanged += (s, e) => told.Add(e.PropertyName);
+            wizard.RoleListViewModelEdit.PropertyChanged += (s, e) => told.Add(e.PropertyName); // the load's last step
 
             wizard.EmployeeSettings_Loaded(null, null);
-            for (int i = 0; i < 200 && !told.Contains("AccessLevels"); i++)
+            for (int i = 0; i < 200 && !told.Contains("FilteredRoles"); i++)
                 await Task.Delay(50);
 
             Assert.Contains("SIPExtensions", told);
