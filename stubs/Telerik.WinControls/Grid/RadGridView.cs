@@ -424,19 +424,25 @@ namespace Telerik.WinControls.UI
         {
             if (r == null) return null;
             if (r.Index >= 0 && r.Index < base.Rows.Count) r = base.Rows[r.Index];
-            if (!wrappers.TryGetValue(r, out var w))
+            lock (wrappers)
             {
-                w = r.IsNewRow ? new GridViewNewRowInfo(this, r) : new GridViewDataRowInfo(this, r);
-                w.ViewInfo = MasterView;
-                wrappers.Add(r, w);
+                if (!wrappers.TryGetValue(r, out var w))
+                {
+                    w = r.IsNewRow ? new GridViewNewRowInfo(this, r) : new GridViewDataRowInfo(this, r);
+                    w.ViewInfo = MasterView;
+                    wrappers.Add(r, w);
+                }
+                return w;
             }
-            return w;
         }
         internal void Remember(GridViewRowInfo row)
         {
             if (row.dgvRow == null) return;
-            wrappers.Remove(row.dgvRow);
-            wrappers.Add(row.dgvRow, row);
+            lock (wrappers)
+            {
+                wrappers.Remove(row.dgvRow);
+                wrappers.Add(row.dgvRow, row);
+            }
         }
         internal int CurrentCellRowIndex() => base.CurrentCell?.RowIndex ?? -1;
         internal void ClearCurrentCellSafe() { try { base.CurrentCell = null; } catch (Exception) { } }
